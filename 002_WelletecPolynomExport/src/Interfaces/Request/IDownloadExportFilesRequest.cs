@@ -1,0 +1,9 @@
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+
+namespace Welletec.Polynom.Export.Interfaces.Request;
+
+/// <inheritdoc />
+public interface IDownloadExportFilesRequest : IExportFilesRequest
+{
+
+}

@@ -1,0 +1,31 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
+using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Permissions;
+
+/// <summary>
+/// Extension mappers that copy a product-data permission entry onto the web model.
+/// </summary>
+public static class PermissionItemMapper
+{
+    public static void Map(this IPermissionItem dest, Welletec.Polynom.Api.IPermissionItem? source)
+    {
+        // A null source leaves dest untouched, so callers can map optional entries without
+        // checking first.
+        if (source is null) return;
+
+        IdentifiableObjectMapper.Map(dest, source);
+
+        dest.Value = source.Value;
+        dest.Role = source.Role.ToRole();
+    }
+
+    public static IPermissionItem ToPermissionItem(this Welletec.Polynom.Api.IPermissionItem source)
+    {
+        IPermissionItem destination = new PermissionItem();
+        destination.Map(source);
+        return destination;
+    }
+}

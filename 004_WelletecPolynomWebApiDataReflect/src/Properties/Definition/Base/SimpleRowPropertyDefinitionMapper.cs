@@ -1,0 +1,18 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Base;
+
+/// <summary>
+/// Shared step for simple row definitions. It adds nothing beyond the row definition members.
+/// </summary>
+public static class SimpleRowPropertyDefinitionMapper
+{
+    public static void Map(this ISimpleRowPropertyDefinition dest, PolynomApi.ISimpleRowPropertyDefinition source)
+    {
+        if (source is null)
+            return;
+
+        RowPropertyDefinitionMapper.Map(dest, source);
+    }
+}

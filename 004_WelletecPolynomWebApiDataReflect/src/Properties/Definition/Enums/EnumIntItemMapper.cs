@@ -1,0 +1,35 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Enums;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Enums;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
+
+/// <summary>
+/// Fills the web model for one integer enumeration item, the described-item members plus its value.
+/// </summary>
+public static class EnumIntItemMapper
+{
+    public static void Map(this IEnumIntItem dest, PolynomApi.IEnumIntItem source)
+    {
+        if (source is null)
+            return;
+
+        EnumWithDescriptionItemMapper.Map(dest, source);
+
+        // Set after the shared members are copied.
+        dest.Value = source.Value;
+    }
+
+    /// <summary>
+    /// A null source gives null, not an empty item.
+    /// </summary>
+    public static IEnumIntItem? ToEnumIntItem(this PolynomApi.IEnumIntItem? source)
+    {
+        if (source is null)
+            return null;
+
+        var result = new EnumIntItem();
+        result.Map(source);
+        return result;
+    }
+}

@@ -1,0 +1,32 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Enums;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Enums;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
+
+/// <summary>
+/// Fills the web model for an integer enumeration definition. Only the row definition members are
+/// copied here.
+/// </summary>
+public static class EnumIntPropertyDefinitionMapper
+{
+    public static void Map(this IEnumIntPropertyDefinition dest, PolynomApi.IEnumIntPropertyDefinition source)
+    {
+        if (source is null)
+            return;
+
+        RowPropertyDefinitionMapper.Map(dest, source);
+    }
+
+    public static IEnumIntPropertyDefinition? ToEnumIntPropertyDefinition(this PolynomApi.IEnumIntPropertyDefinition? source)
+    {
+        // A null source gives null, not an empty model, so callers must check the result.
+        if (source is null)
+            return null;
+
+        var result = new EnumIntPropertyDefinition();
+        result.Map(source);
+        return result;
+    }
+}

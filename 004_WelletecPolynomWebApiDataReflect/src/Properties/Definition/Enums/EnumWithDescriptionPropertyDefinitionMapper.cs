@@ -1,0 +1,20 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Enums;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
+
+/// <summary>
+/// Shared step for enumeration definitions with described items. It adds nothing beyond the row
+/// definition members.
+/// </summary>
+public static class EnumWithDescriptionPropertyDefinitionMapper
+{
+    public static void Map(this IEnumWithDescriptionPropertyDefinition dest, PolynomApi.IEnumWithDescriptionPropertyDefinition source)
+    {
+        if (source is null)
+            return;
+
+        RowPropertyDefinitionMapper.Map(dest, source);
+    }
+}

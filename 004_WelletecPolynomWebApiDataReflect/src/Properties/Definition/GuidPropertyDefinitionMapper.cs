@@ -1,0 +1,31 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition;
+
+/// <summary>
+/// Fills the web model for a GUID property definition. Only the members shared by all definitions
+/// are copied.
+/// </summary>
+public static class GuidPropertyDefinitionMapper
+{
+    public static void Map(this IGuidPropertyDefinition dest, PolynomApi.IGuidPropertyDefinition source)
+    {
+        if (source is null)
+            return;
+
+        PropertyDefinitionMapper.Map(dest, source);
+    }
+
+    public static IGuidPropertyDefinition? ToGuidPropertyDefinition(this PolynomApi.IGuidPropertyDefinition? source)
+    {
+        // A null source gives null, not an empty model, so callers must check the result.
+        if (source is null)
+            return null;
+
+        var result = new GuidPropertyDefinition();
+        result.Map(source);
+        return result;
+    }
+}

@@ -1,0 +1,31 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition;
+
+/// <summary>
+/// Fills the web model for an optic property definition. Only the members shared by all definitions
+/// are copied.
+/// </summary>
+public static class OpticPropertyDefinitionMapper
+{
+    public static void Map(this IOpticPropertyDefinition dest, PolynomApi.IOpticPropertyDefinition source)
+    {
+        if (source is null)
+            return;
+
+        PropertyDefinitionMapper.Map(dest, source);
+    }
+
+    public static IOpticPropertyDefinition? ToOpticPropertyDefinition(this PolynomApi.IOpticPropertyDefinition? source)
+    {
+        // A null source gives null, not an empty model, so callers must check the result.
+        if (source is null)
+            return null;
+
+        var result = new OpticPropertyDefinition();
+        result.Map(source);
+        return result;
+    }
+}

@@ -1,0 +1,31 @@
+using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition;
+
+/// <summary>
+/// Fills the web model for a set property definition. Only the members shared by all definitions
+/// are copied.
+/// </summary>
+public static class SetPropertyDefinitionMapper
+{
+    public static void Map(this ISetPropertyDefinition dest, PolynomApi.ISetPropertyDefinition source)
+    {
+        if (source is null)
+            return;
+
+        PropertyDefinitionMapper.Map(dest, source);
+    }
+
+    public static ISetPropertyDefinition? ToSetPropertyDefinition(this PolynomApi.ISetPropertyDefinition? source)
+    {
+        // A null source gives null, not an empty model, so callers must check the result.
+        if (source is null)
+            return null;
+
+        var result = new SetPropertyDefinition();
+        result.Map(source);
+        return result;
+    }
+}

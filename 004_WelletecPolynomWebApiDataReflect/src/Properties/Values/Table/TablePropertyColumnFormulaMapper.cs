@@ -1,0 +1,42 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
+using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values.Table;
+
+/// <summary>
+/// Maps a table column to the formula that the given appointer assigns to it.
+/// </summary>
+public static class TablePropertyColumnFormulaMapper
+{
+    /// <summary>
+    /// The appointer chooses which formula is taken. The same column can give different formulas
+    /// for different appointers.
+    /// </summary>
+    public static void Map(this ITablePropertyColumnFormula dest, ITablePropertyDefinitionColumn source, IFormulaAppointer appointer)
+    {
+        if (source is null)
+        {
+            return;
+        }
+
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
+
+        dest.PropertyDefinition = source.TablePropertyDefinition.ToIdentifiableObject();
+        // Only a reference to the formula is kept, not the formula's content.
+        dest.Formula = source.GetAppointedFormula(appointer).ToIdentifiableObject();
+    }
+
+    /// <summary>
+    /// A null source gives an empty model rather than null.
+    /// </summary>
+    public static ITablePropertyColumnFormula ToTablePropertyColumnFormula(this ITablePropertyDefinitionColumn source, IFormulaAppointer appointer)
+    {
+        var target = new TablePropertyColumnFormula();
+        target.Map(source, appointer);
+
+        return target;
+    }
+}

@@ -1,0 +1,66 @@
+using System.Linq;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Measurement;
+using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Measurement;
+using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Process.Version;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Process.Version;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Containers;
+
+/// <summary>
+/// Builds the shared container for a property owner: contracts, definitions, measurements and
+/// values.
+/// </summary>
+public static class PropertyOwnerContainerMapper
+{
+    public static void Map(
+        this IPropertyOwnerContainer dest,
+        Welletec.Polynom.Api.IPropertyOwner source)
+    {
+        // A null source leaves every collection of dest unset, not empty.
+        if (source is null) return;
+
+        // Map AllContracts collection
+        var allContractsList = source.AllContracts.ToList();
+        // Contracts are converted against dest, so they may add to it before the collections below
+        // are reset.
+        dest.AllContracts = source.AllContracts.Select(c => c.ToContractRef(dest)).ToList();
+
+        // Initialize collections in dest
+        dest.Definitions = new AblePropertyDefinitions();
+        // These collections are replaced here, so anything added to them while contracts were
+        // converted is dropped.
+        dest.MeasureEntities = new AbleMeasureEntities();
+        dest.MeasureUnits = new AbleMeasureUnits();
+        dest.Values = new AblePropertyValues();
+
+        // Each property adds one definition, plus one value when the property has a value.
+        foreach(var property in source.Properties)
+        {
+            // The definition mappers also add to Definitions, so each definition can appear twice.
+            dest.Definitions.Add(property.Definition.ToPropertyDefinitionRef(dest));
+
+            // The returned value is dropped because the conversion already stores it in the
+            // container.
+            property.Value.ToPropertyValueRef(dest);
+        }
+    }
+
+    /// <summary>
+    /// Creates a new container for one property owner; a null source yields a container with unset
+    /// collections.
+    /// </summary>
+    public static IPropertyOwnerContainer ToPropertyOwnerContainer(
+        this Welletec.Polynom.Api.IPropertyOwner source)
+    {
+        var dest = new PropertyOwnerContainer();
+        dest.Map(source);
+        return dest;
+    }
+}

@@ -1,0 +1,40 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
+
+/// <summary>
+/// Converts a binary property definition and registers it in the shared container.
+/// </summary>
+public static class BinaryPropertyDefinitionRefMapper
+{
+    public static void Map(
+        this IBinaryPropertyDefinition dest,
+        Welletec.Polynom.Api.IBinaryPropertyDefinition source,
+        IPropertyValueContainer container)
+    {
+        // A null source leaves dest untouched.
+        if (source is null) return;
+
+        // Map base properties
+        PropertyDefinitionRefMapper.Map(dest, source, container);
+    }
+
+    public static IBinaryPropertyDefinition ToBinaryPropertyDefinitionRef(
+        this Welletec.Polynom.Api.IBinaryPropertyDefinition source,
+        IPropertyValueContainer container)
+    {
+        if (source is null) return null;
+
+        // Each call builds a new model, so converting one source twice yields two entries.
+        var dest = new BinaryPropertyDefinition();
+        dest.Map(source, container);
+        // Registration happens only after mapping, so the container never sees a half-filled
+        // definition.
+        container.Definitions.Add(dest);
+        return dest;
+    }
+}

@@ -1,0 +1,81 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Enums;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Microsoft.Extensions.DependencyInjection;
+using System;
+using System.Linq;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
+{
+    /// <summary>
+    /// Conversion from API.
+    /// </summary>
+    
+    public static class PropertyRefMapper
+    {
+        /// <summary>
+        /// Local mapping.
+        /// </summary>
+        /// <param name="dest">Target object.</param>
+        /// <param name="source">Source API object.</param>
+        /// <param name="container">Container saving records to avoid recursion.</param>
+        public static void Map(this IPropertyRef dest, Welletec.Polynom.Api.IProperty? source, IPropertyOwnerContainer container)
+        {
+            // A null source leaves dest unchanged, and no formula is evaluated.
+            if (source is null)
+            {
+                return;
+            }
+
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
+            dest.Name = source.DisplayName;
+            dest.Type = source.Definition.Type;
+            dest.IsOwn = source.IsOwn;
+            dest.IsLinked = source.IsLinked;
+            dest.Contract = source.Contract.ToIdentifiableObjectRef(container);
+            dest.ContractPropertySource = source.ContractPropertySource.ToIdentifiableObjectRef(container);
+            // Gives null for a definition type the definition mapper does not handle.
+            dest.Definition = source.Definition.ToPropertyDefinitionRef(container);
+            dest.Value = source.Value.ToIdentifiableObjectRef(container);
+            dest.LinkedPropertyInfo = source.LinkedPropertyInfo.ToLinkedPropertyInfoRef(container);
+            dest.EvaluationPropertyInfo = source.EvaluationPropertyInfo.ToEvaluationPropertyInfoRef(container);
+            // A formula is run only when a mode is set and the stored value is not used.
+            // OwnFormula takes the property's own formula; every other mode takes the appointed
+            // formula.
+            if (!dest.EvaluationPropertyInfo.UsePropertyValue && dest.EvaluationPropertyInfo.EvaluationMode != EvaluationMode.None)
+            {
+                var formula = dest.EvaluationPropertyInfo.EvaluationMode == EvaluationMode.OwnFormula
+                    ? source.EvaluationPropertyInfo.Formula
+                    : source.EvaluationPropertyInfo.AppointedFormula.Formula;
+                // The formula runs only to surface errors; its result is discarded. Any exception
+                // becomes a message on the model, so one broken formula does not abort mapping the
+                // owner.
+                try
+                {
+                    formula.Evaluate(source);
+                }
+                catch (Exception exception)
+                {
+                    dest.EvaluationPropertyInfo.EvaluationErrorMessage = exception.Message;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Conversion.
+        /// </summary>
+        /// <param name="source">Source API object.</param>
+        /// <param name="container">Container saving records to avoid recursion.</param>
+        public static IPropertyRef ToPropertyRef(this Welletec.Polynom.Api.IProperty source, IPropertyOwnerContainer container)
+        {
+            var dest = new PropertyRef();
+            dest.Map(source, container);
+            return dest;
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using IPropertyValueModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values.IPropertyValue;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
+
+/// <summary>
+/// Extension methods that turn engineering data system property values into reference-style web
+/// models and record each result in the shared container.
+/// </summary>
+public static class PropertyValueRefMapper
+{
+    /// <summary>
+    /// Fills the fields common to every value kind. The typed mappers call this first and then set
+    /// their own Value.
+    /// </summary>
+    public static void Map(this IPropertyValueModel dest, IPropertyValue source, IPropertyValueContainer container)
+    {
+        // A null source leaves dest untouched, so a caller may pass a value it has not checked.
+        if (source is null)
+            return;
+        
+        dest.MapBase(source);
+        // The definition is converted through the same container, so it is registered alongside
+        // the value that points to it.
+        dest.Definition = source.Definition.ToPropertyDefinitionRef(container);
+    }
+    
+    /// <summary>
+    /// Dispatches on the runtime interface of the source to the matching typed mapper. Returns null
+    /// for a null source.
+    /// </summary>
+    public static IPropertyValueModel ToPropertyValueRef(
+        this IPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+
+        // Each interface is tested in the order listed and the first match wins. A new value kind
+        // needs its own arm here, or it falls through to the default arm.
+        IPropertyValueModel permValue = source switch
+        {
+            IBinaryPropertyValue x => x.ToBinaryPropertyValueRef(container),
+            IBooleanPropertyValue x => x.ToBooleanPropertyValueRef(container),
+            IColorPropertyValue x => x.ToColorPropertyValueRef(container),
+            IDoublePropertyValue x => x.ToDoublePropertyValueRef(container),
+            IGuidPropertyValue x => x.ToGuidPropertyValueRef(container),
+            IImagePropertyValue x => x.ToImagePropertyValueRef(container),
+            IIntegerPropertyValue x => x.ToIntegerPropertyValueRef(container),
+            IOpticPropertyValue x => x.ToOpticPropertyValueRef(container),
+            IRtfPropertyValue x => x.ToRtfPropertyValueRef(container),
+            ISetPropertyValue x => x.ToSetPropertyValueRef(container),
+            IStringPropertyValue x => x.ToStringPropertyValueRef(container),
+            IDateTimePropertyValue x => x.ToDateTimePropertyValueRef(container),
+            IEnumPropertyValue x => x.ToEnumPropertyValueRef(container),
+            IEnumBoolPropertyValue x => x.ToEnumBoolPropertyValueRef(container),
+            IEnumDoublePropertyValue x => x.ToEnumDoublePropertyValueRef(container),
+            IEnumIntPropertyValue x => x.ToEnumIntPropertyValueRef(container),
+            IEnumStringPropertyValue x => x.ToEnumStringPropertyValueRef(container),
+            ITablePropertyValue x => x.ToTablePropertyValueRef(container),
+            _ => null
+        };
+
+        // The result is added to the container here, whatever the typed mapper has already done
+        // with it.
+        container.Values.Add(permValue);
+        return permValue;
+    }
+    
+    /// <summary>
+    /// Property values go through the reference mapping. Any other value data is converted directly
+    /// and is not registered in the container.
+    /// </summary>
+    public static IIdentifiableObject ToIdentifiableObjectRef(
+        this IPropertyValueData source,
+        IPropertyValueContainer container)
+    {
+        return source switch
+        {
+            IPropertyValue x => x.ToPropertyValueRef(container),
+            _ => source.ToIdentifiableObject()
+        };
+    }
+        
+    /// <summary>
+    /// This overload binds when the static type is already a property value, so the type switch
+    /// above is skipped.
+    /// </summary>
+    public static IIdentifiableObject ToIdentifiableObjectRef(
+        this IPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+
+        return source.ToPropertyValueRef(container);
+    }
+}

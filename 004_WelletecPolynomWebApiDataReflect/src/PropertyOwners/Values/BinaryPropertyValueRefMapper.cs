@@ -1,0 +1,41 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps binary values. Only the base fields and the definition are copied; no payload field is set
+/// here.
+/// </summary>
+public static class BinaryPropertyValueRefMapper
+{
+    public static void Map(this IBinaryPropertyValue dest, Polynom.Api.IBinaryPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        // This is the same null test as the others, written as a property pattern that matches any
+        // non-null object.
+        if (source is not {})
+            return;
+        
+        PropertyValueRefMapper.Map(dest, source, container);
+    }
+
+    /// <summary>
+    /// Creates the web model, fills it and registers it. Returns null without touching the
+    /// container for a null source.
+    /// </summary>
+    public static IBinaryPropertyValue ToBinaryPropertyValueRef(
+        this Polynom.Api.IBinaryPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new BinaryPropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

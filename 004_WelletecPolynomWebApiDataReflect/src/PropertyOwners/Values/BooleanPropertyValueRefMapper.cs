@@ -1,0 +1,42 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps boolean property values onto the web boolean model.
+/// </summary>
+public static class BooleanPropertyValueRefMapper
+{
+    /// <summary>
+    /// Base fields and the definition are set before the typed value.
+    /// </summary>
+    public static void Map(this IBooleanPropertyValue dest, Polynom.Api.IBooleanPropertyValue source, IPropertyValueContainer container)
+    {
+        if (source is null)
+            return;
+        
+        PropertyValueRefMapper.Map(dest, source, container);
+
+        dest.Value = source.Value;
+    }
+        
+    /// <summary>
+    /// Creates a boolean web model, fills it and adds it to the container. A null source yields
+    /// null.
+    /// </summary>
+    public static IBooleanPropertyValue ToBooleanPropertyValueRef(
+        this Polynom.Api.IBooleanPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new BooleanPropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

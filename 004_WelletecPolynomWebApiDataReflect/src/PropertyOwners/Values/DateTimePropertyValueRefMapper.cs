@@ -1,0 +1,45 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps date and time values together with the flag that says whether the time part is meaningful.
+/// </summary>
+public static class DateTimePropertyValueRefMapper
+{
+    public static void Map(this IDateTimePropertyValue dest, Polynom.Api.IDateTimePropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return;
+
+        PropertyValueRefMapper.Map(dest, source, container);
+        
+        // UseTime travels with the value, so consumers can tell a date-only value from one with a
+        // time of day.
+        dest.Value = new DateTimeValue
+        {
+            Value = source.Value,
+            UseTime = source.UseTime
+        };
+    }
+
+    /// <summary>
+    /// Creates a date and time web model, fills it and registers it. A null source yields null.
+    /// </summary>
+    public static IDateTimePropertyValue ToDateTimePropertyValueRef(
+        this Polynom.Api.IDateTimePropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new DateTimePropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

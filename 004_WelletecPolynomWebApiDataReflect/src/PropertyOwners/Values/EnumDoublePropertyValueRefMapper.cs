@@ -1,0 +1,44 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps enumeration values with numeric items. The selected item is converted into the web item
+/// type.
+/// </summary>
+public static class EnumDoublePropertyValueRefMapper
+{
+    public static void Map(this IEnumDoublePropertyValue dest, Polynom.Api.IEnumDoublePropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return;
+        
+        PropertyValueRefMapper.Map(dest, source, container);
+        
+        // The item conversion lives in the definition enums mapping, so the item shape matches the
+        // one used by definitions.
+        dest.Value = source.Value.ToEnumDoubleItem();
+    }
+        
+    /// <summary>
+    /// Creates an enumeration web model with numeric items, fills it and adds it to the container.
+    /// Returns null for a null source.
+    /// </summary>
+    public static IEnumDoublePropertyValue ToEnumDoublePropertyValueRef(
+        this Polynom.Api.IEnumDoublePropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new EnumDoublePropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

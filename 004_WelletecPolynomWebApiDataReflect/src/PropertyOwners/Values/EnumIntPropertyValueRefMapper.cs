@@ -1,0 +1,44 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps enumeration values with integer items. The selected item is converted into the web item
+/// type.
+/// </summary>
+public static class EnumIntPropertyValueRefMapper
+{
+    public static void Map(this IEnumIntPropertyValue dest, Polynom.Api.IEnumIntPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return;
+        
+        PropertyValueRefMapper.Map(dest, source, container);
+        
+        // The item conversion is shared with the definition enums mapping, so items look the same
+        // in values and definitions.
+        dest.Value = source.Value.ToEnumIntItem();
+    }
+        
+    /// <summary>
+    /// Creates an enumeration web model with integer items, fills it and registers it in the
+    /// container. Returns null for a null source.
+    /// </summary>
+    public static IEnumIntPropertyValue ToEnumIntPropertyValueRef(
+        this Polynom.Api.IEnumIntPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new EnumIntPropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

@@ -1,0 +1,42 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps plain enumeration values. Unlike the typed variants, the value is assigned directly without
+/// converting an item.
+/// </summary>
+public static class EnumPropertyValueRefMapper
+{
+    public static void Map(this IEnumPropertyValue dest, Polynom.Api.IEnumPropertyValue source, IPropertyValueContainer container)
+    {
+        if (source is null)
+            return;
+        
+        PropertyValueRefMapper.Map(dest, source, container);
+
+        // This is a direct assignment, so the source value type must match the web model's Value
+        // type.
+        dest.Value = source.Value;
+    }
+        
+    /// <summary>
+    /// Creates an enumeration web model, fills it and registers it in the container. Returns null
+    /// when the source is null.
+    /// </summary>
+    public static IEnumPropertyValue ToEnumPropertyValueRef(
+        this Polynom.Api.IEnumPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new EnumPropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

@@ -1,0 +1,41 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
+
+/// <summary>
+/// Maps GUID values. The web model holds the identifier as text.
+/// </summary>
+public static class GuidPropertyValueRefMapper
+{
+    public static void Map(this IGuidPropertyValue dest, Polynom.Api.IGuidPropertyValue source, IPropertyValueContainer container)
+    {
+        if (source is null)
+            return;
+        
+        PropertyValueRefMapper.Map(dest, source, container);
+
+        // The value is stored as a string produced by the default GUID formatting, with hyphens
+        // and no braces.
+        dest.Value = source.Value.ToString();
+    }
+
+    /// <summary>
+    /// Creates a GUID web model, fills it and registers it in the container. Returns null without
+    /// registering for a null source.
+    /// </summary>
+    public static IGuidPropertyValue ToGuidPropertyValueRef(
+        this Polynom.Api.IGuidPropertyValue source,
+        IPropertyValueContainer container)
+    {
+        if (source is null)
+            return null;
+        
+        var permValue = new GuidPropertyValue();
+        Map(permValue, source, container);
+
+        container.Values.Add(permValue);
+        return permValue;
+    }
+}

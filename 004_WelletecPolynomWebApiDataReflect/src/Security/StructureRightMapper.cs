@@ -1,0 +1,36 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
+using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IStructureRight = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IStructureRight;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
+
+public static class StructureRightMapper
+{
+    public static void Map(this IStructureRight dest, Welletec.Polynom.Api.IStructureRight source)
+    {
+        if (source is null)
+        {
+            return;
+        }
+
+        dest.Map((IIdentifiableObject) source);
+        dest.Map((IHaveWriteAccess) source);
+        dest.CreatingDeleting = source.CreatingDeleting;
+        dest.ReadWrite = source.ReadWrite;
+        dest.Read = source.Read;
+        dest.CanChangeRead = source.CanChangeRead;
+        dest.CanChangeCreatingDeleting = source.CanChangeCreatingDeleting;
+        dest.CanChangeReadWrite = source.CanChangeReadWrite;
+        // Copied as is; this mapper does not combine it with the other flags.
+        dest.IsOverriddenByReferenceAdministratorRight = source.IsOverriddenByReferenceAdministratorRight;
+    }
+
+    public static IStructureRight ToStructureRight(this Welletec.Polynom.Api.IStructureRight source)
+    {
+        StructureRight structureRight = new();
+        structureRight.Map(source);
+        return structureRight;
+    }
+}

@@ -1,0 +1,39 @@
+#nullable enable
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso;
+using Welletec.Polynom.Web.Api.Data.Models.Sso;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IExternalAuthorization = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IExternalAuthorization;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Sso;
+
+public static class ExternalAuthorizationMapper
+{
+    /// <summary>
+    /// A null source leaves dest unchanged, so ToExternalAuthorization yields an empty model, never
+    /// null.
+    /// </summary>
+    public static void Map(this IExternalAuthorization dest, Welletec.Polynom.Api.IExternalAuthorization source)
+    {
+        if (source is null)
+        {
+            return;
+        }
+
+        // Shared identity and write-access fields are copied first through the base-interface
+        // overloads.
+        dest.Map((IIdentifiableObject) source);
+        dest.Map((IHaveWriteAccess) source);
+        dest.Url = source.Url;
+        dest.Usage = source.Usage;
+        dest.LastTimestamp = source.LastTimestamp;
+        dest.SyncProcessState = source.SyncProcessState;
+    }
+
+    public static IExternalAuthorization ToExternalAuthorization(this Welletec.Polynom.Api.IExternalAuthorization source)
+    {
+        ExternalAuthorization externalAuthorization = new();
+        externalAuthorization.Map(source);
+        return externalAuthorization;
+    }
+}

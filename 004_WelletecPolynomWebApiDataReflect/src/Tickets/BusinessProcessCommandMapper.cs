@@ -1,0 +1,44 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
+using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets;
+
+/// <summary>
+/// Mapper for <see cref="IBusinessProcessCommand"/>
+/// </summary>
+public static class BusinessProcessCommandMapper
+{
+    /// <summary>
+    /// Creates and maps business commands <see cref="BusinessProcessCommand"/>
+    /// </summary>
+    /// <param name="source">Source to map from</param>
+    /// <returns> Created object of type<see cref="IBusinessProcessCommand"/></returns>
+    public static IBusinessProcessCommand ToBusinessProcessCommand(this Welletec.Polynom.Api.IBusinessProcessCommand source)
+    {
+        var result = new BusinessProcessCommand();
+
+        Map(result, source);
+
+        return result;
+    }
+
+    /// <summary>
+    /// Maps business commands to destination
+    /// </summary>
+    /// <param name="dest">Destination to map to</param>
+    /// <param name="source">Source to map from</param>
+    public static void Map(this IBusinessProcessCommand dest, Welletec.Polynom.Api.IBusinessProcessCommand source)
+    {
+        // Null source leaves dest untouched.
+        if (source is null) return;
+
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
+        HaveNameMapper.Map(dest, source);
+        // The cast throws InvalidCastException unless the source command implements IApiObject.
+        HaveIconMapper.Map((IHaveIcon)dest, (Welletec.Polynom.Api.IApiObject)source);
+        dest.IsUserCommentNeeded = source.IsUserCommentNeeded;
+    }
+}

@@ -1,0 +1,34 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
+using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
+{
+    /// <summary>
+    ///     Маппинг информации о файле к модели
+    /// </summary>
+    public static class TicketFileNameInfoMapper
+    {
+        /// <summary>
+        ///     Маппинг
+        /// </summary>
+        public static void Map(this ITicketFileNameInfo dest, IFile source)
+        {
+            // With a null file the model keeps a null FileName.
+            if (source == null)
+                return;
+            dest.FileName = source.Name;
+        }
+
+        /// <summary>
+        ///     Преобразование в смежную модель
+        /// </summary>
+        public static ITicketFileNameInfo ToTicket(this IFile source)
+        {
+            // The result is never null, even for a null file.
+            var item = new TicketFileNameInfo();
+            item.Map(source);
+            return item;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using ITreeNodeSys = Welletec.Polynom.Api.ITreeNode;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
+
+/// <summary>
+/// Mapper for <see cref="IClassificationTreeNode"/>
+/// </summary>
+public static class ClassificationTreeNodeMapper
+{
+    /// <summary>
+    /// Creates and maps classification tree node <see cref="ClassificationTreeNode"/>
+    /// </summary>
+    /// <param name="source">Source to map from</param>
+    /// <returns> Created object of type<see cref="IClassificationTreeNode"/></returns>
+    public static IClassificationTreeNode ToClassificationTreeNode(this ITreeNodeSys source)
+    {
+        var result = new ClassificationTreeNode();
+
+        Map(result, source);
+
+        return result;
+    }
+
+    /// <summary>
+    /// Maps source to destination
+    /// </summary>
+    /// <param name="dest">Destination to map to</param>
+    /// <param name="source">Source to map from</param>
+    public static void Map(this IClassificationTreeNode dest, ITreeNodeSys? source)
+    {
+        // Null source leaves dest untouched.
+        if (source is null) return;
+
+        // Common node fields come first; applicability is then added on top.
+        TreeNodeMapper.Map(dest, source);
+        // The casts throw InvalidCastException unless dest implements IHaveApplicability and
+        // source implements IApiObject.
+        HaveApplicabilityMapper.Map((IHaveApplicability)dest, (IApiObject)source);
+    }
+}

@@ -1,0 +1,44 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using ITreeNodeSys = Welletec.Polynom.Api.ITreeNode;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
+
+/// <summary>
+/// Mapper for <see cref="IFavoritesTreeNode"/>
+/// </summary>
+public static class FavoritesTreeNodeMapper
+{
+    /// <summary>
+    /// Creates and maps favorites tree node <see cref="IFavoritesTreeNode"/>
+    /// </summary>
+    /// <param name="source">Source to map from</param>
+    /// <returns> Created object of type<see cref="IFavoritesTreeNode"/></returns>
+    public static IFavoritesTreeNode ToFavoritesTreeNode(this ITreeNodeSys source)
+    {
+        var result = new FavoritesTreeNode();
+
+        Map(result, source);
+
+        return result;
+    }
+
+    /// <summary>
+    /// Maps source to destination
+    /// </summary>
+    /// <param name="dest">Destination to map to</param>
+    /// <param name="source">Source to map from</param>
+    public static void Map(this IFavoritesTreeNode dest, ITreeNodeSys? source)
+    {
+        // Null source leaves dest untouched.
+        if (source is null) return;
+
+        TreeNodeMapper.Map(dest, source);
+        // The casts throw InvalidCastException unless dest implements IHaveApplicability and
+        // source implements IApiObject.
+        HaveApplicabilityMapper.Map((IHaveApplicability)dest, (IApiObject)source);
+    }
+}

@@ -1,0 +1,44 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using ITreeNodeSys = Welletec.Polynom.Api.ITreeNode;
+
+namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
+
+/// <summary>
+/// Mapper for <see cref="ILinkTreeNode"/>
+/// </summary>
+public static class LinkTreeNodeMapper
+{
+    /// <summary>
+    /// Creates and maps link tree node <see cref="LinkTreeNode"/>
+    /// </summary>
+    /// <param name="source">Source to map from</param>
+    /// <returns> Created object of type<see cref="ILinkTreeNode"/></returns>
+    public static ILinkTreeNode ToLinkTreeNode(this ITreeNodeSys source)
+    {
+        var result = new LinkTreeNode();
+
+        Map(result, source);
+
+        return result;
+    }
+
+    /// <summary>
+    /// Maps source to destination
+    /// </summary>
+    /// <param name="dest">Destination to map to</param>
+    /// <param name="source">Source to map from</param>
+    public static void Map(this ILinkTreeNode dest, ITreeNodeSys? source)
+    {
+        // Null source leaves dest untouched.
+        if (source is null) return;
+
+        TreeNodeMapper.Map(dest, source);
+        // The casts throw InvalidCastException unless dest implements IHaveApplicability and
+        // source implements IApiObject.
+        HaveApplicabilityMapper.Map((IHaveApplicability)dest, (IApiObject)source);
+    }
+}

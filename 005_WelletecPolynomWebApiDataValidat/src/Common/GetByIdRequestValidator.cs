@@ -1,0 +1,13 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Base;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Common;
+public class GetByIdRequestValidator : AbstractValidator<GetByIdRequest>
+{
+    public GetByIdRequestValidator()
+    {
+        // The id must be positive, and the type must be a defined enum member.
+        RuleFor(x => x.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.TypeId).NotNull().IsInEnum();
+    }
+}

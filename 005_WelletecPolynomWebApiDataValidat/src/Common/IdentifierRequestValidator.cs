@@ -1,0 +1,16 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Base;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Common;
+public class IdentifierRequestValidator : AbstractValidator<IdentifierRequest>
+{
+    public IdentifierRequestValidator()
+    {
+        // The whole identifier must be set and must differ from
+        // IdentifierRequest.DefaultIdentifier.
+        RuleFor(x => x).NotEmpty().NotEqual(IdentifierRequest.DefaultIdentifier);
+
+        RuleFor(x => x.ObjectId).NotEmpty().When(x => x != null);
+        RuleFor(x => x.TypeId).NotEmpty().When(x => x != null);
+    }
+}

@@ -1,0 +1,17 @@
+using Welletec.Polynom.Web.Api.Data.Requests.ConceptPropertySource;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource;
+
+public class SetDisplayNameConceptPropertySourceRequestValidator : AbstractValidator<SetDisplayNameConceptPropertySourceRequest>
+{
+    public SetDisplayNameConceptPropertySourceRequestValidator()
+    {
+        RuleFor(x => x.ConceptPropertySource).NotEmpty();
+        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0);
+        // The type must be a defined member of the enum.
+        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum();
+        // Only null is rejected, so an empty display name passes.
+        RuleFor(x => x.NewDisplayName).NotNull();
+    }
+}

@@ -1,0 +1,16 @@
+using Welletec.Polynom.Web.Api.Data.Requests.ConceptPropertySource;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource;
+
+public class SetIsUniqueConceptPropertySourceRequestValidator : AbstractValidator<SetIsUniqueConceptPropertySourceRequest>
+{
+    public SetIsUniqueConceptPropertySourceRequestValidator()
+    {
+        RuleFor(x => x.ConceptPropertySource).NotEmpty();
+        // The identifier must be 1 or more.
+        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0);
+        // The type must be a defined enum member.
+        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum();
+    }
+}

@@ -1,0 +1,15 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Data;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Data;
+
+public class AppointedConceptsOrderRequestValidator : AbstractValidator<AppointedConceptsOrderRequest>
+{
+    public AppointedConceptsOrderRequestValidator()
+    {
+        RuleFor(x => x.AppointedConcepts).NotNull();
+        // The list itself must not be null, and each concept id in it must be above zero.
+        RuleForEach(x => x.AppointedConcepts).GreaterThan(0);
+        RuleFor(x => x.ObjectId).NotEmpty().GreaterThan(0);
+    }
+}

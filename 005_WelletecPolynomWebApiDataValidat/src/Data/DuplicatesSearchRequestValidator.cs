@@ -1,0 +1,20 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Data;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Data;
+
+public class DuplicatesSearchRequestValidator : AbstractValidator<GetDuplicatesRequest>
+{
+    public DuplicatesSearchRequestValidator()
+    {
+        // The owner scope and the source element follow the same rules: the reference is set, its
+        // id is above zero, and its type is a defined enum value.
+        RuleFor(x => x.OwnerScope).NotEmpty();
+        RuleFor(x => x.OwnerScope.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.OwnerScope.TypeId).NotNull().IsInEnum();
+
+        RuleFor(x => x.SourceElement).NotEmpty();
+        RuleFor(x => x.SourceElement.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.SourceElement.TypeId).NotNull().IsInEnum();
+    }
+}

@@ -1,0 +1,14 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Element;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Element;
+
+public class GetLinkedElementsLocationsRequestValidator : AbstractValidator<GetLinkedElementsLocationsRequest>
+{
+    public GetLinkedElementsLocationsRequestValidator()
+    {
+        // Both values must be present; an empty string or collection is rejected.
+        RuleFor(x => x.ElementLocation).NotEmpty();
+        RuleFor(x => x.LinkDefCode).NotEmpty();
+    }
+}

@@ -1,0 +1,21 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Favorites;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Favorites;
+
+/// <summary>
+/// Валидатор создания группы избранного
+/// </summary>
+public class CreateFavoritesGroupRequestValidator : AbstractValidator<CreateFavoritesGroupRequest>
+{
+    /// <inheritdoc/>
+    public CreateFavoritesGroupRequestValidator()
+    {
+        RuleFor(x => x.Parent).NotEmpty();
+        // The parent identifier must be positive; zero and negative values fail.
+        RuleFor(x => x.Parent.ObjectId).NotEmpty().GreaterThan(0);
+        // The parent type must be a defined enum member.
+        RuleFor(x => x.Parent.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Name);
+    }
+}

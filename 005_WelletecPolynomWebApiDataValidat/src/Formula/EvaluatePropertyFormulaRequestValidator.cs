@@ -1,0 +1,21 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Formula;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Formula;
+
+/// <summary>
+/// Валидатор запроса на вычисление формулы
+/// </summary>
+public class EvaluatePropertyFormulaRequestValidator : AbstractValidator<EvaluatePropertyFormulaRequest>
+{
+    /// <inheritdoc/>
+    public EvaluatePropertyFormulaRequestValidator()
+    {
+        // Only presence is checked here; unlike the appointed formula request, none of these
+        // values is compared with the default object.
+        RuleFor(x => x.Formula).NotEmpty();
+        RuleFor(x => x.PropertyOwner).NotEmpty();
+        RuleFor(x => x.ConceptPropertySource).NotEmpty();
+    }
+}

@@ -1,0 +1,12 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Measure;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Measure
+{
+    /// <summary>
+    /// Запрос на получение множества ед. измерений.
+    /// </summary>
+    public class GetAllMeasureRequestValidator : AbstractValidator<GetAllMeasureRequest>
+    {
+    }
+}

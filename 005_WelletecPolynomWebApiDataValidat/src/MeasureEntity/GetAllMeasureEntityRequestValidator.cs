@@ -1,0 +1,12 @@
+using Welletec.Polynom.Web.Api.Data.Requests.MeasureEntity;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.MeasureEntity
+{
+    /// <summary>
+    /// Запрос на получение физичских величин.
+    /// </summary>
+    public class GetAllMeasureEntityRequestValidator : AbstractValidator<GetAllMeasureEntityRequest>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Welletec.Polynom.Web.Api.Data.Requests.MeasureEntity;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.MeasureEntity
+{
+    /// <summary>
+    /// Валидация запроса на получение физической величины по коду
+    /// </summary>
+    public class GetByCodeMeasureEntityRequestValidator : AbstractValidator<GetByCodeMeasureEntityRequest>
+    {
+    }
+}

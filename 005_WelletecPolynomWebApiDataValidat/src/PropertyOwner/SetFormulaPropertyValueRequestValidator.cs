@@ -1,0 +1,34 @@
+using Welletec.Polynom.Web.Api.Data.Requests.PropertyOwner;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.PropertyOwner;
+
+/// <summary>
+/// Валидатор запроса на создание/обновление свойств типа формула для объекта
+/// </summary>
+public class SetFormulaPropertyValueRequestValidator : AbstractValidator<SetFormulaPropertyValueRequest>
+{
+    public SetFormulaPropertyValueRequestValidator()
+    {
+        RuleFor(x => x.Owner)
+            .NotEmpty();
+
+        // NotEmpty rejects 0 and GreaterThan rejects negatives, so the owner id must be at least
+        // 1.
+        RuleFor(x => x.Owner.ObjectId)
+            .NotEmpty()
+            .GreaterThan(0);
+
+        RuleFor(x => x.Owner.TypeId)
+            .IsInEnum();
+
+        // A null or empty collection fails.
+        RuleFor(x => x.Properties)
+            .NotEmpty();
+
+
+        // Each item is checked separately, so a single null entry fails the request.
+        RuleForEach(x => x.Properties)
+            .NotEmpty();
+    }
+}

@@ -1,0 +1,35 @@
+using Welletec.Polynom.Web.Api.Data.Requests.Security;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Security;
+
+/// <summary>
+/// Валидатор добавления прав
+/// </summary>
+public class AddRightRequestValidator : AbstractValidator<AddRightRequest>
+{
+    /// <summary>
+    /// Both the subject receiving the right and the structure item it applies to must be present.
+    /// </summary>
+    public AddRightRequestValidator()
+    {
+        RuleFor(x => x.AccessSubject)
+            .NotEmpty();
+        // Ids must be 1 or more; 0 fails both NotEmpty and GreaterThan.
+        RuleFor(x => x.AccessSubject.ObjectId)
+            .NotEmpty()
+            .GreaterThan(0);
+        // Only defined enum members pass.
+        RuleFor(x => x.AccessSubject.TypeId)
+            .NotNull()
+            .IsInEnum();
+        RuleFor(x => x.StructureItem)
+            .NotEmpty();
+        RuleFor(x => x.StructureItem.ObjectId)
+            .NotEmpty()
+            .GreaterThan(0);
+        RuleFor(x => x.StructureItem.TypeId)
+            .NotNull()
+            .IsInEnum();
+    }
+}

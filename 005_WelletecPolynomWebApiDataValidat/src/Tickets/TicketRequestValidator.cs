@@ -1,0 +1,25 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
+using Welletec.Polynom.Web.Api.Data.Requests.Tickets;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Tickets;
+
+public class TicketRequestValidator : AbstractValidator<TicketRequest>
+{
+    /// <summary>
+    /// Requires a defined table type and non-null filter and sort lists.
+    /// </summary>
+    public TicketRequestValidator()
+    {
+        // IsInEnum rejects numeric values that match no named member, for example a cast 99.
+        RuleFor(x => x.TicketTableType).NotNull().IsInEnum();
+
+        RuleFor(x => x.Filters).NotNull();
+
+        RuleFor(x => x.Sorts).NotNull();
+
+        RuleFor(x => x.PageNumber);
+
+        RuleFor(x => x.PageSize);
+    }
+}

@@ -1,0 +1,28 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Data.Requests.Tree;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.Tree
+{
+    public class ConceptClassificationTreeNodeRequestValidator: AbstractValidator<ConceptClassificationTreeNodeRequest>
+    {
+        #region .ctor
+        /// <summary>
+        /// Combines a node identifier check with the same option checks used for whole-tree
+        /// requests.
+        /// </summary>
+        public ConceptClassificationTreeNodeRequestValidator()
+        {
+            RuleFor(x=>x.NodeObject).NotEmpty();
+            // Only ids of 1 or greater pass.
+            RuleFor(x=>x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
+            RuleFor(x=>x.NodeObject.TypeId).NotNull().IsInEnum();
+            // Undefined enum numbers fail here.
+            RuleFor(x => x.Options).NotNull().IsInEnum();
+            RuleFor(x => x.FilterString);
+            RuleFor(x => x.FilterOptions).NotNull().IsInEnum();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,19 @@
+using Welletec.Polynom.Web.Api.Data.Requests.User;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Validation.User
+{
+    public class CreateUserRequestValidator: AbstractValidator<CreateUserRequest>
+    {
+        #region .ctor
+        /// <summary>
+        /// Declares rules for Login and Password on a new user.
+        /// </summary>
+        public CreateUserRequestValidator()
+        {
+            RuleFor(x => x.Login);
+            RuleFor(x => x.Password);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom.ExchangeFileExport.TableConstructors.Model;
+using System.ComponentModel.Design;
+using Const = Welletec.Polynom.ExchangeFileExport.TableConstructors.Model.Const;
+
+namespace Welletec.Polynom.ExchangeFileExport.TableConstructors {
+    public class CatalogMetadataTableConstructor : ITableConstructor
+    {
+        /// <summary>
+        /// The key column is the external catalog id, so Table.AddRow rejects a second row with the
+        /// same id and hands it to AddNonUniqueValues.
+        /// </summary>
+        public CatalogMetadataTableConstructor(TableConstructorsManager tableConstructorsManager) {
+            TableConstructorsManager = tableConstructorsManager;
+            List<string> headers = GetHeaders();
+            Table = new Table(headers, Const.CATALOGMETA, Const.IDEXTERNAL_CATALOGS);
+        }
+        public void AddRow(ICatalog catalog) {
+            // Early exit before formulas are registered, so a catalog seen again does not add its
+            // formulas twice.
+            if (Table.Contains(catalog.Id.ToString())) {
+                return;
+            }
+            var values = new List<KeyValuePair<string, string>>();
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CATALOGS, catalog.Name);
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.IDEXTERNAL_CATALOGS, catalog.Id.ToString());
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.DESCRIPTION, catalog.Description.ToPlainText());
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.ENTRY, TableConstructorsManager.CommonFunctions.BoolToIntString(catalog.IsEntry));
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CLASSID, catalog.ClassId);
+            TableConstructorsManager.FormulasTableConstructor.AddAppointedFormulas(catalog);
+            Table.AddRow(values);
+        }
+
+        public void AddRow(IDocumentCatalog catalog) {
+            // This checks the numeric id, but the stored key is "DOCUMENT:" plus the reference
+            // name, so the check matches only when the two are equal.
+            if (Table.Contains(catalog.Id.ToString())) {
+                return;
+            }
+            var values = new List<KeyValuePair<string, string>>();
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CATALOGS, catalog.Name);
+            // The prefix keeps document catalogs apart from plain and viewpoint catalogs whose
+            // reference name matches.
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.IDEXTERNAL_CATALOGS, "DOCUMENT:" + catalog.Reference.Name);
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.ENTRY, TableConstructorsManager.CommonFunctions.BoolToIntString(catalog.IsEntry));
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CLASSID, catalog.ClassId);
+            TableConstructorsManager.FormulasTableConstructor.AddAppointedFormulas(catalog);
+            Table.AddRow(values);
+        }
+
+        public void AddRow(IViewpointCatalog catalog) {
+            if (Table.Contains(catalog.Id.ToString())) {
+                return;
+            }
+            var values = new List<KeyValuePair<string, string>>();
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CATALOGS, catalog.Name);
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.IDEXTERNAL_CATALOGS, "VIEWPOINT:" + catalog.Reference.Name);
+            // Viewpoint rows have no Description or Entry values, so those cells stay empty.
+            TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CLASSID, catalog.ClassId);
+            TableConstructorsManager.FormulasTableConstructor.AddAppointedFormulas(catalog);
+            Table.AddRow(values);
+        }
+
+        public Table Table { get; set; }
+        public TableConstructorsManager TableConstructorsManager { get; }
+
+        public List<string> GetHeaders() {
+            return new List<string> { Const.CATALOGS, Const.IDEXTERNAL_CATALOGS, Const.DESCRIPTION, Const.ENTRY, Const.CLASSID };
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Welletec.Polynom.Web.Api.Client.Enums;
+
+/// <summary>
+/// Режим выбора состояний.
+/// </summary>
+public enum EvaluationMode
+{
+    /// <summary>
+    /// Нет состояний.
+    /// </summary>
+    None = 0,
+
+    /// <summary>
+    /// Выбор состояния из одного критерия.
+    /// </summary>
+    Single = 1,
+
+    /// <summary>
+    /// Выбор состояния из группы критериев.
+    /// </summary>
+    Group = 2
+}

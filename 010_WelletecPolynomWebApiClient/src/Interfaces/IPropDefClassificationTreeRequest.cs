@@ -1,0 +1,29 @@
+using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
+namespace Welletec.Polynom.Web.Api.Client.Interfaces;
+
+
+    /// <summary>
+/// Запрос для вычисления элементов дерева структуры классификации
+/// </summary>
+[JsonDerivedType(typeof(PropDefClassificationTreeRequest))]
+[JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
+public partial interface IPropDefClassificationTreeRequest : IPaginatedRequest
+{
+    /// <summary>
+    /// Фильтрация на уровне сервера
+    /// </summary>
+   TreeFilterOptions FilterOptions { get; set; }
+
+    /// <summary>
+    /// Фильтр по имени
+    /// </summary>
+   string? FilterString { get; set; }
+
+    /// <summary>
+    /// Опции
+    /// </summary>
+   PropDefClassificationTreeOptions Options { get; set; }
+
+}

@@ -1,0 +1,16 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
+namespace Welletec.Polynom.Web.Api.Client.Models;
+
+/// <inheritdoc />
+public class PluginInfoResponse : IPluginInfoResponse
+{
+    /// <inheritdoc />
+    public bool IsSystem { get; set; }
+    /// <inheritdoc />
+    public string Name { get; set; } = string.Empty;
+    /// <inheritdoc />
+    public string Supplier { get; set; } = string.Empty;
+    /// <inheritdoc />
+    public string Version { get; set; } = string.Empty;
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
+namespace Welletec.Polynom.Web.Api.Client.Models
+{
+  /// <inheritdoc/>
+  [Serializable]
+  public class ReplaceDuplicatesRequest : WebApiRequest, IReplaceDuplicatesRequest
+  {
+    /// <inheritdoc/>
+    public List<IDuplicateObjectItem> DuplicateItems { get; set; } = new();
+  }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
+namespace Welletec.Polynom.Web.Api.Client.Models
+{
+  /// <inheritdoc/>
+  [Serializable]
+  public class RevokeTicketRequest : WebApiRequest, IRevokeTicketRequest
+  {
+    /// <inheritdoc/>
+    public int TicketId { get; set; }
+    /// <inheritdoc/>
+    public string? Note { get; set; }
+  }
+}

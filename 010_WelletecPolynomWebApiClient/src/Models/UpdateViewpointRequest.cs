@@ -1,0 +1,9 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+namespace Welletec.Polynom.Web.Api.Client.Models;
+/// <summary>
+/// Only Name can change, and it is sent only when set.
+/// </summary>
+public class UpdateViewpointRequest : UpdateRequest, IUpdateViewpointRequest
+{
+    public Optional<string> Name { get; set; }
+}

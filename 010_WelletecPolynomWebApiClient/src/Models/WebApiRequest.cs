@@ -1,0 +1,11 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
+namespace Welletec.Polynom.Web.Api.Client.Models
+{
+    /// <summary>
+    /// Empty base for request models, giving them a shared interface type.
+    /// </summary>
+    public class WebApiRequest : IWebApiRequest
+    {
+    }
+}

@@ -1,0 +1,290 @@
+using Welletec.Polynom.Web.Api.Client.Json;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Welletec.Polynom.Web.Api.Client.Services
+{
+    /// <summary>
+    /// Клиент для обращения к сервису контроллера ConceptPropertySource
+    /// </summary>
+    public class ConceptPropertySourceApiClient : IDisposable
+    {
+		#region Fields
+		
+		/// <summary>
+		/// The client owns this HttpClient: Dispose disposes it, so a shared or factory-managed
+		/// instance passed in becomes unusable for every other holder once this object is disposed.
+		/// </summary>
+		private readonly HttpClient _httpClient;
+		
+        #endregion
+        #region Constructors
+
+        /// <summary>
+        /// Создание экземпляра класса <see cref="ConceptPropertySourceApiClient"/>
+        /// </summary>
+        /// <param name="httpClient">
+        /// Http клиент
+        /// </param>
+        public ConceptPropertySourceApiClient(HttpClient httpClient)
+        {
+            // No null check is made here; a null client surfaces only later, as a
+            // NullReferenceException on the first request, while Dispose tolerates it.
+            _httpClient = httpClient;
+        }
+
+        #endregion
+        #region IDisposable
+
+        public void Dispose()
+        {
+            // The null-conditional call lets Dispose run even when the constructor got null;
+            // disposing twice is harmless because HttpClient.Dispose is idempotent.
+            _httpClient?.Dispose();
+        }
+
+        #endregion
+		#region Methods
+		
+		/// <summary>
+		/// Создать источник значения для идентификатора
+		/// </summary>
+		/// <param name="request">Модель создания источника значения для идентификатора</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> Create(ICreateConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			// UriBuilder.Path replaces the whole path of BaseAddress, so a base address with a
+			// path segment such as a virtual directory loses it here; only scheme, host, port and
+			// query are kept. BaseAddress must be set before any call, otherwise the UriBuilder
+			// constructor throws on null.
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/create" };
+
+			// The same PolynomJsonOptions are used for writing the request and reading the
+			// response in every method, so property naming and any polymorphic handling of the
+			// interface types stay symmetrical with the server; changing options in one place only
+			// would break round trips.
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			// All operations, including lookups, are sent as POST with a JSON body rather than GET
+			// with query parameters, so request models are never encoded into the URL.
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			// Any non-2xx status throws HttpRequestException before the body is read, so callers
+			// never receive a partially deserialized error body; the response itself is not
+			// disposed on either path.
+			result.EnsureSuccessStatusCode();
+			// The result is deserialized straight into an interface type, which only works if
+			// PolynomJsonOptions carries a converter or resolver for IConceptPropertySource. A
+			// JSON body of null yields null rather than an exception.
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Удаление источника значения для идентификатора
+		/// </summary>
+		/// <param name="request">Модель удаления источника значения для идентификатора</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		public async Task Delete(IDeleteRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/delete" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			// Only the status code is checked; any response body returned by the server is
+			// ignored.
+			result.EnsureSuccessStatusCode();
+		}
+
+		/// <summary>
+		/// Получить предварительное авто-сгенерированное наименование с учетом псевдонимов
+		/// </summary>
+		/// <param name="request">Модель запроса по идентификатору</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Предварительное наименование</returns>
+		public async Task<string> GetAutoGeneratedNamePreview(IIdentifierRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/get-auto-generated-name-preview" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			// The body must be a JSON string literal, such as "Name", not plain text; a raw
+			// unquoted response would make deserialization throw a JsonException.
+			return await result.Content.ReadFromJsonAsync<string>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Получить источник значения для идентификатора по абсолютному коду
+		/// </summary>
+		/// <param name="request">Модель получения источника значения для идентификатора по абсолютному коду</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> GetByAbsoluteCode(IGetByAbsoluteCodeRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/get-by-absolute-code" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			// The absolute-code lookup and the code lookup below hit different endpoints with
+			// different request models, so they are not interchangeable even when both codes are
+			// known.
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Получить источник значения для идентификатора по коду
+		/// </summary>
+		/// <param name="request">Модель получения источника значения для идентификатора по абсолютному и короткому коду</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> GetByCode(IGetByCodeConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/get-by-code" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Получение списка всех источников значения для понятия по идентификатору
+		/// </summary>
+		/// <param name="request">Модель получения списка всех источников значения для понятия по идентификатору</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Список источников значения для понятия</returns>
+		public async Task<List<IConceptPropertySource>> GetByConcept(IIdentifierRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/get-by-concept" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			// A JSON null body returns null rather than an empty list, so callers must handle both
+			// null and an empty result.
+			return await result.Content.ReadFromJsonAsync<List<IConceptPropertySource>>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Получить источник значения для идентификатора по идентификатору
+		/// </summary>
+		/// <param name="request">Модель получения источника значения для идентификатора по идентификатору</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> GetById(IGetByIdRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/get-by-id" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Получить источник значения для идентификатора по системному наименованию
+		/// </summary>
+		/// <param name="request">Модель получения источника значения для идентификатора по системному наименованию</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> GetByUid(IGetByUidRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/get-by-uid" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Установка измерения по умолчанию всем значениям
+		/// </summary>
+		/// <param name="request">Модель измерения по умолчанию всем значениям</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> SetDefaultMeasureUnitForAllValues(ISetDefaultMeasureUnitForAllValuesConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			// The response is the updated source, so the caller's copy should be replaced by it
+			// rather than patched locally.
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/set-default-measure-unit-for-all-values" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Установка отображаемого названия
+		/// </summary>
+		/// <param name="request">Модель отображаемого названия</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> SetDisplayName(ISetDisplayNameConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/set-display-name" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Установка формулы
+		/// </summary>
+		/// <param name="request">Модель установки формулы</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> SetFormula(ISetFormulaConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/set-formula" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Установка признака уникальности
+		/// </summary>
+		/// <param name="request">Модель установки признака уникальности</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> SetIsUnique(ISetIsUniqueConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/set-is-unique" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+
+		/// <summary>
+		/// Обновление наименование источника значения для идентификатора
+		/// </summary>
+		/// <param name="request">Модель обновления название источника значения для идентификатора</param>
+		/// <param name="cancellationToken">Токен для отмены задачи</param>
+		/// <returns>Объект источника значения идентификатора</returns>
+		public async Task<IConceptPropertySource> Update(IUpdateConceptPropertySourceRequest request, CancellationToken cancellationToken = default)
+		{
+			// Every setter endpoint returns the whole updated source; a null response body is
+			// passed through to the caller as null.
+			UriBuilder builder = new UriBuilder(_httpClient.BaseAddress) { Path = "api/v1/concept-property-source/update" };
+
+			var httpContent = JsonContent.Create(request, options: PolynomJsonOptions.Options);
+			var result = await _httpClient.PostAsync(builder.Uri, httpContent, cancellationToken);
+			result.EnsureSuccessStatusCode();
+			return await result.Content.ReadFromJsonAsync<IConceptPropertySource>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
+		}
+		#endregion
+	}
+}

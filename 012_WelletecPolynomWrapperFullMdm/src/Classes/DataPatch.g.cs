@@ -1,0 +1,156 @@
+using System;
+using Welletec.Polynom.Common;
+using Welletec.Polynom.Common.EventLog;
+using Welletec.Polynom.Common.Extensions;
+using Welletec.Polynom.Common.Protocols.Reader;
+using Welletec.Polynom.Common.Protocols.Writer;
+using Welletec.Polynom.Common.Protocols.PresetProtocolFiles;
+using Welletec.Polynom.Common.Serialization;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Common.Threading;
+using Welletec.Polynom.Common.Values;
+using Welletec.Polynom.Common.Values.ServerProperties;
+using Welletec.Polynom.Tools.Queries;
+using Welletec.Polynom.Tools.Effectors;
+using Welletec.Polynom.Engine.Core;
+using Welletec.Polynom.Engine.Common;
+using Welletec.Polynom.Engine.Concurrency;
+using Welletec.Polynom.Engine.DataLayer;
+using Welletec.Polynom.Engine.Services;
+using Welletec.Polynom.Engine.Orm;
+using Welletec.Polynom.Engine.Security;
+using Welletec.Polynom.Engine.Runtimemodel.DataStructs;
+using Welletec.Polynom.Engine.Runtimemodel.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Security;
+using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.EventLog;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications;
+using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications.Serialization;
+using Welletec.Polynom.Wrapper.Security.Extensions.Security;
+using Welletec.Polynom.Wrapper.Security.Extensions.Security.Protocols;
+using Welletec.Polynom.Wrapper.Security.Extensions.Security.Serialization;
+using Welletec.Polynom.Wrapper.Storage.Extensions.ExportImport;
+using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Serialization;
+using System;
+using System.ComponentModel;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Attributes;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
+using Welletec.Polynom.Wrapper.FullMdm.Helpers;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using Welletec.Polynom.Wrapper.FullMdm.Subscriptions;
+using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
+/// <summary>
+/// Патч данных.
+/// </summary>
+[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+internal class DataPatch: ApiObject, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDataPatch
+{
+    #region Конструкторы
+    public DataPatch(Welletec.Polynom.Wrapper.Storage.Extensions.Model.IDataPatch wrapperDataPatch, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper) : base(subscriptionsManager, objectIdMapper, registry)
+    {
+        WrapperDataPatch = wrapperDataPatch;
+        
+        #region Подписки
+
+        MainPropertySubscriber.SubscribeTo(WrapperDataPatch);
+      
+        #endregion
+        
+        
+        if (Enum.TryParse("DataPatch", out ObjectType type))
+        {
+            Identifier = new ApiObjectIdentifier(type, wrapperDataPatch.ObjectId);
+        }
+    }
+    #endregion
+    
+    #region Свойства
+
+    public override ObjectStorageType WrapperStorageType => EnumConverter.ToObjectStorageType(WrapperDataPatch.StorageType);
+    public override bool WrapperWriteAccess => WrapperDataPatch.WriteAccess;
+
+    /// <inheritdoc cref="IAbleToHaveChangeableName.Name"/>
+    public string Name => WrapperDataPatch.Name;
+    
+    [GenerationOptions(GenerationOptions.IsRtf)]
+    /// <inheritdoc cref="IAbleToHaveDescription.Description"/>
+    public string Description
+    {
+        get => WrapperDataPatch.Description;
+        set => WrapperDataPatch.Description = value;
+    }
+
+    [MetaMemberType(MemberTypes.Attribute)]
+    /// <inheritdoc cref="IDataPatch.DateOfCreation"/>
+    public DateTime DateOfCreation
+    {
+        get => WrapperDataPatch.DateOfCreation;
+    }
+
+    [MetaMemberType(MemberTypes.Attribute)]
+    /// <inheritdoc cref="IDataPatch.DateOfApplied"/>
+    public DateTime DateOfApplied
+    {
+        get => WrapperDataPatch.DateOfApplied;
+    }
+
+    [MetaMemberType(MemberTypes.Attribute)]
+    /// <inheritdoc cref="IDataPatch.ProductVersion"/>
+    public string ProductVersion
+    {
+        get => WrapperDataPatch.ProductVersion;
+    }
+
+    [MetaMemberType(MemberTypes.Attribute)]
+    /// <inheritdoc cref="IDataPatch.Applied"/>
+    public bool Applied
+    {
+        get => WrapperDataPatch.Applied;
+    }
+
+    /// <inheritdoc cref="IAbleToHaveId.Id"/>
+    public Guid Id => WrapperDataPatch.Id;
+
+    public Welletec.Polynom.Wrapper.Storage.Extensions.Model.IDataPatch WrapperDataPatch { get; }
+    #endregion
+    
+    public Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName WrapperAbleToHaveName => WrapperDataPatch;
+    public Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription WrapperAbleToHaveDescription => WrapperDataPatch;
+    
+    #region Методы
+    /// <inheritdoc cref="WrapperDataPatch.Apply"/>
+    public void Apply()
+    {
+        WrapperDataPatch.Apply();
+    }
+    #endregion
+    
+    #region Служебные методы
+
+    public override bool WrapperIsAlive()
+    {
+        return WrapperDataPatch is IAbleToDie wrapperObject && wrapperObject.IsAlive;
+    }
+
+    public override void WrapperSignAllDerived()
+    {
+        base.WrapperSignAllDerived();
+        
+        if (WrapperDataPatch is IModelObject wrapperObject)
+        {
+            wrapperObject.SignAllDerived();
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,124 @@
+using System;
+using Welletec.Polynom.Common;
+using Welletec.Polynom.Common.EventLog;
+using Welletec.Polynom.Common.Extensions;
+using Welletec.Polynom.Common.Protocols.Reader;
+using Welletec.Polynom.Common.Protocols.Writer;
+using Welletec.Polynom.Common.Protocols.PresetProtocolFiles;
+using Welletec.Polynom.Common.Serialization;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Common.Threading;
+using Welletec.Polynom.Common.Values;
+using Welletec.Polynom.Common.Values.ServerProperties;
+using Welletec.Polynom.Tools.Queries;
+using Welletec.Polynom.Tools.Effectors;
+using Welletec.Polynom.Engine.Core;
+using Welletec.Polynom.Engine.Common;
+using Welletec.Polynom.Engine.Concurrency;
+using Welletec.Polynom.Engine.DataLayer;
+using Welletec.Polynom.Engine.Services;
+using Welletec.Polynom.Engine.Orm;
+using Welletec.Polynom.Engine.Security;
+using Welletec.Polynom.Engine.Runtimemodel.DataStructs;
+using Welletec.Polynom.Engine.Runtimemodel.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Security;
+using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.EventLog;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications;
+using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications.Serialization;
+using Welletec.Polynom.Wrapper.Security.Extensions.Security;
+using Welletec.Polynom.Wrapper.Security.Extensions.Security.Protocols;
+using Welletec.Polynom.Wrapper.Security.Extensions.Security.Serialization;
+using Welletec.Polynom.Wrapper.Storage.Extensions.ExportImport;
+using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Serialization;
+using Welletec.Polynom.Common.Subscriptions;
+using System.ComponentModel;
+using Welletec.Polynom.Common.Values;
+using System;
+using System.ComponentModel;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Attributes;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
+using Welletec.Polynom.Wrapper.FullMdm.Helpers;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using Welletec.Polynom.Wrapper.FullMdm.Subscriptions;
+using Welletec.Polynom.Common.Values.DateTime;
+using Welletec.Polynom.Common.Values;
+namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
+/// <summary>
+/// Свойство объекта типа данных "Дата/время".
+/// </summary>
+[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+internal class DateTimePropertyValue: PropertyValue, IDateTimePropertyValue, IEquatable<DateTimePropertyValue>
+{
+    #region Конструкторы
+    public DateTimePropertyValue(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue wrapperDateTimePropertyValue, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper) : base(wrapperDateTimePropertyValue, registry, subscriptionsManager, objectIdMapper)
+    {
+        WrapperDateTimePropertyValue = wrapperDateTimePropertyValue;
+        
+        #region Подписки
+
+        MainPropertySubscriber.SubscribeTo(WrapperDateTimePropertyValue);
+      
+        #endregion
+        
+        
+        if (Enum.TryParse("DateTimePropertyValue", out ObjectType type))
+        {
+            Identifier = new ApiObjectIdentifier(type, wrapperDateTimePropertyValue.ObjectId);
+        }
+    }
+    #endregion
+    
+    #region Свойства
+
+    public override ObjectStorageType WrapperStorageType => EnumConverter.ToObjectStorageType(WrapperDateTimePropertyValue.StorageType);
+    public override bool WrapperWriteAccess => WrapperDateTimePropertyValue.WriteAccess;
+    
+    /// <inheritdoc cref="WrapperDateTimePropertyValue.Value"/>
+    public DateTime Value => WrapperDateTimePropertyValue.Value;
+    /// <inheritdoc cref="WrapperDateTimePropertyValue.UseTime"/>
+    public bool UseTime => WrapperDateTimePropertyValue.UseTime;
+
+    public Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue WrapperDateTimePropertyValue { get; }
+    #endregion
+
+    public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue WrapperPropertyValue => WrapperDateTimePropertyValue;
+    
+    #region Методы
+    
+    /// <inheritdoc cref="WrapperDateTimePropertyValue.ToBytes"/>
+    public override byte[] ToBytes() => WrapperDateTimePropertyValue.ToBytes();
+    #endregion
+
+    #region Методы IEquatable<DateTimePropertyValue>
+
+    public bool Equals(DateTimePropertyValue other) =>
+        WrapperDateTimePropertyValue.Equals(other?.WrapperDateTimePropertyValue);
+
+    #endregion
+    #region Служебные методы
+
+    public override bool WrapperIsAlive()
+    {
+        return WrapperDateTimePropertyValue is IAbleToDie wrapperObject && wrapperObject.IsAlive;
+    }
+
+    public override void WrapperSignAllDerived()
+    {
+        base.WrapperSignAllDerived();
+        
+        if (WrapperDateTimePropertyValue is IModelObject wrapperObject)
+        {
+            wrapperObject.SignAllDerived();
+        }
+    }
+    #endregion
+}

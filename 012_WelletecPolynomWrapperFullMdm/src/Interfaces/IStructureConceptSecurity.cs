@@ -1,0 +1,69 @@
+using Welletec.Polynom.Api;
+using Welletec.Polynom;
+using Welletec.Polynom.Common.Values;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Api.Extensions.Model.Search;
+using Welletec.Polynom.Api.Extensions.Model;
+using Welletec.Polynom.Api.Extensions.Model.BaseProperties;
+using Welletec.Polynom.Hierarchy;
+using Welletec.Polynom.Extensions.Model.Measures;
+using Welletec.Polynom.Api.Extensions.Model.Measures;
+using Welletec.Polynom.Utilities;
+using Welletec.Polynom.Extensions.Model.Files;
+using Welletec.Polynom.Attributes;
+using Welletec.Polynom.Extensions.Model.BaseProperties.NumberValues;
+using Welletec.Polynom.Api.Extensions.Model.Notifications;
+using Welletec.Polynom.Api.Attributes;
+using Welletec.Polynom.Api.ObjectValues;
+using Welletec.Polynom.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Extensions.Model.Catalogization;
+using Welletec.Polynom.Extensions.Model.Catalogization.Roles;
+using Welletec.Polynom.Wrapper.FullMdm.Attributes;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using ValueImpl = Welletec.Polynom.Api.ObjectValues.ValueImpl;
+using ValueImplExt = Welletec.Polynom.Api.ObjectValues.ValueImplExt;
+using Welletec.Polynom.Extensions.Model.Catalogization.AttributeValues;
+using Welletec.Polynom.Properties;
+using Welletec.Polynom.Wrapper.Common.Extensions;
+using Welletec.Polynom.Common.Extensibility;
+using Welletec.Polynom.Extensions.Model.Search;
+using Welletec.Polynom.Extensions.Model.Search.Services.Logging;
+using Welletec.Polynom.Common.DataStructures;
+using Welletec.Polynom.Extensions.Model.Reports;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
+{
+    /// <summary>
+    /// Настройки доступа к понятию структуры.
+    /// </summary>
+    [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+    public interface IStructureConceptSecurity : IApiObject
+    {
+        /// <summary>
+        /// Права.
+        /// </summary>
+        IModelCollection<IStructureConceptRight> Rights { get; }
+        /// <summary>
+        /// Понятие.
+        /// </summary>
+        [MetaMemberType(Welletec.Polynom.Wrapper.FullMdm.Attributes.MemberTypes.Role)]
+        IConcept Concept { get; }
+        /// <summary>
+        /// Настройки доступа.
+        /// </summary>
+        [MetaMemberType(Welletec.Polynom.Wrapper.FullMdm.Attributes.MemberTypes.Role)]
+        IStructureSecurity StructureSecurity { get; }
+        /// <summary>
+        /// Объект обёртки.
+        /// </summary>
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptSecurity WrapperStructureConceptSecurity { get; }
+    }
+}

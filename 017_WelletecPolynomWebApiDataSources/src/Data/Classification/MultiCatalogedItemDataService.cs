@@ -1,0 +1,24 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
+using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Microsoft.Extensions.Logging;
+using ISession = Welletec.Polynom.Api.ISession;
+
+namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
+
+/// <inheritdoc cref="IMultiCatalogedItemDataService" />
+public class MultiCatalogedItemDataService : DataService<ClassifiableObject>, IMultiCatalogedItemDataService
+{
+    /// <inheritdoc cref="MultiCatalogedItemDataService" />
+    public MultiCatalogedItemDataService(ILogger<MultiCatalogedItemDataService> logger, ISession session)
+        : base(session)
+    {
+        // Only the logger is kept; all data access comes from the base service over the session.
+        Logger = logger;
+    }
+
+    /// <summary>
+    /// Логгер.
+    /// </summary>
+    public ILogger<MultiCatalogedItemDataService> Logger { get; }
+}

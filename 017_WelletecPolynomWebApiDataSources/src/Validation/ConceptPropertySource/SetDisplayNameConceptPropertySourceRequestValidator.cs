@@ -1,0 +1,27 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.ConceptPropertySource;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.ConceptPropertySource;
+
+public class SetDisplayNameConceptPropertySourceRequestValidator : AbstractValidator<ISetDisplayNameConceptPropertySourceRequest>
+{
+    public SetDisplayNameConceptPropertySourceRequestValidator()
+    {
+        RuleFor(x => x.ConceptPropertySource)
+            .NotEmpty();
+
+        // Both the ObjectId and TypeId rules read ConceptPropertySource directly. Only the
+        // NotEmpty rule above guards against a null source.
+        RuleFor(x => x.ConceptPropertySource.ObjectId)
+            .NotEmpty()
+            .GreaterThan(0);
+
+        RuleFor(x => x.ConceptPropertySource.TypeId)
+            .NotNull()
+            .IsInEnum();
+
+        // NotNull still admits an empty string as the new display name.
+        RuleFor(x => x.NewDisplayName)
+            .NotNull();
+    }
+}

@@ -1,0 +1,28 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Tree;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Tree
+{
+    /// <summary>
+    /// Validates a paged request for the children of one classification node.
+    /// </summary>
+    public class ClassificationNodeChildrenRequestValidator : AbstractValidator<IClassificationNodeChildrenRequest>
+    {
+        public ClassificationNodeChildrenRequestValidator()
+        {
+            // NotEmpty rejects a null parent node object.
+            RuleFor(x => x.ParentNodeObject)
+                .NotEmpty();
+            // Zero and negative identifiers both fail here.
+            RuleFor(x => x.ParentNodeObject.ObjectId)
+                .NotEmpty()
+                .GreaterThan(0);
+            // A type value outside the enum's defined members fails.
+            RuleFor(x => x.ParentNodeObject.TypeId)
+                .NotNull()
+                .IsInEnum();
+            RuleFor(x => x.PageNumber);
+            RuleFor(x => x.PageSize);
+        }
+    }
+}

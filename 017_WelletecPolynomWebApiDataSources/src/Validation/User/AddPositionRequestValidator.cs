@@ -1,0 +1,32 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.User;
+using FluentValidation;
+
+namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.User
+{
+    public class AddPositionRequestValidator : AbstractValidator<IAddPositionRequest>
+    {
+        public AddPositionRequestValidator()
+        {
+            // The target user must be named by a positive id and a defined object type.
+            RuleFor(x => x.Identifier)
+                .NotEmpty();
+            RuleFor(x => x.Identifier.ObjectId)
+                .NotEmpty()
+                .GreaterThan(0);
+            RuleFor(x => x.Identifier.TypeId)
+                .NotNull()
+                .IsInEnum();
+
+            // The position is checked by the same rules, so both ends of the assignment are valid
+            // before it is stored.
+            RuleFor(x => x.PositionIdentifier)
+                .NotEmpty();
+            RuleFor(x => x.PositionIdentifier.ObjectId)
+                .NotEmpty()
+                .GreaterThan(0);
+            RuleFor(x => x.PositionIdentifier.TypeId)
+                .NotNull()
+                .IsInEnum();
+        }
+    }
+}

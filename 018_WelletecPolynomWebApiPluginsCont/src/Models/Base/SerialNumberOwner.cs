@@ -1,0 +1,9 @@
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
+namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base
+{
+    public class SerialNumberOwner : ISerialNumberOwner
+    {
+        public ISerialNumbers SerialNumbers { get; }
+    }
+}

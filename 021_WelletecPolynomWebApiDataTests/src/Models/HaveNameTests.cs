@@ -1,0 +1,19 @@
+using Welletec.Polynom.Web.Api.Data.Models.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Tests.Models;
+
+[TestFixture]
+public class HaveNameTests: SerializeBaseTests
+{
+    [Test]
+    public void SerializeHaveNameTest()
+    {
+        var obj = new HaveName
+        {
+            Name = "TestName"
+        };
+
+        // Only Name is declared on the interface, so only that member is round-tripped.
+        AssertSerialize<Data.Interfaces.Models.Base.IHaveName>(obj);
+    }
+}
