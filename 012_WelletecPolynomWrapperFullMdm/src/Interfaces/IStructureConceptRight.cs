@@ -1,33 +1,10 @@
 using System;
-using Welletec.Polynom.Api;
 using Welletec.Polynom;
 using Welletec.Polynom.Common.Values;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Api.Extensions.Model.Search;
-using Welletec.Polynom.Api.Extensions.Model;
-using Welletec.Polynom.Api.Extensions.Model.BaseProperties;
-using Welletec.Polynom.Hierarchy;
-using Welletec.Polynom.Extensions.Model.Measures;
-using Welletec.Polynom.Api.Extensions.Model.Measures;
-using Welletec.Polynom.Utilities;
-using Welletec.Polynom.Extensions.Model.Files;
-using Welletec.Polynom.Attributes;
-using Welletec.Polynom.Extensions.Model.BaseProperties.NumberValues;
-using Welletec.Polynom.Api.Extensions.Model.Notifications;
-using Welletec.Polynom.Api.Attributes;
-using Welletec.Polynom.Api.ObjectValues;
-using Welletec.Polynom.Extensions.Model.Catalogization.Security;
-using Welletec.Polynom.Extensions.Model.Catalogization;
-using Welletec.Polynom.Extensions.Model.Catalogization.Roles;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using ValueImpl = Welletec.Polynom.Api.ObjectValues.ValueImpl;
-using ValueImplExt = Welletec.Polynom.Api.ObjectValues.ValueImplExt;
-using Welletec.Polynom.Extensions.Model.Catalogization.AttributeValues;
-using Welletec.Polynom.Properties;
 using Welletec.Polynom.Wrapper.Common.Extensions;
-using Welletec.Polynom.Common.Extensibility;
-using Welletec.Polynom.Extensions.Model.Reports;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
@@ -36,7 +13,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBa
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
-using Welletec.Polynom.Tickets;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {

@@ -1,7 +1,6 @@
 using System;
 using Welletec.Polynom.Common;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Exceptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common;
 using Welletec.Polynom.Wrapper.Common.Collections;

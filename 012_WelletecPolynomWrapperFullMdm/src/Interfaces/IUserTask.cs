@@ -1,4 +1,3 @@
-using Welletec.Polynom.Common.Enums.Data.BusinessProcesses;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 

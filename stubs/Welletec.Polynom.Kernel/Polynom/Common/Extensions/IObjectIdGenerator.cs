@@ -1,0 +1,14 @@
+// Stand-in for the catalogue engine: the source of type codes and object ids. Not the real engine.
+namespace Welletec.Polynom.Common.Extensions
+{
+    /// <summary>
+    /// Hands out type codes and object ids.
+    /// </summary>
+    public interface IObjectIdGenerator
+    {
+        /// <summary>
+        /// Returns the type code registered under the name, registering the name first if it is new.
+        /// </summary>
+        short EnsureTypeId(string typeName);
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the catalogue engine: the connection data of a storage. Not the real engine.
+namespace Welletec.Polynom.Tools.Config
+{
+    /// <summary>
+    /// Connection data of a storage.
+    /// </summary>
+    public class ConnectionDto
+    {
+    }
+}
