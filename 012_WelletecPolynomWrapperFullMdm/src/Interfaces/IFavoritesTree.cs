@@ -3,6 +3,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     using Welletec.Polynom.Wrapper.FullMdm.Attributes;
     using Welletec.Polynom.Wrapper.FullMdm.Enums;
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView;
+    using FavoritesTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions;
 
     /// <summary>
     /// Дерево избранного.

@@ -31,6 +31,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBa
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using OrderType = Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {

@@ -5,6 +5,7 @@ using IConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.I
 using System.Collections.Generic;
 using System;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
+using IConceptAppointer = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 {

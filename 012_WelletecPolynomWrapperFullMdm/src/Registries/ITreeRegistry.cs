@@ -11,6 +11,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Favorites;
 using System.Collections.Generic;
+using ClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions;
+using ConceptClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ConceptClassificationTreeOptions;
+using PropDefClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.PropDefClassificationTreeOptions;
+using ILinkable = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkable;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 {

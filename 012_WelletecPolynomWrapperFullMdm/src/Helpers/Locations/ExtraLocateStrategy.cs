@@ -1,7 +1,6 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.ExtraAttribute;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Helpers.Locations
 {

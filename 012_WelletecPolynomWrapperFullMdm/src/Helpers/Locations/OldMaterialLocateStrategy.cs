@@ -3,7 +3,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Files;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 using System;
 

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IColorPropertyDefinition, the color property definition contract of the property model (BaseProperties.ColorProperties). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties
+{
+    public interface IColorPropertyDefinition
+    {
+    }
+}

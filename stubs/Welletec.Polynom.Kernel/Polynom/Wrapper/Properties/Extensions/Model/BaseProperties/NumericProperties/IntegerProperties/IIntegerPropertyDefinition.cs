@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IIntegerPropertyDefinition, the integer property definition contract of the property model (BaseProperties.NumericProperties.IntegerProperties). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.IntegerProperties
+{
+    public interface IIntegerPropertyDefinition
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IEnumPropertyDefinitionItem, the enum property definition item contract of the property model (BaseProperties.RowProperties.SimpleRow.Enum). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum
+{
+    public interface IEnumPropertyDefinitionItem
+    {
+    }
+}

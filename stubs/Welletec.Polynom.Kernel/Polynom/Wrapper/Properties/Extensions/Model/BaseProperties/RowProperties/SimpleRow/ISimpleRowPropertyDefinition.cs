@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: ISimpleRowPropertyDefinition, the simple row property definition contract of the property model (BaseProperties.RowProperties.SimpleRow). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow
+{
+    public interface ISimpleRowPropertyDefinition
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: ISetPropertyValue, the set property value contract of the property model (BaseProperties.RowProperties.SimpleRow.Set). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set
+{
+    public interface ISetPropertyValue
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IEnumBoolPropertyDefinition, the enum bool property definition contract of the property model (BaseProperties.RowProperties.WithDescription.Bool). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool
+{
+    public interface IEnumBoolPropertyDefinition
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IEnumWithDescriptionPropertyValue, the enum with description property value contract of the property model (BaseProperties.RowProperties.WithDescription). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription
+{
+    public interface IEnumWithDescriptionPropertyValue
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IEnumStringPropertyValue, the enum string property value contract of the property model (BaseProperties.RowProperties.WithDescription.String). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String
+{
+    public interface IEnumStringPropertyValue
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IRtfPropertyValue, the rtf property value contract of the property model (BaseProperties.TextBasedProperties). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties
+{
+    public interface IRtfPropertyValue
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IStructureItemWithSecurity, the structure item with security contract of the property model (Catalogization.Security). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
+{
+    public interface IStructureItemWithSecurity
+    {
+    }
+}

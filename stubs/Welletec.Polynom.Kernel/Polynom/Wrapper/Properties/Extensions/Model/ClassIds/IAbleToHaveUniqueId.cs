@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IAbleToHaveUniqueId, the able to have unique id contract of the property model (ClassIds). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds
+{
+    public interface IAbleToHaveUniqueId
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the catalogue engine: INestedContractPropertySourceWrapper, the nested contract property source wrapper contract of the property model (Contracts). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
+{
+    public interface INestedContractPropertySourceWrapper : ISearchConditionTargetQualifier
+    {
+        IContractPropertySource NestedItem { get; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IDocumentGroupOwner, the document group owner contract of the property model (Documents). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
+{
+    public interface IDocumentGroupOwner
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IOwnedDocument, the owned document contract of the property model (Documents). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
+{
+    public interface IOwnedDocument
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IViewpoint3dFactoryTable, the viewpoint3d factory table contract of the property model (ElementFactories). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
+{
+    public interface IViewpoint3dFactoryTable
+    {
+    }
+}

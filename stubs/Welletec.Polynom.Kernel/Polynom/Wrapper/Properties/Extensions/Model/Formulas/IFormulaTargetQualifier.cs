@@ -1,0 +1,10 @@
+// Stand-in for the catalogue engine: IFormulaTargetQualifier, the formula target qualifier contract of the property model (Formulas). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
+{
+    public interface IFormulaTargetQualifier
+    {
+        IContract Contract { get; }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the catalogue engine: IPropertiesModelRegistry, the properties model registry contract of the property model. Not the real engine.
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
+{
+    public interface IPropertiesModelRegistry
+    {
+        IConceptsPackageRegistry ConceptsPackageRegistry { get; }
+
+        IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry { get; }
+
+        ISearchPackageRegistry SearchPackageRegistry { get; }
+
+        IStandardReferencesPackageRegistry StandardReferencesPackageRegistry { get; }
+
+        ICommonModelRegistry CommonModelRegistry { get; }
+
+        IModelObject GetAbleToHaveIdObject(Guid id, IEnumerable<IRunTimeClass> classes);
+
+        void FetchRoleObjects(IEnumerable<IModelObject> objects, IRunTimeRole role);
+    }
+}

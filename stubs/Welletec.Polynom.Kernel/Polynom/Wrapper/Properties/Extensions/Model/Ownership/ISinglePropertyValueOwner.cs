@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: ISinglePropertyValueOwner, the single property value owner contract of the property model (Ownership). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
+{
+    public interface ISinglePropertyValueOwner
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: ITable, the table contract of the property model (Ownership.OwnersTable). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
+{
+    public interface ITable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IUserTableSettings, the user table settings contract of the property model (Ownership.Table). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
+{
+    public interface IUserTableSettings
+    {
+    }
+}

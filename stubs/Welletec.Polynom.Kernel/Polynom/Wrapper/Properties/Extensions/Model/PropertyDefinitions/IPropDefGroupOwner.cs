@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IPropDefGroupOwner, the prop def group owner contract of the property model (PropertyDefinitions). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions
+{
+    public interface IPropDefGroupOwner
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IRestrictedListGroupPropertyOwnerItem, the restricted list group property owner item contract of the property model (RestrictedLists). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
+{
+    public interface IRestrictedListGroupPropertyOwnerItem
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IComparingConditionForElement, the comparing condition for element contract of the property model (Search). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
+{
+    public interface IComparingConditionForElement
+    {
+    }
+}

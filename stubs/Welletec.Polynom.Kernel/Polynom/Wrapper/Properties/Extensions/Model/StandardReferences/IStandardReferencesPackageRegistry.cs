@@ -1,0 +1,8 @@
+// Stand-in for the catalogue engine: IStandardReferencesPackageRegistry, the standard references package registry contract of the property model (StandardReferences). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
+{
+    public interface IStandardReferencesPackageRegistry
+    {
+        IElement GetClassificationItemByExtraLocation(string location);
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: ClassificationTree, the classification tree of the property model (StandardReferences.TreeView). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView
+{
+    public class ClassificationTree
+    {
+    }
+}
