@@ -32,6 +32,10 @@ namespace Welletec.Polynom.Engine.Runtimemodel.Classes
             }
 
             public short ShortClassId { get; }
+
+            public Dictionary<string, IRunTimeClassifierMember> Members { get; } = new Dictionary<string, IRunTimeClassifierMember>();
+
+            public IRunTimeClassifierMember this[string name] => Members.TryGetValue(name, out var member) ? member : null;
         }
     }
 }
