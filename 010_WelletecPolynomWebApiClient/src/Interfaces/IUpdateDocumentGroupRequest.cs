@@ -1,0 +1,18 @@
+using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
+
+namespace Welletec.Polynom.Web.Api.Client.Interfaces;
+
+/// <summary>
+/// Description, IconCode, IsEntry and Name are each sent only when set.
+/// </summary>
+[JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
+[JsonDerivedType(typeof(UpdateDocumentGroupRequest))]
+public interface IUpdateDocumentGroupRequest : IUpdateRequest
+{
+    Optional<string> Description { get; set; }
+    Optional<int> IconCode { get; set; }
+    Optional<bool> IsEntry { get; set; }
+    Optional<string> Name { get; set; }
+}
