@@ -208,7 +208,7 @@ public sealed class AuthorizationService : ITokenRefresher, IAsyncDisposable
             {
                 _ = await SendAsync(async client =>
                 {
-                    _ = await client.SignOut(cancellationToken);
+                    await client.SignOut(cancellationToken);
 
                     return true;
                 });

@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces
     /// <summary>
     /// Token lifetime as an integer count.
     /// </summary>
-    int Expires_in { get; set; }
+    int? Expires_in { get; set; }
     string Refresh_token { get; set; }
     string Token_type { get; set; }
   }

@@ -12,6 +12,4 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 public interface IElementFactoryFilterTableRow : IHaveAbsoluteCode
 {
     List<IElementFactoryFilterTableRowCell> Cells { get; set; }
-    int ColumnIndex { get; set; }
-    IIdentifiableObject? Value { get; set; }
 }

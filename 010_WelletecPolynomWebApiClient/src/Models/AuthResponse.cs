@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 public class AuthResponse : IAuthResponse
 {
     /// <inheritdoc cref="IAuthResponse.Expires_in" />
-    public int Expires_in { get; set; }
+    public int? Expires_in { get; set; }
 
     /// <inheritdoc cref="IAuthResponse.Access_token" />
     public string Access_token { get; set; } = string.Empty;

@@ -4,7 +4,7 @@ using Welletec.Polynom.Web.Api.Client.Interfaces;
 namespace Welletec.Polynom.Web.Api.Client.Models;
 
 /// <inheritdoc cref="IIntegerPropertyValueRequest" />
-public class IntegerPropertyValueRequest : IIntegerPropertyValueRequest
+public class IntegerPropertyValueRequest : IdentifierRequest, IIntegerPropertyValueRequest
 {
     public int? Value { get; set; }
 }

@@ -1,0 +1,16 @@
+namespace Welletec.Polynom.Web.Api.Client.Enums;
+
+/// <summary>
+/// Параметры фильтрации дерева.
+/// </summary>
+public enum TreeFilterOptions
+{
+    None = 0,
+    Name = 1,
+    Description = 2,
+    Code = 4,
+    AbsoluteCode = 8,
+    ClassIdentifier = 16,
+    Default = 1,
+    ShowForeignV6 = 32
+}

@@ -1,0 +1,8 @@
+namespace Welletec.Polynom.Web.Api.Client.Interfaces;
+
+/// <summary>
+/// Интерфейс Элемент структуры избранного
+/// </summary>
+public interface IFavoritesStructureItem
+{
+}

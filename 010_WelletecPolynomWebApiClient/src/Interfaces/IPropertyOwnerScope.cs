@@ -1,0 +1,8 @@
+namespace Welletec.Polynom.Web.Api.Client.Interfaces;
+
+/// <summary>
+/// Интерфейс Область поиска владельцев свойств
+/// </summary>
+public interface IPropertyOwnerScope
+{
+}

@@ -1,0 +1,8 @@
+namespace Welletec.Polynom.Web.Api.Client.Interfaces.Impl;
+
+/// <summary>
+/// Запрос без данных
+/// </summary>
+public class EmptyRequest : WebApiRequest
+{
+}

@@ -1,0 +1,12 @@
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
+namespace Welletec.Polynom.Web.Api.Client.Models;
+
+/// <summary>
+/// Понятие в контейнере свойств
+/// </summary>
+public class ContractRef : ContractBase, IContractRef
+{
+    public List<IContractPropertySourceRef> Properties { get; set; } = new();
+}

@@ -1,0 +1,20 @@
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
+namespace Welletec.Polynom.Web.Api.Client.Models;
+
+/// <summary>
+/// Запрос создания обращения
+/// </summary>
+public class CreateTicketRequest : WebApiRequest, ICreateTicketRequest
+{
+    public string Name { get; set; } = string.Empty;
+    public string? Description { get; set; }
+    public TicketNature? Nature { get; set; }
+    public TicketPriority? Priority { get; set; }
+    public DateTime? PlannedDateOfCompletion { get; set; }
+    public IIdentifiableObject? StructureItem { get; set; }
+    public List<string> FileNames { get; set; } = new();
+    public List<IPropertyValueItem> Properties { get; set; } = new();
+    public IAblePropertyValuesRequest? Values { get; set; }
+}
