@@ -1,8 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
-using ValueType = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.IdentifiableObjectType;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using ValueType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Models;
 

@@ -1,6 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Models;
+
+using Data = Welletec.Polynom.Web.Api.Plugins.Contracts;
 
 [TestFixture]
 public class HaveNameTests: SerializeBaseTests

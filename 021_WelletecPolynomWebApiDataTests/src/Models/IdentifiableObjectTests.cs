@@ -1,7 +1,9 @@
-using Welletec.Polynom.Web.Api.Data.Models.Base;
-using ValueType = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.IdentifiableObjectType;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using ValueType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Models;
+
+using Data = Welletec.Polynom.Web.Api.Plugins.Contracts;
 
 [TestFixture]
 public class IdentifiableObjectTests : SerializeBaseTests

@@ -1,8 +1,10 @@
-using Welletec.Polynom.Web.Api.Data.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Models;
 
-using ValueType = Interfaces.Enums.IdentifiableObjectType;
+using Data = Welletec.Polynom.Web.Api.Plugins.Contracts;
+
+using ValueType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
 
 [TestFixture]
 public class NamedObjectTests : SerializeBaseTests

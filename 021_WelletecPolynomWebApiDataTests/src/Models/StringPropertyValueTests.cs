@@ -1,9 +1,10 @@
-using Interface = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values.IStringPropertyValue;
-using ValueType = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.IdentifiableObjectType;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Interface = Welletec.Polynom.Web.Api.Client.Interfaces.IStringPropertyValue;
+using ValueType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Models;
+
+using Data = Welletec.Polynom.Web.Api.Plugins.Contracts;
 
 [TestFixture]
 public class StringPropertyValueTests : SerializeBaseTests

@@ -4,8 +4,8 @@ using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Requests.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Requests;
 
@@ -18,7 +18,7 @@ public static class TypeResolvers
     {
         return typeInfo =>
         {
-            if (typeInfo.Type == typeof(Data.Interfaces.Models.PropertyOwners.IAblePropertyValues))
+            if (typeInfo.Type == typeof(IAblePropertyValues))
             {
                 typeInfo.CreateObject = () => new AblePropertyValues();
             }

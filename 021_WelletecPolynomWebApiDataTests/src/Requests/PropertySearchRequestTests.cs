@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Requests.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Requests.Search;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Requests;
 

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.PropertyDefinition;
-using Welletec.Polynom.Web.Api.Data.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Requests.PropertyDefinition;
-using ColumnType = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.IdentifiableObjectType;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
+using ColumnType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Requests;
 
