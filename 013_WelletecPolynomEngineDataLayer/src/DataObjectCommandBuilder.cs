@@ -8,7 +8,6 @@ using Welletec.Polynom.Engine.Orm.DbContext;
 using Welletec.Polynom.Engine.Orm.Exceptions;
 using Welletec.Polynom.Engine.Orm.Interfaces;
 using Welletec.Polynom.Engine.Orm.Interfaces.TypeReaders;
-using Welletec.Polynom.Engine.Runtimemodel.Exceptions;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
 namespace Welletec.Polynom.Engine.DataLayer;

@@ -1,9 +1,7 @@
 using System.Data;
 using Welletec.Polynom.Common.Internator;
 using Welletec.Polynom.Engine.Common.Identificable;
-using Welletec.Polynom.Engine.Common.Result;
 using Welletec.Polynom.Engine.DataLayer.Collections;
-using Welletec.Polynom.Engine.DataLayer.MetaInfoRow;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Engine.Orm.Interfaces;
 

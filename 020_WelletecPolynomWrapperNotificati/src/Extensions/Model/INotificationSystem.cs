@@ -1,5 +1,4 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Exceptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.PersistentSubscriptions;
 
 namespace Welletec.Polynom.Wrapper.Notifications.Extensions.Model;

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: the state of a stored object. Not the real engine.
+namespace Welletec.Polynom.Engine.Common.Interfaces;
+
+public enum ObjectState
+{
+    Undefined = 2
+}

@@ -1,0 +1,66 @@
+// Stand-in for the catalogue engine: the base of stored objects, holding their member values. Not the real engine.
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Engine.Core.Interfaces;
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+
+namespace Welletec.Polynom.Engine.Core.Entity.Object;
+
+/// <summary>
+/// A stored object: the values of its members, by member index. A member never set reads as null.
+/// </summary>
+public abstract class CoreObject : ICoreObject
+{
+    private readonly Dictionary<short, object> _values = new();
+
+    protected CoreObject(ICoreObjectManager objectManager, IRunTimeClass cls, CoreObjectIdentifier identifier,
+        CoreObjectStorageType storageType, ObjectState state)
+    {
+        ObjectManager = objectManager;
+        Class = cls;
+        Identifier = identifier;
+        StorageType = storageType;
+        State = state;
+    }
+
+    public ICoreObjectManager ObjectManager { get; }
+
+    public IRunTimeClass Class { get; }
+
+    public CoreObjectIdentifier Identifier { get; }
+
+    public CoreObjectStorageType StorageType { get; }
+
+    public ObjectState State { get; }
+
+    /// <summary> Raised with the member's name when a member gets another value. </summary>
+    public event Action<string> MemberChanged;
+
+    public void PrivateDelete()
+    {
+        ObjectManager.Delete(this);
+    }
+
+    protected object GetMemberValue(IRunTimeClassifierMember member)
+    {
+        lock (_values)
+        {
+            return _values.GetValueOrDefault(member.Index);
+        }
+    }
+
+    protected void SetMemberValue(IRunTimeClassifierMember member, object value)
+    {
+        lock (_values)
+        {
+            if (_values.TryGetValue(member.Index, out var old) && Equals(old, value))
+            {
+                return;
+            }
+
+            _values[member.Index] = value;
+        }
+
+        MemberChanged?.Invoke(member.Name);
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the catalogue engine: the factories and registers of the common model. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
+public interface ICommonModelRegistry
+{
+    IMembersFactory MembersFactory { get; }
+}

@@ -1,0 +1,64 @@
+// Stand-in for the catalogue engine: the base of the model's objects over stored objects. Not the real engine.
+using System.ComponentModel;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Core.Entity.Object;
+using Welletec.Polynom.Engine.Core.Interfaces;
+
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
+/// <summary>
+/// An object of the model over a stored object: a change of a member of the stored object reaches
+/// <see cref="ProcessMemberChangedEvent"/>, which turns it into the property changes of the model object.
+/// </summary>
+public abstract class ModelObject : IModelObject, INotifyPropertyChanged
+{
+    protected ModelObject(ICoreObject data, IModelRegistry registry)
+        : this(data, null, registry)
+    {
+    }
+
+    protected ModelObject(ICoreObject data, ISubscriptionsManager subscriptionsManager, IModelRegistry registry)
+    {
+        Data = data;
+        SubscriptionsManager = subscriptionsManager;
+        Registry = registry;
+        if (data is CoreObject coreObject)
+        {
+            // Weakly, so that the stored object does not keep its model objects alive.
+            var self = new WeakReference<ModelObject>(this);
+            Action<string> handler = null;
+            handler = memberName =>
+            {
+                if (self.TryGetTarget(out var modelObject))
+                {
+                    modelObject.ProcessMemberChangedEvent(memberName);
+                }
+                else
+                {
+                    coreObject.MemberChanged -= handler;
+                }
+            };
+            coreObject.MemberChanged += handler;
+        }
+    }
+
+    public event PropertyChangedEventHandler PropertyChanged;
+
+    public ICoreObject Data { get; }
+
+    public ISubscriptionsManager SubscriptionsManager { get; }
+
+    public IModelRegistry Registry { get; }
+
+    /// <summary>
+    /// Called with the member's name when a member of <see cref="Data"/> gets another value.
+    /// </summary>
+    protected virtual void ProcessMemberChangedEvent(string memberName)
+    {
+    }
+
+    protected void OnPropertyChanged(string propertyName)
+    {
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+    }
+}
