@@ -9,6 +9,7 @@ public class ObjectCache<TKey, TValue> : IDisposable
 {
     private readonly Dictionary<TKey, (TValue Value, DateTime LastUse)> _items = new();
     private readonly TimeSpan _lifetime;
+    private DateTime _lastExpiry;
 
     public ObjectCache(TimeSpan lifetime)
     {
@@ -118,9 +119,18 @@ public class ObjectCache<TKey, TValue> : IDisposable
         Clear();
     }
 
+    /// <summary>
+    /// Drops the expired entries; it looks at most once a second, so an entry may outlive its lifetime by that.
+    /// </summary>
     private void Expire()
     {
         var now = DateTime.UtcNow;
+        if (now - _lastExpiry < TimeSpan.FromSeconds(1))
+        {
+            return;
+        }
+
+        _lastExpiry = now;
         foreach (var key in _items.Where(t => now - t.Value.LastUse > _lifetime).Select(t => t.Key).ToList())
         {
             _items.Remove(key);

@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Engine.Orm;
 
 /// <summary>
 /// Compares a column with <see cref="Value"/> if it is set, else with another column, else with a parameter
-/// of the query.
+/// of the query. As in SQL, a null equals nothing.
 /// </summary>
 public class SqlCondition
 {
@@ -40,8 +40,8 @@ public class SqlCondition
         var right = Value ?? (OtherColumn != null ? valueOf(OtherColumn) : parameters[ParameterName]);
         return Method switch
         {
-            ComparisonMethod.Equal => Equals(left, Normalize(right)),
-            ComparisonMethod.InList => ((IEnumerable)right).Cast<object>().Any(t => Equals(left, Normalize(t))),
+            ComparisonMethod.Equal => left != null && Equals(left, Normalize(right)),
+            ComparisonMethod.InList => left != null && ((IEnumerable)right).Cast<object>().Any(t => Equals(left, Normalize(t))),
             _ => throw new NotSupportedException(Method.ToString())
         };
     }

@@ -37,6 +37,16 @@ public class SqlConditionTree
         return _conditions.All(t => t.IsMet(valueOf, parameters));
     }
 
+    /// <summary>
+    /// The first condition that compares a column of <paramref name="table"/> for equality with a column of
+    /// another source, or null.
+    /// </summary>
+    internal SqlCondition FirstColumnEquality(IColumnSource table)
+    {
+        return _conditions.FirstOrDefault(t => t.Method == ComparisonMethod.Equal && t.Value is null && t.OtherColumn != null
+                                               && (t.Column.Source == table) != (t.OtherColumn.Source == table));
+    }
+
     public override string ToString()
     {
         return string.Join(" ", _conditions.Select((t, i) => i == 0 ? t.ToString() : $"{t.Operator.ToString().ToUpperInvariant()} {t}"));

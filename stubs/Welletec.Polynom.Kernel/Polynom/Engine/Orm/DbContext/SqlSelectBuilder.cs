@@ -64,7 +64,8 @@ public class SqlSelectBuilder : ISqlSelectBuilder
         foreach (var join in Joins)
         {
             var joined = sources[join.Table] = Read(join.Table, parameters);
-            rows = rows.SelectMany(row => joined.Rows.Select(t => new Dictionary<IColumnSource, object[]>(row) { [join.Table] = t }))
+            var partners = Partners(join, joined, sources);
+            rows = rows.SelectMany(row => partners(row).Select(t => new Dictionary<IColumnSource, object[]>(row) { [join.Table] = t }))
                        .Where(row => join.ConditionTree.IsMet(column => ValueOf(column, row, sources), parameters))
                        .ToList();
         }
@@ -114,6 +115,26 @@ public class SqlSelectBuilder : ISqlSelectBuilder
             InMemoryView view => view.Read(parameters),
             _ => throw new NotSupportedException(source.GetType().Name)
         };
+    }
+
+    /// <summary>
+    /// The rows of the joined table that may meet the join's conditions for a row: with an equality between a
+    /// column of the joined table and another column, those whose value equals the row's (found by hashing),
+    /// else all of them.
+    /// </summary>
+    private static Func<Dictionary<IColumnSource, object[]>, IEnumerable<object[]>> Partners(SqlClause join, RowsDataReader joined,
+        Dictionary<IColumnSource, RowsDataReader> sources)
+    {
+        var equality = join.ConditionTree.FirstColumnEquality(join.Table);
+        if (equality is null)
+        {
+            return _ => joined.Rows;
+        }
+
+        var (inner, outer) = equality.Column.Source == join.Table ? (equality.Column, equality.OtherColumn) : (equality.OtherColumn, equality.Column);
+        var ordinal = joined.GetOrdinal(inner.ColumnName);
+        var byValue = joined.Rows.ToLookup(t => SqlCondition.Normalize(ordinal < t.Length ? t[ordinal] : null));
+        return row => byValue[SqlCondition.Normalize(ValueOf(outer, row, sources))];
     }
 
     private static object ValueOf(ColumnInfo column, Dictionary<IColumnSource, object[]> row, Dictionary<IColumnSource, RowsDataReader> sources)
