@@ -1,10 +1,9 @@
-// Stand-in for the catalogue engine: an object others can subscribe to. Not the real engine.
-namespace Welletec.Polynom.Common.Subscriptions
+// Stand-in for the catalogue engine: something whose changes others subscribe to. Not the real engine.
+namespace Welletec.Polynom.Common.Subscriptions;
+
+/// <summary>
+/// Something whose changes others subscribe to.
+/// </summary>
+public interface IPublisher
 {
-    /// <summary>
-    /// An object that publishes changes to its subscribers.
-    /// </summary>
-    public interface IPublisher
-    {
-    }
 }

@@ -1,10 +1,9 @@
-// Stand-in for the catalogue engine: the manager of a session's subscriptions. Not the real engine.
-namespace Welletec.Polynom.Common.Subscriptions
+// Stand-in for the catalogue engine: the keeper of publishers and their subscribers. Not the real engine.
+namespace Welletec.Polynom.Common.Subscriptions;
+
+/// <summary>
+/// Keeps the publishers and their subscribers of one session.
+/// </summary>
+public interface ISubscriptionsManager
 {
-    /// <summary>
-    /// Manages the subscriptions of a session.
-    /// </summary>
-    public interface ISubscriptionsManager
-    {
-    }
 }

@@ -1,10 +1,7 @@
-// Stand-in for the catalogue engine: the life state of an engine object. Not the real engine.
-namespace Welletec.Polynom.Engine.Common.Interfaces
+// Stand-in for the catalogue engine: the state of a stored object. Not the real engine.
+namespace Welletec.Polynom.Engine.Common.Interfaces;
+
+public enum ObjectState
 {
-    /// <summary>
-    /// Life state of an engine object.
-    /// </summary>
-    public enum ObjectState
-    {
-    }
+    Undefined = 2
 }

@@ -1,13 +1,10 @@
-// Stand-in for the catalogue engine: how an engine object is stored. Not the real engine.
-namespace Welletec.Polynom.Engine.Core.Entity
+// Stand-in for the catalogue engine: where a stored object lives. Not the real engine.
+namespace Welletec.Polynom.Engine.Core.Entity;
+
+public enum CoreObjectStorageType
 {
-    /// <summary>
-    /// How an engine object is stored.
-    /// </summary>
-    public enum CoreObjectStorageType
-    {
-        Persistent,
-        Transient,
-        Permanent,
-    }
+    InMemory = 0,
+    Persistent,
+    Transient,
+    Permanent
 }

@@ -1,41 +1,39 @@
-// Stand-in for the catalogue engine: RunTimeModelManagerFactory, which keeps the run-time classes of the model's data classes. Not the real engine.
+// Stand-in for the catalogue engine: makes the runtime model manager and finds its classifiers. Not the real engine.
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
-namespace Welletec.Polynom.Engine.Runtimemodel.Classes
+namespace Welletec.Polynom.Engine.Runtimemodel.Classes;
+
+/// <summary>
+/// Makes the runtime model manager and finds the classifiers of the current one, by the type they describe
+/// or by their id.
+/// </summary>
+public static class RunTimeModelManagerFactory
 {
-    public static class RunTimeModelManagerFactory
+    private static RunTimeModelManager _current;
+
+    /// <summary>
+    /// Makes the manager of the given models; it becomes the one the lookups below search.
+    /// </summary>
+    public static IRunTimeModelManager Create(Guid hash, IEnumerable<IRunTimeModel> models)
     {
-        private static readonly Dictionary<Type, IRunTimeClassifier> Classifiers = new Dictionary<Type, IRunTimeClassifier>();
+        var manager = new RunTimeModelManager(hash, models);
+        _current = manager;
+        return manager;
+    }
 
-        /// <summary>
-        /// Returns the run-time class of a data class; the first request registers it under the next short class id.
-        /// </summary>
-        public static IRunTimeClassifier GetRunTimeClassifier(Type type)
-        {
-            lock (Classifiers)
-            {
-                if (!Classifiers.TryGetValue(type, out var classifier))
-                {
-                    classifier = new RunTimeClass((short)(Classifiers.Count + 1));
-                    Classifiers.Add(type, classifier);
-                }
+    public static IRunTimeClassifier GetRunTimeClassifier(Type type)
+    {
+        return Find(t => t.Type == type, type.FullName);
+    }
 
-                return classifier;
-            }
-        }
+    public static IRunTimeInterface GetRunTimeInterface(Guid id)
+    {
+        return (IRunTimeInterface)Find(t => t is IRunTimeInterface && t.Id == id, id.ToString());
+    }
 
-        private sealed class RunTimeClass : IRunTimeClass
-        {
-            public RunTimeClass(short shortClassId)
-            {
-                ShortClassId = shortClassId;
-            }
-
-            public short ShortClassId { get; }
-
-            public Dictionary<string, IRunTimeClassifierMember> Members { get; } = new Dictionary<string, IRunTimeClassifierMember>();
-
-            public IRunTimeClassifierMember this[string name] => Members.TryGetValue(name, out var member) ? member : null;
-        }
+    private static RunTimeClassifier Find(Func<RunTimeClassifier, bool> match, string what)
+    {
+        return _current?.Classifiers.OfType<RunTimeClassifier>().FirstOrDefault(match)
+               ?? throw new InvalidOperationException($"The runtime model has no classifier for {what}.");
     }
 }
