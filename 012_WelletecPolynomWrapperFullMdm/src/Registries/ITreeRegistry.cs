@@ -11,6 +11,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Favorites;
 using System.Collections.Generic;
+using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 {

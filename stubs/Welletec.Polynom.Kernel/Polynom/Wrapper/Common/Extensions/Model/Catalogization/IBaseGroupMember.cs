@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: a member of a group. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization
+{
+    public interface IBaseGroupMember
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: a collection of model objects. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
+{
+    public interface IModelCollection<T> : IEnumerable<T>
+    {
+    }
+}

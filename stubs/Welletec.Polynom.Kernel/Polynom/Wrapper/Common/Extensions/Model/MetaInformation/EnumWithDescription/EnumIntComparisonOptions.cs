@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: options of a comparison of integer enumerations with descriptions. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription
+{
+    public enum EnumIntComparisonOptions
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: the reflection of a run-time classifier. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
+{
+    public interface IRunTimeClassifierReflection
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: options of an optical comparison. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
+{
+    public enum OpticalComparisonOptions
+    {
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the catalogue engine: a string property value. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
+{
+    public class StringPropertyValueProxy : PropertyValueProxy
+    {
+        public StringPropertyValueProxy(string value, ICommonModelRegistry commonModelRegistry, IPropertyDefinitionMetadata metadata)
+        {
+            Value = value;
+            CommonModelRegistry = commonModelRegistry;
+            Metadata = metadata;
+        }
+
+        public string Value { get; }
+
+        public ICommonModelRegistry CommonModelRegistry { get; }
+
+        public IPropertyDefinitionMetadata Metadata { get; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: a record of the event log. Not the real engine.
+namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
+{
+    public interface IEventRecord
+    {
+    }
+}

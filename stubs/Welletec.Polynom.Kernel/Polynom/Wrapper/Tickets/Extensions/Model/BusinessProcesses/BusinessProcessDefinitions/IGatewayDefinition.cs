@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: the definition of a gateway. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions
+{
+    public interface IGatewayDefinition
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: a stored displayed item of a business process. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses
+{
+    public interface IBusinessProcessDisplayItemStored
+    {
+    }
+}

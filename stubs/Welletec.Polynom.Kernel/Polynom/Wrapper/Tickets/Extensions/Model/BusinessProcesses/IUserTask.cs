@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: a user task of a business process. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses
+{
+    public interface IUserTask
+    {
+    }
+}

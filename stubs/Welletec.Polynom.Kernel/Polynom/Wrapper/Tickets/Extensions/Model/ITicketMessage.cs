@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: a message of a ticket. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
+{
+    public interface ITicketMessage
+    {
+    }
+}

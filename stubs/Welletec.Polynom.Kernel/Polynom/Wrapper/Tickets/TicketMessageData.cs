@@ -1,0 +1,14 @@
+// Stand-in for the catalogue engine: the data class of the stored ticket message objects, with its run-time class. Not the real engine.
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+
+namespace Welletec.Polynom.Wrapper.Tickets
+{
+    public class TicketMessageData
+    {
+        public static IRunTimeClass RunTimeClass()
+        {
+            return (IRunTimeClass)RunTimeModelManagerFactory.GetRunTimeClassifier(typeof(TicketMessageData));
+        }
+    }
+}
