@@ -16,6 +16,7 @@ using ConceptClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.
 using PropDefClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.PropDefClassificationTreeOptions;
 using ILinkable = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkable;
 using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 {

@@ -1,7 +1,7 @@
-// Stand-in for the catalogue engine: PropertyValueProxy, the base of the values handed to the engine's properties. Not the real engine.
+// Stand-in for the catalogue engine: the base of the property values. Not the real engine.
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common
 {
-    public class PropertyValueProxy
+    public abstract class PropertyValueProxy : IPropertyValueProxy
     {
     }
 }
