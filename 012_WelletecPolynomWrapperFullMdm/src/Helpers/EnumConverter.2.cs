@@ -27,7 +27,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
     /// flag enums are rebuilt flag by flag, so unnamed bits are dropped instead of raising an
     /// error.
     /// </summary>
-    public static class EnumConverter
+    public static partial class EnumConverter
     {
         public static ConceptClassificationTreeOptions ToConceptClassificationTreeOptions(
             ConceptClassificationTreeViewOptions coreElementConceptClassificationTreeOptions)

@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
     /// <summary>
     /// Конвертер перечислений.
     /// </summary>
-    public static class EnumConverter
+    public static partial class EnumConverter
     {
         /// <summary>
         /// Преобразует тип описания линии ядра в тип описания линии wrapper.

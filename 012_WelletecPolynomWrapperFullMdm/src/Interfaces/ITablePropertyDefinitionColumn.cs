@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         [MetaMemberType(MemberTypes.DerivedAttribute)]
         bool IsUniqueInTable { get; set; }
 
-        [MetaMemberType(Interfaces.MemberTypes.Role)]
+        [MetaMemberType(Attributes.MemberTypes.Role)]
         ITablePropertyDefinition TablePropertyDefinition { get; }
 
         new Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyDefinitionColumn WrapperTablePropertyDefinitionColumn { get; }

@@ -3,19 +3,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     [Attributes.GenerationOptionsAttribute(Attributes.GenerationOptions.ShouldBeGenerated)]
     public partial interface ITablePropertyRow : IPropertyOwner
     {
-        [Attributes.MetaMemberType(Interfaces.MemberTypes.Role)]
+        [Attributes.MetaMemberType(Attributes.MemberTypes.Role)]
         IPropertyOwner Owner { get; }
 
         /// <summary>
         /// Links the row back to its table value. Owner is a separate role of type IPropertyOwner.
         /// </summary>
-        [Attributes.MetaMemberType(Interfaces.MemberTypes.Role)]
+        [Attributes.MetaMemberType(Attributes.MemberTypes.Role)]
         ITablePropertyValue OwningValue { get; }
 
         /// <summary>
         /// A plain settable int, tagged as a role in the metadata.
         /// </summary>
-        [Attributes.MetaMemberType(Interfaces.MemberTypes.Role)]
+        [Attributes.MetaMemberType(Attributes.MemberTypes.Role)]
         int Position { get; set; }
 
         new Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow WrapperTablePropertyRow { get; }

@@ -14,10 +14,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 
         IModelCollection<ITablePropertyValueColumn> Columns { get; }
 
-        [MetaMemberType(Interfaces.MemberTypes.Role)]
+        [MetaMemberType(Attributes.MemberTypes.Role)]
         IPropertyOwner Owner { get; }
 
-        [MetaMemberType(Interfaces.MemberTypes.Role)]
+        [MetaMemberType(Attributes.MemberTypes.Role)]
         IPropertyQualifier Qualifier { get; }
 
         new Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValue WrapperTablePropertyValue { get; }

@@ -10,10 +10,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// definition column, and the formula, unit and width come from
         /// ITablePropertyValueColumnData.
         /// </summary>
-        [MetaMemberType(Interfaces.MemberTypes.Role)]
+        [MetaMemberType(Attributes.MemberTypes.Role)]
         ITablePropertyValue OwnerValue { get; }
         
-        [MetaMemberType(Interfaces.MemberTypes.Role)]
+        [MetaMemberType(Attributes.MemberTypes.Role)]
         ITablePropertyDefinitionColumn TablePropertyDefinitionColumn { get; }
 
         new Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValueColumn WrapperTablePropertyValueColumn { get; }

@@ -1,0 +1,14 @@
+namespace Welletec.Polynom.Wrapper.FullMdm.Enums
+{
+    /// <summary>
+    /// Type of the client working with the storage.
+    /// </summary>
+    public enum ClientType : int
+    {
+        None = 0,
+        Client = 8,
+        Importer = 16,
+        Editor = 32,
+        Administrator = 64,
+    }
+}

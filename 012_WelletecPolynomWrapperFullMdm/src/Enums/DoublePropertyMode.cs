@@ -1,0 +1,13 @@
+namespace Welletec.Polynom.Wrapper.FullMdm.Enums
+{
+    /// <summary>
+    /// How a real number value is given.
+    /// </summary>
+    public enum DoublePropertyMode : int
+    {
+        Simple = 0,
+        Range = 1,
+        Tolerance = 2,
+        NumberInRange = 3,
+    }
+}

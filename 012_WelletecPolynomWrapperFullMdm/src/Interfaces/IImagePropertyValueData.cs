@@ -1,0 +1,9 @@
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
+{
+    /// <summary>
+    /// Данные значения свойства, содержащего изображение.
+    /// </summary>
+    public interface IImagePropertyValueData : IRawPropertyValueData
+    {
+    }
+}

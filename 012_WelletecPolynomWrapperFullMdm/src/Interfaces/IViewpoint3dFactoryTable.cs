@@ -1,0 +1,10 @@
+using Welletec.Polynom.Wrapper.FullMdm.Attributes;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+/// <summary>
+/// Таблица 3D точек зрения конструктора объектов классификатора.
+/// </summary>
+[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+public interface IViewpoint3dFactoryTable : IViewpointFactoryTable
+{
+}
