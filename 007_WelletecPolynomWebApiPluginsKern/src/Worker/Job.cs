@@ -66,13 +66,13 @@ namespace Welletec.Polynom.Web.Api.Plugins.Kernel.Worker
             {
                 OnReportCancel();
 
-                return JobState.Cancel;
+                return JobState.Aborted;
             }
             catch (Exception ex)
             {
                 OnReportException(ex.Message);
 
-                return JobState.Error;
+                return JobState.Failure;
             }
             finally
             {

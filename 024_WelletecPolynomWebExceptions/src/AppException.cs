@@ -1,0 +1,13 @@
+namespace Welletec.Polynom.Web.Exceptions;
+
+/// <summary>
+/// An error of the web server; the error handler sends its <see cref="Code"/> to the client.
+/// </summary>
+public class AppException : Exception
+{
+    public AppException(string message, Exception innerException = null) : base(message, innerException)
+    {
+    }
+
+    public int Code { get; protected init; } = ErrorCodes.Unknown;
+}

@@ -1,0 +1,11 @@
+namespace Welletec.Polynom.Web.Exceptions;
+
+/// <summary>
+/// The codes the error handler sends to the client beside the message.
+/// </summary>
+public static class ErrorCodes
+{
+    public const int Unknown = 0;
+
+    public const int InvalidStorageVersion = 1;
+}
