@@ -1,4 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Requests.Concept;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Validation.Extensions;
 using FluentValidation;
 

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Requests.ConceptPropertySource;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Localization.Helpers;
 using FluentValidation;
 

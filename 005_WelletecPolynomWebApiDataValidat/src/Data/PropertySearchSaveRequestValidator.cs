@@ -1,5 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Requests.Data;
-using Welletec.Polynom.Web.Api.Data.Requests.Search;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Localization.Helpers;
 using FluentValidation;
 

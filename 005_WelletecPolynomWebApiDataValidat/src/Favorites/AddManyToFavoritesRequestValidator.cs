@@ -1,4 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using FluentValidation;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Favorites;

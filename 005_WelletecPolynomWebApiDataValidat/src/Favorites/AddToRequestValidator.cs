@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Models.Favorites;
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 using FluentValidation;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Favorites;

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Requests.Formula;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using FluentValidation;
 

@@ -1,6 +1,6 @@
 using FluentValidation;
 
-using Welletec.Polynom.Web.Api.Data.Requests.Identifiers;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Localization.Resources;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Identifiers

@@ -1,7 +1,7 @@
 using FluentValidation;
 
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Requests.Identifiers;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Identifiers
 {

@@ -1,6 +1,6 @@
 using FluentValidation;
 
-using Welletec.Polynom.Web.Api.Data.Requests.LinkInstance;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.LinkInstance
 {

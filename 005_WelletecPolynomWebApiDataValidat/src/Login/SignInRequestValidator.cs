@@ -1,4 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Requests.Login;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Localization.Resources;
 using FluentValidation;
 

@@ -1,7 +1,8 @@
 using FluentValidation;
 
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Requests.Login;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Login
 {

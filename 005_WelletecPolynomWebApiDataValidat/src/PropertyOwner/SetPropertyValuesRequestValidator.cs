@@ -1,5 +1,5 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Requests.PropertyOwner;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Localization.Resources;
 using FluentValidation;
 

@@ -1,5 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Requests.Tree;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
 using FluentValidation;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Tree

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Requests.Tree;
+using Welletec.Polynom.Web.Api.Client.Models;
 using FluentValidation;
 
 namespace Welletec.Polynom.Web.Api.Data.Validation.Tree;

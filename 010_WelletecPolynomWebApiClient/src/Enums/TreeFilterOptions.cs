@@ -12,5 +12,6 @@ public enum TreeFilterOptions
     AbsoluteCode = 8,
     ClassIdentifier = 16,
     Default = 1,
-    ShowForeignV6 = 32
+    ShowForeignV6 = 32,
+    All = Name | Description | Code | AbsoluteCode | ClassIdentifier
 }

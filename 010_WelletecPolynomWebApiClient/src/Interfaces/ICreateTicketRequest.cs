@@ -17,6 +17,7 @@ public interface ICreateTicketRequest : IWebApiRequest
     TicketPriority? Priority { get; set; }
     DateTime? PlannedDateOfCompletion { get; set; }
     IIdentifiableObject? StructureItem { get; set; }
+    IIdentifiableObject? TicketObject { get; set; }
     List<string> FileNames { get; set; }
     List<IPropertyValueItem> Properties { get; set; }
     IAblePropertyValuesRequest? Values { get; set; }

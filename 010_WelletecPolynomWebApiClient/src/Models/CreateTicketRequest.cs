@@ -14,6 +14,7 @@ public class CreateTicketRequest : WebApiRequest, ICreateTicketRequest
     public TicketPriority? Priority { get; set; }
     public DateTime? PlannedDateOfCompletion { get; set; }
     public IIdentifiableObject? StructureItem { get; set; }
+    public IIdentifiableObject? TicketObject { get; set; }
     public List<string> FileNames { get; set; } = new();
     public List<IPropertyValueItem> Properties { get; set; } = new();
     public IAblePropertyValuesRequest? Values { get; set; }

@@ -12,6 +12,11 @@ public class IdentifierRequest : WebApiRequest, IIdentifierRequest
     public IdentifiableObjectType TypeId { get; set; }
 
     /// <summary>
+    /// Запрос с пустым идентификатором (0, None); каждое чтение создаёт новый объект
+    /// </summary>
+    public static IdentifierRequest DefaultIdentifier => new() { ObjectId = 0, TypeId = IdentifiableObjectType.None };
+
+    /// <summary>
     /// Создать запрос по идентификатору объекта
     /// </summary>
     public static IdentifierRequest Create(IIdentifiableObject identifier) =>
