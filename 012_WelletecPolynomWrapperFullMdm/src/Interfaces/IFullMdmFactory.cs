@@ -79,7 +79,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Categories;
-using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ExecutionEvents;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts;
 using Welletec.Polynom.Common;
 

@@ -2,12 +2,9 @@ using Welletec.Polynom.Common;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common;
-using Welletec.Polynom.Wrapper.Common.Collections;
 using Welletec.Polynom.Wrapper.Common.Exceptions;
 using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Helpers.Search.Concept;
-using Welletec.Polynom.Wrapper.Common.Statics;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces

@@ -1,7 +1,0 @@
-// Stand-in for the catalogue engine: keeps the namespace Welletec.Polynom.Wrapper.Common.Names, which the callers import but name no type of. Not the real engine.
-namespace Welletec.Polynom.Wrapper.Common.Names
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
