@@ -3,7 +3,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
@@ -12,6 +11,8 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
 using IUserOptionsForRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUserOptionsForRestrictedList;
+using IUserOptions = Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserOptions;
+using IRestrictedListUserOptions = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security.IRestrictedListUserOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -9,7 +9,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class BinaryPropertyDefinition : PropertyDefinition, IBinaryPropertyDefinition
+internal partial class BinaryPropertyDefinition : PropertyDefinition, IBinaryPropertyDefinition
 {
     public BinaryPropertyDefinition(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties.IBinaryPropertyDefinition wrapperBinaryPropertyDefinition,
         IFullMdmRegistry registry,

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welletec.Polynom.Common.Helpers;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;

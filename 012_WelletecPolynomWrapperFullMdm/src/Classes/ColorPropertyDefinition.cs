@@ -4,16 +4,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorP
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
-using Welletec.Polynom.Wrapper.FullMdm.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Helpers;
-using Welletec.Polynom.Wrapper.Common.Extensions.Helpers;
-using Welletec.Polynom.Engine.Common.Enums;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Engine.Common.Interfaces;
 
@@ -23,7 +19,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Цветовое определение свойства <exception cref="m:Welletec.Polynom.Wrapper.FullMdm.Classes.ColorPropertyDefinition"></exception>
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class ColorPropertyDefinition : PropertyDefinition, Interfaces.IColorPropertyDefinition
+    internal partial class ColorPropertyDefinition : PropertyDefinition, Interfaces.IColorPropertyDefinition
     {
         #region Constructors
         /// <summary>

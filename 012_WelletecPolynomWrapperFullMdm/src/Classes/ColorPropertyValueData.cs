@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Common.Values.Color;
-using Welletec.Polynom.Wrapper.FullMdm.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 

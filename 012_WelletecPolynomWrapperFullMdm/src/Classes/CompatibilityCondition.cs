@@ -1,5 +1,4 @@
 using System;
-using AsCommon;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Common;
@@ -8,10 +7,10 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Members;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Common.Subscriptions.Private;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using ICompatibilityCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityCondition;
+using IComparingCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingCondition;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Engine.Orm.Transactions;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using ScopesModel = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using SearchModel = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;

@@ -1,39 +1,18 @@
 using System;
 using Welletec.Polynom.Common;
-using Welletec.Polynom.Common.EventLog;
 using Welletec.Polynom.Common.Extensions;
-using Welletec.Polynom.Common.Protocols.Reader;
-using Welletec.Polynom.Common.Protocols.Writer;
-using Welletec.Polynom.Common.Protocols.PresetProtocolFiles;
-using Welletec.Polynom.Common.Serialization;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Common.Threading;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Common.Values.ServerProperties;
-using Welletec.Polynom.Tools.Queries;
-using Welletec.Polynom.Tools.Effectors;
 using Welletec.Polynom.Engine.Core;
 using Welletec.Polynom.Engine.Common;
-using Welletec.Polynom.Engine.Concurrency;
 using Welletec.Polynom.Engine.DataLayer;
-using Welletec.Polynom.Engine.Services;
 using Welletec.Polynom.Engine.Orm;
-using Welletec.Polynom.Engine.Security;
-using Welletec.Polynom.Engine.Runtimemodel.DataStructs;
-using Welletec.Polynom.Engine.Runtimemodel.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Security;
-using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.EventLog;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications;
 using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications.Serialization;
-using Welletec.Polynom.Wrapper.Security.Extensions.Security;
-using Welletec.Polynom.Wrapper.Security.Extensions.Security.Protocols;
-using Welletec.Polynom.Wrapper.Security.Extensions.Security.Serialization;
-using Welletec.Polynom.Wrapper.Storage.Extensions.ExportImport;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
-using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Serialization;
 using Welletec.Polynom.Common.Subscriptions;
 using System.ComponentModel;
 using System;
@@ -48,7 +27,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.FullMdm.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
@@ -56,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// Свойство типа данных "Дата/время".
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class DateTimePropertyDefinition: PropertyDefinition, IDateTimePropertyDefinition
+internal partial class DateTimePropertyDefinition: PropertyDefinition, IDateTimePropertyDefinition
 {
     #region Конструкторы
     public DateTimePropertyDefinition(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyDefinition wrapperDateTimePropertyDefinition, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper) : base(wrapperDateTimePropertyDefinition, registry, subscriptionsManager, objectIdMapper)

@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using Welletec.Polynom.Common.Constants;
-using Welletec.Polynom.Common.Helpers;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;

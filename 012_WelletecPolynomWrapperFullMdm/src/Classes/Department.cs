@@ -1,7 +1,5 @@
-using Welletec.Polynom.Common.Helpers;
 using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Extensions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
@@ -19,6 +17,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using IDepartment = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDepartment;
 using IPosition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPosition;
+using IDepartmentOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDepartmentOwner;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 

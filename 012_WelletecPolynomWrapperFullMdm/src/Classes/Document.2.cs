@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Tools.SoapProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
@@ -14,12 +13,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.Connectors;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.DataModels;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Qualifiers;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.State;
-using Welletec.Polynom.Wrapper.Storage.Core.Model.MetaInformation.MetaMembers;
 using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

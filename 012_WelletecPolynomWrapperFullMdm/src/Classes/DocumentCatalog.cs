@@ -10,8 +10,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Storage.Contracts;
-using Welletec.Polynom.Wrapper.Storage.Event;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

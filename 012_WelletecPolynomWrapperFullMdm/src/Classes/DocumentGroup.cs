@@ -10,6 +10,13 @@ using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using StatisticOptions = Welletec.Polynom.Wrapper.Common.Extensions.Statistic.StatisticOptions;
+using AbleToHaveChangeableNameModel = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using AbleToHaveDescriptionModel = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using AbleToHaveNameModel = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using BOSimpleProviderModel = Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using CatalogModel = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using DeleteableModel = Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 

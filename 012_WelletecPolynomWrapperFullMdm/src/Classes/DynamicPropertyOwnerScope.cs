@@ -1,15 +1,9 @@
 using System;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Wrapper.Common.Delegates;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.ProxyResult;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.FullMdm.Utils;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Monitors;
-using Welletec.Polynom.Wrapper.Security.Helpers;
 using CcDynamicPropertyOwnerScope = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IDynamicPropertyOwnerScope;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -4,15 +4,8 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Model;
-using Welletec.Polynom.Wrapper.FullMdm.Model.Base;
-using Welletec.Polynom.Wrapper.FullMdm.Model.BaseProperties.RowProperties;
-using Welletec.Polynom.Wrapper.FullMdm.Model.Handbooks;
-using Welletec.Polynom.Wrapper.FullMdm.Model.OpcUa;
-using Welletec.Polynom.Wrapper.FullMdm.Model.Workplane;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView;
 

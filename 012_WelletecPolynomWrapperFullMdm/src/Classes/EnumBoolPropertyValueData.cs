@@ -1,5 +1,4 @@
 using System;
-using Welletec.Polynom.Common.Serialization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common.Values.EnumWithDescription;

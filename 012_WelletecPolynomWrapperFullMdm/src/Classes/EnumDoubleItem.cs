@@ -1,6 +1,3 @@
-using Welletec.Polynom.Common.Params;
-using Welletec.Polynom.Common.Paths;
-using Welletec.Polynom.Common.Serialization;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Values;
 using Welletec.Polynom.Common.Values.EnumWithDescription;
@@ -13,8 +10,6 @@ using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.FullMdm.Subscriptions;
-using Welletec.Polynom.Wrapper.FullMdm.UndoRedo;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double;
 using System;
 

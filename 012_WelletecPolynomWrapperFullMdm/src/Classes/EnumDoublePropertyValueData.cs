@@ -1,5 +1,4 @@
 using System;
-using Welletec.Polynom.Engine.Runtimemodel.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 

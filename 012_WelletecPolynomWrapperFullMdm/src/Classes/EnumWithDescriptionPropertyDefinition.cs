@@ -13,7 +13,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 	/// decide how values are matched.
 	/// </summary>
 	[GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-	internal abstract class EnumWithDescriptionPropertyDefinition : RowPropertyDefinition, IEnumWithDescriptionPropertyDefinition
+	internal abstract partial class EnumWithDescriptionPropertyDefinition : RowPropertyDefinition, IEnumWithDescriptionPropertyDefinition
 	{
 		/// <summary>
 		/// Created lazily on first access to Items and reused afterwards.

@@ -2,12 +2,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     using System;
     using Attributes;
-    using Common.Subscriptions;
-    using Exceptions.CommonExceptions;
-    using Exceptions.LogicExceptions;
-    using Exceptions.LogicExceptions.ProcessExceptions;
-    using Extensions.Model.BusinessProcesses;
-    using Extensions.Model.Measurements;
+    using Welletec.Polynom.Common.Subscriptions;
     using Helpers;
     using Interfaces;
     using Registries;

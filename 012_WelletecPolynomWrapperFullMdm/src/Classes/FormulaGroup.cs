@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.DbUniqueChecker;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
@@ -16,7 +15,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using System;
 
-using IModelAssociations = Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelAssociations;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

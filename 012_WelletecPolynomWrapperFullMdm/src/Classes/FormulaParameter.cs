@@ -1,6 +1,5 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.DbUniqueChecker;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
@@ -13,7 +12,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using System;
 
-using IModelAssociations = Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelAssociations;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

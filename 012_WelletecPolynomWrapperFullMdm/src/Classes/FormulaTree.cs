@@ -1,7 +1,6 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.DbUniqueChecker;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
@@ -17,7 +16,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using System;
 
-using IModelAssociations = Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelAssociations;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -10,7 +10,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
-using Welletec.Polynom.Wrapper.FullMdm.Identifiers;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;

@@ -3,16 +3,15 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Collections;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Polynom = Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IFullMetaInformation; 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
+using Polynom = Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IFullMetaInformation;
 
 /// <summary>
 /// The attribute marks this class for the code generator.

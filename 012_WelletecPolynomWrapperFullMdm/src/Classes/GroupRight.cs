@@ -1,30 +1,17 @@
 using System;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Globals;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Engine.Common.SpecialConstants;
-using Welletec.Polynom.Engine.Common.Values;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Errors;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Logging;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Generated.Instances;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Codification;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Journaling;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Nomenclature;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Typification;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.DataIntegration;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.LinkedDocuments;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
-using Welletec.Polynom.Wrapper.Tickets.Criteria;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

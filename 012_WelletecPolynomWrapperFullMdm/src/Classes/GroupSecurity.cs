@@ -1,10 +1,6 @@
 using System;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Globals;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Engine.Common.SpecialConstants;
-using Welletec.Polynom.Engine.Common.Values;
-using Welletec.Polynom.Engine.Core.Entity.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
@@ -12,7 +8,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Logging;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

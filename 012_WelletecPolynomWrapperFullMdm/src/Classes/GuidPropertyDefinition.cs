@@ -2,36 +2,21 @@ using System;
 using System.ComponentModel;
 using System.Data.Common;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Globals;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Engine.Common.SpecialConstants;
-using Welletec.Polynom.Engine.Common.Values;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Processing;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Errors;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Logging;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Generated.Instances;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseObj;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Nomenclature;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.CompanySpecific;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.DataIntegration;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.LinkedDocuments;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ObjectState;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
-using Welletec.Polynom.Wrapper.Tickets.Criteria;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
@@ -39,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Представляет собой объект типа GuidPropertyDefinition.
     /// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	internal class GuidPropertyDefinition: PropertyDefinition, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyDefinition, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject
+	internal partial class GuidPropertyDefinition: PropertyDefinition, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyDefinition, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject
 	{
 		#region properties
 

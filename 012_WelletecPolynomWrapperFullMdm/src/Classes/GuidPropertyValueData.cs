@@ -3,10 +3,8 @@ using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Errors;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Generated.Instances;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -6,21 +6,12 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Tickets.Abstractions;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.Measurements;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.Primitives;
-using Welletec.Polynom.Wrapper.Security.Abstractions;
-using Welletec.Polynom.Wrapper.Security.Registries;
-using Welletec.Polynom.Wrapper.Security.Registries.WellKnown;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Wrapper.FullMdm.Classes.Subscribers;
-using Welletec.Polynom.Wrapper.FullMdm.Classes.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Helpers.Expressions.Expression;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
@@ -29,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Определение свойства, значением которого является изображение в виде растра
     /// </summary>
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    internal class ImagePropertyDefinition : PropertyDefinition, IImagePropertyDefinition
+    internal partial class ImagePropertyDefinition : PropertyDefinition, IImagePropertyDefinition
     {
         /// <summary>
         /// Конструктор класса ImagePropertyDefinition.

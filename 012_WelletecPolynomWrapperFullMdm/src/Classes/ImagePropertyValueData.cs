@@ -2,12 +2,10 @@ using System;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.Tickets.Extensions;
-using Welletec.Polynom.Wrapper.Tickets.Abstractions;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.Measurements;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties;
-using Welletec.Polynom.Wrapper.Security.Abstractions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

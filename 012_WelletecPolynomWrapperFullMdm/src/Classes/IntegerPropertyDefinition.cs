@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
@@ -21,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// from PropertyDefinition, and reads go through to the wrapped object.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class IntegerPropertyDefinition : PropertyDefinition, IIntegerPropertyDefinition
+internal partial class IntegerPropertyDefinition : PropertyDefinition, IIntegerPropertyDefinition
 {
 	#region .ctor
 

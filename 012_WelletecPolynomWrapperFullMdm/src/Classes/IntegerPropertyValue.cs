@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Common.Values.Integer;
 using Welletec.Polynom.Engine.Common;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -10,7 +9,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 

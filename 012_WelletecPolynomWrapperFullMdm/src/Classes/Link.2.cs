@@ -1,5 +1,4 @@
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
-using Welletec.Polynom.Wrapper.FullMdm.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
@@ -9,29 +8,7 @@ using System.Collections.Generic;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Configurations;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Derivatives;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Notes;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Properties;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOLinks;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOPropertyOwner;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOChangeTracking;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.CustomStructures;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSnapshots;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Audit;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Mapping;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Documents;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Multiposts;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Post;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Groups.Common;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Groups;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Processes.Synchronization;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Processes.ActiveProcesses;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Processes.Queries;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Processes.Scheduler;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Roles;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Channels;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

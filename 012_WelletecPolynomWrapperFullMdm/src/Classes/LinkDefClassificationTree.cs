@@ -1,6 +1,4 @@
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
-using Welletec.Polynom.Wrapper.FullMdm.Members;
-using Welletec.Polynom.Common.Logger;
 using System;
 using System.Collections.Generic;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;

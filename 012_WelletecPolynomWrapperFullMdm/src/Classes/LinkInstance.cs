@@ -6,13 +6,10 @@ using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Relations;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Enumerable = System.Linq.Enumerable;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Collection;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

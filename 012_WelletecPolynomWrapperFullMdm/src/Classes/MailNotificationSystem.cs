@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using System.Security.Authentication;
 using IMailNotificationSystemModel = Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IMailNotificationSystem;
+using Welletec.Polynom.Common.Subscriptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

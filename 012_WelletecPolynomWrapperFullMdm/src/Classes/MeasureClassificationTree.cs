@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
 using MeasureClassificationTreeModel = Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView.MeasureClassificationTree;
+using Welletec.Polynom.Common.Subscriptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Measure.Statistic;
 using System.Collections.Generic;
 using System.Linq;
 using IMeasureEntityModel = Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureEntity;
@@ -17,6 +16,7 @@ using IAbleToHaveChangeableName = Welletec.Polynom.Wrapper.Common.Extensions.Mod
 using IAbleToHaveName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
 using IAbleToHaveDescription = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription;
 using IAbleToHaveId = Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId;
+using Welletec.Polynom.Common.Subscriptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

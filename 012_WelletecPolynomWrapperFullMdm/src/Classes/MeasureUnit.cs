@@ -10,8 +10,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
-using MdmFullEventLogRecords = Welletec.Polynom.Wrapper.EventLogRecords.Mdm.Full;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Measure.Statistic;
 using Welletec.Polynom.Common.Subscriptions;
 using IWrapperMeasureUnit = Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;

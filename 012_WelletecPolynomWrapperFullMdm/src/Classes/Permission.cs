@@ -2,7 +2,6 @@
 using System;
 #pragma warning disable IDE0028, IDE1006
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Wrapper.Common.Extensions.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
@@ -11,6 +10,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 #pragma warning restore IDE0028, IDE1006
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -10,7 +10,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
-using Welletec.Polynom.Wrapper.Security.Extensions.Model.Enums;
 using R7 = Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using R8 = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using R9 = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;

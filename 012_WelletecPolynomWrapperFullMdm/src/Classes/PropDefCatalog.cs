@@ -1,5 +1,4 @@
 using System;
-using Welletec.Polynom.Common.Helpers;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
@@ -13,6 +12,7 @@ using R1 = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefiniti
 using R2 = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using R3 = Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using R4 = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -1,11 +1,8 @@
 using System.Runtime.CompilerServices;
-using Welletec.Polynom.Wrapper.FullMdm.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
-using Welletec.Polynom.Wrapper.Common.Extensions.Collections;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Wrapper.Common.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Wrapper.Common.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;

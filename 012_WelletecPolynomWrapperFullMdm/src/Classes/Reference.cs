@@ -12,8 +12,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.EventArgs;
-using Welletec.Polynom.Wrapper.FullMdm.EventArgs;
 using System.Linq;
 
 

@@ -17,7 +17,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.Statistic;
 using IRestrictedListRoleItem = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListRoleItem;
 using IGroupPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IGroupPropertyOwner;
 using IRestrictedList = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedList;

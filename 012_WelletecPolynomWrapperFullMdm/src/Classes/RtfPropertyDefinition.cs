@@ -4,7 +4,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
-using Welletec.Polynom.Wrapper.Common.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using MemberTypes = Welletec.Polynom.Wrapper.FullMdm.Attributes.MemberTypes;
 #pragma warning disable CS1591

@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+using SerialNumbersPackage = Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using System;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

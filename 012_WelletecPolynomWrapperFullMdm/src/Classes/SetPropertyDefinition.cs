@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// mirrors the wrapped definition's state.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class SetPropertyDefinition : SimpleRowPropertyDefinition, ISetPropertyDefinition
+    internal partial class SetPropertyDefinition : SimpleRowPropertyDefinition, ISetPropertyDefinition
     {
         public SetPropertyDefinition(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyDefinition wrapperSetPropertyDefinition, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
             : base(wrapperSetPropertyDefinition, registry, subscriptionsManager, objectIdMapper)

@@ -3,16 +3,11 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Exceptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Roles;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
-using Welletec.Polynom.Wrapper.FullMdm.Classes.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Properties.Common;
-using Welletec.Polynom.Wrapper.Properties.Common.Exceptions;
-using Welletec.Polynom.Wrapper.Security.Extensions.Model.AccessMatrix;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

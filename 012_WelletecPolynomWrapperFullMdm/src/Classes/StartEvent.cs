@@ -3,13 +3,10 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
-using Welletec.Polynom.Wrapper.FullMdm.Classes.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Properties.Common;
-using Welletec.Polynom.Wrapper.Properties.Common.Exceptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

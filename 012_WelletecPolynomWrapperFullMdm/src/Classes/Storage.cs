@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Storage.Events;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using System;
 using System.Linq;

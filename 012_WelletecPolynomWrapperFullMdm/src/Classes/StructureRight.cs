@@ -11,11 +11,11 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Classifier;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using System;
+using ISecurityAccessSubject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISecurityAccessSubject;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

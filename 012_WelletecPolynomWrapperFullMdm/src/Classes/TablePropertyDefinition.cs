@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// WrapperTablePropertyDefinition and wraps the result through Registry.Factory.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class TablePropertyDefinition : PropertyDefinition, ITablePropertyDefinition, IContract
+    internal partial class TablePropertyDefinition : PropertyDefinition, ITablePropertyDefinition, IContract
     {
         /// <summary>
         /// Passed by ref to EnsureCollectionMember on each collection access, so these fields

@@ -1,21 +1,15 @@
 using System;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Common.Values.Table;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
-using Welletec.Polynom.Wrapper.Common.Extensions.Operations;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
-using Welletec.Polynom.Wrapper.FullMdm.Events;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Changes;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Classes;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Validation;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;

@@ -6,11 +6,8 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Factories;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Classes;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.EventArgs;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -2,7 +2,6 @@ using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;

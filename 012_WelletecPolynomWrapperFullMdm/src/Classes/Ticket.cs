@@ -7,7 +7,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 using Welletec.Polynom.Engine.Common.Interfaces;
 
-using Welletec.Polynom.Common.Helpers;
 using Welletec.Polynom.Common.ManagedRef;
 
 using Welletec.Polynom.Common.Subscriptions;

@@ -1,32 +1,18 @@
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.EventLog.EventRecords.Api;
-using Welletec.Polynom.Wrapper.FullMdm.EventLog.Loggers;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.Common.Extensions.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.EventLogRecords;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.ManagedRef;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Storage;
 using System;
 using WrapperConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Relations.Multiple.OneToMany;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Relations.Single.OneToMany;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Relations.Multiple.ManyToMany;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Common.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Relations.Single.ZeroToThree;
 using Welletec.Polynom.Common.ManagedRef;
-using ConceptReadEventRecord = Welletec.Polynom.Wrapper.FullMdm.EventLog.EventRecords.Api.ConceptReadEventRecord;
-using ConceptWriteEventRecord = Welletec.Polynom.Wrapper.FullMdm.EventLog.EventRecords.Api.ConceptWriteEventRecord;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Runtime;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 

@@ -11,21 +11,12 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.StorageObjects;
 using Welletec.Polynom.Common;
-using Welletec.Polynom.Engine.Common.RightsManagement;
-using Welletec.Polynom.Engine.Common.CommandExecution;
 using Welletec.Polynom.Wrapper.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Common;
-using Welletec.Polynom.Wrapper.Security.Model;
-using Welletec.Polynom.Engine.Common.Orm;
-using Welletec.Polynom.Engine.Common.DM.DataLayer;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
-using Context = Welletec.Polynom.Wrapper.Security.Model.Context;
-using ApprovementStage = Welletec.Polynom.Wrapper.Security.Model.ApprovementStage;
-using StructureItem = Welletec.Polynom.Wrapper.Security.Model.StructureItem;
-using OverlappedAppointedConcept = Welletec.Polynom.Wrapper.Security.Model.OverlappedAppointedConcept;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {   

@@ -3,13 +3,11 @@ using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using WrapperTicketsLogs = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs;
-using LocAttr = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Attributes;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -3,15 +3,12 @@ using System.ComponentModel;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using WrapperTicketsLogs = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs;
-using LocAttr = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Attributes;
-using WrapperStorageType = Welletec.Polynom.Wrapper.Common.Extensions.Model.Enums.StorageType;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -2,10 +2,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
 	using System;
 	
-	using Welletec.Polynom.Wrapper.Common.Extensions.Members.Model;
 	using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
-	using Welletec.Polynom.Wrapper.Common.Extensions.Model.Collections;
 	using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
+	using ITransactionRecordsGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup;
 	using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 	
 	using Welletec.Polynom.Common.Subscriptions;
@@ -15,6 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 	using Helpers;
 	using Interfaces;
 	using Registries;
+	using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 	/// <summary>
     /// Группа транзакций
@@ -22,7 +22,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     internal class TransactionRecordsGroup : TimedRecordsGroup, ITransactionRecordsGroup
     {
-		public TransactionRecordsGroup(ITransactionRecordsGroup wrapperTransactionRecordsGroup, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
+		public TransactionRecordsGroup(EventLogRecords.Extensions.Model.ITransactionRecordsGroup wrapperTransactionRecordsGroup, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
             : base(wrapperTransactionRecordsGroup, registry, subscriptionsManager, objectIdMapper)
         {
             WrapperTransactionRecordsGroup = wrapperTransactionRecordsGroup;

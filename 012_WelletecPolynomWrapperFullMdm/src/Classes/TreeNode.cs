@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Enums;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -14,6 +13,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using ITree = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITree;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

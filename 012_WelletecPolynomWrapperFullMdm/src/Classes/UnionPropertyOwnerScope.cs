@@ -1,5 +1,4 @@
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Enums;
 using Welletec.Polynom.Wrapper.Common;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;

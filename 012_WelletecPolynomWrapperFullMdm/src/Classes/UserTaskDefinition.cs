@@ -7,11 +7,8 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Lazy;
-using Welletec.Polynom.Wrapper.FullMdm.PropertyCollections;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.StorageService.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using IBackwoodBPUserTaskDefinition = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IUserTaskDefinition;
 

@@ -5,7 +5,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Engine.Common.PropertyValues;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using WrapperApiObject = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
 using WrapperProperties = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;

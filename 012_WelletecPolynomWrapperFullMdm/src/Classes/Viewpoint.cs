@@ -1,10 +1,8 @@
 using Welletec.Polynom.Common.ManagedRef;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Framework;
 using Welletec.Polynom.Tools;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;

@@ -12,7 +12,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Print;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;

@@ -7,7 +7,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using System.ComponentModel;
     using System.Linq;
     using Welletec.Polynom.Common.Subscriptions;
-    using Welletec.Polynom.Common.WrappingCollections;
     using Welletec.Polynom.Engine.Common.Interfaces;
     using Welletec.Polynom.Wrapper.Common.Extensions;
     using Welletec.Polynom.Wrapper.Common.Extensions.Model;

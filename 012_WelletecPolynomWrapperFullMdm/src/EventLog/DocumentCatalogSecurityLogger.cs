@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
-using RightLevel = Welletec.Pilot.Security.RightLevel;
+using RightLevel = Welletec.Polynom.Wrapper.FullMdm.EventLog.RightLevel;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 {

@@ -12,7 +12,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProper
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 using IConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
-using Welletec.Polynom.Wrapper.Common.Entity;
 
 
 

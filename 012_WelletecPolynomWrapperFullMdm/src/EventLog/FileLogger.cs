@@ -1,5 +1,4 @@
 using System;
-using Welletec.Polynom.Wrapper.Properties.Common.Extensions.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;

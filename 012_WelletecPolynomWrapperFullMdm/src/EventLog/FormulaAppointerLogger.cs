@@ -1,9 +1,9 @@
 using System;
 
-using Welletec.Polynom.Wrapper.Extensions.Model.Documents;
-using Welletec.Polynom.Wrapper.Extensions.Model.Formulas;
-using Welletec.Polynom.Wrapper.Extensions.Model.StandardReferences;
-using Welletec.Polynom.Wrapper.Extensions.Model.Viewpoints;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.EventLog;
 

@@ -1,10 +1,11 @@
 using System;
 
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Wrapper.Extensions.Model.Catalogization;
-using Welletec.Polynom.Wrapper.Extensions.Model.EventLogRecords;
-using Welletec.Polynom.Wrapper.Extensions.Model.Presentation;
-using Welletec.Polynom.Wrapper.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.EventLog;
 

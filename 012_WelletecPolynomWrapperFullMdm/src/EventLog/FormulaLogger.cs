@@ -1,9 +1,9 @@
 using System;
 
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Wrapper.Extensions.Model.EventLogRecords;
-using Welletec.Polynom.Wrapper.Extensions.Model.Formulas;
-using Welletec.Polynom.Wrapper.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.EventLog;
 

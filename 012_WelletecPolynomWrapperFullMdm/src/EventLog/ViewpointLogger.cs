@@ -3,7 +3,6 @@ using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ObjectOperations;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;

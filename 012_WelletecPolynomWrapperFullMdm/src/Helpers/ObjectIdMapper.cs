@@ -12,6 +12,8 @@ using Welletec.Polynom.Wrapper.Security;
 using Welletec.Polynom.Wrapper.Storage;
 using Welletec.Polynom.Wrapper.Tickets;
 using IRunTimeClassifier = Welletec.Polynom.Engine.Runtimemodel.Interfaces.IRunTimeClassifier;
+using BaseCatalogData = Welletec.Polynom.Wrapper.Common.BaseCatalogData;
+using BaseGroupData = Welletec.Polynom.Wrapper.Common.BaseGroupData;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
 {

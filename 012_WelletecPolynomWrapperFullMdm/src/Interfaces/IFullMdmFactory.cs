@@ -81,6 +81,8 @@ using Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.Categories;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts;
 using Welletec.Polynom.Common;
+using ClassificationTree = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ClassificationTree;
+using ScopeClassificationTree = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ScopeClassificationTree;
 
 /// <summary>
 /// Интерфейс фабрики для создания обёрнутых объектов полный MDM.

@@ -10,6 +10,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using TreeFilterOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions;
 
 #pragma warning disable 1591
 

@@ -12,8 +12,8 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Operations.Exceptions;
 using Welletec.Polynom.Wrapper.Properties.Extensions;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValueOwners;
 using Welletec.Polynom.Wrapper.Security;
+using IBaseCatalog = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 

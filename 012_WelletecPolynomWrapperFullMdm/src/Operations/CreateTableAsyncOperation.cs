@@ -17,6 +17,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using IAbleToHaveName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
+using ITable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 

@@ -13,6 +13,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Element = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
 using Document = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
 using Viewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
+using IBaseGroup = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

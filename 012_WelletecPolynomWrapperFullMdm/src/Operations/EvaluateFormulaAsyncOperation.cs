@@ -12,6 +12,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Element = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
 using Document = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
 using Viewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

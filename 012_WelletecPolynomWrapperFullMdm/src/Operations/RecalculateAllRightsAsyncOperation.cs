@@ -4,7 +4,6 @@ using System.Linq;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
@@ -12,6 +11,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Securi
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using IStructureSecurity = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureSecurity;
+using IStructureRight = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureRight;
+using IReferenceSecurity = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceSecurity;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

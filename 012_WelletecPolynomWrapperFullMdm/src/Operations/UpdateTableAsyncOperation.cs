@@ -3,7 +3,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations;

@@ -1,5 +1,4 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Common.Registries;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Operations;
 using Welletec.Polynom.Wrapper.Properties;
@@ -8,6 +7,9 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ColumnSource;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable;
+using ITable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable;
+using IConceptAppointer = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer;
+using IConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 {

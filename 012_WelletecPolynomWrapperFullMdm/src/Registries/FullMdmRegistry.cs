@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
+using IStorage = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStorage;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 {

@@ -1,8 +1,6 @@
 using Welletec.Polynom.Common;
 using Welletec.Polynom.Common.Extensions;
 using Welletec.Polynom.Engine;
-using Welletec.Polynom.Engine.Concurrency;
-using Welletec.Polynom.Engine.Concurrency.Session;
 using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Engine.Orm;
 using Welletec.Polynom.Engine.Orm.Interfaces;

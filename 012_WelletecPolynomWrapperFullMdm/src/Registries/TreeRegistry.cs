@@ -29,6 +29,8 @@ using PropDefClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.
 using FavoritesTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions;
 using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
 using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
+using ILinkable = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkable;
 // ReSharper disable InconsistentNaming
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries

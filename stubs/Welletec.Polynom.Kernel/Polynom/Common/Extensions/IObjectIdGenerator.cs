@@ -10,5 +10,10 @@ namespace Welletec.Polynom.Common.Extensions
         /// Returns the type code registered under the name, registering the name first if it is new.
         /// </summary>
         short EnsureTypeId(string typeName);
+
+        /// <summary>
+        /// Returns the next id of the counter with the index: each call one more than the last.
+        /// </summary>
+        int GetNextObjectId(int index);
     }
 }

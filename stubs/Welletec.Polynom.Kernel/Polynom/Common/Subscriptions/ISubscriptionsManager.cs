@@ -6,4 +6,10 @@ namespace Welletec.Polynom.Common.Subscriptions;
 /// </summary>
 public interface ISubscriptionsManager
 {
+    void Subscribe(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionMode mode);
+
+    /// <summary>
+    /// Hands the event to every subscriber of the publisher, from the highest priority down.
+    /// </summary>
+    void EmitEvent(IPublisher publisher, Event anEvent);
 }

@@ -1,4 +1,6 @@
 // Stand-in for the catalogue engine: a user account of a storage. Not the real engine.
+using Welletec.Polynom.Common.Security;
+
 namespace Welletec.Polynom.Tools.User
 {
     /// <summary>
@@ -6,5 +8,12 @@ namespace Welletec.Polynom.Tools.User
     /// </summary>
     public class UserAccount
     {
+        public string UserName { get; set; }
+
+        public string Password { get; set; }
+
+        public PasswordHash PasswordHash { get; set; }
+
+        public bool IntegratedSecurity { get; set; }
     }
 }

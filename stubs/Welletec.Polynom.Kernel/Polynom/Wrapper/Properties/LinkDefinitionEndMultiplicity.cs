@@ -8,5 +8,9 @@ namespace Welletec.Polynom.Wrapper.Properties
         ZeroOrOne = 2,
         OneOrMany = 3,
         ZeroOrMany = 4,
+        ForwardOne = 5,
+        ForwardOneOrZero = 6,
+        ReverseOne = 7,
+        ReverseOneOrZero = 8,
     }
 }

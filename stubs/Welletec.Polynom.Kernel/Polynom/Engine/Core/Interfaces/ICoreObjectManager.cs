@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: the manager of a session's stored objects. Not the real engine.
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
@@ -18,4 +19,10 @@ public interface ICoreObjectManager
     ICoreObject Instance(IRunTimeClass runTimeClass);
 
     void Delete(ICoreObject coreObject);
+
+    /// <summary> The stored object with the identifier, or null. </summary>
+    ICoreObject GetObject(CoreObjectIdentifier identifier);
+
+    /// <summary> The stored objects of the class. </summary>
+    IEnumerable<ICoreObject> GetObjects(IRunTimeClass runTimeClass);
 }

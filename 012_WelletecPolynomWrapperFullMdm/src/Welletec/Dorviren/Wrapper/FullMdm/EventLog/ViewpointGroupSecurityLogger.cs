@@ -1,8 +1,9 @@
 using System;
-using Welletec.Dorviren.Wrapper.EventLogRecords.Extensions.Model;
-using Welletec.Dorviren.Wrapper.Properties.Extensions.Model.Concepts;
-using Welletec.Dorviren.Wrapper.Properties.Extensions.Model.Viewpoints;
-using Welletec.Dorviren.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 
 namespace Welletec.Dorviren.Wrapper.FullMdm.EventLog;
 

@@ -36,9 +36,13 @@ public abstract class CoreObject : ICoreObject
     /// <summary> Raised with the member's name when a member gets another value. </summary>
     public event Action<string> MemberChanged;
 
+    /// <summary> True once the object was deleted. </summary>
+    public bool IsDeleted { get; private set; }
+
     public void PrivateDelete()
     {
         ObjectManager.Delete(this);
+        IsDeleted = true;
     }
 
     protected object GetMemberValue(IRunTimeClassifierMember member)

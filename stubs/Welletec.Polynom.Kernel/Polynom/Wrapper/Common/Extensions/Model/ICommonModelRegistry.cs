@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: the factories and registers of the common model. Not the real engine.
+using Welletec.Polynom.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -6,4 +7,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 public interface ICommonModelRegistry
 {
     IMembersFactory MembersFactory { get; }
+
+    IObjectIdGenerator ObjectIdGenerator { get; }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the catalogue engine: a collection of model objects. Not the real engine.
+using Welletec.Polynom.Common.Subscriptions;
+
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
-public interface IModelCollection<out T> : IEnumerable<T>
+public interface IModelCollection<out T> : IEnumerable<T>, IPublisher
 {
 }

@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: the base of the model's objects over stored objects. Not the real engine.
 using System.ComponentModel;
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Core.Entity.Object;
 using Welletec.Polynom.Engine.Core.Interfaces;
 
@@ -49,6 +50,21 @@ public abstract class ModelObject : IModelObject, INotifyPropertyChanged
     public ISubscriptionsManager SubscriptionsManager { get; }
 
     public IModelRegistry Registry { get; }
+
+    public virtual short TypeId => (Data as CoreObject)?.Identifier.TypeId ?? 0;
+
+    public virtual int ObjectId => (Data as CoreObject)?.Identifier.ObjectId ?? 0;
+
+    public virtual bool IsAlive => Data is CoreObject coreObject && !coreObject.IsDeleted;
+
+    public virtual CoreObjectStorageType StorageType => (Data as CoreObject)?.StorageType ?? default;
+
+    /// <summary> An object can be changed while it lives. </summary>
+    public virtual bool WriteAccess => IsAlive;
+
+    public virtual void SignAllDerived()
+    {
+    }
 
     /// <summary>
     /// Called with the member's name when a member of <see cref="Data"/> gets another value.

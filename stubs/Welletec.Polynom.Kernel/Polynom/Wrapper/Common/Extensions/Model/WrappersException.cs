@@ -3,6 +3,11 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 public class WrappersException : Exception
 {
+    public WrappersException(string message)
+        : base(message)
+    {
+    }
+
     public WrappersException(string message, Exception innerException)
         : base(message, innerException)
     {

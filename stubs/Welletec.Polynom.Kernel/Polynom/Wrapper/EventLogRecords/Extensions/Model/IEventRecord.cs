@@ -1,7 +1,9 @@
 // Stand-in for the catalogue engine: a record of the event log. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 {
-    public interface IEventRecord
+    public interface IEventRecord : IModelObject
     {
     }
 }

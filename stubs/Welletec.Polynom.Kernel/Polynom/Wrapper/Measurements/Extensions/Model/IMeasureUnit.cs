@@ -1,7 +1,37 @@
-// Stand-in for the catalogue engine: a unit of measure. Not the real engine.
+// Stand-in for the catalogue engine: a unit of a measure entity. Not the real engine.
+using Welletec.Polynom.Common.Extensions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
 {
-    public interface IMeasureUnit
+    public interface IMeasureUnit : IModelObject, IDeleteable, IAbleToHaveId, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
     {
+        string Code { get; set; }
+
+        string CodeOkei { get; set; }
+
+        string Description { get; set; }
+
+        string Designation { get; set; }
+
+        double FromBasicFactor { get; set; }
+
+        double FromBasicOffset { get; set; }
+
+        IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator);
+
+        string InternationalDesignationOkei { get; set; }
+
+        string InternationalLiteralDesignation { get; set; }
+
+        bool IsBasic { get; set; }
+
+        string LiteralDesignation { get; set; }
+
+        IMeasureEntity MeasureEntity { get; }
+
+        string Name { get; set; }
     }
 }

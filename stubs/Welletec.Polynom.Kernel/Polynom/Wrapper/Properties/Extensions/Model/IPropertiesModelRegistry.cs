@@ -5,6 +5,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
@@ -23,5 +25,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         IModelObject GetAbleToHaveIdObject(Guid id, IEnumerable<IRunTimeClass> classes);
 
         void FetchRoleObjects(IEnumerable<IModelObject> objects, IRunTimeRole role);
+
+        object ScopesPackageRegistry { get; }
+
+        object FormulasPackageRegistry { get; }
+
+        ILinksPackageRegistry LinksPackageRegistry { get; }
+
+        Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityModelRegistry SecurityModelRegistry { get; }
+
+        Welletec.Polynom.Wrapper.Storage.Extensions.Model.IStorageModelRegistry StorageModelRegistry { get; }
+
+        IModelObject GetObject(CoreObjectIdentifier coreObjectIdentifier);
+
+        Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasurementsModelRegistry MeasurementsModelRegistry { get; }
+
+        object OwnershipPackageRegistry { get; }
+
+        void CleanUnusedPropValues();
     }
 }

@@ -1,7 +1,59 @@
 // Stand-in for the catalogue engine: a user. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security;
+
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
-    public interface IUser
+    public interface IUser : ISecurityAccessSubject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
     {
+        string AdditionalInfo { get; set; }
+
+        IModelCollection<IRole> AllRoles { get; }
+
+        string DisplayName { get; }
+
+        string Email { get; set; }
+
+        string FirstName { get; set; }
+
+        string FullName { get; }
+
+        bool HasPhoto { get; }
+
+        string Im { get; set; }
+
+        bool IsAdministrator { get; set; }
+
+        bool IsWindowsAutorization { get; }
+
+        string LastName { get; set; }
+
+        string Login { get; }
+
+        IUserOptions Options { get; }
+
+        byte[] PasswordHash { get; }
+
+        int PasswordAlgorithm { get; }
+
+        int PasswordIterationsCount { get; }
+
+        byte[] PasswordSalt { get; }
+
+        string Patronymic { get; set; }
+
+        string Phone { get; set; }
+
+        byte[] Photo { get; set; }
+
+        IModelCollection<IPosition> Positions { get; }
+
+        IModelCollection<IRole> Roles { get; }
+
+        string ShortDisplayName { get; }
+
+        UserStatus Status { get; set; }
+
+        string Web { get; set; }
     }
 }

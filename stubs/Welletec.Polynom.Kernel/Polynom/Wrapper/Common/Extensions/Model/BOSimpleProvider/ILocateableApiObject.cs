@@ -3,5 +3,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 {
     public interface ILocateableApiObject
     {
+        /// <summary> Where the object is found. </summary>
+        LocationableObjectInfo LocationableObjectInfo { get; }
     }
 }

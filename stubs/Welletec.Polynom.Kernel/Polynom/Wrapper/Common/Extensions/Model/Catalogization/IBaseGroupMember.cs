@@ -3,5 +3,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization
 {
     public interface IBaseGroupMember
     {
+        /// <summary> The group the object is in. </summary>
+        IBaseGroup OwnerBaseGroup { get; }
     }
 }

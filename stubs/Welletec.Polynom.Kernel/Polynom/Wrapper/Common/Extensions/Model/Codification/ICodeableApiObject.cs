@@ -3,5 +3,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification
 {
     public interface ICodeableApiObject
     {
+        string Code { get; set; }
     }
 }

@@ -6,16 +6,16 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
     public class StringPropertyValueProxy : PropertyValueProxy
     {
         public StringPropertyValueProxy(string value, ICommonModelRegistry commonModelRegistry, IPropertyDefinitionMetadata metadata)
+            : base(PropertyDefinitionType.String, commonModelRegistry, metadata)
         {
             Value = value;
-            CommonModelRegistry = commonModelRegistry;
-            Metadata = metadata;
         }
 
         public string Value { get; }
 
-        public ICommonModelRegistry CommonModelRegistry { get; }
-
-        public IPropertyDefinitionMetadata Metadata { get; }
+        public override string AsString()
+        {
+            return Value ?? string.Empty;
+        }
     }
 }

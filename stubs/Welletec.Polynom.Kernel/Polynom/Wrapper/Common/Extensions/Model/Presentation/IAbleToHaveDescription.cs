@@ -3,5 +3,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation
 {
     public interface IAbleToHaveDescription
     {
+        string Description { get; set; }
     }
 }

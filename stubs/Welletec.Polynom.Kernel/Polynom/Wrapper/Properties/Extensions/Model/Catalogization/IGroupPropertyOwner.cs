@@ -1,7 +1,15 @@
 // Stand-in for the catalogue engine: IGroupPropertyOwner, the group property owner contract of the property model (Catalogization). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IGroupPropertyOwner
+    public interface IGroupPropertyOwner : IPropertyOwner, IModelObject
     {
+        string Name { get; }
+
+        IDocument CopyTo(IDocumentGroup wrapperDocumentGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions, object arg3, object checkLinkScopes);
     }
 }

@@ -1,7 +1,65 @@
 // Stand-in for the catalogue engine: IMultiCatalog, the multi catalog contract of the property model (Catalogization). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiCatalog
+    public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject
     {
+        IReference Reference { get; }
+
+        ICatalogSecurity Security { get; }
+
+        string ClassId { get; set; }
+
+        bool IsEntry { get; set; }
+
+        IAppointedConcept AddConcept(IConcept wrapperConcept);
+
+        IConcept RemoveConcept(IConcept wrapperConcept);
+
+        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+
+        IModelCollection<IAppointedFormula> AppointedFormulas { get; }
+
+        IModelCollection<IAppointedFormula> AllAppointedFormulas { get; }
+
+        IModelCollection<IAppointedConcept> AppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> AllAppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> EffectiveAppointedConcepts { get; }
+
+        IModelCollection<IConcept> Concepts { get; }
+
+        IConceptAppointer SuperAppointer { get; }
+
+        object SubAppointers { get; }
+
+        bool IsReverseOrder { get; set; }
+
+        IHierarchicalTableSettings TableSettings { get; }
+
+        bool TableSettingsAreOverriddenForCurrentUser { get; set; }
+
+        IUserTableSettings TableSettingsForCurrentUser { get; }
+
+        object UsersWithOwnTableSettings { get; }
+
+        void RecalculateUniqueIdForInheritors();
+
+        string GetEffectiveClassId();
+
+        bool CanAddAppointedFormula(IFormulaTargetQualifier arg0, IFormula arg1);
+
+        IAppointedConcept GetAppointedConcept(IConcept arg0);
+
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
     }
 }

@@ -1,9 +1,80 @@
 // Stand-in for the catalogue engine: IMultiGroup, the multi group contract of the property model (Catalogization). Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiGroup : ILocateableApiObject
+    public interface IMultiGroup : ILocateableApiObject, IAbleToHaveChangeableName, IAbleToHaveClassId, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, IBaseGroup, IConceptAppointer, IFormulaAppointer, IGroupWithSecurity, IReferenceEntry, IStructureItemWithSecurity, IStructureItemWithTableSettings, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        string Name { get; }
+
+        object Security { get; }
+
+        bool IsEntry { get; set; }
+
+        string ClassId { get; set; }
+
+        int IconCode { get; set; }
+
+        IAppointedConcept AddConcept(IConcept wrapperConcept);
+
+        IConcept RemoveConcept(IConcept wrapperConcept);
+
+        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+
+        Action Delete { get; }
+
+        IModelCollection<IAppointedConcept> AppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> AllAppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> EffectiveAppointedConcepts { get; }
+
+        IModelCollection<IConcept> Concepts { get; }
+
+        IConceptAppointer SuperAppointer { get; }
+
+        object SubAppointers { get; }
+
+        bool IsReverseOrder { get; set; }
+
+        IModelCollection<IAppointedFormula> AppointedFormulas { get; }
+
+        IModelCollection<IAppointedFormula> AllAppointedFormulas { get; }
+
+        IHierarchicalTableSettings TableSettings { get; }
+
+        bool TableSettingsAreOverriddenForCurrentUser { get; set; }
+
+        IUserTableSettings TableSettingsForCurrentUser { get; }
+
+        object UsersWithOwnTableSettings { get; }
+
+        IModelCollection<IMultiCatalogedItem> MultiCatalogedItems { get; }
+
+        bool CanAddAppointedFormula(IFormulaTargetQualifier arg0, IFormula arg1);
+
+        void RecalculateUniqueIdForInheritors();
+
+        string GetEffectiveClassId();
+
+        IAppointedConcept GetAppointedConcept(IConcept arg0);
+
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+
+        bool RemoveMultiCatalogedItem(IMultiCatalogedItem arg0);
+
+        object FilteredItemsOrdered { get; }
+
+        IModelCollection<IGroup> FilteredGroups { get; }
     }
 }

@@ -6,10 +6,22 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 {
-    public interface IConcept : IContract
+    public interface IConcept : IContract, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
     {
         IPropertySource GetPropertySource(IPropertyDefinition propertyDefinition);
 
         IConceptPropertySource GetConceptPropertySource(IPropertySource propertySource);
+
+        string Name { get; }
+
+        IConceptPropertySource GetConceptPropertySource(object propertySource);
+
+        IConcept CreateSubConcept(string name);
+
+        IConcept CreateSubConcept(Guid arg0, string name);
+
+        string Code { get; set; }
+
+        string Description { get; set; }
     }
 }

@@ -6,5 +6,81 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IConcept PartLibComponentLibConcept { get; }
 
         IConcept PartLibComponentPresentationConcept { get; }
+
+        IConceptManager ConceptManager { get; }
+
+        IConcept OwnConcept { get; }
+
+        IConcept NameAndDescriptionConcept { get; }
+
+        IConcept ElementConcept { get; }
+
+        IConcept GroupConcept { get; }
+
+        IConcept DocumentConcept { get; }
+
+        IConcept FileConcept { get; }
+
+        IConcept ViewpointConcept { get; }
+
+        IConcept CodeConcept { get; }
+
+        IConcept ApplicabilityConcept { get; }
+
+        IConcept MaterialsConcept { get; }
+
+        IConcept SortamentExemplarsConcept { get; }
+
+        IConcept PartLibConcept { get; }
+
+        IConcept PartLibComponentConcept { get; }
+
+        IConcept PartLibPartConcept { get; }
+
+        IConcept PartLibElementConcept { get; }
+
+        IConcept PartLibMassConcept { get; }
+
+        IConcept PartLibMaterialConcept { get; }
+
+        IConcept PartLibMethodConcept { get; }
+
+        IConcept PartLibPresentationConcept { get; }
+
+        IConcept PartLibCoatingConcept { get; }
+
+        IConcept PartLibSpcSectionConcept { get; }
+
+        IConcept PartLibHotSpotsConcept { get; }
+
+        IConcept PartLibHotSpot1Concept { get; }
+
+        IConcept PartLibHotSpot2Concept { get; }
+
+        IConcept PartLibHotSpot3Concept { get; }
+
+        IConcept ManufacturersSuppliersConcept { get; }
+
+        IConcept ManufacturerConcept { get; }
+
+        IConcept ProductManufacturerSupplierConcept { get; }
+
+        IConcept IntegrationConcept { get; }
+
+        IConcept LinkTo1CConcept { get; }
+
+        IConcept ExternalObjectsConcept { get; }
+
+        IConcept LoodsmanConcept { get; }
+
+        IConcept StandardPartClassesConcept { get; }
+
+        IConcept DynamicValueElementFactoryTableRowConcept { get; }
+
+        IConcept LoodsmanDocsConcept { get; }
+
+        IConcept CreateRootConcept(string name);
+
+        IConcept CreateRootConcept(Guid arg0, string name);
     }
 }

@@ -1,9 +1,21 @@
 // Stand-in for the catalogue engine: IContract, the contract contract of the property model (Contracts). Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 {
-    public interface IContract : IModelObject
+    public interface IContract : IModelObject, IAbsoluteCodeableApiObject
     {
+        string Name { get; }
+
+        IContractPropertySource GetContractPropertySource(object propertySource);
+
+        void UpdatePropertySource(IPropertySource WrapperPropertySource, IPropertyDefinition wrapperPropertyDefinition);
+
+        void UpdatePropertySource(IPropertySource WrapperPropertySource, ILinkDefinitionEnd wrapperLinkDefinitionEnd, IConceptPropertySource wrapperConceptPropertySource);
     }
 }

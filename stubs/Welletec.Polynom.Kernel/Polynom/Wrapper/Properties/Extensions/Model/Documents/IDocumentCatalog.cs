@@ -1,7 +1,26 @@
 // Stand-in for the catalogue engine: IDocumentCatalog, the document catalog contract of the property model (Documents). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentCatalog
+    public interface IDocumentCatalog : IDocumentGroupOwner, ILocateableApiObject, IMultiCatalog, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable
     {
+        IReference Reference { get; }
+
+        string Name { get; }
+
+        object CreateDocumentCatalogNode(string name);
+
+        object CreateDocumentCatalogNode(Guid arg0, string name);
+
+        IModelCollection<IDocumentGroup> DocumentGroups { get; }
+
+        bool Contains(IPropertyOwner arg0);
+
     }
 }

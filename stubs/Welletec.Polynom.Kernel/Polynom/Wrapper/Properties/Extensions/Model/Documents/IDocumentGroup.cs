@@ -1,9 +1,57 @@
 // Stand-in for the catalogue engine: IDocumentGroup, the document group contract of the property model (Documents). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentGroup : IMultiGroup
+    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner
     {
+        ICatalog ParentCatalog { get; }
+
+        IReference StructureItemReference { get; }
+
+        string Name { get; }
+
+        object FilteredItemsOrdered { get; }
+
+        bool CanCreateMultiCatalogedElement(IDocument arg0);
+
+        bool ExcludeMultiCatalogedElement(IDocument wrapperDocument);
+
+        object CopyTo(IDocumentCatalog wrapperDocumentCatalog, string nameOfTheCopy, ClassificationCopyingOptions coreOptions, object arg3);
+
+        bool CanMoveTo(object arg0);
+
+        object MoveTo(object documentGroup);
+
+        IGroup BaseParentGroup { get; }
+
+        IDocument CreateDocument(string name, byte arg1);
+
+        IDocument CreateDocument(Guid arg0, string name, byte arg2);
+
+        object CreateDocumentCatalogNode(string name);
+
+        object CreateDocumentCatalogNode(Guid arg0, string name);
+
+        IReference DerivedReference { get; }
+
+        IElement CreateMultiCatalogedElement(IDocument wrapperDocument);
+
+        IElement CreateMultiCatalogedElement(IDocument wrapperDocument, Guid multiCatalogedItemId);
+
+        IDocumentGroup ParentGroup { get; }
+
+        IModelCollection<IDocumentGroup> DocumentGroups { get; }
+
+        IModelCollection<IDocument> Documents { get; }
+
+        bool Contains(IPropertyOwner arg0);
+
+        object Identifier { get; }
     }
 }

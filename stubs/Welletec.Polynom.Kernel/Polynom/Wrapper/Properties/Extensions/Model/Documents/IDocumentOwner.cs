@@ -1,7 +1,12 @@
 // Stand-in for the catalogue engine: IDocumentOwner, the document owner contract of the property model (Documents). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentOwner
+    public interface IDocumentOwner : IAbleToHaveId
     {
+        IModelCollection<IDocument> AllDocuments { get; }
+
+        IModelCollection<IDocument> Documents { get; }
     }
 }

@@ -1,8 +1,17 @@
 // Stand-in for the catalogue engine: IFile, the file contract of the property model (Documents). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IFile
+    public interface IFile : IAbleToHaveChangeableName, IAbleToHaveDescription, IPropertyOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
         IFilesOwner FilesOwner { get; }
+
+        string Name { get; }
+
+        IContractRealization GetContractRealization(IContract contract);
     }
 }

@@ -1,7 +1,12 @@
 // Stand-in for the catalogue engine: IElementFactory, the element factory contract of the property model (ElementFactories). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IElementFactory
+    public interface IElementFactory : IAbsoluteCodeableApiObject, ICodeableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        IGroup Group { get; }
     }
 }

@@ -1,7 +1,12 @@
 // Stand-in for the catalogue engine: IElementFactoryTable, the element factory table contract of the property model (ElementFactories). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IElementFactoryTable
+    public interface IElementFactoryTable : Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IConceptAppointer, IPropertyOwnerScope, IStructureItemWithTableSettings
     {
+        IElementFactory ElementFactory { get; }
     }
 }

@@ -1,7 +1,14 @@
 // Stand-in for the catalogue engine: IElementFactoryTableRow, the element factory table row contract of the property model (ElementFactories). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IElementFactoryTableRow
+    public interface IElementFactoryTableRow : IAbsoluteCodeableApiObject, ILinkable, ILocateableApiObject, IPropertyOwner, IPropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        IElementFactoryTable ElementFactoryTable { get; }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the catalogue engine: IViewpoint2dFactoryTable, the viewpoint2d factory table contract of the property model (ElementFactories). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IViewpoint2dFactoryTable
+    public interface IViewpoint2dFactoryTable : IViewpointFactoryTable, IModelObject
     {
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the catalogue engine: IViewpointFactoryTable, the viewpoint factory table contract of the property model (ElementFactories). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IViewpointFactoryTable
+    public interface IViewpointFactoryTable : IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        IElementFactoryTableRow ElementFactoryTableRow { get; }
     }
 }

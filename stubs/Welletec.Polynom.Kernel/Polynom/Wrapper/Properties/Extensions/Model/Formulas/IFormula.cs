@@ -1,7 +1,43 @@
 // Stand-in for the catalogue engine: IFormula, the formula contract of the property model (Formulas). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 {
-    public interface IFormula
+    public interface IFormula : IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveId, IBaseGroupMember, ICodeableApiObject, IModelObject, IDeleteable
     {
+        string Name { get; set; }
+
+        string Code { get; set; }
+
+        string Description { get; set; }
+
+        object Evaluate(IContractProperty arg0);
+
+        object MoveTo(IFormulaGroup arg0);
+
+        string Body { get; set; }
+
+        IGroup OwnerBaseGroup { get; set; }
+
+        object Parameters { get; }
+
+        object AllAppointers { get; }
+
+        IFormulaGroup OwnerGroup { get; set; }
+
+        Guid Id { get; }
+
+        bool CanMoveTo(IFormulaGroup arg0);
+
+        IFormula CopyTo(IFormulaGroup arg0, string nameOfCopy);
+
+        IFormula WrapperFormula { get; }
+
+        IModelCollection<IFormula> InOwnerFormulas { get; }
     }
 }

@@ -1,7 +1,15 @@
 // Stand-in for the catalogue engine: IFormulaCatalog, the formula catalog contract of the property model (Formulas). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 {
-    public interface IFormulaCatalog
+    public interface IFormulaCatalog : IBaseCatalog, IFormulaGroupOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner
     {
+        IFormulaGroup CreateFormulaGroup(string name);
+
+        IFormulaGroup CreateFormulaGroup(Guid arg0, string name);
+
+        IModelCollection<IFormulaGroup> FormulaGroups { get; }
     }
 }

@@ -6,5 +6,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     public interface IFormulaTargetQualifier
     {
         IContract Contract { get; }
+
+        string DisplayName { get; }
+
+        bool IsLinked { get; }
+
+        IAppointedFormula GetAppointedFormula(object arg0);
     }
 }

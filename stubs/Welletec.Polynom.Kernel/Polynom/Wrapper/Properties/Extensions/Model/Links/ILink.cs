@@ -1,7 +1,10 @@
 // Stand-in for the catalogue engine: ILink, the link contract of the property model (Links). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILink
+    public interface ILink : Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName, IPropertyOwnerScope
     {
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
     }
 }

@@ -1,7 +1,28 @@
 // Stand-in for the catalogue engine: ILinkDefGroup, the link def group contract of the property model (Links). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkDefGroup
+    public interface ILinkDefGroup : IBaseGroup, ILinkDefGroupOwner, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject
     {
+        string Name { get; }
+
+        object CreateLinkDefinitionCatalogNode(string name);
+
+        object CreateLinkDefinitionCatalogNode(Guid arg0, string name);
+
+        bool CanMoveTo(IBaseGroup arg0);
+
+        void MoveTo(IBaseGroup baseGroup);
+
+        IGroup ParentGroup { get; }
+
+        ICatalog DefinitionCatalog { get; }
+
+        IModelCollection<ILinkDefGroup> LinkDefGroups { get; }
+
+        IModelCollection<ILinkDefinition> LinkDefinitions { get; }
     }
 }

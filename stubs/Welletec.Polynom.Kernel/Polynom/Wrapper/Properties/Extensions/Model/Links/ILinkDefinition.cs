@@ -1,7 +1,66 @@
 // Stand-in for the catalogue engine: ILinkDefinition, the link definition contract of the property model (Links). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkDefinition
+    public interface ILinkDefinition : IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName
     {
+        string Name { get; }
+
+        object Statistic { get; }
+
+        object Direction { get; }
+
+        bool UseForFiltering { get; set; }
+
+        string Code { get; set; }
+
+        string Description { get; set; }
+
+        void MoveTo(ILinkDefGroup newCatalogNode);
+
+        IComparingConditionDefinition CreateComparingConditionDefinition(string name, string code, bool isMandatory);
+
+        ILinkDefinitionEnd Source { get; }
+
+        ILinkDefinitionEnd Destination { get; }
+
+        ILinkDefGroup OwnerGroup { get; set; }
+
+        string AbsoluteCode { get; }
+
+        IGroup OwnerBaseGroup { get; set; }
+
+        IModelCollection<IAppointedConcept> AppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> AllAppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> EffectiveAppointedConcepts { get; }
+
+        IConceptAppointer SuperAppointer { get; }
+
+        object SubAppointers { get; }
+
+        bool IsReverseOrder { get; set; }
+
+        IModelCollection<IConcept> Concepts { get; }
+
+        IModelCollection<IComparingConditionDefinition> ComparingConditionDefinitions { get; }
+
+        Welletec.Polynom.Wrapper.Properties.CompatibilityDirection CompatibilityDirection { get; set; }
+
+        Guid Id { get; }
+
+        IAppointedConcept GetAppointedConcept(IConcept arg0);
+
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+
+        bool CanMoveTo(ILinkDefGroup arg0);
     }
 }

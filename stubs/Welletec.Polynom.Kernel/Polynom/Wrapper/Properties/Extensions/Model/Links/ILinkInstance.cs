@@ -1,7 +1,17 @@
 // Stand-in for the catalogue engine: ILinkInstance, the link instance contract of the property model (Links). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkInstance
+    public interface ILinkInstance : IPropertyOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        object SourceLinkableItem { get; }
+
+        IContractRealization GetContractRealization(IContract contract);
+
+        object DestinationLinkableItem { get; }
+
+        ILink DestinationLink { get; }
     }
 }

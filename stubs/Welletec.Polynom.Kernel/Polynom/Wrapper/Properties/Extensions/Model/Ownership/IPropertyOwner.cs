@@ -3,10 +3,12 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
-    public interface IPropertyOwner : IModelObject, IPropertyValueOwner
+    public interface IPropertyOwner : IModelObject, IPropertyValueOwner, IAbleToHaveId
     {
         short TypeId { get; }
 
@@ -25,5 +27,33 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         bool DerealizeContract(IContract contract);
 
         void AddDynamicProperty(IContractPropertySource contractPropertySource);
+
+        static object Properties { get; }
+
+        object GetProtection();
+
+        object TileImage { get; }
+
+        IBaseCollectionWrappingMember<IContract> AllContracts { get; }
+
+        IBaseCollectionWrappingMember<IConcept> InheritedConcepts { get; }
+
+        IBaseCollectionWrappingMember<IPropertyOwnerScope> Scopes { get; }
+
+        bool CanRealizeContract(IContract arg0);
+
+        bool CanDerealizeContract(IContract arg0);
+
+        bool Realizes(IContract arg0);
+
+        object GetProperties(object arg0);
+
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues.IPropertyValue GetPropertyValue(string propDefCode);
+
+        IProperty GetProperty(IPropertyQualifier arg0, bool ignoreEvents);
+
+        IProperty GetProperty(string propDefCode, IContract arg1, bool ignoreEvents);
+
+        IContractRealization GetContractRealization(IContract arg0);
     }
 }

@@ -1,7 +1,13 @@
 // Stand-in for the catalogue engine: IPropertyQualifier, the property qualifier contract of the property model (Ownership). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
-    public interface IPropertyQualifier
+    public interface IPropertyQualifier : IAbleToHaveId, IModelObject
     {
+        object GetPropDef();
+
+        PropertyDefinitionType Type { get; }
     }
 }

@@ -1,7 +1,44 @@
 // Stand-in for the catalogue engine: IPropertyDefinition, the property definition contract of the property model (PropertyDefinitions). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions
 {
-    public interface IPropertyDefinition
+    public interface IPropertyDefinition : IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveId, IAbleToHaveName, IAbsoluteCodeableApiObject, IBaseGroupMember, ICodeableApiObject, IPropertyQualifier, IModelObject, IDeleteable
     {
+        PropertyDefinitionType Type { get; }
+
+        string Name { get; set; }
+
+        object Meta { get; }
+
+        IPropertyValueProxy CreateDefaultPropertyValueProxy();
+
+        object Statistic { get; }
+
+        bool HasValues { get; }
+
+        string Code { get; set; }
+
+        string Description { get; set; }
+
+        void MoveTo(IPropDefGroup newValue);
+
+        IPropDefGroup OwnerGroup { get; set; }
+
+        object ContractsWhereThisPropertyDefinitionIsUsed { get; }
+
+        string AbsoluteCode { get; }
+
+        IGroup OwnerBaseGroup { get; set; }
+
+        Guid Id { get; }
+
+        bool CanMoveTo(IPropDefGroup arg0);
     }
 }

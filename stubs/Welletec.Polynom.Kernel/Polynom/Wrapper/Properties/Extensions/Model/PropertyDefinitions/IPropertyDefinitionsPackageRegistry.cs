@@ -1,4 +1,12 @@
 // Stand-in for the catalogue engine: IPropertyDefinitionsPackageRegistry, the property definitions package registry contract of the property model (PropertyDefinitions). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions
 {
     public interface IPropertyDefinitionsPackageRegistry
@@ -6,5 +14,399 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         IPropertyDefinition CodePropDef { get; }
 
         IPropertyDefinition ElementFactoryCodePropDef { get; }
+
+        IPropertyDefinition NamePropDef { get; }
+
+        IPropertyDefinition DescriptionPropDef { get; }
+
+        IPropertyDefinition DesignationPropDef { get; }
+
+        IPropertyDefinition DesignationKdPropDef { get; }
+
+        IPropertyDefinition DateOfCreationPropDef { get; }
+
+        IPropertyDefinition DateOfLastChangePropDef { get; }
+
+        IPropertyDefinition DocumentTypePropDef { get; }
+
+        IPropertyDefinition SizePropDef { get; }
+
+        IPropertyDefinition UniqueIdPropDef { get; }
+
+        IPropertyDefinition ApplicabilityPropDef { get; }
+
+        IPropertyDefinition PartLibCodePropDef { get; }
+
+        IPropertyDefinition PartLibLocationPropDef { get; }
+
+        IPropertyDefinition PartLibMethodLocationPropDef { get; }
+
+        IPropertyDefinition PartLibMassPropDef { get; }
+
+        IPropertyDefinition PartLibProductClassPropDef { get; }
+
+        IPropertyDefinition PartLibProductGroupPropDef { get; }
+
+        IPropertyDefinition OkpCodePropDef { get; }
+
+        IPropertyDefinition Okpd2CodePropDef { get; }
+
+        IPropertyDefinition PicturePropDef { get; }
+
+        IPropertyDefinition Picture2PropDef { get; }
+
+        IPropertyDefinition Picture3PropDef { get; }
+
+        IPropertyDefinition PartLibDocDesignationPropDef { get; }
+
+        IPropertyDefinition PartLibDimensionTypePropDef { get; }
+
+        IPropertyDefinition PartLibSpcSectionPropDef { get; }
+
+        IPropertyDefinition PartLibSpcSubSectionPropDef { get; }
+
+        IPropertyDefinition PartLibSpcNestedSectionPropDef { get; }
+
+        IPropertyDefinition PartLibSpcNestedBlockPropDef { get; }
+
+        IPropertyDefinition PartLibSpcAdditionalBlockPropDef { get; }
+
+        IPropertyDefinition PartLibSpcSectionNamePropDef { get; }
+
+        IPropertyDefinition PartLibSpcColumnsPropDef { get; }
+
+        IPropertyDefinition PartLibViewPropDef { get; }
+
+        IPropertyDefinition PartLibDetalizationPropDef { get; }
+
+        IPropertyDefinition PartLibFragmentNamePropDef { get; }
+
+        IPropertyDefinition PartLibInstrumentPropDef { get; }
+
+        IPropertyDefinition PartLibShowAxisPropDef { get; }
+
+        IPropertyDefinition PartLibUrlPropDef { get; }
+
+        IPropertyDefinition PartLibMethodBodyPropDef { get; }
+
+        IPropertyDefinition PartLibPresentationTypePropDef { get; }
+
+        IPropertyDefinition PartLibTransferMSourceExternalVariables { get; }
+
+        IPropertyDefinition PartLibTransferMSourceContent { get; }
+
+        IPropertyDefinition DefaultView { get; }
+
+        IPropertyDefinition PartLibHotPointAttrCodePropDef { get; }
+
+        IPropertyDefinition PartLibHotPointAttrValuePropDef { get; }
+
+        IPropertyDefinition PartLibHotPointHintPropDef { get; }
+
+        IPropertyDefinition PartLibHotPointKxPropDef { get; }
+
+        IPropertyDefinition PartLibHotPointKyPropDef { get; }
+
+        IPropertyDefinition PartLibHotPointKzPropDef { get; }
+
+        IPropertyDefinition PartLibHotPointTitlePropDef { get; }
+
+        IPropertyDefinition PartLibHotPointVisiblePropDef { get; }
+
+        IPropertyDefinition PartLibHotPointXPropDef { get; }
+
+        IPropertyDefinition PartLibHotPointYPropDef { get; }
+
+        IPropertyDefinition PartLibHotPointZPropDef { get; }
+
+        IPropertyDefinition EmailPropDef { get; }
+
+        IPropertyDefinition WebSitePropDef { get; }
+
+        IPropertyDefinition AddressPropDef { get; }
+
+        IPropertyDefinition LogoPropDef { get; }
+
+        IPropertyDefinition FullOrgNamePropDef { get; }
+
+        IPropertyDefinition PhonePropDef { get; }
+
+        IPropertyDefinition FaxPropDef { get; }
+
+        IPropertyDefinition DesignationK3DPropDef { get; }
+
+        IPropertyDefinition DesignationSwPropDef { get; }
+
+        IPropertyDefinition Library1CPropDef { get; }
+
+        IPropertyDefinition Code1СPropDef { get; }
+
+        IPropertyDefinition Name1СPropDef { get; }
+
+        IPropertyDefinition PartLibConfigurationPropDef { get; }
+
+        IPropertyDefinition PartLibExchangeFilePropDef { get; }
+
+        IPropertyDefinition ExternalObjectsParamsPropDef { get; }
+
+        IPropertyDefinition ExternalObjectsLocationPropDef { get; }
+
+        IPropertyDefinition LoodsmanNamePropDef { get; }
+
+        IPropertyDefinition LoodsmanObjectPropDef { get; }
+
+        IPropertyDefinition LoodsmanVersionPropDef { get; }
+
+        IPropertyDefinition LoodsmanTypePropDef { get; }
+
+        IPropertyDefinition LoodsmanNumericIDPropDef { get; }
+
+        IPropertyDefinition CutIntoSectionsPropDef { get; }
+
+        IPropertyDefinition ProductNameInOrderPropDef { get; }
+
+        IPropertyDefinition DeliveryDocumentTypePropDef { get; }
+
+        IPropertyDefinition OriginPlacePropDef { get; }
+
+        IPropertyDefinition VariantPropDef { get; }
+
+        IPropertyDefinition Creator { get; }
+
+        IPropertyDefinition Editor { get; }
+
+        IPropertyDefinition PermanentRegistrationAddress { get; }
+
+        IPropertyDefinition ActualResidenceAddress { get; }
+
+        IPropertyDefinition EmailAddress { get; }
+
+        IPropertyDefinition DriverLicense { get; }
+
+        IPropertyDefinition Citizenship { get; }
+
+        IPropertyDefinition EmailType { get; }
+
+        IPropertyDefinition IssueDate { get; }
+
+        IPropertyDefinition PermanentRegistrationDate { get; }
+
+        IPropertyDefinition BirthDate { get; }
+
+        IPropertyDefinition ValidFrom { get; }
+
+        IPropertyDefinition IdentityDocumentType { get; }
+
+        IDocument IdentityDocument { get; }
+
+        IPropertyDefinition PersonName { get; }
+
+        IPropertyDefinition InnSeriesNumber { get; }
+
+        IPropertyDefinition WhomIssued { get; }
+
+        IPropertyDefinition SubdivisionCode { get; }
+
+        IPropertyDefinition ContactType { get; }
+
+        IPropertyDefinition BirthPlace { get; }
+
+        IPropertyDefinition Education { get; }
+
+        IPropertyDefinition PatronymicName { get; }
+
+        IPropertyDefinition Sex { get; }
+
+        IPropertyDefinition MedicalInsurancePolicy { get; }
+
+        IPropertyDefinition InformationChangingName { get; }
+
+        IPropertyDefinition FullName { get; }
+
+        IPropertyDefinition CivilStatus { get; }
+
+        IPropertyDefinition SeriesNumber { get; }
+
+        IPropertyDefinition Snils { get; }
+
+        IPropertyDefinition Validity { get; }
+
+        IPropertyDefinition ContactPhone { get; }
+
+        IPropertyDefinition ScientificDegreeRank { get; }
+
+        IPropertyDefinition Surname { get; }
+
+        IPropertyDefinition Photo { get; }
+
+        IPropertyDefinition Parameter { get; }
+
+        IPropertyDefinition EuropeanArticleNumber { get; }
+
+        IPropertyDefinition ArticleNumber { get; }
+
+        IPropertyDefinition Height { get; }
+
+        IPropertyDefinition PackingHeight { get; }
+
+        IPropertyDefinition GuaranteePeriod { get; }
+
+        IPropertyDefinition Depth { get; }
+
+        IPropertyDefinition ProductionDate { get; }
+
+        IPropertyDefinition Length { get; }
+
+        IPropertyDefinition PackageLength { get; }
+
+        IPropertyDefinition ManufacturerCode { get; }
+
+        IPropertyDefinition CompleteSet { get; }
+
+        IPropertyDefinition GrossMass { get; }
+
+        IPropertyDefinition NetMass { get; }
+
+        IPropertyDefinition ModelName { get; }
+
+        IPropertyDefinition ValueAddedTax { get; }
+
+        IPropertyDefinition Volume { get; }
+
+        IPropertyDefinition Manufacturer { get; }
+
+        IPropertyDefinition Series { get; }
+
+        IPropertyDefinition ExpirationDate { get; }
+
+        IPropertyDefinition ServiceLife { get; }
+
+        IPropertyDefinition CountryManufacturer { get; }
+
+        IPropertyDefinition StorageTemperature { get; }
+
+        IPropertyDefinition Colour { get; }
+
+        IPropertyDefinition Price { get; }
+
+        IPropertyDefinition Width { get; }
+
+        IPropertyDefinition PackingWidth { get; }
+
+        IPropertyDefinition Barcode { get; }
+
+        IPropertyDefinition Note { get; }
+
+        IPropertyDefinition Distributor { get; }
+
+        IPropertyDefinition DocumentClass { get; }
+
+        IDocument NumberDesignationDocument { get; }
+
+        IPropertyDefinition ChangeType { get; }
+
+        IGroup KgsGroup { get; }
+
+        IPropertyDefinition MksCode { get; }
+
+        IPropertyDefinition OksCode { get; }
+
+        IPropertyDefinition ApprovingAuthority { get; }
+
+        IPropertyDefinition PublicationInfo { get; }
+
+        IDocument DeveloperDocument { get; }
+
+        IPropertyDefinition Approved { get; }
+
+        IPropertyDefinition StartDate { get; }
+
+        IPropertyDefinition FinishDate { get; }
+
+        IPropertyDefinition ChangeRevisionDate { get; }
+
+        IPropertyDefinition AcceptanceApprovalDate { get; }
+
+        IDocument ComplianceDocument { get; }
+
+        IPropertyDefinition ReplacedByInsteadOf { get; }
+
+        IDocument ReplacementDocument { get; }
+
+        IModelCollection<IDocument> ReplacementDocuments { get; }
+
+        IPropertyDefinition ChangeNumber { get; }
+
+        IPropertyDefinition ApplicationFeatures { get; }
+
+        IPropertyDefinition DsopBelonging { get; }
+
+        IPropertyDefinition DocumentStatus { get; }
+
+        IPropertyDefinition HarmonizationDegree { get; }
+
+        IPropertyDefinition DegreeComplianceStandard { get; }
+
+        IDocument ProcedureApplicationDocument { get; }
+
+        IDocument ApprovedDocument { get; }
+
+        IPropertyDefinition DocumentIndex { get; }
+
+        IPropertyDefinition LoodsmanDocGuid { get; }
+
+        IPropertyDefinition LoodsmanDocKeyAttr { get; }
+
+        IPropertyDefinition LoodsmanDocType { get; }
+
+        IPropertyDefinition LoodsmanDocVersion { get; }
+
+        IPropertyDefinition DynamicValueDimensionTypePropDef { get; }
+
+        IPropertyDefinition DynamicValueDesignationK3dPropDef { get; }
+
+        ITable LoodsmanSrcDocsTable { get; }
+
+        IPropertyDefinition LoodsmanDocName { get; }
+
+        IPropertyDefinition CreateStringPropertyDefinition(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreateStringPropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefInteger(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefInteger(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefDouble(IPropDefGroup WrapperPropDefGroup, string name, IMeasureEntity arg2, string code);
+
+        IPropertyDefinition CreatePropDefDouble(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, IMeasureEntity arg3, string code);
+
+        IBinaryPropertyDefinition CreatePropertyDefinition(IPropDefGroup WrapperPropDefGroup, PropertyDefinitionType binary, string name, string code);
+
+        IBinaryPropertyDefinition CreatePropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, PropertyDefinitionType binary, string name, string code);
+
+        IPropertyDefinition CreatePropDefBoolean(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefBoolean(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreateDateTimePropertyDefinition(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreateDateTimePropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreateEnumPropertyDefinition(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreateEnumPropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefImage(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefImage(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefRtf(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefRtf(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefTable(IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropertyDefinition CreatePropDefTable(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
     }
 }

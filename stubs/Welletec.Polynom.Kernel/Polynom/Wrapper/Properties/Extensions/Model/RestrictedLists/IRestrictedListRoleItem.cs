@@ -3,5 +3,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
     public interface IRestrictedListRoleItem
     {
+        bool Value { get; set; }
+
+        object Role { get; }
+
+        IRestrictedList RestrictedList { get; }
     }
 }

@@ -1,7 +1,23 @@
 // Stand-in for the catalogue engine: IPropertyOwnerScope, the property owner scope contract of the property model (Scopes). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
 {
-    public interface IPropertyOwnerScope
+    public interface IPropertyOwnerScope : IModelObject
     {
+        object GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInfo);
+
+        IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool arg0);
+
+        bool Contains(IPropertyOwner arg0);
+
+        IPropertyOwnerScope Except(IPropertyOwnerScope wrapperPropertyOwnerScope);
+
+        IPropertyOwnerScope Intersect(IPropertyOwnerScope wrapperPropertyOwnerScope);
+
+        IPropertyOwnerScope Union(IPropertyOwnerScope wrapperPropertyOwnerScope);
+
+        IPropertyOwnerScope LinkedWith(IPropertyOwnerScope wrapperPropertyOwnerScope, object arg1);
     }
 }

@@ -1,7 +1,22 @@
 // Stand-in for the catalogue engine: IComparingConditionDefinitionEnd, the comparing condition definition end contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface IComparingConditionDefinitionEnd
+    public interface IComparingConditionDefinitionEnd : IModelObject
     {
+        IPropertyQualifier AddPropertyQualifier(IPropertyQualifier arg0);
+
+        IPropertyQualifier RemovePropertyQualifier(IPropertyQualifier arg0);
+
+        IComparingConditionDefinition ComparingConditionDefinition { get; }
+
+        IModelCollection<IPropertyQualifier> PropertyQualifiers { get; }
+
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+
+        bool CanAddPropertyQualifier(IPropertyQualifier arg0);
     }
 }

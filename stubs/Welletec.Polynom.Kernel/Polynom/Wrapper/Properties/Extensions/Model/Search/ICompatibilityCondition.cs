@@ -1,7 +1,13 @@
 // Stand-in for the catalogue engine: ICompatibilityCondition, the compatibility condition contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityCondition
+    public interface ICompatibilityCondition : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+
+        IModelCollection<IComparingCondition> ComparingConditions { get; }
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the catalogue engine: ICompatibilityConditionForElement, the compatibility condition for element contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityConditionForElement
+    public interface ICompatibilityConditionForElement : ICompatibilityCondition, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        IElement Element { get; set; }
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the catalogue engine: ICompatibilityConditionForPropValue, the compatibility condition for prop value contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityConditionForPropValue
+    public interface ICompatibilityConditionForPropValue : ICompatibilityCondition, ISinglePropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        IModelCollection<IComparingCondition> ComparingConditions { get; }
     }
 }

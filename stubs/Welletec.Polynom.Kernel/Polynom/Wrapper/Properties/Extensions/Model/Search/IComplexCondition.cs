@@ -1,7 +1,19 @@
 // Stand-in for the catalogue engine: IComplexCondition, the complex condition contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface IComplexCondition
+    public interface IComplexCondition : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
+        object AddCondition(ICustomCondition wrapperCondition);
+
+        bool IntersectionType { get; set; }
+
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+
+        bool RemoveCondition(ICustomCondition wrapperCondition);
+
+        object Conditions { get; }
     }
 }

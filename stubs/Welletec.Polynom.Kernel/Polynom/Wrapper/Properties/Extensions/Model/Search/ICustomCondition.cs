@@ -1,7 +1,15 @@
 // Stand-in for the catalogue engine: ICustomCondition, the custom condition contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICustomCondition
+    public interface ICustomCondition : IModelObject, IDeleteable
     {
+        bool Enabled { get; set; }
+
+        Guid Id { get; }
+
+        bool Contains(IPropertyOwner arg0);
     }
 }

@@ -3,5 +3,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPack
 {
     public interface ISerialNumberOwner
     {
+        int SetSerialNumber(SerialNumberFlags groupNumber, int arg1);
     }
 }

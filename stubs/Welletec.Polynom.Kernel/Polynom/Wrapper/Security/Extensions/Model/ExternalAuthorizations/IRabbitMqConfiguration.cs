@@ -1,7 +1,12 @@
-// Stand-in for the catalogue engine: the configuration of a RabbitMQ broker. Not the real engine.
+// Stand-in for the catalogue engine: the settings of a RabbitMQ broker. Not the real engine.
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations
 {
-    public interface IRabbitMqConfiguration
+    public interface IRabbitMqConfiguration : IBrokerConfiguration
     {
+        ISslConfiguration SslConfiguration { get; }
+
+        bool UseSsl { get; set; }
+
+        string VirtualHost { get; set; }
     }
 }

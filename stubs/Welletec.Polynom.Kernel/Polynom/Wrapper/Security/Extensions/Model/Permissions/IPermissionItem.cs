@@ -1,7 +1,15 @@
-// Stand-in for the catalogue engine: an item of a permission. Not the real engine.
+// Stand-in for the catalogue engine: the value of a permission for a role. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions
 {
-    public interface IPermissionItem
+    public interface IPermissionItem : IModelObject
     {
+        IPermission Permission { get; }
+
+        IRole Role { get; }
+
+        bool Value { get; set; }
     }
 }

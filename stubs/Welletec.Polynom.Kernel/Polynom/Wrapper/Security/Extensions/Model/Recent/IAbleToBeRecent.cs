@@ -1,7 +1,9 @@
-// Stand-in for the catalogue engine: an object that can be in a user's recent list. Not the real engine.
+// Stand-in for the catalogue engine: an object a user used recently. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent
 {
-    public interface IAbleToBeRecent
+    public interface IAbleToBeRecent : IModelObject
     {
     }
 }

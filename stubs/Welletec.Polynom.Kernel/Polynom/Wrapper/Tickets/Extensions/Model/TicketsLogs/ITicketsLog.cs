@@ -1,7 +1,12 @@
-// Stand-in for the catalogue engine: the log of tickets. Not the real engine.
+// Stand-in for the catalogue engine: the log of the completed tickets of an object. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs
 {
-    public interface ITicketsLog
+    public interface ITicketsLog : IModelObject
     {
+        IModelCollection<ITicketsLogRecord> CompletedTicketRecords { get; }
+
+        IModelObject Owner { get; }
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the catalogue engine: options of a comparison of integer enumerations with descriptions. Not the real engine.
+// Stand-in for the catalogue engine: the options of an enum int comparison. Not the real engine.
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription
 {
+    [Flags]
     public enum EnumIntComparisonOptions
     {
+        None = 0
     }
 }

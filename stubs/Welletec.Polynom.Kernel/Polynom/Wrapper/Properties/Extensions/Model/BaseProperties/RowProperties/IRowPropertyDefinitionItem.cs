@@ -1,7 +1,7 @@
 // Stand-in for the catalogue engine: IRowPropertyDefinitionItem, the row property definition item contract of the property model (BaseProperties.RowProperties). Not the real engine.
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties
 {
-    public interface IRowPropertyDefinitionItem
+    public interface IRowPropertyDefinitionItem : Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
     }
 }

@@ -3,7 +3,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
-    public interface ITablePropertyRow : IPropertyOwner
+    public interface ITablePropertyRow : IPropertyOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
         ITablePropertyValue TablePropertyValue { get; }
     }

@@ -3,8 +3,16 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
-    public interface ITablePropertyValue
+    public interface ITablePropertyValue : Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues.IPropertyValue
     {
         IPropertyValueOwner Owner { get; }
+
+        object Rows { get; }
+
+        object Columns { get; }
+
+        IPropertyQualifier Qualifier { get; }
+
+        ITablePropertyRow AddRow();
     }
 }

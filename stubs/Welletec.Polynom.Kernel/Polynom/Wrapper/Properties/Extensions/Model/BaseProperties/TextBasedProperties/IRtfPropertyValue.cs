@@ -1,7 +1,15 @@
 // Stand-in for the catalogue engine: IRtfPropertyValue, the rtf property value contract of the property model (BaseProperties.TextBasedProperties). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties
 {
-    public interface IRtfPropertyValue
+    public interface IRtfPropertyValue : IPropertyValue, IModelObject
     {
+        string Value { get; }
+
+        byte[] ToBytes();
+
+        string PlainText { get; }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the catalogue engine: IStringPropertyDefinition, the string property definition contract of the property model (BaseProperties.TextBasedProperties). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties
 {
-    public interface IStringPropertyDefinition
+    public interface IStringPropertyDefinition : IPropertyDefinition, IModelObject
     {
     }
 }

@@ -1,7 +1,15 @@
 // Stand-in for the catalogue engine: IGroupRight, the group right contract of the property model (Catalogization.Security). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IGroupRight
+    public interface IGroupRight : IStructureRight, IModelObject
     {
+        bool IsOverridden { get; set; }
+
+        object Security { get; }
+
+        IRole Subject { get; }
     }
 }

@@ -3,5 +3,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 {
     public interface IStructureRight
     {
+        bool Read { get; set; }
+
+        object Security { get; }
+
+        object Subject { get; }
+
+        bool ReadWrite { get; set; }
+
+        bool CreatingDeleting { get; set; }
+
+        bool CanChangeRead { get; }
+
+        bool CanChangeReadWrite { get; }
+
+        bool CanChangeCreatingDeleting { get; }
+
+        bool IsOverriddenByReferenceAdministratorRight { get; }
     }
 }

@@ -1,7 +1,33 @@
 // Stand-in for the catalogue engine: IConceptAppointer, the concept appointer contract of the property model (Concepts.Appointing). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing
 {
     public interface IConceptAppointer
     {
+        IModelCollection<IAppointedConcept> AppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> AllAppointedConcepts { get; }
+
+        IModelCollection<IAppointedConcept> EffectiveAppointedConcepts { get; }
+
+        IModelCollection<IConcept> Concepts { get; }
+
+        IConceptAppointer SuperAppointer { get; }
+
+        object SubAppointers { get; }
+
+        bool IsReverseOrder { get; set; }
+
+        IAppointedConcept GetAppointedConcept(IConcept arg0);
+
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+
+        IAppointedConcept AddConcept(IConcept wrapperConcept);
+
+        IConcept RemoveConcept(IConcept wrapperConcept);
+
+        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
     }
 }

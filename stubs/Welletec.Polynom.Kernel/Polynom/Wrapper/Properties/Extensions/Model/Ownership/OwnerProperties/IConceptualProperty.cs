@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: IConceptualProperty, the conceptual property contract of the property model (Ownership.OwnerProperties). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties
 {
@@ -10,5 +11,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         bool WriteAccess { get; }
 
         IEvaluationPropertyInfo EvaluationPropertyInfo { get; }
+
+        IPropertyQualifier Qualifier { get; }
+
+        object Value { get; }
+
+        object MeasureUnit { get; }
     }
 }

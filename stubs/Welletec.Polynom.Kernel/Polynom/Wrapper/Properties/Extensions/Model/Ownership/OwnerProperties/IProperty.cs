@@ -1,7 +1,39 @@
 // Stand-in for the catalogue engine: IProperty, the property contract of the property model (Ownership.OwnerProperties). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties
 {
-    public interface IProperty
+    public interface IProperty : IModelObject
     {
+        IPropertyQualifier Qualifier { get; }
+
+        IPropertyOwner Owner { get; }
+
+        string DisplayName { get; }
+
+        IContract Contract { get; }
+
+        IPropertyDefinition Definition { get; }
+
+        ILinkedPropertyInfo LinkedPropertyInfo { get; }
+
+        IPropertyValue Value { get; }
+
+        bool IsOwn { get; }
+
+        bool IsLinked { get; }
+
+        IContractPropertySource ContractPropertySource { get; }
+
+        IEvaluationPropertyInfo EvaluationPropertyInfo { get; }
+
+        bool IgnoreEvents { get; }
+
+        void Evaluate();
     }
 }

@@ -1,7 +1,14 @@
-// Stand-in for the catalogue engine: PropertyValueDifference, the property value difference of the property model (Ownership.OwnerProperties). Not the real engine.
+// Stand-in for the catalogue engine: PropertyValueDifference, what changed in an owner's property (Ownership.OwnerProperties). Not the real engine.
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties
 {
-    public class PropertyValueDifference
+    [Flags]
+    public enum PropertyValueDifference
     {
+        None = 0,
+        Value = 1,
+        Definition = 2,
+        DisplayName = 4,
+        WriteAccess = 8,
+        EvaluationState = 16
     }
 }

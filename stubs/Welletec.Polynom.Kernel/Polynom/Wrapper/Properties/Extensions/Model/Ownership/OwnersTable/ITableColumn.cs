@@ -1,7 +1,33 @@
 // Stand-in for the catalogue engine: ITableColumn, the table column contract of the property model (Ownership.OwnersTable). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
-    public interface ITableColumn
+    public interface ITableColumn : IModelObject
     {
+        object FilterCellValue { get; set; }
+
+        object MeasureUnit { get; }
+
+        IPropertyDefinition Definition { get; }
+
+        object OrderType { get; set; }
+
+        IContract Contract { get; }
+
+        string DisplayName { get; }
+
+        ITable Table { get; }
+
+        object UniqueCellValues { get; }
+
+        bool IsFiltered { get; }
+
+        IPropertyQualifier PropertyQualifier { get; }
+
+        void ClearFilter();
     }
 }

@@ -1,7 +1,12 @@
-// Stand-in for the catalogue engine: the definition of an item of a business process. Not the real engine.
+// Stand-in for the catalogue engine: the definition of a node of a business process. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions
 {
-    public interface IBusinessProcessItemDefinition
+    public interface IBusinessProcessItemDefinition : IModelObject
     {
+        ILaneDefinition Lane { get; }
+
+        IModelCollection<IBusinessProcessItemDefinition> NextNodes { get; }
     }
 }

@@ -1,7 +1,7 @@
-// Stand-in for the catalogue engine: the definition of a finish event. Not the real engine.
+// Stand-in for the catalogue engine: the definition of the finish event of a business process. Not the real engine.
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions
 {
-    public interface IFinishEventDefinition
+    public interface IFinishEventDefinition : IBusinessProcessItemDefinition
     {
     }
 }

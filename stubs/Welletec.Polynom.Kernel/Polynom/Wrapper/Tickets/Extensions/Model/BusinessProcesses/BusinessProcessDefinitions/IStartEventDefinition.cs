@@ -1,7 +1,7 @@
-// Stand-in for the catalogue engine: the definition of a start event. Not the real engine.
+// Stand-in for the catalogue engine: the definition of the start event of a business process. Not the real engine.
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions
 {
-    public interface IStartEventDefinition
+    public interface IStartEventDefinition : IBusinessProcessItemDefinition
     {
     }
 }

@@ -1,7 +1,14 @@
-// Stand-in for the catalogue engine: a stage of an approval. Not the real engine.
+// Stand-in for the catalogue engine: an approvement stage of a ticket's business process. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess
 {
-    public interface IApprovementStage
+    public interface IApprovementStage : IModelObject, IDeleteable
     {
+        IAccountableSecurityElementsContainer Container { get; }
+
+        bool IsReadOnly { get; }
+
+        string Name { get; set; }
     }
 }

@@ -1,7 +1,16 @@
-// Stand-in for the catalogue engine: the structure item context of a ticket. Not the real engine.
+// Stand-in for the catalogue engine: the structure item a ticket's business process is based on. Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses;
+
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess
 {
-    public interface ITicketStructureItemContext
+    public interface ITicketStructureItemContext : IModelObject
     {
+        IBusinessProcess BusinessProcess { get; }
+
+        void SetStructureItem(IStructureItem structureItem, bool rebuildExecution, bool rebuildApproving);
+
+        IStructureItem StructureItem { get; }
     }
 }

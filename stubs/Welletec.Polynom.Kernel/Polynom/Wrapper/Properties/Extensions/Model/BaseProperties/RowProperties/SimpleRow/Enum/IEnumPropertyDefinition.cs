@@ -1,7 +1,13 @@
 // Stand-in for the catalogue engine: IEnumPropertyDefinition, the enum property definition contract of the property model (BaseProperties.RowProperties.SimpleRow.Enum). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum
 {
-    public interface IEnumPropertyDefinition
+    public interface IEnumPropertyDefinition : ISimpleRowPropertyDefinition, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
     {
+        object Items { get; }
+
+        object AddItem(string item);
     }
 }

@@ -1,0 +1,14 @@
+namespace Welletec.Polynom.Wrapper.FullMdm.Enums
+{
+    /// <summary>
+    /// The operations a condition on a EnumBool property compares with.
+    /// </summary>
+    public enum EnumBoolCompareOperation : int
+    {
+        None = 0,
+        Equal = 1,
+        NotEqual = 2,
+        NullValue = 256,
+        AnyValue = 257,
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for the catalogue engine: the salted hash a user's password is kept as. Not the real engine.
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Welletec.Polynom.Common.Security
+{
+    /// <summary>
+    /// The salted hash of a password (PBKDF2 with SHA-256). The password itself is not kept.
+    /// </summary>
+    public class PasswordHash
+    {
+        private const int SaltSize = 16;
+
+        private const int HashSize = 32;
+
+        private const int DefaultIterationsCount = 100000;
+
+        /// <summary>
+        /// Hashes the password with a new random salt.
+        /// </summary>
+        public PasswordHash(string password)
+            : this(RandomNumberGenerator.GetBytes(SaltSize), PasswordHashAlgorithmType.Pbkdf2Sha256, DefaultIterationsCount)
+        {
+            Hash = Compute(password);
+        }
+
+        /// <summary>
+        /// A hash made elsewhere with the salt, algorithm and iterations given; <see cref="Hash"/> is set by the caller.
+        /// </summary>
+        public PasswordHash(byte[] salt, PasswordHashAlgorithmType algorithm, int iterationsCount)
+        {
+            Salt = salt;
+            Algorithm = algorithm;
+            IterationsCount = iterationsCount;
+        }
+
+        public byte[] Salt { get; }
+
+        public PasswordHashAlgorithmType Algorithm { get; }
+
+        public int IterationsCount { get; }
+
+        public byte[] Hash { get; set; }
+
+        /// <summary>
+        /// Whether the password gives this hash.
+        /// </summary>
+        public bool Verify(string password)
+        {
+            return Hash != null && Algorithm == PasswordHashAlgorithmType.Pbkdf2Sha256
+                   && CryptographicOperations.FixedTimeEquals(Compute(password ?? string.Empty), Hash);
+        }
+
+        private byte[] Compute(string password)
+        {
+            return Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(password), Salt, IterationsCount, HashAlgorithmName.SHA256, HashSize);
+        }
+    }
+}

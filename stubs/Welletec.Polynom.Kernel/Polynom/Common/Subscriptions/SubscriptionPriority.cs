@@ -1,0 +1,63 @@
+// Stand-in for the catalogue engine: the priorities of subscriptions. Not the real engine.
+namespace Welletec.Polynom.Common.Subscriptions;
+
+/// <summary>
+/// The priority of a subscription: a publisher's subscribers get its events from the highest value down.
+/// </summary>
+[Flags]
+public enum SubscriptionPriority : long
+{
+    Lowest = 0,
+    Min = 1L << 0,
+    VeryLow = 1L << 1,
+    Low = 1L << 2,
+    WeakAscend = 1L << 3,
+    AfterTheModelRefresh = 1L << 4,
+    AfterMargin = 1L << 5,
+    EverythingElse = 1L << 6,
+    Client = 1L << 7,
+    User = 1L << 8,
+    PostApi = 1L << 9,
+    TreeApiObject = 1L << 10,
+    InterfaceWrapper = 1L << 11,
+    Wrapper = 1L << 12,
+    FullMdm = 1L << 13,
+    StandaloneObject = 1L << 14,
+    HelperObject = 1L << 15,
+    HostObject = 1L << 16,
+    NotifiersGraphics = 1L << 17,
+    Default = 1L << 18,
+    Regular = 1L << 19,
+    Normal = 1L << 20,
+    Medium = 1L << 21,
+    Mid = 1L << 22,
+    Middle = 1L << 23,
+    Five = 1L << 24,
+    AboveNormal = 1L << 25,
+    Large = 1L << 26,
+    Main = 1L << 27,
+    MainProperty = 1L << 28,
+    ContractProperty = 1L << 29,
+    DefaultProperties = 1L << 30,
+    VALUE_CHANGED = 1L << 31,
+    Logic = 1L << 32,
+    Modifier = 1L << 33,
+    DepApp = 1L << 34,
+    Domain = 1L << 35,
+    Model = 1L << 36,
+    ModelObjectStateChange = 1L << 37,
+    CacheInvalidator = 1L << 38,
+    PERSISTENCE_2 = 1L << 39,
+    Core = 1L << 40,
+    ReadOnly = 1L << 41,
+    High = 1L << 42,
+    VeryHigh = 1L << 43,
+    BeforeReactionHigh = 1L << 44,
+    Prior1 = 1L << 45,
+    First = 1L << 46,
+    Immediately = 1L << 47,
+    Highest = 1L << 48,
+    HighestPostProcessing = 1L << 49,
+    Max = 1L << 50,
+    AllSubscriptions = 1L << 51
+}

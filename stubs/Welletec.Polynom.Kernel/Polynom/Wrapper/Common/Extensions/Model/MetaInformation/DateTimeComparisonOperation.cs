@@ -1,0 +1,12 @@
+// Stand-in for the catalogue engine: the operations of a date time comparison. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
+{
+    public enum DateTimeComparisonOperation
+    {
+        None = 0,
+        Equal = 1,
+        NotEqual = 2,
+        NullValue = 256,
+        AnyValue = 257
+    }
+}

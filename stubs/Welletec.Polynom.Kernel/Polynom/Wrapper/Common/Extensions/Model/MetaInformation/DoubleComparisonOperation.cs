@@ -1,0 +1,12 @@
+// Stand-in for the catalogue engine: the operations of a double comparison. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
+{
+    public enum DoubleComparisonOperation
+    {
+        None = 0,
+        Equal = 1,
+        NotEqual = 2,
+        NullValue = 256,
+        AnyValue = 257
+    }
+}

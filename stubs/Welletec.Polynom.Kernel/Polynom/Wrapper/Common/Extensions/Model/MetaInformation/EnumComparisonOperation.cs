@@ -1,0 +1,12 @@
+// Stand-in for the catalogue engine: the operations of an enum comparison. Not the real engine.
+namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
+{
+    public enum EnumComparisonOperation
+    {
+        None = 0,
+        Equal = 1,
+        NotEqual = 2,
+        NullValue = 256,
+        AnyValue = 257
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the catalogue engine: the data interface of the stored base groups, with its run-time interface. Not the real engine.
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+
+namespace Welletec.Polynom.Wrapper.Common
+{
+    public interface IBaseGroupDataProxy
+    {
+        static IRunTimeInterface RunTimeInterface()
+        {
+            return (IRunTimeInterface)RunTimeModelManagerFactory.GetRunTimeClassifier(typeof(IBaseGroupDataProxy));
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IConceptManager, the concept manager contract of the property model (Concepts). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
+{
+    public interface IConceptManager
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IPropertyValue, the property value contract of the property model (PropertyValues). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues
+{
+    public interface IPropertyValue : Ownership.IPropertyValue
+    {
+    }
+}

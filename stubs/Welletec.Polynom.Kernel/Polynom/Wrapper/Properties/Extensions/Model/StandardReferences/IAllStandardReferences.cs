@@ -1,0 +1,7 @@
+// Stand-in for the catalogue engine: IAllStandardReferences, the all standard references contract of the property model (StandardReferences). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
+{
+    public interface IAllStandardReferences
+    {
+    }
+}
