@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// <summary>
     /// Класс асинхронной операции.
     /// </summary>
-    public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> 
+    public abstract partial class AsyncOperation<T> : ApiObject, IAsyncOperation<T> 
         where T : class, IApiObject
     {
         private DateTime _lastSwitchTime = DateTime.UtcNow;

@@ -9,7 +9,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class BinaryPropertyValue : RawPropertyValue, IBinaryPropertyValue
+internal partial class BinaryPropertyValue : RawPropertyValue, IBinaryPropertyValue
 {
     public BinaryPropertyValue(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties.IBinaryPropertyValue wrapperBinaryPropertyValue,
         IFullMdmRegistry registry,

@@ -68,8 +68,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         private ICollectionWrappingMember<ILane> _lanesMember;
         /// <inheritdoc/>
         public IModelCollection<ILane> Lanes =>
-            this._lanesMember ??= Registry.Factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.ILane, ILane>(
-                WrapperBusinessProcess.Lanes, this, nameof(BusinessProcess.Lanes)).Collection;
+            (this._lanesMember ??= Registry.Factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.ILane, ILane>(
+                WrapperBusinessProcess.Lanes, this, nameof(BusinessProcess.Lanes))).Collection;
     }
 
 }

@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Цветовое значение <exception cref="m:Welletec.Polynom.Wrapper.FullMdm.Classes.ColorPropertyValue"></exception>
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class ColorPropertyValue : PropertyValue, Interfaces.IColorPropertyValue, IEquatable<ColorPropertyValue>
+    internal partial class ColorPropertyValue : PropertyValue, Interfaces.IColorPropertyValue, IEquatable<ColorPropertyValue>
     {
         #region Constructors
         /// <summary>

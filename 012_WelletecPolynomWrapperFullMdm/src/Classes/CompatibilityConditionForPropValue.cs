@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// A class that represents compatibility condition that compares property value with specified constant value.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class CompatibilityConditionForPropValue : CompatibilityCondition,
+    internal partial class CompatibilityConditionForPropValue : CompatibilityCondition,
         ICompatibilityConditionForPropValue
     {
 		/// <summary>

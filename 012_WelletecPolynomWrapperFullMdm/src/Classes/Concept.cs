@@ -448,7 +448,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         #region WrapperProperties
 
         /// <inheritdoc/>
-        public E.IContract WrapperContract => WrapperConcept;
+        public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract WrapperContract => WrapperConcept;
 
         /// <inheritdoc/>
         public Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject WrapperAbsoluteCodeableApiObject => WrapperConcept;

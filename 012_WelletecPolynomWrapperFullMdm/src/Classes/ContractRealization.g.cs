@@ -9,8 +9,6 @@ using Welletec.Polynom.Engine.DataLayer;
 using Welletec.Polynom.Engine.Orm;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications.Serialization;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
 using Welletec.Polynom.Common.Subscriptions;
@@ -27,6 +25,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// <summary>
 /// Реализация контракта.

@@ -9,8 +9,6 @@ using Welletec.Polynom.Engine.DataLayer;
 using Welletec.Polynom.Engine.Orm;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications.Serialization;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
 using Welletec.Polynom.Common.Subscriptions;
@@ -29,6 +27,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// <summary>
 /// Свойство типа данных "Дата/время".

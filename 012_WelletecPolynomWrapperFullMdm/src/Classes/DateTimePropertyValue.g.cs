@@ -9,8 +9,6 @@ using Welletec.Polynom.Engine.DataLayer;
 using Welletec.Polynom.Engine.Orm;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Notifications.Serialization;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
 using Welletec.Polynom.Common.Subscriptions;
@@ -28,12 +26,13 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Common.Values;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// <summary>
 /// Свойство объекта типа данных "Дата/время".
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class DateTimePropertyValue: PropertyValue, IDateTimePropertyValue, IEquatable<DateTimePropertyValue>
+internal partial class DateTimePropertyValue: PropertyValue, IDateTimePropertyValue, IEquatable<DateTimePropertyValue>
 {
     #region Конструкторы
     public DateTimePropertyValue(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue wrapperDateTimePropertyValue, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper) : base(wrapperDateTimePropertyValue, registry, subscriptionsManager, objectIdMapper)

@@ -34,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// loggers that perform the change, and collections are cached per member.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class Document : ApiObject, IDocument
+    internal partial class Document : ApiObject, IDocument
     {
         #region Private members
         /// <summary>

@@ -130,9 +130,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The collection member is built on first access and cached in _documentGroupsMember, so
         /// every later read returns the same collection over WrapperDocumentCatalog.DocumentGroups.
         /// </summary>
-        public IModelCollection<IDocumentGroup> DocumentGroups => _documentGroupsMember ??=
+        public IModelCollection<IDocumentGroup> DocumentGroups => (_documentGroupsMember ??=
             Registry.Factory.CreateCollectionMember<Properties.Extensions.Model.Documents.IDocumentGroup,
-                IDocumentGroup>(WrapperDocumentCatalog.DocumentGroups, this, nameof(DocumentGroups)).Collection;
+                IDocumentGroup>(WrapperDocumentCatalog.DocumentGroups, this, nameof(DocumentGroups))).Collection;
 
         /// <summary>
         /// Set only in the constructor. All Wrapper* views below return this same object through

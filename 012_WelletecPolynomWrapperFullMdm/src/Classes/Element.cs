@@ -21,7 +21,7 @@ using ClassificationItemCopyingOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class Element : ApiObject, IElement
+    internal partial class Element : ApiObject, IElement
     {
         #region Fields
         private SoftReference<ICollectionWrappingMember<IProperty>> _propertiesMember;

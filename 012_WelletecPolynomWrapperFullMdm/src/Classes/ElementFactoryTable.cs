@@ -19,7 +19,7 @@ using Attributes;
 /// collection is returned on each access.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class ElementFactoryTable : ApiObject, IElementFactoryTable
+internal partial class ElementFactoryTable : ApiObject, IElementFactoryTable
 {
     /// <summary>
     /// These members start null despite the null-forgiving initializer; each is created on first

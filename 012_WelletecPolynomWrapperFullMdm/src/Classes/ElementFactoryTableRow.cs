@@ -14,7 +14,7 @@ using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropert
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    internal class ElementFactoryTableRow : ApiObject, IElementFactoryTableRow
+    internal partial class ElementFactoryTableRow : ApiObject, IElementFactoryTableRow
     {
         public ElementFactoryTableRow(
             Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactoryTableRow wrapperElementFactoryTableRow,

@@ -22,7 +22,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// storage/write-access info all come from the wrapped model object.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class EnumBoolPropertyValue : EnumWithDescriptionPropertyValue,
+internal partial class EnumBoolPropertyValue : EnumWithDescriptionPropertyValue,
     Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyValue,
     Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyValueData,
     IEquatable<EnumBoolPropertyValue>,

@@ -11,7 +11,7 @@ using Welletec.Polynom.Common.Subscriptions;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class EnumDoublePropertyValue : EnumWithDescriptionPropertyValue, IEnumDoublePropertyValue,
+    internal partial class EnumDoublePropertyValue : EnumWithDescriptionPropertyValue, IEnumDoublePropertyValue,
         IEquatable<EnumDoublePropertyValue>, Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleValue
     {
         /// <summary>

@@ -32,7 +32,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             // Only an item of this definition can be a value; a pair that names none is refused.
             var item = WrapperEnumIntPropertyDefinition.Items.FirstOrDefault(candidate => Equals(candidate.Value, value) && candidate.Description == description)
                 ?? throw new ArgumentException($"{value} ({description})", nameof(value));
-            var proxy = new Meta.EnumPropertyValueIntProxy(item, Registry.PropertiesModelRegistry.CommonModelRegistry, null);
+            var proxy = new Meta.EnumPropertyValueIntProxy((Welletec.Polynom.Common.Values.EnumWithDescription.Int.IEnumIntItem)item, Registry.PropertiesModelRegistry.CommonModelRegistry, null);
             return (IEnumIntPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, 0, Guid.Empty);
         }
 

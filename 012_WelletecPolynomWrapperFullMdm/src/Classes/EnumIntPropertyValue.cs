@@ -15,7 +15,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// through to the wrapped engine object.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class EnumIntPropertyValue
+internal partial class EnumIntPropertyValue
 	: EnumWithDescriptionPropertyValue, IEnumIntPropertyValue, IEquatable<EnumIntPropertyValue>, Welletec.Polynom.Common.Values.EnumWithDescription.Int.IEnumIntValue
 {
 	public EnumIntPropertyValue(

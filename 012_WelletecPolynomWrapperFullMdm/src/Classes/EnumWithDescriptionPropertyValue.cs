@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 	/// item.
 	/// </summary>
 	[GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-	internal abstract class EnumWithDescriptionPropertyValue : PropertyValue, IEnumWithDescriptionPropertyValue
+	internal abstract partial class EnumWithDescriptionPropertyValue : PropertyValue, IEnumWithDescriptionPropertyValue
 	{
 		public EnumWithDescriptionPropertyValue(Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.IEnumWithDescriptionPropertyValue wrapperEnumWithDescriptionPropertyValue, Registries.IFullMdmRegistry registry, Polynom.Common.Subscriptions.ISubscriptionsManager subscriptionsManager, Helpers.IObjectIdMapper objectIdMapper) : base(wrapperEnumWithDescriptionPropertyValue, registry, subscriptionsManager, objectIdMapper)
 		{

@@ -13,7 +13,7 @@ using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class File : ApiObject, IFile
+internal partial class File : ApiObject, IFile
 {
     /// <summary>
     /// Collection wrappers are held through soft references and filled on demand by the matching

@@ -6,6 +6,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using Helpers;
     using Interfaces;
     using Registries;
+    using ObjectType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
 
     /// <summary>
     /// Завершающее событие.

@@ -103,7 +103,7 @@ public partial class FullMdmFactory : IFullMdmFactory
     /// Возвращает экземпляр <see cref="IDataPatch"/> на основе <see cref="Storage.Extensions.Model.IDataPatch"/>
     /// </summary>
     /// <param name="wrapperDataPatch">Модель оболочки, которую требуется обернуть</param>
-    public IDataPatch CreateDataPatch(Storage.Extensions.Model.IDataPatch wrapperDataPatch)
+    public IDataPatch CreateDataPatch(Welletec.Polynom.Wrapper.Storage.Extensions.Model.IDataPatch wrapperDataPatch)
     {
         // This type comes from the Storage namespace rather than Properties. The same Ensure path
         // serves models from every namespace.

@@ -33,7 +33,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Builds a fresh member on each call with no caching; this factory is passed in so that the
     /// member can wrap collection items through it.
     /// </summary>
-    public ICollectionWrappingMember<TResult> CreateCollectionMember<TSource, TResult>(IModelCollection<TSource> collection, object owner, string propertyName)
+    public ICollectionWrappingMember<TResult> CreateCollectionMember<TSource, TResult>(IModelCollection<TSource> collection, object owner, string propertyName = null)
     {
       return new CollectionWrappingMember<TSource, TResult>(collection, _subscriptionsManager, this, owner, propertyName);
     }

@@ -7,9 +7,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 
 using System;
 
-using Polynom = Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText.IFullTextSearchScope; 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
+using Polynom = Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText.IFullTextSearchScope;
 
 public class FullTextSearchScope : PropertyOwnerScope, IFullTextSearchScope 
 {

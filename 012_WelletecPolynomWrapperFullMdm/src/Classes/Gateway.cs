@@ -8,9 +8,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using System;
 
 
-using Polynom = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IGateway; 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
+using Polynom = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IGateway;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 internal class Gateway : BusinessProcessItem, IGateway 

@@ -8,9 +8,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using System;
 
 
-using Polynom = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IGatewayDefinition; 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
+using Polynom = Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IGatewayDefinition;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 internal class GatewayDefinition : BusinessProcessItemDefinition, IGatewayDefinition 

@@ -17,6 +17,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -14,6 +14,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
@@ -21,7 +22,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Представляет собой объект типа GuidPropertyValue.
     /// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	internal class GuidPropertyValue: PropertyValue, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyValue, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject, Welletec.Polynom.Common.Values.Guid.IGuidValue, System.IEquatable<GuidPropertyValue> 
+	internal partial class GuidPropertyValue: PropertyValue, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyValue, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject, Welletec.Polynom.Common.Values.Guid.IGuidValue, System.IEquatable<GuidPropertyValue> 
 		{
 		#region properties
 

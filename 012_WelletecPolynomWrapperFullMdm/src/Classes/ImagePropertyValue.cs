@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Значение свойства, содержащего изображение
     /// </summary>
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    internal class ImagePropertyValue : RawPropertyValue, IImagePropertyValue
+    internal partial class ImagePropertyValue : RawPropertyValue, IImagePropertyValue
     {
         /// <summary>
         /// Конструктор класса ImagePropertyValue.

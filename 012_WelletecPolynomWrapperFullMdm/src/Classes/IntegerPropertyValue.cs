@@ -21,7 +21,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// wrapped engine values are equal.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class IntegerPropertyValue : PropertyValue, IIntegerPropertyValue, IEquatable<IntegerPropertyValue>
+internal partial class IntegerPropertyValue : PropertyValue, IIntegerPropertyValue, IEquatable<IntegerPropertyValue>
 {
 	#region .ctor
 

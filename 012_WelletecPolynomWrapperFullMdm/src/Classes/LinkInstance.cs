@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     /// <inheritdoc cref="ILinkInstance"/>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class LinkInstance : ApiObject, ILinkInstance
+    internal partial class LinkInstance : ApiObject, ILinkInstance
     {
         /// <summary>
         /// Caches for the collection members, filled on first access through the ref arguments of

@@ -17,7 +17,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    internal class MultiCatalogedItem : ApiObject, IMultiCatalogedItem
+    internal partial class MultiCatalogedItem : ApiObject, IMultiCatalogedItem
     {
         public MultiCatalogedItem(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IMultiCatalogedItem wrapperMultiCatalogedItem, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
             : base(subscriptionsManager, objectIdMapper, registry)

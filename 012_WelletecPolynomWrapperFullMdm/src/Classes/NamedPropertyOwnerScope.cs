@@ -27,6 +27,7 @@ using Welletec.Polynom.Wrapper.Notifications.Extensions.Model;
 using Welletec.Polynom.Wrapper.Notifications.Extensions;
 using Welletec.Polynom.Engine.Common;
 using INamedPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INamedPropertyOwnerScope;
+using ObjectType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -35,6 +35,8 @@ using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 using IFormulaAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaAppointer;
 using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
+using IFormulaTargetQualifier = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaTargetQualifier;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

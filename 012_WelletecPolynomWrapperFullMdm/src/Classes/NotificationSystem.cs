@@ -30,6 +30,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using INotificationSystem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INotificationSystem;
 using IMailNotificationSystem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMailNotificationSystem;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -30,6 +30,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using INumerator = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INumerator;
 using INumeratorOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INumeratorOwner;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

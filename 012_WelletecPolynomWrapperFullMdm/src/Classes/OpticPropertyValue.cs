@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// </summary>
     ///
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class OpticPropertyValue : PropertyValue, IOpticPropertyValue
+    internal partial class OpticPropertyValue : PropertyValue, IOpticPropertyValue
     {
         /// <summary>
         /// Конструктор класса OpticPropertyValue.

@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// </summary>
     ///
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class Permission : ApiObject, IPermission
+    internal partial class Permission : ApiObject, IPermission
     {
         private ICollectionWrappingMember<IPermissionItem> _permissionItemsMember;
         /// <summary>

@@ -31,6 +31,7 @@ using WrapperGuidProperties = Welletec.Polynom.Wrapper.Properties.Extensions.Mod
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+    using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
     /// <summary>
     /// Adapts a wrapper-model property-definition group to the full MDM API. Every mutating call

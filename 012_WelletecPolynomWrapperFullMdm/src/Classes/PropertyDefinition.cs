@@ -37,11 +37,15 @@ using IPropertyQualifier = Welletec.Polynom.Wrapper.Properties.Extensions.Model.
 using IPropertyValue = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue;
 using IPropertyValueOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner;
 using IPropertyDefinitionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
+using IDoublePropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyDefinition;
+using IContractPropertySource = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractPropertySource;
+using ITablePropertyRow = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal abstract class PropertyDefinition
+internal abstract partial class PropertyDefinition
     : ApiObject,
       Interfaces.IPropertyDefinition,
       IDeleteableApiObject,

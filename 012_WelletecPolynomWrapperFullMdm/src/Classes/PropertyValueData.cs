@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// Immutable carrier of a property value's hash, signature and loading proxy; all four members are
 /// fixed at construction and have no setters.
 /// </summary>
-public abstract class PropertyValueData : IPropertyValueData, IEquatable<IPropertyValueData>, IComparable<IPropertyValueData>, IComparable, IAbstractValue
+public abstract partial class PropertyValueData : IPropertyValueData, IEquatable<IPropertyValueData>, IComparable<IPropertyValueData>, IComparable, IAbstractValue
 {
     protected PropertyValueData(PropertyValueProxy proxy, bool needUseProxy, int hash, Guid signature)
     {

@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// wrapped object, so nothing is cached here.
 /// </summary>
 [GenerationOptions(Attributes.GenerationOptions.ShouldBeGenerated)]
-internal sealed class RabbitMqConfiguration : BrokerConfiguration, IRabbitMqConfiguration
+internal sealed partial class RabbitMqConfiguration : BrokerConfiguration, IRabbitMqConfiguration
 {
     public RabbitMqConfiguration(Wrapper.Security.Extensions.Model.ExternalAuthorizations.IRabbitMqConfiguration wrapperRabbitMqConfiguration, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
         : base(wrapperRabbitMqConfiguration, registry, subscriptionsManager, objectIdMapper)

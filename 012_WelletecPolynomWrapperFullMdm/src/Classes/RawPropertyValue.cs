@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// each time they are used.
 /// </summary>
 [GenerationOptions(Attributes.GenerationOptions.ShouldBeGenerated)]
-internal abstract class RawPropertyValue : PropertyValue, IRawPropertyValue, IEquatable<RawPropertyValue>
+internal abstract partial class RawPropertyValue : PropertyValue, IRawPropertyValue, IEquatable<RawPropertyValue>
 {
     public RawPropertyValue(Wrapper.Properties.Extensions.Model.BaseProperties.IRawPropertyValue wrapperRawPropertyValue, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper) : base(wrapperRawPropertyValue, registry, subscriptionsManager, objectIdMapper)
     {

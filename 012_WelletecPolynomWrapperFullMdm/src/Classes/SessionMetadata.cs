@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Marked for generation; it adds no behaviour beyond ApiObject.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    class SessionMetadata : ApiObject, ISessionMetadata
+    partial class SessionMetadata : ApiObject, ISessionMetadata
     {
         /// <summary>
         /// Hands all three dependencies straight to ApiObject and holds no state of its own.

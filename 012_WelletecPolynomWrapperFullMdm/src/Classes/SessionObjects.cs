@@ -21,7 +21,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	internal class SessionObjects : ApiObject, ISessionObjects, IApiObject, IApiEntity, INotifyPropertyChanged, IPublisher, ISubscriptionMember, Welletec.Polynom.Engine.Common.Interfaces.IIdentificable
+	internal partial class SessionObjects : ApiObject, ISessionObjects, IApiObject, IApiEntity, INotifyPropertyChanged, IPublisher, ISubscriptionMember, Welletec.Polynom.Engine.Common.Interfaces.IIdentificable
 	{
 		private readonly LocationHelper _locationHelper;
 		private SoftReference<ICollectionWrappingMember<IConcept>> _allConcepts;

@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// its byte form.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class SetPropertyValue : PropertyValue, ISetPropertyValue
+    internal partial class SetPropertyValue : PropertyValue, ISetPropertyValue
     {
         public SetPropertyValue(Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyValue wrapperSetPropertyValue, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
             : base(wrapperSetPropertyValue, registry, subscriptionsManager, objectIdMapper)

@@ -7,6 +7,7 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using T__Wrapper = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ISimpleCondition;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
@@ -16,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	// ReSharper disable once RedundantNameQualifier
-	internal class SimpleCondition : Condition, ISimpleCondition, IPropertyOwnerScope, IAbleToHaveId, ISinglePropertyValueOwner, IPropertyValueOwner
+	internal partial class SimpleCondition : Condition, ISimpleCondition, IPropertyOwnerScope, IAbleToHaveId, ISinglePropertyValueOwner, IPropertyValueOwner
 	{
         /// <summary>
         /// Конструктор класса.

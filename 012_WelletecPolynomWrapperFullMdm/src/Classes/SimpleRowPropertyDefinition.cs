@@ -19,7 +19,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal abstract class SimpleRowPropertyDefinition : RowPropertyDefinition, Interfaces.ISimpleRowPropertyDefinition
+    internal abstract partial class SimpleRowPropertyDefinition : RowPropertyDefinition, Interfaces.ISimpleRowPropertyDefinition
     {
         public SimpleRowPropertyDefinition(
             ISimpleRowPropertyDefinition wrapperSimpleRowPropertyDefinition,

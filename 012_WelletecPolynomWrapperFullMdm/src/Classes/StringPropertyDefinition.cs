@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Common.Subscriptions;
 using System.ComponentModel;
 using Welletec.Polynom.Engine.Common.Interfaces;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

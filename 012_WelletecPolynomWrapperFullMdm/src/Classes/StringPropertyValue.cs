@@ -9,6 +9,7 @@ using Welletec.Polynom.Common.Subscriptions;
 using System.ComponentModel;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Common.Values;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -16,6 +16,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using System;
 using ISecurityAccessSubject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISecurityAccessSubject;
+using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -16,6 +16,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using System;
 using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
+using IDoublePropertyValue = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyValue;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -13,6 +13,7 @@ using Contracts = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 using Formulas = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Ownership = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Search = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -21,13 +21,14 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
 	using IContractRealization = Wrapper.FullMdm.Interfaces.IContractRealization;
 	using IPropertyOwnerScope = Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+	using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Helpers.EnumConverter;
 
 	/// <summary>
 	/// Exposes one row of a table-type property to the API layer; every member forwards to the
 	/// wrapped row and converts results through Registry.Factory.
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	class TablePropertyRow : ApiObject, ITablePropertyRow
+	partial class TablePropertyRow : ApiObject, ITablePropertyRow
 	{
 		#region Поля
 

@@ -15,7 +15,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class TablePropertyValue : PropertyValue, ITablePropertyValue
+internal partial class TablePropertyValue : PropertyValue, ITablePropertyValue
 {
 	private ICollectionWrappingMember<IAppointedFormula> _allAppointedFormulasMember;
 

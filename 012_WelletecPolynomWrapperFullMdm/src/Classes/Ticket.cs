@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// is the lazily built collection members below.
     /// </summary>
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    internal class Ticket : ApiObject, ITicket
+    internal partial class Ticket : ApiObject, ITicket
     {
         /// <summary>
         /// Each collection member is held through a SoftReference. The matching getter below

@@ -2,20 +2,15 @@ using System;
 using System.ComponentModel;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
-using Welletec.Polynom.Wrapper.FullMdm.Collections;
-using Welletec.Polynom.Wrapper.FullMdm.Collections.Changes;
-using Welletec.Polynom.Wrapper.FullMdm.Containers;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
-using Welletec.Polynom.Wrapper.FullMdm.StorageObjects;
 using Welletec.Polynom.Common;
 using Welletec.Polynom.Wrapper.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Common;
 using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -29,7 +29,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 	using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
 	using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 	using Welletec.Polynom.Wrapper.Notifications.Extensions.Model;
-	using Welletec.Polynom.Wrapper.Notifications.Extensions.Model.Notifications;
 	using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 	using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 	using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
@@ -51,10 +50,18 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 	using Attributes;
 	using EventLog;
 	using Enums;
-	using EventArgs;
 	using Interfaces;
 	using Registries;
 	using Resources;
+	using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+	using IConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
+	using IElement = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
+	using IDocument = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
+	using IGroup = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IGroup;
+	using IViewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
+	using IPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition;
+	using IContractPropertySource = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractPropertySource;
+	using ISerialNumberOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage.ISerialNumberOwner;
 
 	/// <summary>
 	/// Менеджер транзакций.

@@ -294,25 +294,25 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The first read builds the member from the underlying Roles collection; nameof(Roles)
         /// names the member it belongs to.
         /// </summary>
-        public IModelCollection<IRole> Roles => _rolesMember ??
+        public IModelCollection<IRole> Roles => (_rolesMember ??
                                                 (_rolesMember = Registry.Factory.CreateCollectionMember<
                                                     Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole, IRole>(
-                                                    WrapperUser.Roles, this, nameof(Roles))).Collection;
+                                                    WrapperUser.Roles, this, nameof(Roles)))).Collection;
 
         /// <summary>
         /// AllRoles is backed by a separate underlying collection from Roles and has its own cached
         /// member.
         /// </summary>
-        public IModelCollection<IRole> AllRoles => _allRolesMember ??
+        public IModelCollection<IRole> AllRoles => (_allRolesMember ??
                                                    (_allRolesMember = Registry.Factory.CreateCollectionMember<
                                                        Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole, IRole>(
-                                                       WrapperUser.AllRoles, this, nameof(AllRoles))).Collection;
+                                                       WrapperUser.AllRoles, this, nameof(AllRoles)))).Collection;
 
-        public IModelCollection<IPosition> Positions => _positionsMember ??
+        public IModelCollection<IPosition> Positions => (_positionsMember ??
                                                         (_positionsMember = Registry.Factory.CreateCollectionMember<
                                                             Welletec.Polynom.Wrapper.Security.Extensions.Model.IPosition,
                                                             IPosition>(
-                                                            WrapperUser.Positions, this, nameof(Positions))).Collection;
+                                                            WrapperUser.Positions, this, nameof(Positions)))).Collection;
 
         #endregion
 
@@ -360,11 +360,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The underlying user is cast to IToastOwner on first access; if it is not one, that
         /// access throws InvalidCastException.
         /// </summary>
-        public IModelCollection<IToastMessage> Toasts => _toastsMember ?? (_toastsMember =
+        public IModelCollection<IToastMessage> Toasts => (_toastsMember ?? (_toastsMember =
             Registry.Factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IToastMessage,
                 IToastMessage>(
                 ((Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IToastOwner)WrapperUser).Toasts, this,
-                nameof(IToastOwner.Toasts))).Collection;
+                nameof(IToastOwner.Toasts)))).Collection;
 
         #endregion
     }

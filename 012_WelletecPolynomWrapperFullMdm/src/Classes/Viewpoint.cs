@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// deletions go through ViewpointLogger.
     /// </summary>
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-	internal class Viewpoint: ApiObject, IViewpoint
+	internal partial class Viewpoint: ApiObject, IViewpoint
 	{
         private SoftReference<ICollectionWrappingMember<IProperty>> _propertiesMember;
         private SoftReference<ICollectionWrappingMember<IContract>> _allContractsMember;

@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// Wrapper for <see cref="Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpointTableDefinition"/>. See the base type remarks. 
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class ViewpointTableDefinition : ApiObject, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointTableDefinition, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValueOwner, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDeleteableApiObject
+    internal partial class ViewpointTableDefinition : ApiObject, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointTableDefinition, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValueOwner, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDeleteableApiObject
     {
         /// <summary>
         /// The five collection members are built lazily on first access and then reused, so every

@@ -158,6 +158,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         NestedContractPropertySourceWrapper = 161,
         TablePropertyValueColumn = 162,
         SetIsUniqueInTablePropertyAsyncOperation = 163,
+        ResetIsUniqueInTablePropertyAsyncOperation = 164,
         SetPropertyDefinitionItem = 165,
         ChangeMeasureEntityOfPropertyDefinitionAsyncOperation = 166,
         SetContractPropertySourceDefaultMeasureUnitForAllValuesAsyncOperation = 167,
@@ -270,6 +271,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         TicketStructureItemContext = 288,
         BusinessProcessItem = 289,
         BusinessProcessDisplayItemStored = 290,
+        BusinessProcessItemDefinition = 291,
         /// <summary>
         /// Members from 1024 up stand for interface kinds, and the block starting at 16384 (2^14)
         /// holds collections, enumerators and callbacks. Keep new entries inside the matching block
@@ -789,7 +791,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
         /// Returns what creatingFunc produces, so the created node reaches the caller through the
         /// logger.
         /// </summary>
-        TCatalogNode LogCreating<TCatalogNode>(System.Func<TCatalogNode> creatingFunc, Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference reference) where TCatalogNode : Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup;
+        TCatalogNode LogCreating<TCatalogNode>(System.Func<TCatalogNode> creatingFunc, Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference reference = null) where TCatalogNode : Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup;
         /// <summary>
         /// copyingFunc maps the source group to its copy. The copy is the return value.
         /// </summary>
@@ -813,6 +815,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
         Read = 1,
         ReadWrite = 2,
         CreatingDeleting = 3,
+        Nothing = None,
+        Write = ReadWrite,
+        ReadAndWrite = ReadWrite,
+        Administer = CreatingDeleting,
     }
 }
 

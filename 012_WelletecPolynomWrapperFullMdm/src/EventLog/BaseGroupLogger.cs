@@ -27,7 +27,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
             string newParentName) where TCatalogNode : IBaseGroup;
 
         /// <inheritdoc />
-        public abstract TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference) where TCatalogNode : IBaseGroup;
+        public abstract TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference = null) where TCatalogNode : IBaseGroup;
 
         /// <inheritdoc />
         public abstract IBaseGroup LogCopying(Func<IBaseGroup, IBaseGroup> copyingFunc, IBaseGroup baseGroup);

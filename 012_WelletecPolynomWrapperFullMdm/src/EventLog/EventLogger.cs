@@ -39,6 +39,26 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
             _registry.CreateEventRecord(_registry.EventLogRoot, message, DateTime.Now, objectId, typeId, type, referenceId);
         }
 
+        public void LogSessionBeginning(string moduleName, string machineName)
+        {
+            AddEventRecord(EventKind.SessionBegun, [moduleName, machineName]);
+        }
+
+        public void LogSessionClosing()
+        {
+            AddEventRecord(EventKind.SessionClosed, []);
+        }
+
+        public void LogSetExclusiveStateTrue(Action action, string userName)
+        {
+            Log(action, EventKind.ExclusiveStateSet, EventKind.ExclusiveStateNotSet, null, Guid.Empty, userName);
+        }
+
+        public void LogSetExclusiveStateFalse(Action action, string userName)
+        {
+            Log(action, EventKind.ExclusiveStateReset, EventKind.ExclusiveStateNotReset, null, Guid.Empty, userName);
+        }
+
         /// <summary>
         /// Runs the action and writes the success record, or the error record with the exception
         /// message appended to the parts, and rethrows. The ids are those of the given item.

@@ -122,7 +122,7 @@ public class FormulaGroupLogger : IBaseGroupLogger
 	/// <summary>
 	/// The reference argument is not used when writing the record.
 	/// </summary>
-	public TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference) where TCatalogNode : IBaseGroup
+	public TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference = null) where TCatalogNode : IBaseGroup
 	{
 		try
 		{

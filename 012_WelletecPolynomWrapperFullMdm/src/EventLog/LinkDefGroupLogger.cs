@@ -111,7 +111,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
                 throw;
             }
         }
-        public TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference) where TCatalogNode : IBaseGroup
+        public TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference = null) where TCatalogNode : IBaseGroup
         {
             try
             {

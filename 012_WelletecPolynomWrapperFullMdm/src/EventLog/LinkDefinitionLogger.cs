@@ -18,6 +18,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 {
+	using Extensions = Welletec.Polynom.Wrapper.EventLogRecords.Extensions;
 	public class LinkDefinitionLogger
 	{
 		private readonly EventLogger _logger;

@@ -122,7 +122,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
         /// reference is not used here. If the factory throws, nothing was created, so ids are
         /// logged as 0 with only the exception message.
         /// </summary>
-        public TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference) where TCatalogNode : IBaseGroup
+        public TCatalogNode LogCreating<TCatalogNode>(Func<TCatalogNode> creatingFunc, IReference reference = null) where TCatalogNode : IBaseGroup
         {
             try
             {

@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
     public static partial class EnumConverter
     {
         public static ConceptClassificationTreeOptions ToConceptClassificationTreeOptions(
-            ConceptClassificationTreeViewOptions coreElementConceptClassificationTreeOptions)
+            this ConceptClassificationTreeViewOptions coreElementConceptClassificationTreeOptions)
         {
             // Flag sets are rebuilt bit by bit from None, so only flags named in this method are
             // carried from the view options to the model options.
@@ -238,7 +238,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
             return elementFavoritesTreeOptions;
         }
 
-        public static FormulaTreeOptions ToFormulaTreeOptions(FormulaTreeViewOptions coreElementFormulaTreeOptions)
+        public static FormulaTreeOptions ToFormulaTreeOptions(this FormulaTreeViewOptions coreElementFormulaTreeOptions)
         {
             // ShowFormulas is the only named flag carried across; an input without it yields None.
             var elementFormulaTreeOptions = FormulaTreeOptions.None;
@@ -342,7 +342,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
             }
         }
 
-        public static LocateOptions ToLocateOptions(LocateWrapperOptions coreElementLocateOptions)
+        public static LocateOptions ToLocateOptions(this LocateWrapperOptions coreElementLocateOptions)
         {
             // Starting from None means an input with none of the three flags set yields None.
             var elementLocateOptions = LocateOptions.None;
@@ -380,7 +380,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         }
 
         public static MailAuthenticationMechanism ToMailAuthenticationMechanism(
-            Notifications.MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
+            this Notifications.MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
         {
             switch (coreElementMailAuthenticationMechanism)
             {
@@ -398,7 +398,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
             }
         }
 
-        public static Notifications.MailAuthenticationMechanism FromMailAuthenticationMechanism(MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
+        public static Notifications.MailAuthenticationMechanism FromMailAuthenticationMechanism(this MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
         {
             switch (coreElementMailAuthenticationMechanism)
             {
@@ -416,7 +416,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
             }
         }
 
-        public static MailBodyEncoding ToMailBodyEncoding(Notifications.MailBodyEncoding coreElementMailBodyEncoding)
+        public static MailBodyEncoding ToMailBodyEncoding(this Notifications.MailBodyEncoding coreElementMailBodyEncoding)
         {
             switch (coreElementMailBodyEncoding)
             {
@@ -436,7 +436,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
             }
         }
 
-        public static Notifications.MailBodyEncoding FromMailBodyEncoding(MailBodyEncoding coreElementMailBodyEncoding)
+        public static Notifications.MailBodyEncoding FromMailBodyEncoding(this MailBodyEncoding coreElementMailBodyEncoding)
         {
             switch (coreElementMailBodyEncoding)
             {

@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// </summary>
         /// <param name="coreElementMailSecureSocketOptions">Перечисление из слоя ядра</param>
         /// <exception cref="ArgumentOutOfRangeException"></exception>
-        public static MailSecureSocketOptions ToMailSecureSocketOptions(CoreElementMailSecureSocketOptions coreElementMailSecureSocketOptions)
+        public static MailSecureSocketOptions ToMailSecureSocketOptions(this CoreElementMailSecureSocketOptions coreElementMailSecureSocketOptions)
         {
             // Each value is mapped by name, not by a numeric cast, so the two enums may number
             // their members differently. A value outside the named members, such as an int cast to
@@ -53,7 +53,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// </summary>
         /// <param name="coreElementMailSecureSocketOptions">Перечисление из слоя ФуллМДМ</param>
         /// <exception cref="ArgumentOutOfRangeException"></exception>
-        public static CoreElementMailSecureSocketOptions FromMailSecureSocketOptions(MailSecureSocketOptions coreElementMailSecureSocketOptions)
+        public static CoreElementMailSecureSocketOptions FromMailSecureSocketOptions(this MailSecureSocketOptions coreElementMailSecureSocketOptions)
         {
             // This is the reverse of ToMailSecureSocketOptions and must list the same five
             // members. A member handled in one direction only makes a round trip throw halfway.
@@ -83,7 +83,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Приводит перечисление из слоя ядра к перечислению ФуллМДМ
         /// </summary>
         /// <param name="coreElementNotificationTypes">Перечисление из слоя ядра</param>
-        public static NotificationTypes ToNotificationTypes(CoreElementNotificationTypes coreElementNotificationTypes)
+        public static NotificationTypes ToNotificationTypes(this CoreElementNotificationTypes coreElementNotificationTypes)
         {
             // Flag sets are rebuilt bit by bit, starting from None. Any bit in the input without a
             // check below is dropped without an error, unlike the single-value switches, which
@@ -110,7 +110,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Приводит перечисление из слоя ФуллМДМ к перечислению ядра
         /// </summary>
         /// <param name="coreElementNotificationTypes">Перечисление из слоя ФуллМДМ</param>
-        public static CoreElementNotificationTypes FromNotificationTypes(NotificationTypes coreElementNotificationTypes)
+        public static CoreElementNotificationTypes FromNotificationTypes(this NotificationTypes coreElementNotificationTypes)
         {
             // This mirrors ToNotificationTypes. Both methods must check the same members, or a
             // flag that survives one direction is lost on the way back.
@@ -139,7 +139,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// </summary>
         /// <param name="coreElementObjectStorageType">Перечисление из слоя ядра</param>
         /// <exception cref="ArgumentOutOfRangeException"></exception>
-        public static ObjectStorageType ToObjectStorageType(Engine.Core.Entity.CoreObjectStorageType coreElementObjectStorageType)
+        public static ObjectStorageType ToObjectStorageType(this Engine.Core.Entity.CoreObjectStorageType coreElementObjectStorageType)
         {
             // Only three storage kinds are accepted. Any other value, including a new engine
             // member not listed here, throws rather than falling back to a default.
@@ -161,7 +161,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// </summary>
         /// <param name="coreElementObjectStorageType">Перечисление из слоя ФуллМДМ</param>
         /// <exception cref="ArgumentOutOfRangeException"></exception>
-        public static Engine.Core.Entity.CoreObjectStorageType FromObjectStorageType(ObjectStorageType coreElementObjectStorageType)
+        public static Engine.Core.Entity.CoreObjectStorageType FromObjectStorageType(this ObjectStorageType coreElementObjectStorageType)
         {
             // This must stay symmetric with ToObjectStorageType. Converting to the engine and back
             // returns the input for each of the three listed kinds.
@@ -188,7 +188,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// </summary>
         /// <param name="coreElementOrderType">Перечисление из слоя ядра</param>
         /// <exception cref="ArgumentOutOfRangeException"></exception>
-        public static OrderType ToOrderType(CoreElementOrderType coreElementOrderType)
+        public static OrderType ToOrderType(this CoreElementOrderType coreElementOrderType)
         {
             // None is a valid, explicit value and maps to None. Only values outside the three
             // named members throw.
@@ -210,7 +210,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// </summary>
         /// <param name="coreElementOrderType">Перечисление из слоя ФуллМДМ</param>
         /// <exception cref="ArgumentOutOfRangeException"></exception>
-        public static CoreElementOrderType FromOrderType(OrderType coreElementOrderType)
+        public static CoreElementOrderType FromOrderType(this OrderType coreElementOrderType)
         {
             // This is the reverse of ToOrderType with the same three members, so Asc and Desc
             // round-trip unchanged.
@@ -425,7 +425,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Приводит перечисление из слоя ФуллМДМ к перечислению ядра
         /// </summary>
         /// <param name="coreElementPropertyCollectionOptions">Перечисление из слоя ФуллМДМ</param>
-        public static CoreElementPropertyCollectionOptions FromPropertyCollectionOptions(PropertyCollectionOptions coreElementPropertyCollectionOptions)
+        public static CoreElementPropertyCollectionOptions FromPropertyCollectionOptions(this PropertyCollectionOptions coreElementPropertyCollectionOptions)
         {
             // This is the exact reverse list of ToPropertyCollectionOptions. Both lists must
             // contain the same members, or a round trip through the engine loses flags.

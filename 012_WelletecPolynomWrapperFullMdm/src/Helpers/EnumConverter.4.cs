@@ -80,7 +80,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementColorTheme">Цветовая тема</param>
 	/// <returns>Значение типа <see cref="ColorTheme"/></returns>
-	public static FullMdm.Enums.ColorTheme ToColorTheme(Security.ColorTheme coreElementColorTheme) => coreElementColorTheme switch
+	public static FullMdm.Enums.ColorTheme ToColorTheme(this Security.ColorTheme coreElementColorTheme) => coreElementColorTheme switch
 	{
 		Security.ColorTheme.Light     => ColorTheme.Light,
 		Security.ColorTheme.Gray      => ColorTheme.Gray,
@@ -93,7 +93,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementColorTheme">Цветовая тема</param>
 	/// <returns>Значение типа <see cref="Security.ColorTheme"/></returns>
-	public static Security.ColorTheme FromColorTheme(ColorTheme coreElementColorTheme) => coreElementColorTheme switch
+	public static Security.ColorTheme FromColorTheme(this ColorTheme coreElementColorTheme) => coreElementColorTheme switch
 	{
 		ColorTheme.Light     => Security.ColorTheme.Light,
 		ColorTheme.Gray      => Security.ColorTheme.Gray,
@@ -106,7 +106,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementColorHighlight">Цветовая подсветка</param>
 	/// <returns>Значение типа <see cref="ColorHighlight"/></returns>
-	public static FullMdm.Enums.ColorHighlight ToColorHighlight(Security.ColorHighlight coreElementColorHighlight) => coreElementColorHighlight switch
+	public static FullMdm.Enums.ColorHighlight ToColorHighlight(this Security.ColorHighlight coreElementColorHighlight) => coreElementColorHighlight switch
 	{
 		Security.ColorHighlight.Blue     => ColorHighlight.Blue,
 		Security.ColorHighlight.Green    => ColorHighlight.Green,
@@ -119,7 +119,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementColorHighlight">Цветовая подсветка</param>
 	/// <returns>Значение типа <see cref="Security.ColorHighlight"/></returns>
-	public static Security.ColorHighlight FromColorHighlight(ColorHighlight coreElementColorHighlight) => coreElementColorHighlight switch
+	public static Security.ColorHighlight FromColorHighlight(this ColorHighlight coreElementColorHighlight) => coreElementColorHighlight switch
 	{
 		ColorHighlight.Blue     => Security.ColorHighlight.Blue,
 		ColorHighlight.Green    => Security.ColorHighlight.Green,
@@ -132,7 +132,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementGroupDisplayMode">Режим отображения группы</param>
 	/// <returns>Значение типа <see cref="GroupDisplayMode"/></returns>
-	public static FullMdm.Enums.GroupDisplayMode ToGroupDisplayMode(Security.GroupDisplayMode coreElementGroupDisplayMode) => coreElementGroupDisplayMode switch
+	public static FullMdm.Enums.GroupDisplayMode ToGroupDisplayMode(this Security.GroupDisplayMode coreElementGroupDisplayMode) => coreElementGroupDisplayMode switch
 	{
 		Security.GroupDisplayMode.List     => GroupDisplayMode.List,
 		Security.GroupDisplayMode.Table    => GroupDisplayMode.Table,
@@ -145,7 +145,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementGroupDisplayMode">Режим отображения группы</param>
 	/// <returns>Значение типа <see cref="Security.GroupDisplayMode"/></returns>
-	public static Security.GroupDisplayMode FromGroupDisplayMode(GroupDisplayMode coreElementGroupDisplayMode) => coreElementGroupDisplayMode switch
+	public static Security.GroupDisplayMode FromGroupDisplayMode(this GroupDisplayMode coreElementGroupDisplayMode) => coreElementGroupDisplayMode switch
 	{
 		GroupDisplayMode.List     => Security.GroupDisplayMode.List,
 		GroupDisplayMode.Table    => Security.GroupDisplayMode.Table,
@@ -158,7 +158,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementApplyColor">Применить цвет</param>
 	/// <returns>Значение типа <see cref="ApplyColor"/></returns>
-	public static FullMdm.Enums.ApplyColor ToApplyColor(Security.ApplyColor coreElementApplyColor) => coreElementApplyColor switch
+	public static FullMdm.Enums.ApplyColor ToApplyColor(this Security.ApplyColor coreElementApplyColor) => coreElementApplyColor switch
 	{
 		Security.ApplyColor.Always     => ApplyColor.Always,
 		Security.ApplyColor.Never      => ApplyColor.Never,
@@ -171,7 +171,7 @@ public static partial class EnumConverter
 	/// </summary>
 	/// <param name="coreElementApplyColor">Применить цвет</param>
 	/// <returns>Значение типа <see cref="Security.ApplyColor"/></returns>
-	public static Security.ApplyColor FromApplyColor(ApplyColor coreElementApplyColor) => coreElementApplyColor switch
+	public static Security.ApplyColor FromApplyColor(this ApplyColor coreElementApplyColor) => coreElementApplyColor switch
 	{
 		ApplyColor.Always     => Security.ApplyColor.Always,
 		ApplyColor.Never      => Security.ApplyColor.Never,

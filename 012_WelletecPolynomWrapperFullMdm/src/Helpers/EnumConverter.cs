@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип описания линии ядра в тип описания линии wrapper.
         /// </summary>
         /// <param name="laneDefinitionType">Тип описания линии.</param>
-        public static LaneDefinitionType ToLaneDefinitionType(CoreLaneDefinitionType laneDefinitionType)
+        public static LaneDefinitionType ToLaneDefinitionType(this CoreLaneDefinitionType laneDefinitionType)
         {
             // Each value is mapped by name. Any value outside the four listed members, such as a
             // number cast to the enum, throws ArgumentOutOfRangeException instead of guessing a
@@ -49,7 +49,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип прав в линии ядра в тип прав в линии wrapper.
         /// </summary>
         /// <param name="lanePermissions">Тип прав.</param>
-        public static LanePermissions ToLanePermission(CoreLanePermissions lanePermissions)
+        public static LanePermissions ToLanePermission(this CoreLanePermissions lanePermissions)
         {
             // Each flag is copied by name, not by casting the number, so the two enums may give
             // the same permission different bit values. For example, Deletion | EditingProperties
@@ -146,7 +146,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// to None. Any value not listed throws ArgumentOutOfRangeException, so a new core
         /// direction cannot pass through unnoticed.
         /// </summary>
-        public static LinkDefinitionDirection ToLinkDefinitionDirection(CoreLinkDefDirection direction)
+        public static LinkDefinitionDirection ToLinkDefinitionDirection(this CoreLinkDefDirection direction)
         {
             switch (direction)
             {
@@ -168,7 +168,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// ToLinkDefinitionDirection, and both must list the same four members for a round trip to
         /// hold.
         /// </summary>
-        public static CoreLinkDefDirection FromLinkDefinitionDirection(LinkDefinitionDirection direction)
+        public static CoreLinkDefDirection FromLinkDefinitionDirection(this LinkDefinitionDirection direction)
         {
             switch (direction)
             {
@@ -189,7 +189,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип ApplicabilityKind в тип Applicability.
         /// </summary>
         /// <param name="coreElementApplicability">Тип ApplicabilityKind.</param>
-        public static ApiApplicability ToApplicability(ApiApplicabilityKind coreElementApplicability)
+        public static ApiApplicability ToApplicability(this ApiApplicabilityKind coreElementApplicability)
         {
             // Only three members are accepted. The switch has no None case, so a zero or any other
             // unlisted value throws ArgumentOutOfRangeException rather than becoming some default
@@ -211,7 +211,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип Applicability в тип ApplicabilityKind.
         /// </summary>
         /// <param name="coreElementApplicability">Тип Applicability.</param>
-        public static ApiApplicabilityKind FromApplicability(ApiApplicability coreElementApplicability)
+        public static ApiApplicabilityKind FromApplicability(this ApiApplicability coreElementApplicability)
         {
             // This is the mirror of ToApplicability, with the same three members. Any other value
             // throws ArgumentOutOfRangeException.
@@ -232,7 +232,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип CanDoEnum в тип CoreCanDoEnum.
         /// </summary>
         /// <param name="coreElementCanDoEnum">Тип CoreCanDoEnum.</param>
-        public static ApiCoreCanDoEnum ToCanDoEnum(ApiCanDoEnum coreElementCanDoEnum)
+        public static ApiCoreCanDoEnum ToCanDoEnum(this ApiCanDoEnum coreElementCanDoEnum)
         {
             // The three answers map one to one. Any other value throws
             // ArgumentOutOfRangeException, so callers must not pass a default or a combined value.
@@ -253,7 +253,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип CoreCanDoEnum в тип CanDoEnum.
         /// </summary>
         /// <param name="coreElementCanDoEnum">Тип CanDoEnum.</param>
-        public static ApiCanDoEnum FromCanDoEnum(ApiCoreCanDoEnum coreElementCanDoEnum)
+        public static ApiCanDoEnum FromCanDoEnum(this ApiCoreCanDoEnum coreElementCanDoEnum)
         {
             // This is the mirror of ToCanDoEnum and must keep the same three cases. Unlisted
             // values throw ArgumentOutOfRangeException.
@@ -309,7 +309,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         /// Преобразует тип CoreClassificationCopyingOptions в тип ClassificationCopyingOptions.
         /// </summary>
         /// <param name="coreElementClassificationCopyingOptions">Тип CoreClassificationCopyingOptions.</param>
-        public static ApiClassificationCopyingOptions FromClassificationCopyingOptions(ClassificationCopyingOptions coreElementClassificationCopyingOptions)
+        public static ApiClassificationCopyingOptions FromClassificationCopyingOptions(this ClassificationCopyingOptions coreElementClassificationCopyingOptions)
         {
             // This is the mirror of ToClassificationCopyingOptions and must test the same nine
             // options. Otherwise options would be lost on a round trip between the two layers.

@@ -78,7 +78,7 @@ internal class LocationHelper
 		return inputLocation;
 	}
 
-	public ILocateableApiObject GetLocationableObject(string aLocation, Enums.LocateOptions options)
+	public ILocateableApiObject GetLocationableObject(string aLocation, Enums.LocateOptions options = Enums.LocateOptions.None)
 	{
 		if (string.IsNullOrEmpty(aLocation))
 		{

@@ -14,6 +14,25 @@ using Welletec.Polynom.Wrapper.Tickets;
 using IRunTimeClassifier = Welletec.Polynom.Engine.Runtimemodel.Interfaces.IRunTimeClassifier;
 using BaseCatalogData = Welletec.Polynom.Wrapper.Common.BaseCatalogData;
 using BaseGroupData = Welletec.Polynom.Wrapper.Common.BaseGroupData;
+using BinaryPropertyValueData = Welletec.Polynom.Wrapper.Properties.BinaryPropertyValueData;
+using BooleanPropertyValueData = Welletec.Polynom.Wrapper.Properties.BooleanPropertyValueData;
+using ColorPropertyValueData = Welletec.Polynom.Wrapper.Properties.ColorPropertyValueData;
+using DateTimePropertyValueData = Welletec.Polynom.Wrapper.Properties.DateTimePropertyValueData;
+using DoublePropertyValueData = Welletec.Polynom.Wrapper.Properties.DoublePropertyValueData;
+using EnumBoolPropertyValueData = Welletec.Polynom.Wrapper.Properties.EnumBoolPropertyValueData;
+using EnumDoublePropertyValueData = Welletec.Polynom.Wrapper.Properties.EnumDoublePropertyValueData;
+using EnumIntPropertyValueData = Welletec.Polynom.Wrapper.Properties.EnumIntPropertyValueData;
+using EnumPropertyValueData = Welletec.Polynom.Wrapper.Properties.EnumPropertyValueData;
+using EnumStringPropertyValueData = Welletec.Polynom.Wrapper.Properties.EnumStringPropertyValueData;
+using EnumWithDescriptionPropertyValueData = Welletec.Polynom.Wrapper.Properties.EnumWithDescriptionPropertyValueData;
+using GuidPropertyValueData = Welletec.Polynom.Wrapper.Properties.GuidPropertyValueData;
+using ImagePropertyValueData = Welletec.Polynom.Wrapper.Properties.ImagePropertyValueData;
+using IntegerPropertyValueData = Welletec.Polynom.Wrapper.Properties.IntegerPropertyValueData;
+using OpticPropertyValueData = Welletec.Polynom.Wrapper.Properties.OpticPropertyValueData;
+using RtfPropertyValueData = Welletec.Polynom.Wrapper.Properties.RtfPropertyValueData;
+using SetPropertyValueData = Welletec.Polynom.Wrapper.Properties.SetPropertyValueData;
+using StringPropertyValueData = Welletec.Polynom.Wrapper.Properties.StringPropertyValueData;
+using TablePropertyValueData = Welletec.Polynom.Wrapper.Properties.TablePropertyValueData;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
 {

@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// <summary>
     /// Представляет api-объект необъектной типизации, например, атрибут, свойство роли и т.д.
     /// </summary>
-    public interface IApiEntity
+    public interface IApiEntity : Welletec.Polynom.Engine.Common.Interfaces.IIdentificable
     {
         /// <summary>
         /// Объектный тип.

@@ -76,6 +76,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// Событие изменения результата операции.
         /// </summary>
         event Action ResultChanged;
+        event EventHandler Finish;
 
         /// <summary>
         /// Запускает асинхронную операцию.

@@ -36,7 +36,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators;
 using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView;
-using Welletec.Polynom.Wrapper.Notifications.Extensions.Model.TreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties;
@@ -1446,7 +1445,7 @@ public interface IFullMdmFactory : IWrappingFactory, IDisposable
 	/// <param name="owner">Объект, которому принадлежит коллекция.</param>
 	/// <param name="propertyName">Имя свойства, которое хранит коллекцию в объекте-владельце.</param>
 	/// <returns>Член обертки коллекции.</returns>
-	ICollectionWrappingMember<TResult> CreateCollectionMember<TSource, TResult>(IModelCollection<TSource> collection, object owner, string propertyName);
+	ICollectionWrappingMember<TResult> CreateCollectionMember<TSource, TResult>(IModelCollection<TSource> collection, object owner, string propertyName = null);
 	
 	/// <summary>
 	/// Создать одноразовую (ленивую) ссылку на член обертки коллекции.
@@ -1458,6 +1457,10 @@ public interface IFullMdmFactory : IWrappingFactory, IDisposable
 	/// <param name="propertyName">Имя свойства, которое хранит коллекцию в объекте-владельце.</param>
 	/// <returns>Одноразовая (ленивая) ссылка на член обертки коллекции.</returns>
 	SoftReference<ICollectionWrappingMember<TResult>> CreateSoftCollectionMember<TSource, TResult>(IModelCollection<TSource> collection, object owner, string propertyName);
+
+	ICollectionWrappingMember<TResult> EnsureCollectionMember<TSource, TResult>(ref SoftReference<ICollectionWrappingMember<TResult>> member, IModelCollection<TSource> collection, object owner, string propertyName = null);
+
+	INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.INamedPropertyOwnerScope wrapperNamedPropertyOwnerScope);
 	
 	/// <summary>
 	/// Создаёт запущенный бизнес-процесс.

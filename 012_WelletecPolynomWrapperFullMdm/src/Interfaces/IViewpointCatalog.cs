@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject
+public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IStructureItemWithSecurity
 {
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.

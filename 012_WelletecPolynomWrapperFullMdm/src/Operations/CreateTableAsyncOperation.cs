@@ -19,6 +19,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using IAbleToHaveName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
 using ITable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable;
+using ITableRow = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableRow;
+using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+using IPropertyQualifier = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier;
+using Table = Welletec.Polynom.Wrapper.FullMdm.Classes.Table;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 

@@ -14,6 +14,7 @@ using Element = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardRef
 using Document = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
 using Viewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
 using IBaseGroup = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup;
+using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

@@ -13,6 +13,8 @@ using Element = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardRef
 using Document = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
 using Viewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
 using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+using IFormulaAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaAppointer;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

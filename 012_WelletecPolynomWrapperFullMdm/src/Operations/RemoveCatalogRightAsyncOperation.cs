@@ -11,6 +11,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Securi
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using IStructureSecurity = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureSecurity;
 using ISecurityAccessSubject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISecurityAccessSubject;
+using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
 using IBaseCatalog = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog;
 using IStructureRight = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureRight;
 

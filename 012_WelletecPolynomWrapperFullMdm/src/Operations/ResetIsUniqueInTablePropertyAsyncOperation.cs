@@ -15,7 +15,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 /// Clears uniqueness for a table column by handing the work to a model operation and mirroring that
 /// operation's progress.
 /// </summary>
-public class ResetIsUniqueInTablePropertyAsyncOperation : AsyncOperation<ITablePropertyDefinitionColumn>
+public partial class ResetIsUniqueInTablePropertyAsyncOperation : AsyncOperation<ITablePropertyDefinitionColumn>
 {
     private readonly CancellationTokenSource _cancellationTokenSource;
     private readonly IResetIsUniquePropertyAsyncOperation _modelAsyncOperation;

@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 /// Turns uniqueness off for a contract property source through a logged model operation and mirrors
 /// its progress.
 /// </summary>
-public class ResetIsUniquePropertyAsyncOperation : AsyncOperation<IContractPropertySource>
+public partial class ResetIsUniquePropertyAsyncOperation : AsyncOperation<IContractPropertySource>
 {
     private readonly CancellationTokenSource _cancellationTokenSource;
     private readonly IContractPropertySource _contractPropertySource;

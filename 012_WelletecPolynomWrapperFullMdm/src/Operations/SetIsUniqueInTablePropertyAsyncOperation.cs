@@ -15,7 +15,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 /// Makes a table column unique. It first runs the optional reset operation and then the set
 /// operation, and reports their combined progress.
 /// </summary>
-public class SetIsUniqueInTablePropertyAsyncOperation : AsyncOperation<ITablePropertyDefinitionColumn>
+public partial class SetIsUniqueInTablePropertyAsyncOperation : AsyncOperation<ITablePropertyDefinitionColumn>
 {
     private readonly CancellationTokenSource _cancellationTokenSource;
     private readonly IResetIsUniquePropertyAsyncOperation _resetIsUniqueModelAsyncOperation;

@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 /// Makes a contract property source unique. It first runs the optional table reset and then the set
 /// operation, inside one audit-log entry, and reports their summed progress.
 /// </summary>
-public class SetIsUniquePropertyAsyncOperation : AsyncOperation<IContractPropertySource>
+public partial class SetIsUniquePropertyAsyncOperation : AsyncOperation<IContractPropertySource>
 {
     private readonly CancellationTokenSource _cancellationTokenSource;
     private readonly IContractPropertySource _contractPropertySource;

@@ -27,7 +27,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
     /// registries and location strategies are created on first access and cached; the lazy fields
     /// are not synchronized, so concurrent first access can build more than one instance.
     /// </summary>
-    public class FullMdmRegistry : IFullMdmRegistry
+    public partial class FullMdmRegistry : IFullMdmRegistry
     {
         private readonly IObjectSpace _eventLogObjectSpace;
 
@@ -191,7 +191,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
         /// such as object, every later match overwrites scopeItems, and the last one that applies
         /// wins, so the order of these checks decides the result.
         /// </summary>
-        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(IPropertyOwnerScope propertyOwnerScope, bool simplify) where T : class, IPropertyOwner
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(IPropertyOwnerScope propertyOwnerScope, bool simplify = false) where T : class, IPropertyOwner
         {
             IEnumerable<Wrapper.Properties.Extensions.Model.Scopes.IPropertyOwnerScopeItem> scopeItems = null;
             // When T accepts IPropertyOwner, the scope is read as plain property owners, and none

@@ -17,6 +17,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
     /// </summary>
     public interface IFullMdmRegistry
     {
+        ICollectionWrappingMember<TResult> EnsureCollectionWrappingMember<TSource, TResult>(ref Welletec.Polynom.Common.ManagedRef.SoftReference<ICollectionWrappingMember<TResult>> member, System.Func<IModelCollection<TSource>> collection, object owner, string propertyName = null, System.Func<IList<IPublisher>> publishersFunc = null, System.Func<Event, bool> eventFilter = null);
+
         /// <summary>
         /// Фабрика.
         /// </summary>
@@ -197,7 +199,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
         /// <param name="simplify">Признак упрощения</param>
         IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(
             IPropertyOwnerScope propertyOwnerScope,
-            bool simplify) where T : class, IPropertyOwner;
+            bool simplify = false) where T : class, IPropertyOwner;
 
         /// <summary>
         /// Получает стратегии поиска.

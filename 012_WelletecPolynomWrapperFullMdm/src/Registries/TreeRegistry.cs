@@ -31,6 +31,7 @@ using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropert
 using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
 using ILinkable = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkable;
+using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
 // ReSharper disable InconsistentNaming
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries

@@ -26,5 +26,13 @@ namespace Welletec.Polynom.Tools
 
             return Guid.ParseExact(materialsGuid.Substring(1), "N");
         }
+
+        /// <summary>
+        /// The id of an old unireference: the 16 bytes of the id as 22 characters of base-64 without padding.
+        /// </summary>
+        public static Guid ConvertUnireferenceGuid(string unireference)
+        {
+            return new Guid(Convert.FromBase64String(unireference.Replace('_', '/').Replace('-', '+') + "=="));
+        }
     }
 }

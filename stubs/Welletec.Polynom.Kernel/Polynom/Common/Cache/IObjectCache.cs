@@ -4,7 +4,7 @@ namespace Welletec.Polynom.Common.Cache
     /// <summary>
     /// A keyed cache of objects.
     /// </summary>
-    public interface IObjectCache<TKey, TValue>
+    public interface IObjectCache<TKey, TValue> : IDisposable
     {
         /// <summary>
         /// Finds the cached value of the key.

@@ -42,15 +42,6 @@ namespace Welletec.Polynom.Common.Security
 
         public byte[] Hash { get; set; }
 
-        /// <summary>
-        /// Whether the password gives this hash.
-        /// </summary>
-        public bool Verify(string password)
-        {
-            return Hash != null && Algorithm == PasswordHashAlgorithmType.Pbkdf2Sha256
-                   && CryptographicOperations.FixedTimeEquals(Compute(password ?? string.Empty), Hash);
-        }
-
         private byte[] Compute(string password)
         {
             return Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(password), Salt, IterationsCount, HashAlgorithmName.SHA256, HashSize);

@@ -2,11 +2,11 @@
 namespace Welletec.Polynom.Common.Subscriptions;
 
 /// <summary>
-/// Something that subscribes to the events of publishers.
+/// Something that subscribes to the events of publishers (see <see cref="SubscriberExtensions.SubscribeTo"/>).
 /// </summary>
 public interface ISubscriber
 {
-    void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default);
+    ISubscriptionsManager SubscriptionsManager { get; }
 
     /// <summary>
     /// Called by the subscriptions manager with an event of a publisher this subscriber subscribed to.

@@ -30,7 +30,7 @@ public class MemberEventHandler : Subscriber
                 _publishers.Add(publisher);
             }
 
-            SubscribeTo(publisher, _subscriptionInfo, mode);
+            this.SubscribeTo(publisher, _subscriptionInfo, mode);
         }
     }
 

@@ -11,10 +11,18 @@ public class SubscriptionInfo
     {
     }
 
-    public SubscriptionInfo(SubscriptionPriority priority)
+    public SubscriptionInfo(SubscriptionPriority subscriptionPriority)
     {
-        Priority = priority;
+        Priority = subscriptionPriority;
     }
 
+    /// <summary> How tables subscribe to their rows. </summary>
+    public static SubscriptionInfo PriorityTable { get; } = new(SubscriptionPriority.Large);
+
     public SubscriptionPriority Priority { get; }
+
+    public static implicit operator SubscriptionInfo(SubscriptionPriority subscriptionPriority)
+    {
+        return new SubscriptionInfo(subscriptionPriority);
+    }
 }

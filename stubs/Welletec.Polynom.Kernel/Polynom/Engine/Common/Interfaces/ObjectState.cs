@@ -3,5 +3,7 @@ namespace Welletec.Polynom.Engine.Common.Interfaces;
 
 public enum ObjectState
 {
+    New = 0,
+    Alive = 1,
     Undefined = 2
 }

@@ -6,5 +6,11 @@ public enum CoreObjectStorageType
     InMemory = 0,
     Persistent,
     Transient,
-    Permanent
+    Permanent,
+    Temporary,
+    Virtual,
+    VirtualObject,
+    Database,
+    Global,
+    AppModel
 }

@@ -5,9 +5,10 @@ using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
 namespace Welletec.Polynom.Engine.Core.Interfaces;
 
-public interface ICoreObjectManager
+public interface ICoreObjectManager : ICoreObjectManagerBase
 {
-    IRunTimeModelManager ModelManager { get; }
+    /// <summary> Whether objects were made or deleted since the manager was made. </summary>
+    bool IsNeedSave { get; }
 
     /// <summary>
     /// Makes an object of the class; <paramref name="parameters"/> give the first values of its members, by

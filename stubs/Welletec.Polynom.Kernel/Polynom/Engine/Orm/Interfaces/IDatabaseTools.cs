@@ -6,5 +6,7 @@ namespace Welletec.Polynom.Engine.Orm.Interfaces
     /// </summary>
     public interface IDatabaseTools
     {
+        /// <summary> The logins the database server knows for the storage. </summary>
+        IEnumerable<LoginInfo> GetLogins();
     }
 }

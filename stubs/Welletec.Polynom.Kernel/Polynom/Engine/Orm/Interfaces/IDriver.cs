@@ -3,7 +3,7 @@ using System.Data;
 
 namespace Welletec.Polynom.Engine.Orm.Interfaces;
 
-public interface IDriver
+public interface IDriver : IStorageInfo
 {
     /// <summary> Identifies the storage. </summary>
     Guid VaultKey { get; }

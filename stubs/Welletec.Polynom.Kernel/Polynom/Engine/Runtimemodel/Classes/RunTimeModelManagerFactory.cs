@@ -9,7 +9,28 @@ namespace Welletec.Polynom.Engine.Runtimemodel.Classes;
 /// </summary>
 public static class RunTimeModelManagerFactory
 {
+    private static readonly Dictionary<string, short> TypeIds = new();
+
     private static RunTimeModelManager _current;
+
+    /// <summary>
+    /// The one space of type codes: the code of the type with the name, given the next free code on first use.
+    /// Both the classes of the runtime model and the object id generator take their codes from here, so no two
+    /// names share a code.
+    /// </summary>
+    public static short EnsureTypeId(string typeName)
+    {
+        lock (TypeIds)
+        {
+            if (!TypeIds.TryGetValue(typeName, out var typeId))
+            {
+                typeId = checked((short)(TypeIds.Count + 1));
+                TypeIds.Add(typeName, typeId);
+            }
+
+            return typeId;
+        }
+    }
 
     /// <summary>
     /// Makes the manager of the given models; it becomes the one the lookups below search.

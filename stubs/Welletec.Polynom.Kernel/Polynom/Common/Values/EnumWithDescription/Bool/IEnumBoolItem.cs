@@ -4,7 +4,7 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.Bool
     /// <summary>
     /// An item of an enumeration of bool values with descriptions.
     /// </summary>
-    public interface IEnumBoolItem
+    public interface IEnumBoolItem : IEnumWithDescriptionItem
     {
     }
 }

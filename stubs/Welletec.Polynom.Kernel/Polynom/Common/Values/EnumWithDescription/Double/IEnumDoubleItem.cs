@@ -4,7 +4,7 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.Double
     /// <summary>
     /// An item of an enumeration of double values with descriptions.
     /// </summary>
-    public interface IEnumDoubleItem
+    public interface IEnumDoubleItem : IEnumWithDescriptionItem
     {
     }
 }

@@ -4,7 +4,7 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.Int
     /// <summary>
     /// An item of an enumeration of int values with descriptions.
     /// </summary>
-    public interface IEnumIntItem
+    public interface IEnumIntItem : IEnumWithDescriptionItem
     {
     }
 }

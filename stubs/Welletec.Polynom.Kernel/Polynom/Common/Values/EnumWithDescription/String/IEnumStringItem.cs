@@ -4,7 +4,7 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.String
     /// <summary>
     /// An item of an enumeration of string values with descriptions.
     /// </summary>
-    public interface IEnumStringItem
+    public interface IEnumStringItem : IEnumWithDescriptionItem
     {
     }
 }

@@ -45,6 +45,12 @@ public abstract class CoreObject : ICoreObject
         IsDeleted = true;
     }
 
+    /// <summary> Sets a member's first value, when the object manager makes the object. </summary>
+    internal void SetInitialValue(IRunTimeClassifierMember member, object value)
+    {
+        SetMemberValue(member, value);
+    }
+
     protected object GetMemberValue(IRunTimeClassifierMember member)
     {
         lock (_values)

@@ -13,10 +13,7 @@ public class ModelCollection<T> : IModelCollection<T>, IPublisher
 
     public ModelCollection(ISubscriptionsManager subscriptionsManager)
     {
-        SubscriptionsManager = subscriptionsManager;
     }
-
-    public ISubscriptionsManager SubscriptionsManager { get; }
 
     /// <summary> Replaces the items by <paramref name="items"/>. </summary>
     public void Assign(IEnumerable<T> items)

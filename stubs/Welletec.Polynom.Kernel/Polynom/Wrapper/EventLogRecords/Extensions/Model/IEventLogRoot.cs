@@ -1,9 +1,18 @@
 // Stand-in for the catalogue engine: the root of the event log. Not the real engine.
-using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 {
-    public interface IEventLogRoot : IModelObject
+    public interface IEventLogRoot : ITimedRecordsGroup
     {
+        int AutoClearHistoryStorageTimeInDays { get; set; }
+
+        void ClearLog();
+
+        IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message);
+
+        IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message, DateTime startDateTime, DateTime finishDateTime);
+
+        bool IsAutoClearEnabled { get; set; }
+
+        bool IsLoggingEnabledGlobal { get; set; }
     }
 }

@@ -1,18 +1,19 @@
 // Stand-in for the catalogue engine: a unit of a measure entity. Not the real engine.
 using Welletec.Polynom.Common.Extensions;
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
 {
-    public interface IMeasureUnit : IModelObject, IDeleteable, IAbleToHaveId, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IMeasureUnit : IModelObject, IDeleteable, IAbleToHaveId, ICodeableApiObject, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
-        string Code { get; set; }
-
         string CodeOkei { get; set; }
 
-        string Description { get; set; }
+        double ConvertFromBasicUnit(double value);
 
         string Designation { get; set; }
 
@@ -21,6 +22,8 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
         double FromBasicOffset { get; set; }
 
         IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator);
+
+        CoreObjectIdentifier Identifier { get; }
 
         string InternationalDesignationOkei { get; set; }
 
@@ -31,7 +34,5 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
         string LiteralDesignation { get; set; }
 
         IMeasureEntity MeasureEntity { get; }
-
-        string Name { get; set; }
     }
 }

@@ -1,4 +1,7 @@
 // Stand-in for the catalogue engine: IPropertiesModelRegistry, the properties model registry contract of the property model. Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
@@ -7,6 +10,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
@@ -26,9 +34,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         void FetchRoleObjects(IEnumerable<IModelObject> objects, IRunTimeRole role);
 
-        object ScopesPackageRegistry { get; }
+        IScopesPackageRegistry ScopesPackageRegistry { get; }
 
-        object FormulasPackageRegistry { get; }
+        IFormulasPackageRegistry FormulasPackageRegistry { get; }
 
         ILinksPackageRegistry LinksPackageRegistry { get; }
 
@@ -40,8 +48,30 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasurementsModelRegistry MeasurementsModelRegistry { get; }
 
-        object OwnershipPackageRegistry { get; }
+        IOwnershipPackageRegistry OwnershipPackageRegistry { get; }
 
         void CleanUnusedPropValues();
+
+        IFullTextPackageRegistry FullTextPackageRegistry { get; }
+
+        bool CheckPropValueExists(IPropertyDefinition WrapperPropertyDefinition, int hash, Guid bigHash);
+
+        IMdmPackageRegistry MdmPackageRegistry { get; }
+
+        object GetPropValue(object propDef, int hash, Guid signature);
+
+        void RegisterManualModifiedObject(IPropertyValueOwner owner, IPropertyDefinition definition);
+
+        void UpdateObjectSpace();
+
+        IContractsPackageRegistry ContractsPackageRegistry { get; }
+
+        IRestrictedListPackageRegistry RestrictedListPackageRegistry { get; }
+
+        IElementFactoriesPackageRegistry ElementFactoriesPackageRegistry { get; }
+
+        bool IsPropertyDefinitionWithNameExists(string name);
+
+        IDefinitionsSecurity DefinitionsSecurity { get; }
     }
 }

@@ -3,5 +3,6 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
     public interface IAbleToHaveExternalId
     {
+        Guid ExternalId { get; }
     }
 }

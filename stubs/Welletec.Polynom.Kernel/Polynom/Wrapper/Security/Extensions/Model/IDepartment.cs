@@ -1,15 +1,14 @@
 // Stand-in for the catalogue engine: a department. Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
-    public interface IDepartment : ISecurityElement, IDepartmentOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IDepartment : ISecurityElement, IDepartmentOwner, IAbleToHaveChangeableName
     {
         bool CanMoveTo(IDepartment destination);
 
         void MoveTo(IDepartment destination);
-
-        string Name { get; set; }
 
         string Phone { get; set; }
 

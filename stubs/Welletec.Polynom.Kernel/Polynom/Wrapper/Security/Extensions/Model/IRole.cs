@@ -1,15 +1,18 @@
 // Stand-in for the catalogue engine: a role. Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
-    public interface IRole : ISecurityAccessSubject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IRole : ISecurityAccessSubject, IAbleToHaveChangeableName
     {
+        bool AddUser(IUser user);
+
         IModelCollection<IUser> AllUsers { get; }
 
-        string Name { get; set; }
-
         IModelCollection<IPosition> Positions { get; }
+
+        bool RemoveUser(IUser user);
 
         IModelCollection<IUser> Users { get; }
     }

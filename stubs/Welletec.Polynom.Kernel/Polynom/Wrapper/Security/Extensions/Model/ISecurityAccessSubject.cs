@@ -1,7 +1,7 @@
 // Stand-in for the catalogue engine: something access rights are given to (a user or a role). Not the real engine.
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
-    public interface ISecurityAccessSubject : ISecurityElement, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface ISecurityAccessSubject : ISecurityElement
     {
     }
 }

@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
-    public interface ISecurityManager : IModelObject
+    public interface ISecurityManager : IDepartmentOwner
     {
         IModelCollection<IDepartment> AllDepartments { get; }
 

@@ -7,6 +7,42 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
     public interface ISecurityModelRegistry
     {
+        IPermission AddLibraryComponentsPermission { get; }
+
+        IRole AdministratorsRole { get; }
+
+        IPermission CuttingModesAdministrationPermission { get; }
+
+        IPermission EditApplicabilityPermission { get; }
+
+        IPermission EditRestrictiveLists { get; }
+
+        IRole ExpertsRole { get; }
+
+        IPermission ModnormAdministrationPermission { get; }
+
+        IPermission ObjectInAllRestrictiveLists { get; }
+
+        IPermission ObjectsWithoutRestrictiveLists { get; }
+
+        IRole TicketsAdministratorsRole { get; }
+
+        IPermission UseAllTicketsCategory { get; }
+
+        IPermission UseAllTypesizesTabPermission { get; }
+
+        IPermission UseConstructorComponentsTab { get; }
+
+        IRole UsersRole { get; }
+
+        IPermission VerticalAdministrationPermission { get; }
+
+        IPermission VerticalEditreportsPermission { get; }
+
+        IPermission WeldingAdministrationPermission { get; }
+
+        IPermission WorknormAdministrationPermission { get; }
+
         IModelCollection<IUser> AllUsers { get; }
 
         IDepartment CreateDepartment(Guid id, IDepartmentOwner owner, string name);

@@ -1,10 +1,11 @@
 // Stand-in for the catalogue engine: a user. Not the real engine.
+using Welletec.Polynom.Common.Security;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 {
-    public interface IUser : ISecurityAccessSubject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IUser : ISecurityAccessSubject
     {
         string AdditionalInfo { get; set; }
 
@@ -48,7 +49,11 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 
         IModelCollection<IPosition> Positions { get; }
 
+        void RestorePasswordFromSqlServer();
+
         IModelCollection<IRole> Roles { get; }
+
+        void SetPassword(PasswordHash passwordHash);
 
         string ShortDisplayName { get; }
 

@@ -1,9 +1,9 @@
 // Stand-in for the catalogue engine: the options of a user. Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security;
 using Welletec.Polynom.Wrapper.Security;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Conditions;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 
         int FastSearchStartSymbolsCount { get; set; }
 
-        IFavoritesCatalog FavoritesCatalog { get; }
+        IFavoritesCatalogFromSecurity FavoritesCatalog { get; }
 
         ApplyColor ImApplyColor { get; set; }
 

@@ -1,9 +1,10 @@
 // Stand-in for the catalogue engine: a data patch of the storage. Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model
 {
-    public interface IDataPatch : IModelObject, IAbleToHaveId, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName
+    public interface IDataPatch : IModelObject, IAbleToHaveId, IAbleToHaveName, IAbleToHaveDescription
     {
         bool Applied { get; }
 
@@ -12,10 +13,6 @@ namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model
         DateTime DateOfApplied { get; }
 
         DateTime DateOfCreation { get; }
-
-        string Description { get; set; }
-
-        string Name { get; }
 
         string ProductVersion { get; }
     }

@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: a ticket. Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
@@ -13,7 +14,7 @@ using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Comman
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
 {
-    public interface ITicket : ITicketMessagesOwner, IDeleteable, IAbleToHaveId, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface ITicket : ITicketMessagesOwner, IPropertyOwner, IDeleteable, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
         void AddApprovementStage();
 
@@ -71,8 +72,6 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
 
         DateTime DateOfStart { get; }
 
-        string Description { get; set; }
-
         IModelCollection<IFile> Files { get; }
 
         IContractRealization GetContractRealization(IContract contract);
@@ -96,8 +95,6 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         bool IsUnread { get; set; }
 
         bool IsUnreadFor(IUser user);
-
-        string Name { get; set; }
 
         TicketNature Nature { get; set; }
 

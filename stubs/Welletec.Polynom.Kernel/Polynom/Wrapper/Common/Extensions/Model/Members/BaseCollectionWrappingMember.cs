@@ -22,19 +22,10 @@ public abstract class BaseCollectionWrappingMember<TSource, TResult> : IBaseColl
     {
         _sourceFunc = sourceFunc;
         DataCollection = dataCollection;
-        SubscriptionsManager = subscriptionsManager;
-        Owner = owner;
-        PropertyName = propertyName;
     }
 
     /// <summary> The source collection. </summary>
     public IPublisher DataCollection { get; }
-
-    public ISubscriptionsManager SubscriptionsManager { get; }
-
-    public object Owner { get; }
-
-    public string PropertyName { get; }
 
     public IModelCollection<TResult> Collection => this;
 

@@ -10,10 +10,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
     {
         public CoreObjectInfoResolver(IPropertiesModelRegistry modelRegistry)
         {
-            ModelRegistry = modelRegistry;
         }
-
-        public IPropertiesModelRegistry ModelRegistry { get; }
 
         public string GetName(IModelObject modelObject)
         {

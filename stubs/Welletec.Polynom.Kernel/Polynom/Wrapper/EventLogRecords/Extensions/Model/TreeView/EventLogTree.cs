@@ -1,7 +1,25 @@
 // Stand-in for the catalogue engine: the tree view of the event log. Not the real engine.
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
 {
-    public class EventLogTree : Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.CoreTree
+    /// <summary>
+    /// The event log of a storage as a tree, filtered by a text and a time span.
+    /// </summary>
+    public class EventLogTree : CoreTree
     {
+        public EventLogTree(IEventLogRecordsModelRegistry registry, ISubscriptionsManager subscriptionsManager, IPropertiesModelRegistry propertiesModelRegistry)
+        {
+            RootNode = new TreeElement(this, null, registry.EventLogRoot, null, 0, null);
+        }
+
+        public EventLogTreeFilter EventLogFilter => (EventLogTreeFilter)Filter;
+
+        protected override TreeFilter CreateFilter()
+        {
+            return new EventLogTreeFilter(this);
+        }
     }
 }

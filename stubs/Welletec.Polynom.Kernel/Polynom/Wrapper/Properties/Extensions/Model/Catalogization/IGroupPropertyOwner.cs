@@ -3,6 +3,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
@@ -11,5 +12,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         string Name { get; }
 
         IDocument CopyTo(IDocumentGroup wrapperDocumentGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions, object arg3, object checkLinkScopes);
+
+        bool IsInRestrictedList(IRestrictedList wrapperRestrictedList);
     }
 }

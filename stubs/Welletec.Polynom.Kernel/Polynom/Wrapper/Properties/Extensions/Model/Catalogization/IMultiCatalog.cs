@@ -7,10 +7,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject
+    public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, IConceptAppointer, ICatalogWithSecurity, IStructureItemWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId
     {
         IReference Reference { get; }
 
@@ -22,9 +23,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IAppointedConcept AddConcept(IConcept wrapperConcept);
 
-        IConcept RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept wrapperConcept);
 
-        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
 
         IModelCollection<IAppointedFormula> AppointedFormulas { get; }
 
@@ -40,7 +41,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IConceptAppointer SuperAppointer { get; }
 
-        object SubAppointers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -50,7 +51,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        object UsersWithOwnTableSettings { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
 
         void RecalculateUniqueIdForInheritors();
 
@@ -61,5 +62,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         IAppointedConcept GetAppointedConcept(IConcept arg0);
 
         IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+
+
+        IModelCollection<IGroup> FilteredGroups { get; }
     }
 }

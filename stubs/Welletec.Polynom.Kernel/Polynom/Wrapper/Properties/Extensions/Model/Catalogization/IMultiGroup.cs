@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
     {
         string Name { get; }
 
-        object Security { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupSecurity Security { get; }
 
         bool IsEntry { get; set; }
 
@@ -27,9 +27,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IAppointedConcept AddConcept(IConcept wrapperConcept);
 
-        IConcept RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept wrapperConcept);
 
-        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
 
         Action Delete { get; }
 
@@ -43,7 +43,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IConceptAppointer SuperAppointer { get; }
 
-        object SubAppointers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -57,7 +57,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        object UsersWithOwnTableSettings { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
 
         IModelCollection<IMultiCatalogedItem> MultiCatalogedItems { get; }
 
@@ -73,7 +73,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         bool RemoveMultiCatalogedItem(IMultiCatalogedItem arg0);
 
-        object FilteredItemsOrdered { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject> FilteredItemsOrdered { get; }
 
         IModelCollection<IGroup> FilteredGroups { get; }
     }

@@ -3,10 +3,16 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 {
-    public interface IConcept : IContract, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IConcept : IContract, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, IPropertyOwnerScope, ILinkScope
     {
         IPropertySource GetPropertySource(IPropertyDefinition propertyDefinition);
 
@@ -23,5 +29,42 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         string Code { get; set; }
 
         string Description { get; set; }
+
+
+        IModelCollection<IConceptPropertySource> GetConceptPropertySources(IPropertyDefinition wrapperPropertyDefinition);
+
+        bool CanCreatePropertySource(IPropertyDefinition arg0);
+
+        bool CanCreatePropertySource(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IPropertyDefinition wrapperPropertyDefinition);
+
+        bool DeletePropertySource(IPropertySource source);
+
+        IModelCollection<IConcept> DeleteWithSubConcepts();
+
+        IModelCollection<IPropertySource> AllPropertySources { get; }
+
+        IModelCollection<IContractPropertySource> ContractPropertySources { get; }
+
+        IModelCollection<IPropertySource> PropertySources { get; }
+
+        object Appointers { get; }
+
+        IConcept SuperConcept { get; }
+
+        IModelCollection<IConcept> SubConcepts { get; }
+
+        IModelCollection<IConceptPropertySource> ConceptPropertySources { get; }
+
+        IModelCollection<IConcept> AllSuperConcepts { get; }
+
+        IModelCollection<IConcept> AllSubConcepts { get; }
+
+        Guid Id { get; }
+
+        IContractRealization GetContractRealization(IPropertyOwner arg0);
+
+        bool IsKindOf(IConcept arg0);
+
+        IAppointedConcept GetAppointedConcept(IGroup arg0);
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the catalogue engine: IConceptsPackageRegistry, the concepts package registry contract of the property model (Concepts). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 {
     public interface IConceptsPackageRegistry
@@ -82,5 +84,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IConcept CreateRootConcept(string name);
 
         IConcept CreateRootConcept(Guid arg0, string name);
+
+        IModelCollection<IConcept> AllConcepts { get; }
+
+        object GetConceptByAbsoluteCode(string absoluteCode);
+
+        object GetConceptPropertySourceByAbsoluteCode(string absoluteCode);
+
+        object GetConceptByCode(string code);
     }
 }

@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Engine.Core.Entity;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 {
@@ -17,5 +18,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         void UpdatePropertySource(IPropertySource WrapperPropertySource, IPropertyDefinition wrapperPropertyDefinition);
 
         void UpdatePropertySource(IPropertySource WrapperPropertySource, ILinkDefinitionEnd wrapperLinkDefinitionEnd, IConceptPropertySource wrapperConceptPropertySource);
+
+        void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition);
+
+        IPropertySource CreatePropertySource(IPropertyDefinition arg0);
+
+        IPropertySource CreatePropertySource(ILinkDefinitionEnd wrapperPropertyDefinition, IPropertyDefinition arg1);
+
+        IPropertySource CreatePropertySource(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IPropertyDefinition wrapperPropertyDefinition, CoreObjectStorageType arg2);
     }
 }

@@ -8,10 +8,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Wrapper.Properties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocument : IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IFilesOwner, IGroupPropertyOwner, ILocateableApiObject, ISerialNumberOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IDocument : IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IFilesOwner, IGroupPropertyOwner, ILocateableApiObject, ISerialNumberOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent
     {
         IDocumentGroup OwnerGroup { get; }
 
@@ -22,5 +25,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         object LinkDocumentToOwner(object WrapperDocumentOwner);
 
         bool UnlinkDocumentFromOwner(object WrapperDocumentOwner);
+
+
+        DateTime CreationDate { get; set; }
+
+        string UniqueId { get; set; }
+
+        string Designation { get; set; }
+
+        bool CanMoveTo(IDocumentGroup wrapperDocumentGroup);
+
+        ApplicabilityKind Applicability { get; set; }
+
+        IModelCollection<IElement> Elements { get; }
+
+        IModelCollection<IDocumentOwner> DocumentOwners { get; }
+
+        IModelCollection<IGroup> ParentGroups { get; }
+
+        object RestrictedListItems { get; }
+
+        IModelCollection<IFile> Files { get; }
+
+        ISerialNumbers SerialNumbers { get; }
+
+        bool IsInFavorites { get; }
+
+        void DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber);
+
+        string GetDefaultLocation();
+
+        object MoveTo(IFavoritesStructureItem newCatalog);
     }
 }

@@ -5,10 +5,14 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentCatalog : IDocumentGroupOwner, ILocateableApiObject, IMultiCatalog, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable
+    public interface IDocumentCatalog : IDocumentGroupOwner, ILocateableApiObject, IMultiCatalog, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable, ICatalogWithSecurity, IStructureItemWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId, IConceptAppointer, IStructureItem
     {
         IReference Reference { get; }
 
@@ -21,6 +25,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         IModelCollection<IDocumentGroup> DocumentGroups { get; }
 
         bool Contains(IPropertyOwner arg0);
+
 
     }
 }

@@ -8,7 +8,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner
+    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, IStructureItem
     {
         ICatalog ParentCatalog { get; }
 
@@ -16,13 +16,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         string Name { get; }
 
-        object FilteredItemsOrdered { get; }
+        IModelCollection<IModelObject> FilteredItemsOrdered { get; }
 
         bool CanCreateMultiCatalogedElement(IDocument arg0);
 
         bool ExcludeMultiCatalogedElement(IDocument wrapperDocument);
 
-        object CopyTo(IDocumentCatalog wrapperDocumentCatalog, string nameOfTheCopy, ClassificationCopyingOptions coreOptions, object arg3);
+        IDocumentGroup CopyTo(IDocumentCatalog documentCatalog, string nameOfTheCopy, ClassificationCopyingOptions options, object arg3);
+
+        IDocumentGroup CopyTo(IDocumentGroup documentGroup, string nameOfTheCopy, ClassificationCopyingOptions options, object arg3);
 
         bool CanMoveTo(object arg0);
 
@@ -40,9 +42,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IReference DerivedReference { get; }
 
-        IElement CreateMultiCatalogedElement(IDocument wrapperDocument);
 
-        IElement CreateMultiCatalogedElement(IDocument wrapperDocument, Guid multiCatalogedItemId);
 
         IDocumentGroup ParentGroup { get; }
 
@@ -53,5 +53,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         bool Contains(IPropertyOwner arg0);
 
         object Identifier { get; }
+
+        IMultiCatalogedItem CreateMultiCatalogedElement(IDocument document);
+
+        IMultiCatalogedItem CreateMultiCatalogedElement(IDocument document, Guid multiCatalogedItemId);
+
     }
 }

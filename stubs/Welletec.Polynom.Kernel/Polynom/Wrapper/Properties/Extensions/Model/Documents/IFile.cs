@@ -13,5 +13,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         string Name { get; }
 
         IContractRealization GetContractRealization(IContract contract);
+
+        DateTime CreationDate { get; set; }
+
+        DateTime ModificationDate { get; set; }
+
+        byte[] Body { get; set; }
+
+        int Size { get; }
+
+        bool IsEmpty { get; }
     }
 }

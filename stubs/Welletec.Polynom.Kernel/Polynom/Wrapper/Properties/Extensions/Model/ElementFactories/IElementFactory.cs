@@ -2,11 +2,26 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
     public interface IElementFactory : IAbsoluteCodeableApiObject, ICodeableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
         IGroup Group { get; }
+
+        IElementFactoryTable CreateElementFactoryTable();
+
+        IViewpointTableDefinition CreateTemplateViewpointTableDefinition(Guid? id);
+
+        IModelCollection<IElementFactoryTable> ElementFactoryTables { get; }
+
+        IModelCollection<IViewpointTableDefinition> TemplateViewpointTableDefinitions { get; }
+
+        IModelCollection<IContractPropertySource> LocationContractPropertySources { get; }
+
+        void AddLocationContractPropertySource(IContractPropertySource arg0);
+
+        void RemoveLocationContractPropertySource(IContractPropertySource arg0);
     }
 }

@@ -20,11 +20,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         IModelCollection<IConcept> InheritedConcepts { get; }
 
-        IModelCollection<IAppointedConcept> AutoAppointedConcepts { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept> AutoAppointedConcepts { get; }
 
-        object Properties { get; }
+        System.Collections.Generic.IEnumerable<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty> Properties { get; }
 
-        object Scopes { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope> Scopes { get; }
 
         object TileImage { get; }
 

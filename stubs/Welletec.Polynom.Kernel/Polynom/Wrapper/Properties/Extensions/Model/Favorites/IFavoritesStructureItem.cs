@@ -1,7 +1,7 @@
 // Stand-in for the catalogue engine: IFavoritesStructureItem, the favorites structure item contract of the property model (Favorites). Not the real engine.
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
 {
-    public interface IFavoritesStructureItem
+    public interface IFavoritesStructureItem : Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner
     {
     }
 }

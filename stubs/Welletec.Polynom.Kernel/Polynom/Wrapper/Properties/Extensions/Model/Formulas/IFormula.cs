@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: IFormula, the formula contract of the property model (Formulas). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
@@ -16,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         string Description { get; set; }
 
-        object Evaluate(IContractProperty arg0);
+        IPropertyValueCommon Evaluate(IContractProperty arg0);
 
         object MoveTo(IFormulaGroup arg0);
 
@@ -24,9 +25,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         IGroup OwnerBaseGroup { get; set; }
 
-        object Parameters { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaParameter> Parameters { get; }
 
-        object AllAppointers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaAppointer> AllAppointers { get; }
 
         IFormulaGroup OwnerGroup { get; set; }
 

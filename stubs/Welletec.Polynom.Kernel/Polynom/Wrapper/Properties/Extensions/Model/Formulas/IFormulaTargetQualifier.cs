@@ -1,9 +1,10 @@
 // Stand-in for the catalogue engine: IFormulaTargetQualifier, the formula target qualifier contract of the property model (Formulas). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 {
-    public interface IFormulaTargetQualifier
+    public interface IFormulaTargetQualifier : IModelObject
     {
         IContract Contract { get; }
 
@@ -12,5 +13,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         bool IsLinked { get; }
 
         IAppointedFormula GetAppointedFormula(object arg0);
+
     }
 }

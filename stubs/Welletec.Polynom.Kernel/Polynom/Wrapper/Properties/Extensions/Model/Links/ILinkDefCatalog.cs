@@ -1,7 +1,14 @@
 // Stand-in for the catalogue engine: ILinkDefCatalog, the link def catalog contract of the property model (Links). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkDefCatalog : Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog
+    public interface ILinkDefCatalog : Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog, ILinkDefGroupOwner
     {
+        object CreateLinkDefinitionCatalogNode(string name);
+
+        object CreateLinkDefinitionCatalogNode(Guid arg0, string name);
+
+        IModelCollection<ILinkDefGroup> LinkDefGroups { get; }
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the catalogue engine: ILinkDefinition, the link definition contract of the property model (Links). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
+using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
@@ -13,9 +15,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
     {
         string Name { get; }
 
-        object Statistic { get; }
+        IReadOnlyList<IStatisticItem> Statistic { get; }
 
-        object Direction { get; }
+        LinkDefDirection Direction { get; set; }
 
         bool UseForFiltering { get; set; }
 
@@ -45,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         IConceptAppointer SuperAppointer { get; }
 
-        object SubAppointers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 

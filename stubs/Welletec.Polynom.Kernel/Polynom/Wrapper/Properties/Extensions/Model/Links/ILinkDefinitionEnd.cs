@@ -33,9 +33,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         IModelCollection<ILinkInstance> DeleteLinkInstances(ILinkable otherEndElement, object thisEndElements);
 
-        object AddScope(ILinkScope scope);
+        bool AddScope(ILinkScope scope);
 
-        object RemoveScope(ILinkScope scope);
+        bool RemoveScope(ILinkScope scope);
 
         bool CanCreateLinkInstance(ILinkable arg0, ILinkable arg1, ScopeTemporaryCacheInformation arg2, bool arg3);
 
@@ -47,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         bool IsMultiple { get; }
 
-        object Scopes { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.ILinkScope> Scopes { get; }
 
         IModelCollection<ILink> Links { get; }
 

@@ -13,5 +13,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         object DestinationLinkableItem { get; }
 
         ILink DestinationLink { get; }
+
+        ILink SourceLink { get; }
     }
 }

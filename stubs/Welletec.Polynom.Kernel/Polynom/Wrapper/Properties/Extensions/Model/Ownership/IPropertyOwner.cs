@@ -1,10 +1,12 @@
 // Stand-in for the catalogue engine: IPropertyOwner, the property owner contract of the property model (Ownership). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Engine.Common.Interfaces;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
@@ -55,5 +57,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IProperty GetProperty(string propDefCode, IContract arg1, bool ignoreEvents);
 
         IContractRealization GetContractRealization(IContract arg0);
+
+        IPropertyValueOwnerData Data { get; }
+
+        ObjectState ObjectState { get; }
+
+        object Identifier { get; }
     }
 }

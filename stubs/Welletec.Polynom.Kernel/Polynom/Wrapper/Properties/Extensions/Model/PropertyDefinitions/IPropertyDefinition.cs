@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: IPropertyDefinition, the property definition contract of the property model (PropertyDefinitions). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
@@ -15,11 +16,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         string Name { get; set; }
 
-        object Meta { get; }
+        IPropertyDefinitionMetadata Meta { get; }
 
         IPropertyValueProxy CreateDefaultPropertyValueProxy();
 
-        object Statistic { get; }
+        IReadOnlyList<IStatisticItem> Statistic { get; }
 
         bool HasValues { get; }
 
@@ -31,7 +32,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropDefGroup OwnerGroup { get; set; }
 
-        object ContractsWhereThisPropertyDefinitionIsUsed { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
 
         string AbsoluteCode { get; }
 

@@ -197,7 +197,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition IdentityDocumentType { get; }
 
-        IDocument IdentityDocument { get; }
+        IPropertyDefinition IdentityDocument { get; }
 
         IPropertyDefinition PersonName { get; }
 
@@ -301,11 +301,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition DocumentClass { get; }
 
-        IDocument NumberDesignationDocument { get; }
+        IPropertyDefinition NumberDesignationDocument { get; }
 
         IPropertyDefinition ChangeType { get; }
 
-        IGroup KgsGroup { get; }
+        IPropertyDefinition KgsGroup { get; }
 
         IPropertyDefinition MksCode { get; }
 
@@ -315,7 +315,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition PublicationInfo { get; }
 
-        IDocument DeveloperDocument { get; }
+        IPropertyDefinition DeveloperDocument { get; }
 
         IPropertyDefinition Approved { get; }
 
@@ -327,13 +327,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition AcceptanceApprovalDate { get; }
 
-        IDocument ComplianceDocument { get; }
+        IPropertyDefinition ComplianceDocument { get; }
 
         IPropertyDefinition ReplacedByInsteadOf { get; }
 
-        IDocument ReplacementDocument { get; }
+        IPropertyDefinition ReplacementDocument { get; }
 
-        IModelCollection<IDocument> ReplacementDocuments { get; }
+        IPropertyDefinition ReplacementDocuments { get; }
 
         IPropertyDefinition ChangeNumber { get; }
 
@@ -347,9 +347,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition DegreeComplianceStandard { get; }
 
-        IDocument ProcedureApplicationDocument { get; }
+        IPropertyDefinition ProcedureApplicationDocument { get; }
 
-        IDocument ApprovedDocument { get; }
+        IPropertyDefinition ApprovedDocument { get; }
 
         IPropertyDefinition DocumentIndex { get; }
 
@@ -365,7 +365,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition DynamicValueDesignationK3dPropDef { get; }
 
-        ITable LoodsmanSrcDocsTable { get; }
+        IPropertyDefinition LoodsmanSrcDocsTable { get; }
 
         IPropertyDefinition LoodsmanDocName { get; }
 
@@ -408,5 +408,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         IPropertyDefinition CreatePropDefTable(IPropDefGroup WrapperPropDefGroup, string name, string code);
 
         IPropertyDefinition CreatePropDefTable(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+
+        IPropDefCatalog AllPropDefsCatalog { get; }
+
+        IModelCollection<IPropertyDefinition> AllPropertyDefinitions { get; }
+
+        IModelCollection<IPropDefGroup> AllPropDefGroups { get; }
+
+        object GetPropertyDefinitionByAbsoluteCode(string absoluteCode);
+
+        object GetTablePropertyDefinitionColumnByAbsoluteCode(string absoluteCode);
+
+        object GetPropertyDefinitionByCode(string code);
     }
 }

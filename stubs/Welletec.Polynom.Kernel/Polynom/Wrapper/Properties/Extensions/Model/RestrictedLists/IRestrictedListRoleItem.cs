@@ -1,12 +1,16 @@
 // Stand-in for the catalogue engine: IRestrictedListRoleItem, the restricted list role item contract of the property model (RestrictedLists). Not the real engine.
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Interfaces;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
-    public interface IRestrictedListRoleItem
+    public interface IRestrictedListRoleItem : IIdentificable, IPublisher
     {
         bool Value { get; set; }
 
-        object Role { get; }
+        Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole Role { get; }
 
         IRestrictedList RestrictedList { get; }
+
     }
 }

@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
 {
     public interface IPropertyOwnerScope : IModelObject
     {
-        object GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInfo);
+        IEnumerable<IEnumerable<T>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInfo) where T : class;
 
         IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool arg0);
 

@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: IComparingConditionDefinition, the comparing condition definition contract of the property model (Search). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
@@ -10,9 +11,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
     {
         bool IsMandatory { get; set; }
 
-        object Operation { get; set; }
+        int Operation { get; set; }
 
-        object CurrentType { get; }
+        MixedComparisonType CurrentType { get; set; }
 
         IComparingConditionDefinitionMetadata Metadata { get; }
 

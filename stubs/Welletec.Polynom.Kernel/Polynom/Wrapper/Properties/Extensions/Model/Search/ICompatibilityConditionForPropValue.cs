@@ -1,11 +1,13 @@
 // Stand-in for the catalogue engine: ICompatibilityConditionForPropValue, the compatibility condition for prop value contract of the property model (Search). Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityConditionForPropValue : ICompatibilityCondition, ISinglePropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface ICompatibilityConditionForPropValue : ICompatibilityCondition, ISinglePropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
-        IModelCollection<IComparingCondition> ComparingConditions { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionForPropValue> ComparingConditions { get; }
+
     }
 }

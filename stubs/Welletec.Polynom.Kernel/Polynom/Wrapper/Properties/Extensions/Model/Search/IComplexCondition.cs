@@ -1,10 +1,11 @@
 // Stand-in for the catalogue engine: IComplexCondition, the complex condition contract of the property model (Search). Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface IComplexCondition : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IComplexCondition : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
         object AddCondition(ICustomCondition wrapperCondition);
 
@@ -14,6 +15,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         bool RemoveCondition(ICustomCondition wrapperCondition);
 
-        object Conditions { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICustomCondition> Conditions { get; }
+
     }
 }

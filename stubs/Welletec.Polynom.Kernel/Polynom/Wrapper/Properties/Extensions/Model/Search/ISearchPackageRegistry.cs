@@ -2,6 +2,10 @@
 using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
@@ -9,14 +13,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
     {
         ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier);
 
-        ISimpleCondition CreateSimpleCondition(IPropertyDefinition wrapperPropertyDefinition, CoreObjectStorageType coreStorageType);
+        ISimpleCondition CreateSimpleCondition(IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
 
-        ISimpleCondition CreateSimpleCondition(Guid wrapperContract, IPropertyDefinition wrapperPropertyDefinition, CoreObjectStorageType coreStorageType);
+        ISimpleCondition CreateSimpleCondition(Guid id, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
 
-        ISimpleCondition CreateSimpleCondition(Guid arg0, IContract wrapperContract, IPropertyDefinition wrapperPropertyDefinition, CoreObjectStorageType coreStorageType);
+        ISimpleCondition CreateSimpleCondition(IContract contract, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
 
-        IComplexCondition CreateComplexCondition(CoreObjectStorageType storageType2);
+        ISimpleCondition CreateSimpleCondition(Guid id, IContract contract, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
 
-        IComplexCondition CreateComplexCondition(Guid arg0, CoreObjectStorageType storageType2);
+        ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType);
+
+        ISimpleCondition CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType);
+
+        IComplexCondition CreateComplexCondition(CoreObjectStorageType storageType);
+
+        IComplexCondition CreateComplexCondition(Guid id, CoreObjectStorageType storageType);
+
+        ICompatibilityConditionForElement CreateCompatibilityConditionForElement(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IElement wrapperElement, CoreObjectStorageType arg2);
+
+        ICompatibilityConditionForPropValue CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd wrapperLinkDefinitionEnd, CoreObjectStorageType arg1);
+
+        IStoredCondition CreateStoredCondition(IUserOptions wrapperUserOptions, string name, IComplexCondition wrapperComplexCondition, IOwnerScope arg3);
     }
 }

@@ -3,12 +3,13 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security
 {
-    public interface IRestrictedListUserOptions
+    public interface IRestrictedListUserOptions : IModelObject
     {
         IModelCollection<IUserOptionsForRestrictedList> UserOptionsForRestrictedLists { get; }
 
         bool IsSuitableForAllRestrictedLists { get; set; }
 
         bool IsWithoutAllRestrictedLists { get; set; }
+
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the catalogue engine: IAllStandardReferences, the all standard references contract of the property model (StandardReferences). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
-    public interface IAllStandardReferences
+    public interface IAllStandardReferences : IPropertyOwnerScope
     {
     }
 }

@@ -10,15 +10,53 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Wrapper.Properties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
-    public interface IElement : ILocateableApiObject, IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IDocumentOwner, IGroupPropertyOwner, ILinkable, ISerialNumberOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IElement : ILocateableApiObject, IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IDocumentOwner, IGroupPropertyOwner, ILinkable, ISerialNumberOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent
     {
         IGroup OwnerGroup { get; }
 
         string Name { get; }
 
         IContractRealization GetActualContractRealization(IContract contract);
+
+
+        string UniqueId { get; set; }
+
+        IElement CopyTo(IGroup wrapperGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
+
+        object AddExtraLocation(string extraLocation);
+
+        bool CanMoveTo(IGroup wrapperGroup);
+
+        ApplicabilityKind Applicability { get; set; }
+
+        IModelCollection<IGroup> ParentGroups { get; }
+
+        object RestrictedListItems { get; }
+
+        IModelCollection<ILink> Links { get; }
+
+        IModelCollection<IViewpoint> Viewpoints { get; }
+
+        object AvailableLinkDefinitionEndsForCompatibilitySearch { get; }
+
+        object ExtraLocations { get; }
+
+        ISerialNumbers SerialNumbers { get; }
+
+        bool IsInFavorites { get; }
+
+        string GetDefaultLocation();
+
+        void DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber);
+
+        object MoveTo(IFavoritesStructureItem targetGroup);
+
+        ILink GetLink(ILinkDefinitionEnd arg0);
     }
 }

@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
@@ -23,5 +24,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IViewpointCatalog ViewpointCatalog { get; }
 
         void CreateViewpointCatalog(Guid arg0);
+
+        void EnsureRoleEntry(IReferenceEntry wrapperReferenceEntry);
+
+        void DeleteReferenceEntry(IReferenceEntry wrapperReferenceEntry);
+
+        ICatalog CreateCatalog(Guid arg0, string name);
+
+        object Copy(string nameOfTheCopy, ClassificationCopyingOptions arg1);
+
+        IModelCollection<IReferenceEntry> Entries { get; }
+
+        IModelCollection<ICatalog> Catalogs { get; }
+
+        string GetDefaultLocation();
     }
 }

@@ -11,5 +11,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IReference> AllStandardReferences { get; }
 
         ILocateableApiObject GetClassificationItemByUniqueId(string uniqueId);
+
+        IReference CreateReference(Guid arg0, string name);
+
+        IGroup CreateGroup(Guid groupId, IGroup WrapperGroup, string name);
+
+        object AllStandardReferencesCollection { get; }
     }
 }

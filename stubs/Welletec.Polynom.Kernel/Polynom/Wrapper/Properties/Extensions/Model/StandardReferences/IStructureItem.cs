@@ -3,10 +3,13 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
-    public interface IStructureItem
+    public interface IStructureItem : IModelObject
     {
         object Data { get; }
 
         IModelCollection<IStructureItem> ChildrenSecuritableStructureItems { get; }
+
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureSecurity Security { get; }
+
     }
 }

@@ -4,10 +4,15 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpoint : ILocateableApiObject, IPropertyOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IViewpoint : ILocateableApiObject, IPropertyOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent, ISerialNumberOwner, IAbleToHaveUniqueId, IAbleToBeFavorite
     {
         IViewpointGroup OwnerGroup { get; }
 
@@ -20,5 +25,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         IClassificationItem UnlinkViewpointFromClassificationItem(object WrapperElement);
 
         string UniqueId { get; set; }
+
+
+        object CopyTo(IViewpointGroup wrapperViewpointGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
+
+        IModelCollection<IElement> Elements { get; }
+
+        ISerialNumbers SerialNumbers { get; }
+
+        bool IsInFavorites { get; }
+
+        void DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber);
+
+        string GetDefaultLocation();
+
+        object MoveTo(IFavoritesStructureItem newOwner);
+
+        bool CanMoveTo(IFavoritesStructureItem arg0);
     }
 }

@@ -3,10 +3,16 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable
+    public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable, IStructureItemWithSecurity, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaAppointer, IPropertyOwnerScope, IConceptAppointer, IViewpointGroupOwner, ICatalogWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem
     {
         IReference Reference { get; }
 
@@ -14,5 +20,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         string ClassId { get; set; }
 
+
+
+
+        object CreateViewpointCatalogNode(string name);
+
+        object CreateViewpointCatalogNode(Guid arg0, string name);
+
+        IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+
+        bool TableSettingsAreOverriddenForCurrentUser { get; set; }
+
+        void RecalculateUniqueIdForInheritors();
+
+        string GetEffectiveClassId();
     }
 }

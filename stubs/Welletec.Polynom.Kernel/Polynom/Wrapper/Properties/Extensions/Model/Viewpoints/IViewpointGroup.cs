@@ -8,10 +8,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpointGroup : ILocateableApiObject, IBaseGroup, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveIcon
+    public interface IViewpointGroup : ILocateableApiObject, IBaseGroup, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveIcon, IStructureItemWithSecurity, IConceptAppointer, IPropertyOwnerScope, IViewpointGroupOwner, IGroupWithSecurity, IFormulaAppointer, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem
     {
         string Name { get; }
 
@@ -19,7 +22,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IModelCollection<IViewpoint> Viewpoints { get; }
 
-        object Security { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupSecurity Security { get; }
 
         string ClassId { get; set; }
 
@@ -31,7 +34,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IReference StructureItemReference { get; }
 
-        object CopyTo(IViewpointCatalog wrapperViewpointCatalog, string nameOfTheCopy, ClassificationCopyingOptions coreOptions);
+        IViewpointGroup CopyTo(IViewpointCatalog viewpointCatalog, string nameOfTheCopy, ClassificationCopyingOptions options);
+
+        IViewpointGroup CopyTo(IViewpointGroup viewpointGroup, string nameOfTheCopy, ClassificationCopyingOptions options);
 
         IViewpointCatalog BaseCatalog { get; }
 
@@ -47,9 +52,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IAppointedConcept AddConcept(IConcept wrapperConcept);
 
-        IConcept RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept wrapperConcept);
 
-        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
 
         IModelCollection<IAppointedFormula> AppointedFormulas { get; }
 
@@ -65,7 +70,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IConceptAppointer SuperAppointer { get; }
 
-        object SubAppointers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -79,7 +84,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        object UsersWithOwnTableSettings { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
 
         void RecalculateUniqueIdForInheritors();
 
@@ -94,5 +99,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         bool Contains(IPropertyOwner arg0);
 
         object Identifier { get; }
+
+
     }
 }

@@ -3,6 +3,8 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizati
 {
     public interface IRabbitMqConfiguration : IBrokerConfiguration
     {
+        bool CheckConnection();
+
         ISslConfiguration SslConfiguration { get; }
 
         bool UseSsl { get; set; }

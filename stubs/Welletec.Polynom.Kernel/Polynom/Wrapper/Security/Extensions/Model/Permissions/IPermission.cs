@@ -1,9 +1,11 @@
 // Stand-in for the catalogue engine: a permission. Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions
 {
-    public interface IPermission : IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface IPermission : IModelObject, IDeleteable, ICodeableApiObject, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
         bool CurrentUserHasPermission { get; }
 

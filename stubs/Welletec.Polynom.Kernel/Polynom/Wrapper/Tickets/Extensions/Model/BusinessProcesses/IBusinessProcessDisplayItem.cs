@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses
 {
-    public interface IBusinessProcessDisplayItem : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IBusinessProcessDisplayItem : IModelObject, IDeleteable
     {
         IModelCollection<IUser> AvailableAccountableUsers { get; }
 

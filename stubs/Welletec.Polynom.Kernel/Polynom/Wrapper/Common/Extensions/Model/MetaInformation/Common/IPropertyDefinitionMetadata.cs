@@ -3,5 +3,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
 {
     public interface IPropertyDefinitionMetadata
     {
+        PropertyDefinitionType PropertyDefinitionType { get; }
     }
 }

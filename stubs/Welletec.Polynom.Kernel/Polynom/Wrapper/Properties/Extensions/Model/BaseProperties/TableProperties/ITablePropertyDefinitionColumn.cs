@@ -2,15 +2,17 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
-    public interface ITablePropertyDefinitionColumn : IContractPropertySource, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject
+    public interface ITablePropertyDefinitionColumn : IContractPropertySource, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, IPropertyQualifier
     {
         IProperty DefaultPropertyValueProperty { get; }
 
         bool IsUniqueInTable { get; set; }
 
         ITablePropertyDefinition TablePropertyDefinition { get; }
+
     }
 }

@@ -6,5 +6,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
     public interface ITablePropertyRow : IPropertyOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
         ITablePropertyValue TablePropertyValue { get; }
+
+        IPropertyOwner Owner { get; }
+
+        ITablePropertyValue OwningValue { get; }
+
+        int Position { get; set; }
     }
 }

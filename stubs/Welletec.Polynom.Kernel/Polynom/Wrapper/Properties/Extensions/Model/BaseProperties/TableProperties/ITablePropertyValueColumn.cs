@@ -1,10 +1,11 @@
 // Stand-in for the catalogue engine: ITablePropertyValueColumn, the table property value column contract of the property model (BaseProperties.TableProperties). Not the real engine.
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
-    public interface ITablePropertyValueColumn
+    public interface ITablePropertyValueColumn : IModelObject
     {
         ITablePropertyValue OwnerValue { get; }
 
@@ -17,5 +18,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
         int Width { get; set; }
 
         bool IsFormulaOverriddenByNull { get; set; }
+
     }
 }

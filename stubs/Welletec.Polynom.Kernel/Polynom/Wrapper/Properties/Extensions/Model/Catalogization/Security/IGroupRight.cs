@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
     {
         bool IsOverridden { get; set; }
 
-        object Security { get; }
+        IStructureSecurity Security { get; }
 
         IRole Subject { get; }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the catalogue engine: IGroupWithSecurity, the group with security contract of the property model (Catalogization.Security). Not the real engine.
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IGroupWithSecurity
+    public interface IGroupWithSecurity : IStructureItemWithSecurity
     {
     }
 }

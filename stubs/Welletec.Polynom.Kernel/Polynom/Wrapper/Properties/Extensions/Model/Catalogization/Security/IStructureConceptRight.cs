@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
     {
         bool Read { get; set; }
 
-        object Security { get; }
+        IStructureConceptSecurity Security { get; }
 
         IRole Subject { get; }
 

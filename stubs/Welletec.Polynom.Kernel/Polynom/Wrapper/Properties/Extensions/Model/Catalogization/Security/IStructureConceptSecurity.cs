@@ -6,10 +6,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 {
     public interface IStructureConceptSecurity : IModelObject
     {
-        object Rights { get; }
+        IModelCollection<IStructureConceptRight> Rights { get; }
 
         IConcept Concept { get; }
 
         IStructureSecurity StructureSecurity { get; }
+
+        IStructureSecurityStorable StructureSecurityStorable { get; }
     }
 }

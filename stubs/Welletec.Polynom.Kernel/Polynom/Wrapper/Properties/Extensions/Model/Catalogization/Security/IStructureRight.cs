@@ -1,11 +1,11 @@
 // Stand-in for the catalogue engine: IStructureRight, the structure right contract of the property model (Catalogization.Security). Not the real engine.
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IStructureRight
+    public interface IStructureRight : Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject
     {
         bool Read { get; set; }
 
-        object Security { get; }
+        IStructureSecurity Security { get; }
 
         object Subject { get; }
 
@@ -20,5 +20,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
         bool CanChangeCreatingDeleting { get; }
 
         bool IsOverriddenByReferenceAdministratorRight { get; }
+
+        IStructureRightStorable RealRight { get; }
     }
 }

@@ -6,26 +6,27 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IStructureSecurity
+    public interface IStructureSecurity : IModelObject
     {
-        IStructureItem StructureItem { get; }
+        IStructureItemWithSecurity StructureItem { get; }
 
         IStructureConceptSecurity CreateConceptSecurity(IConcept wrapperConcept);
 
         void DeleteConceptSecurity(IConcept wrapperConcept);
 
-        object Rights { get; }
+        IModelCollection<IStructureRight> Rights { get; }
 
         bool CurrentUserCanEditSecuritySettings { get; }
 
         bool CurrentUserCanCreateAndDeleteChildItems { get; }
 
-        IModelCollection<IConcept> SecurityConcepts { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptSecurity> SecurityConcepts { get; }
 
-        object ChildrenSecurities { get; }
+        IEnumerable<IStructureSecurity> ChildrenSecurities { get; }
 
         IStructureRightStorable AddRight(ISecurityAccessSubject wrapperSecurityAccessSubject);
 
         void RemoveRight(object wrapperSecurityAccessSubject);
+
     }
 }

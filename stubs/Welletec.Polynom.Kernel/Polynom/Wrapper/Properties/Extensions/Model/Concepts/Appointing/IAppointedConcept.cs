@@ -7,5 +7,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
     public interface IAppointedConcept : IModelObject
     {
         IConcept Concept { get; }
+
+        bool IsMandatory { get; set; }
+
+        IConceptAppointer ConceptAppointer { get; }
+
+        bool IsInheritable { get; set; }
+
+        int Position { get; set; }
+
+        bool IsDisabled { get; set; }
+
+        bool IsPredefined { get; }
+
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IConceptAppointer arg0);
     }
 }

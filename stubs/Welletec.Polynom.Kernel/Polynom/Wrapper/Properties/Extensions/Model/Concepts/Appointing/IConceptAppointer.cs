@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing
 {
-    public interface IConceptAppointer
+    public interface IConceptAppointer : IModelObject
     {
         IModelCollection<IAppointedConcept> AppointedConcepts { get; }
 
@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
 
         IConceptAppointer SuperAppointer { get; }
 
-        object SubAppointers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -26,8 +26,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
 
         IAppointedConcept AddConcept(IConcept wrapperConcept);
 
-        IConcept RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept wrapperConcept);
 
-        object RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+
+
+        Guid Id { get; }
     }
 }

@@ -5,10 +5,11 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing
 {
-    public interface IConceptPropertySource : IContractPropertySource, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject
+    public interface IConceptPropertySource : IContractPropertySource, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, IPropertyQualifier
     {
         string DisplayName { get; }
 
@@ -49,5 +50,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customiz
         bool IsInherited { get; }
 
         void SetDisplayNameIncludingInheritors(string newDisplayName);
+
     }
 }

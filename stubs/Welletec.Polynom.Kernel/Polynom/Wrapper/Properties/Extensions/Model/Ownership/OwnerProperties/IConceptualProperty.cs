@@ -17,5 +17,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         object Value { get; }
 
         object MeasureUnit { get; }
+
+        void Assign(object arg0, object arg1, int arg2);
     }
 }

@@ -5,6 +5,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties
 {
@@ -35,5 +37,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         bool IgnoreEvents { get; }
 
         void Evaluate();
+
+        IMeasureUnit MeasureUnit { get; }
+
+        void Assign(IPropertyValueProxy propValueProxy, IMeasureUnit setMeasureUnit);
+
+        bool IsValueValidByUniqueness(IPropertyValueProxy propValueProxy, IMeasureUnit inMeasureUnit);
+
+        IMeasureUnit DetectMeasureUnit(IMeasureUnit inMeasureUnit);
+
+        void DeleteValue();
     }
 }

@@ -1,23 +1,24 @@
 // Stand-in for the catalogue engine: ITable, the table contract of the property model (Ownership.OwnersTable). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
-    public interface ITable
+    public interface ITable : IModelObject
     {
         void ApplySort();
 
-        object Columns { get; }
+        IModelCollection<ITableColumn> Columns { get; }
 
-        IModelCollection<ITableColumn> TableColumns { get; }
+        ITableColumns TableColumns { get; }
 
         void ApplyFilters();
 
         IPropertyOwnerScope ConstraintScope { get; set; }
 
-        object VisibleRows { get; }
+        IModelCollection<ITableRow> VisibleRows { get; }
 
         int RowsCount { get; }
 
@@ -27,12 +28,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         void Refresh();
 
-        ITableRow AddTableRow(object owner, object item2, ScopeTemporaryCacheInformation scopeTempInfo);
+        ITableRow AddTableRow(IPropertyOwner owner, Dictionary<IPropertyQualifier, IAssignedPropValue> values, ScopeTemporaryCacheInformation scopeTempInfo);
 
-        IModelCollection<ITableRow> TableRows { get; }
+        ITableRows TableRows { get; }
 
         void Reset();
 
-        void Subscribe(object historicalOwnerData);
+        void Subscribe(List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>> historicalOwnerData);
+
     }
 }

@@ -1,14 +1,16 @@
 // Stand-in for the catalogue engine: ITableCell, the table cell contract of the property model (Ownership.OwnersTable). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
-    public interface ITableCell
+    public interface ITableCell : IModelObject
     {
         IPropertyValue PropertyValue { get; }
 
-        object MeasureUnit { get; }
+        Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
 
         ITableColumn Column { get; }
+
     }
 }

@@ -10,11 +10,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     {
         object FilterCellValue { get; set; }
 
-        object MeasureUnit { get; }
+        Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
 
         IPropertyDefinition Definition { get; }
 
-        object OrderType { get; set; }
+        OrderType OrderType { get; set; }
 
         IContract Contract { get; }
 
@@ -22,7 +22,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         ITable Table { get; }
 
-        object UniqueCellValues { get; }
+        System.Collections.Generic.IEnumerable<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCellValue> UniqueCellValues { get; }
 
         bool IsFiltered { get; }
 

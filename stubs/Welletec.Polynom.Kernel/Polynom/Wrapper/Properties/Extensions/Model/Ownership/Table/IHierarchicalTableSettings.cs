@@ -3,7 +3,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
 {
-    public interface IHierarchicalTableSettings : IModelObject
+    public interface IHierarchicalTableSettings : IModelObject, ITableSettingsBase
     {
         bool IsOverridden { get; set; }
 
@@ -12,5 +12,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
         IStructureItemWithTableSettings StructureItem { get; }
 
         IStructureItemWithTableSettings InheritedFrom { get; }
+
     }
 }

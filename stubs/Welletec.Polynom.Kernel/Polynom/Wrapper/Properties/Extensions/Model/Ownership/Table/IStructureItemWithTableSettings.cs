@@ -1,9 +1,10 @@
 // Stand-in for the catalogue engine: IStructureItemWithTableSettings, the structure item with table settings contract of the property model (Ownership.Table). Not the real engine.
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
 {
-    public interface IStructureItemWithTableSettings
+    public interface IStructureItemWithTableSettings : IModelObject
     {
         IUserTableSettings GetRoleUser(IUser wrapperUser);
 
@@ -13,6 +14,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        object UsersWithOwnTableSettings { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
+
     }
 }

@@ -1,7 +1,18 @@
 // Stand-in for the catalogue engine: the definition of the finish event of a business process. Not the real engine.
+using Welletec.Polynom.Wrapper.Tickets;
+
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions
 {
     public interface IFinishEventDefinition : IBusinessProcessItemDefinition
     {
+        int InputCommandIconCode { get; }
+
+        string InputCommandName { get; }
+
+        string InputEventHeaderFoundation { get; }
+
+        string InputNotificationHeader { get; }
+
+        TicketStatus InputStatusValue { get; }
     }
 }

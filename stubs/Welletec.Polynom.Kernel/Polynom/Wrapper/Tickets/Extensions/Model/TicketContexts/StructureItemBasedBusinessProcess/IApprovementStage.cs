@@ -3,11 +3,9 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess
 {
-    public interface IApprovementStage : IModelObject, IDeleteable
+    public interface IApprovementStage : IAccountableSecurityElementsContainer, IAccountableSecurityElementsContainerOwner, IDeleteable
     {
         IAccountableSecurityElementsContainer Container { get; }
-
-        bool IsReadOnly { get; }
 
         string Name { get; set; }
     }

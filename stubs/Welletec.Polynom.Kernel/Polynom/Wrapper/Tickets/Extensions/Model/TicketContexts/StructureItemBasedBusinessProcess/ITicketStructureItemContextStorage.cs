@@ -6,7 +6,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess
 {
-    public interface ITicketStructureItemContextStorage : IModelObject
+    public interface ITicketStructureItemContextStorage : IModelObject, IConceptAppointer, IAccountableSecurityElementsContainerOwner
     {
         IModelCollection<IAppointedConcept> AllAppointedConcepts { get; }
 

@@ -13,5 +13,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
         IMeasureEntity MeasureEntity { get; set; }
 
         IList<IPublisher> GetChangingMeasureEntityProgressPublishers();
+
+        void ChangeMeasureEntity(IMeasureEntity measureEntityLog, IMeasureUnit measureUnitLog);
     }
 }

@@ -8,8 +8,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         string Name { get; }
 
-        object AddItem(string newItemName);
+        IRowPropertyDefinitionItem AddItem(string item);
 
-        object Items { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.ISimpleRowPropertyDefinitionItem> Items { get; }
+
+        bool Contains(string arg0);
     }
 }

@@ -6,5 +6,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
 {
     public interface IEnumWithDescriptionPropertyValue : IPropertyValue, IModelObject
     {
+        Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem Item { get; }
     }
 }

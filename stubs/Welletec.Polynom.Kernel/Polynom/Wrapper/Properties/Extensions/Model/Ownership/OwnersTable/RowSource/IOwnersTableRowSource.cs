@@ -1,8 +1,8 @@
 // Stand-in for the catalogue engine: IOwnersTableRowSource, the owners table row source contract of the property model (Ownership.OwnersTable.RowSource). Not the real engine.
-namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource
 {
     public interface IOwnersTableRowSource
     {
-        object Items { get; }
+        IModelCollection<IModelObject> Items { get; }
     }
 }

@@ -8,12 +8,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         string Name { get; }
 
-        object Items { get; }
+        IModelCollection<IEnumBoolItem> Items { get; }
 
         bool Contains(bool arg0);
 
         bool Contains(bool arg0, string description);
 
-        object AddItem(bool newValue, string newDescription);
+        IEnumBoolItem AddItem(bool newValue, string newDescription);
     }
 }

@@ -5,12 +5,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double
 {
-    public interface IEnumDoubleItem : IEnumWithDescriptionItem, IModelObject, IDeleteable
+    public interface IEnumDoubleItem : IEnumWithDescriptionItem, IModelObject, IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleItem
     {
         double Value { get; set; }
 
         string Description { get; }
 
         IPropertyDefinition PropertyDefinition { get; }
+
     }
 }

@@ -8,12 +8,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         string Name { get; }
 
-        object Items { get; }
+        IModelCollection<IEnumDoubleItem> Items { get; }
 
         bool Contains(double arg0);
 
         bool Contains(double arg0, string description);
 
-        object AddItem(double newValue, string newDescription);
+        IEnumDoubleItem AddItem(double newValue, string newDescription);
     }
 }

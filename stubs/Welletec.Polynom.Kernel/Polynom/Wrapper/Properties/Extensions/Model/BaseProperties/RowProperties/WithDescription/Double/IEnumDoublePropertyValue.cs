@@ -8,6 +8,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleItem Item { get; }
 
-        object Value { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoubleItem Value { get; }
+
+        byte[] ToBytes();
     }
 }

@@ -5,12 +5,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int
 {
-    public interface IEnumIntItem : IEnumWithDescriptionItem, IModelObject, IDeleteable
+    public interface IEnumIntItem : IEnumWithDescriptionItem, IModelObject, IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.Int.IEnumIntItem
     {
         int Value { get; set; }
 
         string Description { get; }
 
         IPropertyDefinition PropertyDefinition { get; }
+
     }
 }

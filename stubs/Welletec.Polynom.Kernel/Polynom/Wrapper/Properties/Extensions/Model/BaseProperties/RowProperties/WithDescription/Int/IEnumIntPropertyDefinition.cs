@@ -8,12 +8,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         string Name { get; }
 
-        object Items { get; }
+        IModelCollection<IEnumIntItem> Items { get; }
 
         bool Contains(int arg0);
 
         bool Contains(int arg0, string description);
 
-        object AddItem(int newValue, string newDescription);
+        IEnumIntItem AddItem(int newValue, string newDescription);
     }
 }

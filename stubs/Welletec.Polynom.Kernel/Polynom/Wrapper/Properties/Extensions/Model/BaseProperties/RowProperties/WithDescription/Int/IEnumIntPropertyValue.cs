@@ -6,6 +6,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
 {
     public interface IEnumIntPropertyValue : IEnumWithDescriptionPropertyValue, IModelObject
     {
-        object Value { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntItem Value { get; }
     }
 }

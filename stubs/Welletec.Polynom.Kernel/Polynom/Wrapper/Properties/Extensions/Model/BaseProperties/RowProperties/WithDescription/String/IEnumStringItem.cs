@@ -5,12 +5,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String
 {
-    public interface IEnumStringItem : IEnumWithDescriptionItem, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IEnumStringItem : IEnumWithDescriptionItem, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.String.IEnumStringItem
     {
         string Value { get; set; }
 
         string Description { get; }
 
         IPropertyDefinition PropertyDefinition { get; }
+
     }
 }

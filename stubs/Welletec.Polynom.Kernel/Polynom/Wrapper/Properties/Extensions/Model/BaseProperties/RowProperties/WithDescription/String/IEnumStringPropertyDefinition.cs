@@ -8,12 +8,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         string Name { get; }
 
-        object Items { get; }
+        IModelCollection<IEnumStringItem> Items { get; }
 
         bool Contains(string arg0);
 
         bool Contains(string arg0, string description);
 
-        object AddItem(string newValue, string newDescription);
+        IEnumStringItem AddItem(string newValue, string newDescription);
     }
 }

@@ -6,6 +6,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
 {
     public interface IEnumStringPropertyValue : IEnumWithDescriptionPropertyValue, IModelObject
     {
-        object Value { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringItem Value { get; }
+
+        byte[] ToBytes();
     }
 }

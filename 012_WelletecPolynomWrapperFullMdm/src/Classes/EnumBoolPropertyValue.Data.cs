@@ -1,0 +1,25 @@
+using System.Linq;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Classes
+{
+    /// <summary>
+    /// The value data of the value: it carries the value's own proxy, hash and signature.
+    /// </summary>
+    internal partial class EnumBoolPropertyValue
+    {
+        public override IPropertyValueData ToValueData()
+        {
+            return Registry.Factory.CreatePropertyValueData(Proxy, true, Hash, Signature);
+        }
+
+        public override byte[] ToBytes()
+        {
+            return WrapperEnumBoolPropertyValue.ToBytes();
+        }
+
+        Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolItem IEnumBoolPropertyValueData.Value => (Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolItem)Item;
+
+        Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem IEnumWithDescriptionPropertyValueData.Value => Item;
+    }
+}

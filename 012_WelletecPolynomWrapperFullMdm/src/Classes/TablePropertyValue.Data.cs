@@ -1,0 +1,18 @@
+using System.Linq;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Classes
+{
+    /// <summary>
+    /// The value data of the value: it carries the value's own proxy, hash and signature.
+    /// </summary>
+    internal partial class TablePropertyValue
+    {
+        public override IPropertyValueData ToValueData()
+        {
+            return Registry.Factory.CreatePropertyValueData(Proxy, true, Hash, Signature);
+        }
+
+        public ITablePropertyValueColumnData[] ColumnDatas => Columns.Cast<ITablePropertyValueColumnData>().ToArray();
+    }
+}

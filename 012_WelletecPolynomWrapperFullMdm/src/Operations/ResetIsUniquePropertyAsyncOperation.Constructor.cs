@@ -1,0 +1,26 @@
+using System.Threading;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Helpers;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Registries;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
+
+public partial class ResetIsUniquePropertyAsyncOperation
+{
+    /// <summary>
+    /// The model operation of the property source does the work; this operation follows its
+    /// progress through the subscription.
+    /// </summary>
+    public ResetIsUniquePropertyAsyncOperation(IContractPropertySource contractPropertySource, ISubscriptionsManager subscriptionsManager,
+        IObjectIdMapper objectIdMapper, IFullMdmRegistry registry)
+        : base(ObjectType.ResetIsUniquePropertyAsyncOperation, subscriptionsManager, objectIdMapper, registry)
+    {
+        _cancellationTokenSource = new CancellationTokenSource();
+        _contractPropertySource = contractPropertySource;
+        _modelAsyncOperation = contractPropertySource.WrapperContractPropertySource.CreateResetIsUniqueAsyncOperation();
+        MainPropertySubscriber.SubscribeTo(_modelAsyncOperation);
+        Result = contractPropertySource;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the catalogue engine: subscribes a subscriber to a publisher. Not the real engine.
+namespace Welletec.Polynom.Common.Subscriptions;
+
+public static class SubscriberExtensions
+{
+    /// <summary>
+    /// Subscribes the subscriber to the publisher's events, through the subscriber's subscriptions manager.
+    /// </summary>
+    public static void SubscribeTo(this ISubscriber subscriber, IPublisher publisher, SubscriptionInfo subscriptionInfo = null,
+        SubscriptionMode mode = SubscriptionMode.Default)
+    {
+        subscriber.SubscriptionsManager.Subscribe(publisher, subscriber, subscriptionInfo, mode);
+    }
+}

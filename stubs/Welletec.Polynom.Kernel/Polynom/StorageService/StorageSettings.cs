@@ -1,0 +1,13 @@
+// Stand-in for the catalogue engine: a storage of the stand-in's settings, with its users. Not the real engine.
+namespace Welletec.Polynom.StorageService
+{
+    /// <summary>
+    /// A storage the stand-in serves, as its settings name it, and the users who may sign in to it.
+    /// </summary>
+    public class StorageSettings
+    {
+        public string Name { get; set; }
+
+        public List<StorageUserSettings> Users { get; set; } = [];
+    }
+}

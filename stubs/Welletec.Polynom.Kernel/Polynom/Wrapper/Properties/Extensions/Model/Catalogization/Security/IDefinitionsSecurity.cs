@@ -1,0 +1,8 @@
+// Stand-in for the catalogue engine: IDefinitionsSecurity, the definitions security contract of the property model (Catalogization.Security). Not the real engine.
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
+{
+    public interface IDefinitionsSecurity
+    {
+        void RecalculateAllRights();
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the catalogue engine: IOwnershipPackageRegistry, the ownership package registry contract of the property model (Ownership). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
+{
+    public interface IOwnershipPackageRegistry
+    {
+        IModelCollection<IPropertyQualifier> DetectPropertyQualifiers(object conceptFromOwner, object propDef);
+
+        IOwnershipModelObjectsFactory ModelObjectsFactory { get; }
+
+        Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> GetAssignedPropValues(IEnumerable<IPropertyOwner> owners, IList<IPropertyQualifier> qualifiers, ScopeTemporaryCacheInformation scopeTempInfo, ICheckProtectionCallback checkProtectionCallback);
+
+        IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract wrapperContract, IPropertyDefinition WrapperPropertyDefinition);
+
+        IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions arg2);
+
+        Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(List<IPropertyOwner> wrapperOwners, List<IPropertyQualifier> wrapperQualifiers, ScopeTemporaryCacheInformation cacheInformation, ICheckProtectionCallback arg3);
+    }
+}

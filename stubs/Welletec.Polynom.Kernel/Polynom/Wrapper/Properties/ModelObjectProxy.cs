@@ -1,0 +1,365 @@
+// Stand-in for the catalogue engine: ModelObjectProxy, the one in-memory model object behind every contract of the property model. Not the real engine.
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Reflection;
+using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
+namespace Welletec.Polynom.Wrapper.Properties
+{
+    /// <summary>
+    /// A model object of the property model, made for any of its contracts: it keeps its members' values by name.
+    /// A property returns what was set or assigned to it; the registries and system objects a contract of this model
+    /// names are made the first time they are read; collections are real collections.
+    /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
+    /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
+    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life.
+    /// </summary>
+    public class ModelObjectProxy : DispatchProxy
+    {
+        private const string ModelNamespace = "Welletec.Polynom.Wrapper.Properties";
+
+        private static readonly ConcurrentDictionary<Type, short> TypeIds = new ConcurrentDictionary<Type, short>();
+        private static readonly ConcurrentDictionary<Type, int[]> LastObjectIds = new ConcurrentDictionary<Type, int[]>();
+
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, Delegate> _events = new Dictionary<string, Delegate>();
+        private Type _contract;
+        private short _typeId;
+        private int _objectId;
+        private bool _deleted;
+
+        public static T Create<T>() where T : class
+        {
+            return (T)Create(typeof(T));
+        }
+
+        public static object Create(Type contract)
+        {
+            var modelObject = (ModelObjectProxy)DispatchProxy.Create(contract, typeof(ModelObjectProxy));
+            modelObject._contract = contract;
+            modelObject._typeId = TypeIds.GetOrAdd(contract, _ => (short)(TypeIds.Count + 1));
+            var lastId = LastObjectIds.GetOrAdd(contract, _ => new int[1]);
+            modelObject._objectId = Interlocked.Increment(ref lastId[0]);
+            return modelObject;
+        }
+
+        /// <summary> Gives a member of <paramref name="modelObject"/> its value, e.g. a registry made elsewhere. </summary>
+        public static void Assign(object modelObject, string memberName, object value)
+        {
+            ((ModelObjectProxy)modelObject).SetValue(memberName, value);
+        }
+
+        public override string ToString()
+        {
+            return GetValue("Name") as string ?? _contract.Name;
+        }
+
+        protected override object Invoke(MethodInfo method, object[] args)
+        {
+            lock (_values)
+            {
+                return InvokeLocked(method, args ?? Array.Empty<object>());
+            }
+        }
+
+        private object InvokeLocked(MethodInfo method, object[] args)
+        {
+            var name = method.Name;
+            var returnType = method.ReturnType;
+            if (method.IsSpecialName)
+            {
+                var member = name.Substring(name.IndexOf('_') + 1);
+                if (name.StartsWith("get_"))
+                {
+                    return args.Length == 0 ? Read(member, returnType) : Find(returnType, args, Array.Empty<ParameterInfo>());
+                }
+
+                if (name.StartsWith("set_"))
+                {
+                    SetValue(member, args[^1]);
+                    return null;
+                }
+
+                if (name.StartsWith("add_") || name.StartsWith("remove_"))
+                {
+                    _events.TryGetValue(member, out var handlers);
+                    _events[member] = name.StartsWith("add_") ? Delegate.Combine(handlers, (Delegate)args[0]) : Delegate.Remove(handlers, (Delegate)args[0]);
+                    return null;
+                }
+            }
+
+            var parameters = method.GetParameters();
+            if (name == "Delete" && args.Length == 0)
+            {
+                _deleted = true;
+                return Default(returnType);
+            }
+
+            if (name == "SignAllDerived")
+            {
+                return null;
+            }
+
+            if (name.StartsWith("Create") && IsModelContract(returnType))
+            {
+                var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
+                var createdProxy = (ModelObjectProxy)created;
+                for (var i = 0; i < parameters.Length; i++)
+                {
+                    createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
+                }
+
+                AddToCollection(created);
+                return created;
+            }
+
+            if (name.StartsWith("Add") && args.Length > 0 && !IsModelContract(returnType))
+            {
+                var added = AddToCollection(args[0]);
+                return returnType == typeof(bool) ? added : Default(returnType);
+            }
+
+            if (name.StartsWith("Remove") && args.Length > 0)
+            {
+                var removed = RemoveFromCollections(args[0]);
+                return returnType == typeof(bool) ? removed : Default(returnType);
+            }
+
+            if (name.StartsWith("Set") && args.Length > 0 && returnType == typeof(void))
+            {
+                SetValue(name.Substring(3), args[^1]);
+                return null;
+            }
+
+            if (name.StartsWith("Can") && returnType == typeof(bool))
+            {
+                return !_deleted;
+            }
+
+            if (name.StartsWith("Contains") && args.Length == 1 && returnType == typeof(bool))
+            {
+                return Collections().Any(collection => collection.Cast<object>().Contains(args[0]));
+            }
+
+            if ((name.StartsWith("Get") || name.StartsWith("Find")) && returnType != typeof(void))
+            {
+                var stored = GetValue(name.StartsWith("Get") ? name.Substring(3) : name.Substring(4));
+                if (stored != null && returnType.IsInstanceOfType(stored))
+                {
+                    return stored;
+                }
+
+                return Find(returnType, args, parameters) ?? NewCollection(returnType);
+            }
+
+            return NewCollection(returnType) ?? Default(returnType);
+        }
+
+        private object Read(string member, Type type)
+        {
+            switch (member)
+            {
+                case "TypeId":
+                    return _typeId;
+                case "ObjectId":
+                    return _objectId;
+                case "IsAlive":
+                    return !_deleted;
+                case "WriteAccess":
+                    return _values.TryGetValue(member, out var writeAccess) ? writeAccess : !_deleted;
+                case "StorageType":
+                    return _values.TryGetValue(member, out var storageType) ? storageType : CoreObjectStorageType.Persistent;
+                case "Id" when type == typeof(Guid) && !_values.ContainsKey(member):
+                    _values[member] = Guid.NewGuid();
+                    break;
+            }
+
+            if (_values.TryGetValue(member, out var value) && (value == null || type.IsInstanceOfType(value)))
+            {
+                return value ?? Default(type);
+            }
+
+            var made = NewCollection(type) ?? (IsModelContract(type) ? Create(type) : null);
+            if (made != null)
+            {
+                _values[member] = made;
+                return made;
+            }
+
+            return Default(type);
+        }
+
+        private object GetValue(string member)
+        {
+            return _values.TryGetValue(member, out var value) ? value : null;
+        }
+
+        private void SetValue(string member, object value)
+        {
+            _values[member] = value;
+        }
+
+        /// <summary> The first item of this object's collections that is a <paramref name="type"/> and whose members equal the arguments. </summary>
+        private object Find(Type type, object[] args, ParameterInfo[] parameters)
+        {
+            foreach (var item in Collections().SelectMany(collection => collection.Cast<object>()))
+            {
+                if (!type.IsInstanceOfType(item))
+                {
+                    continue;
+                }
+
+                var matches = true;
+                for (var i = 0; i < args.Length && matches; i++)
+                {
+                    var proxy = item as ModelObjectProxy;
+                    matches = proxy != null && (i < parameters.Length && Equals(proxy.GetValue(parameters[i].Name), args[i])
+                                                || proxy._values.Values.Any(value => Equals(value, args[i]))
+                                                || args[i] is Guid id && Equals(proxy.GetValue("Id"), id));
+                }
+
+                if (matches)
+                {
+                    return item;
+                }
+            }
+
+            return Default(type);
+        }
+
+        private IEnumerable<IEnumerable> Collections()
+        {
+            return _values.Values.OfType<IEnumerable>().Where(value => value is not string).ToList();
+        }
+
+        /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be. </summary>
+        private bool AddToCollection(object item)
+        {
+            if (item == null)
+            {
+                return false;
+            }
+
+            foreach (var property in AllProperties(_contract))
+            {
+                var itemType = ItemType(property.PropertyType);
+                if (itemType == null || !itemType.IsInstanceOfType(item) || !property.CanRead)
+                {
+                    continue;
+                }
+
+                var collection = Read(property.Name, property.PropertyType);
+                var add = typeof(ModelObjectProxy).GetMethod(nameof(AddItem), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(itemType);
+                return (bool)add.Invoke(null, new[] { collection, item });
+            }
+
+            return false;
+        }
+
+        private bool RemoveFromCollections(object item)
+        {
+            var removed = false;
+            foreach (var collection in Collections())
+            {
+                var itemType = ItemType(collection.GetType());
+                if (itemType == null || !itemType.IsInstanceOfType(item))
+                {
+                    continue;
+                }
+
+                var remove = typeof(ModelObjectProxy).GetMethod(nameof(RemoveItem), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(itemType);
+                removed |= (bool)remove.Invoke(null, new[] { collection, item });
+            }
+
+            return removed;
+        }
+
+        private static bool AddItem<T>(object collection, T item)
+        {
+            switch (collection)
+            {
+                case ModelCollection<T> modelCollection:
+                    modelCollection.Assign(modelCollection.Append(item));
+                    return true;
+                case ICollection<T> plain:
+                    plain.Add(item);
+                    return true;
+            }
+
+            return false;
+        }
+
+        private static bool RemoveItem<T>(object collection, T item)
+        {
+            switch (collection)
+            {
+                case ModelCollection<T> modelCollection when modelCollection.Contains(item):
+                    modelCollection.Assign(modelCollection.Where(existing => !Equals(existing, item)));
+                    return true;
+                case ICollection<T> plain:
+                    return plain.Remove(item);
+            }
+
+            return false;
+        }
+
+        private static IEnumerable<PropertyInfo> AllProperties(Type contract)
+        {
+            return new[] { contract }.Concat(contract.GetInterfaces()).SelectMany(type => type.GetProperties());
+        }
+
+        private static Type ItemType(Type collectionType)
+        {
+            return collectionType.IsGenericType && typeof(IEnumerable).IsAssignableFrom(collectionType) && collectionType.GetGenericArguments().Length == 1
+                ? collectionType.GetGenericArguments()[0]
+                : collectionType.GetInterfaces().FirstOrDefault(type => type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0];
+        }
+
+        private static object NewCollection(Type type)
+        {
+            if (type.IsGenericType && type.GetGenericArguments().Length == 2)
+            {
+                var dictionary = typeof(Dictionary<,>).MakeGenericType(type.GetGenericArguments());
+                return type.IsAssignableFrom(dictionary) ? Activator.CreateInstance(dictionary) : null;
+            }
+
+            if (!type.IsGenericType || type.GetGenericArguments().Length != 1)
+            {
+                return null;
+            }
+
+            var itemType = type.GetGenericArguments()[0];
+            var modelCollection = typeof(ModelCollection<>).MakeGenericType(itemType);
+            if (type.IsAssignableFrom(modelCollection))
+            {
+                return Activator.CreateInstance(modelCollection, new object[] { null });
+            }
+
+            var list = typeof(List<>).MakeGenericType(itemType);
+            if (type.IsAssignableFrom(list))
+            {
+                return Activator.CreateInstance(list);
+            }
+
+            var set = typeof(HashSet<>).MakeGenericType(itemType);
+            return type.IsAssignableFrom(set) ? Activator.CreateInstance(set) : null;
+        }
+
+        /// <summary> The contract named by what a Create.. method makes (CreateStringPropertyDefinition: IStringPropertyDefinition), if it is a <paramref name="returnType"/>. </summary>
+        private static Type MostSpecificContract(Type returnType, string made)
+        {
+            return returnType.Assembly.GetTypes().FirstOrDefault(type => type.Name == "I" + made && type.IsInterface && returnType.IsAssignableFrom(type)) ?? returnType;
+        }
+
+        private static bool IsModelContract(Type type)
+        {
+            return type.IsInterface && !type.IsGenericType && (type.Namespace ?? string.Empty).StartsWith(ModelNamespace);
+        }
+
+        private static object Default(Type type)
+        {
+            return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+        }
+    }
+}
