@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// are passed to the model through the catalog event logger, so each one leaves a log entry.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class Catalog : MultiCatalog, Wrapper.FullMdm.Interfaces.ICatalog
+    internal partial class Catalog : MultiCatalog, Wrapper.FullMdm.Interfaces.ICatalog
     {
         /// <summary>
         /// These hold the collection members only softly. Groups and LinkDefinitionEnds build them

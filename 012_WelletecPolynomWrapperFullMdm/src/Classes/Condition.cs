@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// scope, enablement, membership and deletion.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal abstract class Condition : ApiObject, ICondition
+    internal abstract partial class Condition : ApiObject, ICondition
     {
         public Condition(ICustomCondition wrapperCondition, IFullMdmRegistry registry, ISubscriptionsManager subscriptionsManager, IObjectIdMapper objectIdMapper)
             : base(subscriptionsManager, objectIdMapper, registry)

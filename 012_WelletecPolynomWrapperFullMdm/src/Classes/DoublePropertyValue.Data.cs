@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// <summary>
     /// The value data of the value: it carries the value's own proxy, hash and signature.
     /// </summary>
-    internal partial class DoublePropertyValue
+    internal partial class DoublePropertyValue : IDoublePropertyValue
     {
         public override IPropertyValueData ToValueData()
         {

@@ -120,7 +120,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public Func<bool> GetCheckLinkScopesFunc { get; set; }
 
         /// <inheritdoc />
-        public IPropertyValueData CreatePropertyValueData(PropertyValueProxy proxy, bool needUseProxy, int hash, Guid signature)
+        public IPropertyValueData CreatePropertyValueData(PropertyValueProxy proxy, bool needUseProxy = true, int hash = 0, Guid signature = default)
         {
             // Proxies that match none of the cases below, including a null proxy, end in
             // ArgumentOutOfRangeException, so each new proxy type needs its own case here.

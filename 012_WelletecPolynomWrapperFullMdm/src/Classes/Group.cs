@@ -73,7 +73,7 @@ namespace  Welletec.Polynom.Wrapper.FullMdm.Classes
     /// through the loggers are recorded in the event log.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class Group : MultiGroup
+    internal partial class Group : MultiGroup
                          , IGroup
     {
         /// <summary>

@@ -20,13 +20,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		}
 
 		/// <summary>
-		/// A named scope over the owners of the given scope.
+		/// A named scope over the owners the given scope holds now.
 		/// </summary>
 		public INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(IPropertyOwnerScope scope, string name = null)
 		{
-			var wrapperScope = Registry.PropertiesModelRegistry.ScopesPackageRegistry.CreateNamedPropertyOwnerScope(
-				scope.WrapperPropertyOwnerScope, name);
-			return Registry.Factory.CreateNamedPropertyOwnerScope(wrapperScope);
+			return CreateNamedPropertyOwnerScope(scope.GetEnumerable<IPropertyOwner>(), name);
 		}
 
 		/// <summary>

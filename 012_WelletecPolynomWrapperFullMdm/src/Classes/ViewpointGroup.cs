@@ -28,7 +28,7 @@ using CoreSecurityModel = Welletec.Polynom.Wrapper.Security.Extensions.Model;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class ViewpointGroup : BaseGroup, IViewpointGroup
+    internal partial class ViewpointGroup : BaseGroup, IViewpointGroup
     {
         private ICollectionWrappingMember<IAppointedConcept> _allAppointedConceptsMember;
         private ICollectionWrappingMember<IAppointedFormula> _allAppointedFormulasMember;

@@ -34,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
             _commonModelRegistry = commonModelRegistry;
         }
 
-        public IFile LogCreating(Func<IFile> creatingFunc, IReference reference)
+        public IFile LogCreating(Func<IFile> creatingFunc, IReference reference = null)
         {
             try
             {

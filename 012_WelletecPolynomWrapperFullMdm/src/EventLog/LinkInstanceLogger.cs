@@ -79,7 +79,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
                     EventKind.PropertyValueChanged, EventKind.SettingDisplayKindIntoPropertyValue,
                     EventKind.SettingPropertyValueOfUseCategoryType, EventKind.SettingPropertyValueOfCollectionUseType
                 },
-                _logger, _ownConcept, includeModels: true, _commonModelRegistry);
+                _logger, _ownConcept, true, _commonModelRegistry);
         }
 
         /// <summary>Записывает в журнал регистрации событий выполнение операции вычисления значения свойства экземпляра связи.</summary>

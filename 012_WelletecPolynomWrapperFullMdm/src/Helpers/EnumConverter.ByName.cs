@@ -186,6 +186,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
         }
 
         /// <summary>
+        /// The API option flags of the stored options of a comparing condition; the reverse of
+        /// <see cref="GetModelCompareOptions"/>.
+        /// </summary>
+        public static int GetApiCompareOptions(int coreOptions, MixedComparisonType currentType)
+        {
+            return ToFamilyPropertyType(currentType) switch
+            {
+                PropertyType.Null => coreOptions,
+                var propertyType => GetApiCompareOptions(coreOptions, propertyType)
+            };
+        }
+
+        /// <summary>
         /// The stored options of API option flags of a comparing condition, read with the
         /// comparison enums of the property type that stands for the condition's family.
         /// </summary>

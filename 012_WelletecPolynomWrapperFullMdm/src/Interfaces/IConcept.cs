@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Концепция. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IConcept : IContract
+	public interface IConcept : IContract, IPropertyOwnerScope
 	{
 		#region Подчиненные объекты
 		

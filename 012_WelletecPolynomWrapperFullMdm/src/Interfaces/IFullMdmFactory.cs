@@ -146,7 +146,7 @@ public interface IFullMdmFactory : IWrappingFactory, IDisposable
 	/// <param name="hash">Хеш.</param>
 	/// <param name="signature">Подпись.</param>
 	/// <returns>PropertyValueData.</returns>
-	IPropertyValueData CreatePropertyValueData(PropertyValueProxy proxy, bool needUseProxy, int hash, Guid signature);
+	IPropertyValueData CreatePropertyValueData(PropertyValueProxy proxy, bool needUseProxy = true, int hash = 0, Guid signature = default);
 
     /// <summary>
     /// Создаёт вещественное значение свойства.

@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    public partial interface ITablePropertyValue : IPropertyValue, System.IComparable<IPropertyValueData>, System.IEquatable<IPropertyValue>, ITablePropertyValueData
+    public partial interface ITablePropertyValue : IPropertyValue, System.IComparable<IPropertyValueData>, System.IEquatable<IPropertyValue>, ITablePropertyValueData, IFormulaAppointer
     {
         /// <summary>
         /// The value is also ITablePropertyValueData, so Rows and Columns sit beside the Value and

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IStructureItemWithSecurity
+public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IFormulaAppointer
 {
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.

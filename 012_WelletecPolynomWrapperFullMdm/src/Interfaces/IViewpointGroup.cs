@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Группа точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IStructureItemWithSecurity
+public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IFormulaAppointer
 {
 	/// <summary>
 	/// Точки зрения, находящиеся непосредственно внутри этой группы.

@@ -19,7 +19,8 @@ public partial class ResetIsUniqueInTablePropertyAsyncOperation
     {
         _cancellationTokenSource = new CancellationTokenSource();
         _modelAsyncOperation = tablePropertyDefinitionColumn.WrapperContractPropertySource.CreateResetIsUniqueAsyncOperation();
-        MainPropertySubscriber.SubscribeTo(_modelAsyncOperation);
+        if (_modelAsyncOperation is IPublisher publisher)
+            MainPropertySubscriber.SubscribeTo(publisher);
         Result = tablePropertyDefinitionColumn;
     }
 }

@@ -20,7 +20,8 @@ public partial class ResetIsUniquePropertyAsyncOperation
         _cancellationTokenSource = new CancellationTokenSource();
         _contractPropertySource = contractPropertySource;
         _modelAsyncOperation = contractPropertySource.WrapperContractPropertySource.CreateResetIsUniqueAsyncOperation();
-        MainPropertySubscriber.SubscribeTo(_modelAsyncOperation);
+        if (_modelAsyncOperation is IPublisher publisher)
+            MainPropertySubscriber.SubscribeTo(publisher);
         Result = contractPropertySource;
     }
 }

@@ -21,7 +21,8 @@ public partial class SetIsUniqueInTablePropertyAsyncOperation
         // Uniqueness in a table column is set on the column itself; nothing is reset before.
         _resetIsUniqueModelAsyncOperation = null;
         _setIsUniqueInTableModelAsyncOperation = tablePropertyDefinitionColumn.WrapperContractPropertySource.CreateSetIsUniqueAsyncOperation();
-        MainPropertySubscriber.SubscribeTo(_setIsUniqueInTableModelAsyncOperation);
+        if (_setIsUniqueInTableModelAsyncOperation is IPublisher publisher)
+            MainPropertySubscriber.SubscribeTo(publisher);
         Result = tablePropertyDefinitionColumn;
     }
 }

@@ -22,7 +22,8 @@ public partial class SetIsUniquePropertyAsyncOperation
         // A property of a contract has no table values whose uniqueness has to be reset first.
         _resetIsUniqueInTableModelAsyncOperation = null;
         _setIsUniqueModelAsyncOperation = contractPropertySource.WrapperContractPropertySource.CreateSetIsUniqueAsyncOperation();
-        MainPropertySubscriber.SubscribeTo(_setIsUniqueModelAsyncOperation);
+        if (_setIsUniqueModelAsyncOperation is IPublisher publisher)
+            MainPropertySubscriber.SubscribeTo(publisher);
         Result = contractPropertySource;
     }
 }

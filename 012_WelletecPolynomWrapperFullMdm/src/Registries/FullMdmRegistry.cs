@@ -173,7 +173,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
         /// Copies the source into a ModelCollection bound to the object space's subscriptions
         /// manager, then wraps that collection as a member of owner under name.
         /// </summary>
-        public ICollectionWrappingMember<TResult> CreateCollectionWrappingMember<TWrapper, TResult>(IEnumerable<TWrapper> collection, object owner, string name) where TResult : class, IApiObject
+        public ICollectionWrappingMember<TResult> CreateCollectionWrappingMember<TWrapper, TResult>(IEnumerable<TWrapper> collection, object owner, string name = null) where TResult : class, IApiObject
         {
             ModelCollection<TWrapper> modelCollection = new ModelCollection<TWrapper>(SubscriptionsManager);
             modelCollection.Assign(collection);

@@ -189,7 +189,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
         /// <param name="owner">Объект - владелец группового свойства</param>
         ICollectionWrappingMember<TResult>
             CreateCollectionWrappingMember<TWrapper, TResult>(IEnumerable<TWrapper> collection, object owner,
-                string name)
+                string name = null)
             where TResult : class, IApiObject;
 
         /// <summary>

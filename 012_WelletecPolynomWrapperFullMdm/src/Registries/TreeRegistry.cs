@@ -32,6 +32,7 @@ using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefi
 using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
 using ILinkable = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkable;
 using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+using IFavoritesCatalog = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesCatalog;
 // ReSharper disable InconsistentNaming
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Registries

@@ -11,12 +11,28 @@ namespace Welletec.Polynom.StorageService
         /// Makes the runtime model of every stored class loaded in the process: each type with a static
         /// <c>RunTimeClass()</c> becomes a class of the model, with a code from the one code space, and its members
         /// are the static <c>Attribute…</c> and <c>Role…</c> properties of the type, in the order they are declared.
+        /// Each interface with a static <c>RunTimeInterface()</c> becomes an interface of the model, realised by the
+        /// classes whose types implement it.
         /// </summary>
         public static IRunTimeModelManager CreateFullModelManager()
         {
-            var classes = new List<IRunTimeClass>();
+            var classes = new List<RunTimeClass>();
+            var interfaces = new List<IRunTimeInterface>();
             foreach (var type in AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes))
             {
+                if (type.IsInterface && type.GetMethod("RunTimeInterface", BindingFlags.Public | BindingFlags.Static, Type.EmptyTypes) != null)
+                {
+                    interfaces.Add(new RunTimeInterface
+                    {
+                        Id = Guid.NewGuid(),
+                        Type = type,
+                        Name = type.Name,
+                        PersistentName = type.Name,
+                        ShortClassId = RunTimeModelManagerFactory.EnsureTypeId(type.FullName!)
+                    });
+                    continue;
+                }
+
                 if (type.GetMethod("RunTimeClass", BindingFlags.Public | BindingFlags.Static, Type.EmptyTypes) == null)
                 {
                     continue;
@@ -36,7 +52,12 @@ namespace Welletec.Polynom.StorageService
                 classes.Add(runTimeClass);
             }
 
-            return RunTimeModelManagerFactory.Create(Guid.NewGuid(), [new RunTimeModel { Classes = classes }]);
+            foreach (var runTimeInterface in interfaces.Cast<RunTimeInterface>())
+            {
+                runTimeInterface.Implementors = classes.Where(t => runTimeInterface.Type.IsAssignableFrom(t.Type)).ToList();
+            }
+
+            return RunTimeModelManagerFactory.Create(Guid.NewGuid(), [new RunTimeModel { Classes = classes, Interfaces = interfaces }]);
         }
 
         private static IReadOnlyList<IRunTimeClassifierMember> MembersOf(Type type, RunTimeClass owner)

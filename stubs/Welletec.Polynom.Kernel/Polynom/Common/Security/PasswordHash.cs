@@ -15,6 +15,10 @@ namespace Welletec.Polynom.Common.Security
 
         private const int DefaultIterationsCount = 100000;
 
+        private readonly byte[] _salt;
+
+        private readonly int _iterationsCount;
+
         /// <summary>
         /// Hashes the password with a new random salt.
         /// </summary>
@@ -29,22 +33,15 @@ namespace Welletec.Polynom.Common.Security
         /// </summary>
         public PasswordHash(byte[] salt, PasswordHashAlgorithmType algorithm, int iterationsCount)
         {
-            Salt = salt;
-            Algorithm = algorithm;
-            IterationsCount = iterationsCount;
+            _salt = salt;
+            _iterationsCount = iterationsCount;
         }
-
-        public byte[] Salt { get; }
-
-        public PasswordHashAlgorithmType Algorithm { get; }
-
-        public int IterationsCount { get; }
 
         public byte[] Hash { get; set; }
 
         private byte[] Compute(string password)
         {
-            return Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(password), Salt, IterationsCount, HashAlgorithmName.SHA256, HashSize);
+            return Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(password), _salt, _iterationsCount, HashAlgorithmName.SHA256, HashSize);
         }
     }
 }

@@ -2,11 +2,13 @@
 namespace Welletec.Polynom.Common.Subscriptions;
 
 /// <summary>
-/// Something that subscribes to the events of publishers (see <see cref="SubscriberExtensions.SubscribeTo"/>).
+/// Something that subscribes to the events of publishers.
 /// </summary>
 public interface ISubscriber
 {
     ISubscriptionsManager SubscriptionsManager { get; }
+
+    void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default);
 
     /// <summary>
     /// Called by the subscriptions manager with an event of a publisher this subscriber subscribed to.

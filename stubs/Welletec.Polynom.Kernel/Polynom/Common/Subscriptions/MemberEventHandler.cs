@@ -30,7 +30,7 @@ public class MemberEventHandler : Subscriber
                 _publishers.Add(publisher);
             }
 
-            this.SubscribeTo(publisher, _subscriptionInfo, mode);
+            SubscribeTo(publisher, _subscriptionInfo, mode);
         }
     }
 

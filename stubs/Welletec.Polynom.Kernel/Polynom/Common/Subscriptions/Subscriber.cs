@@ -15,6 +15,11 @@ public class Subscriber : ISubscriber
 
     public Action<IPublisher, ISubscriber, SubscriptionInfo, Event> EventProcessing { get; set; }
 
+    public void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default)
+    {
+        SubscriptionsManager.Subscribe(publisher, this, subscriptionInfo, mode);
+    }
+
     public virtual void ProcessEvent(IPublisher publisher, SubscriptionInfo info, Event anEvent)
     {
         EventProcessing?.Invoke(publisher, this, info, anEvent);

@@ -4,11 +4,11 @@ namespace Welletec.Polynom.Common.Subscriptions;
 public static class SubscriberExtensions
 {
     /// <summary>
-    /// Subscribes the subscriber to the publisher's events, through the subscriber's subscriptions manager.
+    /// Subscribes the subscriber to the publisher's events.
     /// </summary>
-    public static void SubscribeTo(this ISubscriber subscriber, IPublisher publisher, SubscriptionInfo subscriptionInfo = null,
+    public static void SubscribeTo(ISubscriber subscriber, IPublisher publisher, SubscriptionInfo subscriptionInfo = null,
         SubscriptionMode mode = SubscriptionMode.Default)
     {
-        subscriber.SubscriptionsManager.Subscribe(publisher, subscriber, subscriptionInfo, mode);
+        subscriber.SubscribeTo(publisher, subscriptionInfo, mode);
     }
 }

@@ -16,8 +16,8 @@ public static class DriverFactory
     public static IDriver Create(string providerType, string dataSource, int port, string initialCatalog, bool integratedSecurity,
         string userId, string password, string schemaName)
     {
-        var user = StorageServer.SignIn(initialCatalog, userId, password, integratedSecurity);
-        return new InMemoryDriver(providerType, dataSource, port, initialCatalog, user.Login, schemaName);
+        StorageServer.SignIn(initialCatalog, userId, password, integratedSecurity);
+        return new InMemoryDriver(providerType, dataSource, port, initialCatalog, schemaName);
     }
 
     public static IDriver Create(DbmsTypes providerType, string dataSource, int port, string initialCatalog, bool integratedSecurity,

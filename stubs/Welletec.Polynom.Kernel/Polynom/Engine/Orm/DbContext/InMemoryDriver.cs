@@ -12,13 +12,12 @@ namespace Welletec.Polynom.Engine.Orm.DbContext;
 /// </summary>
 public class InMemoryDriver : IDriver
 {
-    public InMemoryDriver(string providerType, string dataSource, int port, string initialCatalog, string userId, string schemaName)
+    public InMemoryDriver(string providerType, string dataSource, int port, string initialCatalog, string schemaName)
     {
         ProviderType = providerType;
         DataSource = dataSource;
         Port = port;
         InitialCatalog = initialCatalog;
-        UserId = userId;
         SchemaName = schemaName;
         VaultKey = new Guid(MD5.HashData(Encoding.UTF8.GetBytes($"{dataSource}|{port}|{initialCatalog}|{schemaName}".ToUpperInvariant())));
     }
@@ -30,9 +29,6 @@ public class InMemoryDriver : IDriver
     public int Port { get; }
 
     public string InitialCatalog { get; }
-
-    /// <summary> The login the driver was made for. </summary>
-    public string UserId { get; }
 
     public string SchemaName { get; }
 

@@ -19,14 +19,11 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
         public InMemoryObjectSpace(IDriver driver, ISessionInfo sessionInfo, IRunTimeModelManager modelManager, IObjectIdGenerator objectIdGenerator)
         {
             Driver = driver;
-            SessionInfo = sessionInfo;
             CoreObjectManager = new CoreObjectManager(modelManager, objectIdGenerator);
             _concurrencyManager = new ConcurrencyManager(driver);
         }
 
         public IDriver Driver { get; }
-
-        public ISessionInfo SessionInfo { get; }
 
         public IStorageInfo StorageInfo => Driver;
 

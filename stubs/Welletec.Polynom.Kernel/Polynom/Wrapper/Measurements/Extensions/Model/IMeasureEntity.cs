@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
 {
     public interface IMeasureEntity : IModelObject, IDeleteable, IAbleToHaveId, ICodeableApiObject, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
-        IMeasureUnit BasicUnit { get; }
+        IMeasureUnit BasicUnit { get; set; }
 
         IMeasureUnit CreateMeasureUnit(string name);
 

@@ -58,7 +58,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         IMdmPackageRegistry MdmPackageRegistry { get; }
 
-        object GetPropValue(object propDef, int hash, Guid signature);
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyValueProxy GetPropValue(PropertyDefinitions.IPropertyDefinition propertyDefinition, int hash, Guid signature);
 
         void RegisterManualModifiedObject(IPropertyValueOwner owner, IPropertyDefinition definition);
 

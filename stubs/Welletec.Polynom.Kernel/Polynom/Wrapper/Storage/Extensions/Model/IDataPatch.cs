@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model
 {
-    public interface IDataPatch : IModelObject, IAbleToHaveId, IAbleToHaveName, IAbleToHaveDescription
+    public interface IDataPatch : IModelObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
         bool Applied { get; }
 

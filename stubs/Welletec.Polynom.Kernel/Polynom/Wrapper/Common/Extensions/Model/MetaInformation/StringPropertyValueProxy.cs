@@ -5,7 +5,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
 {
     public class StringPropertyValueProxy : PropertyValueProxy
     {
-        public StringPropertyValueProxy(string value, ICommonModelRegistry commonModelRegistry, IPropertyDefinitionMetadata metadata)
+        public StringPropertyValueProxy(string value, ICommonModelRegistry commonModelRegistry, IPropertyDefinitionMetadata metadata = null)
             : base(PropertyDefinitionType.String, commonModelRegistry, metadata)
         {
             Value = value;

@@ -10,10 +10,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiGroup : ILocateableApiObject, IAbleToHaveChangeableName, IAbleToHaveClassId, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, IBaseGroup, IConceptAppointer, IFormulaAppointer, IGroupWithSecurity, IReferenceEntry, IStructureItemWithSecurity, IStructureItemWithTableSettings, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IMultiGroup : ILocateableApiObject, IAbleToHaveChangeableName, IAbleToHaveClassId, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, IBaseGroup, IConceptAppointer, IFormulaAppointer, IGroupWithSecurity, IReferenceEntry, IStructureItemWithSecurity, IStructureItemWithTableSettings, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, IFavoritesStructureItem
     {
         string Name { get; }
 
@@ -76,5 +77,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject> FilteredItemsOrdered { get; }
 
         IModelCollection<IGroup> FilteredGroups { get; }
+
     }
 }

@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         IConceptPropertySource GetConceptPropertySource(IPropertySource propertySource);
 
-        string Name { get; }
+        string Name { get; set; }
 
         IConceptPropertySource GetConceptPropertySource(object propertySource);
 
@@ -47,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         IModelCollection<IPropertySource> PropertySources { get; }
 
-        object Appointers { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> Appointers { get; }
 
         IConcept SuperConcept { get; }
 
@@ -66,5 +66,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         bool IsKindOf(IConcept arg0);
 
         IAppointedConcept GetAppointedConcept(IGroup arg0);
+
+        IPropertySource GetPropertySource(string propertyDefinitionCode);
+
+        bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource);
+
+        IConcept CreateSubConcept(string name, string code);
+
+        IConcept CreateSubConcept(Guid id, string name, string code);
     }
 }

@@ -21,10 +21,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 
         void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition);
 
-        IPropertySource CreatePropertySource(IPropertyDefinition arg0);
+        IPropertySource CreatePropertySource(IPropertyDefinition propertyDefinition);
 
-        IPropertySource CreatePropertySource(ILinkDefinitionEnd wrapperPropertyDefinition, IPropertyDefinition arg1);
+        IPropertySource CreatePropertySource(IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
 
-        IPropertySource CreatePropertySource(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IPropertyDefinition wrapperPropertyDefinition, CoreObjectStorageType arg2);
+        IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition);
+
+        IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
+
+        IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource);
+
+        IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource, CoreObjectStorageType storageType);
     }
 }

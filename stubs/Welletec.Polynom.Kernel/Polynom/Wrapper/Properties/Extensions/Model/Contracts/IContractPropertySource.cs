@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 {
     public interface IContractPropertySource : IFormulaTargetQualifier, ISearchConditionTargetQualifier, ISinglePropertyValueOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, IPropertyQualifier
     {
-        IEnumerable<INestedContractPropertySourceWrapper> NestedContractPropertySourceWrappers { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<INestedContractPropertySourceWrapper> NestedContractPropertySourceWrappers { get; }
 
         IPropertyDefinition GetPropertyDefinition();
 
@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 
         IContract Contract { get; }
 
-        IMeasureUnit DefaultMeasureUnit { get; }
+        IMeasureUnit DefaultMeasureUnit { get; set; }
 
         IPropertySource PropertySource { get; }
 
@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 
         bool IsUniqueEnabled { get; }
 
-        bool IsUnique { get; }
+        bool IsUnique { get; set; }
 
         IList<IPublisher> GetChangingMeasureUnitProgressPublishers();
 

@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     {
         IDocumentGroup OwnerGroup { get; }
 
-        string Name { get; }
+        string Name { get; set; }
 
         IContractRealization GetContractRealization(IContract contract);
 
@@ -35,6 +35,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         bool CanMoveTo(IDocumentGroup wrapperDocumentGroup);
 
+        bool CanMoveTo(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesStructureItem target);
+
         ApplicabilityKind Applicability { get; set; }
 
         IModelCollection<IElement> Elements { get; }
@@ -43,7 +45,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IModelCollection<IGroup> ParentGroups { get; }
 
-        object RestrictedListItems { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem> RestrictedListItems { get; }
 
         IModelCollection<IFile> Files { get; }
 

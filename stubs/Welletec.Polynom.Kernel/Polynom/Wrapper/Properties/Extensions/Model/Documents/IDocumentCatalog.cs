@@ -18,9 +18,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         string Name { get; }
 
-        object CreateDocumentCatalogNode(string name);
+        IDocumentGroup CreateDocumentCatalogNode(string name);
 
-        object CreateDocumentCatalogNode(Guid arg0, string name);
+        IDocumentGroup CreateDocumentCatalogNode(Guid id, string name);
 
         IModelCollection<IDocumentGroup> DocumentGroups { get; }
 

@@ -5,10 +5,11 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, IStructureItem
+    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, IStructureItem, IFavoritesStructureItem
     {
         ICatalog ParentCatalog { get; }
 
@@ -36,9 +37,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IDocument CreateDocument(Guid arg0, string name, byte arg2);
 
-        object CreateDocumentCatalogNode(string name);
+        IDocumentGroup CreateDocumentCatalogNode(string name);
 
-        object CreateDocumentCatalogNode(Guid arg0, string name);
+        IDocumentGroup CreateDocumentCatalogNode(Guid id, string name);
 
         IReference DerivedReference { get; }
 
@@ -57,6 +58,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         IMultiCatalogedItem CreateMultiCatalogedElement(IDocument document);
 
         IMultiCatalogedItem CreateMultiCatalogedElement(IDocument document, Guid multiCatalogedItemId);
+
 
     }
 }

@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     {
         IFilesOwner FilesOwner { get; }
 
-        string Name { get; }
+        string Name { get; set; }
 
         IContractRealization GetContractRealization(IContract contract);
 

@@ -26,7 +26,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope> Scopes { get; }
 
-        object TileImage { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty TileImage { get; }
 
         bool CanRealizeContract(IContract arg0);
 
@@ -34,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         bool Realizes(IContract arg0);
 
-        List<IProperty> GetProperties(object arg0);
+        List<IProperty> GetProperties(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.OwnerPropertiesOptions options);
 
         IPropertyValue GetPropertyValue(string propDefCode);
 

@@ -21,5 +21,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
         bool RemoveFavoriteHereOrBelow(IAbleToBeFavorite arg0);
 
         IFavoritesGroup CreateFavoritesGroup(string name, Guid? id);
+
+        IModelCollection<IAbleToBeFavorite> Favorites { get; }
     }
 }

@@ -25,5 +25,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
         bool RemoveFavoriteHereOrBelow(IAbleToBeFavorite arg0);
 
         void MoveTo(IFavoritesStructureItem arg0);
+
+        IModelCollection<IAbleToBeFavorite> Favorites { get; }
     }
 }

@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         string Body { get; set; }
 
-        IGroup OwnerBaseGroup { get; set; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get; set; }
 
         Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaParameter> Parameters { get; }
 
@@ -39,6 +39,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         IFormula WrapperFormula { get; }
 
-        IModelCollection<IFormula> InOwnerFormulas { get; }
+        IModelCollection<IOwnerFormula> InOwnerFormulas { get; }
     }
 }

@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     {
         IEnumerable<IFormulaAppointer> SubFormulaAppointers { get; }
 
-        IEnumerable<IAppointedFormula> AllAppointedFormulas { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IAppointedFormula> AllAppointedFormulas { get; }
 
         IEnumerable<IPropertyOwner> GetFormulaAppointedOwners();
 

@@ -5,9 +5,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
     public interface ILinkDefCatalog : Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog, ILinkDefGroupOwner
     {
-        object CreateLinkDefinitionCatalogNode(string name);
+        ILinkDefGroup CreateLinkDefinitionCatalogNode(string name);
 
-        object CreateLinkDefinitionCatalogNode(Guid arg0, string name);
+        ILinkDefGroup CreateLinkDefinitionCatalogNode(Guid id, string name);
 
         IModelCollection<ILinkDefGroup> LinkDefGroups { get; }
     }

@@ -9,9 +9,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
     {
         string Name { get; }
 
-        object CreateLinkDefinitionCatalogNode(string name);
+        ILinkDefGroup CreateLinkDefinitionCatalogNode(string name);
 
-        object CreateLinkDefinitionCatalogNode(Guid arg0, string name);
+        ILinkDefGroup CreateLinkDefinitionCatalogNode(Guid id, string name);
 
         bool CanMoveTo(IBaseGroup arg0);
 

@@ -37,7 +37,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         string AbsoluteCode { get; }
 
-        IGroup OwnerBaseGroup { get; set; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get; set; }
 
         IModelCollection<IAppointedConcept> AppointedConcepts { get; }
 

@@ -6,11 +6,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
     public interface ILinkInstance : IPropertyOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
     {
-        object SourceLinkableItem { get; }
+        ILinkable SourceLinkableItem { get; }
 
         IContractRealization GetContractRealization(IContract contract);
 
-        object DestinationLinkableItem { get; }
+        ILinkable DestinationLinkableItem { get; }
 
         ILink DestinationLink { get; }
 

@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkable : ILocateableApiObject
+    public interface ILinkable : ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject
     {
         IGroup OwnerGroup { get; }
 
@@ -12,6 +12,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         ILinkInstance GetLinkInstance(object wrapperLink);
 
-        object GetRoleLinkDefEnd(ILinkDefinitionEnd WrapperLinkDefinitionEnd);
+        ILink GetRoleLinkDefEnd(ILinkDefinitionEnd WrapperLinkDefinitionEnd);
+
+        string AbsoluteCode { get; }
     }
 }

@@ -16,9 +16,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         bool IsAlive { get; }
 
-        IEnumerable<IContract> RealizedContracts { get; }
+        IModelCollection<IContract> RealizedContracts { get; }
 
-        IEnumerable<IConcept> AutoAppointedConcepts { get; }
+        IModelCollection<IConcept> AutoAppointedConcepts { get; }
 
         IEnumerable<IModelObject> OwnerFormulaData { get; }
 
@@ -30,17 +30,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         void AddDynamicProperty(IContractPropertySource contractPropertySource);
 
-        static object Properties { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty> Properties { get; }
 
         object GetProtection();
 
-        object TileImage { get; }
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty TileImage { get; }
 
         IBaseCollectionWrappingMember<IContract> AllContracts { get; }
 
         IBaseCollectionWrappingMember<IConcept> InheritedConcepts { get; }
 
-        IBaseCollectionWrappingMember<IPropertyOwnerScope> Scopes { get; }
+        IModelCollection<IOwnerScope> Scopes { get; }
 
         bool CanRealizeContract(IContract arg0);
 
@@ -48,7 +48,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         bool Realizes(IContract arg0);
 
-        object GetProperties(object arg0);
+        List<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty> GetProperties(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.OwnerPropertiesOptions options);
 
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues.IPropertyValue GetPropertyValue(string propDefCode);
 
@@ -63,5 +63,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         ObjectState ObjectState { get; }
 
         object Identifier { get; }
+
+        IOwnerProperties GetOwnerProperties(bool ignoreEvents);
     }
 }

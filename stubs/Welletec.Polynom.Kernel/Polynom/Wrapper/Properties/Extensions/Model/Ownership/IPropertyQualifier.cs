@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
     public interface IPropertyQualifier : IAbleToHaveId, IModelObject
     {
-        object GetPropDef();
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition GetPropDef();
 
         PropertyDefinitionType Type { get; }
     }

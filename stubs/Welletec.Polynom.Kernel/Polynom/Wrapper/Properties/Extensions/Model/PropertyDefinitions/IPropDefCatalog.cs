@@ -8,7 +8,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 {
     public interface IPropDefCatalog : IAbleToHaveId, IAbleToHaveName, IBaseCatalog, IBaseGroupOwner, ILocateableApiObject, IPropDefGroupOwner, IModelObject
     {
-        object CreatePropertyDefinitionCatalogNode(object arg0, string name);
+        IPropDefGroup CreatePropertyDefinitionCatalogNode(string name);
+
+        IPropDefGroup CreatePropertyDefinitionCatalogNode(Guid id, string name);
 
         IModelCollection<IPropDefGroup> PropDefGroups { get; }
     }

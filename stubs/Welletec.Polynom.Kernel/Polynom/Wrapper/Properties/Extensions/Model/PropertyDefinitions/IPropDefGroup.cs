@@ -11,9 +11,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
     {
         string Name { get; }
 
-        object CreatePropertyDefinitionCatalogNode(string name);
+        IPropDefGroup CreatePropertyDefinitionCatalogNode(string name);
 
-        object CreatePropertyDefinitionCatalogNode(Guid arg0, string name);
+        IPropDefGroup CreatePropertyDefinitionCatalogNode(Guid id, string name);
 
         void MoveTo(IBaseGroup wrapperBaseGroup);
 

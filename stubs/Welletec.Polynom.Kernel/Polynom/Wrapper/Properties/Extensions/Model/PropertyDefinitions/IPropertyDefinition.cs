@@ -36,7 +36,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         string AbsoluteCode { get; }
 
-        IGroup OwnerBaseGroup { get; set; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get; set; }
 
         Guid Id { get; }
 

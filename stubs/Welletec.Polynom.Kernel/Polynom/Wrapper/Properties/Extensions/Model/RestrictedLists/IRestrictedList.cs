@@ -13,11 +13,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 
         bool IsMandatory { get; set; }
 
-        object GetStatistic(object propertiesModelRegistry, StatisticOptions arg1, object objectIdGenerator);
+        IReadOnlyList<IStatisticItem> GetStatistic(IPropertiesModelRegistry propertiesModelRegistry, StatisticOptions options, Welletec.Polynom.Common.Extensions.IObjectIdGenerator objectIdGenerator);
 
         IModelCollection<IRestrictedListRoleItem> RestrictedListRoleItems { get; }
 
-        object Owners { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IGroupPropertyOwner> Owners { get; }
 
         void AddOwner(IGroupPropertyOwner arg0);
 

@@ -4,7 +4,7 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
-    public interface IRestrictedListRoleItem : IIdentificable, IPublisher
+    public interface IRestrictedListRoleItem : IIdentificable, IPublisher, Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject
     {
         bool Value { get; set; }
 

@@ -7,9 +7,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
     public interface IComparingConditionDefinitionEnd : IModelObject
     {
-        IPropertyQualifier AddPropertyQualifier(IPropertyQualifier arg0);
+        bool AddPropertyQualifier(IPropertyQualifier propertyQualifier);
 
-        IPropertyQualifier RemovePropertyQualifier(IPropertyQualifier arg0);
+        bool RemovePropertyQualifier(IPropertyQualifier arg0);
 
         IComparingConditionDefinition ComparingConditionDefinition { get; }
 

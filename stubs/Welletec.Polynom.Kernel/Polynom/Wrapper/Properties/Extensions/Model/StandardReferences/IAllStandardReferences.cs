@@ -5,5 +5,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 {
     public interface IAllStandardReferences : IPropertyOwnerScope
     {
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IReference> AllStandardReferencesOrderedCollection { get; }
     }
 }

@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     {
         IGroup OwnerGroup { get; }
 
-        string Name { get; }
+        string Name { get; set; }
 
         IContractRealization GetActualContractRealization(IContract contract);
 
@@ -29,23 +29,25 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         IElement CopyTo(IGroup wrapperGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
 
-        object AddExtraLocation(string extraLocation);
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes.IStringAttribute AddExtraLocation(string extraLocation);
 
         bool CanMoveTo(IGroup wrapperGroup);
+
+        bool CanMoveTo(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesStructureItem target);
 
         ApplicabilityKind Applicability { get; set; }
 
         IModelCollection<IGroup> ParentGroups { get; }
 
-        object RestrictedListItems { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem> RestrictedListItems { get; }
 
         IModelCollection<ILink> Links { get; }
 
         IModelCollection<IViewpoint> Viewpoints { get; }
 
-        object AvailableLinkDefinitionEndsForCompatibilitySearch { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefinitionEnd> AvailableLinkDefinitionEndsForCompatibilitySearch { get; }
 
-        object ExtraLocations { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes.IStringAttribute> ExtraLocations { get; }
 
         ISerialNumbers SerialNumbers { get; }
 
@@ -58,5 +60,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         object MoveTo(IFavoritesStructureItem targetGroup);
 
         ILink GetLink(ILinkDefinitionEnd arg0);
+
+        string GetElementFactoryLocation();
     }
 }

@@ -37,7 +37,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         bool MoveTo(IBaseGroup group);
 
-        IBaseGroup CopyTo(ICatalog wrapperCatalog, string nameOfTheCopy, ClassificationCopyingOptions wrapperClassificationCopyingOptions);
+        IBaseGroup CopyTo(ICatalog catalog, string nameOfTheCopy, ClassificationCopyingOptions options);
+
+        IBaseGroup CopyTo(IGroup group, string nameOfTheCopy, ClassificationCopyingOptions options);
 
         CustomStatistic GetStatistic(StatisticOptions withHierarchy, GroupDeleteStatisticOptions arg1, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
 

@@ -13,7 +13,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     {
         Guid Id { get; }
 
-        string Name { get; }
+        string Name { get; set; }
 
         int IconCode { get; set; }
 
@@ -31,7 +31,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         ICatalog CreateCatalog(Guid arg0, string name);
 
-        object Copy(string nameOfTheCopy, ClassificationCopyingOptions arg1);
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference Copy(string nameOfTheCopy, ClassificationCopyingOptions arg1);
 
         IModelCollection<IReferenceEntry> Entries { get; }
 

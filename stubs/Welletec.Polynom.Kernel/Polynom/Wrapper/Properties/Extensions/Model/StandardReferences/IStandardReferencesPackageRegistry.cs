@@ -8,14 +8,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     {
         IElement GetClassificationItemByExtraLocation(string location);
 
-        IModelCollection<IReference> AllStandardReferences { get; }
+        IAllStandardReferences AllStandardReferences { get; }
 
-        ILocateableApiObject GetClassificationItemByUniqueId(string uniqueId);
+        IElement GetClassificationItemByUniqueId(string uniqueId);
 
         IReference CreateReference(Guid arg0, string name);
 
-        IGroup CreateGroup(Guid groupId, IGroup WrapperGroup, string name);
 
-        object AllStandardReferencesCollection { get; }
+        IModelCollection<IReference> AllStandardReferencesCollection { get; }
+
+        IGroup CreateGroup(IGroup parentGroup, string name);
+
+        IGroup CreateGroup(Guid id, IGroup parentGroup, string name);
+
+        IGroup CreateGroup(ICatalog parentCatalog, string name);
+
+        IGroup CreateGroup(Guid id, ICatalog parentCatalog, string name);
     }
 }

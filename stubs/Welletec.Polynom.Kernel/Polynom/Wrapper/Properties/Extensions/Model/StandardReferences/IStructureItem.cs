@@ -5,7 +5,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 {
     public interface IStructureItem : IModelObject
     {
-        object Data { get; }
+        Welletec.Polynom.Common.Subscriptions.IPublisher Data { get; }
 
         IModelCollection<IStructureItem> ChildrenSecuritableStructureItems { get; }
 

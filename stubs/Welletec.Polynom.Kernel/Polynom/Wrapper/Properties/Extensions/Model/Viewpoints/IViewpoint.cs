@@ -27,7 +27,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         string UniqueId { get; set; }
 
 
-        object CopyTo(IViewpointGroup wrapperViewpointGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint CopyTo(IViewpointGroup wrapperViewpointGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
 
         IModelCollection<IElement> Elements { get; }
 
@@ -42,5 +42,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         object MoveTo(IFavoritesStructureItem newOwner);
 
         bool CanMoveTo(IFavoritesStructureItem arg0);
+
+        string GetElementFactoryLocation();
     }
 }

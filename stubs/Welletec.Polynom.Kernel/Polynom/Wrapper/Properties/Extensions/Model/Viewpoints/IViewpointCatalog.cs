@@ -23,9 +23,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
 
 
-        object CreateViewpointCatalogNode(string name);
+        IViewpointGroup CreateViewpointCatalogNode(string name);
 
-        object CreateViewpointCatalogNode(Guid arg0, string name);
+        IViewpointGroup CreateViewpointCatalogNode(Guid id, string name);
 
         IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 
@@ -34,5 +34,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         void RecalculateUniqueIdForInheritors();
 
         string GetEffectiveClassId();
+
+        new Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.ICatalogSecurity Security { get; }
     }
 }

@@ -11,10 +11,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpointGroup : ILocateableApiObject, IBaseGroup, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveIcon, IStructureItemWithSecurity, IConceptAppointer, IPropertyOwnerScope, IViewpointGroupOwner, IGroupWithSecurity, IFormulaAppointer, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem
+    public interface IViewpointGroup : ILocateableApiObject, IBaseGroup, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveIcon, IStructureItemWithSecurity, IConceptAppointer, IPropertyOwnerScope, IViewpointGroupOwner, IGroupWithSecurity, IFormulaAppointer, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem, IFavoritesStructureItem
     {
         string Name { get; }
 
@@ -40,9 +41,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IViewpointCatalog BaseCatalog { get; }
 
-        object CreateViewpointCatalogNode(string name);
+        IViewpointGroup CreateViewpointCatalogNode(string name);
 
-        object CreateViewpointCatalogNode(Guid arg0, string name);
+        IViewpointGroup CreateViewpointCatalogNode(Guid id, string name);
 
         bool CanMoveTo(IViewpointGroup arg0);
 
@@ -99,6 +100,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         bool Contains(IPropertyOwner arg0);
 
         object Identifier { get; }
+
 
 
     }

@@ -8,5 +8,7 @@ namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters
         char SimilarSymbol { get; set; }
 
         char SourceSymbol { get; set; }
+
+        bool UseTable { get; set; }
     }
 }

@@ -3,14 +3,12 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters
 {
-    public interface ISimilarCharactersTable : IModelObject
+    public interface ISimilarCharactersTable : ISimilarCharacters
     {
         void AddSimilarCharacters(char source, char similar);
 
         void DeleteSimilarCharacters(char source);
 
         IModelCollection<ISimilarCharacters> SimilarCharactersItems { get; }
-
-        bool UseTable { get; set; }
     }
 }

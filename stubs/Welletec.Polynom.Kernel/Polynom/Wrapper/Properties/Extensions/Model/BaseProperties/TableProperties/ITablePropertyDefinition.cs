@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
 {
     public interface ITablePropertyDefinition : IPropertyDefinition
     {
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues.IPropertyValue EnsurePropertyValue(IContract arg0, IPropertyOwner wrapperObject);
+        ITablePropertyValue EnsurePropertyValue(IContract arg0, IPropertyOwner wrapperObject);
 
         bool RemovePropertyValue(IContract arg0, IPropertyOwner wrapperObject);
 
@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
 
         bool CanCreatePropertySource(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IPropertyDefinition wrapperPropertyDefinition);
 
-        object Columns { get; }
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<ITablePropertyDefinitionColumn> Columns { get; }
 
         IModelCollection<IPropertySource> AllPropertySources { get; }
 
@@ -33,5 +33,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
         IPropertySource GetPropertySource(string propDefCode);
 
         IContractPropertySource GetContractPropertySource(IPropertySource arg0);
+
+        bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing.IConceptPropertySource linkedConceptPropertySource);
     }
 }

@@ -28,5 +28,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 
         void RemoveRight(object wrapperSecurityAccessSubject);
 
+        void RecalculateAllRightsWholeHierarchy();
     }
 }

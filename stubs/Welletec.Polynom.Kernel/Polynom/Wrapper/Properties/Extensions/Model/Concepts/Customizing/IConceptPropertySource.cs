@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: IConceptPropertySource, the concept property source contract of the property model (Concepts.Customizing). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
@@ -43,7 +44,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customiz
 
         bool IsNameManuallySet { get; set; }
 
-        CustomStatistic GetStatistic(StatisticOptions all, object all1, object propertiesModelRegistry);
+        CustomStatistic GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry);
 
         void SetDisplayName(string newValue);
 

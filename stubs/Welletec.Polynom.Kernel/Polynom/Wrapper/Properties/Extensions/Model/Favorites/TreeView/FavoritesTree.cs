@@ -9,10 +9,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeVie
     {
         public FavoritesTree(ISecurityModelRegistry securityModelRegistry, ISubscriptionsManager subscriptionsManager, IFavoritesCatalog favoritesCatalog, FavoritesTreeOptions options)
         {
-            Options = options;
+            FavoritesTreeOptions = options;
             RootNode = new TreeElement(this, null, favoritesCatalog, nameof(FavoritesTree), 0, string.Empty);
         }
 
-        public FavoritesTreeOptions Options { get; }
+        public FavoritesTreeOptions FavoritesTreeOptions { get; }
     }
 }

@@ -11,10 +11,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
         public LinkDefClassificationTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, ILinkDefCatalog catalog, bool showLinkDefinitionEnds)
         {
             ShowLinkDefinitionEnds = showLinkDefinitionEnds;
-            RootNode = new TreeElement(this, null, null, nameof(LinkDefClassificationTree), 0, string.Empty);
+            RootNode = new TreeElement(this, null, catalog, GetType().Name, 0, string.Empty);
         }
 
-        public bool ShowLinkDefinitionEnds { get; }
+        public bool ShowLinkDefinitionEnds { get; set; }
 
         /// <summary> The multiplicity whose ends the tree hides. </summary>
         public LinkDefinitionEndMultiplicity HideMultiplicity { get; set; }

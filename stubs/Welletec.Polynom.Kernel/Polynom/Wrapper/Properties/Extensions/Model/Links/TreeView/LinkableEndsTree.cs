@@ -3,15 +3,17 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
 {
-    public class LinkableEndsTree : CoreTree
+    public class LinkableEndsTree : LinkDefClassificationTree
     {
         public LinkableEndsTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, IEnumerable<IPropertyOwnerScope> propertyOwnerScopes, bool onlyWithCompatibilityCondition)
+            : base(propertiesModelRegistry, subscriptionsManager, null, true)
         {
             OnlyWithCompatibilityCondition = onlyWithCompatibilityCondition;
-            RootNode = new TreeElement(this, null, null, nameof(LinkableEndsTree), 0, string.Empty);
+            new ScopesItemsSource(this).AddScopes(propertyOwnerScopes);
         }
 
         public bool OnlyWithCompatibilityCondition { get; }

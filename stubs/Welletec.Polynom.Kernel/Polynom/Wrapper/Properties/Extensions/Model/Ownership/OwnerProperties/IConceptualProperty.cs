@@ -14,10 +14,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
 
         IPropertyQualifier Qualifier { get; }
 
-        object Value { get; }
+        new IPropertyValue Value { get; }
 
-        object MeasureUnit { get; }
+        new Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
 
-        void Assign(object arg0, object arg1, int arg2);
+        void Assign(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyValueProxy propValueProxy, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit measureUnit, int arg2);
     }
 }

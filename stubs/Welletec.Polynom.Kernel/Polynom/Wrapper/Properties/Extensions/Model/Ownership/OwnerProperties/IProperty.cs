@@ -42,6 +42,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
 
         void Assign(IPropertyValueProxy propValueProxy, IMeasureUnit setMeasureUnit);
 
+        void Assign(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue propertyValue, IMeasureUnit measureUnit);
+
         bool IsValueValidByUniqueness(IPropertyValueProxy propValueProxy, IMeasureUnit inMeasureUnit);
 
         IMeasureUnit DetectMeasureUnit(IMeasureUnit inMeasureUnit);

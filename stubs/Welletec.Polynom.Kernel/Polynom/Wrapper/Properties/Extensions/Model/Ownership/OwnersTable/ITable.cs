@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         IModelCollection<IPropertyQualifier> DefaultColumnsPropertyQualifiers { get; }
 
-        bool Initialized { get; }
+        bool Initialized { get; set; }
 
         void Refresh();
 

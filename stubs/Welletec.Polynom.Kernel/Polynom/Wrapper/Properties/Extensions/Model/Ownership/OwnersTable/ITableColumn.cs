@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 {
     public interface ITableColumn : IModelObject
     {
-        object FilterCellValue { get; set; }
+        ITableCellValue FilterCellValue { get; set; }
 
         Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
 

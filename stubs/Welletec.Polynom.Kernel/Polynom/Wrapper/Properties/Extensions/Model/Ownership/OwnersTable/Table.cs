@@ -45,7 +45,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public IPropertyOwnerScope ConstraintScope { get; set; }
 
         /// <summary> True once the rows of the row source were added. </summary>
-        public bool Initialized { get; private set; }
+        public bool Initialized { get; set; }
 
         public void SignAllDerived()
         {

@@ -8,11 +8,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 {
     public class ClassificationTree : CoreTree
     {
-        public ClassificationTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, IModelCollection<IReference> allStandardReferences, ClassificationTreeOptions options)
+        public ClassificationTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, IAllStandardReferences allStandardReferences, ClassificationTreeOptions options)
         {
             Options = options;
-            RootNode = new TreeElement(this, null, null, nameof(ClassificationTree), 0, string.Empty);
-            foreach (var reference in allStandardReferences)
+            RootNode = new TreeElement(this, null, null, GetType().Name, 0, string.Empty);
+            foreach (var reference in allStandardReferences?.AllStandardReferencesOrderedCollection ?? Enumerable.Empty<IReference>())
             {
                 new TreeElement(this, RootNode, reference, reference.Name, 0, string.Empty);
             }

@@ -6,16 +6,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView
 {
-    public class ScopeClassificationTree : CoreTree
+    public class ScopeClassificationTree : ClassificationTree
     {
         public ScopeClassificationTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, ClassificationTreeOptions options)
+            : base(propertiesModelRegistry, subscriptionsManager, null, options)
         {
-            Options = options;
             ItemsSource = new ScopesItemsSource(this);
-            RootNode = new TreeElement(this, null, null, nameof(ScopeClassificationTree), 0, string.Empty);
         }
-
-        public ClassificationTreeOptions Options { get; }
 
         public ScopesItemsSource ItemsSource { get; }
     }

@@ -9,6 +9,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         string Value { get; set; }
 
-        IPropertyDefinition PropertyDefinition { get; }
+        ISimpleRowPropertyDefinition PropertyDefinition { get; }
     }
 }

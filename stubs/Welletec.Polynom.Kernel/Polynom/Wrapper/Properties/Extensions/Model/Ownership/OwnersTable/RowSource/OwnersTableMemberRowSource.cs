@@ -20,7 +20,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
             _items = items;
         }
 
-        /// <summary> The members, read from the group each time. </summary>
-        public IModelCollection<IModelObject> Items => _items();
+        /// <summary> The members that own properties, read from the group each time. </summary>
+        public IModelCollection<IPropertyOwner> Items
+        {
+            get
+            {
+                var items = new ModelCollection<IPropertyOwner>(null);
+                items.Assign(_items().OfType<IPropertyOwner>());
+                return items;
+            }
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// <summary>
     /// Set operations of the scope, done by the wrapped scope as in <see cref="PropertyOwnerScope"/>.
     /// </summary>
-    internal partial class SimpleCondition
+    internal partial class Group
     {
         public IPropertyOwnerScope Except(IPropertyOwnerScope scope)
         {

@@ -1,0 +1,10 @@
+// Stand-in for the catalogue engine: IOwnerFormula, a formula held by a property owner itself (Formulas). Not the real engine.
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
+{
+    public interface IOwnerFormula : Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject
+    {
+        /// <summary> The owner that holds the formula itself. </summary>
+        IPropertyOwner FormulaOwner { get; }
+    }
+}
