@@ -3,6 +3,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Common.Values.Raw;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 

@@ -1,6 +1,7 @@
 using System;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Values;
+using Welletec.Polynom.Common.Values.Table;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;

@@ -9,8 +9,8 @@ namespace Welletec.Polynom.Wrapper.Properties
 {
     /// <summary>
     /// A model object of the property model, made for any of its contracts: it keeps its members' values by name.
-    /// A property returns what was set or assigned to it; the registries and system objects a contract of this model
-    /// names are made the first time they are read; collections are real collections.
+    /// A property returns what was set or assigned to it; registries, and the system objects a registry names, are made
+    /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
     /// search the collections for the object whose members equal the arguments; Delete() ends the object's life.
@@ -180,7 +180,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return value ?? Default(type);
             }
 
-            var made = NewCollection(type) ?? (IsModelContract(type) ? Create(type) : null);
+            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(type) : null);
             if (made != null)
             {
                 _values[member] = made;
@@ -350,6 +350,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         private static Type MostSpecificContract(Type returnType, string made)
         {
             return returnType.Assembly.GetTypes().FirstOrDefault(type => type.Name == "I" + made && type.IsInterface && returnType.IsAssignableFrom(type)) ?? returnType;
+        }
+
+        /// <summary> Registries, managers and factories, and what a registry holds, are the engine's own objects: they exist once read. </summary>
+        private static bool IsRegistry(Type type)
+        {
+            return type.Name.EndsWith("Registry") || type.Name.EndsWith("Manager") || type.Name.EndsWith("ModelObjectsFactory");
         }
 
         private static bool IsModelContract(Type type)

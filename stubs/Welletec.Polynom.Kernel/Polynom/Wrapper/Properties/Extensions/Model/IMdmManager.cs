@@ -6,8 +6,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
     public interface IMdmManager
     {
-        bool CanChangeType(IPropertyDefinition WrapperPropertyDefinition, PropertyDefinitionType arg1);
+        bool CanChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType propertyDefinitionType);
 
-        PropertyDefinitions.IPropertyDefinition ChangeType(IPropertyDefinition WrapperPropertyDefinition, PropertyDefinitionType arg1);
+        PropertyDefinitions.IPropertyDefinition ChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType propertyDefinitionType);
     }
 }

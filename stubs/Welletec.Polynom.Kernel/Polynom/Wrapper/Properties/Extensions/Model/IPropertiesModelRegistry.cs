@@ -15,6 +15,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
@@ -40,13 +44,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         ILinksPackageRegistry LinksPackageRegistry { get; }
 
-        Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityModelRegistry SecurityModelRegistry { get; }
+        ISecurityModelRegistry SecurityModelRegistry { get; }
 
-        Welletec.Polynom.Wrapper.Storage.Extensions.Model.IStorageModelRegistry StorageModelRegistry { get; }
+        IStorageModelRegistry StorageModelRegistry { get; }
 
-        IModelObject GetObject(CoreObjectIdentifier coreObjectIdentifier);
+        IModelObject GetObject(CoreObjectIdentifier objectIdentifier);
 
-        Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasurementsModelRegistry MeasurementsModelRegistry { get; }
+        IMeasurementsModelRegistry MeasurementsModelRegistry { get; }
 
         IOwnershipPackageRegistry OwnershipPackageRegistry { get; }
 
@@ -54,11 +58,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         IFullTextPackageRegistry FullTextPackageRegistry { get; }
 
-        bool CheckPropValueExists(IPropertyDefinition WrapperPropertyDefinition, int hash, Guid bigHash);
+        bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash);
 
         IMdmPackageRegistry MdmPackageRegistry { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyValueProxy GetPropValue(PropertyDefinitions.IPropertyDefinition propertyDefinition, int hash, Guid signature);
+        IPropertyValueProxy GetPropValue(PropertyDefinitions.IPropertyDefinition propertyDefinition, int hash, Guid signature);
 
         void RegisterManualModifiedObject(IPropertyValueOwner owner, IPropertyDefinition definition);
 

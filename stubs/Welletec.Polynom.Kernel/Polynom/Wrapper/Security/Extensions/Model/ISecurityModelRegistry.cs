@@ -71,7 +71,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 
         IRole GetRole(Guid id);
 
-        ISecurityAccessSubject GetSecuritySubject(Guid id);
+        ISecurityAccessSubject GetSecuritySubject(string id);
 
         IUser GetUser(Guid id);
 

@@ -11,8 +11,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
     {
         string Name { get; }
 
-        IDocument CopyTo(IDocumentGroup wrapperDocumentGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions, object arg3, object checkLinkScopes);
+        IDocument CopyTo(IDocumentGroup documentGroup, string nameOfTheCopy, ClassificationItemCopyingOptions options, object value, object checkLinkScopes);
 
-        bool IsInRestrictedList(IRestrictedList wrapperRestrictedList);
+        bool IsInRestrictedList(IRestrictedList restrictedList);
     }
 }

@@ -8,10 +8,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, IConceptAppointer, ICatalogWithSecurity, IStructureItemWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId
+    public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry, IModelObject, ILocateableApiObject, IConceptAppointer, ICatalogWithSecurity, IStructureItemWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId
     {
         IReference Reference { get; }
 
@@ -21,11 +23,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         bool IsEntry { get; set; }
 
-        IAppointedConcept AddConcept(IConcept wrapperConcept);
+        IAppointedConcept AddConcept(IConcept concept);
 
-        bool RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept concept);
 
-        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept concept);
 
         IModelCollection<IAppointedFormula> AppointedFormulas { get; }
 
@@ -41,7 +43,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IConceptAppointer SuperAppointer { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
+        IModelCollection<IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -51,17 +53,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
+        IModelCollection<IUser> UsersWithOwnTableSettings { get; }
 
         void RecalculateUniqueIdForInheritors();
 
         string GetEffectiveClassId();
 
-        bool CanAddAppointedFormula(IFormulaTargetQualifier arg0, IFormula arg1);
+        bool CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula);
 
-        IAppointedConcept GetAppointedConcept(IConcept arg0);
+        IAppointedConcept GetAppointedConcept(IConcept concept);
 
-        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept);
 
 
         IModelCollection<IGroup> FilteredGroups { get; }

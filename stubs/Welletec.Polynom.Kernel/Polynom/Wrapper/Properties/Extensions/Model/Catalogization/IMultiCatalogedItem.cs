@@ -4,10 +4,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiCatalogedItem : Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName, IAbleToBeFavorite, ILinkable, IPropertyOwner, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent
+    public interface IMultiCatalogedItem : ILocateableApiObject, IAbleToHaveName, IAbleToBeFavorite, ILinkable, IPropertyOwner, IAbleToBeRecent
     {
         IModelCollection<ILink> Links { get; }
 
@@ -17,11 +19,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         bool IsInFavorites { get; }
 
-        ILink GetLink(ILinkDefinitionEnd arg0);
+        ILink GetLink(ILinkDefinitionEnd linkDefinitionEnd);
 
-        void MoveTo(IFavoritesStructureItem arg0);
+        void MoveTo(IFavoritesStructureItem favoritesStructureItem);
 
-        bool CanMoveTo(IFavoritesStructureItem arg0);
+        bool CanMoveTo(IFavoritesStructureItem favoritesStructureItem);
 
         string GetDefaultLocation();
     }

@@ -11,14 +11,15 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
-    public interface IMultiGroup : ILocateableApiObject, IAbleToHaveChangeableName, IAbleToHaveClassId, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, IBaseGroup, IConceptAppointer, IFormulaAppointer, IGroupWithSecurity, IReferenceEntry, IStructureItemWithSecurity, IStructureItemWithTableSettings, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, IFavoritesStructureItem
+    public interface IMultiGroup : ILocateableApiObject, IAbleToHaveChangeableName, IAbleToHaveClassId, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, IBaseGroup, IConceptAppointer, IFormulaAppointer, IGroupWithSecurity, IReferenceEntry, IStructureItemWithSecurity, IStructureItemWithTableSettings, IModelObject, IDeleteable, IFavoritesStructureItem
     {
         string Name { get; }
 
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupSecurity Security { get; }
+        IGroupSecurity Security { get; }
 
         bool IsEntry { get; set; }
 
@@ -26,11 +27,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         int IconCode { get; set; }
 
-        IAppointedConcept AddConcept(IConcept wrapperConcept);
+        IAppointedConcept AddConcept(IConcept concept);
 
-        bool RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept concept);
 
-        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept concept);
 
         Action Delete { get; }
 
@@ -44,7 +45,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IConceptAppointer SuperAppointer { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
+        IModelCollection<IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -58,23 +59,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
+        IModelCollection<IUser> UsersWithOwnTableSettings { get; }
 
         IModelCollection<IMultiCatalogedItem> MultiCatalogedItems { get; }
 
-        bool CanAddAppointedFormula(IFormulaTargetQualifier arg0, IFormula arg1);
+        bool CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula);
 
         void RecalculateUniqueIdForInheritors();
 
         string GetEffectiveClassId();
 
-        IAppointedConcept GetAppointedConcept(IConcept arg0);
+        IAppointedConcept GetAppointedConcept(IConcept concept);
 
-        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept);
 
-        bool RemoveMultiCatalogedItem(IMultiCatalogedItem arg0);
+        bool RemoveMultiCatalogedItem(IMultiCatalogedItem multiCatalogedItem);
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject> FilteredItemsOrdered { get; }
+        IModelCollection<IModelObject> FilteredItemsOrdered { get; }
 
         IModelCollection<IGroup> FilteredGroups { get; }
 

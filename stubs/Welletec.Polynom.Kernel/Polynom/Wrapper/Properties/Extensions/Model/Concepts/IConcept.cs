@@ -9,10 +9,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 {
-    public interface IConcept : IContract, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, IPropertyOwnerScope, ILinkScope
+    public interface IConcept : IContract, IDeleteable, IAbleToHaveChangeableName, IAbleToHaveDescription, IPropertyOwnerScope, ILinkScope
     {
         IPropertySource GetPropertySource(IPropertyDefinition propertyDefinition);
 
@@ -24,18 +25,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         IConcept CreateSubConcept(string name);
 
-        IConcept CreateSubConcept(Guid arg0, string name);
+        IConcept CreateSubConcept(Guid id, string name);
 
         string Code { get; set; }
 
         string Description { get; set; }
 
 
-        IModelCollection<IConceptPropertySource> GetConceptPropertySources(IPropertyDefinition wrapperPropertyDefinition);
+        IModelCollection<IConceptPropertySource> GetConceptPropertySources(IPropertyDefinition propertyDefinition);
 
-        bool CanCreatePropertySource(IPropertyDefinition arg0);
+        bool CanCreatePropertySource(IPropertyDefinition propertyDefinition);
 
-        bool CanCreatePropertySource(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IPropertyDefinition wrapperPropertyDefinition);
+        bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition);
 
         bool DeletePropertySource(IPropertySource source);
 
@@ -47,7 +48,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         IModelCollection<IPropertySource> PropertySources { get; }
 
-        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> Appointers { get; }
+        IModelCollection<IConceptAppointer> Appointers { get; }
 
         IConcept SuperConcept { get; }
 
@@ -61,11 +62,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         Guid Id { get; }
 
-        IContractRealization GetContractRealization(IPropertyOwner arg0);
+        IContractRealization GetContractRealization(IPropertyOwner propertyOwner);
 
-        bool IsKindOf(IConcept arg0);
+        bool IsKindOf(IConcept concept);
 
-        IAppointedConcept GetAppointedConcept(IGroup arg0);
+        IAppointedConcept GetAppointedConcept(IGroup group);
 
         IPropertySource GetPropertySource(string propertyDefinitionCode);
 

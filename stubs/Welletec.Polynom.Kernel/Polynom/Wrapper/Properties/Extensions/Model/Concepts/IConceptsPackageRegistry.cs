@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: IConceptsPackageRegistry, the concepts package registry contract of the property model (Concepts). Not the real engine.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 {
@@ -83,14 +84,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         IConcept CreateRootConcept(string name);
 
-        IConcept CreateRootConcept(Guid arg0, string name);
+        IConcept CreateRootConcept(Guid id, string name);
 
         IModelCollection<IConcept> AllConcepts { get; }
 
-        object GetConceptByAbsoluteCode(string absoluteCode);
+        IConcept GetConceptByAbsoluteCode(string absoluteCode);
 
-        object GetConceptPropertySourceByAbsoluteCode(string absoluteCode);
+        IConceptPropertySource GetConceptPropertySourceByAbsoluteCode(string absoluteCode);
 
-        object GetConceptByCode(string code);
+        IConcept GetConceptByCode(string code);
     }
 }

@@ -15,9 +15,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 
         IContractPropertySource GetContractPropertySource(object propertySource);
 
-        void UpdatePropertySource(IPropertySource WrapperPropertySource, IPropertyDefinition wrapperPropertyDefinition);
+        void UpdatePropertySource(IPropertySource propertySource, IPropertyDefinition propertyDefinition);
 
-        void UpdatePropertySource(IPropertySource WrapperPropertySource, ILinkDefinitionEnd wrapperLinkDefinitionEnd, IConceptPropertySource wrapperConceptPropertySource);
+        void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource conceptPropertySource);
 
         void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition);
 

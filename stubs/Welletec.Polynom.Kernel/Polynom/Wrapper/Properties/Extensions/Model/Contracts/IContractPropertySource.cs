@@ -7,12 +7,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 {
-    public interface IContractPropertySource : IFormulaTargetQualifier, ISearchConditionTargetQualifier, ISinglePropertyValueOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, IPropertyQualifier
+    public interface IContractPropertySource : IFormulaTargetQualifier, ISearchConditionTargetQualifier, ISinglePropertyValueOwner, IAbsoluteCodeableApiObject, IPropertyQualifier
     {
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<INestedContractPropertySourceWrapper> NestedContractPropertySourceWrappers { get; }
+        IModelCollection<INestedContractPropertySourceWrapper> NestedContractPropertySourceWrappers { get; }
 
         IPropertyDefinition GetPropertyDefinition();
 

@@ -11,10 +11,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocument : IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IFilesOwner, IGroupPropertyOwner, ILocateableApiObject, ISerialNumberOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent
+    public interface IDocument : IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IFilesOwner, IGroupPropertyOwner, ILocateableApiObject, ISerialNumberOwner, IModelObject, IBaseGroupMember, IDeleteable, IAbleToBeRecent
     {
         IDocumentGroup OwnerGroup { get; }
 
@@ -22,9 +24,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IContractRealization GetContractRealization(IContract contract);
 
-        object LinkDocumentToOwner(object WrapperDocumentOwner);
+        object LinkDocumentToOwner(object documentOwner);
 
-        bool UnlinkDocumentFromOwner(object WrapperDocumentOwner);
+        bool UnlinkDocumentFromOwner(object documentOwner);
 
 
         DateTime CreationDate { get; set; }
@@ -33,9 +35,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         string Designation { get; set; }
 
-        bool CanMoveTo(IDocumentGroup wrapperDocumentGroup);
+        bool CanMoveTo(IDocumentGroup documentGroup);
 
-        bool CanMoveTo(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesStructureItem target);
+        bool CanMoveTo(IFavoritesStructureItem target);
 
         ApplicabilityKind Applicability { get; set; }
 
@@ -45,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IModelCollection<IGroup> ParentGroups { get; }
 
-        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem> RestrictedListItems { get; }
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> RestrictedListItems { get; }
 
         IModelCollection<IFile> Files { get; }
 

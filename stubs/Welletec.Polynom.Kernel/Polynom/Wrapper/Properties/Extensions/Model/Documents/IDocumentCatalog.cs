@@ -9,10 +9,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Securi
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentCatalog : IDocumentGroupOwner, ILocateableApiObject, IMultiCatalog, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable, ICatalogWithSecurity, IStructureItemWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId, IConceptAppointer, IStructureItem
+    public interface IDocumentCatalog : IDocumentGroupOwner, ILocateableApiObject, IMultiCatalog, IPropertyOwnerScope, IModelObject, IBaseGroupOwner, IAbleToHaveChangeableName, IDeleteable, ICatalogWithSecurity, IStructureItemWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId, IConceptAppointer, IStructureItem
     {
         IReference Reference { get; }
 
@@ -24,7 +26,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IModelCollection<IDocumentGroup> DocumentGroups { get; }
 
-        bool Contains(IPropertyOwner arg0);
+        bool Contains(IPropertyOwner propertyOwner);
 
 
     }

@@ -9,7 +9,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, IStructureItem, IFavoritesStructureItem
+    public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, IBaseGroupOwner, IStructureItem, IFavoritesStructureItem
     {
         ICatalog ParentCatalog { get; }
 
@@ -19,23 +19,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IModelCollection<IModelObject> FilteredItemsOrdered { get; }
 
-        bool CanCreateMultiCatalogedElement(IDocument arg0);
+        bool CanCreateMultiCatalogedElement(IDocument document);
 
-        bool ExcludeMultiCatalogedElement(IDocument wrapperDocument);
+        bool ExcludeMultiCatalogedElement(IDocument document);
 
-        IDocumentGroup CopyTo(IDocumentCatalog documentCatalog, string nameOfTheCopy, ClassificationCopyingOptions options, object arg3);
+        IDocumentGroup CopyTo(IDocumentCatalog documentCatalog, string nameOfTheCopy, ClassificationCopyingOptions options, object value);
 
-        IDocumentGroup CopyTo(IDocumentGroup documentGroup, string nameOfTheCopy, ClassificationCopyingOptions options, object arg3);
+        IDocumentGroup CopyTo(IDocumentGroup documentGroup, string nameOfTheCopy, ClassificationCopyingOptions options, object value);
 
-        bool CanMoveTo(object arg0);
+        bool CanMoveTo(object value);
 
         object MoveTo(object documentGroup);
 
         IGroup BaseParentGroup { get; }
 
-        IDocument CreateDocument(string name, byte arg1);
+        IDocument CreateDocument(string name, byte number);
 
-        IDocument CreateDocument(Guid arg0, string name, byte arg2);
+        IDocument CreateDocument(Guid id, string name, byte number);
 
         IDocumentGroup CreateDocumentCatalogNode(string name);
 
@@ -51,7 +51,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IModelCollection<IDocument> Documents { get; }
 
-        bool Contains(IPropertyOwner arg0);
+        bool Contains(IPropertyOwner propertyOwner);
 
         object Identifier { get; }
 

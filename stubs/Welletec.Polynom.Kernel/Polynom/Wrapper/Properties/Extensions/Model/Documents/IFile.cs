@@ -6,7 +6,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
-    public interface IFile : IAbleToHaveChangeableName, IAbleToHaveDescription, IPropertyOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IFile : IAbleToHaveChangeableName, IAbleToHaveDescription, IPropertyOwner, IModelObject, IDeleteable
     {
         IFilesOwner FilesOwner { get; }
 

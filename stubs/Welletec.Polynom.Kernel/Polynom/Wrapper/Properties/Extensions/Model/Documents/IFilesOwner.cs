@@ -5,6 +5,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
     public interface IFilesOwner : IPropertyOwner
     {
-        IFile AddFile(byte[] body, string name, Guid arg2);
+        IFile AddFile(byte[] body, string name, Guid id);
     }
 }

@@ -6,7 +6,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IElementFactory : IAbsoluteCodeableApiObject, ICodeableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IElementFactory : IAbsoluteCodeableApiObject, ICodeableApiObject, IModelObject, IDeleteable
     {
         IGroup Group { get; }
 
@@ -20,8 +20,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         IModelCollection<IContractPropertySource> LocationContractPropertySources { get; }
 
-        void AddLocationContractPropertySource(IContractPropertySource arg0);
+        void AddLocationContractPropertySource(IContractPropertySource contractPropertySource);
 
-        void RemoveLocationContractPropertySource(IContractPropertySource arg0);
+        void RemoveLocationContractPropertySource(IContractPropertySource contractPropertySource);
     }
 }

@@ -4,10 +4,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IElementFactoryTable : Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IConceptAppointer, IPropertyOwnerScope, IStructureItemWithTableSettings
+    public interface IElementFactoryTable : IAbsoluteCodeableApiObject, IDeleteable, IAbleToHaveChangeableName, IConceptAppointer, IPropertyOwnerScope, IStructureItemWithTableSettings
     {
         IElementFactory ElementFactory { get; }
 
@@ -25,8 +27,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         bool TableSettingsAreOverriddenForCurrentUser { get; set; }
 
-        void AddCoreContractPropertySource(IContractPropertySource arg0);
+        void AddCoreContractPropertySource(IContractPropertySource contractPropertySource);
 
-        void RemoveCoreContractPropertySource(IContractPropertySource arg0);
+        void RemoveCoreContractPropertySource(IContractPropertySource contractPropertySource);
     }
 }

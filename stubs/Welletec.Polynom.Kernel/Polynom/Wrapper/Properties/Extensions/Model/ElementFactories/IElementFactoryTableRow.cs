@@ -8,7 +8,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProper
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IElementFactoryTableRow : IAbsoluteCodeableApiObject, ILinkable, ILocateableApiObject, IPropertyOwner, IPropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IElementFactoryTableRow : IAbsoluteCodeableApiObject, ILinkable, ILocateableApiObject, IPropertyOwner, IPropertyValueOwner, IModelObject, IDeleteable
     {
         IElementFactoryTable ElementFactoryTable { get; }
 
@@ -28,6 +28,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         IModelCollection<ILink> Links { get; }
 
-        ILink GetLink(ILinkDefinitionEnd arg0);
+        ILink GetLink(ILinkDefinitionEnd linkDefinitionEnd);
     }
 }

@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IViewpointFactoryTable : IPropertyOwnerScope, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, IConceptAppointer
+    public interface IViewpointFactoryTable : IPropertyOwnerScope, IModelObject, IDeleteable, IConceptAppointer
     {
         IElementFactoryTableRow ElementFactoryTableRow { get; }
 

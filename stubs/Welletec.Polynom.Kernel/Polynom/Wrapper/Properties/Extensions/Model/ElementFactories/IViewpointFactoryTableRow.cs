@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
-    public interface IViewpointFactoryTableRow : ICodeableApiObject, IPropertyOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IViewpointFactoryTableRow : ICodeableApiObject, IPropertyOwner, IModelObject, IAbsoluteCodeableApiObject, IDeleteable
     {
         IViewpointFactoryTable ViewpointFactoryTable { get; }
     }

@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
@@ -20,29 +21,29 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 
         IModelCollection<IConcept> InheritedConcepts { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept> AutoAppointedConcepts { get; }
+        IModelCollection<IConcept> AutoAppointedConcepts { get; }
 
-        System.Collections.Generic.IEnumerable<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty> Properties { get; }
+        System.Collections.Generic.IEnumerable<IProperty> Properties { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope> Scopes { get; }
+        IModelCollection<IOwnerScope> Scopes { get; }
 
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty TileImage { get; }
+        IProperty TileImage { get; }
 
-        bool CanRealizeContract(IContract arg0);
+        bool CanRealizeContract(IContract contract);
 
-        bool CanDerealizeContract(IContract arg0);
+        bool CanDerealizeContract(IContract contract);
 
-        bool Realizes(IContract arg0);
+        bool Realizes(IContract contract);
 
-        List<IProperty> GetProperties(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.OwnerPropertiesOptions options);
+        List<IProperty> GetProperties(OwnerPropertiesOptions options);
 
         IPropertyValue GetPropertyValue(string propDefCode);
 
-        IProperty GetProperty(IPropertyQualifier arg0, bool ignoreEvents);
+        IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents);
 
-        IProperty GetProperty(string propDefCode, IContract arg1, bool ignoreEvents);
+        IProperty GetProperty(string propDefCode, IContract contract, bool ignoreEvents);
 
-        IContractRealization GetContractRealization(IContract arg0);
+        IContractRealization GetContractRealization(IContract contract);
 
         object GetProtection();
     }

@@ -1,10 +1,12 @@
 // Stand-in for the catalogue engine: IFavoritesCatalog, the favorites catalog contract of the property model (Favorites). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
 {
-    public interface IFavoritesCatalog : Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog, IFavoritesStructureItem, IPropertyOwnerScope
+    public interface IFavoritesCatalog : ILocateableApiObject, IBaseCatalog, IFavoritesStructureItem, IPropertyOwnerScope
     {
         object UserOptions { get; }
 
@@ -12,13 +14,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
 
         bool BelongsToCurrentUser { get; }
 
-        bool AddFavorite(IAbleToBeFavorite arg0);
+        bool AddFavorite(IAbleToBeFavorite ableToBeFavorite);
 
-        bool RemoveFavorite(IAbleToBeFavorite arg0);
+        bool RemoveFavorite(IAbleToBeFavorite ableToBeFavorite);
 
-        bool IsThereFavoriteHereOrBelow(IAbleToBeFavorite arg0);
+        bool IsThereFavoriteHereOrBelow(IAbleToBeFavorite ableToBeFavorite);
 
-        bool RemoveFavoriteHereOrBelow(IAbleToBeFavorite arg0);
+        bool RemoveFavoriteHereOrBelow(IAbleToBeFavorite ableToBeFavorite);
 
         IFavoritesGroup CreateFavoritesGroup(string name, Guid? id);
 

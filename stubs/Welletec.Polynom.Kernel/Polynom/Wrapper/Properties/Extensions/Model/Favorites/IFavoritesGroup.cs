@@ -1,10 +1,12 @@
 // Stand-in for the catalogue engine: IFavoritesGroup, the favorites group contract of the property model (Favorites). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
 {
-    public interface IFavoritesGroup : Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, IFavoritesStructureItem, IPropertyOwnerScope
+    public interface IFavoritesGroup : ILocateableApiObject, IBaseGroup, IDeleteable, IFavoritesStructureItem, IPropertyOwnerScope
     {
         IModelCollection<IFavoritesGroup> FavoritesGroups { get; }
 
@@ -16,15 +18,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
 
         IFavoritesGroup CreateFavoritesGroup(string name, Guid? id);
 
-        bool AddFavorite(IAbleToBeFavorite arg0);
+        bool AddFavorite(IAbleToBeFavorite ableToBeFavorite);
 
-        bool RemoveFavorite(IAbleToBeFavorite arg0);
+        bool RemoveFavorite(IAbleToBeFavorite ableToBeFavorite);
 
-        bool IsThereFavoriteHereOrBelow(IAbleToBeFavorite arg0);
+        bool IsThereFavoriteHereOrBelow(IAbleToBeFavorite ableToBeFavorite);
 
-        bool RemoveFavoriteHereOrBelow(IAbleToBeFavorite arg0);
+        bool RemoveFavoriteHereOrBelow(IAbleToBeFavorite ableToBeFavorite);
 
-        void MoveTo(IFavoritesStructureItem arg0);
+        void MoveTo(IFavoritesStructureItem favoritesStructureItem);
 
         IModelCollection<IAbleToBeFavorite> Favorites { get; }
     }

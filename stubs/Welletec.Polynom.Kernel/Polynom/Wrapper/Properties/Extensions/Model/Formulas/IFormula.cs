@@ -17,25 +17,25 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         string Description { get; set; }
 
-        IPropertyValueCommon Evaluate(IContractProperty arg0);
+        IPropertyValueCommon Evaluate(IContractProperty contractProperty);
 
-        object MoveTo(IFormulaGroup arg0);
+        object MoveTo(IFormulaGroup formulaGroup);
 
         string Body { get; set; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get; set; }
+        IBaseGroup OwnerBaseGroup { get; set; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaParameter> Parameters { get; }
+        IModelCollection<IFormulaParameter> Parameters { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaAppointer> AllAppointers { get; }
+        IModelCollection<IFormulaAppointer> AllAppointers { get; }
 
         IFormulaGroup OwnerGroup { get; set; }
 
         Guid Id { get; }
 
-        bool CanMoveTo(IFormulaGroup arg0);
+        bool CanMoveTo(IFormulaGroup formulaGroup);
 
-        IFormula CopyTo(IFormulaGroup arg0, string nameOfCopy);
+        IFormula CopyTo(IFormulaGroup formulaGroup, string nameOfCopy);
 
         IFormula WrapperFormula { get; }
 

@@ -8,15 +8,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     {
         IEnumerable<IFormulaAppointer> SubFormulaAppointers { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IAppointedFormula> AllAppointedFormulas { get; }
+        IModelCollection<IAppointedFormula> AllAppointedFormulas { get; }
 
         IEnumerable<IPropertyOwner> GetFormulaAppointedOwners();
 
         IModelCollection<IAppointedFormula> AppointedFormulas { get; }
 
-        IAppointedFormula AddAppointedFormula(IFormulaTargetQualifier conceptPropertySource, IFormula wrapperFormula);
+        IAppointedFormula AddAppointedFormula(IFormulaTargetQualifier conceptPropertySource, IFormula formula);
 
-        bool CanAddAppointedFormula(IFormulaTargetQualifier arg0, IFormula arg1);
+        bool CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula);
 
         IFormulaAppointer WrapperFormulaAppointer { get; }
     }

@@ -4,11 +4,11 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 {
-    public interface IFormulaCatalog : IBaseCatalog, IFormulaGroupOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner
+    public interface IFormulaCatalog : IBaseCatalog, IFormulaGroupOwner, IModelObject, IBaseGroupOwner
     {
         IFormulaGroup CreateFormulaGroup(string name);
 
-        IFormulaGroup CreateFormulaGroup(Guid arg0, string name);
+        IFormulaGroup CreateFormulaGroup(Guid id, string name);
 
         IModelCollection<IFormulaGroup> FormulaGroups { get; }
     }

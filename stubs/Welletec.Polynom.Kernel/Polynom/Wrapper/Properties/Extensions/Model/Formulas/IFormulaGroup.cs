@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 {
-    public interface IFormulaGroup : IBaseGroup, IFormulaGroupOwner, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner
+    public interface IFormulaGroup : IBaseGroup, IFormulaGroupOwner, IModelObject, IDeleteable, IBaseGroupOwner
     {
         IAbleToHaveName BaseParentGroup { get; }
 
@@ -13,11 +13,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         object MoveTo(IBaseGroup destinationGroup);
 
-        bool CanMoveTo(IBaseGroup arg0);
+        bool CanMoveTo(IBaseGroup baseGroup);
 
         IFormulaGroup CreateFormulaGroup(string name);
 
-        IFormulaGroup CreateFormulaGroup(Guid arg0, string name);
+        IFormulaGroup CreateFormulaGroup(Guid id, string name);
 
         IModelCollection<IFormulaGroup> FormulaGroups { get; }
 

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         bool IsLinked { get; }
 
-        IAppointedFormula GetAppointedFormula(object arg0);
+        IAppointedFormula GetAppointedFormula(object value);
 
     }
 }

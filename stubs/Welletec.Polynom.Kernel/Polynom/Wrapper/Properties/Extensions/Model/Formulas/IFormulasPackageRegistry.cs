@@ -7,12 +7,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     {
         IFormulaCatalog FormulaCatalog { get; }
 
-        IFormula CreateFormula(Guid arg0, CoreObjectStorageType arg1, IFormulaGroup WrapperFormulaGroup, string name);
+        IFormula CreateFormula(Guid id, CoreObjectStorageType coreObjectStorageType, IFormulaGroup formulaGroup, string name);
 
-        IFormulaParameter CreateFormulaParameter(CoreObjectStorageType wrapperStorageType, IFormula WrapperFormula, string name);
+        IFormulaParameter CreateFormulaParameter(CoreObjectStorageType storageType, IFormula formula, string name);
 
-        IFormulaParameter CreateFormulaParameter(Guid arg0, CoreObjectStorageType wrapperStorageType, IFormula WrapperFormula, string name);
+        IFormulaParameter CreateFormulaParameter(Guid id, CoreObjectStorageType storageType, IFormula formula, string name);
 
-        object GetFormulaByCode(string code);
+        IFormula GetFormulaByCode(string code);
     }
 }

@@ -5,7 +5,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 {
     public interface IFullTextPackageRegistry
     {
-        IPropertyOwnerScope CreateFullTextSearchScope(FullTextManager FullTextManager, string searchText);
+        IPropertyOwnerScope CreateFullTextSearchScope(FullTextManager fullTextManager, string searchText);
 
         FullTextManager LoadFullTextManager();
     }

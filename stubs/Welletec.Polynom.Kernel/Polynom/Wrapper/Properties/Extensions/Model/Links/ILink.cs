@@ -1,10 +1,11 @@
 // Stand-in for the catalogue engine: ILink, the link contract of the property model (Links). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILink : Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName, IPropertyOwnerScope
+    public interface ILink : IAbleToHaveName, IPropertyOwnerScope
     {
         ILinkDefinitionEnd LinkDefinitionEnd { get; }
 

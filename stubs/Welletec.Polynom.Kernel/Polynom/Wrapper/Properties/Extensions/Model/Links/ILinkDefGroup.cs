@@ -2,10 +2,11 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkDefGroup : IBaseGroup, ILinkDefGroupOwner, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider.ILocateableApiObject
+    public interface ILinkDefGroup : IBaseGroup, ILinkDefGroupOwner, IModelObject, IDeleteable, ILocateableApiObject
     {
         string Name { get; }
 
@@ -13,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         ILinkDefGroup CreateLinkDefinitionCatalogNode(Guid id, string name);
 
-        bool CanMoveTo(IBaseGroup arg0);
+        bool CanMoveTo(IBaseGroup baseGroup);
 
         void MoveTo(IBaseGroup baseGroup);
 

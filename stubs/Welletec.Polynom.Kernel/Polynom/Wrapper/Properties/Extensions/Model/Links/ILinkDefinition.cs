@@ -8,10 +8,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkDefinition : IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName
+    public interface ILinkDefinition : IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, IModelObject, IDeleteable, IAbleToHaveDescription, IAbleToHaveName
     {
         string Name { get; }
 
@@ -37,7 +38,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         string AbsoluteCode { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get; set; }
+        IBaseGroup OwnerBaseGroup { get; set; }
 
         IModelCollection<IAppointedConcept> AppointedConcepts { get; }
 
@@ -47,7 +48,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         IConceptAppointer SuperAppointer { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
+        IModelCollection<IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -55,14 +56,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         IModelCollection<IComparingConditionDefinition> ComparingConditionDefinitions { get; }
 
-        Welletec.Polynom.Wrapper.Properties.CompatibilityDirection CompatibilityDirection { get; set; }
+        CompatibilityDirection CompatibilityDirection { get; set; }
 
         Guid Id { get; }
 
-        IAppointedConcept GetAppointedConcept(IConcept arg0);
+        IAppointedConcept GetAppointedConcept(IConcept concept);
 
-        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept);
 
-        bool CanMoveTo(ILinkDefGroup arg0);
+        bool CanMoveTo(ILinkDefGroup linkDefGroup);
     }
 }

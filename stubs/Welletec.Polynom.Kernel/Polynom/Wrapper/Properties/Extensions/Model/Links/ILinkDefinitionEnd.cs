@@ -11,7 +11,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkDefinitionEnd : IAbleToHaveChangeableName, IAbsoluteCodeableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription
+    public interface ILinkDefinitionEnd : IAbleToHaveChangeableName, IAbsoluteCodeableApiObject, IModelObject, IAbleToHaveDescription
     {
         string Name { get; set; }
 
@@ -23,9 +23,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         string Description { get; set; }
 
-        ILinkInstance CreateLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement, ScopeTemporaryCacheInformation arg2, bool arg3);
+        ILinkInstance CreateLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement, ScopeTemporaryCacheInformation scopeTemporaryCacheInformation, bool flag);
 
-        IModelCollection<ILinkInstance> CreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool arg2);
+        IModelCollection<ILinkInstance> CreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool flag);
 
         ILinkInstance DeleteLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement);
 
@@ -37,9 +37,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         bool RemoveScope(ILinkScope scope);
 
-        bool CanCreateLinkInstance(ILinkable arg0, ILinkable arg1, ScopeTemporaryCacheInformation arg2, bool arg3);
+        bool CanCreateLinkInstance(ILinkable linkable, ILinkable linkable1, ScopeTemporaryCacheInformation scopeTemporaryCacheInformation, bool flag);
 
-        bool CanCreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool arg2);
+        bool CanCreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool flag);
 
         string FullName { get; }
 
@@ -47,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         bool IsMultiple { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.ILinkScope> Scopes { get; }
+        IModelCollection<ILinkScope> Scopes { get; }
 
         IModelCollection<ILink> Links { get; }
 
@@ -65,13 +65,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         Guid Id { get; }
 
-        bool Contains(IConcept arg0);
+        bool Contains(IConcept concept);
 
-        bool CanAddScope(ILinkScope arg0);
+        bool CanAddScope(ILinkScope linkScope);
 
-        bool CanRemoveScope(ILinkScope arg0);
+        bool CanRemoveScope(ILinkScope linkScope);
 
-        void SetLinkedPropertyElement(ILinkable wrapperLinkable, ILinkable wrapperLinkable1, IConceptPropertySource WrapperConceptPropertySource, object checkLinkScopes);
+        void SetLinkedPropertyElement(ILinkable linkable, ILinkable linkable1, IConceptPropertySource conceptPropertySource, object checkLinkScopes);
 
         object LinkedItem { get; }
     }

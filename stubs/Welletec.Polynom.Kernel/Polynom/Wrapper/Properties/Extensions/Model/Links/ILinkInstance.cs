@@ -1,10 +1,11 @@
 // Stand-in for the catalogue engine: ILinkInstance, the link instance contract of the property model (Links). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 {
-    public interface ILinkInstance : IPropertyOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface ILinkInstance : IPropertyOwner, IDeleteable
     {
         ILinkable SourceLinkableItem { get; }
 

@@ -18,20 +18,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         IModelCollection<ILinkDefinition> AllLinkDefinitions { get; }
 
-        object GetLinkDefinitionByAbsoluteCode(string absoluteCode);
+        ILinkDefinition GetLinkDefinitionByAbsoluteCode(string absoluteCode);
 
-        object GetLinkDefinitionEndByAbsoluteCode(string absoluteCode);
+        ILinkDefinitionEnd GetLinkDefinitionEndByAbsoluteCode(string absoluteCode);
 
-        object GetLinkDefinitionByCode(string code);
+        ILinkDefinition GetLinkDefinitionByCode(string code);
 
-        object GetLinkDefinitionEndByCode(string code);
+        ILinkDefinitionEnd GetLinkDefinitionEndByCode(string code);
 
-        ILinkDefinition CreateLinkDefinition(ILinkDefGroup WrapperLinkDefGroup);
+        ILinkDefinition CreateLinkDefinition(ILinkDefGroup linkDefGroup);
 
-        ILinkDefinition CreateLinkDefinition(Guid arg0, ILinkDefGroup WrapperLinkDefGroup);
+        ILinkDefinition CreateLinkDefinition(Guid id, ILinkDefGroup linkDefGroup);
 
-        void CreateLinkDefinitionEnd(object linkDefinition, string sourceName, string SourceEndReferenceName, LinkDefinitionEndMultiplicity? arg3);
+        ILinkDefinitionEnd CreateLinkDefinitionEnd(ILinkDefinition linkDefinition, string name, string referenceName, LinkDefinitionEndMultiplicity? multiplicity);
 
-        void CreateLinkDefinitionEnd(Guid arg0, object linkDefinition, string sourceName, LinkDefinitionEndMultiplicity? arg3, string SourceEndReferenceName);
+        ILinkDefinitionEnd CreateLinkDefinitionEnd(Guid id, ILinkDefinition linkDefinition, string name, LinkDefinitionEndMultiplicity? multiplicity, string referenceName);
     }
 }

@@ -8,8 +8,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
     {
         IConceptualProperty CreateConceptualProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options);
 
-        IProperty CreateDirectProperty(IPropertyOwner owner, IPropertyDefinition WrapperPropertyDefinition, OwnerPropertyOptions arg2);
+        IProperty CreateDirectProperty(IPropertyOwner owner, IPropertyDefinition propertyDefinition, OwnerPropertyOptions ownerPropertyOptions);
 
-        IContractProperty CreateContractProperty(IPropertyOwner wrapperPropertyOwner, IContractPropertySource WrapperContractPropertySource, OwnerPropertyOptions arg2);
+        IContractProperty CreateContractProperty(IPropertyOwner propertyOwner, IContractPropertySource contractPropertySource, OwnerPropertyOptions ownerPropertyOptions);
     }
 }

@@ -5,21 +5,22 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
     public interface IOwnershipPackageRegistry
     {
-        IModelCollection<IPropertyQualifier> DetectPropertyQualifiers(object conceptFromOwner, object propDef);
+        IModelCollection<IPropertyQualifier> DetectPropertyQualifiers(IConcept concept, IPropertyDefinition propertyDefinition);
 
         IOwnershipModelObjectsFactory ModelObjectsFactory { get; }
 
         Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> GetAssignedPropValues(IEnumerable<IPropertyOwner> owners, IList<IPropertyQualifier> qualifiers, ScopeTemporaryCacheInformation scopeTempInfo, ICheckProtectionCallback checkProtectionCallback);
 
-        IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract wrapperContract, IPropertyDefinition WrapperPropertyDefinition);
+        IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract contract, IPropertyDefinition propertyDefinition);
 
-        IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions arg2);
+        IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions ownerPropertyOptions);
 
-        Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(List<IPropertyOwner> wrapperOwners, List<IPropertyQualifier> wrapperQualifiers, ScopeTemporaryCacheInformation cacheInformation, ICheckProtectionCallback arg3);
+        Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(List<IPropertyOwner> owners, List<IPropertyQualifier> qualifiers, ScopeTemporaryCacheInformation cacheInformation, ICheckProtectionCallback checkProtectionCallback);
     }
 }

@@ -30,11 +30,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         void AddDynamicProperty(IContractPropertySource contractPropertySource);
 
-        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty> Properties { get; }
+        IModelCollection<IProperty> Properties { get; }
 
         object GetProtection();
 
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty TileImage { get; }
+        IProperty TileImage { get; }
 
         IBaseCollectionWrappingMember<IContract> AllContracts { get; }
 
@@ -42,21 +42,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         IModelCollection<IOwnerScope> Scopes { get; }
 
-        bool CanRealizeContract(IContract arg0);
+        bool CanRealizeContract(IContract contract);
 
-        bool CanDerealizeContract(IContract arg0);
+        bool CanDerealizeContract(IContract contract);
 
-        bool Realizes(IContract arg0);
+        bool Realizes(IContract contract);
 
-        List<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty> GetProperties(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.OwnerPropertiesOptions options);
+        List<IProperty> GetProperties(OwnerPropertiesOptions options);
 
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues.IPropertyValue GetPropertyValue(string propDefCode);
 
-        IProperty GetProperty(IPropertyQualifier arg0, bool ignoreEvents);
+        IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents);
 
-        IProperty GetProperty(string propDefCode, IContract arg1, bool ignoreEvents);
+        IProperty GetProperty(string propDefCode, IContract contract, bool ignoreEvents);
 
-        IContractRealization GetContractRealization(IContract arg0);
+        IContractRealization GetContractRealization(IContract contract);
 
         IPropertyValueOwnerData Data { get; }
 

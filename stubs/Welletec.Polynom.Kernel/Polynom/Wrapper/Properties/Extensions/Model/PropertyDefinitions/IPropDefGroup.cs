@@ -15,13 +15,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropDefGroup CreatePropertyDefinitionCatalogNode(Guid id, string name);
 
-        void MoveTo(IBaseGroup wrapperBaseGroup);
+        void MoveTo(IBaseGroup baseGroup);
 
         IGroup ParentGroup { get; }
 
         ICatalog Catalog { get; }
 
-        bool CanMoveTo(IBaseGroup arg0);
+        bool CanMoveTo(IBaseGroup baseGroup);
 
         IModelCollection<IPropDefGroup> PropDefGroups { get; }
 

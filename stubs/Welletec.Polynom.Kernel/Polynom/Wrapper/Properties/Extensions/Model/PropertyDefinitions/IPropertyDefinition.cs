@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions
 {
@@ -32,14 +33,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropDefGroup OwnerGroup { get; set; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
+        IModelCollection<IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
 
         string AbsoluteCode { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get; set; }
+        IBaseGroup OwnerBaseGroup { get; set; }
 
         Guid Id { get; }
 
-        bool CanMoveTo(IPropDefGroup arg0);
+        bool CanMoveTo(IPropDefGroup propDefGroup);
     }
 }

@@ -6,6 +6,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Binary
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions
 {
@@ -369,45 +370,45 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition LoodsmanDocName { get; }
 
-        IPropertyDefinition CreateStringPropertyDefinition(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreateStringPropertyDefinition(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreateStringPropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreateStringPropertyDefinition(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefInteger(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefInteger(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefInteger(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefInteger(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefDouble(IPropDefGroup WrapperPropDefGroup, string name, IMeasureEntity arg2, string code);
+        IPropertyDefinition CreatePropDefDouble(IPropDefGroup propDefGroup, string name, IMeasureEntity measureEntity, string code);
 
-        IPropertyDefinition CreatePropDefDouble(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, IMeasureEntity arg3, string code);
+        IPropertyDefinition CreatePropDefDouble(Guid id, IPropDefGroup propDefGroup, string name, IMeasureEntity measureEntity, string code);
 
-        IBinaryPropertyDefinition CreatePropertyDefinition(IPropDefGroup WrapperPropDefGroup, PropertyDefinitionType binary, string name, string code);
+        IBinaryPropertyDefinition CreatePropertyDefinition(IPropDefGroup propDefGroup, PropertyDefinitionType binary, string name, string code);
 
-        IBinaryPropertyDefinition CreatePropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, PropertyDefinitionType binary, string name, string code);
+        IBinaryPropertyDefinition CreatePropertyDefinition(Guid id, IPropDefGroup propDefGroup, PropertyDefinitionType binary, string name, string code);
 
-        IPropertyDefinition CreatePropDefBoolean(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefBoolean(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefBoolean(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefBoolean(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreateDateTimePropertyDefinition(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreateDateTimePropertyDefinition(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreateDateTimePropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreateDateTimePropertyDefinition(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreateEnumPropertyDefinition(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreateEnumPropertyDefinition(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreateEnumPropertyDefinition(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreateEnumPropertyDefinition(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefImage(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefImage(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefImage(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefImage(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefRtf(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefRtf(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefRtf(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefRtf(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefTable(IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefTable(IPropDefGroup propDefGroup, string name, string code);
 
-        IPropertyDefinition CreatePropDefTable(Guid arg0, IPropDefGroup WrapperPropDefGroup, string name, string code);
+        IPropertyDefinition CreatePropDefTable(Guid id, IPropDefGroup propDefGroup, string name, string code);
 
         IPropDefCatalog AllPropDefsCatalog { get; }
 
@@ -415,10 +416,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IModelCollection<IPropDefGroup> AllPropDefGroups { get; }
 
-        object GetPropertyDefinitionByAbsoluteCode(string absoluteCode);
+        IPropertyDefinition GetPropertyDefinitionByAbsoluteCode(string absoluteCode);
 
-        object GetTablePropertyDefinitionColumnByAbsoluteCode(string absoluteCode);
+        ITablePropertyDefinitionColumn GetTablePropertyDefinitionColumnByAbsoluteCode(string absoluteCode);
 
-        object GetPropertyDefinitionByCode(string code);
+        IPropertyDefinition GetPropertyDefinitionByCode(string code);
     }
 }

@@ -4,6 +4,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Common.Extensions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
@@ -13,14 +14,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 
         bool IsMandatory { get; set; }
 
-        IReadOnlyList<IStatisticItem> GetStatistic(IPropertiesModelRegistry propertiesModelRegistry, StatisticOptions options, Welletec.Polynom.Common.Extensions.IObjectIdGenerator objectIdGenerator);
+        IReadOnlyList<IStatisticItem> GetStatistic(IPropertiesModelRegistry propertiesModelRegistry, StatisticOptions options, IObjectIdGenerator objectIdGenerator);
 
         IModelCollection<IRestrictedListRoleItem> RestrictedListRoleItems { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IGroupPropertyOwner> Owners { get; }
+        IModelCollection<IGroupPropertyOwner> Owners { get; }
 
-        void AddOwner(IGroupPropertyOwner arg0);
+        void AddOwner(IGroupPropertyOwner groupPropertyOwner);
 
-        void RemoveOwner(IGroupPropertyOwner arg0);
+        void RemoveOwner(IGroupPropertyOwner groupPropertyOwner);
     }
 }

@@ -8,16 +8,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
     {
         IEnumerable<IEnumerable<T>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInfo) where T : class;
 
-        IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool arg0);
+        IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool flag);
 
-        bool Contains(IPropertyOwner arg0);
+        bool Contains(IPropertyOwner propertyOwner);
 
-        IPropertyOwnerScope Except(IPropertyOwnerScope wrapperPropertyOwnerScope);
+        IPropertyOwnerScope Except(IPropertyOwnerScope propertyOwnerScope);
 
-        IPropertyOwnerScope Intersect(IPropertyOwnerScope wrapperPropertyOwnerScope);
+        IPropertyOwnerScope Intersect(IPropertyOwnerScope propertyOwnerScope);
 
-        IPropertyOwnerScope Union(IPropertyOwnerScope wrapperPropertyOwnerScope);
+        IPropertyOwnerScope Union(IPropertyOwnerScope propertyOwnerScope);
 
-        IPropertyOwnerScope LinkedWith(IPropertyOwnerScope wrapperPropertyOwnerScope, object arg1);
+        IPropertyOwnerScope LinkedWith(IPropertyOwnerScope propertyOwnerScope, object value);
     }
 }

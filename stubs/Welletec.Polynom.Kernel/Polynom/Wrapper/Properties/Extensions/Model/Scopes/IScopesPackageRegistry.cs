@@ -1,15 +1,16 @@
 // Stand-in for the catalogue engine: IScopesPackageRegistry, the scopes package registry contract of the property model (Scopes). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
 {
     public interface IScopesPackageRegistry
     {
-        IPropertyOwnerScope CreateFixedPropertyOwnerScope(object arg0);
+        IPropertyOwnerScope CreateFixedPropertyOwnerScope(IEnumerable<IModelObject> owners);
 
         IEnumerable<ScopesTreeViewType> TreeViewTypes { get; }
 
-        INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(List<IPropertyOwner> wrapperPropertyOwnerScope, string name);
+        INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(List<IPropertyOwner> propertyOwnerScope, string name);
     }
 }

@@ -7,7 +7,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface IComparingConditionDefinition : IAbleToHaveChangeableName, IAbleToHaveName, ICodeableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IComparingConditionDefinition : IAbleToHaveChangeableName, IAbleToHaveName, ICodeableApiObject, IModelObject, IDeleteable
     {
         bool IsMandatory { get; set; }
 

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
     {
         bool AddPropertyQualifier(IPropertyQualifier propertyQualifier);
 
-        bool RemovePropertyQualifier(IPropertyQualifier arg0);
+        bool RemovePropertyQualifier(IPropertyQualifier propertyQualifier);
 
         IComparingConditionDefinition ComparingConditionDefinition { get; }
 
@@ -17,6 +17,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         ILinkDefinitionEnd LinkDefinitionEnd { get; }
 
-        bool CanAddPropertyQualifier(IPropertyQualifier arg0);
+        bool CanAddPropertyQualifier(IPropertyQualifier propertyQualifier);
     }
 }

@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityCondition : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
+    public interface ICompatibilityCondition : IModelObject, IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
         ILinkDefinitionEnd LinkDefinitionEnd { get; }
 

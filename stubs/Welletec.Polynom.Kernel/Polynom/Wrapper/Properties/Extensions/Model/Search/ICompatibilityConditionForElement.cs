@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityConditionForElement : ICompatibilityCondition, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
+    public interface ICompatibilityConditionForElement : ICompatibilityCondition, IModelObject, IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
         IElement Element { get; set; }
 

@@ -5,9 +5,9 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ICompatibilityConditionForPropValue : ICompatibilityCondition, ISinglePropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
+    public interface ICompatibilityConditionForPropValue : ICompatibilityCondition, ISinglePropertyValueOwner, IModelObject, IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionForPropValue> ComparingConditions { get; }
+        IModelCollection<IComparingConditionForPropValue> ComparingConditions { get; }
 
     }
 }

@@ -5,17 +5,17 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface IComplexCondition : IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
+    public interface IComplexCondition : IModelObject, IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
-        object AddCondition(ICustomCondition wrapperCondition);
+        object AddCondition(ICustomCondition condition);
 
         bool IntersectionType { get; set; }
 
         ILinkDefinitionEnd LinkDefinitionEnd { get; }
 
-        bool RemoveCondition(ICustomCondition wrapperCondition);
+        bool RemoveCondition(ICustomCondition condition);
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICustomCondition> Conditions { get; }
+        IModelCollection<ICustomCondition> Conditions { get; }
 
     }
 }

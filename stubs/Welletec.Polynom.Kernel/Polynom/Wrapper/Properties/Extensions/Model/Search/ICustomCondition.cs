@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         Guid Id { get; }
 
-        bool Contains(IPropertyOwner arg0);
+        bool Contains(IPropertyOwner propertyOwner);
 
     }
 }

@@ -26,6 +26,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         IPropertyDefinition GetPropertyDefinition();
 
-        IContractPropertySource GetContractPropertySource(IContract arg0);
+        IContractPropertySource GetContractPropertySource(IContract contract);
     }
 }

@@ -29,10 +29,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         IComplexCondition CreateComplexCondition(Guid id, CoreObjectStorageType storageType);
 
-        ICompatibilityConditionForElement CreateCompatibilityConditionForElement(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IElement wrapperElement, CoreObjectStorageType arg2);
+        ICompatibilityConditionForElement CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType coreObjectStorageType);
 
-        ICompatibilityConditionForPropValue CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd wrapperLinkDefinitionEnd, CoreObjectStorageType arg1);
+        ICompatibilityConditionForPropValue CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType coreObjectStorageType);
 
-        IStoredCondition CreateStoredCondition(IUserOptions wrapperUserOptions, string name, IComplexCondition wrapperComplexCondition, IOwnerScope arg3);
+        IStoredCondition CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IOwnerScope ownerScope);
     }
 }

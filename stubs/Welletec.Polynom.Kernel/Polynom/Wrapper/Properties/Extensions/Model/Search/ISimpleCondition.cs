@@ -10,7 +10,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProper
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface ISimpleCondition : ISinglePropertyValueOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, ICustomCondition, IPropertyOwnerScope
+    public interface ISimpleCondition : ISinglePropertyValueOwner, IModelObject, IDeleteable, ICustomCondition, IPropertyOwnerScope
     {
         int Operation { get; set; }
 

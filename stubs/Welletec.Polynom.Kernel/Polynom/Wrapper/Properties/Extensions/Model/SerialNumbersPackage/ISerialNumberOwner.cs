@@ -5,9 +5,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPack
 {
     public interface ISerialNumberOwner : IModelObject
     {
-        int SetSerialNumber(SerialNumberFlags groupNumber, int arg1);
+        int SetSerialNumber(SerialNumberFlags groupNumber, int number);
 
 
-        void SetSerialNumbers(SerialNumberFlags serialNumberFlag, bool arg1);
+        void SetSerialNumbers(SerialNumberFlags serialNumberFlag, bool flag);
     }
 }

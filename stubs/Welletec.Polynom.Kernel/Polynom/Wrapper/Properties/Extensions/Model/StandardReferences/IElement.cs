@@ -13,10 +13,13 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
-    public interface IElement : ILocateableApiObject, IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IDocumentOwner, IGroupPropertyOwner, ILinkable, ISerialNumberOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent
+    public interface IElement : ILocateableApiObject, IAbleToBeFavorite, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveUniqueId, IApplicableApiObject, IDocumentOwner, IGroupPropertyOwner, ILinkable, ISerialNumberOwner, IModelObject, IBaseGroupMember, IDeleteable, IAbleToBeRecent
     {
         IGroup OwnerGroup { get; }
 
@@ -27,27 +30,27 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         string UniqueId { get; set; }
 
-        IElement CopyTo(IGroup wrapperGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
+        IElement CopyTo(IGroup group, string nameOfTheCopy, ClassificationItemCopyingOptions options);
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes.IStringAttribute AddExtraLocation(string extraLocation);
+        IStringAttribute AddExtraLocation(string extraLocation);
 
-        bool CanMoveTo(IGroup wrapperGroup);
+        bool CanMoveTo(IGroup group);
 
-        bool CanMoveTo(Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesStructureItem target);
+        bool CanMoveTo(IFavoritesStructureItem target);
 
         ApplicabilityKind Applicability { get; set; }
 
         IModelCollection<IGroup> ParentGroups { get; }
 
-        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem> RestrictedListItems { get; }
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> RestrictedListItems { get; }
 
         IModelCollection<ILink> Links { get; }
 
         IModelCollection<IViewpoint> Viewpoints { get; }
 
-        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefinitionEnd> AvailableLinkDefinitionEndsForCompatibilitySearch { get; }
+        IModelCollection<ILinkDefinitionEnd> AvailableLinkDefinitionEndsForCompatibilitySearch { get; }
 
-        IModelCollection<Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes.IStringAttribute> ExtraLocations { get; }
+        IModelCollection<IStringAttribute> ExtraLocations { get; }
 
         ISerialNumbers SerialNumbers { get; }
 
@@ -59,7 +62,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         object MoveTo(IFavoritesStructureItem targetGroup);
 
-        ILink GetLink(ILinkDefinitionEnd arg0);
+        ILink GetLink(ILinkDefinitionEnd linkDefinitionEnd);
 
         string GetElementFactoryLocation();
     }

@@ -14,7 +14,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.St
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
-    public interface IGroup : IMultiGroup, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, IPropertyOwnerScope, IPropertyValueOwner, IPropertyOwner, IDocumentOwner, ILinkScope, IGroupOwner, IApplicableApiObject, IStructureItem
+    public interface IGroup : IMultiGroup, IModelObject, IBaseGroupOwner, IDeleteable, IPropertyOwnerScope, IPropertyValueOwner, IPropertyOwner, IDocumentOwner, ILinkScope, IGroupOwner, IApplicableApiObject, IStructureItem
     {
         string Name { get; }
 
@@ -29,9 +29,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IReference DerivedReference { get; }
 
 
-        bool CanCreateMultiCatalogedElement(IElement arg0);
+        bool CanCreateMultiCatalogedElement(IElement element);
 
-        bool ExcludeMultiCatalogedElement(IElement wrapperElement);
+        bool ExcludeMultiCatalogedElement(IElement element);
 
         IGroup ParentGroup { get; }
 
@@ -41,15 +41,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         IBaseGroup CopyTo(IGroup group, string nameOfTheCopy, ClassificationCopyingOptions options);
 
-        CustomStatistic GetStatistic(StatisticOptions withHierarchy, GroupDeleteStatisticOptions arg1, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
+        CustomStatistic GetStatistic(StatisticOptions withHierarchy, GroupDeleteStatisticOptions groupDeleteStatisticOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
 
-        IElement CreateElement(string name, byte arg1);
+        IElement CreateElement(string name, byte number);
 
-        IElement CreateElement(Guid arg0, string name, byte arg2);
+        IElement CreateElement(Guid id, string name, byte number);
 
-        IMultiCatalogedItem CreateMultiCatalogedElement(IElement wrapperElement);
+        IMultiCatalogedItem CreateMultiCatalogedElement(IElement element);
 
-        IMultiCatalogedItem CreateMultiCatalogedElement(IElement wrapperElement, Guid multiCatalogedItemId);
+        IMultiCatalogedItem CreateMultiCatalogedElement(IElement element, Guid multiCatalogedItemId);
 
         IModelCollection<IElement> Elements { get; }
 

@@ -9,7 +9,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
-    public interface IReference : IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, ILocateableApiObject, IPropertyOwnerScope, IStructureItem, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IReference : IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveIcon, IAbleToHaveId, IAbleToHaveName, ILocateableApiObject, IPropertyOwnerScope, IStructureItem, IModelObject, IDeleteable
     {
         Guid Id { get; }
 
@@ -19,19 +19,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         IDocumentCatalog DocumentCatalog { get; }
 
-        void CreateDocumentCatalog(Guid arg0);
+        void CreateDocumentCatalog(Guid id);
 
         IViewpointCatalog ViewpointCatalog { get; }
 
-        void CreateViewpointCatalog(Guid arg0);
+        void CreateViewpointCatalog(Guid id);
 
-        void EnsureRoleEntry(IReferenceEntry wrapperReferenceEntry);
+        void EnsureRoleEntry(IReferenceEntry referenceEntry);
 
-        void DeleteReferenceEntry(IReferenceEntry wrapperReferenceEntry);
+        void DeleteReferenceEntry(IReferenceEntry referenceEntry);
 
-        ICatalog CreateCatalog(Guid arg0, string name);
+        ICatalog CreateCatalog(Guid id, string name);
 
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference Copy(string nameOfTheCopy, ClassificationCopyingOptions arg1);
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference Copy(string nameOfTheCopy, ClassificationCopyingOptions classificationCopyingOptions);
 
         IModelCollection<IReferenceEntry> Entries { get; }
 

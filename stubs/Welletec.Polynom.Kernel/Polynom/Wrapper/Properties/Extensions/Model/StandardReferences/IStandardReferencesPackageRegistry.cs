@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         IElement GetClassificationItemByUniqueId(string uniqueId);
 
-        IReference CreateReference(Guid arg0, string name);
+        IReference CreateReference(Guid id, string name);
 
 
         IModelCollection<IReference> AllStandardReferencesCollection { get; }

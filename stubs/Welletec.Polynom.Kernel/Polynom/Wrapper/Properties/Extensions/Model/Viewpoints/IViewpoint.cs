@@ -9,10 +9,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpoint : ILocateableApiObject, IPropertyOwner, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupMember, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription, Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent.IAbleToBeRecent, ISerialNumberOwner, IAbleToHaveUniqueId, IAbleToBeFavorite
+    public interface IViewpoint : ILocateableApiObject, IPropertyOwner, IModelObject, IBaseGroupMember, IDeleteable, IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToBeRecent, ISerialNumberOwner, IAbleToHaveUniqueId, IAbleToBeFavorite
     {
         IViewpointGroup OwnerGroup { get; }
 
@@ -20,14 +22,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IContractRealization GetContractRealization(IContract contract);
 
-        IClassificationItem LinkViewpointToClassificationItem(object WrapperElement);
+        IClassificationItem LinkViewpointToClassificationItem(object element);
 
-        IClassificationItem UnlinkViewpointFromClassificationItem(object WrapperElement);
+        IClassificationItem UnlinkViewpointFromClassificationItem(object element);
 
         string UniqueId { get; set; }
 
 
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint CopyTo(IViewpointGroup wrapperViewpointGroup, string nameOfTheCopy, ClassificationItemCopyingOptions coreOptions);
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint CopyTo(IViewpointGroup viewpointGroup, string nameOfTheCopy, ClassificationItemCopyingOptions options);
 
         IModelCollection<IElement> Elements { get; }
 
@@ -41,7 +43,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         object MoveTo(IFavoritesStructureItem newOwner);
 
-        bool CanMoveTo(IFavoritesStructureItem arg0);
+        bool CanMoveTo(IFavoritesStructureItem favoritesStructureItem);
 
         string GetElementFactoryLocation();
     }

@@ -9,10 +9,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName, IDeleteable, IStructureItemWithSecurity, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaAppointer, IPropertyOwnerScope, IConceptAppointer, IViewpointGroupOwner, ICatalogWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem
+    public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IModelObject, IBaseGroupOwner, IAbleToHaveChangeableName, IDeleteable, IStructureItemWithSecurity, IFormulaAppointer, IPropertyOwnerScope, IConceptAppointer, IViewpointGroupOwner, ICatalogWithSecurity, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem
     {
         IReference Reference { get; }
 
@@ -35,6 +36,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         string GetEffectiveClassId();
 
-        new Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.ICatalogSecurity Security { get; }
+        new ICatalogSecurity Security { get; }
     }
 }

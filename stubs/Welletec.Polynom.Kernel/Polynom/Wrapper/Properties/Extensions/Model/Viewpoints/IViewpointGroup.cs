@@ -12,10 +12,12 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Securi
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
-    public interface IViewpointGroup : ILocateableApiObject, IBaseGroup, IModelObject, IDeleteable, Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroupOwner, Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveIcon, IStructureItemWithSecurity, IConceptAppointer, IPropertyOwnerScope, IViewpointGroupOwner, IGroupWithSecurity, IFormulaAppointer, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem, IFavoritesStructureItem
+    public interface IViewpointGroup : ILocateableApiObject, IBaseGroup, IModelObject, IDeleteable, IBaseGroupOwner, IAbleToHaveIcon, IStructureItemWithSecurity, IConceptAppointer, IPropertyOwnerScope, IViewpointGroupOwner, IGroupWithSecurity, IFormulaAppointer, IStructureItemWithTableSettings, IAbleToHaveClassId, IStructureItem, IFavoritesStructureItem
     {
         string Name { get; }
 
@@ -23,15 +25,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IModelCollection<IViewpoint> Viewpoints { get; }
 
-        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupSecurity Security { get; }
+        IGroupSecurity Security { get; }
 
         string ClassId { get; set; }
 
         int IconCode { get; set; }
 
-        IViewpoint CreateViewpoint(string name, byte arg1);
+        IViewpoint CreateViewpoint(string name, byte number);
 
-        IViewpoint CreateViewpoint(Guid arg0, string name, byte arg2);
+        IViewpoint CreateViewpoint(Guid id, string name, byte number);
 
         IReference StructureItemReference { get; }
 
@@ -45,17 +47,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IViewpointGroup CreateViewpointCatalogNode(Guid id, string name);
 
-        bool CanMoveTo(IViewpointGroup arg0);
+        bool CanMoveTo(IViewpointGroup viewpointGroup);
 
-        object MoveTo(IViewpointGroup wrapperViewpointGroup);
+        object MoveTo(IViewpointGroup viewpointGroup);
 
         IGroup BaseParentGroup { get; }
 
-        IAppointedConcept AddConcept(IConcept wrapperConcept);
+        IAppointedConcept AddConcept(IConcept concept);
 
-        bool RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept concept);
 
-        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept concept);
 
         IModelCollection<IAppointedFormula> AppointedFormulas { get; }
 
@@ -71,7 +73,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IConceptAppointer SuperAppointer { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
+        IModelCollection<IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
@@ -85,19 +87,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
+        IModelCollection<IUser> UsersWithOwnTableSettings { get; }
 
         void RecalculateUniqueIdForInheritors();
 
         string GetEffectiveClassId();
 
-        bool CanAddAppointedFormula(IFormulaTargetQualifier arg0, IFormula arg1);
+        bool CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula);
 
-        IAppointedConcept GetAppointedConcept(IConcept arg0);
+        IAppointedConcept GetAppointedConcept(IConcept concept);
 
-        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept);
 
-        bool Contains(IPropertyOwner arg0);
+        bool Contains(IPropertyOwner propertyOwner);
 
         object Identifier { get; }
 

@@ -4,7 +4,7 @@ using Welletec.Polynom.Common.Subscriptions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties
 {
-    public interface IRowPropertyDefinitionItem : Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, IAbleToHaveId, IPublisher, IModelObject
+    public interface IRowPropertyDefinitionItem : IDeleteable, IAbleToHaveId, IPublisher, IModelObject
     {
         string Value { get; }
 

@@ -5,35 +5,36 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
     public interface ITablePropertyDefinition : IPropertyDefinition
     {
-        ITablePropertyValue EnsurePropertyValue(IContract arg0, IPropertyOwner wrapperObject);
+        ITablePropertyValue EnsurePropertyValue(IContract contract, IPropertyOwner wrapperObject);
 
-        bool RemovePropertyValue(IContract arg0, IPropertyOwner wrapperObject);
+        bool RemovePropertyValue(IContract contract, IPropertyOwner wrapperObject);
 
-        bool CanCreatePropertySource(IPropertyDefinition arg0);
+        bool CanCreatePropertySource(IPropertyDefinition propertyDefinition);
 
-        bool CanCreatePropertySource(ILinkDefinitionEnd wrapperLinkDefinitionEnd, IPropertyDefinition wrapperPropertyDefinition);
+        bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition propertyDefinition);
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<ITablePropertyDefinitionColumn> Columns { get; }
+        IModelCollection<ITablePropertyDefinitionColumn> Columns { get; }
 
         IModelCollection<IPropertySource> AllPropertySources { get; }
 
         IModelCollection<IContractPropertySource> ContractPropertySources { get; }
 
-        ITablePropertyDefinitionColumn GetTablePropertyDefinitionColumn(IPropertySource arg0);
+        ITablePropertyDefinitionColumn GetTablePropertyDefinitionColumn(IPropertySource propertySource);
 
-        IContractRealization GetContractRealization(IPropertyOwner arg0);
+        IContractRealization GetContractRealization(IPropertyOwner propertyOwner);
 
-        bool DeletePropertySource(IPropertySource arg0);
+        bool DeletePropertySource(IPropertySource propertySource);
 
         IPropertySource GetPropertySource(string propDefCode);
 
-        IContractPropertySource GetContractPropertySource(IPropertySource arg0);
+        IContractPropertySource GetContractPropertySource(IPropertySource propertySource);
 
-        bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing.IConceptPropertySource linkedConceptPropertySource);
+        bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource);
     }
 }

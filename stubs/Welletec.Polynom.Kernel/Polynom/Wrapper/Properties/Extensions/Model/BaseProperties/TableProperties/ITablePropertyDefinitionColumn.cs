@@ -3,10 +3,11 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
-    public interface ITablePropertyDefinitionColumn : IContractPropertySource, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, IPropertyQualifier
+    public interface ITablePropertyDefinitionColumn : IContractPropertySource, IModelObject, IAbsoluteCodeableApiObject, IPropertyQualifier
     {
         IProperty DefaultPropertyValueProperty { get; }
 

@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: ITablePropertyValue, the table property value contract of the property model (BaseProperties.TableProperties). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
@@ -8,9 +9,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
     {
         IPropertyValueOwner Owner { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow> Rows { get; }
+        IModelCollection<ITablePropertyRow> Rows { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValueColumn> Columns { get; }
+        IModelCollection<ITablePropertyValueColumn> Columns { get; }
 
         IPropertyQualifier Qualifier { get; }
 

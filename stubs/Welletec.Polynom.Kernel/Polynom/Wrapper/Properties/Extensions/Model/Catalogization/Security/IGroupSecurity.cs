@@ -5,6 +5,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 {
     public interface IGroupSecurity : IStructureSecurity, IModelObject
     {
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupRight> Rights { get; }
+        IModelCollection<IGroupRight> Rights { get; }
     }
 }

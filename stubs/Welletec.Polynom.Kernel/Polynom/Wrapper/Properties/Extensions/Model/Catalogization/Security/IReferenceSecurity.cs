@@ -9,9 +9,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
     {
         IEnumerable<ICatalogSecurity> ChildrenCatalogSecurities { get; }
 
-        IReferenceRight AddRight(IRole wrapperRole);
+        IReferenceRight AddRight(IRole role);
 
-        void RemoveRight(ISecurityAccessSubject wrapperSecurityAccessSubject);
+        void RemoveRight(ISecurityAccessSubject securityAccessSubject);
 
 
         IReference Reference { get; }

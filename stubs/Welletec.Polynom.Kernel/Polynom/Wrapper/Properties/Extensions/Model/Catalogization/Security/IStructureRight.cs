@@ -1,7 +1,8 @@
 // Stand-in for the catalogue engine: IStructureRight, the structure right contract of the property model (Catalogization.Security). Not the real engine.
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IStructureRight : Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject
+    public interface IStructureRight : IModelObject
     {
         bool Read { get; set; }
 

@@ -10,9 +10,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
     {
         IStructureItemWithSecurity StructureItem { get; }
 
-        IStructureConceptSecurity CreateConceptSecurity(IConcept wrapperConcept);
+        IStructureConceptSecurity CreateConceptSecurity(IConcept concept);
 
-        void DeleteConceptSecurity(IConcept wrapperConcept);
+        void DeleteConceptSecurity(IConcept concept);
 
         IModelCollection<IStructureRight> Rights { get; }
 
@@ -20,13 +20,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 
         bool CurrentUserCanCreateAndDeleteChildItems { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptSecurity> SecurityConcepts { get; }
+        IModelCollection<IStructureConceptSecurity> SecurityConcepts { get; }
 
         IEnumerable<IStructureSecurity> ChildrenSecurities { get; }
 
-        IStructureRightStorable AddRight(ISecurityAccessSubject wrapperSecurityAccessSubject);
+        IStructureRightStorable AddRight(ISecurityAccessSubject securityAccessSubject);
 
-        void RemoveRight(object wrapperSecurityAccessSubject);
+        void RemoveRight(object securityAccessSubject);
 
         void RecalculateAllRightsWholeHierarchy();
     }

@@ -20,6 +20,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
 
         bool IsPredefined { get; }
 
-        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IConceptAppointer arg0);
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IConceptAppointer conceptAppointer);
     }
 }

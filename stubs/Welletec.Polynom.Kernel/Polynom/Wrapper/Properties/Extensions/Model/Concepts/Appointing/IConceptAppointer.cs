@@ -16,19 +16,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
 
         IConceptAppointer SuperAppointer { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
+        IModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer> SubAppointers { get; }
 
         bool IsReverseOrder { get; set; }
 
-        IAppointedConcept GetAppointedConcept(IConcept arg0);
+        IAppointedConcept GetAppointedConcept(IConcept concept);
 
-        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept arg0);
+        IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept);
 
-        IAppointedConcept AddConcept(IConcept wrapperConcept);
+        IAppointedConcept AddConcept(IConcept concept);
 
-        bool RemoveConcept(IConcept wrapperConcept);
+        bool RemoveConcept(IConcept concept);
 
-        bool RemoveConceptAndItsOwnRealizations(IConcept wrapperConcept);
+        bool RemoveConceptAndItsOwnRealizations(IConcept concept);
 
 
         Guid Id { get; }

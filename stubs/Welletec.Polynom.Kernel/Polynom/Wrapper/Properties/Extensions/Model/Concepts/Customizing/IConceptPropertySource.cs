@@ -7,10 +7,11 @@ using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing
 {
-    public interface IConceptPropertySource : IContractPropertySource, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject, IPropertyQualifier
+    public interface IConceptPropertySource : IContractPropertySource, IModelObject, IAbsoluteCodeableApiObject, IPropertyQualifier
     {
         string DisplayName { get; }
 

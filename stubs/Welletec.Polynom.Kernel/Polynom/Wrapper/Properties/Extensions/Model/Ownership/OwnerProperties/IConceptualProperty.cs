@@ -1,6 +1,8 @@
 // Stand-in for the catalogue engine: IConceptualProperty, the conceptual property contract of the property model (Ownership.OwnerProperties). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties
 {
@@ -16,8 +18,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
 
         new IPropertyValue Value { get; }
 
-        new Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
+        new IMeasureUnit MeasureUnit { get; }
 
-        void Assign(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyValueProxy propValueProxy, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit measureUnit, int arg2);
+        void Assign(IPropertyValueProxy propValueProxy, IMeasureUnit measureUnit, int number);
     }
 }

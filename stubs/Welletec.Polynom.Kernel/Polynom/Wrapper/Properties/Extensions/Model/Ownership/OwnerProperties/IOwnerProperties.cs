@@ -8,6 +8,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
     {
         IEnumerable<IProperty> GetFormulaProperties(IFormula formula);
 
-        IProperty GetProperty(IPropertyQualifier propertyQualifier, bool arg1, bool arg2);
+        IProperty GetProperty(IPropertyQualifier propertyQualifier, bool flag, bool flag1);
     }
 }

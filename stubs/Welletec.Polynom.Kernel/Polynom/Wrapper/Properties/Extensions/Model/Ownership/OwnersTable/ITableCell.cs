@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: ITableCell, the table cell contract of the property model (Ownership.OwnersTable). Not the real engine.
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValues;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
@@ -8,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     {
         IPropertyValue PropertyValue { get; }
 
-        Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
+        IMeasureUnit MeasureUnit { get; }
 
         ITableColumn Column { get; }
 

@@ -3,6 +3,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
@@ -10,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     {
         ITableCellValue FilterCellValue { get; set; }
 
-        Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnit { get; }
+        IMeasureUnit MeasureUnit { get; }
 
         IPropertyDefinition Definition { get; }
 
@@ -22,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         ITable Table { get; }
 
-        System.Collections.Generic.IEnumerable<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCellValue> UniqueCellValues { get; }
+        System.Collections.Generic.IEnumerable<ITableCellValue> UniqueCellValues { get; }
 
         bool IsFiltered { get; }
 

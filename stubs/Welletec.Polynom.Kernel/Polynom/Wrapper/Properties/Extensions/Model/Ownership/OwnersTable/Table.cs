@@ -4,6 +4,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ColumnSource;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Engine.Core.Entity;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
@@ -26,7 +27,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         public bool IsAlive => _data.IsAlive;
 
-        public Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType StorageType => Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType.InMemory;
+        public CoreObjectStorageType StorageType => Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType.InMemory;
 
         public bool WriteAccess => IsAlive;
 

@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: TableCellValue, a value of a table cell, e.g. the filter of a column (Ownership.OwnersTable). Not the real engine.
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Engine.Core.Entity;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
@@ -27,7 +28,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         public bool IsAlive => true;
 
-        public Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType StorageType => Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType.InMemory;
+        public CoreObjectStorageType StorageType => Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType.InMemory;
 
         public bool WriteAccess => true;
 

@@ -6,15 +6,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
 {
     public interface IStructureItemWithTableSettings : IModelObject
     {
-        IUserTableSettings GetRoleUser(IUser wrapperUser);
+        IUserTableSettings GetRoleUser(IUser user);
 
-        IUserTableSettings EnsureRoleUser(IUser wrapperUser);
+        IUserTableSettings EnsureRoleUser(IUser user);
 
         IHierarchicalTableSettings TableSettings { get; }
 
         IUserTableSettings TableSettingsForCurrentUser { get; }
 
-        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser> UsersWithOwnTableSettings { get; }
+        IModelCollection<IUser> UsersWithOwnTableSettings { get; }
 
     }
 }

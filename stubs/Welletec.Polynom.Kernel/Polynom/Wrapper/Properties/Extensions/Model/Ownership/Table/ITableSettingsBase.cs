@@ -7,16 +7,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
 {
     public interface ITableSettingsBase : IPublisher, IModelObject
     {
-        ITableColumnDefinition AddTableColumnDefinition(IPropertyQualifier wrapperPropertyQualifier);
+        ITableColumnDefinition AddTableColumnDefinition(IPropertyQualifier propertyQualifier);
 
-        void RemoveTableColumnDefinition(ITableColumnDefinition wrapperTableColumnDefinition);
+        void RemoveTableColumnDefinition(ITableColumnDefinition tableColumnDefinition);
 
         IModelCollection<ITableColumnDefinition> TableColumnDefinitions { get; }
 
-        bool CanRemoveTableColumnDefinition(ITableColumnDefinition wrapperTableColumnDefinition);
+        bool CanRemoveTableColumnDefinition(ITableColumnDefinition tableColumnDefinition);
 
-        int GetTableColumnDefinitionPosition(ITableColumnDefinition wrapperTableColumnDefinition);
+        int GetTableColumnDefinitionPosition(ITableColumnDefinition tableColumnDefinition);
 
-        void MoveTableColumnDefinition(ITableColumnDefinition wrapperTableColumnDefinition, int newPosition);
+        void MoveTableColumnDefinition(ITableColumnDefinition tableColumnDefinition, int newPosition);
     }
 }

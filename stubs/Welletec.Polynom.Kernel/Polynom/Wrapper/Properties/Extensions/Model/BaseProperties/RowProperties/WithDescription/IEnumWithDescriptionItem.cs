@@ -4,7 +4,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowPro
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription
 {
-    public interface IEnumWithDescriptionItem : IRowPropertyDefinitionItem, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable
+    public interface IEnumWithDescriptionItem : IRowPropertyDefinitionItem, IModelObject, IDeleteable
     {
         string Description { get; set; }
     }

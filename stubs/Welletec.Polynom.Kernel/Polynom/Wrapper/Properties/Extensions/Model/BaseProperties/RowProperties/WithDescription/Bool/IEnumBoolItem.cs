@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool
 {
-    public interface IEnumBoolItem : IEnumWithDescriptionItem, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolItem
+    public interface IEnumBoolItem : IEnumWithDescriptionItem, IModelObject, IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolItem
     {
         bool Value { get; set; }
 

@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String
 {
-    public interface IEnumStringItem : IEnumWithDescriptionItem, IModelObject, Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.String.IEnumStringItem
+    public interface IEnumStringItem : IEnumWithDescriptionItem, IModelObject, IDeleteable, Welletec.Polynom.Common.Values.EnumWithDescription.String.IEnumStringItem
     {
         string Value { get; set; }
 

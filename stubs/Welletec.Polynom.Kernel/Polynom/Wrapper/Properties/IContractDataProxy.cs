@@ -1,0 +1,13 @@
+// Stand-in for the catalogue engine: the data interface of the stored contracts, with its run-time interface. Not the real engine.
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+namespace Welletec.Polynom.Wrapper.Properties
+{
+    public interface IContractDataProxy
+    {
+        static IRunTimeInterface RunTimeInterface()
+        {
+            return (IRunTimeInterface)RunTimeModelManagerFactory.GetRunTimeClassifier(typeof(IContractDataProxy));
+        }
+    }
+}
