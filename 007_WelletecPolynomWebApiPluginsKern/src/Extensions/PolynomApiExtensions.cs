@@ -1,4 +1,5 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Classes;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
