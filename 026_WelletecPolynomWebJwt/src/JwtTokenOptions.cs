@@ -9,6 +9,15 @@ namespace Welletec.Polynom.Web.Jwt;
 /// </summary>
 public static class JwtTokenOptions
 {
+    private static readonly Lazy<Guid> PolynomIdValue =
+        new(() => Guid.TryParse(ConfFactory.Create()[$"{ConfConst.SsoKey}:ProductId"], out var id) ? id : Guid.Empty);
+
+    /// <summary>
+    /// The program's product id in the SSO server's product kits, from the "Sso:ProductId"
+    /// setting; empty when it is not set.
+    /// </summary>
+    public static Guid PolynomId => PolynomIdValue.Value;
+
     /// <summary>
     /// The server's own public key, read from the PEM file that the configuration names.
     /// </summary>

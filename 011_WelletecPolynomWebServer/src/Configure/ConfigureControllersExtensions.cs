@@ -1,5 +1,5 @@
 using Welletec.Polynom.Web.Administrator.Api;
-using Welletec.Polynom.Web.Api.Data.Json;
+using Welletec.Polynom.Web.Api.Client.Json;
 using Welletec.Polynom.Web.Api.V1;
 using Welletec.Polynom.Web.Api.Helpers.Kebab;
 using Welletec.Polynom.Web.Server.Configure.Json;

@@ -1,5 +1,6 @@
 using Welletec.Polynom.Web.Administrator.Api;
-using Welletec.Polynom.Web.Api.Data;
+using Welletec.Polynom.Web.Api.Client;
+using ConfigureDataExtensions = Welletec.Polynom.Web.Api.Client.PolynomApiClientServiceCollectionExtensions;
 using Welletec.Polynom.Web.Api.V1;
 using Welletec.Polynom.Web.Env;
 

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Json;
+using Welletec.Polynom.Web.Api.Client.Json;
 
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
