@@ -16,6 +16,7 @@ using Microsoft.Extensions.Hosting;
 using Welletec.Polynom.Web.Administrator.Api;
 using Welletec.Polynom.Web.Administrator.Data;
 using Welletec.Polynom.Web.Api.Data.Sources;
+using Welletec.Polynom.Web.Api.Data.Sources.Services;
 using Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
 using Welletec.Polynom.Web.Api.Identity;
 using Welletec.Polynom.Web.Api.Identity.Data;
