@@ -68,10 +68,11 @@ public static class WebServerEnvironment
     public static string SdkWebDocsPath => Path.Combine(WebServerPath, "sdk");
 
     /// <summary>
-    /// The user's local application data folder, with the company, project and server subfolders.
+    /// The shared application data folder, with the company, project and server subfolders: one of the
+    /// places the configuration is read from, so what ConfWriter writes there is read back.
     /// </summary>
     public static string WebServerApplicationDataPath =>
-        Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+        Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
             CompanyName, ProjectName, WebServerName);
 
     public static string DataPath => Path.Combine(WebServerApplicationDataPath, "Data");
