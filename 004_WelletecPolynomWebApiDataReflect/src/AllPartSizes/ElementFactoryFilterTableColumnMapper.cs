@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 /// </summary>
 public static class ElementFactoryFilterTableMapper
 {
-    public static void Map(this IElementFactoryFilterTable dest, Welletec.Polynom.Api.IElementFactoryTable source)
+    public static void Map(this IElementFactoryFilterTable dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable source)
     {
         if (source == null)
             return;
@@ -26,7 +26,7 @@ public static class ElementFactoryFilterTableMapper
         }
     }
 
-    public static IElementFactoryFilterTable? ToElementFactoryFilterTable(this Welletec.Polynom.Api.IElementFactoryTable source)
+    public static IElementFactoryFilterTable? ToElementFactoryFilterTable(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable source)
     {
         if (source == null)
             return null;

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 /// </summary>
 public static class ElementFactoryFilterTableRowMapper
 {
-    public static void Map(this IElementFactoryFilterTableRow dest, Welletec.Polynom.Api.IElementFactoryTableRow source)
+    public static void Map(this IElementFactoryFilterTableRow dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow source)
     {
         // A null source leaves the row untouched.
         if (source == null)
@@ -18,7 +18,7 @@ public static class ElementFactoryFilterTableRowMapper
         HaveAbsoluteCodeMapper.Map(dest, source);
     }
 
-    public static IElementFactoryFilterTableRow? ToElementFactoryFilterTableRow(this Welletec.Polynom.Api.IElementFactoryTableRow source)
+    public static IElementFactoryFilterTableRow? ToElementFactoryFilterTableRow(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow source)
     {
         if (source == null)
             return null;

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
@@ -10,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 /// </summary>
 public static class ElementFactoryMapper
 {
-    public static void Map(this IElementFactory dest, Welletec.Polynom.Api.IElementFactory source, IPropertyOwnerContainer container)
+    public static void Map(this IElementFactory dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactory source, IPropertyOwnerContainer container)
     {
         if (source == null)
             return;
@@ -30,7 +29,7 @@ public static class ElementFactoryMapper
         }
     }
 
-    public static IElementFactory? ToElementFactory(this Welletec.Polynom.Api.IElementFactory source, IPropertyOwnerContainer container)
+    public static IElementFactory? ToElementFactory(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactory source, IPropertyOwnerContainer container)
     {
         if (source == null)
             return null;

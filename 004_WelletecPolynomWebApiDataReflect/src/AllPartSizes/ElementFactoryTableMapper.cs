@@ -1,8 +1,8 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 
@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 /// </summary>
 public static class ElementFactoryTableMapper
 {
-    public static void Map(this IElementFactoryTable dest,Welletec.Polynom.Api.IElementFactoryTable source, IPropertyOwnerContainer container)
+    public static void Map(this IElementFactoryTable dest,Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable source, IPropertyOwnerContainer container)
     {
         if (source == null)
             return;
@@ -41,7 +41,7 @@ public static class ElementFactoryTableMapper
             {
                 AbsoluteCode = coreProperty.AbsoluteCode,
                 ObjectId = coreProperty.ObjectId,
-                TypeId = coreProperty.ObjectType,
+                TypeId = (IdentifiableObjectType)coreProperty.ObjectType,
                 Name = coreProperty.DisplayName
             };
 
@@ -49,7 +49,7 @@ public static class ElementFactoryTableMapper
         }
     }
 
-    public static IElementFactoryTable? ToElementFactoryTable(this Welletec.Polynom.Api.IElementFactoryTable source, IPropertyOwnerContainer container)
+    public static IElementFactoryTable? ToElementFactoryTable(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable source, IPropertyOwnerContainer container)
     {
         if (source == null)
             return null;

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -11,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 /// </summary>
 public static class ElementFactoryTableRowMapper
 {
-    public static void Map(this IElementFactoryTableRow dest,Welletec.Polynom.Api.IElementFactoryTableRow source, IPropertyOwnerContainer container)
+    public static void Map(this IElementFactoryTableRow dest,Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow source, IPropertyOwnerContainer container)
     {
         if (source == null)
             return;
@@ -23,7 +22,7 @@ public static class ElementFactoryTableRowMapper
         PropertyOwnerRefMapper.Map(dest, source, container);
     }
 
-    public static IElementFactoryTableRow? ToElementFactoryTableRow(this Welletec.Polynom.Api.IElementFactoryTableRow source, IPropertyOwnerContainer container)
+    public static IElementFactoryTableRow? ToElementFactoryTableRow(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow source, IPropertyOwnerContainer container)
     {
         if (source == null)
             return null;

@@ -1,5 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 
@@ -8,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.AllPartSizes;
 /// </summary>
 public static class FactoryFilterTableMapper
 {
-    public static void Map(this IFactoryFilterTable dest, Welletec.Polynom.Api.IElementFactoryTable source)
+    public static void Map(this IFactoryFilterTable dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable source)
     {
         if (source == null)
             return;
@@ -24,7 +25,7 @@ public static class FactoryFilterTableMapper
         }
     }
 
-    public static IFactoryFilterTable? ToFactoryFilterTable(this Welletec.Polynom.Api.IElementFactoryTable source)
+    public static IFactoryFilterTable? ToFactoryFilterTable(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable source)
     {
         if (source == null)
             return null;

@@ -1,10 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using IRecentItem = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IRecentItem;
+using IRecentItem = Welletec.Polynom.Web.Api.Client.Interfaces.IRecentItem;
+using IAbleToBeRecent = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToBeRecent;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 

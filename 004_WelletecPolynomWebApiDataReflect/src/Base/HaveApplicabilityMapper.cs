@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
@@ -24,12 +24,12 @@ public static class HaveApplicabilityMapper
         dest.Applicability = GetApplicability(source);
     }
 
-    public static Applicability GetApplicability(IApiObject source)
+    public static Applicability GetApplicability(this IApiObject source)
     {
         // The order matters: an object that carries its own applicability wins over any wrapper it
         // sits in.
         if(source is IApplicableApiObject applicableApiObject)
-            return applicableApiObject.Applicability;
+            return (Applicability)applicableApiObject.Applicability;
 
         if (source is IMultiCatalogedItem multiCatalogedItem)
             return GetApplicability(multiCatalogedItem.GroupPropertyOwner);

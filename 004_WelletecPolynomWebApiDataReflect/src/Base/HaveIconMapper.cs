@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Icons;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
@@ -26,7 +26,7 @@ public static class HaveIconMapper
         dest.IconColor = 0;
     }
 
-    public static int GetIconCode(ITreeNode source)
+    public static int GetIconCode(this ITreeNode source)
     {
         // A tree node with no wrapped object cannot be given an icon, so this throws instead of
         // returning a default.
@@ -68,7 +68,7 @@ public static class HaveIconMapper
         return value?.Value == "3D" ? 58063 : 58061;
     }
 
-    public static int GetIconCode(IApiObject? source)
+    public static int GetIconCode(this IApiObject? source)
     {
         if (source == null)
             return 0;

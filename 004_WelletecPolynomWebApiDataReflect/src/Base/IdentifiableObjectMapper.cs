@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
@@ -15,7 +16,7 @@ public static class IdentifiableObjectMapper
             return;
 
         dest.ObjectId = source.ObjectId;
-        dest.TypeId = source.ObjectType;
+        dest.TypeId = (IdentifiableObjectType)source.ObjectType;
     }
 
     /// <summary>

@@ -1,5 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
@@ -11,6 +13,6 @@ public static class ObjectIdentifierMapper
     public static ObjectIdentifier ToObjectIdentifier(this ApiObjectIdentifier source)
     {
         // Type comes before id in this call.
-        return ObjectIdentifier.Create(source.ObjectType, source.ObjectId);
+        return ObjectIdentifier.Create((IdentifiableObjectType)source.ObjectType, source.ObjectId);
     }
 }

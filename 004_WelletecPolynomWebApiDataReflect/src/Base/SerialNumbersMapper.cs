@@ -11,7 +11,7 @@ public static class SerialNumbersMapper
     /// <summary>
     /// A null source leaves every number on the destination unchanged.
     /// </summary>
-    public static void Map(this ISerialNumbers dest, Welletec.Polynom.Api.ISerialNumbers source)
+    public static void Map(this ISerialNumbers dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISerialNumbers source)
     {
         if (source == null)
             return;
@@ -25,7 +25,7 @@ public static class SerialNumbersMapper
     /// <summary>
     /// Never returns null: a null source gives an empty serial-number model.
     /// </summary>
-    public static ISerialNumbers ToSerialNumbers(this Welletec.Polynom.Api.ISerialNumbers source)
+    public static ISerialNumbers ToSerialNumbers(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISerialNumbers source)
     {
         if (source == null)
             return new SerialNumbers();

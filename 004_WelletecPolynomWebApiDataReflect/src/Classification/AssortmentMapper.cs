@@ -1,8 +1,9 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
@@ -8,6 +8,15 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Localization.Resources;
 using System;
 using System.Collections.Generic;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
+using IDocumentGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentGroup;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using IViewpointCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog;
+using IViewpointGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup;
+using ApiObjectType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 
@@ -99,7 +108,7 @@ public static class ClassificationObjectMapper
         // The path is the multi-group's own path with the multi-group appended as the last entry.
         // For example, a path of [catalogue] for group G becomes [catalogue, G]. The Add call
         // needs the list from GetPath to be mutable.
-        result.Path = source.MultiGroup.GetPath();
+        result.Path = PathMapper.GetPath(source.MultiGroup);
         result.Path.Add(source.MultiGroup.ToNamedObject());
         result.Entity = groupPropertyOwner.ToIdentifiableObject();
         // The access right is read from the item itself, while the entity comes from its owner, so
@@ -128,7 +137,7 @@ public static class ClassificationObjectMapper
         HaveWriteAccessMapper.Map(result, source);
         // The path is assigned after the mappers above have run, so whatever value those mappers
         // left in it is replaced here.
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -154,7 +163,7 @@ public static class ClassificationObjectMapper
         // through IAbleToHaveIcon. The remaining types use the IApiObject overload.
         HaveIconMapper.Map((IHaveIcon)result, (IAbleToHaveIcon)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -176,7 +185,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IAbleToHaveIcon)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -201,7 +210,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IAbleToHaveIcon)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -225,7 +234,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IApiObject)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -247,7 +256,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IApiObject)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -269,7 +278,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IAbleToHaveIcon)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -291,7 +300,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IApiObject)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -313,7 +322,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IApiObject)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -335,7 +344,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IAbleToHaveIcon)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -357,7 +366,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IApiObject)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;
@@ -380,7 +389,7 @@ public static class ClassificationObjectMapper
         HaveIdMapper.Map(result, source);
         HaveIconMapper.Map((IHaveIcon)result, (IApiObject)source);
         HaveWriteAccessMapper.Map(result, source);
-        result.Path = source.GetPath();
+        result.Path = PathMapper.GetPath(source);
         result.Entity = source.ToIdentifiableObject();
         result.AccessRight = source.GetAccessRight();
         return result;

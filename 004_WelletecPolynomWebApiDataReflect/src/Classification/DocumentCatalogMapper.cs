@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using IDocumentCatalog = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IDocumentCatalog;
-using PolynomDocumentCatalog = Welletec.Polynom.Api.IDocumentCatalog;
+using IDocumentCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentCatalog;
+using PolynomDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using IDocumentGroup = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IDocumentGroup;
-using PolynomDocumentGroup = Welletec.Polynom.Api.IDocumentGroup;
+using IDocumentGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentGroup;
+using PolynomDocumentGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 

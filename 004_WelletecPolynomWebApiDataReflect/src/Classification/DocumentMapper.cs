@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Files;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using IDocument = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IDocument;
-using IFile = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Files.IFile;
-using PolynomDocument = Welletec.Polynom.Api.IDocument;
+using IDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IDocument;
+using IFile = Welletec.Polynom.Web.Api.Client.Interfaces.IFile;
+using PolynomDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 

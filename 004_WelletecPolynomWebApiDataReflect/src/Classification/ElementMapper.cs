@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using IElement = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IElement;
-using PolynomElement = Welletec.Polynom.Api.IElement;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using PolynomElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
@@ -14,7 +14,7 @@ public static class PathMapper
     /// Получает путь для объекта
     /// </summary>
     /// <param name="source">Объект, для которого требуется получить путь</param>
-    public static List<INamedObject> GetPath(IApiObject source)
+    public static List<INamedObject> GetPath(this IApiObject source)
     {
         // Dispatch picks the first matching case, so the order of the arms matters if an object
         // implements more than one of these interfaces. Unknown types yield an empty path rather
@@ -38,7 +38,7 @@ public static class PathMapper
     /// <summary>
     /// Преобразовать объект в список <see cref="INamedObject"/>
     /// </summary>
-    public static List<INamedObject> Map(IApiObject source)
+    public static List<INamedObject> Map(this IApiObject source)
     {
         // A null source gives an empty list instead of a list holding one null entry.
         return source is null ? [] : Map([source]);

@@ -1,10 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using IReference = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IReference;
+using IReference = Welletec.Polynom.Web.Api.Client.Interfaces.IReference;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 
@@ -18,7 +18,7 @@ public static class ReferenceMapper
     /// </summary>
     /// <param name="dest">Преобразуемый объект.</param>
     /// <param name="source">Объект из бд.</param>
-    public static void Map(this IReference dest, global::Welletec.Polynom.Api.IReference source)
+    public static void Map(this IReference dest, global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference source)
     {
         if (source == null)
         {
@@ -47,7 +47,7 @@ public static class ReferenceMapper
     /// Получает путь для объекта <see cref="IReference"/>.
     /// </summary>
     /// <param name="source">Объект, для которого требуется получить путь.</param>
-    public static List<INamedObject> GetPath(global::Welletec.Polynom.Api.IReference source)
+    public static List<INamedObject> GetPath(global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference source)
     {
         // A reference has no container above it, so it has no path items.
         return [];
@@ -58,7 +58,7 @@ public static class ReferenceMapper
     /// </summary>
     /// <param name="source">Преобразуемый объект <see cref="IReference"/>.</param>
     /// <returns>Интерфейс <see cref="IReference"/>, созданный по объекту <see cref="IReference"/>.</returns>
-    public static IReference ToReference(this global::Welletec.Polynom.Api.IReference source)
+    public static IReference ToReference(this global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference source)
     {
         if (source == null)
         {

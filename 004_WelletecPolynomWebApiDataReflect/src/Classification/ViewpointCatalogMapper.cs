@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
@@ -16,7 +16,7 @@ public static class ViewpointCatalogMapper
     /// </summary>
     /// <param name="dest">Преобразуемый объект.</param>
     /// <param name="source">Объект из бд.</param>
-    public static void Map(this IViewpointCatalog dest, global::Welletec.Polynom.Api.IViewpointCatalog source)
+    public static void Map(this IViewpointCatalog dest, global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog source)
     {
         if (source == null)
         {
@@ -40,7 +40,7 @@ public static class ViewpointCatalogMapper
     /// Получает путь для объекта <see cref="IViewpointCatalog"/>
     /// </summary>
     /// <param name="source">Объект, для которого требуется получить путь.</param>
-    public static List<INamedObject> GetPath(global::Welletec.Polynom.Api.IViewpointCatalog source)
+    public static List<INamedObject> GetPath(global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog source)
     {
         // A viewpoint catalog sits directly under its reference, so the path has one item; the
         // Reference property must not be null.
@@ -52,7 +52,7 @@ public static class ViewpointCatalogMapper
     /// </summary>
     /// <param name="source">Преобразуемый объект <see cref="IViewpointCatalog"/>.</param>
     /// <returns>Интерфейс <see cref="IViewpointCatalog"/>, созданный по объекту <see cref="IViewpointCatalog"/>.</returns>
-    public static IViewpointCatalog? ToViewpointCatalog(this global::Welletec.Polynom.Api.IViewpointCatalog? source)
+    public static IViewpointCatalog? ToViewpointCatalog(this global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog? source)
     {
         if (source == null)
         {

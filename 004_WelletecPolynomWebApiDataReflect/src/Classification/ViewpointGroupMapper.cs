@@ -1,8 +1,9 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 
@@ -16,7 +17,7 @@ public static class ViewpointGroupMapper
     /// </summary>
     /// <param name="dest">Преобразуемый объект.</param>
     /// <param name="source">Объект из бд.</param>
-    public static void Map(this IViewpointGroup dest, global::Welletec.Polynom.Api.IViewpointGroup source)
+    public static void Map(this IViewpointGroup dest, global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup source)
     {
         if (source == null)
         {
@@ -46,7 +47,7 @@ public static class ViewpointGroupMapper
     /// Получает путь для объекта <see cref="IViewpointGroup"/>
     /// </summary>
     /// <param name="source">Объект, для которого требуется получить путь.</param>
-    public static List<INamedObject> GetPath(global::Welletec.Polynom.Api.IViewpointGroup source)
+    public static List<INamedObject> GetPath(global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup source)
     {
         // A top-level group has path [reference, catalog]. A nested group reuses the parent
         // group's path from the API, which PathMapper filters down to containers.
@@ -60,7 +61,7 @@ public static class ViewpointGroupMapper
     /// </summary>
     /// <param name="source">Преобразуемый объект <see cref="IViewpointGroup"/>.</param>
     /// <returns>Интерфейс <see cref="IViewpointGroup"/>, созданный по объекту <see cref="IViewpointGroup"/>.</returns>
-    public static IViewpointGroup ToViewpointGroup(this global::Welletec.Polynom.Api.IViewpointGroup source)
+    public static IViewpointGroup ToViewpointGroup(this global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup source)
     {
         if (source == null)
         {

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -17,7 +17,7 @@ public static class ViewpointMapper
     /// </summary>
     /// <param name="dest">Преобразуемый объект.</param>
     /// <param name="source">Объект из бд.</param>
-    public static void Map(this IViewpoint dest, Welletec.Polynom.Api.IViewpoint source)
+    public static void Map(this IViewpoint dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint source)
     {
         if (source == null)
         {
@@ -41,7 +41,7 @@ public static class ViewpointMapper
     /// Получает путь для объекта <see cref="IViewpoint"/>.
     /// </summary>
     /// <param name="source">Объект, для которого требуется получить путь.</param>
-    public static List<INamedObject> GetPath(Welletec.Polynom.Api.IViewpoint source)
+    public static List<INamedObject> GetPath(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint source)
     {
         // The path is the owner group's path; OwnerGroup must not be null.
         return PathMapper.Map(source.OwnerGroup.GetPath());
@@ -52,7 +52,7 @@ public static class ViewpointMapper
     /// </summary>
     /// <param name="source">Преобразуемый объект <see cref="IViewpoint"/>.</param>
     /// <returns>Интерфейс <see cref="IViewpoint"/>, созданный по объекту <see cref="IViewpoint"/>.</returns>
-    public static IViewpoint ToViewpoint(this Welletec.Polynom.Api.IViewpoint source)
+    public static IViewpoint ToViewpoint(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint source)
     {
         if (source == null)
         {

@@ -1,13 +1,13 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners;
-using Welletec.Polynom.Web.Api.Data.Models.DocumentOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
-using IApiObject = Welletec.Polynom.Api.IApiObject;
-using IApiOwnedDocument = Welletec.Polynom.Api.IOwnedDocument;
-using IOwnedDocument = Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners.IOwnedDocument;
+using IApiObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject;
+using IApiOwnedDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOwnedDocument;
+using IOwnedDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.DocumentOwners;
 

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IEventLogRoot = Welletec.Polynom.Web.Api.Client.Interfaces.IEventLogRoot;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
 {
@@ -10,13 +11,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
     /// </summary>
     public static class EventLogRootMapper
     {
-        public static void Map(this IEventLogRoot dest, Welletec.Polynom.Api.IEventLogRoot? source)
+        public static void Map(this IEventLogRoot dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventLogRoot? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // The retention period is copied in days; no unit conversion is done here.
             dest.AutoClearHistoryStorageTimeInDays = source.AutoClearHistoryStorageTimeInDays;
             dest.IsAutoClearEnabled = source.IsAutoClearEnabled;
@@ -29,7 +30,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
         /// <summary>
         /// Never returns null; a null source yields an empty EventLogRoot.
         /// </summary>
-        public static IEventLogRoot? ToEventLogRoot(this Welletec.Polynom.Api.IEventLogRoot? source)
+        public static IEventLogRoot? ToEventLogRoot(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventLogRoot? source)
         {
             var dest = new EventLogRoot();
             dest.Map(source);

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
@@ -14,13 +14,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
         /// Copies the same four fields as EventLogRootMapper; a field added to one mapper has to be
         /// added to the other as well.
         /// </summary>
-        public static void Map(this IEventLogSettings dest, Welletec.Polynom.Api.IEventLogRoot? source)
+        public static void Map(this IEventLogSettings dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventLogRoot? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.IsLoggingEnabled = source.IsLoggingEnabled;
             dest.IsLoggingEnabledGlobal = source.IsLoggingEnabledGlobal;
             dest.IsAutoClearEnabled = source.IsAutoClearEnabled;
@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
         /// <summary>
         /// Never returns null; a null source yields empty settings.
         /// </summary>
-        public static IEventLogSettings? ToEventLogSettings(this Welletec.Polynom.Api.IEventLogRoot? source)
+        public static IEventLogSettings? ToEventLogSettings(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventLogRoot? source)
         {
             var dest = new EventLogSettings();
             dest.Map(source);

@@ -1,8 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
+using IEventRecord = Welletec.Polynom.Web.Api.Client.Interfaces.IEventRecord;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
 {
@@ -11,16 +13,16 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
     /// </summary>
     public static class EventRecordMapper
     {
-        public static void Map(this IEventRecord dest, Welletec.Polynom.Api.IEventRecord? source)
+        public static void Map(this IEventRecord dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
+            IdentifiableObjectMapper.Map(dest, source);
             HaveIconMapper.Map(dest, source);
-            dest.Map((IHaveWriteAccess)source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.Message = source.Message;
-            dest.Type = source.Type;
+            dest.Type = (EventRecordTypes)source.Type;
             dest.DateTime = source.DateTime;
             // LoggedObject and Reference go through the same converter, so both get the fallback
             // icon when theirs is zero.
@@ -28,13 +30,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
             dest.Reference = source.Reference.ToLoggedObject();
             // User is converted in full rather than reduced to a reference.
             dest.User = source.User.ToUser();
-            dest.Result = source.Result;
+            dest.Result = (TransactionRecordsGroupResult)source.Result;
         }
 
         /// <summary>
         /// Never returns null; a null source yields an empty EventRecord.
         /// </summary>
-        public static IEventRecord? ToEventRecord(this Welletec.Polynom.Api.IEventRecord? source)
+        public static IEventRecord? ToEventRecord(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord? source)
         {
             var dest = new EventRecord();
             dest.Map(source);

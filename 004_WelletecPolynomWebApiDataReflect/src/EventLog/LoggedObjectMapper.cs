@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
@@ -15,7 +15,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
+            IdentifiableObjectMapper.Map(dest, source);
             HaveIconMapper.Map(dest, source);
             // Runs after the icon mapping so that an icon code of 0 is replaced by a fixed
             // fallback code and the object always has an icon.
@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
             {
                 dest.IconCode = 57986;
             }
-            dest.Map((IHaveWriteAccess)source);
+            HaveWriteAccessMapper.Map(dest, source);
             // The name is copied only when the object supports one, so unnamed objects keep the
             // default.
             if (source is IAbleToHaveName name)

@@ -1,8 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
+using ISessionRecordsGroup = Welletec.Polynom.Web.Api.Client.Interfaces.ISessionRecordsGroup;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
 {
@@ -11,7 +13,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
     /// </summary>
     public static class SessionRecordGroupMapper
     {
-        public static void Map(this ISessionRecordsGroup dest, Welletec.Polynom.Api.ISessionRecordsGroup? source)
+        public static void Map(this ISessionRecordsGroup dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup? source)
         {
             if (source is null)
                 return;
@@ -20,10 +22,10 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
             // after them.
             TimedRecordsGroupMapper.Map(dest, source);
             HaveIconMapper.Map(dest, source);
-            dest.Map((IHaveWriteAccess)source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.MachineName = source.MachineName;
             dest.ModuleName = source.ModuleName;
-            dest.SessionResult = source.SessionResult;
+            dest.SessionResult = (SessionRecordsGroupResult)source.SessionResult;
             // The user is converted in full.
             dest.User = source.User.ToUser();
         }
@@ -31,7 +33,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
         /// <summary>
         /// Never returns null; a null source yields an empty group.
         /// </summary>
-        public static ISessionRecordsGroup? ToSessionRecordGroup(this Welletec.Polynom.Api.ISessionRecordsGroup? source)
+        public static ISessionRecordsGroup? ToSessionRecordGroup(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup? source)
         {
             var dest = new SessionRecordsGroup();
             dest.Map(source);

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using ITimedRecordsGroup = Welletec.Polynom.Web.Api.Client.Interfaces.ITimedRecordsGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
 {
@@ -10,13 +11,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
     /// </summary>
     public static class TimedRecordsGroupMapper
     {
-        public static void Map(this ITimedRecordsGroup dest, Welletec.Polynom.Api.ITimedRecordsGroup? source)
+        public static void Map(this ITimedRecordsGroup dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITimedRecordsGroup? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.OpeningDateTime = source.OpeningDateTime;
             // The closing time is copied as is, whether or not the group is still open.
             dest.ClosingDateTime = source.ClosingDateTime;
@@ -26,7 +27,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
         /// Returns the concrete type, not the interface, and never null; a null source yields an
         /// empty group.
         /// </summary>
-        public static TimedRecordsGroup ToTimedRecordsGroup(this Welletec.Polynom.Api.ITimedRecordsGroup? source)
+        public static TimedRecordsGroup ToTimedRecordsGroup(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITimedRecordsGroup? source)
         {
             var dest = new TimedRecordsGroup();
             dest.Map(source);

@@ -1,9 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Favorites;
-using Welletec.Polynom.Web.Api.Data.Models.Favorites;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Localization.Resources;
+using IFavoritesCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesCatalog;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
 {
@@ -12,13 +13,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
     /// </summary>
     public static class FavoritesCatalogMapper
     {
-        public static void Map(this IFavoritesCatalog dest, Welletec.Polynom.Api.IFavoritesCatalog? source)
+        public static void Map(this IFavoritesCatalog dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesCatalog? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IClassifiableObject)source);
-            dest.Map((IHaveId)source);
+            ClassifiableObjectMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
             HaveIconMapper.Map(dest, source);
             // The source's own name is ignored; every catalog shows the same localized caption.
             dest.Name = DataStrings.FavoriteCatalogName;
@@ -33,7 +34,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
         /// <summary>
         /// Never returns null; a null source yields an empty catalog.
         /// </summary>
-        public static IFavoritesCatalog? ToFavoritesCatalog(this Welletec.Polynom.Api.IFavoritesCatalog? source)
+        public static IFavoritesCatalog? ToFavoritesCatalog(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesCatalog? source)
         {
             var dest = new FavoritesCatalog();
             dest.Map(source);

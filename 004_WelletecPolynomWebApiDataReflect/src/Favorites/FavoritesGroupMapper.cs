@@ -1,10 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Favorites;
-using Welletec.Polynom.Web.Api.Data.Models.Favorites;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using System.Collections.Generic;
+using IFavoritesGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
 {
@@ -13,13 +14,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
     /// </summary>
     public static class FavoritesGroupMapper
     {
-        public static void Map(this IFavoritesGroup dest, Welletec.Polynom.Api.IFavoritesGroup? source)
+        public static void Map(this IFavoritesGroup dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IClassifiableObject)source);
-            dest.Map((IHaveId)source);
+            ClassifiableObjectMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
             dest.IconCode = source.GetIconCode();
             dest.IsEntry = false;
             // Counts only direct children, the same rule as the catalog.
@@ -34,7 +35,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
             dest.HasObjects = source.Favorites.Count > 0 || source.FavoritesGroups.Count > 0;
         }
 
-        public static List<INamedObject> GetPath(Welletec.Polynom.Api.IFavoritesGroup source)
+        public static List<INamedObject> GetPath(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup source)
         {
             return source.ParentCatalog.Map();
         }
@@ -42,7 +43,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
         /// <summary>
         /// Never returns null; a null source yields an empty group.
         /// </summary>
-        public static IFavoritesGroup? ToFavoritesGroup(this Welletec.Polynom.Api.IFavoritesGroup? source)
+        public static IFavoritesGroup? ToFavoritesGroup(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup? source)
         {
             var dest = new FavoritesGroup();
             dest.Map(source);

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Favorites;
-using Welletec.Polynom.Web.Api.Data.Models.Favorites;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
             if (source is null)
                 return;
 
-            dest.Map((IClassifiableObject)source);
+            ClassifiableObjectMapper.Map(dest, source);
             dest.IconCode = source.GetIconCode();
             dest.Applicability = source.GetApplicability();
             // The path is built from the object itself.

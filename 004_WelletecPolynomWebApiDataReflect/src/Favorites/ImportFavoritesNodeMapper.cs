@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Favorites;
-using Welletec.Polynom.Web.Api.Data.Models.Favorites;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites
             if (node is null)
                 return;
 
-            dest.Map((IIdentifiableObject)node);
+            IdentifiableObjectMapper.Map(dest, node);
             CanBeSystemObjectMapper.Map(dest, node);
             HaveIconMapper.Map(dest, node);
             AccessRightsMapper.Map(dest, node);

@@ -1,9 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Files;
-using Welletec.Polynom.Web.Api.Data.Models.Files;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using System.IO;
-using File = Welletec.Polynom.Web.Api.Data.Models.Files.File;
+using File = Welletec.Polynom.Web.Api.Client.Models.File;
+using IFile = Welletec.Polynom.Web.Api.Client.Interfaces.IFile;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Files
 {
@@ -12,15 +13,15 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Files
     /// </summary>
     public static class FileMapper
     {
-        public static void Map(this IFile dest, Welletec.Polynom.Api.IFile? source)
+        public static void Map(this IFile dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveName)source);
-            dest.Map((IHaveId)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveNameMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // Runs after the name is mapped because it reads dest.Name; for example "plan.dwg"
             // gives "dwg", and a name without an extension gives an empty string.
             dest.Extension = Path.GetExtension(dest.Name)?.Replace(".", "");
@@ -31,7 +32,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Files
             dest.FilesOwner = source.FilesOwner.ToIdentifiableObject();
         }
 
-        public static IFile? ToFile(this Welletec.Polynom.Api.IFile? source)
+        public static IFile? ToFile(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile? source)
         {
             // A null source returns an empty File rather than null, so callers always get an
             // object.

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 
@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas;
 /// </summary>
 public static class AppointedFormulaMapper
 {
-    public static void Map(this IAppointedFormula dest, Welletec.Polynom.Api.IAppointedFormula source)
+    public static void Map(this IAppointedFormula dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula source)
     {
         if (source is null)
         {
@@ -31,7 +31,7 @@ public static class AppointedFormulaMapper
     /// <summary>
     /// A null source gives an empty model rather than null.
     /// </summary>
-    public static IAppointedFormula ToAppointedFormula(this Welletec.Polynom.Api.IAppointedFormula source)
+    public static IAppointedFormula ToAppointedFormula(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula source)
     {
         var target = new AppointedFormula();
         target.Map(source);

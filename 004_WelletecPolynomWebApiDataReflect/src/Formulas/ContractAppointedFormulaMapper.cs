@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
 {
@@ -19,10 +20,10 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveId)source);
-            dest.Map((IHaveName)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
+            HaveNameMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // IsSystemObject is computed by a call rather than copied from a property.
             dest.IsSystemObject = source.IsSystemObject();
         }

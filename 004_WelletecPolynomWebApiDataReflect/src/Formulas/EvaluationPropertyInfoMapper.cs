@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Models.Properties;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using IEvaluationPropertyInfo = Welletec.Polynom.Web.Api.Client.Interfaces.IEvaluationPropertyInfo;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
 {
@@ -9,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
     /// </summary>
     public static class EvaluationPropertyInfoMapper
     {
-        public static void Map(this IEvaluationPropertyInfo dest, Welletec.Polynom.Api.IEvaluationPropertyInfo? source)
+        public static void Map(this IEvaluationPropertyInfo dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEvaluationPropertyInfo? source)
         {
             if (source is null)
                 return;
@@ -24,7 +25,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
         /// <summary>
         /// Unlike most converters here, a null source gives null, not an empty model.
         /// </summary>
-        public static IEvaluationPropertyInfo? ToEvaluationPropertyInfo(this Welletec.Polynom.Api.IEvaluationPropertyInfo? source)
+        public static IEvaluationPropertyInfo? ToEvaluationPropertyInfo(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEvaluationPropertyInfo? source)
         {
             if (source is null)
                 return null;

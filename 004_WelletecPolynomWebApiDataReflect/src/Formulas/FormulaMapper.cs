@@ -1,8 +1,9 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using System.Linq;
+using IFormula = Welletec.Polynom.Web.Api.Client.Interfaces.IFormula;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
 {
@@ -11,17 +12,17 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
     /// </summary>
     public static class FormulaMapper
     {
-        public static void Map(this IFormula dest, Welletec.Polynom.Api.IFormula? source)
+        public static void Map(this IFormula dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveWriteAccess)source);
-            dest.Map((IHaveCode)source);
-            dest.Map((IHaveName)source);
-            dest.Map((IHaveDescription)source);
-            dest.Map((IHaveId)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
+            HaveCodeMapper.Map(dest, source);
+            HaveNameMapper.Map(dest, source);
+            HaveDescriptionMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
             // Body is copied as is, without parsing or validation.
             dest.Body = source.Body;
             dest.OwnerGroup = source.OwnerGroup.ToIdentifiableObject();
@@ -33,7 +34,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
         /// <summary>
         /// Never returns null; a null source yields an empty Formula.
         /// </summary>
-        public static IFormula? ToFormula(this Welletec.Polynom.Api.IFormula? source)
+        public static IFormula? ToFormula(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula? source)
         {
             var dest = new Formula();
             dest.Map(source);

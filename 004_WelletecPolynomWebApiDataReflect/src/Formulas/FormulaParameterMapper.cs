@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IFormulaParameter = Welletec.Polynom.Web.Api.Client.Interfaces.IFormulaParameter;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
 {
@@ -10,15 +11,15 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
     /// </summary>
     public static class FormulaParameterMapper
     {
-        public static void Map(this IFormulaParameter dest, Welletec.Polynom.Api.IFormulaParameter? source)
+        public static void Map(this IFormulaParameter dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaParameter? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveName)source);
-            dest.Map((IHaveId)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveNameMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.Body = source.Body;
             // Only the identity of the owning formula is kept, which avoids recursing back into
             // its parameters.
@@ -29,7 +30,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
         /// <summary>
         /// Never returns null; a null source yields an empty FormulaParameter.
         /// </summary>
-        public static IFormulaParameter? ToFormulaParameter(this Welletec.Polynom.Api.IFormulaParameter? source)
+        public static IFormulaParameter? ToFormulaParameter(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaParameter? source)
         {
             var dest = new FormulaParameter();
             dest.Map(source);

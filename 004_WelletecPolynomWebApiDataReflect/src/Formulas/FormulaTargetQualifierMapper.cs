@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IFormulaTargetQualifier = Welletec.Polynom.Web.Api.Client.Interfaces.IFormulaTargetQualifier;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
 {
@@ -10,13 +11,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
     /// </summary>
     public static class FormulaTargetQualifierMapper
     {
-        public static void Map(this IFormulaTargetQualifier dest, Welletec.Polynom.Api.IFormulaTargetQualifier? source)
+        public static void Map(this IFormulaTargetQualifier dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaTargetQualifier? source)
         {
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // The contract is reduced to a named reference, not converted in full.
             dest.Contract = source.Contract.ToNamedObject();
             dest.IsLinked = source.IsLinked;
@@ -25,7 +26,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
         /// <summary>
         /// Never returns null; a null source yields an empty qualifier.
         /// </summary>
-        public static IFormulaTargetQualifier? ToFormulaTargetQualifier(this Welletec.Polynom.Api.IFormulaTargetQualifier? source)
+        public static IFormulaTargetQualifier? ToFormulaTargetQualifier(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaTargetQualifier? source)
         {
             var dest = new FormulaTargetQualifier();
             dest.Map(source);

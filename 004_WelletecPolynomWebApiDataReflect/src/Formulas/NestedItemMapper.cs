@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
 {
@@ -15,8 +16,8 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Formulas
             if (source is null)
                 return;
 
-            dest.Map((IIdentifiableObject)source);
-            dest.Map((IHaveWriteAccess)source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // Name comes from DisplayName, not from a name interface, so it holds the display
             // text.
             dest.Name = source.DisplayName;

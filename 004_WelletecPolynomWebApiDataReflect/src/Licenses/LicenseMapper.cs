@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Settings;
-using Welletec.Polynom.Web.Api.Data.Models.Settings;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Licenses;
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Licenses;
 /// </summary>
 public static class LicenseMapper
 {
-    public static void Map(this ILicense dest, Welletec.Polynom.Api.ILicense? source)
+    public static void Map(this ILicense dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILicense? source)
     {
         if (source is null) return;
         
@@ -20,7 +20,7 @@ public static class LicenseMapper
         dest.Info = source.Info;
     }
     
-    public static ILicense ToLicense(this Welletec.Polynom.Api.ILicense source)
+    public static ILicense ToLicense(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILicense source)
     {
         ILicense destination = new License();
         destination.Map(source);

@@ -1,6 +1,7 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 
@@ -9,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 /// </summary>
 public static class LinkDefinitionEndMapper
 {
-    public static void Map(this ILinkDefinitionEnd dest, Welletec.Polynom.Api.ILinkDefinitionEnd source)
+    public static void Map(this ILinkDefinitionEnd dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd source)
     {
         if (source is null) return;
 
@@ -23,13 +24,13 @@ public static class LinkDefinitionEndMapper
         dest.IsMultiple = source.IsMultiple;
         // Multiplicity is copied as the raw end value, while LinkDefinitionMapper turns the pair
         // of ends into one kind.
-        dest.Multiplicity = source.Multiplicity;
+        dest.Multiplicity = Enum.Parse<LinkEndMultiplicity>(source.Multiplicity.ToString());
         dest.OtherEnd = source.OtherEnd.ToIdentifiableObject();
         dest.RefersAs = source.RefersAs;
         dest.ShortName = source.ShortName;
     }
 
-    public static ILinkDefinitionEnd ToLinkDefinitionEnd(this Welletec.Polynom.Api.ILinkDefinitionEnd source)
+    public static ILinkDefinitionEnd ToLinkDefinitionEnd(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd source)
     {
         ILinkDefinitionEnd destination = new LinkDefinitionEnd();
         destination.Map(source);

@@ -1,6 +1,7 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
@@ -14,28 +15,28 @@ public static class LinkDefinitionMapper
     /// Both ends count as "one", so for example a OneOrZero source paired with a One destination
     /// gives OneToOne.
     /// </summary>
-    private static bool GetIsOneToOne(Welletec.Polynom.Api.ILinkDefinition apiLinkDef)
+    private static bool GetIsOneToOne(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition apiLinkDef)
     {
         bool isSourceMultiplicityOne = IsLinkEndMultiplicityOne(apiLinkDef.Source.Multiplicity);
         bool isDestinationMultiplicityOne = IsLinkEndMultiplicityOne(apiLinkDef.Destination.Multiplicity);
         return isSourceMultiplicityOne && isDestinationMultiplicityOne;
     }
 
-    private static bool GetIsOneToMany(Welletec.Polynom.Api.ILinkDefinition apiLinkDef)
+    private static bool GetIsOneToMany(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition apiLinkDef)
     {
         bool isSourceMultiplicityOne = IsLinkEndMultiplicityOne(apiLinkDef.Source.Multiplicity);
         bool isDestinationMultiplicityMany = !IsLinkEndMultiplicityOne(apiLinkDef.Destination.Multiplicity);
         return isSourceMultiplicityOne && isDestinationMultiplicityMany;
     }
 
-    private static bool GetIsManyToOne(Welletec.Polynom.Api.ILinkDefinition apiLinkDef)
+    private static bool GetIsManyToOne(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition apiLinkDef)
     {
         bool isSourceMultiplicityMany = !IsLinkEndMultiplicityOne(apiLinkDef.Source.Multiplicity);
         bool isDestinationMultiplicityOne = IsLinkEndMultiplicityOne(apiLinkDef.Destination.Multiplicity);
         return isSourceMultiplicityMany && isDestinationMultiplicityOne;
     }
 
-    private static bool GetIsManyToMany(Welletec.Polynom.Api.ILinkDefinition apiLinkDef)
+    private static bool GetIsManyToMany(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition apiLinkDef)
     {
         bool isSourceMultiplicityMany = !IsLinkEndMultiplicityOne(apiLinkDef.Source.Multiplicity);
         bool isDestinationMultiplicityMany = !IsLinkEndMultiplicityOne(apiLinkDef.Destination.Multiplicity);
@@ -46,12 +47,12 @@ public static class LinkDefinitionMapper
     /// OneOrZero counts as "one", so an optional end does not turn a relation into "many". Every
     /// other enum value counts as "many".
     /// </summary>
-    private static bool IsLinkEndMultiplicityOne(Welletec.Polynom.Api.LinkEndMultiplicity multiplicity)
+    private static bool IsLinkEndMultiplicityOne(Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity multiplicity)
     {
-        return multiplicity == Welletec.Polynom.Api.LinkEndMultiplicity.One || multiplicity == Welletec.Polynom.Api.LinkEndMultiplicity.OneOrZero;
+        return multiplicity == Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity.One || multiplicity == Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity.OneOrZero;
     }
 
-    public static void Map(this ILinkDefinition dest, Welletec.Polynom.Api.ILinkDefinition? source)
+    public static void Map(this ILinkDefinition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition? source)
     {
         if (source is null) return;
         
@@ -66,7 +67,7 @@ public static class LinkDefinitionMapper
         // Both ends are dereferenced here and again in the multiplicity checks below, so Source
         // and Destination must be non-null.
         dest.Destination = source.Destination.ToLinkDefinitionEnd();
-        dest.Direction = source.Direction;
+        dest.Direction = Enum.Parse<LinkDefinitionDirection>(source.Direction.ToString());
         dest.OwnerGroup = source.OwnerGroup.ToIdentifiableObject();
         dest.Source = source.Source.ToLinkDefinitionEnd();
         dest.UseForFiltering = source.UseForFiltering;
@@ -91,7 +92,7 @@ public static class LinkDefinitionMapper
         }
     }
 
-    public static ILinkDefinition ToLinkDefinition(this Welletec.Polynom.Api.ILinkDefinition source)
+    public static ILinkDefinition ToLinkDefinition(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition source)
     {
         ILinkDefinition destination = new LinkDefinition();
         destination.Map(source);

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 
@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 /// </summary>
 public static class LinkInstanceMapper
 {
-    public static void Map(this ILinkInstance dest, Welletec.Polynom.Api.ILinkInstance source)
+    public static void Map(this ILinkInstance dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance source)
     {
         if (source is null) return;
         
@@ -24,7 +24,7 @@ public static class LinkInstanceMapper
         dest.DestinationLinkableItem = source.DestinationLinkableItem.ToIdentifiableObject() ?? IdentifiableObject.DefaultObject;
     }
     
-    public static ILinkInstance ToLinkInstance(this Welletec.Polynom.Api.ILinkInstance source)
+    public static ILinkInstance ToLinkInstance(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance source)
     {
         ILinkInstance destination = new LinkInstance();
         destination.Map(source);

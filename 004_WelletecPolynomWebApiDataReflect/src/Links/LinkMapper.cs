@@ -1,6 +1,6 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 /// </summary>
 public static class LinkMapper
 {
-    public static void Map(this ILink dest, Welletec.Polynom.Api.ILink? source)
+    public static void Map(this ILink dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink? source)
     {
         if (source is null) return;
         
@@ -33,7 +33,7 @@ public static class LinkMapper
         dest.SourceLinkedItem = source.SourceLinkedItem.ToIdentifiableObject();
     }
 
-    public static ILink ToLink(this Welletec.Polynom.Api.ILink source)
+    public static ILink ToLink(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink source)
     {
         ILink destination = new Link();
         destination.Map(source);

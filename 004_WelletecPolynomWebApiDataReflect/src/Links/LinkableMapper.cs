@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 /// </summary>
 public static class LinkableMapper
 {
-    public static void Map(this ILinkable dest, Welletec.Polynom.Api.ILinkable? source)
+    public static void Map(this ILinkable dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable? source)
     {
         if (source is null) return;
 
@@ -20,7 +20,7 @@ public static class LinkableMapper
         dest.OwnerGroup = source.OwnerGroup.ToIdentifiableObject();
     }
 
-    public static ILinkable ToLinkable(this Welletec.Polynom.Api.ILinkable source)
+    public static ILinkable ToLinkable(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable source)
     {
         ILinkable destination = new Linkable();
         destination.Map(source);

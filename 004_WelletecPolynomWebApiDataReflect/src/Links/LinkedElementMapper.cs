@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
@@ -23,7 +23,7 @@ public static class LinkedElementMapper
         AccessRightsMapper.Map(dest, source);
         dest.Path = PathMapper.GetPath(source);
         // The list always starts empty. This mapper never fills in multi-catalogued items.
-        dest.MultiCatalogedItems = new List<Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IClassifiableObject>();
+        dest.MultiCatalogedItems = new List<Welletec.Polynom.Web.Api.Client.Interfaces.IClassifiableObject>();
     }
     
     public static ILinkedElement ToLinkedElement(this IGroupPropertyOwner source)

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Properties;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 
@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 /// </summary>
 public static class LinkedPropertyInfoMapper
 {
-    public static void Map(this ILinkedPropertyInfo dest, Welletec.Polynom.Api.ILinkedPropertyInfo? source)
+    public static void Map(this ILinkedPropertyInfo dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkedPropertyInfo? source)
     {
         if (source is null) return;
 
@@ -19,7 +19,7 @@ public static class LinkedPropertyInfoMapper
     /// <summary>
     /// Unlike the other To* helpers, a null source gives null rather than an empty model.
     /// </summary>
-    public static ILinkedPropertyInfo? ToLinkedPropertyInfo(this Welletec.Polynom.Api.ILinkedPropertyInfo? source)
+    public static ILinkedPropertyInfo? ToLinkedPropertyInfo(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkedPropertyInfo? source)
     {
         if (source is null) return null;
         

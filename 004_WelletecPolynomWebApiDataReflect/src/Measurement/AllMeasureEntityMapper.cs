@@ -1,6 +1,6 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements.All;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 /// </summary>
 public static class AllMeasureEntityMapper
 {
-    public static void Map(this IAllMeasureEntity dest, Welletec.Polynom.Api.IMeasureEntity? source)
+    public static void Map(this IAllMeasureEntity dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity? source)
     {
         if (source is null) return;
         
@@ -34,7 +34,7 @@ public static class AllMeasureEntityMapper
         }
     }
     
-    public static IAllMeasureEntity ToAllMeasureEntity(this Welletec.Polynom.Api.IMeasureEntity source)
+    public static IAllMeasureEntity ToAllMeasureEntity(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity source)
     {
         IAllMeasureEntity destination = new AllMeasureEntity();
         destination.Map(source);

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements.All;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using System.Globalization;
 
@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 /// </summary>
 public static class AllMeasureUnitMapper
 {
-    public static void Map(this IAllMeasureUnit dest, Welletec.Polynom.Api.IMeasureUnit? source)
+    public static void Map(this IAllMeasureUnit dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit? source)
     {
         if (source is null) return;
         
@@ -28,7 +28,7 @@ public static class AllMeasureUnitMapper
         dest.InternationalLiteralDesignation = source.InternationalLiteralDesignation;
     }
     
-    public static IAllMeasureUnit ToAllMeasureUnit(this Welletec.Polynom.Api.IMeasureUnit source)
+    public static IAllMeasureUnit ToAllMeasureUnit(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit source)
     {
         IAllMeasureUnit destination = new AllMeasureUnit();
         destination.Map(source);

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 /// </summary>
 public static class MeasureEntityMapper
 {
-    public static void Map(this IMeasureEntity dest, Welletec.Polynom.Api.IMeasureEntity? source)
+    public static void Map(this IMeasureEntity dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity? source)
     {
         if (source is null) return;
         
@@ -27,7 +27,7 @@ public static class MeasureEntityMapper
         }
     }
     
-    public static IMeasureEntity ToMeasureEntity(this Welletec.Polynom.Api.IMeasureEntity source)
+    public static IMeasureEntity ToMeasureEntity(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity source)
     {
         IMeasureEntity destination = new MeasureEntity();
         destination.Map(source);

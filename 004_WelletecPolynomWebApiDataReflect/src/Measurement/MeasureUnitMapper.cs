@@ -1,6 +1,6 @@
 using System;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
@@ -19,7 +19,7 @@ public static class MeasureUnitMapper
     /// <summary>
     /// True only when the unit's Id equals DimensionlessUnitUid exactly.
     /// </summary>
-    public static bool IdDimensionlessUnit(this Welletec.Polynom.Api.IMeasureUnit dest)
+    public static bool IdDimensionlessUnit(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit dest)
     {
         return dest.Id == DimensionlessUnitUid;
     }
@@ -28,7 +28,7 @@ public static class MeasureUnitMapper
     /// Unlike the full view, the conversion factor and offset stay numeric here, and the owning
     /// measure entity is given as a reference.
     /// </summary>
-    public static void Map(this IMeasureUnit dest, Welletec.Polynom.Api.IMeasureUnit source)
+    public static void Map(this IMeasureUnit dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit source)
     {
         if (source is null) return;
 
@@ -52,7 +52,7 @@ public static class MeasureUnitMapper
         dest.MeasureEntity = source.MeasureEntity.ToIdentifiableObject();
     }
 
-    public static IMeasureUnit ToMeasureUnit(this Welletec.Polynom.Api.IMeasureUnit source)
+    public static IMeasureUnit ToMeasureUnit(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit source)
     {
         IMeasureUnit destination = new MeasureUnit();
         destination.Map(source);

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Permissions;
 /// </summary>
 public static class PermissionItemMapper
 {
-    public static void Map(this IPermissionItem dest, Welletec.Polynom.Api.IPermissionItem? source)
+    public static void Map(this IPermissionItem dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPermissionItem? source)
     {
         // A null source leaves dest untouched, so callers can map optional entries without
         // checking first.
@@ -22,7 +22,7 @@ public static class PermissionItemMapper
         dest.Role = source.Role.ToRole();
     }
 
-    public static IPermissionItem ToPermissionItem(this Welletec.Polynom.Api.IPermissionItem source)
+    public static IPermissionItem ToPermissionItem(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPermissionItem source)
     {
         IPermissionItem destination = new PermissionItem();
         destination.Map(source);

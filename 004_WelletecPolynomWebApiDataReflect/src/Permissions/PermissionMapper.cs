@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Permissions;
@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Permissions;
 /// </summary>
 public static class PermissionMapper
 {
-    public static void Map(this IPermission dest, Welletec.Polynom.Api.IPermission? source)
+    public static void Map(this IPermission dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPermission? source)
     {
         if (source is null) return;
 
@@ -26,7 +26,7 @@ public static class PermissionMapper
         dest.Code = source.Code;
     }
 
-    public static IPermission ToPermission(this Welletec.Polynom.Api.IPermission source)
+    public static IPermission ToPermission(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPermission source)
     {
         IPermission destination = new Permission();
         destination.Map(source);

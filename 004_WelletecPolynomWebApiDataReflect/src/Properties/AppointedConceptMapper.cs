@@ -1,7 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Models.Properties;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 
@@ -10,7 +11,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 /// </summary>
 public static class AppointedConceptMapper
 {
-    public static void Map(this IAppointedConcept dest, Welletec.Polynom.Api.IAppointedConcept? source)
+    public static void Map(this IAppointedConcept dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedConcept? source)
     {
         if (source is null) return;
 
@@ -21,12 +22,12 @@ public static class AppointedConceptMapper
         dest.ConceptAppointer = new NamedObject
         {
             ObjectId = source.ConceptAppointer.ObjectId,
-            TypeId = source.ConceptAppointer.ObjectType,
-            Name = source.ConceptAppointer is Welletec.Polynom.Api.IAbleToHaveName apiObj ? apiObj.Name : string.Empty,
+            TypeId = (IdentifiableObjectType)source.ConceptAppointer.ObjectType,
+            Name = source.ConceptAppointer is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToHaveName apiObj ? apiObj.Name : string.Empty,
         };
     }
 
-    public static IAppointedConcept ToAppointedConcept(this Welletec.Polynom.Api.IAppointedConcept source)
+    public static IAppointedConcept ToAppointedConcept(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedConcept source)
     {
         IAppointedConcept destination = new AppointedConcept();
         destination.Map(source);

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
@@ -10,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 /// </summary>
 public static class ConceptMapper
 {
-    public static void Map(this IConcept dest, Welletec.Polynom.Api.IConcept? source)
+    public static void Map(this IConcept dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept? source)
     {
         if (source is null) return;
         
@@ -31,7 +30,7 @@ public static class ConceptMapper
         dest.MeasureUnits = propertyOwnerContainer.MeasureUnits;
     }
 
-    public static IConcept ToConcept(this Welletec.Polynom.Api.IConcept source)
+    public static IConcept ToConcept(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept source)
     {
         IConcept destination = new Concept();
         destination.Map(source);

@@ -1,11 +1,11 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
-using PolynomApi = Welletec.Polynom.Api;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 
@@ -42,7 +42,7 @@ public static class ConceptPropertySourceMapper
         // GetPropertyDefinition, not from its own PropertySource.
         if (source.IsLinked)
         {
-            dest.Type = source.GetPropertyDefinition().Type;
+            dest.Type = (PropertyType)source.GetPropertyDefinition().Type;
 
             if (container != null && source.GetPropertyDefinition().DefaultPropertyValue != null)
             {
@@ -55,7 +55,7 @@ public static class ConceptPropertySourceMapper
         {
             // PropertySource and its Definition are dereferenced without a null check, so both
             // must be present on a non-linked source.
-            dest.Type = source.PropertySource.Definition.Type;
+            dest.Type = (PropertyType)source.PropertySource.Definition.Type;
 
             if (container != null && source.DefaultPropertyValue != null)
             {

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using PolynomApi = Welletec.Polynom.Api;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 
@@ -30,7 +31,7 @@ public static class PropertyDefinitionMapper
         HaveNameMapper.Map(dest, source);
         HaveWriteAccessMapper.Map(dest, source);
         // MapBase copies only scalar fields, with no references to groups or values.
-        dest.Type = source.Type;
+        dest.Type = (PropertyType)source.Type;
     }
 
     /// <summary>

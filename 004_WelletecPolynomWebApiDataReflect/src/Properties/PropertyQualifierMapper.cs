@@ -1,7 +1,7 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using PolynomApi = Welletec.Polynom.Api;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 

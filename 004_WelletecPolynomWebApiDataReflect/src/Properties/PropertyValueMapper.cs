@@ -1,7 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using PolynomApi = Welletec.Polynom.Api;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 
@@ -29,7 +30,7 @@ public static class PropertyValueMapper
         // The identifier is stored as a string via its ToString form, overwriting any Id set by
         // the mapper above.
         dest.Id = source.Id.ToString();
-        dest.Type = source.Type;
+        dest.Type = (PropertyType)source.Type;
     }
 
     /// <summary>

@@ -1,11 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using IApiContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -22,7 +22,7 @@ public static class ContractPropertySourceRefMapper
 			return;
 		}
 
-		dest.Map((IContractPropertySourceBase) source);
+		ContractPropertySourceBaseMapper.Map(dest, source);
 		dest.PropertySource = PropertySourceRefMapper.ToPropertySourceRef(source.PropertySource, container);
 		dest.DefaultMeasureUnit = MeasureUnitRefMapper.ToMeasureUnitRef(source.DefaultMeasureUnit, container);
 		dest.DefaultPropertyValue = PropertyValueRefMapper.ToIdentifiableObjectRef(source.DefaultPropertyValue, container);

@@ -1,10 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using IApiContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using IApiContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -21,7 +22,7 @@ public static class ContractRefMapper
 			return;
 		}
 
-		dest.Map((IContractBase)source);
+		ContractBaseMapper.Map(dest, source);
 		foreach (IApiContractPropertySource contractPropertySource in source.ContractPropertySources)
 		{
 			dest.Properties.Add(contractPropertySource.ToContractPropertySourceRef(container));

@@ -1,10 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using IApiEvaluationPropertyInfo = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEvaluationPropertyInfo;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -20,7 +21,7 @@ public static class EvaluationPropertyInfoRefMapper
 			return;
 		}
 
-		dest.Map((IIdentifiableObject) source);
+		IdentifiableObjectMapper.Map(dest, source);
 		dest.Formula = source.Formula.ToNamedObject();
 		dest.UsePropertyValue = source.UsePropertyValue;
 		// The appointed formula is flattened into a named object named after its underlying
@@ -30,7 +31,7 @@ public static class EvaluationPropertyInfoRefMapper
 			dest.AppointedFormula = new NamedObject
 			{
 				ObjectId = source.AppointedFormula.ObjectId,
-				TypeId = source.AppointedFormula.ObjectType,
+				TypeId = (IdentifiableObjectType)source.AppointedFormula.ObjectType,
 				Name = source.AppointedFormula.Formula.Name
 			};
 		}

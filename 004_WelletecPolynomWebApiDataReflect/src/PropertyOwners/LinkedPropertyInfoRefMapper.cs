@@ -1,8 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IApiLinkedPropertyInfo = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkedPropertyInfo;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -19,7 +19,7 @@ public static class LinkedPropertyInfoRefMapper
 			return;
 		}
 
-		dest.Map((IIdentifiableObject) source);
+		IdentifiableObjectMapper.Map(dest, source);
 		dest.LinkDefinitionEnd = source.LinkDefinitionEnd.ToIdentifiableObject();
 		dest.LinkableItem = source.LinkableItem.ToIdentifiableObject();
 	}

@@ -1,5 +1,4 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
@@ -20,7 +19,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// <param name="dest">Target object.</param>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static void Map(this IPropertyDefinition dest, Welletec.Polynom.Api.IPropertyDefinition? source, IPropertyValueContainer container)
+        public static void Map(this IPropertyDefinition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition? source, IPropertyValueContainer container)
         {
             // A null source leaves dest untouched, so every field keeps whatever it held before
             // the call.
@@ -45,31 +44,31 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// </summary>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static IPropertyDefinition? ToPropertyDefinitionRef(this Welletec.Polynom.Api.IPropertyDefinition? source, IPropertyValueContainer container)
+        public static IPropertyDefinition? ToPropertyDefinitionRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition? source, IPropertyValueContainer container)
         {
             // Arms are tested in order and the first matching type wins. A source implementing
             // more than one listed interface therefore maps by the earliest arm, so moving an arm
             // can change the result.
             IPropertyDefinition? result = source switch
             {
-                Welletec.Polynom.Api.IBinaryPropertyDefinition binaryPropertyDefinition => binaryPropertyDefinition.ToBinaryPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IBooleanPropertyDefinition booleanPropertyDefinition => booleanPropertyDefinition.ToBooleanPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IColorPropertyDefinition colorPropertyDefinition => colorPropertyDefinition.ToColorPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IDoublePropertyDefinition doublePropertyDefinition => doublePropertyDefinition.ToDoublePropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IGuidPropertyDefinition guidPropertyDefinition => guidPropertyDefinition.ToGuidPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IImagePropertyDefinition imagePropertyDefinition => imagePropertyDefinition.ToImagePropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IIntegerPropertyDefinition integerPropertyDefinition => integerPropertyDefinition.ToIntegerPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IOpticPropertyDefinition opticPropertyDefinition => opticPropertyDefinition.ToOpticPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IRtfPropertyDefinition rtfPropertyDefinition => rtfPropertyDefinition.ToRtfPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.ISetPropertyDefinition setPropertyDefinition => setPropertyDefinition.ToSetPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IStringPropertyDefinition stringPropertyDefinition => stringPropertyDefinition.ToStringPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IDateTimePropertyDefinition timePropertyDefinition => timePropertyDefinition.ToDateTimePropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IEnumPropertyDefinition enumPropertyDefinition => enumPropertyDefinition.ToEnumPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IEnumBoolPropertyDefinition enumBoolPropertyDefinition => enumBoolPropertyDefinition.ToEnumBoolPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IEnumDoublePropertyDefinition enumDoublePropertyDefinition => enumDoublePropertyDefinition.ToEnumDoublePropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IEnumIntPropertyDefinition enumIntPropertyDefinition => enumIntPropertyDefinition.ToEnumIntPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.IEnumStringPropertyDefinition enumStringPropertyDefinition => enumStringPropertyDefinition.ToEnumStringPropertyDefinitionRef(container),
-                Welletec.Polynom.Api.ITablePropertyDefinition tablePropertyDefinition => tablePropertyDefinition.ToTablePropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBinaryPropertyDefinition binaryPropertyDefinition => binaryPropertyDefinition.ToBinaryPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBooleanPropertyDefinition booleanPropertyDefinition => booleanPropertyDefinition.ToBooleanPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyDefinition colorPropertyDefinition => colorPropertyDefinition.ToColorPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition doublePropertyDefinition => doublePropertyDefinition.ToDoublePropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyDefinition guidPropertyDefinition => guidPropertyDefinition.ToGuidPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyDefinition imagePropertyDefinition => imagePropertyDefinition.ToImagePropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IIntegerPropertyDefinition integerPropertyDefinition => integerPropertyDefinition.ToIntegerPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyDefinition opticPropertyDefinition => opticPropertyDefinition.ToOpticPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRtfPropertyDefinition rtfPropertyDefinition => rtfPropertyDefinition.ToRtfPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinition setPropertyDefinition => setPropertyDefinition.ToSetPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition stringPropertyDefinition => stringPropertyDefinition.ToStringPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDateTimePropertyDefinition timePropertyDefinition => timePropertyDefinition.ToDateTimePropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinition enumPropertyDefinition => enumPropertyDefinition.ToEnumPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyDefinition enumBoolPropertyDefinition => enumBoolPropertyDefinition.ToEnumBoolPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoublePropertyDefinition enumDoublePropertyDefinition => enumDoublePropertyDefinition.ToEnumDoublePropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyDefinition enumIntPropertyDefinition => enumIntPropertyDefinition.ToEnumIntPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyDefinition enumStringPropertyDefinition => enumStringPropertyDefinition.ToEnumStringPropertyDefinitionRef(container),
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition tablePropertyDefinition => tablePropertyDefinition.ToTablePropertyDefinitionRef(container),
                 _ => null,
             };
             // Null is returned both for a null source and for a definition type with no arm here;

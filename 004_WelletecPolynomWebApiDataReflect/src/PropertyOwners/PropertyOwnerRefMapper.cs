@@ -1,10 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using System;
 using System.Linq;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
 {
@@ -20,7 +21,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// <param name="dest">Target object.</param>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static void Map(this IPropertyOwnerRef dest, Welletec.Polynom.Api.IPropertyOwner? source, IPropertyOwnerContainer container)
+        public static void Map(this IPropertyOwnerRef dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner? source, IPropertyOwnerContainer container)
         {
             // A null source leaves dest unchanged and adds nothing to the container.
             if (source is null)
@@ -43,7 +44,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
         /// <param name="concept">Concept.</param>
-        public static void Map(this IPropertyOwnerRef dest, Welletec.Polynom.Api.IPropertyOwner? source, IPropertyOwnerContainer container, IConcept concept)
+        public static void Map(this IPropertyOwnerRef dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner? source, IPropertyOwnerContainer container, IConcept concept)
         {
             if (source is null)
             {
@@ -58,7 +59,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
             MapProperties(dest, source, container);
         }
 
-        private static void MapAllContracts(Welletec.Polynom.Api.IPropertyOwner source, IPropertyOwnerContainer container)
+        private static void MapAllContracts(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source, IPropertyOwnerContainer container)
         {
             foreach (var apiContract in source.AllContracts)
             {
@@ -82,7 +83,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
             }
         }
 
-        private static void MapAllContracts(Welletec.Polynom.Api.IPropertyOwner source, IPropertyOwnerContainer container, IConcept concept)
+        private static void MapAllContracts(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source, IPropertyOwnerContainer container, IConcept concept)
         {
             foreach (var apiContract in source.AllContracts.Where(x => x.ObjectId != concept.ObjectId))
             {
@@ -94,7 +95,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
             }
         }
 
-        private static void MapProperties(IPropertyOwnerRef dest, Welletec.Polynom.Api.IPropertyOwner source, IPropertyOwnerContainer container)
+        private static void MapProperties(IPropertyOwnerRef dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source, IPropertyOwnerContainer container)
         {
             // Only properties returned by the Standard collection option are exported or used to
             // set write access.
@@ -136,7 +137,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// </summary>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static IPropertyOwnerRef ToPropertyOwnerRef(this Welletec.Polynom.Api.IPropertyOwner source, IPropertyOwnerContainer container)
+        public static IPropertyOwnerRef ToPropertyOwnerRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source, IPropertyOwnerContainer container)
         {
             var dest = new PropertyOwnerRef();
             dest.Map(source, container);
@@ -149,7 +150,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
         /// <param name="concept">Concept.</param>
-        public static IPropertyOwnerRef ToPropertyOwnerRef(this Welletec.Polynom.Api.IPropertyOwner source, IPropertyOwnerContainer container, IConcept concept)
+        public static IPropertyOwnerRef ToPropertyOwnerRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source, IPropertyOwnerContainer container, IConcept concept)
         {
             var dest = new PropertyOwnerRef();
             dest.Map(source, container, concept);

@@ -1,9 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Microsoft.Extensions.DependencyInjection;
 using System;
@@ -23,7 +22,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// <param name="dest">Target object.</param>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static void Map(this IPropertyRef dest, Welletec.Polynom.Api.IProperty? source, IPropertyOwnerContainer container)
+        public static void Map(this IPropertyRef dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty? source, IPropertyOwnerContainer container)
         {
             // A null source leaves dest unchanged, and no formula is evaluated.
             if (source is null)
@@ -34,7 +33,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
             IdentifiableObjectMapper.Map(dest, source);
             HaveWriteAccessMapper.Map(dest, source);
             dest.Name = source.DisplayName;
-            dest.Type = source.Definition.Type;
+            dest.Type = (PropertyType)source.Definition.Type;
             dest.IsOwn = source.IsOwn;
             dest.IsLinked = source.IsLinked;
             dest.Contract = source.Contract.ToIdentifiableObjectRef(container);
@@ -71,7 +70,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// </summary>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static IPropertyRef ToPropertyRef(this Welletec.Polynom.Api.IProperty source, IPropertyOwnerContainer container)
+        public static IPropertyRef ToPropertyRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty source, IPropertyOwnerContainer container)
         {
             var dest = new PropertyRef();
             dest.Map(source, container);

@@ -1,9 +1,9 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using System.Linq;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
 {
@@ -19,7 +19,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// <param name="dest">Target object.</param>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static void Map(this IPropertySourceRef dest, Welletec.Polynom.Api.IPropertySource? source, IPropertyValueContainer container)
+        public static void Map(this IPropertySourceRef dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource? source, IPropertyValueContainer container)
         {
             // A null source leaves dest unchanged.
             if (source is null)
@@ -47,7 +47,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
         /// </summary>
         /// <param name="source">Source API object.</param>
         /// <param name="container">Container saving records to avoid recursion.</param>
-        public static IPropertySourceRef ToPropertySourceRef(this Welletec.Polynom.Api.IPropertySource source, IPropertyValueContainer container)
+        public static IPropertySourceRef ToPropertySourceRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource source, IPropertyValueContainer container)
         {
             var dest = new PropertySourceRef();
             dest.Map(source, container);

@@ -1,10 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using IPropertyValueContainer = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyValueContainer;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using IPropertyValueModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values.IPropertyValue;
+using IPropertyValueModel = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 

@@ -1,5 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
+using IRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Web.Api.Client.Interfaces.IRestrictedListGroupPropertyOwnerItem;
+using IApiRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedListGroupPropertyOwnerItem;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.RestrictedLists;
 
@@ -15,8 +18,8 @@ public static class RestrictedListGroupPropertyOwnerItemMapper
 			return;
 		}
 
-		dest.Map((IIdentifiableObject) source);
-		dest.Map((IHaveWriteAccess) source);
+		IdentifiableObjectMapper.Map(dest, source);
+		HaveWriteAccessMapper.Map(dest, source);
 		// The restricted list and the group property owner are both reduced to named references
 		// rather than copied in full.
 		dest.RestrictedList = source.RestrictedList.ToNamedObject();

@@ -1,5 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
+using IRestrictedList = Welletec.Polynom.Web.Api.Client.Interfaces.IRestrictedList;
+using IApiRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedList;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.RestrictedLists;
 
@@ -16,11 +19,11 @@ public static class RestrictedListMapper
 			return;
 		}
 
-		dest.Map((IIdentifiableObject) source);
-		dest.Map((IHaveName) source);
-		dest.Map((IHaveCode) source);
-		dest.Map((IHaveDescription) source);
-		dest.Map((IHaveWriteAccess) source);
+		IdentifiableObjectMapper.Map(dest, source);
+		HaveNameMapper.Map(dest, source);
+		HaveCodeMapper.Map(dest, source);
+		HaveDescriptionMapper.Map(dest, source);
+		HaveWriteAccessMapper.Map(dest, source);
 		dest.IsMandatory = source.IsMandatory;
 	}
 

@@ -1,5 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
+using IRestrictedListRole = Welletec.Polynom.Web.Api.Client.Interfaces.IRestrictedListRole;
+using IApiRestrictedListRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedListRole;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.RestrictedLists;
 
@@ -15,8 +18,8 @@ public static class RestrictedListRoleItemMapper
 			return;
 		}
 
-		dest.Map((IIdentifiableObject) source);
-		dest.Map((IHaveWriteAccess) source);
+		IdentifiableObjectMapper.Map(dest, source);
+		HaveWriteAccessMapper.Map(dest, source);
 		dest.RestrictedList = source.RestrictedList.ToIdentifiableObject();
 		dest.Role = source.Role.ToIdentifiableObject();
 

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Metadata;
-using Welletec.Polynom.Web.Api.Data.Models.Metadata;
-using ApiCompareOperationMetadata = Welletec.Polynom.Api.ICompareOperationMetadata;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using ApiCompareOperationMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompareOperationMetadata;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

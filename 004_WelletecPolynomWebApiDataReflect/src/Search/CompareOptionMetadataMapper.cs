@@ -1,6 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Metadata;
-using Welletec.Polynom.Web.Api.Data.Models.Metadata;
-using ApiCompareOptionMetadata = Welletec.Polynom.Api.ICompareOptionMetadata;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using ApiCompareOptionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompareOptionMetadata;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

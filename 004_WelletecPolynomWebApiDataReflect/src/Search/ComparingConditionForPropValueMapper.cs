@@ -1,10 +1,9 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
-using ApiComparingConditionForPropValue = Welletec.Polynom.Api.IComparingConditionForPropValue;
+using ApiComparingConditionForPropValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionForPropValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

@@ -1,8 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
-using ApiComparingConditionDefinition = Welletec.Polynom.Api.IComparingConditionDefinition;
+using ApiComparingConditionDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

@@ -1,10 +1,9 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using ApiCompatibilityConditionForElement = Welletec.Polynom.Api.ICompatibilityConditionForElement;
+using ApiCompatibilityConditionForElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityConditionForElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

@@ -1,9 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
-using ApiCompatibilityConditionForPropValue = Welletec.Polynom.Api.ICompatibilityConditionForPropValue;
+using ApiCompatibilityConditionForPropValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityConditionForPropValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

@@ -1,11 +1,11 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using ApiComplexCondition = Welletec.Polynom.Api.IComplexCondition;
-using ApiSimpleCondition = Welletec.Polynom.Api.ISimpleCondition;
-using ApiCompatibilityConditionForPropValue = Welletec.Polynom.Api.ICompatibilityConditionForPropValue;
-using ApiCompatibilityConditionForElement = Welletec.Polynom.Api.ICompatibilityConditionForElement;
+using ApiComplexCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComplexCondition;
+using ApiSimpleCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition;
+using ApiCompatibilityConditionForPropValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityConditionForPropValue;
+using ApiCompatibilityConditionForElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityConditionForElement;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {
@@ -32,7 +32,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
             }
 
             HaveWriteAccessMapper.Map(dest, source);
-            dest.IntersectionType = source.IntersectionType;
+            dest.IntersectionType = (IntersectionType)source.IntersectionType;
             dest.Enabled = source.Enabled;
             dest.Id = source.Id.ToString();
             // Conditions are sorted into typed lists by their runtime type. A source object that

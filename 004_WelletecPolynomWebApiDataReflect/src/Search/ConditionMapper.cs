@@ -1,8 +1,7 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using ApiCondition = Welletec.Polynom.Api.ICondition;
+using ApiCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICondition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {

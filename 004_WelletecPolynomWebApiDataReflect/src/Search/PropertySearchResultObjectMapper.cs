@@ -1,10 +1,13 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Enums = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using ILinkInstance = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
 {
@@ -70,12 +73,12 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
                 // stays at its default when that element is not applicable.
                 if (linkableItem.LinkedElement is IApplicableApiObject applicable)
                 {
-                    propertyResult.Applicability = applicable.Applicability;
+                    propertyResult.Applicability = (Applicability)applicable.Applicability;
                 }
 
                 // The path lists the group's ancestors and then the group itself, so the last
                 // entry is the item's own multi-group.
-                propertyResult.Path = item.MultiGroup.GetPath();
+                propertyResult.Path = PathMapper.GetPath(item.MultiGroup);
                 propertyResult.Path.Add(item.MultiGroup.ToNamedObject());
                 return propertyResult;
             }
@@ -98,7 +101,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
             // Sources that are not applicable leave dest.Applicability at its current value.
             if (source is IApplicableApiObject applicableApiObject)
             {
-                dest.Applicability = applicableApiObject.Applicability;
+                dest.Applicability = (Applicability)applicableApiObject.Applicability;
             }
 
             // Extra paths are built only when there is more than one parent group. With a single
@@ -113,7 +116,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
                     if (!parentGroup.Equals(groupPropertyOwner.OwnerBaseGroup))
                     {
                         // Each path ends with the parent group itself, placed after its ancestors.
-                        var path = parentGroup.GetPath();
+                        var path = PathMapper.GetPath(parentGroup);
                         INamedObject @object = parentGroup.ToNamedObject();
                         path.Add(@object);
                         dest.MultiClassificationPaths.Add(path);

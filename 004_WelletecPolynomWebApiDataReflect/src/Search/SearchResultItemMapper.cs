@@ -1,13 +1,19 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Icons;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Structure;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.Structure;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Localization.Resources;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using ILinkInstance = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using ITablePropertyRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyRow;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using LinkEndMultiplicity = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
 
@@ -21,7 +27,7 @@ public static class SearchResultItemMapper
     {
         var dest = new SearchResultItem();
 
-        dest.Map(source);
+        ClassifiableObjectMapper.Map(dest, source);
 
         return dest;
     }
@@ -30,7 +36,7 @@ public static class SearchResultItemMapper
     {
         var dest = new SearchResultItem();
 
-        dest.Map(source);
+        ClassifiableObjectMapper.Map(dest, source);
 
         return dest;
     }
@@ -39,7 +45,7 @@ public static class SearchResultItemMapper
     {
         var dest = new SearchResultItem();
 
-        dest.Map(source);
+        ClassifiableObjectMapper.Map(dest, source);
 
         return dest;
     }
@@ -48,7 +54,7 @@ public static class SearchResultItemMapper
     {
         var dest = new SearchResultItem();
 
-        dest.Map(source);
+        ClassifiableObjectMapper.Map(dest, source);
 
         return dest;
     }

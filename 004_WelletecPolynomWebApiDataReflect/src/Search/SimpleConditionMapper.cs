@@ -1,7 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -13,7 +12,7 @@ public static class SimpleConditionMapper
     /// Copies only write access, operation, options and the enabled flag. Callers that need
     /// definition, value or qualifier data use Map.
     /// </summary>
-    public static void MapBase(this Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.ISimpleCondition dest, Welletec.Polynom.Api.ISimpleCondition? source)
+    public static void MapBase(this Welletec.Polynom.Web.Api.Client.Interfaces.ISimpleCondition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition? source)
     {
         if (source == null!)
         {
@@ -31,7 +30,7 @@ public static class SimpleConditionMapper
     /// The container is passed to every reference conversion so that the definition and value refs
     /// resolve against it.
     /// </summary>
-    public static void Map(this Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.ISimpleCondition dest, Welletec.Polynom.Api.ISimpleCondition? source, IPropertyValueContainer container)
+    public static void Map(this Welletec.Polynom.Web.Api.Client.Interfaces.ISimpleCondition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition? source, IPropertyValueContainer container)
     {
         if (source == null!)
         {
@@ -57,7 +56,7 @@ public static class SimpleConditionMapper
         dest.Value = source.Value.ToIdentifiableObjectRef(container);
     }
 
-    public static Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.ISimpleCondition ToSimpleCondition(this Welletec.Polynom.Api.ISimpleCondition source, IPropertyValueContainer container)
+    public static Welletec.Polynom.Web.Api.Client.Interfaces.ISimpleCondition ToSimpleCondition(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition source, IPropertyValueContainer container)
     {
         var dest = new SimpleCondition();
 

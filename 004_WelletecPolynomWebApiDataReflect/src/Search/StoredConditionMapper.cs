@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -13,7 +13,7 @@ public static class StoredConditionMapper
     /// <summary>
     /// Null source leaves dest untouched.
     /// </summary>
-    public static void Map(this Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IStoredCondition dest, Welletec.Polynom.Api.IStoredCondition source)
+    public static void Map(this Welletec.Polynom.Web.Api.Client.Interfaces.IStoredCondition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStoredCondition source)
     {
         if (source == null!)
         {
@@ -24,7 +24,7 @@ public static class StoredConditionMapper
 
         // Only complex conditions are converted. For any other condition kind, dest.Condition
         // keeps its prior value.
-        if (source.Condition is Welletec.Polynom.Api.IComplexCondition complexCondition)
+        if (source.Condition is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComplexCondition complexCondition)
         {
             // dest itself serves as the container for the nested condition's references.
             dest.Condition = complexCondition.ToComplexCondition(dest);
@@ -41,7 +41,7 @@ public static class StoredConditionMapper
             : source.OwnerScope.ToIdentifiableObject();
     }
 
-    public static Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IStoredCondition ToStoredCondition(this Welletec.Polynom.Api.IStoredCondition source)
+    public static Welletec.Polynom.Web.Api.Client.Interfaces.IStoredCondition ToStoredCondition(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStoredCondition source)
     {
         var dest = new StoredCondition();
 

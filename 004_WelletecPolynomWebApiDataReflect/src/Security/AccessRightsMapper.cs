@@ -1,5 +1,5 @@
 #nullable enable
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
@@ -35,7 +35,7 @@ public static class AccessRightsMapper
     /// Items without their own security take the rights of their owner group; any other node object
     /// falls back to Read.
     /// </summary>
-    public static AccessRights GetAccessRight(ITreeNode source)
+    public static AccessRights GetAccessRight(this ITreeNode source)
     {
         // Catalog is tested before group, so an object implementing both is judged as a catalog;
         // the IApiObject overload below tests group first.
@@ -64,7 +64,7 @@ public static class AccessRightsMapper
         dest.AccessRight = GetAccessRight(source);
     }
 
-    public static AccessRights GetAccessRight(IApiObject source)
+    public static AccessRights GetAccessRight(this IApiObject source)
     {
         // Order matters: the first matching case wins, so an object implementing several of these
         // interfaces is judged by the earliest one.
@@ -98,7 +98,7 @@ public static class AccessRightsMapper
     /// </summary>
     /// <param name="source">Объект строки таблицы.</param>
     /// <returns>Права доступа к строки таблицы.</returns>
-    public static AccessRights GetAccessRight(ITableRow source)
+    public static AccessRights GetAccessRight(this ITableRow source)
     {
         // A row without an owner is treated as read-only.
         return source.Owner is { } apiObject ? GetAccessRight(apiObject) : AccessRights.Read;

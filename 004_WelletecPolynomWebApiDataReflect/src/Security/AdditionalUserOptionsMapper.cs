@@ -1,24 +1,24 @@
 #nullable enable
 using System.Linq;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IAdditionalUserOptions = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IAdditionalUserOptions;
+using IAdditionalUserOptions = Welletec.Polynom.Web.Api.Client.Interfaces.IAdditionalUserOptions;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 public static class AdditionalUserOptionsMapper
 {
-    public static void Map(this IAdditionalUserOptions dest, Welletec.Polynom.Api.IAdditionalUserOptions source)
+    public static void Map(this IAdditionalUserOptions dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAdditionalUserOptions source)
     {
         if (source is null)
         {
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
 
         // Each restricted-list option becomes a new model; the result is a fresh list, so later
         // changes to dest do not touch the source collection.
@@ -28,7 +28,7 @@ public static class AdditionalUserOptionsMapper
         dest.IsSuitableForAllRestrictedLists = source.IsSuitableForAllRestrictedLists;
     }
 
-    public static IAdditionalUserOptions ToAdditionalUserOptions(this Welletec.Polynom.Api.IAdditionalUserOptions source)
+    public static IAdditionalUserOptions ToAdditionalUserOptions(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAdditionalUserOptions source)
     {
         AdditionalUserOptions additionalUserOptions = new();
         additionalUserOptions.Map(source);

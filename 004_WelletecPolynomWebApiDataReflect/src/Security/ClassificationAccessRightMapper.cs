@@ -1,9 +1,10 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using IStructureItemWithSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithSecurity;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
@@ -20,7 +21,7 @@ public static class ClassificationAccessRightMapper
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
+        IdentifiableObjectMapper.Map(dest, source);
         // The cast lets AccessRightsMapper pick the owning group or catalog; a property owner
         // matching none of its cases gets Read.
         dest.AccessRight = AccessRightsMapper.GetAccessRight((IApiObject) source);
@@ -37,7 +38,7 @@ public static class ClassificationAccessRightMapper
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
+        IdentifiableObjectMapper.Map(dest, source);
         dest.AccessRight = AccessRightsMapper.GetAccessRight((IApiObject) source);
     }
 

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
@@ -14,10 +14,10 @@ public static class GroupRightMapper
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
+        IdentifiableObjectMapper.Map(dest, source);
         // The group right is also a structure right, so all the shared right flags come from the
         // structure-right mapper before IsOverridden.
-        dest.Map((Welletec.Polynom.Api.IStructureRight) source);
+        dest.Map((Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureRight) source);
         dest.IsOverridden = source.IsOverridden;
     }
 

@@ -1,15 +1,15 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IPosition = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IPosition;
+using IPosition = Welletec.Polynom.Web.Api.Client.Interfaces.IPosition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 public static class PositionMapper
 {
-    public static void Map(this IPosition dest, Welletec.Polynom.Api.IPosition source)
+    public static void Map(this IPosition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPosition source)
     {
         if (source is null)
         {
@@ -17,13 +17,13 @@ public static class PositionMapper
         }
 
         // Position has no own fields; everything comes from the four base-interface mappers.
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveName) source);
-        dest.Map((IHaveId) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveNameMapper.Map(dest, source);
+        HaveIdMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
     }
 
-    public static IPosition ToPosition(this Welletec.Polynom.Api.IPosition source)
+    public static IPosition ToPosition(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPosition source)
     {
         Position position = new();
         position.Map(source);

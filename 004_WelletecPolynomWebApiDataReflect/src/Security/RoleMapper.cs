@@ -1,30 +1,31 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IRole = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IRole;
+using IRole = Welletec.Polynom.Web.Api.Client.Interfaces.IRole;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 public static class RoleMapper
 {
-    public static void Map(this IRole dest, Welletec.Polynom.Api.IRole source)
+    public static void Map(this IRole dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole source)
     {
         if (source is null)
         {
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveName) source);
-        dest.Map((IHaveId) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveNameMapper.Map(dest, source);
+        HaveIdMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         // Only objects stored as System count as system roles; any other storage type gives false.
         dest.IsSystemObject = source.StorageType == ObjectStorageType.System;
     }
 
-    public static IRole ToRole(this Welletec.Polynom.Api.IRole source)
+    public static IRole ToRole(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole source)
     {
         Role role = new();
         role.Map(source);

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
@@ -16,8 +16,8 @@ public static class StructureConceptRightMapper
 
         // Unlike the structure-right mapper, there is no creating-deleting flag here; a concept
         // right carries only read and read-write.
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         dest.IsOverridden = source.IsOverridden;
         dest.ReadWrite = source.ReadWrite;
         dest.Read = source.Read;

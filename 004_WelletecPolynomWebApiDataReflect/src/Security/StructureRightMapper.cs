@@ -1,22 +1,22 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IStructureRight = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IStructureRight;
+using IStructureRight = Welletec.Polynom.Web.Api.Client.Interfaces.IStructureRight;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 public static class StructureRightMapper
 {
-    public static void Map(this IStructureRight dest, Welletec.Polynom.Api.IStructureRight source)
+    public static void Map(this IStructureRight dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureRight source)
     {
         if (source is null)
         {
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         dest.CreatingDeleting = source.CreatingDeleting;
         dest.ReadWrite = source.ReadWrite;
         dest.Read = source.Read;
@@ -27,7 +27,7 @@ public static class StructureRightMapper
         dest.IsOverriddenByReferenceAdministratorRight = source.IsOverriddenByReferenceAdministratorRight;
     }
 
-    public static IStructureRight ToStructureRight(this Welletec.Polynom.Api.IStructureRight source)
+    public static IStructureRight ToStructureRight(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureRight source)
     {
         StructureRight structureRight = new();
         structureRight.Map(source);

@@ -1,25 +1,25 @@
 #nullable enable
 using System.Linq;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IUser = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IUser;
+using IUser = Welletec.Polynom.Web.Api.Client.Interfaces.IUser;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 public static class UserMapper
 {
-    public static void Map(this IUser dest, Welletec.Polynom.Api.IUser source)
+    public static void Map(this IUser dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser source)
     {
         if (source is null)
         {
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveId) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveIdMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         dest.FirstName = source.FirstName;
         dest.Patronymic = source.Patronymic;
         dest.LastName = source.LastName;
@@ -38,7 +38,7 @@ public static class UserMapper
         dest.Positions = source.Positions.Select(i => i.ToPosition()).ToList();
     }
 
-    public static IUser ToUser(this Welletec.Polynom.Api.IUser source)
+    public static IUser ToUser(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser source)
     {
         User user = new();
         user.Map(source);

@@ -1,8 +1,9 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
@@ -15,7 +16,7 @@ public static class UserNotificationOptionsMapper
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
+        IdentifiableObjectMapper.Map(dest, source);
 
         // Each flag is tested on its own, so a user can have both, either or neither kind of
         // notification.

@@ -1,24 +1,24 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.RestrictedLists;
-using IUserOptionsForRestrictedList = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IUserOptionsForRestrictedList;
+using IUserOptionsForRestrictedList = Welletec.Polynom.Web.Api.Client.Interfaces.IUserOptionsForRestrictedList;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 public static class UserOptionsForRestrictedListMapper
 {
-    public static void Map(this IUserOptionsForRestrictedList dest, Welletec.Polynom.Api.IUserOptionsForRestrictedList source)
+    public static void Map(this IUserOptionsForRestrictedList dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUserOptionsForRestrictedList source)
     {
         if (source is null)
         {
             return;
         }
 
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         dest.IsEnabled = source.IsEnabled;
         // A null restricted list is passed straight to RestrictedListMapper, which decides how to
         // handle it.
@@ -26,7 +26,7 @@ public static class UserOptionsForRestrictedListMapper
     }
 
     public static IUserOptionsForRestrictedList ToUserOptionsForRestrictedList(
-        this Welletec.Polynom.Api.IUserOptionsForRestrictedList source)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUserOptionsForRestrictedList source)
     {
         UserOptionsForRestrictedList userOptionsForRestrictedList = new();
         userOptionsForRestrictedList.Map(source);

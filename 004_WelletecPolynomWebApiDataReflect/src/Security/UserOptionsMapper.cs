@@ -1,9 +1,9 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Models.Security;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using System.Linq;
-using ApiUserOptions = Welletec.Polynom.Api.IUserOptions;
+using ApiUserOptions = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUserOptions;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security
 {

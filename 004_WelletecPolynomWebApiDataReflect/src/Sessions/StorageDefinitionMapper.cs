@@ -1,7 +1,8 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sessions;
-using Welletec.Polynom.Web.Api.Data.Models.Sessions;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using ISessionDefinition = Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces.ISessionDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Sessions;
 

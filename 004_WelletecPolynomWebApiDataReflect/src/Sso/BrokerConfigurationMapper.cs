@@ -1,9 +1,9 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso;
-using Welletec.Polynom.Web.Api.Data.Models.Sso;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IBrokerConfiguration = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IBrokerConfiguration;
+using IBrokerConfiguration = Welletec.Polynom.Web.Api.Client.Interfaces.IBrokerConfiguration;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Sso;
 
@@ -13,7 +13,7 @@ public static class BrokerConfigurationMapper
     /// A null source leaves dest untouched, so ToBrokerConfiguration then returns a default
     /// BrokerConfiguration rather than null.
     /// </summary>
-    public static void Map(this IBrokerConfiguration dest, Welletec.Polynom.Api.IBrokerConfiguration source)
+    public static void Map(this IBrokerConfiguration dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBrokerConfiguration source)
     {
         if (source is null)
         {
@@ -22,8 +22,8 @@ public static class BrokerConfigurationMapper
 
         // The casts choose which base-interface Map overload runs; the source implements both, so
         // without a cast the call would not pick a single overload.
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         dest.Host = source.Host;
         dest.Port = source.Port;
         dest.Login = source.Login;
@@ -31,7 +31,7 @@ public static class BrokerConfigurationMapper
         dest.QueueName = source.QueueName;
     }
 
-    public static IBrokerConfiguration ToBrokerConfiguration(this Welletec.Polynom.Api.IBrokerConfiguration source)
+    public static IBrokerConfiguration ToBrokerConfiguration(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBrokerConfiguration source)
     {
         BrokerConfiguration brokerConfiguration = new();
         brokerConfiguration.Map(source);

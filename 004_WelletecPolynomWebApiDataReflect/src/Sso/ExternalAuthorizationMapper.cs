@@ -1,9 +1,9 @@
 #nullable enable
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso;
-using Welletec.Polynom.Web.Api.Data.Models.Sso;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IExternalAuthorization = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IExternalAuthorization;
+using IExternalAuthorization = Welletec.Polynom.Web.Api.Client.Interfaces.IExternalAuthorization;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Sso;
 
@@ -13,7 +13,7 @@ public static class ExternalAuthorizationMapper
     /// A null source leaves dest unchanged, so ToExternalAuthorization yields an empty model, never
     /// null.
     /// </summary>
-    public static void Map(this IExternalAuthorization dest, Welletec.Polynom.Api.IExternalAuthorization source)
+    public static void Map(this IExternalAuthorization dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IExternalAuthorization source)
     {
         if (source is null)
         {
@@ -22,15 +22,15 @@ public static class ExternalAuthorizationMapper
 
         // Shared identity and write-access fields are copied first through the base-interface
         // overloads.
-        dest.Map((IIdentifiableObject) source);
-        dest.Map((IHaveWriteAccess) source);
+        IdentifiableObjectMapper.Map(dest, source);
+        HaveWriteAccessMapper.Map(dest, source);
         dest.Url = source.Url;
         dest.Usage = source.Usage;
         dest.LastTimestamp = source.LastTimestamp;
         dest.SyncProcessState = source.SyncProcessState;
     }
 
-    public static IExternalAuthorization ToExternalAuthorization(this Welletec.Polynom.Api.IExternalAuthorization source)
+    public static IExternalAuthorization ToExternalAuthorization(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IExternalAuthorization source)
     {
         ExternalAuthorization externalAuthorization = new();
         externalAuthorization.Map(source);

@@ -1,10 +1,10 @@
 using System.Linq;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
-using IHierarchicalTableSettings = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.IHierarchicalTableSettings;
+using IHierarchicalTableSettings = Welletec.Polynom.Web.Api.Client.Interfaces.IHierarchicalTableSettings;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -13,14 +13,14 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
     /// </summary>
     public static class HierarchicalTableSettingsMapper
     {
-        public static void Map(this IHierarchicalTableSettings dest, Welletec.Polynom.Api.IHierarchicalTableSettings source)
+        public static void Map(this IHierarchicalTableSettings dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IHierarchicalTableSettings source)
         {
             // A null source leaves the destination unchanged.
             if (source == null)
                 return;
 
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveWriteAccess) source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.Inherit = source.Inherit;
             // InheritedFrom is sent as a classifiable-object reference, not a copy of the parent
             // settings.
@@ -36,9 +36,9 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static IHierarchicalTableSettings ToHierarchicalTableSettings(this Welletec.Polynom.Api.IHierarchicalTableSettings source)
+        public static IHierarchicalTableSettings ToHierarchicalTableSettings(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IHierarchicalTableSettings source)
         {
-            var item = new Data.Models.TableView.HierarchicalTableSettings();
+            var item = new Client.Models.HierarchicalTableSettings();
             item.Map(source);
             return item;
         }

@@ -1,8 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IStructureItemWithTableSettings = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.IStructureItemWithTableSettings;
+using IStructureItemWithTableSettings = Welletec.Polynom.Web.Api.Client.Interfaces.IStructureItemWithTableSettings;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -12,13 +12,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
     /// </summary>
     public static class StructureItemWithTableSettingsMapper
     {
-        public static void Map(this IStructureItemWithTableSettings dest, Welletec.Polynom.Api.IStructureItemWithTableSettings source)
+        public static void Map(this IStructureItemWithTableSettings dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithTableSettings source)
         {
             // A null source leaves the destination unchanged.
             if (source == null)
                 return;
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveWriteAccess) source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.TableSettingsAreOverriddenForCurrentUser = source.TableSettingsAreOverriddenForCurrentUser;
             // The shared settings are mapped in full, while the per-user settings are sent only as
             // an identifiable reference.
@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         ///     Преобразование в смежную модель
         /// </summary>
         public static IStructureItemWithTableSettings ToStructureItemWithTableSettings(
-            this Welletec.Polynom.Api.IStructureItemWithTableSettings source)
+            this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithTableSettings source)
         {
             // Always returns a new model, even for a null source.
             var item = new StructureItemWithTableSettings();

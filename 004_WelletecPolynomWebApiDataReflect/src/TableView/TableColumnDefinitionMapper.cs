@@ -1,11 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
-using ITableColumnDefinition = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITableColumnDefinition;
+using ITableColumnDefinition = Welletec.Polynom.Web.Api.Client.Interfaces.ITableColumnDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -14,15 +13,15 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
     /// </summary>
     public static class TableColumnDefinitionMapper
     {
-        public static void Map(this ITableColumnDefinition dest, Welletec.Polynom.Api.ITableColumnDefinition source,
+        public static void Map(this ITableColumnDefinition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableColumnDefinition source,
             IMeasureEntityContainer container)
         {
             // A null source leaves the destination unchanged.
             if (source == null)
                 return;
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveWriteAccess) source);
-            dest.Map((IHaveId) source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
+            HaveIdMapper.Map(dest, source);
             // The measure unit is registered in the container and returned as a reference.
             dest.MeasureUnit = source.MeasureUnit.ToMeasureUnitRef(container);
             dest.PropertyQualifier = source.PropertyQualifier.ToPropertyQualifier();
@@ -31,11 +30,11 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static ITableColumnDefinition ToTableColumnDefinition(this Welletec.Polynom.Api.ITableColumnDefinition source,
+        public static ITableColumnDefinition ToTableColumnDefinition(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableColumnDefinition source,
             IMeasureEntityContainer container)
         {
             var item = new TableColumnDefinition();
-            item.Map((IHaveId) source);
+            HaveIdMapper.Map(item, source);
             return item;
         }
     }

@@ -1,11 +1,12 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
-using ITableColumn = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITableColumn;
+using ITableColumn = Welletec.Polynom.Web.Api.Client.Interfaces.ITableColumn;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using OrderType = Welletec.Polynom.Web.Api.Client.Enums.OrderType;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -15,14 +16,14 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
     /// </summary>
     public static class TableColumnMapper
     {
-        public static void Map(this ITableColumn dest, Welletec.Polynom.Api.ITableColumn source, IPropertyOwnerContainer container)
+        public static void Map(this ITableColumn dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableColumn source, IPropertyOwnerContainer container)
         {
             // A null column leaves the destination unchanged.
             if (source == null)
                 return;
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveWriteAccess) source);
-            dest.OrderType = source.OrderType;
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
+            dest.OrderType = (OrderType)source.OrderType;
             dest.Contract = source.Contract.ToContractRef(container);
             // Filtering is offered for every property type except tables, charts, property groups
             // and images. A new type that cannot be filtered has to be added here.
@@ -46,7 +47,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static ITableColumn ToTableColumn(this Welletec.Polynom.Api.ITableColumn source, IPropertyOwnerContainer container)
+        public static ITableColumn ToTableColumn(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableColumn source, IPropertyOwnerContainer container)
         {
             // Always returns a new model, even for a null source.
             var item = new TableColumn();

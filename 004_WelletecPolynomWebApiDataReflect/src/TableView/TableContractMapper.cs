@@ -1,8 +1,9 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -18,7 +19,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
                 return;
             IdentifiableObjectMapper.Map(dest, source);
             HaveNameMapper.Map(dest, source);
-            dest.Map((IHaveWriteAccess) source);
+            HaveWriteAccessMapper.Map(dest, source);
             // Properties always starts as a new empty list, so a caller fills it afterwards and
             // never sees null.
             dest.Properties = new List<ITableContractProperty>();

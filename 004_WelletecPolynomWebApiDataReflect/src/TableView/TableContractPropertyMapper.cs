@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -19,7 +20,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
             if (source == null)
                 return;
             IdentifiableObjectMapper.Map(dest, source);
-            dest.Map((IHaveWriteAccess) source);
+            HaveWriteAccessMapper.Map(dest, source);
             // Properties always start unselected; selection is decided elsewhere.
             dest.IsSelected = false;
             // The display name becomes the model name, so the user sees the display name.

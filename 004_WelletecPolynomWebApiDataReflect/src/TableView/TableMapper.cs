@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
-using ITable = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITable;
-using ITableRow = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITableRow;
-using ITableColumn = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITableColumn;
+using ITable = Welletec.Polynom.Web.Api.Client.Interfaces.ITable;
+using ITableRow = Welletec.Polynom.Web.Api.Client.Interfaces.ITableRow;
+using ITableColumn = Welletec.Polynom.Web.Api.Client.Interfaces.ITableColumn;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -20,7 +19,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Маппинг
         /// </summary>
-        public static void Map(this ITable dest, Welletec.Polynom.Api.ITable source, int pageNumber, int pageSize,
+        public static void Map(this ITable dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable source, int pageNumber, int pageSize,
             bool viewApplicableOnly = false)
         {
             // A null table leaves the destination untouched, including paging fields.
@@ -48,7 +47,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Маппинг строк
         /// </summary>
-        public static List<ITableRow> MapRows(Welletec.Polynom.Api.ITable source, int pageNumber, int pageSize, bool viewApplicableOnly,
+        public static List<ITableRow> MapRows(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable source, int pageNumber, int pageSize, bool viewApplicableOnly,
             ref HashSet<Guid> propertyValueIds, IPropertyOwnerContainer container)
         {
             var rows = new List<ITableRow>();
@@ -86,7 +85,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         ///     Маппинг колонок
         /// </summary>
         public static List<ITableColumn>
-            MapColumns(Welletec.Polynom.Api.ITable source, HashSet<Guid> propertyValueIds, IPropertyOwnerContainer container)
+            MapColumns(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable source, HashSet<Guid> propertyValueIds, IPropertyOwnerContainer container)
         {
             // Columns are mapped in source order.
             var columns = new List<ITableColumn>();
@@ -112,7 +111,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static ITable ToTable(this Welletec.Polynom.Api.ITable source, int pageNumber, int pageSize,
+        public static ITable ToTable(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable source, int pageNumber, int pageSize,
             bool viewApplicableOnly = false)
         {
             var item = new Table();

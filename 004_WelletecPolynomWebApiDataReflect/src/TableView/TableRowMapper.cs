@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Models.TableView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
-using ITableRow = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITableRow;
+using ITableRow = Welletec.Polynom.Web.Api.Client.Interfaces.ITableRow;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
 {
@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// A row is forbidden only when its owner has an applicability of Forbidden; a null row or
         /// an owner without applicability is not.
         /// </summary>
-        public static bool IsForbidden(Welletec.Polynom.Api.ITableRow source)
+        public static bool IsForbidden(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableRow source)
         {
             if (source?.Owner is IApplicableApiObject item)
                 return item.Applicability == Applicability.Forbidden;
@@ -30,13 +30,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Маппинг
         /// </summary>
-        public static void Map(this ITableRow dest, Welletec.Polynom.Api.ITableRow source, ref HashSet<Guid> propertyValueIds,
+        public static void Map(this ITableRow dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableRow source, ref HashSet<Guid> propertyValueIds,
             IPropertyValueContainer container)
         {
             // A null source leaves the destination unchanged.
             if (source == null)
                 return;
-            dest.Map((IIdentifiableObject) source);
+            IdentifiableObjectMapper.Map(dest, source);
             dest.Owner = source.Owner.ToClassificationObject();
             dest.AccessRight = source.GetAccessRight();
             // Each cell records its value id for the later column pass before being mapped; cells
@@ -52,7 +52,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static ITableRow ToTableRow(this Welletec.Polynom.Api.ITableRow source, ref HashSet<Guid> propertyValueIds,
+        public static ITableRow ToTableRow(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableRow source, ref HashSet<Guid> propertyValueIds,
             IPropertyValueContainer container)
         {
             // Unlike the other mappers, a null row gives null, and the table mapper drops it.

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
@@ -15,7 +15,7 @@ public static class BusinessProcessCommandMapper
     /// </summary>
     /// <param name="source">Source to map from</param>
     /// <returns> Created object of type<see cref="IBusinessProcessCommand"/></returns>
-    public static IBusinessProcessCommand ToBusinessProcessCommand(this Welletec.Polynom.Api.IBusinessProcessCommand source)
+    public static IBusinessProcessCommand ToBusinessProcessCommand(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessCommand source)
     {
         var result = new BusinessProcessCommand();
 
@@ -29,7 +29,7 @@ public static class BusinessProcessCommandMapper
     /// </summary>
     /// <param name="dest">Destination to map to</param>
     /// <param name="source">Source to map from</param>
-    public static void Map(this IBusinessProcessCommand dest, Welletec.Polynom.Api.IBusinessProcessCommand source)
+    public static void Map(this IBusinessProcessCommand dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessCommand source)
     {
         // Null source leaves dest untouched.
         if (source is null) return;
@@ -38,7 +38,7 @@ public static class BusinessProcessCommandMapper
         HaveWriteAccessMapper.Map(dest, source);
         HaveNameMapper.Map(dest, source);
         // The cast throws InvalidCastException unless the source command implements IApiObject.
-        HaveIconMapper.Map((IHaveIcon)dest, (Welletec.Polynom.Api.IApiObject)source);
+        HaveIconMapper.Map((IHaveIcon)dest, (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject)source);
         dest.IsUserCommentNeeded = source.IsUserCommentNeeded;
     }
 }

@@ -1,10 +1,10 @@
 using System;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
-using IBusinessProcessDisplayItem = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets.IBusinessProcessDisplayItem;
+using IBusinessProcessDisplayItem = Welletec.Polynom.Web.Api.Client.Interfaces.IBusinessProcessDisplayItem;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
 {
@@ -17,15 +17,15 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
         /// <summary>
         ///     Маппинг
         /// </summary>
-        public static void Map(this IBusinessProcessDisplayItem dest, Welletec.Polynom.Api.IBusinessProcessDisplayItem source)
+        public static void Map(this IBusinessProcessDisplayItem dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessDisplayItem source)
         {
             // A null source leaves the destination untouched and does not throw.
             if (source == null)
                 return;
             // The casts pick the matching shared Map overload, so identity and write access are
             // filled by the common base mappers.
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveWriteAccess) source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.CanDelete = source.CanDelete;
             dest.IsCompleted = source.IsCompleted;
             dest.TaskName = source.TaskName;
@@ -42,7 +42,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static IBusinessProcessDisplayItem ToBusinessProcessDisplayItem(this Welletec.Polynom.Api.IBusinessProcessDisplayItem source)
+        public static IBusinessProcessDisplayItem ToBusinessProcessDisplayItem(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessDisplayItem source)
         {
             // The new model starts empty, so with a null source the caller gets a blank item,
             // never null.

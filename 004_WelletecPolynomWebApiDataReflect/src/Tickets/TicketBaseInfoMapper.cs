@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using IHaveIcon = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base.IHaveIcon;
 
@@ -22,12 +22,12 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
             // The "as" cast passes null when the source has no name, so the called overload must
             // accept null; the other casts throw for unsupported sources.
             dest.Map(source as IAbleToHaveName);
-            dest.Map((IIdentifiableObject) source);
+            IdentifiableObjectMapper.Map(dest, source);
             HaveIconMapper.Map((IHaveIcon) dest, (IApiObject) source);
-            dest.Map((IHaveId) source);
-            dest.Map((IHaveWriteAccess) source);
+            HaveIdMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // Only ticket sources carry a number; other owners leave Number at its default.
-            if (source is Welletec.Polynom.Api.ITicket ticket)
+            if (source is Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket ticket)
                 dest.Number = ticket.Number;
         }
 

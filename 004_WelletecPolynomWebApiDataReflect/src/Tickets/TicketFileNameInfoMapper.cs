@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using IFile = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
 {

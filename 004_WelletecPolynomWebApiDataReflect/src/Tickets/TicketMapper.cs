@@ -1,10 +1,11 @@
 using System;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
-using ITicket = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets.ITicket;
+using ITicket = Welletec.Polynom.Web.Api.Client.Interfaces.ITicket;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
 {
@@ -16,17 +17,17 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
         /// <summary>
         ///     Маппинг
         /// </summary>
-        public static void Map(this ITicket dest, Welletec.Polynom.Api.ITicket source)
+        public static void Map(this ITicket dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket source)
         {
             // A null source leaves the destination unchanged.
             if (source == null)
                 return;
             // Shared identity, description, name and access fields go through the base mappers
             // before the ticket-specific fields.
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveDescription) source);
-            dest.Map((IHaveName) source);
-            dest.Map((IHaveWriteAccess) source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveDescriptionMapper.Map(dest, source);
+            HaveNameMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             dest.CanAddApprovementStage = source.CanAddApprovementStage;
             dest.CanDelete = source.CanDelete;
             dest.CanEditAdditionalProperties = source.CanEditAdditionalProperties;
@@ -50,18 +51,18 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
             dest.DateOfCompletion = source.DateOfCompletion == DateTime.MinValue ? null : source.DateOfCompletion;
             dest.DateOfCreation = source.DateOfCreation;
             dest.DateOfStart = source.DateOfStart == DateTime.MinValue ? null : source.DateOfStart;
-            dest.Nature = source.Nature;
+            dest.Nature = (TicketNature)source.Nature;
             dest.Number = source.Number;
             dest.PlannedDateOfCompletion = source.PlannedDateOfCompletion;
-            dest.Priority = source.Priority;
-            dest.Status = source.Status;
+            dest.Priority = (TicketPriority)source.Priority;
+            dest.Status = (TicketStatus)source.Status;
             dest.StructureItemLocation = source.StructureItemLocation;
         }
 
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static ITicket ToTicket(this Welletec.Polynom.Api.ITicket source)
+        public static ITicket ToTicket(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket source)
         {
             // Always returns a new model, empty when the source is null.
             var item = new Ticket();

@@ -1,9 +1,11 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
-using ITicketMessage = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets.ITicketMessage;
+using ITicketMessage = Welletec.Polynom.Web.Api.Client.Interfaces.ITicketMessage;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
 {
@@ -15,13 +17,13 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
         /// <summary>
         ///     Маппинг
         /// </summary>
-        public static void Map(this ITicketMessage dest, Welletec.Polynom.Api.ITicketMessage source)
+        public static void Map(this ITicketMessage dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage source)
         {
             // A null message leaves the destination unchanged.
             if (source == null)
                 return;
-            dest.Map((IIdentifiableObject) source);
-            dest.Map((IHaveWriteAccess) source);
+            IdentifiableObjectMapper.Map(dest, source);
+            HaveWriteAccessMapper.Map(dest, source);
             // Only a reference to the owning object is sent, not the full object.
             dest.Owner = source.Owner.ToIdentifiableObject();
             dest.Author = source.Author.ToUserBaseInfo();
@@ -30,7 +32,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
             dest.CanEdit = source.CanEdit;
             dest.Header = source.Header;
             dest.IsEdited = source.IsEdited;
-            dest.MessageType = source.MessageType;
+            dest.MessageType = (TicketMessageType)source.MessageType;
             // The creation date is copied without a MinValue check, unlike the ticket dates.
             dest.DateOfCreation = source.DateOfCreation;
         }
@@ -38,7 +40,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
         /// <summary>
         ///     Преобразование в смежную модель
         /// </summary>
-        public static ITicketMessage ToTicketMessage(this Welletec.Polynom.Api.ITicketMessage source)
+        public static ITicketMessage ToTicketMessage(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage source)
         {
             // Returns an empty model rather than null for a null source.
             var item = new TicketMessage();

@@ -1,9 +1,9 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using ITreeNodeSys = Welletec.Polynom.Api.ITreeNode;
+using ITreeNodeSys = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Models.TreeView;
-using ITreeNodeSys = Welletec.Polynom.Api.ITreeNode;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using ITreeNodeSys = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 
@@ -38,7 +38,7 @@ public static class LinkScopeTreeNodeMapper
         TreeNodeMapper.Map(dest, source);
         // The end fields are set only when the node holds a link definition end; otherwise they
         // keep their prior values.
-        if (nodeObject is Welletec.Polynom.Api.ILinkDefinitionEnd endModel)
+        if (nodeObject is Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd endModel)
         {
             // RefersAs and the other end's name come from the opposite end, the own name from this
             // end.

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 
@@ -13,7 +13,7 @@ public static class MeasureTreeNodeMapper
     /// </summary>
     /// <param name="source">Source to map from</param>
     /// <returns> Created object of type<see cref="IMeasureTreeNode"/></returns>
-    public static IMeasureTreeNode ToMeasureTreeNode(this Welletec.Polynom.Api.ITreeNode source)
+    public static IMeasureTreeNode ToMeasureTreeNode(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode source)
     {
         var result = new MeasureTreeNode();
 
@@ -27,7 +27,7 @@ public static class MeasureTreeNodeMapper
     /// </summary>
     /// <param name="dest">Destination to map to</param>
     /// <param name="source">Source to map from</param>
-    public static void Map(this IMeasureTreeNode dest, Welletec.Polynom.Api.ITreeNode source)
+    public static void Map(this IMeasureTreeNode dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode source)
     {
         // Null source leaves dest untouched.
         if (source is null) return;

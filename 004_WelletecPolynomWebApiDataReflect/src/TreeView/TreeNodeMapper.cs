@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
@@ -15,7 +15,7 @@ public static class TreeNodeMapper
     /// </summary>
     /// <param name="source">Source to map from</param>
     /// <returns> Created object of type<see cref="ITreeNode"/></returns>
-    public static ITreeNode ToTreeNode(this Welletec.Polynom.Api.ITreeNode source)
+    public static ITreeNode ToTreeNode(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode source)
     {
         var result = new TreeNode();
 
@@ -29,7 +29,7 @@ public static class TreeNodeMapper
     /// </summary>
     /// <param name="source">Source to map from</param>
     /// <returns> Created object of type<see cref="IApplicableTreeNode"/></returns>
-    public static IApplicableTreeNode ToApplicableTreeNode(this Welletec.Polynom.Api.ITreeNode source)
+    public static IApplicableTreeNode ToApplicableTreeNode(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode source)
     {
         var result = new ApplicableTreeNode();
 
@@ -48,7 +48,7 @@ public static class TreeNodeMapper
     /// </summary>
     /// <param name="dest">Destination to map to</param>
     /// <param name="source">Source to map from</param>
-    public static void Map(this ITreeNode dest, Welletec.Polynom.Api.ITreeNode? source)
+    public static void Map(this ITreeNode dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode? source)
     {
         // Null source leaves dest untouched.
         if (source is null) return;

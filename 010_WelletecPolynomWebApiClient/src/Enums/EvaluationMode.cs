@@ -18,5 +18,8 @@ public enum EvaluationMode
     /// <summary>
     /// Выбор состояния из группы критериев.
     /// </summary>
-    Group = 2
+    Group = 2,
+    PredefinedFormula = 3,
+    SingleFormula = 4,
+    OwnFormula = 5
 }

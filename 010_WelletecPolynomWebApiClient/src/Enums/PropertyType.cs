@@ -23,5 +23,7 @@ public enum PropertyType
     EnumDouble = 15,
     EnumInt = 16,
     EnumString = 17,
-    Table = 18
+    Table = 18,
+    Number = 19,
+    Reference = 20
 }

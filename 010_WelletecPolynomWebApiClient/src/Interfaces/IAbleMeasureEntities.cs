@@ -12,4 +12,9 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 public interface IAbleMeasureEntities
 {
     List<IMeasureEntity> Entities { get; set; }
+
+    /// <summary>
+    /// Добавляет физический параметр
+    /// </summary>
+    void Add(IMeasureEntity entity);
 }

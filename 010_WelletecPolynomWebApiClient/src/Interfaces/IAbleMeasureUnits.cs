@@ -12,4 +12,9 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 public interface IAbleMeasureUnits
 {
     List<IMeasureUnit> Units { get; set; }
+
+    /// <summary>
+    /// Добавляет единицу измерения
+    /// </summary>
+    void Add(IMeasureUnit unit);
 }

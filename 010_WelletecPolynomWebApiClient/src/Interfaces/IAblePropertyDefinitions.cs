@@ -29,4 +29,9 @@ public interface IAblePropertyDefinitions
     List<IEnumIntPropertyDefinition> EnumIntProperties { get; set; }
     List<IEnumStringPropertyDefinition> EnumStringProperties { get; set; }
     List<ITablePropertyDefinition> TableProperties { get; set; }
+
+    /// <summary>
+    /// Добавляет определение в список его типа
+    /// </summary>
+    void Add(IPropertyDefinitionBase definition);
 }

@@ -29,4 +29,9 @@ public interface IAblePropertyValues
     Optional<List<IEnumIntPropertyValue>> EnumIntProperties { get; set; }
     Optional<List<IEnumStringPropertyValue>> EnumStringProperties { get; set; }
     Optional<List<ITablePropertyValue>> TableProperties { get; set; }
+
+    /// <summary>
+    /// Добавляет значение в список его типа
+    /// </summary>
+    void Add(IPropertyValue value);
 }

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(ContractAppointedFormula))]
-public interface IContractAppointedFormula : INamedObject, IHaveId, ICanBeSystemObject
+public interface IContractAppointedFormula : INamedObject, IHaveId, ICanBeSystemObject, IHaveWriteAccess
 {
     List<IAppointedFormula> AppointedFormulas { get; set; }
     List<INestedItem>? NestedItems { get; set; }

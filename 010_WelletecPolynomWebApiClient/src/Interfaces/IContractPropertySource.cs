@@ -14,4 +14,6 @@ public interface IContractPropertySource : IContractPropertySourceBase, IHaveAbs
     IPropertySource? PropertySource { get; set; }
     IMeasureUnit? DefaultMeasureUnit { get; set; }
     IPropertyValue? DefaultPropertyValue { get; set; }
+    PropertyType Type { get; set; }
+    IIdentifiableObject? MeasureEntity { get; set; }
 }

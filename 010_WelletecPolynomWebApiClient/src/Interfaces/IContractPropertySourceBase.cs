@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(ContractPropertySourceBase))]
-public interface IContractPropertySourceBase : INamedObject
+public interface IContractPropertySourceBase : INamedObject, IHaveId, IHaveAbsoluteCode, IHaveWriteAccess
 {
     bool IsMandatory { get; set; }
     bool IsMandatoryEnabled { get; set; }

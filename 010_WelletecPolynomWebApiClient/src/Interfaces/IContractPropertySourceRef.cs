@@ -15,4 +15,5 @@ public interface IContractPropertySourceRef : IContractPropertySourceBase
     IMeasureUnit? DefaultMeasureUnit { get; set; }
     IIdentifiableObject? DefaultPropertyValue { get; set; }
     INamedObject? OwnerContract { get; set; }
+    INamedObject? AppointedFormula { get; set; }
 }

@@ -12,4 +12,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 public interface IContractRef : IContractBase
 {
     List<IContractPropertySourceRef> Properties { get; set; }
+    bool CanUnassign { get; set; }
+    INamedObject? SuperConcept { get; set; }
+    bool OwnPropertyValues { get; set; }
 }

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(ElementFactoryTableRow))]
-public interface IElementFactoryTableRow : IIdentifiableObject, IHaveAbsoluteCode, IHaveId, IHaveWriteAccess
+public interface IElementFactoryTableRow : IIdentifiableObject, IHaveAbsoluteCode, IHaveId, IHaveWriteAccess, IPropertyOwnerRef
 {
     List<IPropertyRef> Properties { get; set; }
 }

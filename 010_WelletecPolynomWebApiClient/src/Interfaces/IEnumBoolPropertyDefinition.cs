@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(EnumBoolPropertyDefinition))]
-public interface IEnumBoolPropertyDefinition : IPropertyDefinition
+public interface IEnumBoolPropertyDefinition : IPropertyDefinition, IRowPropertyDefinition
 {
     List<IEnumBoolItem>? Items { get; set; }
 }

@@ -49,7 +49,7 @@ public interface IFavoritesTreeRequest : IWebApiRequest
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(FavoritesCatalog))]
-public interface IFavoritesCatalog : IClassifiableObject, IFavoritesStructureItem
+public interface IFavoritesCatalog : IClassifiableObject, IFavoritesStructureItem, IHaveId
 {
   /// <summary>
   /// Количество элементов в дереве избранного
@@ -72,7 +72,7 @@ public interface IFavoritesCatalog : IClassifiableObject, IFavoritesStructureIte
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(FavoritesGroup))]
-public interface IFavoritesGroup : IClassifiableGroup, IFavoritesStructureItem
+public interface IFavoritesGroup : IClassifiableGroup, IFavoritesStructureItem, IHaveId
 {
   /// <summary>
   /// Это свойство предназначено для общего использования, по умолчанию false. Для группы избранных объектов всегда <see langword="false"/>.
@@ -85,7 +85,7 @@ public interface IFavoritesGroup : IClassifiableGroup, IFavoritesStructureItem
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(FavoritesItem))]
-public interface IFavoritesItem : IApplicableObject
+public interface IFavoritesItem : IApplicableObject, IClassifiableObject
 {
   /// <summary>
   /// Ссылка на группу <see cref="FavoritesGroup"/>, в которой находится объект

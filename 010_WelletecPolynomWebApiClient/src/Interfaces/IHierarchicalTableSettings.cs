@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(HierarchicalTableSettings))]
-public interface IHierarchicalTableSettings : IMeasureEntityContainer
+public interface IHierarchicalTableSettings : IMeasureEntityContainer, IAccessControlObject
 {
   /// <summary>
   /// Наследовать настройку от родительского объекта

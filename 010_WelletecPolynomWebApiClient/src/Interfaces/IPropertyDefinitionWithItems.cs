@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonDerivedType(typeof(PropertyDefinitionWithItems))]
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
-public partial interface IPropertyDefinitionWithItems : IPropertyDefinition
+public partial interface IPropertyDefinitionWithItems : IPropertyDefinition, IHaveId
 {
     /// <summary>
     /// Элементы - булевые значения

@@ -1,4 +1,5 @@
 using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -18,5 +19,10 @@ public partial interface IPropertyValue : IAccessControlObject, IHaveWriteAccess
     /// Не выводится в результате запроса
     /// </remarks>
    IIdentifiableObject Definition { get; set; }
+
+    /// <summary>
+    /// Тип свойства
+    /// </summary>
+   PropertyType Type { get; set; }
 
 }

@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(Reference))]
-public interface IReference : IStructureItem
+public interface IReference : IStructureItem, IClassifiableObject
 {
     /// <summary>
     /// Текущий пользователь является администратором или есть смысл им стать.

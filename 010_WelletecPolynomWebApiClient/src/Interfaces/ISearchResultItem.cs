@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(SearchResultItem))]
-public interface ISearchResultItem : IApplicableObject
+public interface ISearchResultItem : IApplicableObject, IClassifiableObject
 {
     /// <summary>
     /// Список внутренних объектов для этого элемента.

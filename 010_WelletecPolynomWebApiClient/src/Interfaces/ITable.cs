@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(Table))]
-public interface ITable : IPaginated, IPropertyOwnerContainer
+public interface ITable : IPaginated, IPropertyOwnerContainer, IAccessControlObject
 {
     /// <summary>
     /// Колонки

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(TablePropertyDefinition))]
-public interface ITablePropertyDefinition : IContractRef, IPropertyDefinitionBase
+public interface ITablePropertyDefinition : IContractRef, IPropertyDefinitionBase, IPropertyDefinition
 {
     /// <summary>
     /// List of table property definition description for columns

@@ -9,4 +9,6 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 public class AbleMeasureEntities : IAbleMeasureEntities
 {
     public List<IMeasureEntity> Entities { get; set; } = new();
+
+    public void Add(IMeasureEntity entity) => Entities.Add(entity);
 }

@@ -9,4 +9,6 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 public class AbleMeasureUnits : IAbleMeasureUnits
 {
     public List<IMeasureUnit> Units { get; set; } = new();
+
+    public void Add(IMeasureUnit unit) => Units.Add(unit);
 }

@@ -26,4 +26,68 @@ public class AblePropertyDefinitions : IAblePropertyDefinitions
     public List<IEnumIntPropertyDefinition> EnumIntProperties { get; set; } = new();
     public List<IEnumStringPropertyDefinition> EnumStringProperties { get; set; } = new();
     public List<ITablePropertyDefinition> TableProperties { get; set; } = new();
+
+    /// <summary>
+    /// Adds the definition to the list of its type. A definition of no listed type (or null) is not added.
+    /// </summary>
+    public void Add(IPropertyDefinitionBase definition)
+    {
+        switch (definition)
+        {
+            case IStringPropertyDefinition x:
+                StringProperties.Add(x);
+                break;
+            case IDoublePropertyDefinition x:
+                DoubleProperties.Add(x);
+                break;
+            case IBooleanPropertyDefinition x:
+                BooleanProperties.Add(x);
+                break;
+            case IColorPropertyDefinition x:
+                ColorProperties.Add(x);
+                break;
+            case IOpticPropertyDefinition x:
+                OpticProperties.Add(x);
+                break;
+            case IDateTimePropertyDefinition x:
+                DateTimeProperties.Add(x);
+                break;
+            case IImagePropertyDefinition x:
+                ImageProperties.Add(x);
+                break;
+            case IRtfPropertyDefinition x:
+                RtfProperties.Add(x);
+                break;
+            case IEnumPropertyDefinition x:
+                EnumProperties.Add(x);
+                break;
+            case ISetPropertyDefinition x:
+                SetProperties.Add(x);
+                break;
+            case IIntegerPropertyDefinition x:
+                IntegerProperties.Add(x);
+                break;
+            case IBinaryPropertyDefinition x:
+                BinaryProperties.Add(x);
+                break;
+            case IGuidPropertyDefinition x:
+                GuidProperties.Add(x);
+                break;
+            case IEnumBoolPropertyDefinition x:
+                EnumBoolProperties.Add(x);
+                break;
+            case IEnumDoublePropertyDefinition x:
+                EnumDoubleProperties.Add(x);
+                break;
+            case IEnumIntPropertyDefinition x:
+                EnumIntProperties.Add(x);
+                break;
+            case IEnumStringPropertyDefinition x:
+                EnumStringProperties.Add(x);
+                break;
+            case ITablePropertyDefinition x:
+                TableProperties.Add(x);
+                break;
+        }
+    }
 }

@@ -26,4 +26,75 @@ public class AblePropertyValues : IAblePropertyValues
     public Optional<List<IEnumIntPropertyValue>> EnumIntProperties { get; set; }
     public Optional<List<IEnumStringPropertyValue>> EnumStringProperties { get; set; }
     public Optional<List<ITablePropertyValue>> TableProperties { get; set; }
+
+    /// <summary>
+    /// Adds the value to the list of its type. A value of no listed type (or null) is not added.
+    /// </summary>
+    public void Add(IPropertyValue value)
+    {
+        switch (value)
+        {
+            case IStringPropertyValue x:
+                StringProperties = Append(StringProperties, x);
+                break;
+            case IDoublePropertyValue x:
+                DoubleProperties = Append(DoubleProperties, x);
+                break;
+            case IBooleanPropertyValue x:
+                BooleanProperties = Append(BooleanProperties, x);
+                break;
+            case IColorPropertyValue x:
+                ColorProperties = Append(ColorProperties, x);
+                break;
+            case IOpticPropertyValue x:
+                OpticProperties = Append(OpticProperties, x);
+                break;
+            case IDateTimePropertyValue x:
+                DateTimeProperties = Append(DateTimeProperties, x);
+                break;
+            case IImagePropertyValue x:
+                ImageProperties = Append(ImageProperties, x);
+                break;
+            case IRtfPropertyValue x:
+                RtfProperties = Append(RtfProperties, x);
+                break;
+            case IEnumPropertyValue x:
+                EnumProperties = Append(EnumProperties, x);
+                break;
+            case ISetPropertyValue x:
+                SetProperties = Append(SetProperties, x);
+                break;
+            case IIntegerPropertyValue x:
+                IntegerProperties = Append(IntegerProperties, x);
+                break;
+            case IBinaryPropertyValue x:
+                BinaryProperties = Append(BinaryProperties, x);
+                break;
+            case IGuidPropertyValue x:
+                GuidProperties = Append(GuidProperties, x);
+                break;
+            case IEnumBoolPropertyValue x:
+                EnumBoolProperties = Append(EnumBoolProperties, x);
+                break;
+            case IEnumDoublePropertyValue x:
+                EnumDoubleProperties = Append(EnumDoubleProperties, x);
+                break;
+            case IEnumIntPropertyValue x:
+                EnumIntProperties = Append(EnumIntProperties, x);
+                break;
+            case IEnumStringPropertyValue x:
+                EnumStringProperties = Append(EnumStringProperties, x);
+                break;
+            case ITablePropertyValue x:
+                TableProperties = Append(TableProperties, x);
+                break;
+        }
+    }
+
+    private static Optional<List<T>> Append<T>(Optional<List<T>> list, T value)
+    {
+        var items = list.HasValue ? list.Value : new List<T>();
+        items.Add(value);
+        return items;
+    }
 }

@@ -10,6 +10,7 @@ public class ContractAppointedFormula : NamedObject, IContractAppointedFormula
 {
     public string Id { get; set; } = string.Empty;
     public bool IsSystemObject { get; set; }
+    public bool WriteAccess { get; set; }
     public List<IAppointedFormula> AppointedFormulas { get; set; } = new();
     public List<INestedItem>? NestedItems { get; set; } = new();
 }

@@ -12,4 +12,6 @@ public class ContractPropertySource : ContractPropertySourceBase, IContractPrope
     public IPropertySource? PropertySource { get; set; }
     public IMeasureUnit? DefaultMeasureUnit { get; set; }
     public IPropertyValue? DefaultPropertyValue { get; set; }
+    public PropertyType Type { get; set; }
+    public IIdentifiableObject? MeasureEntity { get; set; }
 }

@@ -8,6 +8,9 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 /// </summary>
 public class ContractPropertySourceBase : NamedObject, IContractPropertySourceBase
 {
+    public string Id { get; set; } = string.Empty;
+    public string AbsoluteCode { get; set; } = string.Empty;
+    public bool WriteAccess { get; set; }
     public bool IsMandatory { get; set; }
     public bool IsMandatoryEnabled { get; set; }
     public bool IsHidden { get; set; }

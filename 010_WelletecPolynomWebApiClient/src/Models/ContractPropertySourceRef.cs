@@ -12,4 +12,5 @@ public class ContractPropertySourceRef : ContractPropertySourceBase, IContractPr
     public IMeasureUnit? DefaultMeasureUnit { get; set; }
     public IIdentifiableObject? DefaultPropertyValue { get; set; }
     public INamedObject? OwnerContract { get; set; }
+    public INamedObject? AppointedFormula { get; set; }
 }

@@ -9,4 +9,7 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 public class ContractRef : ContractBase, IContractRef
 {
     public List<IContractPropertySourceRef> Properties { get; set; } = new();
+    public bool CanUnassign { get; set; }
+    public INamedObject? SuperConcept { get; set; }
+    public bool OwnPropertyValues { get; set; }
 }

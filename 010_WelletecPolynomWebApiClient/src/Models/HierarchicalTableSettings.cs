@@ -6,6 +6,9 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 /// <inheritdoc cref="IHierarchicalTableSettings" />
 public class HierarchicalTableSettings : MeasureEntityContainer, IHierarchicalTableSettings
 {
+    public int ObjectId { get; set; }
+    public IdentifiableObjectType TypeId { get; set; }
+    public bool WriteAccess { get; set; }
     public bool Inherit { get; set; }
     public IClassifiableObject? InheritedFrom { get; set; }
     public bool IsOverridden { get; set; }

@@ -1,4 +1,5 @@
 using System;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Client.Models
@@ -24,6 +25,11 @@ namespace Welletec.Polynom.Web.Api.Client.Models
         /// Является ли NULL-ом
         /// </summary>
         public bool IsNull { get; set; }
+
+        /// <summary>
+        /// Тип свойства
+        /// </summary>
+        public PropertyType Type { get; set; }
         #endregion
         #endregion
 

@@ -9,5 +9,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         None = 0,
         Email = 1,
         Toast = 2,
+        Inner = 4,
     }
 }

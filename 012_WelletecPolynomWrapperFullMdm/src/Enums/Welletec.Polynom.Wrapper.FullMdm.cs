@@ -438,6 +438,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// there.
         /// </summary>
         OnlyPropertySources = 57347,
+        Standard = Default,
     }
     
     public enum PropertyMixedComparisonType : int
@@ -484,6 +485,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         EnumInt = 16,
         EnumString = 17,
         Table = 18,
+        Chart = 21,
+        PropertyGroup = 22
     }
     
     /// <summary>

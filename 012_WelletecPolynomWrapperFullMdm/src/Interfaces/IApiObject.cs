@@ -20,6 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// Возвращает флаг доступа на изменение объекта.
         /// </summary>
         bool WriteAccess { get; }
+        new int ObjectId { get; }
 
         /// <summary>
         /// Состояние объекта.

@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     ///</summary>
 
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public partial interface ICatalog : IMultiCatalog
+	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription
 	{
 		/// <summary>
 		///Обертывает Catalog

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Источник свойств в карточке. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier
+	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier, IAbleToHaveId, IAbsoluteCodeableApiObject
 	{
 		#region Производные атрибуты
 		

@@ -15,6 +15,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     public interface IGroup : IMultiGroup
     {
+        IModelCollection<IGroup> Groups { get; }
         #region Methods: Public
 
         #region Methods: Public: operations

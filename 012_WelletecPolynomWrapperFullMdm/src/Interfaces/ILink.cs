@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// Link from a source item through one end of a link definition to the items on the other side.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface ILink : IPropertyOwnerScope
+    public interface ILink : IPropertyOwnerScope, IAbleToHaveName
     {
         /// <summary>
         /// Оболочка объекта предметной модели для связывания

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс для определения связи.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer
+public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, ICodeableApiObject, IAbleToHaveDescription, IAbleToHaveName, IAbleToHaveId
 {
     #region Свойства
 

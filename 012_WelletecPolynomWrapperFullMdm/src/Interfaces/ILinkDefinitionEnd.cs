@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс для конца определения связи.
 /// </summary> 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface ILinkDefinitionEnd : IAbsoluteCodeableApiObject, IAbleToHaveChangeableName
+public interface ILinkDefinitionEnd : IAbsoluteCodeableApiObject, IAbleToHaveChangeableName, ICodeableApiObject
 {
     #region Свойства
 

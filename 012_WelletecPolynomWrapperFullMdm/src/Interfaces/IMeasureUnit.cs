@@ -9,6 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IMeasureUnit : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
+    Guid Id { get; }
     #region Свойства
 
     /// <summary>

@@ -11,6 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject
 {
+	string ClassId { get; }
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.
 	/// </summary>

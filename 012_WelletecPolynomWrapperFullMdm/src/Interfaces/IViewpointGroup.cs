@@ -12,6 +12,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IViewpointGroup : IBaseGroup, ILocateableApiObject
 {
+	IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+	IGroupSecurity Security { get; }
 	/// <summary>
 	/// Точки зрения, находящиеся непосредственно внутри этой группы.
 	/// </summary>

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using PolynomApi = Welletec.Polynom.Api;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition;
 

@@ -1,6 +1,6 @@
-using PolynomApi = Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition;

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -11,7 +12,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class DoublePropertyValueMapper
 {
-    public static void Map(this IDoublePropertyValue dest, Welletec.Polynom.Api.IDoublePropertyValue source)
+    public static void Map(this IDoublePropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyValue source)
     {
         if (source is null)
         {
@@ -23,7 +24,7 @@ public static class DoublePropertyValueMapper
 
         dest.Value = new DoubleValue
         {
-            Mode = source.Mode,
+            Mode = (DoublePropertyMode)source.Mode,
             Value = source.Value,
             LowerTolerance = source.LowerTolerance,
             UpperTolerance = source.UpperTolerance,
@@ -43,7 +44,7 @@ public static class DoublePropertyValueMapper
     /// <summary>
     /// Returns null for a null source, so callers can pass optional values straight through.
     /// </summary>
-    public static IDoublePropertyValue? ToDoublePropertyValue(this Welletec.Polynom.Api.IDoublePropertyValue? source)
+    public static IDoublePropertyValue? ToDoublePropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyValue? source)
     {
         if (source is null)
         {

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class EnumIntPropertyValueMapper
 {
-    public static void Map(this IEnumIntPropertyValue dest, Welletec.Polynom.Api.IEnumIntPropertyValue source)
+    public static void Map(this IEnumIntPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyValue source)
     {
         if (source is null)
         {
@@ -25,7 +25,7 @@ public static class EnumIntPropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IEnumIntPropertyValue? ToEnumIntPropertyValue(this Welletec.Polynom.Api.IEnumIntPropertyValue? source)
+    public static IEnumIntPropertyValue? ToEnumIntPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyValue? source)
     {
         if (source is null)
         {

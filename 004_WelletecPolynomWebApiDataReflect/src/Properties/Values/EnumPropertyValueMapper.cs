@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class EnumPropertyValueMapper
 {
-    public static void Map(this IEnumPropertyValue dest, Welletec.Polynom.Api.IEnumPropertyValue source)
+    public static void Map(this IEnumPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyValue source)
     {
         if (source is null)
         {
@@ -24,7 +24,7 @@ public static class EnumPropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IEnumPropertyValue? ToEnumPropertyValue(this Welletec.Polynom.Api.IEnumPropertyValue? source)
+    public static IEnumPropertyValue? ToEnumPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyValue? source)
     {
         if (source is null)
         {

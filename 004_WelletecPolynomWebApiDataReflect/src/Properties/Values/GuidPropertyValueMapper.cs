@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class GuidPropertyValueMapper
 {
-    public static void Map(this IGuidPropertyValue dest, Welletec.Polynom.Api.IGuidPropertyValue source)
+    public static void Map(this IGuidPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyValue source)
     {
         if (source is null)
         {
@@ -22,7 +22,7 @@ public static class GuidPropertyValueMapper
         dest.Value = source.Value.ToString();
     }
 
-    public static IGuidPropertyValue? ToGuidPropertyValue(this Welletec.Polynom.Api.IGuidPropertyValue? source)
+    public static IGuidPropertyValue? ToGuidPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyValue? source)
     {
         if (source is null)
         {

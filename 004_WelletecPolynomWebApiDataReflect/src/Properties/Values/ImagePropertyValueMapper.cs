@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class ImagePropertyValueMapper
 {
-    public static void Map(this IImagePropertyValue dest, Welletec.Polynom.Api.IImagePropertyValue source)
+    public static void Map(this IImagePropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyValue source)
     {
         if (source is null)
         {
@@ -22,7 +22,7 @@ public static class ImagePropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IImagePropertyValue? ToImagePropertyValue(this Welletec.Polynom.Api.IImagePropertyValue? source)
+    public static IImagePropertyValue? ToImagePropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyValue? source)
     {
         if (source is null)
         {

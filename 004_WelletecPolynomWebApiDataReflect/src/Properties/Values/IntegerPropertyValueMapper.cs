@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class IntegerPropertyValueMapper
 {
-    public static void Map(this IIntegerPropertyValue dest, Welletec.Polynom.Api.IIntegerPropertyValue source)
+    public static void Map(this IIntegerPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IIntegerPropertyValue source)
     {
         if (source is null)
         {
@@ -23,7 +23,7 @@ public static class IntegerPropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IIntegerPropertyValue? ToIntegerPropertyValue(this Welletec.Polynom.Api.IIntegerPropertyValue? source)
+    public static IIntegerPropertyValue? ToIntegerPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IIntegerPropertyValue? source)
     {
         if (source is null)
         {

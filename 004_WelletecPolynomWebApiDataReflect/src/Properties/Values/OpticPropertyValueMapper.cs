@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class OpticPropertyValueMapper
 {
-    public static void Map(this IOpticPropertyValue dest, Welletec.Polynom.Api.IOpticPropertyValue source)
+    public static void Map(this IOpticPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyValue source)
     {
         if (source is null)
         {
@@ -33,7 +33,7 @@ public static class OpticPropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IOpticPropertyValue? ToOpticPropertyValue(this Welletec.Polynom.Api.IOpticPropertyValue? source)
+    public static IOpticPropertyValue? ToOpticPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyValue? source)
     {
         if (source is null)
         {

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class RtfPropertyValueMapper
 {
-    public static void Map(this IRtfPropertyValue dest, Welletec.Polynom.Api.IRtfPropertyValue source)
+    public static void Map(this IRtfPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRtfPropertyValue source)
     {
         if (source is null)
         {
@@ -24,7 +24,7 @@ public static class RtfPropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IRtfPropertyValue? ToRtfPropertyValue(this Welletec.Polynom.Api.IRtfPropertyValue? source)
+    public static IRtfPropertyValue? ToRtfPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRtfPropertyValue? source)
     {
         if (source is null)
         {

@@ -1,6 +1,6 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class SetPropertyValueMapper
 {
-    public static void Map(this ISetPropertyValue dest, Welletec.Polynom.Api.ISetPropertyValue source)
+    public static void Map(this ISetPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyValue source)
     {
         if (source is null)
         {
@@ -23,7 +23,7 @@ public static class SetPropertyValueMapper
         dest.Value = source.Values.ToList();
     }
 
-    public static ISetPropertyValue? ToSetPropertyValue(this Welletec.Polynom.Api.ISetPropertyValue? source)
+    public static ISetPropertyValue? ToSetPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyValue? source)
     {
         if (source is null)
         {

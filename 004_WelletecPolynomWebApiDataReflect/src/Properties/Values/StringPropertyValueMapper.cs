@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 
@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class StringPropertyValueMapper
 {
-    public static void Map(this IStringPropertyValue dest, Welletec.Polynom.Api.IStringPropertyValue source)
+    public static void Map(this IStringPropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue source)
     {
         if (source is null)
         {
@@ -23,7 +23,7 @@ public static class StringPropertyValueMapper
     /// <summary>
     /// Returns null for a null source. Otherwise it builds a new model and fills it.
     /// </summary>
-    public static IStringPropertyValue? ToStringPropertyValue(this Welletec.Polynom.Api.IStringPropertyValue? source)
+    public static IStringPropertyValue? ToStringPropertyValue(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue? source)
     {
         if (source is null)
         {

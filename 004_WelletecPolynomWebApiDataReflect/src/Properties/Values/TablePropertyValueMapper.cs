@@ -1,10 +1,7 @@
 using System.Linq;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values.Table;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -20,7 +17,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 /// </summary>
 public static class TablePropertyValueMapper
 {
-    public static void Map(this ITablePropertyValue dest, Welletec.Polynom.Api.ITablePropertyValue source, IPropertyValueContainer container)
+    public static void Map(this ITablePropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue source, IPropertyValueContainer container)
     {
         if (source is null)
         {
@@ -72,7 +69,7 @@ public static class TablePropertyValueMapper
             // into it.
             foreach (var cell in source.Value[row.Position])
             {
-                if (cell is Welletec.Polynom.Api.IPropertyValue cellValue)
+                if (cell is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue cellValue)
                 {
                     dynamicCellsMatrix.TryGetValue(cellValue.Definition.ToIdentifiableObject(), out var matrixRow);
                     // A cell whose definition matches no column, or whose row position lies beyond
@@ -117,7 +114,7 @@ public static class TablePropertyValueMapper
     /// <summary>
     /// A null source gives an empty value that is not added to the container.
     /// </summary>
-    public static ITablePropertyValue ToTablePropertyValueRef(this Welletec.Polynom.Api.ITablePropertyValue? source, IPropertyValueContainer container)
+    public static ITablePropertyValue ToTablePropertyValueRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue? source, IPropertyValueContainer container)
     {
         if (source is null)
         {

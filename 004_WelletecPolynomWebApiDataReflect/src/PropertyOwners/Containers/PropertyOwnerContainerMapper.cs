@@ -1,14 +1,8 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Measurement;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Measurement;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Process.Version;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Process.Version;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Containers;
@@ -21,7 +15,7 @@ public static class PropertyOwnerContainerMapper
 {
     public static void Map(
         this IPropertyOwnerContainer dest,
-        Welletec.Polynom.Api.IPropertyOwner source)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source)
     {
         // A null source leaves every collection of dest unset, not empty.
         if (source is null) return;
@@ -57,7 +51,7 @@ public static class PropertyOwnerContainerMapper
     /// collections.
     /// </summary>
     public static IPropertyOwnerContainer ToPropertyOwnerContainer(
-        this Welletec.Polynom.Api.IPropertyOwner source)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner source)
     {
         var dest = new PropertyOwnerContainer();
         dest.Map(source);

@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
@@ -13,7 +11,7 @@ public static class BooleanPropertyDefinitionRefMapper
 {
     public static void Map(
         this IBooleanPropertyDefinition dest,
-        Welletec.Polynom.Api.IBooleanPropertyDefinition source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBooleanPropertyDefinition source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched.
@@ -24,7 +22,7 @@ public static class BooleanPropertyDefinitionRefMapper
     }
 
     public static IBooleanPropertyDefinition ToBooleanPropertyDefinitionRef(
-        this Welletec.Polynom.Api.IBooleanPropertyDefinition source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBooleanPropertyDefinition source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
@@ -13,7 +11,7 @@ public static class ColorPropertyDefinitionRefMapper
 {
     public static void Map(
         this IColorPropertyDefinition dest,
-        Welletec.Polynom.Api.IColorPropertyDefinition source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyDefinition source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched.
@@ -24,7 +22,7 @@ public static class ColorPropertyDefinitionRefMapper
     }
 
     public static IColorPropertyDefinition ToColorPropertyDefinitionRef(
-        this Welletec.Polynom.Api.IColorPropertyDefinition source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyDefinition source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

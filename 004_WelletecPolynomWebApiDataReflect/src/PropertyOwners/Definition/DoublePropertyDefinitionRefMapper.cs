@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
@@ -16,7 +14,7 @@ public static class DoublePropertyDefinitionRefMapper
 {
     public static void Map(
         this IDoublePropertyDefinition dest,
-        Welletec.Polynom.Api.IDoublePropertyDefinition source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched, and no measure entity is converted.
@@ -30,7 +28,7 @@ public static class DoublePropertyDefinitionRefMapper
     }
 
     public static IDoublePropertyDefinition ToDoublePropertyDefinitionRef(
-        this Welletec.Polynom.Api.IDoublePropertyDefinition source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
 
@@ -12,7 +11,7 @@ public static class ImagePropertyDefinitionRefMapper
     /// </summary>
     public static void Map(
         this IImagePropertyDefinition dest,
-        Welletec.Polynom.Api.IImagePropertyDefinition source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -20,7 +19,7 @@ public static class ImagePropertyDefinitionRefMapper
     }
 
     public static IImagePropertyDefinition ToImagePropertyDefinitionRef(
-        this Welletec.Polynom.Api.IImagePropertyDefinition source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyDefinition source, IPropertyValueContainer container)
     {
         // Null in gives null out, and nothing is added to the container.
         if (source is null) { return null; }

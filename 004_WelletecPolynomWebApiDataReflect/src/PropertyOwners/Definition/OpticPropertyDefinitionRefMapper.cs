@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
 
@@ -12,7 +11,7 @@ public static class OpticPropertyDefinitionRefMapper
     /// </summary>
     public static void Map(
         this IOpticPropertyDefinition dest,
-        Welletec.Polynom.Api.IOpticPropertyDefinition source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -20,7 +19,7 @@ public static class OpticPropertyDefinitionRefMapper
     }
 
     public static IOpticPropertyDefinition ToOpticPropertyDefinitionRef(
-        this Welletec.Polynom.Api.IOpticPropertyDefinition source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyDefinition source, IPropertyValueContainer container)
     {
         // Null in gives null out, and nothing is registered.
         if (source is null) { return null; }

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
@@ -9,7 +8,7 @@ public static class SetPropertyDefinitionRefMapper
 {
     public static void Map(
         this ISetPropertyDefinition dest,
-        Welletec.Polynom.Api.ISetPropertyDefinition source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -36,7 +35,7 @@ public static class SetPropertyDefinitionRefMapper
     }
 
     public static ISetPropertyDefinition ToSetPropertyDefinitionRef(
-        this Welletec.Polynom.Api.ISetPropertyDefinition source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return null; }
         var destination = new SetPropertyDefinition();

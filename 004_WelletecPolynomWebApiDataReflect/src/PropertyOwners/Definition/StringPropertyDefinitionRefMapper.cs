@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition;
 
@@ -12,7 +11,7 @@ public static class StringPropertyDefinitionRefMapper
     /// </summary>
     public static void Map(
         this IStringPropertyDefinition dest,
-        Welletec.Polynom.Api.IStringPropertyDefinition source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -20,7 +19,7 @@ public static class StringPropertyDefinitionRefMapper
     }
 
     public static IStringPropertyDefinition ToStringPropertyDefinitionRef(
-        this Welletec.Polynom.Api.IStringPropertyDefinition source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition source, IPropertyValueContainer container)
     {
         // Null in gives null out, and the container is not touched.
         if (source is null) { return null; }

@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
@@ -13,7 +11,7 @@ public static class MeasureEntityRefMapper
 {
     public static void Map(
         this IMeasureEntity dest,
-        Welletec.Polynom.Api.IMeasureEntity source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity source,
         IMeasureEntityContainer container)
     {
         if (source is null) return;
@@ -48,7 +46,7 @@ public static class MeasureEntityRefMapper
     /// container.
     /// </summary>
     public static IMeasureEntity ToMeasureEntityRef(
-        this Welletec.Polynom.Api.IMeasureEntity source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity source,
         IMeasureEntityContainer container)
     {
         var dest = new MeasureEntity();

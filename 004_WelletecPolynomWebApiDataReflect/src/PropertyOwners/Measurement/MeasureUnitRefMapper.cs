@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 
@@ -13,7 +12,7 @@ public static class MeasureUnitRefMapper
 {
     public static void Map(
         this IMeasureUnit dest,
-        Welletec.Polynom.Api.IMeasureUnit source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit source,
         IMeasureEntityContainer container)
     {
         // A null source leaves dest untouched.
@@ -44,7 +43,7 @@ public static class MeasureUnitRefMapper
     /// Fills the model through MeasureUnitMapper, not through Map in this class, so MeasureEntity
     /// is not converted here.
     /// </summary>
-    public static IMeasureUnit ToMeasureUnitRef(this Welletec.Polynom.Api.IMeasureUnit source, IMeasureEntityContainer container)
+    public static IMeasureUnit ToMeasureUnitRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit source, IMeasureEntityContainer container)
     {
         if (source is null) return null;
 

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -10,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class BinaryPropertyValueRefMapper
 {
-    public static void Map(this IBinaryPropertyValue dest, Polynom.Api.IBinaryPropertyValue source,
+    public static void Map(this IBinaryPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IBinaryPropertyValue source,
         IPropertyValueContainer container)
     {
         // This is the same null test as the others, written as a property pattern that matches any
@@ -26,7 +25,7 @@ public static class BinaryPropertyValueRefMapper
     /// container for a null source.
     /// </summary>
     public static IBinaryPropertyValue ToBinaryPropertyValueRef(
-        this Polynom.Api.IBinaryPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IBinaryPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

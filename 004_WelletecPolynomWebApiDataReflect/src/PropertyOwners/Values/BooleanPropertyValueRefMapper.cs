@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -12,7 +11,7 @@ public static class BooleanPropertyValueRefMapper
     /// <summary>
     /// Base fields and the definition are set before the typed value.
     /// </summary>
-    public static void Map(this IBooleanPropertyValue dest, Polynom.Api.IBooleanPropertyValue source, IPropertyValueContainer container)
+    public static void Map(this IBooleanPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IBooleanPropertyValue source, IPropertyValueContainer container)
     {
         if (source is null)
             return;
@@ -27,7 +26,7 @@ public static class BooleanPropertyValueRefMapper
     /// null.
     /// </summary>
     public static IBooleanPropertyValue ToBooleanPropertyValueRef(
-        this Polynom.Api.IBooleanPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IBooleanPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

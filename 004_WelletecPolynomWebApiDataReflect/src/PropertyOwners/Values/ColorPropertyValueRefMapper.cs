@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -12,7 +11,7 @@ public static class ColorPropertyValueRefMapper
     /// <summary>
     /// This is named MapRef rather than Map like its siblings, so callers must use this name.
     /// </summary>
-    public static void MapRef(this IColorPropertyValue dest, Polynom.Api.IColorPropertyValue source, IPropertyValueContainer container)
+    public static void MapRef(this IColorPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyValue source, IPropertyValueContainer container)
     {
         if (source is null)
             return;
@@ -35,7 +34,7 @@ public static class ColorPropertyValueRefMapper
     /// registration.
     /// </summary>
     public static IColorPropertyValue ToColorPropertyValueRef(
-        this Polynom.Api.IColorPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

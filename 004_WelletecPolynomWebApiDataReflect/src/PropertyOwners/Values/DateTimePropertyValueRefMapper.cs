@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -9,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class DateTimePropertyValueRefMapper
 {
-    public static void Map(this IDateTimePropertyValue dest, Polynom.Api.IDateTimePropertyValue source,
+    public static void Map(this IDateTimePropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IDateTimePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)
@@ -30,7 +29,7 @@ public static class DateTimePropertyValueRefMapper
     /// Creates a date and time web model, fills it and registers it. A null source yields null.
     /// </summary>
     public static IDateTimePropertyValue ToDateTimePropertyValueRef(
-        this Polynom.Api.IDateTimePropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IDateTimePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

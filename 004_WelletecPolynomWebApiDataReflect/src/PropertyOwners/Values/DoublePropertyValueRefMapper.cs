@@ -1,8 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Measurement;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class DoublePropertyValueRefMapper
 {
-    public static void Map(this IDoublePropertyValue dest, Polynom.Api.IDoublePropertyValue source,
+    public static void Map(this IDoublePropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)
@@ -23,7 +23,7 @@ public static class DoublePropertyValueRefMapper
         // MinValue is at most MaxValue.
         dest.Value = new DoubleValue
         {
-            Mode = source.Mode,
+            Mode = (DoublePropertyMode)source.Mode,
             Value = source.Value,
             LowerTolerance = source.LowerTolerance,
             UpperTolerance= source.UpperTolerance,
@@ -47,7 +47,7 @@ public static class DoublePropertyValueRefMapper
     /// Creates a numeric web model, fills it and registers it. A null source yields null.
     /// </summary>
     public static IDoublePropertyValue ToDoublePropertyValueRef(
-        this Polynom.Api.IDoublePropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

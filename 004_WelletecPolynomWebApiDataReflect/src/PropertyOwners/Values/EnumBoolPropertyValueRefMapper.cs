@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
@@ -11,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class EnumBoolPropertyValueRefMapper
 {
-    public static void Map(this IEnumBoolPropertyValue dest, Polynom.Api.IEnumBoolPropertyValue source,
+    public static void Map(this IEnumBoolPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)
@@ -28,7 +27,7 @@ public static class EnumBoolPropertyValueRefMapper
     /// for a null source.
     /// </summary>
     public static IEnumBoolPropertyValue ToEnumBoolPropertyValueRef(
-        this Polynom.Api.IEnumBoolPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

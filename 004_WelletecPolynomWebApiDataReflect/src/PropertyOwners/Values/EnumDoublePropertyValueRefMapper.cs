@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
@@ -11,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class EnumDoublePropertyValueRefMapper
 {
-    public static void Map(this IEnumDoublePropertyValue dest, Polynom.Api.IEnumDoublePropertyValue source,
+    public static void Map(this IEnumDoublePropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IEnumDoublePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)
@@ -29,7 +28,7 @@ public static class EnumDoublePropertyValueRefMapper
     /// Returns null for a null source.
     /// </summary>
     public static IEnumDoublePropertyValue ToEnumDoublePropertyValueRef(
-        this Polynom.Api.IEnumDoublePropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IEnumDoublePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
@@ -11,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class EnumIntPropertyValueRefMapper
 {
-    public static void Map(this IEnumIntPropertyValue dest, Polynom.Api.IEnumIntPropertyValue source,
+    public static void Map(this IEnumIntPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)
@@ -29,7 +28,7 @@ public static class EnumIntPropertyValueRefMapper
     /// container. Returns null for a null source.
     /// </summary>
     public static IEnumIntPropertyValue ToEnumIntPropertyValueRef(
-        this Polynom.Api.IEnumIntPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

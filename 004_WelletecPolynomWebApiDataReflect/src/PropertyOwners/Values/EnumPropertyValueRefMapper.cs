@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -10,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class EnumPropertyValueRefMapper
 {
-    public static void Map(this IEnumPropertyValue dest, Polynom.Api.IEnumPropertyValue source, IPropertyValueContainer container)
+    public static void Map(this IEnumPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyValue source, IPropertyValueContainer container)
     {
         if (source is null)
             return;
@@ -27,7 +26,7 @@ public static class EnumPropertyValueRefMapper
     /// when the source is null.
     /// </summary>
     public static IEnumPropertyValue ToEnumPropertyValueRef(
-        this Polynom.Api.IEnumPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

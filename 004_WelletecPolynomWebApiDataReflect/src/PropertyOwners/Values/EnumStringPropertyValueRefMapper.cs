@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
@@ -11,7 +10,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class EnumStringPropertyValueRefMapper
 {
-    public static void Map(this IEnumStringPropertyValue dest, Polynom.Api.IEnumStringPropertyValue source, IPropertyValueContainer container)
+    public static void Map(this IEnumStringPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyValue source, IPropertyValueContainer container)
     {
         if (source is null)
             return;
@@ -28,7 +27,7 @@ public static class EnumStringPropertyValueRefMapper
     /// Returns null for a null source.
     /// </summary>
     public static IEnumStringPropertyValue ToEnumStringPropertyValueRef(
-        this Polynom.Api.IEnumStringPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

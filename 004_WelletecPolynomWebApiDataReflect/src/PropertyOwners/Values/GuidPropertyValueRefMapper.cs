@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -9,7 +8,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 /// </summary>
 public static class GuidPropertyValueRefMapper
 {
-    public static void Map(this IGuidPropertyValue dest, Polynom.Api.IGuidPropertyValue source, IPropertyValueContainer container)
+    public static void Map(this IGuidPropertyValue dest, Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyValue source, IPropertyValueContainer container)
     {
         if (source is null)
             return;
@@ -26,7 +25,7 @@ public static class GuidPropertyValueRefMapper
     /// registering for a null source.
     /// </summary>
     public static IGuidPropertyValue ToGuidPropertyValueRef(
-        this Polynom.Api.IGuidPropertyValue source,
+        this Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null)

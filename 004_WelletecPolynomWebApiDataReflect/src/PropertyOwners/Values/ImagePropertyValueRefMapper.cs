@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -13,7 +11,7 @@ public static class ImagePropertyValueRefMapper
 {
     public static void Map(
         this IImagePropertyValue dest,
-        Welletec.Polynom.Api.IImagePropertyValue source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyValue source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched, so a caller may hold an empty model.
@@ -29,7 +27,7 @@ public static class ImagePropertyValueRefMapper
     }
 
     public static IImagePropertyValue ToImagePropertyValueRef(
-        this Welletec.Polynom.Api.IImagePropertyValue source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -13,7 +11,7 @@ public static class IntegerPropertyValueRefMapper
 {
     public static void Map(
         this IIntegerPropertyValue dest,
-        Welletec.Polynom.Api.IIntegerPropertyValue source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IIntegerPropertyValue source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched.
@@ -27,7 +25,7 @@ public static class IntegerPropertyValueRefMapper
     }
 
     public static IIntegerPropertyValue ToIntegerPropertyValueRef(
-        this Welletec.Polynom.Api.IIntegerPropertyValue source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IIntegerPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -13,7 +11,7 @@ public static class OpticPropertyValueRefMapper
 {
     public static void Map(
         this IOpticPropertyValue dest,
-        Welletec.Polynom.Api.IOpticPropertyValue source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyValue source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched, and no OpticValue is created.
@@ -35,7 +33,7 @@ public static class OpticPropertyValueRefMapper
     }
 
     public static IOpticPropertyValue ToOpticPropertyValueRef(
-        this Welletec.Polynom.Api.IOpticPropertyValue source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

@@ -1,8 +1,6 @@
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -14,7 +12,7 @@ public static class SetPropertyValueRefMapper
 {
     public static void Map(
         this ISetPropertyValue dest,
-        Welletec.Polynom.Api.ISetPropertyValue source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyValue source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched.
@@ -28,7 +26,7 @@ public static class SetPropertyValueRefMapper
     }
 
     public static ISetPropertyValue ToSetPropertyValueRef(
-        this Welletec.Polynom.Api.ISetPropertyValue source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

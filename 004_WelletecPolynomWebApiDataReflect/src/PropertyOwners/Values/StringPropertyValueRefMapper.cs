@@ -1,7 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 
@@ -13,7 +11,7 @@ public static class StringPropertyValueRefMapper
 {
     public static void Map(
         this IStringPropertyValue dest,
-        Welletec.Polynom.Api.IStringPropertyValue source,
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue source,
         IPropertyValueContainer container)
     {
         // A null source leaves dest untouched.
@@ -27,7 +25,7 @@ public static class StringPropertyValueRefMapper
     }
 
     public static IStringPropertyValue ToStringPropertyValueRef(
-        this Welletec.Polynom.Api.IStringPropertyValue source,
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue source,
         IPropertyValueContainer container)
     {
         if (source is null) return null;

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
@@ -11,7 +11,7 @@ public static class ComparingConditionDefinitionEndMapper
     /// Null source leaves dest untouched. The definition and link end are reduced to plain
     /// identifiable objects, not full models.
     /// </summary>
-    public static void Map(this Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IComparingConditionDefinitionEnd dest, Welletec.Polynom.Api.IComparingConditionDefinitionEnd source)
+    public static void Map(this Welletec.Polynom.Web.Api.Client.Interfaces.IComparingConditionDefinitionEnd dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinitionEnd source)
     {
         if (source == null!)
         {
@@ -35,8 +35,8 @@ public static class ComparingConditionDefinitionEndMapper
         }
     }
 
-    public static Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IComparingConditionDefinitionEnd ToComparingConditionDefinitionEnd(
-        this Welletec.Polynom.Api.IComparingConditionDefinitionEnd source)
+    public static Welletec.Polynom.Web.Api.Client.Interfaces.IComparingConditionDefinitionEnd ToComparingConditionDefinitionEnd(
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinitionEnd source)
     {
         var dest = new ComparingConditionDefinitionEnd();
 

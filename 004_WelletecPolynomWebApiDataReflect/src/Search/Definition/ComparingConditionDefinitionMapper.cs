@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
@@ -11,7 +11,7 @@ public static class ComparingConditionDefinitionMapper
     /// Null source leaves dest untouched. Identity, name, code and write access are copied before
     /// the condition fields.
     /// </summary>
-    public static void Map(this Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IComparingConditionDefinition dest, Welletec.Polynom.Api.IComparingConditionDefinition source)
+    public static void Map(this Welletec.Polynom.Web.Api.Client.Interfaces.IComparingConditionDefinition dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition source)
     {
         if (source == null!)
         {
@@ -36,7 +36,7 @@ public static class ComparingConditionDefinitionMapper
         dest.Source = source.Source.ToComparingConditionDefinitionEnd();
     }
 
-    public static Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IComparingConditionDefinition ToComparingConditionDefinition(this Welletec.Polynom.Api.IComparingConditionDefinition source)
+    public static Welletec.Polynom.Web.Api.Client.Interfaces.IComparingConditionDefinition ToComparingConditionDefinition(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition source)
     {
         var dest = new ComparingConditionDefinition();
 

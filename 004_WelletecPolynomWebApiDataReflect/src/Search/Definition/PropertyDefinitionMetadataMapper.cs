@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Metadata;
-using Welletec.Polynom.Web.Api.Data.Models.Metadata;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
 
@@ -9,7 +10,7 @@ public static class PropertyDefinitionMetadataMapper
     /// <summary>
     /// Null source leaves dest untouched.
     /// </summary>
-    public static void Map(this Welletec.Polynom.Web.Api.Data.Interfaces.Models.Metadata.IPropertyDefinitionMetadata dest, Welletec.Polynom.Api.IPropertyDefinitionMetadata source)
+    public static void Map(this Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinitionMetadata dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata source)
     {
         if (source == null!)
         {
@@ -18,7 +19,7 @@ public static class PropertyDefinitionMetadataMapper
 
         dest.DisplayName = source.DisplayName;
         dest.IsComparable = source.IsComparable;
-        dest.PropertyType = source.PropertyType;
+        dest.PropertyType = (PropertyType)source.PropertyType;
 
         // Entries are appended to dest's existing collection, which must already exist. Calling
         // Map twice on the same dest duplicates the operation entries.
@@ -28,7 +29,7 @@ public static class PropertyDefinitionMetadataMapper
         }
     }
 
-    public static Welletec.Polynom.Web.Api.Data.Interfaces.Models.Metadata.IPropertyDefinitionMetadata ToPropertyDefinitionMetadata(this Welletec.Polynom.Api.IPropertyDefinitionMetadata source)
+    public static Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinitionMetadata ToPropertyDefinitionMetadata(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata source)
     {
         var dest = new PropertyDefinitionMetadata();
 

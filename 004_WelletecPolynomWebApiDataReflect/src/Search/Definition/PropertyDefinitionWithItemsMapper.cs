@@ -1,12 +1,29 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Enums;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
-using IMeasureUnitRef = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements.IMeasureUnit;
+using IMeasureUnitRef = Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureUnit;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition;
+using IEnumBoolItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolItem;
+using IEnumBoolPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyDefinition;
+using IEnumDoubleItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoubleItem;
+using IEnumDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoublePropertyDefinition;
+using IEnumIntItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntItem;
+using IEnumIntPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyDefinition;
+using IEnumPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinition;
+using IEnumPropertyDefinitionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinitionItem;
+using IEnumStringItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringItem;
+using IEnumStringPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyDefinition;
+using ISetPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinition;
+using ISetPropertyDefinitionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinitionItem;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
+using IApiMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
 
@@ -27,13 +44,13 @@ public static class PropertyDefinitionWithItemsMapper
 			return;
 		}
 
-		dest.Map((IIdentifiableObject) source);
-		dest.Map((IHaveName) source);
-		dest.Map((IHaveWriteAccess) source);
+		IdentifiableObjectMapper.Map(dest, source);
+		HaveNameMapper.Map(dest, source);
+		HaveWriteAccessMapper.Map(dest, source);
 
 		// Type, Id and Code are set here after the base-interface maps, so these values win over
 		// anything those maps wrote to the same members.
-		dest.Type = source.Type;
+		dest.Type = (PropertyType)source.Type;
 		dest.Id = source.Id.ToString();
 		dest.Code = source.Code;
 		dest.AbsoluteCode = source.AbsoluteCode;
@@ -64,7 +81,7 @@ public static class PropertyDefinitionWithItemsMapper
 				dest.EnumItems.Add(new EnumPropertyDefinitionItem
 				{
 					ObjectId = enumPropertyDefinitionItem.ObjectId,
-					TypeId = enumPropertyDefinitionItem.ObjectType,
+					TypeId = (IdentifiableObjectType)enumPropertyDefinitionItem.ObjectType,
 					Id = enumPropertyDefinitionItem.Id.ToString(),
 					Position = enumPropertyDefinitionItem.Position,
 					Value = enumPropertyDefinitionItem.Value,
@@ -83,7 +100,7 @@ public static class PropertyDefinitionWithItemsMapper
 				dest.EnumBoolItems.Add(new EnumBoolItem
 				{
 					ObjectId = enumBoolPropertyDefinitionItem.ObjectId,
-					TypeId = enumBoolPropertyDefinitionItem.ObjectType,
+					TypeId = (IdentifiableObjectType)enumBoolPropertyDefinitionItem.ObjectType,
 					Id = enumBoolPropertyDefinitionItem.Id.ToString(),
 					Position = enumBoolPropertyDefinitionItem.Position,
 					Value = enumBoolPropertyDefinitionItem.Value,
@@ -101,7 +118,7 @@ public static class PropertyDefinitionWithItemsMapper
 				dest.EnumIntItems.Add(new EnumIntItem
 				{
 					ObjectId = enumIntPropertyDefinitionItem.ObjectId,
-					TypeId = enumIntPropertyDefinitionItem.ObjectType,
+					TypeId = (IdentifiableObjectType)enumIntPropertyDefinitionItem.ObjectType,
 					Id = enumIntPropertyDefinitionItem.Id.ToString(),
 					Position = enumIntPropertyDefinitionItem.Position,
 					Value = enumIntPropertyDefinitionItem.Value,
@@ -120,7 +137,7 @@ public static class PropertyDefinitionWithItemsMapper
 				dest.EnumDoubleItems.Add(new EnumDoubleItem
 				{
 					ObjectId = enumDoublePropertyDefinitionItem.ObjectId,
-					TypeId = enumDoublePropertyDefinitionItem.ObjectType,
+					TypeId = (IdentifiableObjectType)enumDoublePropertyDefinitionItem.ObjectType,
 					Id = enumDoublePropertyDefinitionItem.Id.ToString(),
 					Position = enumDoublePropertyDefinitionItem.Position,
 					Value = enumDoublePropertyDefinitionItem.Value,
@@ -139,7 +156,7 @@ public static class PropertyDefinitionWithItemsMapper
 				dest.EnumStringItems.Add(new EnumStringItem
 				{
 					ObjectId = enumStringPropertyDefinitionItem.ObjectId,
-					TypeId = enumStringPropertyDefinitionItem.ObjectType,
+					TypeId = (IdentifiableObjectType)enumStringPropertyDefinitionItem.ObjectType,
 					Id = enumStringPropertyDefinitionItem.Id.ToString(),
 					Position = enumStringPropertyDefinitionItem.Position,
 					Value = enumStringPropertyDefinitionItem.Value,
@@ -157,7 +174,7 @@ public static class PropertyDefinitionWithItemsMapper
 				dest.SetItems.Add(new SetPropertyDefinitionItem
 				{
 					ObjectId = setPropertyDefinitionItem.ObjectId,
-					TypeId = setPropertyDefinitionItem.ObjectType,
+					TypeId = (IdentifiableObjectType)setPropertyDefinitionItem.ObjectType,
 					Id = setPropertyDefinitionItem.Id.ToString(),
 					Position = setPropertyDefinitionItem.Position,
 					Value = setPropertyDefinitionItem.Value,

@@ -9,6 +9,7 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums
         None = 0,
         Read = 1,
         Write = 2,
-        CreateAndDelete = 4
+        CreateAndDelete = 4,
+        CreatingAndDeletingSubordinateObjects = CreateAndDelete
     }
 }

@@ -18,6 +18,10 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums
         /// <summary>
         /// Разрешенный объект.
         /// </summary>
-        Allowed
+        Allowed,
+        None = 3,
+        Sometimes = 4,
+        Update = 5,
+        Editable = 6
     }
 }

@@ -1,5 +1,5 @@
-using PolynomApi = Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Base;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Definition.Base;
 

@@ -1,7 +1,6 @@
-using PolynomApi = Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Table;
+using PolynomApi = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition.Table;
 

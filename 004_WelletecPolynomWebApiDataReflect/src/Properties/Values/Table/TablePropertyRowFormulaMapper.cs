@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Models.Formulas;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values.Table;
@@ -12,7 +12,7 @@ public static class TablePropertyRowFormulaMapper
     /// <summary>
     /// The column and row numbers are stored as they are passed in. No range check happens here.
     /// </summary>
-    public static void Map(this ITablePropertyRowFormula dest, Welletec.Polynom.Api.IFormula source, int columnNumber, int rowNumber)
+    public static void Map(this ITablePropertyRowFormula dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula source, int columnNumber, int rowNumber)
     {
         if (source is null)
         {
@@ -27,7 +27,7 @@ public static class TablePropertyRowFormulaMapper
     /// <summary>
     /// A null formula gives an empty model rather than null.
     /// </summary>
-    public static ITablePropertyRowFormula ToTablePropertyRowFormula(this Welletec.Polynom.Api.IFormula source, int columnNumber, int rowNumber)
+    public static ITablePropertyRowFormula ToTablePropertyRowFormula(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula source, int columnNumber, int rowNumber)
     {
         var target = new TablePropertyRowFormula();
         target.Map(source, columnNumber, rowNumber);

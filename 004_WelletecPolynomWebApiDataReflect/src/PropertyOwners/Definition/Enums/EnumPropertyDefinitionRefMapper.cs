@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition.Enums;
@@ -9,7 +8,7 @@ public static class EnumPropertyDefinitionRefMapper
 {
     public static void Map(
         this IEnumPropertyDefinition dest,
-        Welletec.Polynom.Api.IEnumPropertyDefinition source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -35,7 +34,7 @@ public static class EnumPropertyDefinitionRefMapper
     }
 
     public static IEnumPropertyDefinition ToEnumPropertyDefinitionRef(
-        this Welletec.Polynom.Api.IEnumPropertyDefinition source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return null; }
         var destination = new EnumPropertyDefinition();

@@ -1,6 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition.Enums;
@@ -9,7 +8,7 @@ public static class EnumStringPropertyDefinitionRefMapper
 {
     public static void Map(
         this IEnumStringPropertyDefinition dest,
-        Welletec.Polynom.Api.IEnumStringPropertyDefinition source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -36,7 +35,7 @@ public static class EnumStringPropertyDefinitionRefMapper
     }
 
     public static IEnumStringPropertyDefinition ToEnumStringPropertyDefinitionRef(
-        this Welletec.Polynom.Api.IEnumStringPropertyDefinition source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyDefinition source, IPropertyValueContainer container)
     {
         if (source is null) { return null; }
         var destination = new EnumStringPropertyDefinition();

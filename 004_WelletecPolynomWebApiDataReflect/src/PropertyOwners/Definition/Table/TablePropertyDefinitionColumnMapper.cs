@@ -1,7 +1,7 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition.Table;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Definition.Table;
 
@@ -9,7 +9,7 @@ public static class TablePropertyDefinitionColumnMapper
 {
     public static void Map(
         this ITablePropertyDefinitionColumn dest,
-        Welletec.Polynom.Api.ITablePropertyDefinitionColumn source, IPropertyValueContainer container)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn source, IPropertyValueContainer container)
     {
         if (source is null) { return; }
 
@@ -21,11 +21,11 @@ public static class TablePropertyDefinitionColumnMapper
         // definition.
         dest.TablePropertyDefinition = source.TablePropertyDefinition.ToIdentifiableObject();
         // The column type is read through PropertySource.Definition, so both must be non-null.
-        dest.Type = source.PropertySource.Definition.Type;
+        dest.Type = (PropertyType)source.PropertySource.Definition.Type;
     }
 
     public static ITablePropertyDefinitionColumn ToTablePropertyDefinitionColumnRef(
-        this Welletec.Polynom.Api.ITablePropertyDefinitionColumn source, IPropertyValueContainer container)
+        this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn source, IPropertyValueContainer container)
     {
         // Unlike the definition mappers, a null source yields an empty column rather than null.
         if (source is null) { return new TablePropertyDefinitionColumn(); }

@@ -1,12 +1,13 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values.Table;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using System.Collections.Generic;
+using ITablePropertyRow = Welletec.Polynom.Web.Api.Client.Interfaces.ITablePropertyRow;
+using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values.Table
 {
@@ -17,14 +18,14 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values.
         /// cells. The list is shared across all rows of the table, so definitions found in earlier
         /// rows are kept.
         /// </summary>
-        public static void Map(this ITablePropertyRow dest, Welletec.Polynom.Api.ITablePropertyRow source, IAbstractValue[] values, IPropertyValueContainer container, List<IIdentifiableObject> columns)
+        public static void Map(this ITablePropertyRow dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyRow source, IAbstractValue[] values, IPropertyValueContainer container, List<IIdentifiableObject> columns)
         {
             if (source == null) return;
 
             dest.Map(source);
             dest.Owner = source.Owner.ToIdentifiableObject();
             dest.Position = source.Position;
-            dest.OwningValue = source.OwningValue.ToIdentifiableObject();
+            dest.OwningValue = IdentifiableObjectMapper.ToIdentifiableObject(source.OwningValue);
 
             int columnIndex = 0;
             // Adds exactly one entry to CellValues per value, so cell positions match the
@@ -51,7 +52,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values.
             }
         }
 
-        public static ITablePropertyRow ToTablePropertyRow(this Welletec.Polynom.Api.ITablePropertyRow source,IAbstractValue[] values,IPropertyValueContainer container, List<IIdentifiableObject> columns)
+        public static ITablePropertyRow ToTablePropertyRow(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyRow source,IAbstractValue[] values,IPropertyValueContainer container, List<IIdentifiableObject> columns)
         {
             // A null source gives an empty row; the columns list and values are left untouched.
             if (source == null) return new TablePropertyRow();

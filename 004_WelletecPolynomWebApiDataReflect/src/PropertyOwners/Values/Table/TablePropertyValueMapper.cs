@@ -1,15 +1,13 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values.Table;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using System.Linq;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values.Table
 {
     public static class TablePropertyValueMapper
     {
-        public static void Map(this ITablePropertyValue dest, Welletec.Polynom.Api.ITablePropertyValue source, IPropertyValueContainer container)
+        public static void Map(this ITablePropertyValue dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue source, IPropertyValueContainer container)
         {
             if (source == null) return;
 
@@ -27,7 +25,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values.
             }
         }
 
-        public static ITablePropertyValue ToTablePropertyValueRef(this Welletec.Polynom.Api.ITablePropertyValue source, IPropertyValueContainer container)
+        public static ITablePropertyValue ToTablePropertyValueRef(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue source, IPropertyValueContainer container)
         {
             if (source == null) return new TablePropertyValue();
 

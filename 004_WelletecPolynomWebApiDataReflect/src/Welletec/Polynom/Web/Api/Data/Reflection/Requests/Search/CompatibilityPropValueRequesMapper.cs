@@ -1,8 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Search;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Requests.Search;
 

@@ -1,16 +1,17 @@
 using System.Linq;
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Responses;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Exceptions;
+using IAppointedFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
 
@@ -200,7 +201,7 @@ public static class PropertyOwnerResponseMapper
             ObjectId = 1,
             TypeId = IdentifiableObjectType.PropertyValue,
             Definition = propertyDefinition,
-            Type = Web.Api.Data.Interfaces.Enums.PropertyType.String,
+            Type = Web.Api.Client.Enums.PropertyType.String,
             IsNull = false,
             WriteAccess = true
         };
@@ -245,7 +246,7 @@ public static class PropertyOwnerResponseMapper
     }
 
     /// <summary> Проставить свойствам назначенные им формулы вычисления </summary>
-    public static void AddEvaluationInfo(this IPropertyOwnerResponse response, IApiReadOnlyCollection<IAppointedFormula> appointedFormulas)
+    public static void AddEvaluationInfo(this IPropertyOwnerResponse response, IModelCollection<IAppointedFormula> appointedFormulas)
     {
         // For each formula, only the first contract that holds the target property gets it; any
         // other contract holding a property with the same id is left alone.

@@ -1,8 +1,7 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Responses;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using System.Linq;
 

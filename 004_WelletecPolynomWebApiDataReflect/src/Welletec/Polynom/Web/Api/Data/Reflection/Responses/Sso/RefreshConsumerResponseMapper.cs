@@ -1,8 +1,9 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Tools.Config;
 using System.Linq;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.Sso;
-using Welletec.Polynom.Web.Api.Data.Responses.Sso;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using IRabbitMqConfiguration = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRabbitMqConfiguration;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Responses.Sso;
 /// <summary> Мапер моделей ответов RefreshConsumerResponse. </summary>

@@ -1,5 +1,5 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Responses;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Conf.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Responses.Sso;

@@ -1,0 +1,19 @@
+// Stand-in for the catalogue engine: the settings of the application server service. Not the real engine.
+namespace Welletec.Polynom.Tools.Config
+{
+    /// <summary>
+    /// Settings of the application server service.
+    /// </summary>
+    public interface IServiceConfiguration
+    {
+        /// <summary>
+        /// Displayed name of the server.
+        /// </summary>
+        string DisplayName { get; }
+
+        /// <summary>
+        /// Names of the external authorization queues the server consumes.
+        /// </summary>
+        ICollection<string> ExternalAuthorizationQueues { get; }
+    }
+}
