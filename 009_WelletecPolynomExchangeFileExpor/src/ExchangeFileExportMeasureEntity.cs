@@ -1,6 +1,7 @@
 using Welletec.Polynom.ExchangeFileExport.Model;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using System.Collections.Generic;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;

@@ -1,9 +1,10 @@
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.Factories;
 using Welletec.Polynom.ExchangeFileExport.Model;
+using DocumentFormat.OpenXml;
 
 namespace Welletec.Polynom.ExchangeFileExport {
     

@@ -4,7 +4,6 @@ using DocumentFormat.OpenXml;
 using Sheet = DocumentFormat.OpenXml.Spreadsheet.Sheet;
 using System.Runtime;
 using Row = DocumentFormat.OpenXml.Spreadsheet.Row;
-using Welletec.Polynom.ExchangeFileExport.Exceptions;
 using Welletec.Polynom.ExchangeFileExport.Model;
 
 namespace Welletec.Polynom.ExchangeFileExport {

@@ -1,7 +1,6 @@
 using Welletec.Polynom.ExchangeFileExport.Properties;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.Data;
-using Welletec.Polynom.ExchangeFileExport.TableConstructors.Documents;
 using System;
 using System.ComponentModel;
 

@@ -1,7 +1,7 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.ExchangeFileExport.TableConstructors.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.ComponentModel.Design;
-using Const = Welletec.Polynom.ExchangeFileExport.TableConstructors.Model.Const;
+using Const = Welletec.Polynom.ExchangeFileExport.Const;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors {
     public class CatalogMetadataTableConstructor : ITableConstructor

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Linq;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

@@ -1,4 +1,5 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

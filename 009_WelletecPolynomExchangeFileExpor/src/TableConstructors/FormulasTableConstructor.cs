@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Text;
 using System.Text.RegularExpressions;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

@@ -1,4 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {
@@ -63,7 +66,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
         /// </summary>
         private string IntersectionTypeToStringBool(IntersectionType intersectionType) => TableConstructorsManager.CommonFunctions.BoolToIntString(intersectionType == IntersectionType.Strict);
 
-        private string ConceptsToString(IApiReadOnlyCollection<IConcept> concepts)
+        private string ConceptsToString(IModelCollection<IConcept> concepts)
         {
             var concs = string.Empty;
             // Takes the whole collection as one range; int.MaxValue serves as a count with no

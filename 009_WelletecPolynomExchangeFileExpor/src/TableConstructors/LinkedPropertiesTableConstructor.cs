@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

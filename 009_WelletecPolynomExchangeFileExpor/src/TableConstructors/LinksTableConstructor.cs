@@ -1,4 +1,6 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 using System.Collections.Generic;
 
@@ -91,7 +93,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
         /// <summary>
         /// Walks every instance of every link; duplicates are dropped in AddRow.
         /// </summary>
-        internal void AddLinks(IApiReadOnlyCollection<ILink> links)
+        internal void AddLinks(IModelCollection<ILink> links)
         {
             foreach (var link in links)
             {

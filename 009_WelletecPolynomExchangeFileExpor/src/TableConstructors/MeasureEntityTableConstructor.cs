@@ -1,5 +1,7 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

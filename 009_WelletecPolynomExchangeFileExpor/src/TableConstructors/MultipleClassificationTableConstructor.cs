@@ -1,4 +1,5 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using System;
 using System.Collections.Generic;
 
@@ -34,7 +35,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
         /// Puts each group id on its own line, with a newline after the last one as well. Ids 4 and
         /// 9 give "4\n9\n" (Environment.NewLine); no groups give an empty string.
         /// </summary>
-        private string GroupsToIdString(IApiReadOnlyCollection<IBaseGroup> parentGroups)
+        private string GroupsToIdString(IModelCollection<IBaseGroup> parentGroups)
         {
             string str = string.Empty;
             foreach (var group in parentGroups)

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Collections.Generic;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors

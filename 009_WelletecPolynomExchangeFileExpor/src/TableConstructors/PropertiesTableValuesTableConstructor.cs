@@ -1,5 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Collections.Generic;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using BasePropertyCollectionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyCollectionOptions;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

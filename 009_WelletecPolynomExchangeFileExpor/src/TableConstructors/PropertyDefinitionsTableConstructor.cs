@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Linq;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors;
 

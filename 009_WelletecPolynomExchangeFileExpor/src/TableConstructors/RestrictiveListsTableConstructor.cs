@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors;
 

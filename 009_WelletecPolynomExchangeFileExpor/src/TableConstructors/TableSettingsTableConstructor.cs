@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors;
 

@@ -9,5 +9,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Range = 1,
         Tolerance = 2,
         NumberInRange = 3,
+        Single = 4,
+        Interval = 5,
+        DimmableInterval = 6,
     }
 }

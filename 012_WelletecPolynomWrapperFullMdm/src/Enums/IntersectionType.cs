@@ -7,5 +7,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     {
         And = 0,
         Or = 1,
+        Strict = 2,
     }
 }

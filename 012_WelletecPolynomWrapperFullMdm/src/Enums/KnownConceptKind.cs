@@ -43,5 +43,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Ticket = 35,
         DynamicValueElementFactoryTableRow = 36,
         LoodsmanDocs = 37,
+        CoreExtension = 38,
+        AnyNonSecurable = 39,
+        Securable = 40,
+        SecurableContainer = 41,
+        Nameable = 42,
     }
 }

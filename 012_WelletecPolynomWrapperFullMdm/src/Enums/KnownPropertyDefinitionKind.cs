@@ -191,5 +191,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         ElementFactoryCode = 183,
         LoodsmanSrcDocsTable = 184,
         LoodsmanDocName = 185,
+        ViewpointFilePath = 186,
+        ViewpointFileName = 187,
+        CodePropertyDefinition = 188,
+        DescriptionPropertyDefinition = 189,
     }
 }

@@ -10,5 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         ZeroOrOne = 2,
         OneOrMany = 3,
         ZeroOrMany = 4,
+        Zero = 5,
+        Many = 6,
     }
 }

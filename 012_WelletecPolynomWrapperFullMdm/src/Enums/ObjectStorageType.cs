@@ -8,5 +8,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Persistent = 0,
         Transient = 1,
         Permanent = 2,
+        Protected = 3,
     }
 }

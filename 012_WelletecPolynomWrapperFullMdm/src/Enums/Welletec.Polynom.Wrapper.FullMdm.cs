@@ -438,6 +438,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// there.
         /// </summary>
         OnlyPropertySources = 57347,
+        OwnNotDeleted = OwnProperties,
+        ExcludeReferences = 524288,
+        IncludeOwnProperties = 1048576,
+        IncludeStatic = 2097152,
+        IncludeFromCustomFormats = 4194304,
     }
     
     public enum PropertyMixedComparisonType : int

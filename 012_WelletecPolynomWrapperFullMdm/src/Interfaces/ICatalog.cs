@@ -2,6 +2,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
@@ -13,6 +14,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	public partial interface ICatalog : IMultiCatalog
 	{
+		IModelCollection<IGroup> Groups { get; }
+		string Description { get; set; }
 		/// <summary>
 		///Обертывает Catalog
 		///</summary>         

@@ -14,6 +14,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	public interface IConcept : IContract
 	{
+		string Description { get; set; }
+		string Name { get; set; }
 		#region Подчиненные объекты
 		
 		/// <summary>

@@ -13,6 +13,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	public interface IContract : IAbsoluteCodeableApiObject
 	{
+		string Code { get; set; }
 		#region Производные связи
 		
 		/// <summary>

@@ -11,6 +11,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier
 	{
+		string AbsoluteCode { get; }
+		Guid Id { get; }
 		#region Производные атрибуты
 		
 		/// <summary>

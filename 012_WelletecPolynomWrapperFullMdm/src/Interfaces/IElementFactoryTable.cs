@@ -10,6 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     public interface IElementFactoryTable : IConceptAppointer, IDeleteableApiObject, IAbsoluteCodeableApiObject, IPropertyOwnerScope, IStructureItemWithTableSettings
     {
+        string Name { get; }
         /// <summary>
         /// A deferred getter, so the items are built only when it is called.
         /// </summary>

@@ -13,8 +13,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// moving, copying, creating children and attaching elements.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IGroup : IMultiGroup
+    public interface IGroup : IMultiGroup, IPropertyOwner
     {
+        IModelCollection<IDocument> Documents { get; }
+        IModelCollection<IGroup> Groups { get; }
         #region Methods: Public
 
         #region Methods: Public: operations

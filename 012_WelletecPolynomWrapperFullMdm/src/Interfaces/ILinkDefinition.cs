@@ -11,6 +11,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer
 {
+    string Description { get; }
+    string Code { get; }
+    string Name { get; }
     #region Свойства
 
     /// <summary>

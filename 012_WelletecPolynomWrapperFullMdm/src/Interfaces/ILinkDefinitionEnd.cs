@@ -11,6 +11,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface ILinkDefinitionEnd : IAbsoluteCodeableApiObject, IAbleToHaveChangeableName
 {
+    string Description { get; }
+    string Code { get; }
     #region Свойства
 
     /// <summary>

@@ -11,6 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IMeasureEntity : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
+    string Description { get; }
     #region Свойства
 
     /// <summary>

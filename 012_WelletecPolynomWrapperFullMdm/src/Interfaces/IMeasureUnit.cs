@@ -9,6 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IMeasureUnit : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
+    string Description { get; }
     #region Свойства
 
     /// <summary>

@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс Мультиатрибутивного справочника.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry
+public interface IMultiCatalog : IBaseCatalog, IFormulaAppointer, IReferenceEntry, IAbleToHaveClassId, IConceptAppointer, IStructureItemWithTableSettings
 {
     #region Свойства
     

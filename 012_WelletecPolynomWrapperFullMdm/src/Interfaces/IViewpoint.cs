@@ -14,6 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IViewpoint : IPropertyOwner, ILocateableApiObject, IAbleToBeRecent
 {
+    string Description { get; }
 	/// <summary>
 	/// Группа, в состав которой входит текущая точка зрения.
 	/// </summary>

@@ -2,6 +2,7 @@ using System;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
@@ -9,8 +10,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject
+public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IConceptAppointer, IFormulaAppointer, IAbleToHaveClassId
 {
+    IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.
 	/// </summary>

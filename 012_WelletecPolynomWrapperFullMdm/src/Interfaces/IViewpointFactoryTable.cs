@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Определение таблицы точек зрения конструктора объектов классификатора.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointFactoryTable : IPropertyOwnerScope, IDeleteableApiObject
+public interface IViewpointFactoryTable : IPropertyOwnerScope, IDeleteableApiObject, IConceptAppointer
 {
 	/// <summary>
 	/// Строка таблицы конструктора, которой принадлежит таблица.

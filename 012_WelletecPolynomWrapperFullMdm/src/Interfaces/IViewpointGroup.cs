@@ -10,8 +10,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Группа точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointGroup : IBaseGroup, ILocateableApiObject
+public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IConceptAppointer, IFormulaAppointer
 {
+    IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 	/// <summary>
 	/// Точки зрения, находящиеся непосредственно внутри этой группы.
 	/// </summary>

@@ -1,4 +1,6 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.ExchangeFileExport.Model;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 using System;
@@ -217,7 +219,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
         /// trailing, so codes A and B give "A", a break, then "B". Each listed restriction list is
         /// also registered.
         /// </summary>
-        private string GetRestrictiveList(IApiReadOnlyCollection<IRestrictedListGroupPropertyOwnerItem> elementRestrictedListItems)
+        private string GetRestrictiveList(IModelCollection<IRestrictedListGroupPropertyOwnerItem> elementRestrictedListItems)
         {
             string restrictionList = string.Empty;
             foreach (var item in elementRestrictedListItems.Where(t => t.Value))

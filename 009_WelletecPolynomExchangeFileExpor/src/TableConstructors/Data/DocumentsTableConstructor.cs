@@ -1,10 +1,13 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.ExchangeFileExport.Model;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using Welletec.Polynom.Common;
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
 {
     /// <summary>
@@ -132,7 +135,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
         /// Every item is listed whatever its Value. Codes are joined by line breaks with none
         /// trailing.
         /// </summary>
-        private string GetRestrictiveList(IApiReadOnlyCollection<IRestrictedListGroupPropertyOwnerItem> elementRestrictedListItems)
+        private string GetRestrictiveList(IModelCollection<IRestrictedListGroupPropertyOwnerItem> elementRestrictedListItems)
         {
             string restrictionList = string.Empty;
             foreach (var item in elementRestrictedListItems)
@@ -162,7 +165,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
             _elements.Add(element.Identifier);
             OnPropertyChanged(nameof(Count));
         }
-        internal void AddDocuments(IApiReadOnlyCollection<IDocument> documents)
+        internal void AddDocuments(IModelCollection<IDocument> documents)
         {
             foreach (var doc in documents)
             {

@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 using System.Collections.Generic;
+using Welletec.Polynom.Common;
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Factories
@@ -11,13 +12,13 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Factories
     public class FactoryTemplateViewpointTableConstructor : ITableConstructor
     {
         private readonly FactoryTableConstructorManager _factoryTableConstructorManager;
-        private readonly IApiReadOnlyCollection<IViewpointTableDefinition> _templateViewpointTableDefinitions;
+        private readonly IModelCollection<IViewpointTableDefinition> _templateViewpointTableDefinitions;
 
         public SubConstructors.PropertyOwnerTableConstructor PropertyOwnerTableConstructor { get; }
 
         public FactoryTemplateViewpointTableConstructor(FactoryTableConstructorManager factoryTableConstructorManager,
                                                         TableConstructorsManager tableConstructorsManager,
-                                                        IApiReadOnlyCollection<IViewpointTableDefinition>
+                                                        IModelCollection<IViewpointTableDefinition>
                                                                 templateViewpointTableDefinitions)
         {
             _factoryTableConstructorManager = factoryTableConstructorManager;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Factories
@@ -44,7 +45,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Factories
         /// Adds one row per viewpoint, tagged with the owning factory row id and type (2D or 3D). A
         /// null collection adds nothing.
         /// </summary>
-        public void AddViewpoints(IApiReadOnlyCollection<IViewpointFactoryTableRow>? tableRowViewpoints, string rowId,
+        public void AddViewpoints(IModelCollection<IViewpointFactoryTableRow>? tableRowViewpoints, string rowId,
                                   string type)
         {
             if (tableRowViewpoints != null)

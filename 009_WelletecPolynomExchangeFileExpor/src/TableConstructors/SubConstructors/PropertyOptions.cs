@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.Data;
 using System;
 

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors
 {

@@ -3,4 +3,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 public interface IModelCollection<out T> : IEnumerable<T>
 {
+    int Count { get; }
+
+    IReadOnlyList<T> GetRange(int index = 0, int count = int.MaxValue);
 }
