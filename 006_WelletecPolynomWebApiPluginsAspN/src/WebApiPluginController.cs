@@ -2,7 +2,7 @@ using Welletec.Polynom.Web.Api.Plugins.Core;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Plugins.AspNetCore;
 /// <summary>

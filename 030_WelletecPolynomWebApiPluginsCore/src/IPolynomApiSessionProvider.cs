@@ -1,3 +1,5 @@
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+
 namespace Welletec.Polynom.Web.Api.Plugins.Core;
 
 /// <summary>
@@ -9,4 +11,9 @@ public interface IPolynomApiSessionProvider
     /// True while the user is signed in and the session is active.
     /// </summary>
     bool HasSession { get; }
+
+    /// <summary>
+    /// The catalogue session, or null when there is none.
+    /// </summary>
+    ISession Session { get; }
 }

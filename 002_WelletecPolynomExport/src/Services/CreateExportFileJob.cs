@@ -1,10 +1,11 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ExchangeFileExport;
 using Welletec.Polynom.ExchangeFileExport.Model;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 
 namespace Welletec.Polynom.Export.Services;
 

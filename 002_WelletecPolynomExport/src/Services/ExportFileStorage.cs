@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Export.Models.Response;
 using Welletec.Polynom.Export.Resources;
 using Welletec.Polynom.Web.Api.Plugins.Core;

@@ -10,6 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     public interface ISession : IAbleToHaveId, IDisposable
     {
+        Manual.SpecInterfaces.ISessionDefinition SessionDefinition { get; }
         /// <summary>
         /// Sets whether to use wrapper session in exclusive mode for binding database connections to threads, if true - in exclusive mode
         /// </summary>

@@ -1,0 +1,7 @@
+namespace Welletec.Polynom.Export.Interfaces.Request;
+
+/// <inheritdoc />
+public interface IDeleteExportFilesRequest : IExportFilesRequest
+{
+
+}
