@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common.ComponentConstructor;
 using Welletec.Polynom.ComponentConstructorTools.Resources;
 using Welletec.Polynom.Tools;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Api;
 
 namespace Welletec.Polynom.ComponentConstructorTools;
 
@@ -1344,14 +1346,14 @@ public static class ComponentConstructorHelper
                                  rootPLGroup.CreateViewpointGroup(hGroup.Name);
                 rootPLGroup = subPLGroup;
                 // Descriptions are recopied on every call, so they follow the source groups.
-                rootPLGroup.Description.Value = hGroup.Description.Value;
+                rootPLGroup.Description = hGroup.Description;
             }
                 
             var subGroup = rootPLGroup.ViewpointGroups.FirstOrDefault(g => g.Name == group.Name) ??
                            rootPLGroup.CreateViewpointGroup(group.Name);
                 
             result = subGroup;
-            result.Description.Value = group.Description.Value;
+            result.Description = group.Description;
         }
         else
         {

@@ -1,8 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using ComponentConstructorHelper;
+using static Welletec.Polynom.ComponentConstructorTools.ComponentConstructorHelper;
 
 namespace Welletec.Polynom.ComponentConstructorTools
 {

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ComponentConstructorTools.Resources;
 using Welletec.Polynom.Tools.Log;
 using System.Globalization;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.ComponentConstructorTools
 {

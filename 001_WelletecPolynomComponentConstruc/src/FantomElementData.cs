@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System;
 
 namespace Welletec.Polynom.ComponentConstructorTools

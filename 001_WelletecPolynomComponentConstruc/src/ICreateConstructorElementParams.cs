@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System;
 using System.Collections.Generic;
 using static Welletec.Polynom.ComponentConstructorTools.ComponentConstructorHelper;

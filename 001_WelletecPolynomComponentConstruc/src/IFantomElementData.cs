@@ -1,5 +1,5 @@
 using System;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Tools;
 
 namespace Welletec.Polynom.ComponentConstructorTools

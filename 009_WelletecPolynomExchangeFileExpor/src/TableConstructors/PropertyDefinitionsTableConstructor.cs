@@ -1,9 +1,10 @@
 using System.Collections.Generic;
-using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Linq;
 using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors;
+
+using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 /// <summary>
 /// Builds the property definitions sheet, one row per definition. Rows are keyed by the code

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
-using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors;
+
+using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 /// <summary>
 /// Builds the restrictive lists sheet, with at most one row per list code.

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
-using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors;
+
+using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 /// <summary>
 /// Builds the table settings sheet, with one row per table column definition, keyed by the column

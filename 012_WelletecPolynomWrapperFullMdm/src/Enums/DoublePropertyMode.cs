@@ -12,5 +12,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Single = 4,
         Interval = 5,
         DimmableInterval = 6,
+        Exact = 7,
+        UpperAndLowerLimits = 8,
+        ExactWithLimitTolerance = 9,
+        ExactWithLimits = 10,
     }
 }

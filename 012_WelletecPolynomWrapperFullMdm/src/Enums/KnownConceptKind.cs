@@ -48,5 +48,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Securable = 40,
         SecurableContainer = 41,
         Nameable = 42,
+        ViewpointClassification = 43,
+        AssemblyClassification = 44,
+        PartClassification = 45,
+        ElementClassification = 46,
     }
 }

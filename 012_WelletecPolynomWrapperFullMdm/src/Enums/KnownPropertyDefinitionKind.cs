@@ -195,5 +195,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         ViewpointFileName = 187,
         CodePropertyDefinition = 188,
         DescriptionPropertyDefinition = 189,
+        General_PartLibLocation = 190,
     }
 }

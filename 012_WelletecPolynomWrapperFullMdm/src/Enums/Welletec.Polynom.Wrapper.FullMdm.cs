@@ -489,6 +489,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         EnumInt = 16,
         EnumString = 17,
         Table = 18,
+        None = 19,
+        Reference = 20,
+        Document = 21,
+        Object = 22,
+        Formula = 23,
     }
     
     /// <summary>

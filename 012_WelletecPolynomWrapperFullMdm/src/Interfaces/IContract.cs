@@ -11,9 +11,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Карточка. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IContract : IAbsoluteCodeableApiObject
+	public interface IContract : IAbsoluteCodeableApiObject, ICodeableApiObject
 	{
-		string Code { get; set; }
 		#region Производные связи
 		
 		/// <summary>

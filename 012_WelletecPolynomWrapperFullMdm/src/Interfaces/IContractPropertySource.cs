@@ -9,10 +9,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Источник свойств в карточке. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier
+	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier, IPropertyQualifier
 	{
 		string AbsoluteCode { get; }
-		Guid Id { get; }
 		#region Производные атрибуты
 		
 		/// <summary>

@@ -9,10 +9,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс для определения связи.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer
+public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, ICodeableApiObject
 {
     string Description { get; }
-    string Code { get; }
     string Name { get; }
     #region Свойства
 

@@ -3,7 +3,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
-    public partial interface ITablePropertyDefinition : IPropertyDefinition
+    public partial interface ITablePropertyDefinition : IPropertyDefinition, IContract
     {
         Common.Extensions.Model.IModelCollection<ITablePropertyDefinitionColumn> Columns { get; }
 

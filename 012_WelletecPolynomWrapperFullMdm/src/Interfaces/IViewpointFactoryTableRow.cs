@@ -8,6 +8,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IViewpointFactoryTableRow : IPropertyOwner, IDeleteableApiObject, ICodeableApiObject
 {
+    string AbsoluteCode { get; }
 	/// <summary>
 	/// Таблица, которой принадлежит строка.
 	/// </summary>

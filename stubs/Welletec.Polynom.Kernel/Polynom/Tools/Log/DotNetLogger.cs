@@ -17,4 +17,14 @@ public class DotNetLogger : Logger
     {
         Trace.TraceInformation("{0}: {1}", Name, message);
     }
+
+    public override void Error(string message)
+    {
+        Trace.TraceError("{0}: {1}", Name, message);
+    }
+
+    public override void Error(Exception exception)
+    {
+        Trace.TraceError("{0}: {1}", Name, exception);
+    }
 }

@@ -8,7 +8,16 @@ public abstract class Logger
         Name = name;
     }
 
+    /// <summary>
+    /// The process-wide log.
+    /// </summary>
+    public static Logger Current { get; set; } = new DotNetLogger("Polynom");
+
     public string Name { get; }
 
     public abstract void Info(string message);
+
+    public abstract void Error(string message);
+
+    public abstract void Error(Exception exception);
 }

@@ -6,5 +6,6 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.Bool
     /// </summary>
     public interface IEnumBoolItem
     {
+        bool Value { get; }
     }
 }

@@ -6,5 +6,6 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.Double
     /// </summary>
     public interface IEnumDoubleItem
     {
+        double Value { get; }
     }
 }

@@ -6,5 +6,6 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.Int
     /// </summary>
     public interface IEnumIntItem
     {
+        int Value { get; }
     }
 }

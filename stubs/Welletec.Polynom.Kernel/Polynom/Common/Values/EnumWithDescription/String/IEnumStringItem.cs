@@ -6,5 +6,6 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription.String
     /// </summary>
     public interface IEnumStringItem
     {
+        string Value { get; }
     }
 }
