@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 
-using Api;
-using Api.Metadata;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Models;
 using Interfaces;
 using Interfaces.Requests;
@@ -12,9 +12,9 @@ using Web.Api.Plugins.Contracts.Models.Base;
 using Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Web.Api.Plugins.Kernel.Extensions;
-using Web.Api.Data.Interfaces.Models.Properties.Values;
 using Data =
-    Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.IAblePropertyValues;
+    Welletec.Polynom.Web.Api.Client.Interfaces.IAblePropertyValues;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 
 
 public static class ToolAssemblyService {

@@ -11,6 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// </summary>
     public interface IApiObject : IApiEntity, INotifyPropertyChanged, ISubscriptionMember, IPublisher, IIdentificable
     {
+        new int ObjectId { get; }
         /// <summary>
         /// Способ хранения объекта.
         /// </summary>
