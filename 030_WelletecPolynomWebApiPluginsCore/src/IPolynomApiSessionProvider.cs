@@ -12,8 +12,5 @@ public interface IPolynomApiSessionProvider
     /// </summary>
     bool HasSession { get; }
 
-    /// <summary>
-    /// The catalogue session, or null when there is none.
-    /// </summary>
     ISession Session { get; }
 }

@@ -5,12 +5,14 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     /// </summary>
     public enum LinkEndMultiplicity : int
     {
+        Zero = 7,
+        Many = 8,
         None = 0,
         One = 1,
         ZeroOrOne = 2,
         OneOrMany = 3,
         ZeroOrMany = 4,
-        Zero = 5,
-        Many = 6,
+        ZeroOnly = 5,
+        OneOrZero = 6
     }
 }

@@ -5,9 +5,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     /// </summary>
     public enum ObjectStorageType : int
     {
+        Protected = 4,
         Persistent = 0,
         Transient = 1,
         Permanent = 2,
-        Protected = 3,
+        System = 3,
     }
 }

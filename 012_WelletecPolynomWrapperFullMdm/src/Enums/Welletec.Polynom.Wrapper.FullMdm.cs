@@ -396,6 +396,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     [System.Flags()]
     public enum PropertyCollectionOptions : int
     {
+        OwnNotDeleted = OwnProperties,
+        ExcludeReferences = 524288,
+        IncludeOwnProperties = 1048576,
+        IncludeStatic = 2097152,
+        IncludeFromCustomFormats = 4194304,
         None = 0,
         IgnorePropertyValues = 1,
         IgnoreEvents = 2,
@@ -438,11 +443,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// there.
         /// </summary>
         OnlyPropertySources = 57347,
-        OwnNotDeleted = OwnProperties,
-        ExcludeReferences = 524288,
-        IncludeOwnProperties = 1048576,
-        IncludeStatic = 2097152,
-        IncludeFromCustomFormats = 4194304,
+        Standard = Default,
     }
     
     public enum PropertyMixedComparisonType : int
@@ -470,6 +471,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     /// </summary>
     public enum PropertyType : ushort
     {
+        None = 19,
+        Reference = 20,
+        Document = 23,
+        Object = 24,
+        Formula = 25,
         Null = 0,
         Double = 1,
         String = 2,
@@ -489,11 +495,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         EnumInt = 16,
         EnumString = 17,
         Table = 18,
-        None = 19,
-        Reference = 20,
-        Document = 21,
-        Object = 22,
-        Formula = 23,
+        Chart = 21,
+        PropertyGroup = 22
     }
     
     /// <summary>

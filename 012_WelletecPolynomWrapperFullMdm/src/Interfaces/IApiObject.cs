@@ -11,7 +11,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// </summary>
     public interface IApiObject : IApiEntity, INotifyPropertyChanged, ISubscriptionMember, IPublisher, IIdentificable
     {
-        new int ObjectId { get; }
         /// <summary>
         /// Способ хранения объекта.
         /// </summary>
@@ -21,6 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// Возвращает флаг доступа на изменение объекта.
         /// </summary>
         bool WriteAccess { get; }
+        new int ObjectId { get; }
 
         /// <summary>
         /// Состояние объекта.

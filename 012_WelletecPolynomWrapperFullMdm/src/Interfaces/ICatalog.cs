@@ -2,7 +2,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
@@ -12,10 +11,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     ///</summary>
 
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public partial interface ICatalog : IMultiCatalog
+	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription
 	{
-		IModelCollection<IGroup> Groups { get; }
-		string Description { get; set; }
+		Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IGroup> Groups { get; }
 		/// <summary>
 		///Обертывает Catalog
 		///</summary>         

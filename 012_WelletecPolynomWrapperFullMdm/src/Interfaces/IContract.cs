@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Карточка. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IContract : IAbsoluteCodeableApiObject, ICodeableApiObject
+	public interface IContract : IAbsoluteCodeableApiObject, IAbleToHaveName, ICodeableApiObject, IAbleToHaveId, IAbleToHaveDescription
 	{
 		#region Производные связи
 		

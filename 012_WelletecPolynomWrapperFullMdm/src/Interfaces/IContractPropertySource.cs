@@ -9,9 +9,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Источник свойств в карточке. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier, IPropertyQualifier
+	public interface IContractPropertySource : ISinglePropertyValueOwner, IFormulaTargetQualifier, ISearchConditionTargetQualifier, IAbleToHaveId, IAbsoluteCodeableApiObject, IPropertyQualifier
 	{
-		string AbsoluteCode { get; }
 		#region Производные атрибуты
 		
 		/// <summary>

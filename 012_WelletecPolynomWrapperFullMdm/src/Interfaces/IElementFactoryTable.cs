@@ -8,9 +8,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// A factory table. Each of its rows describes one element that the factory creates.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IElementFactoryTable : IConceptAppointer, IDeleteableApiObject, IAbsoluteCodeableApiObject, IPropertyOwnerScope, IStructureItemWithTableSettings
+    public interface IElementFactoryTable : IConceptAppointer, IDeleteableApiObject, IAbsoluteCodeableApiObject, IPropertyOwnerScope, IStructureItemWithTableSettings, IAbleToHaveName, IAbleToHaveId
     {
-        string Name { get; }
         /// <summary>
         /// A deferred getter, so the items are built only when it is called.
         /// </summary>

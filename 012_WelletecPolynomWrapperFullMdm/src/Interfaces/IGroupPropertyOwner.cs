@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// Property owner that can sit in several groups at once and be listed in restricted lists.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IGroupPropertyOwner : IPropertyOwner, IAbleToHaveUniqueId
+    public interface IGroupPropertyOwner : IPropertyOwner, IAbleToHaveName, IBaseGroupMember, IAbleToHaveUniqueId
     {
         /// <summary>
         /// Typed as a collection because the owner may belong to more than one group.

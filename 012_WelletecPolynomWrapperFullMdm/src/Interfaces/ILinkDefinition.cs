@@ -9,10 +9,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс для определения связи.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, ICodeableApiObject
+public interface ILinkDefinition : IDeleteableApiObject, IAbsoluteCodeableApiObject, IBaseGroupMember, IConceptAppointer, ICodeableApiObject, IAbleToHaveDescription, IAbleToHaveName, IAbleToHaveId
 {
-    string Description { get; }
-    string Name { get; }
     #region Свойства
 
     /// <summary>

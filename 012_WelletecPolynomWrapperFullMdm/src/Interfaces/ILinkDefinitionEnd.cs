@@ -9,10 +9,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс для конца определения связи.
 /// </summary> 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface ILinkDefinitionEnd : IAbsoluteCodeableApiObject, IAbleToHaveChangeableName
+public interface ILinkDefinitionEnd : IAbsoluteCodeableApiObject, IAbleToHaveChangeableName, ICodeableApiObject
 {
     string Description { get; }
-    string Code { get; }
     #region Свойства
 
     /// <summary>

@@ -12,6 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 public interface IMeasureEntity : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
     string Description { get; }
+    Guid Id { get; }
     #region Свойства
 
     /// <summary>

@@ -10,6 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 public interface IMeasureUnit : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
     string Description { get; }
+    Guid Id { get; }
     #region Свойства
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
@@ -10,9 +9,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IConceptAppointer, IFormulaAppointer, IAbleToHaveClassId
+public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IConceptAppointer, IFormulaAppointer
 {
-    IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+    Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+	string ClassId { get; }
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.
 	/// </summary>

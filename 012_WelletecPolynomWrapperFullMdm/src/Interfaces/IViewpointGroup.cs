@@ -12,7 +12,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IConceptAppointer, IFormulaAppointer
 {
-    IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+	IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+	IGroupSecurity Security { get; }
 	/// <summary>
 	/// Точки зрения, находящиеся непосредственно внутри этой группы.
 	/// </summary>

@@ -1,60 +1,74 @@
-// Stand-in for the catalogue engine: plain text of a rich-text (RTF) value. Not the real engine.
+// Stand-in for the catalogue engine: conversion of rich text (RTF) values to plain text. Not the real engine.
 using System.Text;
 
-namespace Welletec.Polynom.Common
+namespace Welletec.Polynom.Common;
+
+/// <summary>
+/// Rich text (RTF) values.
+/// </summary>
+public static class RtfValueTools
 {
     /// <summary>
-    /// Rich-text values: a text not starting with "{\rtf" is already plain.
+    /// Plain text of an RTF value: control words, control symbols and the header groups (font and colour
+    /// tables, "\*" groups) are dropped, \par and \line become line breaks, \tab a tab, \uN the character N
+    /// (its fallback character is skipped), \'hh the Latin-1 character hh. A value that is not RTF is returned as it is.
     /// </summary>
-    public static class RtfValueTools
+    public static string ToPlainText(this string value)
     {
-        private static readonly string[] SkippedGroups = { "fonttbl", "colortbl", "stylesheet", "info", "pict", "*" };
+        if (value == null || !value.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))
+            return value;
 
-        public static string ToPlainText(this string value)
+        var result = new StringBuilder();
+        var skipDepth = new Stack<bool>();
+        var skip = false;
+        for (var i = 0; i < value.Length; i++)
         {
-            if (string.IsNullOrEmpty(value) || !value.StartsWith("{\\rtf", StringComparison.Ordinal))
+            var c = value[i];
+            if (c == '{')
             {
-                return value;
+                skipDepth.Push(skip);
+                var next = value.IndexOfAny(new[] { ' ', '{', '}', '\r', '\n' }, i + 1);
+                var head = value.Substring(i + 1, (next < 0 ? value.Length : next) - i - 1);
+                skip = skip || head.StartsWith(@"\*") || head.StartsWith(@"\fonttbl") || head.StartsWith(@"\colortbl")
+                    || head.StartsWith(@"\stylesheet") || head.StartsWith(@"\info");
             }
-
-            var text = new StringBuilder();
-            var skipDepth = new Stack<bool>();
-            bool skipping = false;
-            for (int i = 0; i < value.Length; i++)
+            else if (c == '}')
+                skip = skipDepth.Count > 0 && skipDepth.Pop();
+            else if (c == '\\' && i + 1 < value.Length)
             {
-                char c = value[i];
-                if (c == '{') { skipDepth.Push(skipping); continue; }
-                if (c == '}') { skipping = skipDepth.Count > 0 && skipDepth.Pop(); continue; }
-                if (c != '\\')
+                var n = value[i + 1];
+                if (n is '\\' or '{' or '}')
                 {
-                    if (!skipping && c != '\r' && c != '\n') text.Append(c);
-                    continue;
+                    if (!skip) result.Append(n);
+                    i++;
                 }
-                if (++i >= value.Length) break;
-                c = value[i];
-                if (c == '\\' || c == '{' || c == '}') { if (!skipping) text.Append(c); continue; }
-                if (c == '*') { skipping = true; continue; }
-                if (c == '\'' && i + 2 < value.Length)
+                else if (n == '\'' && i + 3 < value.Length)
                 {
-                    if (!skipping) text.Append((char)Convert.ToInt32(value.Substring(i + 1, 2), 16));
-                    i += 2;
-                    continue;
+                    if (!skip) result.Append(Encoding.Latin1.GetString(new[] { Convert.ToByte(value.Substring(i + 2, 2), 16) }));
+                    i += 3;
                 }
-                int start = i;
-                while (i < value.Length && char.IsLetter(value[i])) i++;
-                string word = value.Substring(start, i - start);
-                int numberStart = i;
-                if (i < value.Length && value[i] == '-') i++;
-                while (i < value.Length && char.IsDigit(value[i])) i++;
-                string number = value.Substring(numberStart, i - numberStart);
-                if (i >= value.Length || value[i] != ' ') i--;
-                if (Array.IndexOf(SkippedGroups, word) >= 0) skipping = true;
-                if (skipping) continue;
-                if (word == "par" || word == "line") text.Append('\n');
-                else if (word == "tab") text.Append('\t');
-                else if (word == "u" && int.TryParse(number, out int code)) { text.Append((char)code); if (i + 1 < value.Length && value[i + 1] == '?') i++; }
+                else
+                {
+                    var start = ++i;
+                    while (i < value.Length && char.IsLetter(value[i])) i++;
+                    var word = value.Substring(start, i - start);
+                    var numberStart = i;
+                    while (i < value.Length && (char.IsDigit(value[i]) || value[i] == '-')) i++;
+                    var number = value.Substring(numberStart, i - numberStart);
+                    if (i >= value.Length || value[i] != ' ') i--;
+                    if (!skip && word == "u" && short.TryParse(number, out var code))
+                    {
+                        result.Append((char)(ushort)code);
+                        i++;
+                    }
+                    else if (!skip && word is "par" or "line") result.Append('\n');
+                    else if (!skip && word == "tab") result.Append('\t');
+                }
             }
-            return text.ToString().Trim();
+            else if (!skip && c != '\r' && c != '\n')
+                result.Append(c);
         }
+
+        return result.ToString().TrimEnd('\n');
     }
 }

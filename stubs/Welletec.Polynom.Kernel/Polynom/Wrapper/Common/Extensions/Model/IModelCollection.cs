@@ -5,5 +5,7 @@ public interface IModelCollection<out T> : IEnumerable<T>
 {
     int Count { get; }
 
-    IReadOnlyList<T> GetRange(int index = 0, int count = int.MaxValue);
+    IReadOnlyList<T> GetRange(int index, int count);
+
+    IReadOnlyList<T> GetRange();
 }
