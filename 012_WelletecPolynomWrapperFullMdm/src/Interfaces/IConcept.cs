@@ -14,8 +14,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	public interface IConcept : IContract
 	{
-		string Description { get; set; }
-		string Name { get; set; }
 		#region Подчиненные объекты
 		
 		/// <summary>
