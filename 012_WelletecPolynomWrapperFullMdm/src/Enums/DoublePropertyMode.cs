@@ -9,5 +9,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Range = 1,
         Tolerance = 2,
         NumberInRange = 3,
+        Single = 4,
+        Interval = 5,
+        DimmableInterval = 6,
+        Exact = 7,
+        UpperAndLowerLimits = 8,
+        ExactWithLimitTolerance = 9,
+        ExactWithLimits = 10,
     }
 }

@@ -43,5 +43,14 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Ticket = 35,
         DynamicValueElementFactoryTableRow = 36,
         LoodsmanDocs = 37,
+        CoreExtension = 38,
+        AnyNonSecurable = 39,
+        Securable = 40,
+        SecurableContainer = 41,
+        Nameable = 42,
+        ViewpointClassification = 43,
+        AssemblyClassification = 44,
+        PartClassification = 45,
+        ElementClassification = 46,
     }
 }

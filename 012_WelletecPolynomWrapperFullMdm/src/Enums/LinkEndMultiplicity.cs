@@ -5,6 +5,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     /// </summary>
     public enum LinkEndMultiplicity : int
     {
+        Zero = 7,
+        Many = 8,
         None = 0,
         One = 1,
         ZeroOrOne = 2,

@@ -396,6 +396,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     [System.Flags()]
     public enum PropertyCollectionOptions : int
     {
+        OwnNotDeleted = OwnProperties,
+        ExcludeReferences = 524288,
+        IncludeOwnProperties = 1048576,
+        IncludeStatic = 2097152,
+        IncludeFromCustomFormats = 4194304,
         None = 0,
         IgnorePropertyValues = 1,
         IgnoreEvents = 2,
@@ -466,6 +471,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     /// </summary>
     public enum PropertyType : ushort
     {
+        None = 19,
+        Reference = 20,
+        Document = 23,
+        Object = 24,
+        Formula = 25,
         Null = 0,
         Double = 1,
         String = 2,

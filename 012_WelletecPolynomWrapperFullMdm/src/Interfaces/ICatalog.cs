@@ -13,6 +13,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription
 	{
+		Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IGroup> Groups { get; }
 		/// <summary>
 		///Обертывает Catalog
 		///</summary>         

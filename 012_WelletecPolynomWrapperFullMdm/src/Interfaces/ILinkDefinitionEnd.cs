@@ -11,6 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface ILinkDefinitionEnd : IAbsoluteCodeableApiObject, IAbleToHaveChangeableName, ICodeableApiObject
 {
+    string Description { get; }
     #region Свойства
 
     /// <summary>

@@ -9,8 +9,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject
+public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IConceptAppointer, IFormulaAppointer
 {
+    Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 	string ClassId { get; }
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.

@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Группа точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointGroup : IBaseGroup, ILocateableApiObject
+public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IConceptAppointer, IFormulaAppointer
 {
 	IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 	IGroupSecurity Security { get; }

@@ -6,4 +6,6 @@ public interface IModelCollection<out T> : IEnumerable<T>
     int Count { get; }
 
     IReadOnlyList<T> GetRange(int index, int count);
+
+    IReadOnlyList<T> GetRange();
 }
