@@ -398,6 +398,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     [System.Flags()]
     public enum PropertyCollectionOptions : int
     {
+        OwnNotDeleted = OwnProperties,
+        ExcludeReferences = 524288,
+        IncludeOwnProperties = 1048576,
+        IncludeStatic = 2097152,
+        IncludeFromCustomFormats = 4194304,
         None = 0,
         IgnorePropertyValues = 1,
         IgnoreEvents = 2,
@@ -440,6 +445,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// there.
         /// </summary>
         OnlyPropertySources = 57347,
+        Standard = Default,
     }
     
     public enum PropertyMixedComparisonType : int
@@ -467,6 +473,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
     /// </summary>
     public enum PropertyType : ushort
     {
+        None = 19,
+        Reference = 20,
+        Document = 23,
+        Object = 24,
+        Formula = 25,
         Null = 0,
         Double = 1,
         String = 2,
@@ -486,6 +497,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         EnumInt = 16,
         EnumString = 17,
         Table = 18,
+        Chart = 21,
+        PropertyGroup = 22
     }
     
     /// <summary>

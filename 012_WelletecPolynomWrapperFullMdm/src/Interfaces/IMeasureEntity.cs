@@ -11,6 +11,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IMeasureEntity : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
+    string Description { get; }
+    Guid Id { get; }
     #region Свойства
 
     /// <summary>

@@ -9,6 +9,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 public interface IMeasureUnit : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
 {
+    string Description { get; }
+    Guid Id { get; }
     #region Свойства
 
     /// <summary>

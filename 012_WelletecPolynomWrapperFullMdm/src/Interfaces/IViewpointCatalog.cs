@@ -9,8 +9,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IFormulaAppointer
+public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
 {
+    Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+	string ClassId { get; }
 	/// <summary>
 	/// Справочник, которому принадлежит каталог.
 	/// </summary>

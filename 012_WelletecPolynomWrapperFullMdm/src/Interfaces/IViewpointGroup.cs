@@ -10,8 +10,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Группа точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IFormulaAppointer
+public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
 {
+	IModelCollection<IViewpointGroup> ViewpointGroups { get; }
+	IGroupSecurity Security { get; }
 	/// <summary>
 	/// Точки зрения, находящиеся непосредственно внутри этой группы.
 	/// </summary>

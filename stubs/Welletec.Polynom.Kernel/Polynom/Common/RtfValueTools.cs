@@ -1,132 +1,74 @@
-// Stand-in for the catalogue engine: reads the text of an RTF value. Not the real engine.
+// Stand-in for the catalogue engine: conversion of rich text (RTF) values to plain text. Not the real engine.
 using System.Text;
 
-namespace Welletec.Polynom.Common
+namespace Welletec.Polynom.Common;
+
+/// <summary>
+/// Rich text (RTF) values.
+/// </summary>
+public static class RtfValueTools
 {
-    public static class RtfValueTools
+    /// <summary>
+    /// Plain text of an RTF value: control words, control symbols and the header groups (font and colour
+    /// tables, "\*" groups) are dropped, \par and \line become line breaks, \tab a tab, \uN the character N
+    /// (its fallback character is skipped), \'hh the Latin-1 character hh. A value that is not RTF is returned as it is.
+    /// </summary>
+    public static string ToPlainText(this string value)
     {
-        /// <summary>
-        /// The text of the RTF: control words, control symbols and groups that hold no text (font and colour
-        /// tables, pictures, hidden destinations) are dropped; \par and \line become line breaks.
-        /// </summary>
-        public static string ToPlainText(string rtf)
+        if (value == null || !value.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))
+            return value;
+
+        var result = new StringBuilder();
+        var skipDepth = new Stack<bool>();
+        var skip = false;
+        for (var i = 0; i < value.Length; i++)
         {
-            if (string.IsNullOrEmpty(rtf) || !rtf.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))
+            var c = value[i];
+            if (c == '{')
             {
-                return rtf;
+                skipDepth.Push(skip);
+                var next = value.IndexOfAny(new[] { ' ', '{', '}', '\r', '\n' }, i + 1);
+                var head = value.Substring(i + 1, (next < 0 ? value.Length : next) - i - 1);
+                skip = skip || head.StartsWith(@"\*") || head.StartsWith(@"\fonttbl") || head.StartsWith(@"\colortbl")
+                    || head.StartsWith(@"\stylesheet") || head.StartsWith(@"\info");
             }
-
-            var text = new StringBuilder();
-            var skipDepth = new Stack<bool>();
-            var skipping = false;
-            for (var i = 0; i < rtf.Length; i++)
+            else if (c == '}')
+                skip = skipDepth.Count > 0 && skipDepth.Pop();
+            else if (c == '\\' && i + 1 < value.Length)
             {
-                var c = rtf[i];
-                switch (c)
+                var n = value[i + 1];
+                if (n is '\\' or '{' or '}')
                 {
-                    case '{':
-                        skipDepth.Push(skipping);
-                        break;
-                    case '}':
-                        skipping = skipDepth.Count > 0 && skipDepth.Pop();
-                        break;
-                    case '\\':
-                        i = ReadControl(rtf, i, text, ref skipping);
-                        break;
-                    case '\r':
-                    case '\n':
-                        break;
-                    default:
-                        if (!skipping)
-                        {
-                            text.Append(c);
-                        }
-
-                        break;
+                    if (!skip) result.Append(n);
+                    i++;
+                }
+                else if (n == '\'' && i + 3 < value.Length)
+                {
+                    if (!skip) result.Append(Encoding.Latin1.GetString(new[] { Convert.ToByte(value.Substring(i + 2, 2), 16) }));
+                    i += 3;
+                }
+                else
+                {
+                    var start = ++i;
+                    while (i < value.Length && char.IsLetter(value[i])) i++;
+                    var word = value.Substring(start, i - start);
+                    var numberStart = i;
+                    while (i < value.Length && (char.IsDigit(value[i]) || value[i] == '-')) i++;
+                    var number = value.Substring(numberStart, i - numberStart);
+                    if (i >= value.Length || value[i] != ' ') i--;
+                    if (!skip && word == "u" && short.TryParse(number, out var code))
+                    {
+                        result.Append((char)(ushort)code);
+                        i++;
+                    }
+                    else if (!skip && word is "par" or "line") result.Append('\n');
+                    else if (!skip && word == "tab") result.Append('\t');
                 }
             }
-
-            return text.ToString().TrimEnd();
+            else if (!skip && c != '\r' && c != '\n')
+                result.Append(c);
         }
 
-        private static int ReadControl(string rtf, int start, StringBuilder text, ref bool skipping)
-        {
-            var i = start + 1;
-            if (i >= rtf.Length)
-            {
-                return i;
-            }
-
-            var c = rtf[i];
-            if (c is '\\' or '{' or '}')
-            {
-                if (!skipping)
-                {
-                    text.Append(c);
-                }
-
-                return i;
-            }
-
-            if (c == '*')
-            {
-                skipping = true;
-                return i;
-            }
-
-            if (c == '\'' && i + 2 < rtf.Length)
-            {
-                if (!skipping)
-                {
-                    text.Append((char)Convert.ToInt32(rtf.Substring(i + 1, 2), 16));
-                }
-
-                return i + 2;
-            }
-
-            var word = new StringBuilder();
-            while (i < rtf.Length && char.IsLetter(rtf[i]))
-            {
-                word.Append(rtf[i++]);
-            }
-
-            while (i < rtf.Length && (char.IsDigit(rtf[i]) || rtf[i] == '-'))
-            {
-                i++;
-            }
-
-            if (i < rtf.Length && rtf[i] != ' ')
-            {
-                i--;
-            }
-
-            switch (word.ToString())
-            {
-                case "par":
-                case "line":
-                    if (!skipping)
-                    {
-                        text.Append(System.Environment.NewLine);
-                    }
-
-                    break;
-                case "tab":
-                    if (!skipping)
-                    {
-                        text.Append('\t');
-                    }
-
-                    break;
-                case "fonttbl":
-                case "colortbl":
-                case "stylesheet":
-                case "info":
-                case "pict":
-                    skipping = true;
-                    break;
-            }
-
-            return i;
-        }
+        return result.ToString().TrimEnd('\n');
     }
 }

@@ -5,4 +5,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 public interface IModelCollection<out T> : IEnumerable<T>, IPublisher
 {
+    int Count { get; }
+
+    IReadOnlyList<T> GetRange(int index, int count);
+
+    IReadOnlyList<T> GetRange();
 }
