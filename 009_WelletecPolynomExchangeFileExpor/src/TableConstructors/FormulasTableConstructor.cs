@@ -2,6 +2,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Text;
 using System.Text.RegularExpressions;
 using Welletec.Polynom.Common;
+using Environment = System.Environment;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

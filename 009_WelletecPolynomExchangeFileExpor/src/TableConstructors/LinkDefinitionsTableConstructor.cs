@@ -2,6 +2,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Common;
+using Environment = System.Environment;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
 {

@@ -109,14 +109,14 @@ internal abstract class BaseGroup : ApiObject, IBaseGroup
     /// </summary>
     public IReadOnlyList<IApiObject> GetPath()
     {
-        var result = new List<IApiObject> { Registry.Factory.Create(WrapperBaseGroup) };
+        var result = new List<IApiObject> { (IApiObject)Registry.Factory.Create(WrapperBaseGroup) };
         // AllParentNodes is taken to run from the nearest parent outward, so the reversed list
         // reads root-first.
         result.AddRange(WrapperBaseGroup.AllParentNodes.Select(g =>
             (IApiObject)Registry.Factory.Create(g)));
 
         var catalog = WrapperBaseGroup.BaseCatalog;
-        result.Add(Registry.Factory.Create(catalog));
+        result.Add((IApiObject)Registry.Factory.Create(catalog));
 
         // Only these three catalog kinds carry a reference above the catalog. For any other kind
         // the path starts at the catalog itself.

@@ -174,12 +174,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The member is built once, tied to this wrapper and to the FormulaGroups name, and cached
         /// in _formulaGroupsMember.
         /// </summary>
-        public Common.Extensions.Model.IModelCollection<IFormulaGroup> FormulaGroups => (_formulaGroupsMember ?? (_formulaGroupsMember = Registry.Factory.CreateCollectionMember(WrapperFormulaGroup.FormulaGroups, this, nameof(FormulaGroups)))).Collection;
+        public Common.Extensions.Model.IModelCollection<IFormulaGroup> FormulaGroups => (_formulaGroupsMember ?? (_formulaGroupsMember = Registry.Factory.CreateCollectionMember<Properties.Extensions.Model.Formulas.IFormulaGroup, IFormulaGroup>(WrapperFormulaGroup.FormulaGroups, this, nameof(FormulaGroups)))).Collection;
 
         [MetaMemberType(MemberTypes.Role)]
         public IFormulaGroup ParentGroup => Registry.Factory.Create(WrapperFormulaGroup.ParentGroup) as IFormulaGroup;
 
-        public Common.Extensions.Model.IModelCollection<IFormula> Formulas => (_formulasMember ?? (_formulasMember = Registry.Factory.CreateCollectionMember(WrapperFormulaGroup.Formulas, this, nameof(Formulas)))).Collection;
+        public Common.Extensions.Model.IModelCollection<IFormula> Formulas => (_formulasMember ?? (_formulasMember = Registry.Factory.CreateCollectionMember<Properties.Extensions.Model.Formulas.IFormula, IFormula>(WrapperFormulaGroup.Formulas, this, nameof(Formulas)))).Collection;
 
         public Properties.Extensions.Model.Formulas.IFormulaGroup WrapperFormulaGroup { get; }
 

@@ -173,7 +173,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         /// <inheritdoc />
         public WrapperModelInterfaces.IModelCollection<ILinkDefGroup> LinkDefGroups
-            => (_linkDefGroupsMember ??= Registry.Factory.CreateCollectionMember(WrapperLinkDefGroup.LinkDefGroups, this, nameof(LinkDefGroups))).Collection;
+            => (_linkDefGroupsMember ??= Registry.Factory.CreateCollectionMember<WrapperInterfaces.Links.ILinkDefGroup, ILinkDefGroup>(WrapperLinkDefGroup.LinkDefGroups, this, nameof(LinkDefGroups))).Collection;
 
         /// <inheritdoc />
         [MetaMemberType(MemberTypes.Role)]
@@ -181,7 +181,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         /// <inheritdoc />
         public WrapperModelInterfaces.IModelCollection<ILinkDefinition> LinkDefinitions
-            => (_linkDefinitionsMember ??= Registry.Factory.CreateCollectionMember(WrapperLinkDefGroup.LinkDefinitions, this, nameof(LinkDefinitions))).Collection;
+            => (_linkDefinitionsMember ??= Registry.Factory.CreateCollectionMember<WrapperInterfaces.Links.ILinkDefinition, ILinkDefinition>(WrapperLinkDefGroup.LinkDefinitions, this, nameof(LinkDefinitions))).Collection;
 
         /// <inheritdoc />
         public WrapperModelInterfaces.Catalogization.IBaseGroup WrapperBaseGroup => WrapperLinkDefGroup;

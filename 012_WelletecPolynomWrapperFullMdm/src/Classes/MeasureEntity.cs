@@ -147,7 +147,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// <summary>
         /// The collection wrapper is created once on first read and reused afterwards.
         /// </summary>
-        public IModelCollection<IMeasureUnit> Units => (_unitsMember ??= Registry.Factory.CreateCollectionMember(WrapperMeasureEntity.Units, this, nameof(Units))).Collection;
+        public IModelCollection<IMeasureUnit> Units => (_unitsMember ??= Registry.Factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit, IMeasureUnit>(WrapperMeasureEntity.Units, this, nameof(Units))).Collection;
         public Guid Id => ((IAbleToHaveId)WrapperMeasureEntity).Id;
         public IDeleteable WrapperDeleteableApiObject => (IDeleteable)WrapperMeasureEntity;
         public ICodeableApiObject WrapperCodeableApiObject => WrapperMeasureEntity;

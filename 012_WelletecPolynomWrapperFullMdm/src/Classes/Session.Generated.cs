@@ -38,6 +38,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public Guid Id { get; }
 
+        /// <summary>
+        /// The storage the session is open on, as the one who opened it described it.
+        /// </summary>
+        public Manual.SpecInterfaces.ISessionDefinition SessionDefinition { get; set; }
+
         /// <inheritdoc />
         public bool IsExclusive { get => Registry.IsExclusive; set => Registry.IsExclusive = value; }
 

@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Notifications;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

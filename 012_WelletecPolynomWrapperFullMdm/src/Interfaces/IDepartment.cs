@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// under other departments.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IDepartment : ISecurityElement, IDeleteableApiObject, IDepartmentOwner, IAbleToHaveId
+    public interface IDepartment : ISecurityElement, IDeleteableApiObject, IDepartmentOwner, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName
     {
         [MetaMemberType(MemberTypes.Attribute)]
         string Phone { get; set; }

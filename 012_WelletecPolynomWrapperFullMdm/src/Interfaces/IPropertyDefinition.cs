@@ -28,6 +28,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         IPropDefGroup OwnerGroup { get; set; }
 
         IReadOnlyList<IStatisticItem> Statistic { get; }
+        IMeasureUnit? DefaultMeasureUnit { get; }
 
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition WrapperPropertyDefinition { get; }
 

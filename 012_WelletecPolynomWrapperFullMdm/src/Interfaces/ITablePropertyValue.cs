@@ -20,6 +20,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         [MetaMemberType(Attributes.MemberTypes.Role)]
         IPropertyQualifier Qualifier { get; }
 
+        new System.Guid Id { get; }
+
         new Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValue WrapperTablePropertyValue { get; }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using IAbleToHaveId = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToHaveId;
 using Welletec.Polynom.ExchangeFileExport.Model;
 using Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors;
 using System;
@@ -8,6 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Welletec.Polynom.Common;
+using Environment = System.Environment;
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
 {
     /// <summary>

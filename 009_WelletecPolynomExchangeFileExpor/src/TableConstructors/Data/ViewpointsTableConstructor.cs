@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Common;
+using Environment = System.Environment;
 
 namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
 {

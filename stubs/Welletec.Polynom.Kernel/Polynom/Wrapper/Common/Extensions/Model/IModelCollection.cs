@@ -5,9 +5,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 public interface IModelCollection<out T> : IEnumerable<T>, IPublisher
 {
-    int Count { get; }
+    int Count => Enumerable.Count(this);
 
-    IReadOnlyList<T> GetRange(int index, int count);
+    IReadOnlyList<T> GetRange(int index, int count) => this.Skip(index).Take(count).ToList();
 
-    IReadOnlyList<T> GetRange();
+    IReadOnlyList<T> GetRange() => this.ToList();
 }

@@ -26,6 +26,15 @@ public class ModelCollection<T> : IModelCollection<T>, IPublisher
         }
     }
 
+    /// <summary> Adds <paramref name="item"/> at the end. </summary>
+    public void Add(T item)
+    {
+        lock (_items)
+        {
+            _items.Add(item);
+        }
+    }
+
     public IEnumerator<T> GetEnumerator()
     {
         lock (_items)

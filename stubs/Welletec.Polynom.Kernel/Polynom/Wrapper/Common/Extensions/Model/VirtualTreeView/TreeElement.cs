@@ -41,10 +41,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public string Location { get; }
 
-        public IList<TreeElement> Children { get; } = new List<TreeElement>();
+        public ModelCollection<TreeElement> Children { get; } = new(null);
 
         /// <summary> The place of the element among the children of its parent. </summary>
-        public int Index => Parent?.Children.IndexOf(this) ?? 0;
+        public int Index => Parent?.Children.TakeWhile(child => child != this).Count() ?? 0;
 
         public bool WriteAccess => Tree.WriteAccess;
 
