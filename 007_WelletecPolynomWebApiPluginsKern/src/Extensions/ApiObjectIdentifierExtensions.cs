@@ -1,4 +1,6 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
@@ -8,7 +10,7 @@ public static class ApiObjectIdentifierExtensions
 {
     public static ApiObjectIdentifier ToApiIdentifier(this IIdentifiableObject identifiable)
     {
-        return ApiObjectIdentifier.Create(identifiable.ObjectId, identifiable.TypeId);
+        return ApiObjectIdentifier.Create(identifiable.ObjectId, (int)identifiable.TypeId);
     }
 
     public static ApiObjectIdentifier CreateApiIdentifier(int objectId, IdentifiableObjectType typeId)
@@ -63,6 +65,6 @@ public static class ApiObjectIdentifierExtensions
 
         // The object type is cast to int to match TypeId; for example ObjectId 7 with type value 3
         // equals an object whose ObjectId is 7 and TypeId is 3.
-        return dstIdentifier.ObjectId == src.ObjectId && (int)dstIdentifier.ObjectType == src.TypeId;
+        return dstIdentifier.ObjectId == src.ObjectId && (int)dstIdentifier.ObjectType == (int)src.TypeId;
     }
 }

@@ -1,4 +1,6 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;

@@ -1,8 +1,10 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Extensions;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -10,7 +12,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using System.Collections.Generic;
 using System.Linq;
-using SearchModels = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
+using SearchModels = Welletec.Polynom.Web.Api.Client.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Common
 {
@@ -71,7 +73,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Common
                                 }
 
                                 apiConditions.Add(
-                                    session.Objects.CreateComplexCondition(Welletec.Polynom.Api.IntersectionType.And, simpleConditions));
+                                    session.Objects.CreateComplexCondition(Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType.And, simpleConditions));
                             }
                         }
                     }

@@ -1,6 +1,6 @@
 using System.Globalization;
 
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Common;
 

@@ -1,6 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Common;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Models.Common;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Env;
 using Welletec.Polynom.Web.Tools;
 using Microsoft.Extensions.Logging;

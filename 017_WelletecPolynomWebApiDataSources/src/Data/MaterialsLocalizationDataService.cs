@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Dto.Plugins.Materials;
 

@@ -1,9 +1,8 @@
 using System;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Common;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.StorageSettings;
-using Welletec.Polynom.Web.Api.Data.Models.Common;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Microsoft.Extensions.Logging;
 using System.Threading.Tasks;
 using System.Threading;

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Reflection;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions

@@ -1,6 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions
 {

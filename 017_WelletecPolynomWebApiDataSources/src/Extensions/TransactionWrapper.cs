@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.BackgroundTask;
 using Welletec.Polynom.Web.Exceptions;

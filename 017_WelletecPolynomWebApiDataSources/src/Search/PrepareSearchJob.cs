@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Api.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Worker;
 using Welletec.Polynom.Web.Log;
 

@@ -9,19 +9,16 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 
 	using Microsoft.Extensions.Logging;
 
-	using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-	using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
+	using Welletec.Polynom.Web.Api.Client.Interfaces;
 	using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-	using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-	using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Search;
-	using Welletec.Polynom.Web.Api.Data.Models.Links;
-	using Welletec.Polynom.Web.Api.Data.Models.Search;
+	using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+	using Welletec.Polynom.Web.Api.Client.Models;
 	using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 	using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 	using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
 	using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
 	using Welletec.Polynom.Web.Api.Data.Reflection.Requests.Search;
-	using Welletec.Polynom.Web.Api.Data.Requests.Base;
+	using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 	using Welletec.Polynom.Web.Api.Data.Sources.Data;
 	using Welletec.Polynom.Web.Api.Data.Sources.Data.Links;
 	using Welletec.Polynom.Web.Api.Data.Sources.Common;
@@ -30,12 +27,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 	using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 	using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 	using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
-	using Welletec.Polynom.Api;
+	using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+	using Welletec.Polynom.Wrapper.FullMdm.Enums;
 	using Welletec.Polynom.Web.Api.Core.Interfaces;
 	using Welletec.Polynom.Web.Exceptions;
-	using Welletec.Polynom.Api.ReadOnly;
-	using Welletec.Polynom.Api.Enums;
-	using Welletec.Polynom.Web.Api.Data.Models.Measurements;
 
 	/// <summary>
 	/// Сервис для работы с реестром
@@ -180,7 +175,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 		{
 			await Task.CompletedTask;
 
-			var linkDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Api.ILinkDefinitionEnd>(PolynomApiExtensions.CreateApiIdentifier(request.ObjectId, request.TypeId)) ?? throw DataNotFoundException.LinkDefinitionEnd();
+			var linkDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(PolynomApiExtensions.CreateApiIdentifier(request.ObjectId, request.TypeId)) ?? throw DataNotFoundException.LinkDefinitionEnd();
 
 			var result = new List<IComparingCondition>();
 			foreach (var comparingListConditionDefinition in linkDefinitionEnd.Definition.ComparingConditionDefinitions)
@@ -269,7 +264,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 		/// <param name="cancellationToken">Токен отмены операции.</param>
 		/// <returns>Данные страницы реестра</returns>
 		private async Task<IPaginatedList<IPropertySearchResultObject>> ProcessSearch(IPropertyOwnerScope apiOwnerScope,
-			Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IComplexCondition requestCondition, IAblePropertyValuesRequest values, int pageNumber, int pageSize, bool fastSearch = false,
+			Welletec.Polynom.Web.Api.Client.Interfaces.IComplexCondition requestCondition, IAblePropertyValuesRequest values, int pageNumber, int pageSize, bool fastSearch = false,
 			CancellationToken cancellationToken = default)
 		{
 			await Task.CompletedTask;
@@ -501,7 +496,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			var apiOwnerScope = Session.Objects.Get<IPropertyOwnerScope>(PolynomApiExtensions.CreateApiIdentifier(ownerScope.ObjectId, ownerScope.TypeId)) ??
 			                    throw DataNotFoundException.PropertyOwnerScope();
 
-			var apiConditions = new List<Welletec.Polynom.Api.ICondition>();
+			var apiConditions = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICondition>();
 			var requestCondition1 = ComplexConditionRequestMapper.ToComplexCondition(requestCondition);
 			if (requestCondition1.SimpleConditions != null)
 			{
@@ -517,14 +512,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			{
 				foreach (var simpleConditions in requestCondition1.ComplexConditions)
 				{
-					var apiSimpleConditions = new List<Welletec.Polynom.Api.ISimpleCondition>();
+					var apiSimpleConditions = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition>();
 					if (simpleConditions.SimpleConditions != null)
 					{
 						foreach (var simpleCondition in simpleConditions.SimpleConditions)
 						{
 							// Inside a nested group the final argument is false, unlike top-level
 							// conditions. A null simple condition saves as disabled.
-							Welletec.Polynom.Api.ISimpleCondition apiSimpleCondition = SearchConditionsHelper.CreateSimpleCondition(Session, simpleCondition, values, false);
+							Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition apiSimpleCondition = SearchConditionsHelper.CreateSimpleCondition(Session, simpleCondition, values, false);
 							apiSimpleCondition.Enabled = simpleCondition?.Enabled ?? false;
 							apiSimpleConditions.Add(apiSimpleCondition);
 						}
@@ -532,7 +527,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 
 					// Each nested group is always combined with And, whatever the outer
 					// IntersectionType is.
-					var complexCondition = Session.Objects.CreateComplexCondition(Welletec.Polynom.Api.IntersectionType.And, apiSimpleConditions, null, ObjectStorageType.Package);
+					var complexCondition = Session.Objects.CreateComplexCondition(Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType.And, apiSimpleConditions, null, ObjectStorageType.Package);
 					complexCondition.Enabled = simpleConditions.Enabled;
 					apiConditions.Add(complexCondition);
 				}
@@ -571,7 +566,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 					var oldStoreCondition = (await GetStoredConditionsListAsync(cancellationToken)).Find(storedCondition => storedCondition.Name == name);
 					if (oldStoreCondition is not null)
 					{
-						Session.Objects.Get<Welletec.Polynom.Api.IStoredCondition>(PolynomApiExtensions.CreateApiIdentifier(oldStoreCondition.ObjectId, oldStoreCondition.TypeId)).Delete();
+						Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStoredCondition>(PolynomApiExtensions.CreateApiIdentifier(oldStoreCondition.ObjectId, oldStoreCondition.TypeId)).Delete();
 					}
 
 					optionsScope.CreateStoredCondition(name, apiComplexCondition, apiOwnerScope);
@@ -600,11 +595,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			return storedConditions;
 		}
 
-		public async Task<Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.IStoredCondition> GetStoredConditionAsync(IIdentifierRequest request, CancellationToken cancellationToken = default)
+		public async Task<Welletec.Polynom.Web.Api.Client.Interfaces.IStoredCondition> GetStoredConditionAsync(IIdentifierRequest request, CancellationToken cancellationToken = default)
 		{
 			await Task.CompletedTask;
 
-			var apiStoredCondition = Session.Objects.Get<Welletec.Polynom.Api.IStoredCondition>(PolynomApiExtensions.CreateApiIdentifier(request.ObjectId, request.TypeId));
+			var apiStoredCondition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStoredCondition>(PolynomApiExtensions.CreateApiIdentifier(request.ObjectId, request.TypeId));
 			if (apiStoredCondition is null)
 				throw new DataNotFoundException();
 			
@@ -627,7 +622,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 		{
 			await Task.CompletedTask;
 
-			var apiStoredCondition = Session.Objects.Get<Welletec.Polynom.Api.IStoredCondition>(PolynomApiExtensions.CreateApiIdentifier(request.ObjectId, request.TypeId));
+			var apiStoredCondition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStoredCondition>(PolynomApiExtensions.CreateApiIdentifier(request.ObjectId, request.TypeId));
 			if (apiStoredCondition is null)
 				throw new DataNotFoundException();
 
@@ -645,7 +640,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 
 				var requestCondition = new ComplexCondition()
 				{
-					ElementConditions = new List<Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search.ICompatibilityConditionForElement>(1)
+					ElementConditions = new List<Welletec.Polynom.Web.Api.Client.Interfaces.ICompatibilityConditionForElement>(1)
 					{
 						new CompatibilityConditionForElement()
 						{

@@ -1,21 +1,16 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.AssortmentInstance;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.Assortment;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Requests.AssortmentInstance;
-using Welletec.Polynom.Web.Api.Data.Requests.StandardSizes;
-using Welletec.Polynom.Web.Api.Data.Responses.Assortment;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using System.Linq;
-using IElement = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IElement;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {

@@ -1,14 +1,13 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Document;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Tools.Functions;
 using Microsoft.Extensions.Logging;
-using ApiDocumentCatalog = Welletec.Polynom.Api.IDocumentCatalog;
-using IDocumentCatalog = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IDocumentCatalog;
+using ApiDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
+using IDocumentCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentCatalog;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {

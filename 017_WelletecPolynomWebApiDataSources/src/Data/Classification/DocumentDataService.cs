@@ -1,20 +1,15 @@
 using System.Runtime.CompilerServices;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base.PropertyValues;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Document;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Identifiers;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Values;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Responses;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
@@ -23,8 +18,8 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
-using IDocument = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IDocument;
-using EvaluationMode = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.EvaluationMode;
+using IDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IDocument;
+using EvaluationMode = Welletec.Polynom.Web.Api.Client.Enums.EvaluationMode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 
@@ -120,7 +115,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                 ObjectId = 1,
                 TypeId = IdentifiableObjectType.EnumValue,
                 Definition = documentTypePropertyDefSource,
-                Type = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.PropertyType.Enum,
+                Type = Welletec.Polynom.Web.Api.Client.Enums.PropertyType.Enum,
                 IsNull = false,
                 WriteAccess = true
             };
@@ -376,7 +371,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
         
         var result = new List<IClassificationObject>();
         
-        var apiDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(request.ToApiIdentifier());
+        var apiDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request.ToApiIdentifier());
         if (apiDocument is null)
         {
             return result;
@@ -573,7 +568,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     {
         await Task.CompletedTask;
 
-        var apiDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(request.Document.ToApiIdentifier());
+        var apiDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request.Document.ToApiIdentifier());
 
         if (apiDocument is null)
         {
@@ -633,7 +628,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     {
         await Task.CompletedTask;
 
-        var apiDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(request.Document.ToApiIdentifier());
+        var apiDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request.Document.ToApiIdentifier());
 
         if (apiDocument is null)
         {
@@ -674,7 +669,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
         
         var result = DataService.Transaction(Session, () =>
         {
-            var apiDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(request.ToApiIdentifier());
+            var apiDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request.ToApiIdentifier());
             if (apiDocument is null)
             {
                 throw DataNotFoundException.Document();
@@ -707,7 +702,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     {
         await Task.CompletedTask;
         
-        var apiDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(request.ToApiIdentifier());
+        var apiDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request.ToApiIdentifier());
         if (apiDocument is null)
         {
             throw DataNotFoundException.Document();
@@ -737,14 +732,14 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     /// <inheritdoc cref="IDocumentDataService.DeleteManyAsync"/>
     public async Task<IDeleteManyResponse> DeleteManyAsync(IDeleteManyRequest request, CancellationToken cancellationToken)
     {
-        var documentsToDelete = new List<Welletec.Polynom.Api.IDocument>();
+        var documentsToDelete = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>();
         var response = new DeleteManyResponse();
 
         // Missing or denied documents are reported in the response rather than thrown, and the
         // rest are still deleted together in one transaction.
         foreach (var identifier in request.Identifiers)
         {
-            var apiDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(identifier.ToApiIdentifier());
+            var apiDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(identifier.ToApiIdentifier());
             
             if (apiDocument is null)
             {
@@ -823,7 +818,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
         
         foreach (var item in items)
         {
-            if (item.PropertyOwner is Welletec.Polynom.Api.IDocument)
+            if (item.PropertyOwner is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument)
             {
                 return true;
             }

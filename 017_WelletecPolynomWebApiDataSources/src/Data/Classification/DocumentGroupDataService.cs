@@ -1,17 +1,15 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Statistics;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Document;
-using Welletec.Polynom.Web.Api.Data.Models.Statistics;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using ApiDocumentCatalog = Welletec.Polynom.Api.IDocumentCatalog;
-using ApiDocumentGroup = Welletec.Polynom.Api.IDocumentGroup;
-using IDocumentGroup = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IDocumentGroup;
+using ApiDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
+using ApiDocumentGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentGroup;
+using IDocumentGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentGroup;
 using INamedObject = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base.INamedObject;
 
 

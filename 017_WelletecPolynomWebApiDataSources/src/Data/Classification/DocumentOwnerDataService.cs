@@ -4,9 +4,9 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.DocumentOwners;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -15,7 +15,7 @@ using Welletec.Polynom.Web.Exceptions;
 
 using Microsoft.Extensions.Logging;
 
-using IOwnedDocument = Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners.IOwnedDocument;
+using IOwnedDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

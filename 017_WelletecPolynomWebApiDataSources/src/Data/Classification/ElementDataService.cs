@@ -1,17 +1,14 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ComponentConstructorTools;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Element;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Responses;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
@@ -22,19 +19,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api.Metadata;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Identifiers;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.Identifiers;
-using Welletec.Polynom.Web.Api.Data.Responses.Identifiers;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Exceptions;
-using IElement = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IElement;
-using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links.ILinkDefinitionEnd;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkDefinitionEnd;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 
@@ -60,7 +51,7 @@ public class ElementDataService :
 
     private bool ViewApplicableOnly => Session.SecurityManager.CurrentUser.Options.ViewApplicableOnly;
 
-    private IElement? Map(Welletec.Polynom.Api.IElement? apiSource)
+    private IElement? Map(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement? apiSource)
     {
         if (apiSource == null)
         {
@@ -113,32 +104,32 @@ public class ElementDataService :
 
     public override async Task<IElement?> GetByIdAsync(IGetByIdRequest request, CancellationToken cancellationToken = default)
     {
-        var element = await GetByIdentifierAsync<Welletec.Polynom.Api.IElement>(request, Map, cancellationToken);
+        var element = await GetByIdentifierAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request, Map, cancellationToken);
 
         return element ?? throw DataNotFoundException.Element();
     }
 
     public async Task<IElement?> GetByUidAsync(string uid, CancellationToken cancellationToken = default)
     {
-        var element = await GetByUidAsync<Welletec.Polynom.Api.IElement>(uid, Map, cancellationToken);
+        var element = await GetByUidAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(uid, Map, cancellationToken);
 
         return element ?? throw DataNotFoundException.Element();
     }
 
-    private Welletec.Polynom.Api.IElement? GetElementOwnsLocation(IApiObject? apiObject)
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement? GetElementOwnsLocation(IApiObject? apiObject)
     {
         if (apiObject == null)
         {
             throw DataNotFoundException.Element();
         } 
-        if (apiObject is Welletec.Polynom.Api.IElement element)
+        if (apiObject is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement element)
         {
             return element;
         }
 
         // A multi-catalogued item stands for its group property owner when that owner is an
         // element, so its locations are those of the owning element.
-        if (apiObject is IMultiCatalogedItem multiCatalogedItem && multiCatalogedItem.GroupPropertyOwner is Welletec.Polynom.Api.IElement multiElement)
+        if (apiObject is IMultiCatalogedItem multiCatalogedItem && multiCatalogedItem.GroupPropertyOwner is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement multiElement)
         {
             return multiElement;
         }
@@ -205,7 +196,7 @@ public class ElementDataService :
 
     public override async Task<IElement?> GetByLocationAsync(string location, CancellationToken cancellationToken = default)
     {
-        var element = await GetLocateableObjectAsync<Welletec.Polynom.Api.IElement>(location, Map, cancellationToken);
+        var element = await GetLocateableObjectAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(location, Map, cancellationToken);
 
         return element ?? throw DataNotFoundException.Element();
     }
@@ -220,7 +211,7 @@ public class ElementDataService :
             throw DataNotFoundException.Element();
         }
 
-        if (!(apiObject is Welletec.Polynom.Api.IElement apiElement))
+        if (!(apiObject is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElement))
         {
             throw BadRequestException.IncorrectType();
         }
@@ -238,7 +229,7 @@ public class ElementDataService :
             throw DataNotFoundException.Element();
         }
 
-        if (!(apiObject is Welletec.Polynom.Api.IElement apiElement))
+        if (!(apiObject is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElement))
         {
             throw BadRequestException.IncorrectType();
         }
@@ -331,7 +322,7 @@ public class ElementDataService :
     {
         await Task.CompletedTask;
 
-        var apilDocument = Session.Objects.Get<Welletec.Polynom.Api.IDocument>(request.ToApiIdentifier());
+        var apilDocument = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request.ToApiIdentifier());
         if (apilDocument == null)
         {
             throw DataNotFoundException.Document();
@@ -380,7 +371,7 @@ public class ElementDataService :
         return elements;
     }
 
-    private void ParseDesignation(IAssortmentInstance assortmentInstance, Welletec.Polynom.Api.IElement apiElement)
+    private void ParseDesignation(IAssortmentInstance assortmentInstance, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElement)
     {
         // если сборк. ед не действительна, то присутствует запись об ошибки и обозначения не будет  присутствовать
         if (!apiElement.IsValid())
@@ -423,14 +414,14 @@ public class ElementDataService :
     {
         await Task.CompletedTask;
 
-        var apiObject = Session.Objects.Get<Welletec.Polynom.Api.IElement>(request.ToApiIdentifier());
+        var apiObject = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.ToApiIdentifier());
 
         if (apiObject == null)
         {
             throw DataNotFoundException.ApiObject();
         }
 
-        Welletec.Polynom.Api.ILinkDefinitionEnd? result = null;
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd? result = null;
         var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Material);
         var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
 
@@ -439,11 +430,11 @@ public class ElementDataService :
             // A material resolves to the source end of the material link definition, an assortment
             // to the destination end. Material is checked first, so an element that is both gets
             // the source end.
-            result = Session.Objects.Get<Welletec.Polynom.Api.ILinkDefinitionEnd>("ld:ExMatLinkCode::lde:Source");
+            result = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>("ld:ExMatLinkCode::lde:Source");
         } 
         else if (apiObject.Realizes(sortamentConcept))
         {
-            result = Session.Objects.Get<Welletec.Polynom.Api.ILinkDefinitionEnd>("ld:ExMatLinkCode::lde:Destination");
+            result = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>("ld:ExMatLinkCode::lde:Destination");
         }
         else
         {
@@ -546,7 +537,7 @@ public class ElementDataService :
 
                         if (value.EvaluationMode == EvaluationMode.Formula)
                         {
-                            var apiFormula = Session.Objects.Get<Welletec.Polynom.Api.IFormula>(value.Value!.ToApiIdentifier());
+                            var apiFormula = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula>(value.Value!.ToApiIdentifier());
                             if (apiFormula == null)
                             {
                                 throw DataNotFoundException.Formula();
@@ -601,7 +592,7 @@ public class ElementDataService :
     {
         return Transaction(Session, () =>
         {
-            var apiElement = Session.Objects.Get<Welletec.Polynom.Api.IElement>(request.ToApiIdentifier());
+            var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.ToApiIdentifier());
             if (apiElement == null)
             {
                 throw DataNotFoundException.Element();
@@ -622,7 +613,7 @@ public class ElementDataService :
 
         var apiViewpointsToDelete = new List<IViewpoint>();
 
-        var apiElement = Session.Objects.Get<Welletec.Polynom.Api.IElement>(request.ToApiIdentifier());
+        var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.ToApiIdentifier());
         
         if (apiElement == null)
         {
@@ -710,13 +701,13 @@ public class ElementDataService :
     {
         await Task.CompletedTask;
 
-        var apiElementsToDelete = new List<Welletec.Polynom.Api.IElement>();
+        var apiElementsToDelete = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>();
         var apiViewpointsToDelete = new List<IViewpoint>();
         var result = new DeleteManyElementsResponse();
 
         foreach (var identifier in request.Identifiers)
         {
-            var apiElement = Session.Objects.Get<Welletec.Polynom.Api.IElement>(identifier.ToApiIdentifier());
+            var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(identifier.ToApiIdentifier());
             
             if (apiElement == null)
             {
@@ -778,7 +769,7 @@ public class ElementDataService :
                             } 
                             else if (thisElementPass)
                             {
-                                var otherElement = Session.Objects.Get<Welletec.Polynom.Api.IElement>(otherIdentifier.ToApiIdentifier());
+                                var otherElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(otherIdentifier.ToApiIdentifier());
                                 if (otherElement != null && otherElement.Viewpoints.FirstOrDefault(x => x.ObjectId == apiViewpoint.ObjectId) != null)
                                 {
                                     allDocumentsEditable = true;
@@ -871,7 +862,7 @@ public class ElementDataService :
         await Task.CompletedTask;
 
         var apiElem = Session.Objects.Locate(request.ElementLocation, LocateOptions.None);
-        if (!(apiElem is Welletec.Polynom.Api.IElement element))
+        if (!(apiElem is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement element))
         {
             throw DataNotFoundException.Element();
         }
@@ -907,11 +898,11 @@ public class ElementDataService :
 
             foreach (var element in request.Elements)
             {
-                Welletec.Polynom.Api.IElement? apiElement = null;
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement? apiElement = null;
 
                 if (element.TypeId == IdentifiableObjectType.Element)
                 {
-                    apiElement = Session.Objects.Get<Welletec.Polynom.Api.IElement>(element.ToApiIdentifier());
+                    apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(element.ToApiIdentifier());
                 }
                 else if ((int)element.TypeId == (int)Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType.PolynomMcoElement)
                 {
@@ -924,7 +915,7 @@ public class ElementDataService :
                     {
                         throw new AccessDeniedException();
                     }
-                    apiElement = polynomElement.GroupPropertyOwner as Welletec.Polynom.Api.IElement;
+                    apiElement = polynomElement.GroupPropertyOwner as Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
                 }
 
                 if (apiElement == null)
@@ -960,7 +951,7 @@ public class ElementDataService :
 
             foreach (var element in request.Elements)
             {
-                var apiElement = Session.Objects.Get<Welletec.Polynom.Api.IElement>(element.ToApiIdentifier());
+                var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(element.ToApiIdentifier());
                 if (apiElement == null)
                 {
                     throw DataNotFoundException.Element();

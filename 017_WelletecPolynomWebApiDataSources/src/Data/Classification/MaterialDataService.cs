@@ -1,23 +1,20 @@
 using System.Globalization;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Material;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.PropertyOwner;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Requests.PropertyOwner;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using ApiIElement = Welletec.Polynom.Api.IElement;
-using ApiIDocument = Welletec.Polynom.Api.IDocument;
-using IElement = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IElement;
+using ApiIElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using ApiIDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

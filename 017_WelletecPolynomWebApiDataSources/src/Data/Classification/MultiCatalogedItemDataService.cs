@@ -1,8 +1,8 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Microsoft.Extensions.Logging;
-using ISession = Welletec.Polynom.Api.ISession;
+using ISession = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

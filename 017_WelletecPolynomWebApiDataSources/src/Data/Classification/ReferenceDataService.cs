@@ -1,16 +1,12 @@
 #nullable enable
 
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Core.DataService;
-using Welletec.Polynom.Web.Api.Data.Interfaces.DataService;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Summary;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Reference;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Summary;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
@@ -19,8 +15,8 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using System.Linq.Expressions;
-using IReference = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IReference;
-using IApiReference = Welletec.Polynom.Api.IReference;
+using IReference = Welletec.Polynom.Web.Api.Client.Interfaces.IReference;
+using IApiReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

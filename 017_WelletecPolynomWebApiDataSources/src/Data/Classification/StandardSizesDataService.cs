@@ -1,11 +1,10 @@
 using System.Globalization;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.StandardSizes;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
@@ -18,14 +17,13 @@ using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using System.Threading;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using PropertyDefinitionBaseMapper = Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.PropertyDefinitionBaseMapper;
 using DataStrings = Welletec.Polynom.Web.Localization.Resources.DataStrings;
-using IElement = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IElement;
-using ApiElement = Welletec.Polynom.Api.IElement;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using ApiElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

@@ -1,7 +1,6 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Viewpoint;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
@@ -24,7 +23,7 @@ public class ViewpointCatalogDataService : LocateableObjectDataService<IViewpoin
 
     public ViewpointCatalogDataService(
         ILogger<ViewpointCatalogDataService> logger,
-        Welletec.Polynom.Api.ISession session) : base(session)
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession session) : base(session)
     {
         Logger = logger;
     }
@@ -35,19 +34,19 @@ public class ViewpointCatalogDataService : LocateableObjectDataService<IViewpoin
     /// </summary>
     public override async Task<IViewpointCatalog> GetByIdAsync(IGetByIdRequest request, CancellationToken cancellationToken = default)
     {
-        var result = await GetByIdentifierAsync<Welletec.Polynom.Api.IViewpointCatalog>(request, ViewpointCatalogMapper.ToViewpointCatalog, cancellationToken);
+        var result = await GetByIdentifierAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog>(request, ViewpointCatalogMapper.ToViewpointCatalog, cancellationToken);
 
         return result is null ? throw DataNotFoundException.ViewpointCatalog() : result;
     }
     public async Task<IViewpointCatalog> GetByUidAsync(string uid, CancellationToken cancellationToken = default)
     {
-        var result = await GetByUidAsync<Welletec.Polynom.Api.IViewpointCatalog>(uid, ViewpointCatalogMapper.ToViewpointCatalog, cancellationToken);
+        var result = await GetByUidAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog>(uid, ViewpointCatalogMapper.ToViewpointCatalog, cancellationToken);
 
         return result is null ? throw DataNotFoundException.ViewpointCatalog() : result;
     }
     public override async Task<IViewpointCatalog> GetByLocationAsync(string location, CancellationToken cancellationToken = default)
     {
-        var result = await GetLocateableObjectAsync<Welletec.Polynom.Api.IViewpointCatalog>(location, ViewpointCatalogMapper.ToViewpointCatalog, cancellationToken);
+        var result = await GetLocateableObjectAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog>(location, ViewpointCatalogMapper.ToViewpointCatalog, cancellationToken);
 
         return result is null ? throw DataNotFoundException.ViewpointCatalog() : result;
     }
@@ -61,7 +60,7 @@ public class ViewpointCatalogDataService : LocateableObjectDataService<IViewpoin
         // signature, and cancellation is never checked.
         await Task.CompletedTask;
 
-        var reference = Session.Objects.Get<Welletec.Polynom.Api.IReference>(request.ToApiIdentifier());
+        var reference = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference>(request.ToApiIdentifier());
 
         return reference is null ? throw DataNotFoundException.Reference() : ViewpointCatalogMapper.ToViewpointCatalog(reference.ViewpointCatalog);
     }
@@ -76,7 +75,7 @@ public class ViewpointCatalogDataService : LocateableObjectDataService<IViewpoin
 
         return DataService.Transaction(Session, () =>
         {
-            var viewpointCatalog = Session.Objects.Get<Welletec.Polynom.Api.IViewpointCatalog>(request.ToApiIdentifier());
+            var viewpointCatalog = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog>(request.ToApiIdentifier());
 
             // Throwing inside the transaction body ends it before any change is made.
             if (viewpointCatalog is null)

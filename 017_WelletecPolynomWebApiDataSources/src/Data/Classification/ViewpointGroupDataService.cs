@@ -1,21 +1,19 @@
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 
-using Api.Data.Interfaces.Models.Classification;
-using Api.Data.Interfaces.Models.Statistics;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Api.Data.Interfaces.Repository;
-using Api.Data.Interfaces.Requests.Base;
-using Api.Data.Interfaces.Requests.Viewpoint;
-using Api.Data.Models.Statistics;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Api.Data.Reflection.Models.Classification;
 using Api.Plugins.Contracts.Interfaces.Enums;
 using Api.Plugins.Kernel;
 using Api.Plugins.Kernel.Extensions;
-using Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Exceptions;
 using Microsoft.Extensions.Logging;
-using IViewpointGroup = Api.Data.Interfaces.Models.Classification.IViewpointGroup;
-using ApiViewpointGroup = Polynom.Api.IViewpointGroup;
-using ApiViewpointCatalog = Polynom.Api.IViewpointCatalog;
+using IViewpointGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IViewpointGroup;
+using ApiViewpointGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup;
+using ApiViewpointCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog;
 
 /// <summary>
 /// Reads, lists, creates, updates and deletes viewpoint groups, and counts their subgroups and

@@ -1,15 +1,15 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.DocumentOwners;
 using Welletec.Polynom.Web.Exceptions;
 
 using Microsoft.Extensions.Logging;
 
-using IOwnedDocument = Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners.IOwnedDocument;
+using IOwnedDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.DocumentOwners;
 

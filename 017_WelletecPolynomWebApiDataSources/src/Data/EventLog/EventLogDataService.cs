@@ -1,8 +1,7 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Api.Exceptions;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Web.Api.Data.Icons;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Safe;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog;
@@ -14,10 +13,10 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
-using IEventLogRoot = Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog.IEventLogRoot;
-using IEventRecord = Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog.IEventRecord;
-using ISessionRecordsGroup = Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog.ISessionRecordsGroup;
-using ITransactionRecordsGroup = Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog.ITransactionRecordsGroup;
+using IEventLogRoot = Welletec.Polynom.Web.Api.Client.Interfaces.IEventLogRoot;
+using IEventRecord = Welletec.Polynom.Web.Api.Client.Interfaces.IEventRecord;
+using ISessionRecordsGroup = Welletec.Polynom.Web.Api.Client.Interfaces.ISessionRecordsGroup;
+using ITransactionRecordsGroup = Welletec.Polynom.Web.Api.Client.Interfaces.ITransactionRecordsGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog;
 

@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Worker;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog;

@@ -1,7 +1,8 @@
 using System.Globalization;
 using System.Xml.Linq;
 
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog;

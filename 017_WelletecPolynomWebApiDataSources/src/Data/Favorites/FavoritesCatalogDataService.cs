@@ -2,19 +2,17 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 
 using System.Text;
 using System.Xml;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Favorites;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Models.Favorites;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites;
-using Welletec.Polynom.Web.Api.Data.Responses;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using IApiFavoritesCatalog = Welletec.Polynom.Api.IFavoritesCatalog;
-using IFavoritesCatalog = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Favorites.IFavoritesCatalog;
+using IApiFavoritesCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesCatalog;
+using IFavoritesCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesCatalog;
 
 /// <summary>
 /// Реализация службы данных для каталога избранного.

@@ -1,10 +1,10 @@
  namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Files;
  
- using Welletec.Polynom.Api;
- using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Files;
+ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+ using Welletec.Polynom.Wrapper.FullMdm.Enums;
+ using Welletec.Polynom.Web.Api.Client.Interfaces;
  using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
- using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
- using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.File;
+ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
  using Welletec.Polynom.Web.Api.Data.Reflection.Models.Files;
  using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
  using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -12,8 +12,8 @@
  using Welletec.Polynom.Web.Exceptions;
  using Welletec.Polynom.Web.Tools;
  using Microsoft.Extensions.Logging;
- using IApiFile = Welletec.Polynom.Api.IFile;
- using IFile = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Files.IFile;
+ using IApiFile = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile;
+ using IFile = Welletec.Polynom.Web.Api.Client.Interfaces.IFile;
  
  /// <summary>
  /// Реализация службы данных файлов.

@@ -10,12 +10,11 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Extensions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Formula;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 
 using Welletec.Polynom.Web.Localization.Resources;
 
@@ -33,22 +32,22 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
 
-using Formula = Welletec.Polynom.Web.Api.Data.Models.Formulas.Formula;
-using IFormula = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas.IFormula;
-using INestedItem = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas.INestedItem;
-using IApiFormula = Welletec.Polynom.Api.IFormula;
-using IApiAppointedFormula = Welletec.Polynom.Api.IAppointedFormula;
-using IApiConcept = Welletec.Polynom.Api.IConcept;
-using IApiConceptAppointer = Welletec.Polynom.Api.IConceptAppointer;
-using IApiConceptPropertySource = Welletec.Polynom.Api.IConceptPropertySource;
-using IApiPropertyOwner = Welletec.Polynom.Api.IPropertyOwner;
-using IApiPropertyValueData = Welletec.Polynom.Api.IPropertyValueData;
-using IFormulaAppointer = Welletec.Polynom.Api.IFormulaAppointer;
-using IFormulaTargetQualifier = Welletec.Polynom.Api.IFormulaTargetQualifier;
-using IConceptPropertySource = Welletec.Polynom.Api.IConceptPropertySource;
-using INestedContractPropertySourceWrapper = Welletec.Polynom.Api.INestedContractPropertySourceWrapper;
-using ITablePropertyDefinitionColumn = Welletec.Polynom.Api.ITablePropertyDefinitionColumn;
-using ISession = Welletec.Polynom.Api.ISession;
+using Formula = Welletec.Polynom.Web.Api.Client.Models.Formula;
+using IFormula = Welletec.Polynom.Web.Api.Client.Interfaces.IFormula;
+using INestedItem = Welletec.Polynom.Web.Api.Client.Interfaces.INestedItem;
+using IApiFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using IApiAppointedFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula;
+using IApiConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IApiConceptAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptAppointer;
+using IApiConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
+using IApiPropertyOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner;
+using IApiPropertyValueData = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValueData;
+using IFormulaAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaAppointer;
+using IFormulaTargetQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaTargetQualifier;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
+using INestedContractPropertySourceWrapper = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INestedContractPropertySourceWrapper;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
+using ISession = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession;
 
 /// <summary>
 /// Data service for formulas. It reads formulas, lists the formulas available for a property

@@ -1,10 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Icons;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Link;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
@@ -15,8 +13,8 @@ using Welletec.Polynom.Web.Exceptions;
 
 using Microsoft.Extensions.Logging;
 
-using ILink = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links.ILink;
-using LinkEndMultiplicity = Welletec.Polynom.Api.LinkEndMultiplicity;
+using ILink = Welletec.Polynom.Web.Api.Client.Interfaces.ILink;
+using LinkEndMultiplicity = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links;
 
@@ -51,7 +49,7 @@ public class LinkDataService(ILogger<LinkDataService> logger, ISession session)
         IGetByIdRequest request,
         CancellationToken cancellationToken = default)
     {
-        var link = await GetByIdentifierAsync<Welletec.Polynom.Api.ILink>(
+        var link = await GetByIdentifierAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink>(
             request,
             source => LinkMapper.ToLink(source),
             cancellationToken);

@@ -1,13 +1,7 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Metadata;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.LinkDefinition;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
@@ -17,14 +11,13 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Message;
 using Welletec.Polynom.Web.Api.Data.Sources.Arguments;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 {
-	using Api = Welletec.Polynom.Api;
+	using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 	public class LinkDefinitionDataService(ILogger<LinkDefinitionDataService> logger, Api.ISession session) : BaseDataService<ILinkDefinition>(session), ILinkDefinitionDataService
 	{

@@ -3,22 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.LinkInstance;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Responses.LinkInstance;
 using Welletec.Polynom.Web.Api.Data.Validation.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.LinkInstance;
-using ILinkInstance = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links.ILinkInstance;
+using ILinkInstance = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkInstance;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 {
@@ -51,7 +48,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // session is queried.
             var apiIdentifier = Guid.Parse(uid);
 
-            var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkInstance>(apiIdentifier);
+            var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance>(apiIdentifier);
 
             if (apiLinkInstance is null)
             {
@@ -72,7 +69,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // The numeric id and the object type together form the session identifier.
             var apiIdentifier = linkInstanceId.CreateApiIdentifier(typeId);
 
-            var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkInstance>(
+            var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance>(
                 apiIdentifier);
 
             if (apiLinkInstance is null)
@@ -91,7 +88,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // token.
             return await Run(() =>
             {
-                var apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkDefinitionEnd>(
+                var apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(
                     request.LinkDefinitionEnd.ToApiIdentifier());
 
                 if (apiLinkDefinitionEnd is null)
@@ -153,11 +150,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                     // An upward definition seen from its destination end reads as downward, and
                     // the reverse. Any other direction, such as symmetric, is the same from both
                     // ends and is passed through unchanged.
-                    if (apiLinkDefinitionEnd.Definition.Direction == global::Welletec.Polynom.Api.LinkDefinitionDirection.Upward)
+                    if (apiLinkDefinitionEnd.Definition.Direction == global::Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefinitionDirection.Upward)
                     {
                         response.SourceDirection = Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Downward;
                     }
-                    else if (apiLinkDefinitionEnd.Definition.Direction == global::Welletec.Polynom.Api.LinkDefinitionDirection.Downward)
+                    else if (apiLinkDefinitionEnd.Definition.Direction == global::Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefinitionDirection.Downward)
                     {
                         response.SourceDirection = Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Upward;
                     }
@@ -206,7 +203,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
         {
             await Task.CompletedTask;
 
-            var apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkDefinitionEnd>(
+            var apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(
                 linkDefinitionEnd.ToApiIdentifier());
 
             if (apiLinkDefinitionEnd is null)
@@ -214,7 +211,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 throw DataNotFoundException.LinkDefinitionEnd();
             }
 
-            var apiElement = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkable>(
+            var apiElement = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable>(
                 element.ToApiIdentifier());
 
             if (apiElement is null)
@@ -229,7 +226,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // transaction. An empty list returns an empty result.
             foreach (var el in elementToLinks)
             {
-                var apiLinkedItem = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkable>(
+                var apiLinkedItem = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable>(
                     el.ToApiIdentifier());
 
                 if (apiLinkedItem is null)
@@ -243,14 +240,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             return results;
         }
 
-        private global::Welletec.Polynom.Api.ILinkInstance CreateLink(
-            global::Welletec.Polynom.Api.ILinkDefinitionEnd apiLinkDefinitionEnd,
-            global::Welletec.Polynom.Api.ILinkable apiElement,
-            global::Welletec.Polynom.Api.ILinkable apiElementToLink)
+        private global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance CreateLink(
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd apiLinkDefinitionEnd,
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable apiElement,
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable apiElementToLink)
         {
             // The result stays null when any argument is null. The transaction then runs but
             // creates nothing.
-            global::Welletec.Polynom.Api.ILinkInstance apiResult = null;
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance apiResult = null;
 
             DataService.Transaction(Session, () =>
             {
@@ -279,7 +276,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
         {
             await Task.CompletedTask;
 
-            var apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkDefinitionEnd>(
+            var apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(
                 linkDefinitionEnd.ToApiIdentifier());
 
             if (apiLinkDefinitionEnd is null)
@@ -287,7 +284,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 throw DataNotFoundException.LinkDefinitionEnd();
             }
 
-            var apiElement = Session.Objects.Get<global::Welletec.Polynom.Api.IElement>(
+            var apiElement = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(
                 element.ToApiIdentifier());
 
             if (apiElement is null)
@@ -301,7 +298,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // reported as a missing document.
             if (document.TypeId == IdentifiableObjectType.Document)
             {
-                apiDocument = Session.Objects.Get<global::Welletec.Polynom.Api.IDocument>(document.ToApiIdentifier());
+                apiDocument = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(document.ToApiIdentifier());
             }
             else if (document.TypeId == IdentifiableObjectType.MultiCatalog)
             {
@@ -331,7 +328,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // have already been linked. Duplicate items are linked once for each time they appear.
             foreach (var el in elementToLinks)
             {
-                var apiLinkedItem = Session.Objects.Get<global::Welletec.Polynom.Api.IElement>(
+                var apiLinkedItem = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(
                     el.ToApiIdentifier());
 
                 if (apiLinkedItem is null)
@@ -361,7 +358,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
         {
             await Task.CompletedTask;
 
-            var apiElement = Session.Objects.Get<global::Welletec.Polynom.Api.IElement>(
+            var apiElement = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(
                 element.ToApiIdentifier());
 
             if (apiElement is null)
@@ -373,7 +370,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             if (document.TypeId == IdentifiableObjectType.Document)
             {
-                apiDocument = Session.Objects.Get<global::Welletec.Polynom.Api.IDocument>(document.ToApiIdentifier());
+                apiDocument = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(document.ToApiIdentifier());
             }
             else if (document.TypeId == IdentifiableObjectType.MultiCatalog)
             {
@@ -398,7 +395,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 throw new DataNotFoundException("Указанный документ невалиден");
             }
 
-            global::Welletec.Polynom.Api.ILinkDefinitionEnd apiLinkDefinitionEnd;
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd apiLinkDefinitionEnd;
 
             var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Material);
             // The assortment concept is looked up by its code. The material concept is a known
@@ -410,12 +407,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // created.
             if (apiElement.Realizes(materialConcept))
             {
-                apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkDefinitionEnd>(
+                apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(
                     "ld:ExMatLinkCode::lde:Source");
             }
             else if (apiElement.Realizes(sortamentConcept))
             {
-                apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkDefinitionEnd>(
+                apiLinkDefinitionEnd = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(
                     "ld:ExMatLinkCode::lde:Destination");
             }
             else
@@ -425,7 +422,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             foreach (var el in elementToLinks)
             {
-                var apiLinkedItem = Session.Objects.Get<global::Welletec.Polynom.Api.IElement>(
+                var apiLinkedItem = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(
                     el.ToApiIdentifier());
 
                 if (apiLinkedItem is null)
@@ -444,14 +441,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             }
         }
 
-        private global::Welletec.Polynom.Api.IProperty CreateLink(
-            global::Welletec.Polynom.Api.ILinkDefinitionEnd apiLinkDefinitionEnd,
-            global::Welletec.Polynom.Api.IElement apiElement,
-            global::Welletec.Polynom.Api.IElement apiElementToLink)
+        private global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty CreateLink(
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd apiLinkDefinitionEnd,
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElement,
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElementToLink)
         {
             // This stays null when an argument is null or when the new link has no designation
             // property.
-            global::Welletec.Polynom.Api.IProperty apiLinkDesignationProp = null;
+            global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty apiLinkDesignationProp = null;
 
             DataService.Transaction(Session, () =>
             {
@@ -489,7 +486,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             // order with the other queued changes to this session.
             DataService.BackgroundTransaction(Session, () =>
             {
-                var apiElement = Session.Objects.Get<global::Welletec.Polynom.Api.IElement>(
+                var apiElement = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(
                     element.ToApiIdentifier());
 
                 if (apiElement is null)
@@ -514,7 +511,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                     switch (item.TypeId)
                     {
                         case IdentifiableObjectType.Element:
-                            var apiLinkedElement = Session.Objects.Get<global::Welletec.Polynom.Api.IElement>(
+                            var apiLinkedElement = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(
                                 item.ToApiIdentifier());
 
                             if (apiLinkedElement is null)
@@ -563,7 +560,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             DataService.BackgroundTransaction(Session, () =>
             {
-                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkInstance>(
+                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance>(
                     linkInstance.ToApiIdentifier());
 
                 if (apiLinkInstance is null)
@@ -602,7 +599,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             DataService.BackgroundTransaction(Session, () =>
             {
-                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkInstance>(
+                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance>(
                     linkInstance.ToApiIdentifier());
 
                 if (apiLinkInstance is null)
@@ -637,7 +634,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             DataService.BackgroundTransaction(Session, () =>
             {
-                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkInstance>(
+                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance>(
                     linkInstance.ToApiIdentifier());
 
                 if (apiLinkInstance is null)
@@ -684,7 +681,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             DataService.BackgroundTransaction(Session, () =>
             {
-                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Api.ILinkInstance>(
+                var apiLinkInstance = Session.Objects.Get<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance>(
                     linkInstance.ToApiIdentifier());
 
                 if (apiLinkInstance is null)

@@ -1,8 +1,8 @@
 using System.Text.Json;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Json;
-using Welletec.Polynom.Web.Api.Data.Models.Measurements.All;
+using Welletec.Polynom.Web.Api.Client.Json;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Microsoft.Extensions.Logging;

@@ -1,14 +1,13 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.MeasureEntity;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using IMeasureEntity = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements.IMeasureEntity;
+using IMeasureEntity = Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureEntity;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement;
 
@@ -27,7 +26,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
         // No asynchronous work happens here; the method runs synchronously and ignores the
         // cancellation token.
         await Task.CompletedTask;
-        return (Session.Objects.Get<Welletec.Polynom.Api.IMeasureEntity>(request.ToApiIdentifier()) ??
+        return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(request.ToApiIdentifier()) ??
                 throw DataNotFoundException.MeasureEntity())
             .ToMeasureEntity();
     }
@@ -39,7 +38,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
         // Guid.Parse throws on a malformed id before the session is queried, so a bad uid surfaces
         // as a format error rather than not-found.
         var id = Guid.Parse(request.Id);
-        return (Session.Objects.Get<Welletec.Polynom.Api.IMeasureEntity>(id) ??
+        return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(id) ??
                     throw DataNotFoundException.MeasureEntity())
             .ToMeasureEntity();
     }
@@ -48,7 +47,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
         CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
-        return (Session.Objects.GetByCode<Welletec.Polynom.Api.IMeasureEntity>(request.Code) ?? throw DataNotFoundException.MeasureEntity())
+        return (Session.Objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(request.Code) ?? throw DataNotFoundException.MeasureEntity())
             .ToMeasureEntity();
     }
 
@@ -96,7 +95,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
         // values. All changes share one transaction.
         return DataService.Transaction(Session, () =>
         {
-            var apiObject = Session.Objects.Get<Welletec.Polynom.Api.IMeasureEntity>(request.ToApiIdentifier()) ??
+            var apiObject = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(request.ToApiIdentifier()) ??
                             throw DataNotFoundException.MeasureEntity();
 
             if (request.Name.HasValue) apiObject.Name = request.Name.Value;
@@ -105,7 +104,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
             if (request.BasicUnit.HasValue)
             {
                 var basicUnitId = request.BasicUnit.Value.ToApiIdentifier();
-                var basicUnit = Session.Objects.Get<Welletec.Polynom.Api.IMeasureUnit>(basicUnitId);
+                var basicUnit = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(basicUnitId);
                 // A basic unit id that resolves to nothing is ignored silently, leaving the
                 // previous basic unit in place, while the other fields are still applied.
                 if (basicUnit is not null) apiObject.BasicUnit = basicUnit;
@@ -120,7 +119,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
     {
         await Task.CompletedTask;
         // The entity must exist before it is deleted; a missing one throws inside the transaction.
-        DataService.Transaction(Session, () => (Session.Objects.Get<Welletec.Polynom.Api.IMeasureEntity>(request.ToApiIdentifier()) ??
+        DataService.Transaction(Session, () => (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(request.ToApiIdentifier()) ??
                            throw DataNotFoundException.MeasureEntity()).Delete());
     }
 }

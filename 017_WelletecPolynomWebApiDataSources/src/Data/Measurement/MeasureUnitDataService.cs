@@ -1,15 +1,15 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.MeasureUnit;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using IMeasureUnit = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements.IMeasureUnit;
+using IMeasureUnit = Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureUnit;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement;
 
@@ -28,14 +28,14 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
         await Task.CompletedTask;
         // The caller supplies the object type together with the numeric id to build the
         // identifier.
-        return (Session.Objects.Get<Welletec.Polynom.Api.IMeasureUnit>(id.ToApiIdentifier(typeId)) ??
+        return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(id.ToApiIdentifier(typeId)) ??
                 throw DataNotFoundException.MeasureUnit()).ToMeasureUnit();
     }
 
     public async Task<IMeasureUnit> GetByCodeAsync(string code, CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
-        return (Session.Objects.GetByCode<Welletec.Polynom.Api.IMeasureUnit>(code) ?? throw DataNotFoundException.MeasureUnit())
+        return (Session.Objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(code) ?? throw DataNotFoundException.MeasureUnit())
             .ToMeasureUnit();
     }
 
@@ -45,7 +45,7 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
         // A missing measure entity here throws the unit not-found exception, not the entity one.
         // An entity with no units yields an empty list sorted by name.
         return (Session.Objects
-                    .Get<Welletec.Polynom.Api.IMeasureEntity>(ApiObjectIdentifier.Create(id, ObjectType.MeasureEntity)) ??
+                    .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(ApiObjectIdentifier.Create(id, ObjectType.MeasureEntity)) ??
                 throw DataNotFoundException.MeasureUnit()).Units
             .Select(c => c.ToMeasureUnit())
             .OrderBy(c => c.Name)
@@ -59,7 +59,7 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
         {
             // The owning entity is looked up first; when it is absent the unit is never created
             // and the entity not-found exception is thrown.
-            return (Session.Objects.Get<Welletec.Polynom.Api.IMeasureEntity>(entityId.CreateApiIdentifier(ObjectType.MeasureEntity)) ??
+            return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(entityId.CreateApiIdentifier(ObjectType.MeasureEntity)) ??
                     throw DataNotFoundException.MeasureEntity())
                 .CreateMeasureUnit()
                 .ToMeasureUnit();
@@ -72,7 +72,7 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
         // The identifier is always built with the unit object type, so only units can be deleted
         // here.
         DataService.Transaction(Session, () => (Session.Objects
-            .Get<Welletec.Polynom.Api.IMeasureUnit>(ApiObjectIdentifier.Create(id, ObjectType.MeasureUnit)) ??
+            .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(ApiObjectIdentifier.Create(id, ObjectType.MeasureUnit)) ??
                            throw DataNotFoundException.MeasureUnit()).Delete());
     }
 
@@ -85,7 +85,7 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
         // persists.
         return DataService.Transaction(Session, () =>
         {
-            var apiObject = Session.Objects.Get<Welletec.Polynom.Api.IMeasureUnit>(request.ToApiIdentifier()) ??
+            var apiObject = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(request.ToApiIdentifier()) ??
                             throw DataNotFoundException.MeasureUnit();
 
             if (request.Name.HasValue) apiObject.Name = request.Name.Value;

@@ -1,15 +1,12 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Concept;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Responses;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Properties;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -21,8 +18,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using PlmObject = Welletec.Polynom.Api;
-using DataObject = Welletec.Polynom.Api;
+using PlmObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using DataObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
 {

@@ -1,14 +1,14 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.ConceptPropertySource;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using IConceptPropertySource = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.IConceptPropertySource;
-using ApiConceptPropertySource = Welletec.Polynom.Api.IConceptPropertySource;
+using IConceptPropertySource = Welletec.Polynom.Web.Api.Client.Interfaces.IConceptPropertySource;
+using ApiConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
 
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;

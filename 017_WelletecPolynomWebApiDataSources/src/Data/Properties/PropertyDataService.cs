@@ -1,7 +1,6 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
@@ -13,8 +12,7 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using System.Linq.Expressions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 

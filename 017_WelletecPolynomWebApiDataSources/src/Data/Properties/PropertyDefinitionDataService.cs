@@ -1,28 +1,25 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.ComponentConstructorTools;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.PropertyDefinition;
-using Welletec.Polynom.Web.Api.Data.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using System.Linq;
-using IPropertyDefinition = Welletec.Polynom.Api.IPropertyDefinition;
-using IPropertyDefinitionModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.IPropertyDefinition;
-using IContract = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.IContract;
-using PropertyType = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.PropertyType;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IPropertyDefinitionModel = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinition;
+using IContract = Welletec.Polynom.Web.Api.Client.Interfaces.IContract;
+using PropertyType = Welletec.Polynom.Web.Api.Client.Enums.PropertyType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 

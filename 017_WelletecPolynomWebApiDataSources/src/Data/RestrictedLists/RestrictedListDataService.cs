@@ -1,21 +1,20 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.RestrictedLists;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.RestrictedLists;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.RestrictedLists;
 using Welletec.Polynom.Web.Api.Data.Validation;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
-using ApiRestrictedList = Welletec.Polynom.Api.IRestrictedList;
-using IRestrictedList = Welletec.Polynom.Web.Api.Data.Interfaces.Models.RestrictedLists.IRestrictedList;
-using IRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Web.Api.Data.Interfaces.Models.RestrictedLists.IRestrictedListGroupPropertyOwnerItem;
-using IRestrictedListRole = Welletec.Polynom.Web.Api.Data.Interfaces.Models.RestrictedLists.IRestrictedListRole;
+using ApiRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedList;
+using IRestrictedList = Welletec.Polynom.Web.Api.Client.Interfaces.IRestrictedList;
+using IRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Web.Api.Client.Interfaces.IRestrictedListGroupPropertyOwnerItem;
+using IRestrictedListRole = Welletec.Polynom.Web.Api.Client.Interfaces.IRestrictedListRole;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.RestrictedLists;
 

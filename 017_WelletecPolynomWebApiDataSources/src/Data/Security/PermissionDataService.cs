@@ -1,18 +1,16 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Security;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Permissions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using System.Text.RegularExpressions;
-using IPermission = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IPermission;
-using IPermissionItem = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IPermissionItem;
-using IPolynomPermission = Welletec.Polynom.Api.IPermission;
+using IPermission = Welletec.Polynom.Web.Api.Client.Interfaces.IPermission;
+using IPermissionItem = Welletec.Polynom.Web.Api.Client.Interfaces.IPermissionItem;
+using IPolynomPermission = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPermission;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security;
 

@@ -1,12 +1,12 @@
 using Microsoft.Extensions.Logging;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Exceptions;
-using IRole = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IRole;
-using IPolynomRole = Welletec.Polynom.Api.IRole;
+using IRole = Welletec.Polynom.Web.Api.Client.Interfaces.IRole;
+using IPolynomRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security;
 

@@ -3,23 +3,22 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Microsoft.Extensions.Logging;
-using Welletec.Polynom.Api.Metadata;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using IUser = Welletec.Polynom.Api.IUser;
-using IRole = Welletec.Polynom.Api.IRole;
-using IPosition = Welletec.Polynom.Api.IPosition;
-using IUserModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IUser;
-using IRoleModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IRole;
+using IUser = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser;
+using IRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
+using IPosition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPosition;
+using IUserModel = Welletec.Polynom.Web.Api.Client.Interfaces.IUser;
+using IRoleModel = Welletec.Polynom.Web.Api.Client.Interfaces.IRole;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
 {

@@ -3,16 +3,16 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.UserOptions;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Exceptions;
-using IUser = Welletec.Polynom.Api.IUser;
-using IUserOptions = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IUserOptions;
-using IUserOptionsForRestrictedList = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IUserOptionsForRestrictedList;
+using IUser = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser;
+using IUserOptions = Welletec.Polynom.Web.Api.Client.Interfaces.IUserOptions;
+using IUserOptionsForRestrictedList = Welletec.Polynom.Web.Api.Client.Interfaces.IUserOptionsForRestrictedList;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 #endregion Usings
 

@@ -10,20 +10,17 @@ using System.Text.Unicode;
 using System.Threading;
 using System.Threading.Tasks;
 using Welletec.Common.Web.DataModels.Synchronization;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common.Security;
 using Welletec.Polynom.Tools.Config;
 using Welletec.Polynom.Tools.Config.Factory;
 using Welletec.Polynom.Tools.Extensions;
 using Welletec.Polynom.Tools.User;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.Sso;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Sso;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.Sso;
-using Welletec.Polynom.Web.Api.Data.Responses;
-using Welletec.Polynom.Web.Api.Data.Responses.Sso;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Conf;
 using Welletec.Polynom.Web.Env;
 using Welletec.Polynom.Web.Exceptions;
@@ -32,7 +29,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
 using IExternalAuthorization = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IExternalAuthorization;
-using IRabbitMqConfiguration = Welletec.Polynom.Api.IRabbitMqConfiguration;
+using IRabbitMqConfiguration = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRabbitMqConfiguration;
 using IRabbitMqConfigurationModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IRabbitMqConfiguration;
 using RabbitMqConfiguration = Welletec.Polynom.Web.Api.Data.Models.Sso.RabbitMqConfiguration;
 
@@ -148,7 +145,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
             await Task.CompletedTask;
             return DataService.Transaction(Session, () =>
             {
-                Welletec.Polynom.Api.IExternalAuthorization item = Session.SecurityManager.ExternalAuthorization;
+                Welletec.Polynom.Wrapper.FullMdm.Interfaces.IExternalAuthorization item = Session.SecurityManager.ExternalAuthorization;
 
                 if (usage.HasValue)
                 {
@@ -194,7 +191,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
         public async Task<IExternalAuthorization> Get(CancellationToken cancellationToken = default)
         {
             await Task.CompletedTask;
-            Welletec.Polynom.Api.IExternalAuthorization result = Session.SecurityManager.ExternalAuthorization;
+            Welletec.Polynom.Wrapper.FullMdm.Interfaces.IExternalAuthorization result = Session.SecurityManager.ExternalAuthorization;
             return result.ToExternalAuthorization();
         }
 

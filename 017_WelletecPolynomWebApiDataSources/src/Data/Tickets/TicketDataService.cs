@@ -1,20 +1,11 @@
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.CreationForms.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Tickets;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Tickets;
-using Welletec.Polynom.Web.Api.Data.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Models.Tickets;
-using Welletec.Polynom.Web.Api.Data.Responses;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Foundation.Constructors;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
@@ -24,9 +15,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Models.Foundation.Objects.Base;
 using Welletec.Polynom.Web.Exceptions;
@@ -36,7 +24,7 @@ using System.Collections.Generic;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
 {
-  using Api = Welletec.Polynom.Api;
+  using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
   public class TicketDataService : DataService<ITicket>, ITicketDataService
   {

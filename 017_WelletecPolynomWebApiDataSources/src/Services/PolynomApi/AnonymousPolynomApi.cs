@@ -1,5 +1,4 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Api.Measurement;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Tools.Config;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sessions;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
@@ -33,9 +34,9 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
-using PolynomSessionOptions = Welletec.Polynom.Api.SessionOptions;
+using PolynomSessionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.SessionOptions;
 using User = Welletec.Polynom.Tools.User.UserAccount;
-using IUser = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IUser;
+using IUser = Welletec.Polynom.Web.Api.Client.Interfaces.IUser;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
 

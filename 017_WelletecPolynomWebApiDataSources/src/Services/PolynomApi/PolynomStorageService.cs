@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Tools.Config;
 using Welletec.Polynom.Tools.Config.Factory;
 using Welletec.Polynom.Web.Conf;

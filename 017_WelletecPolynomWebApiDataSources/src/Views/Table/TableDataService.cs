@@ -4,21 +4,16 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.Table;
-using Welletec.Polynom.Web.Api.Data.Models;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView;
-using Welletec.Polynom.Web.Api.Data.Responses.Table;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -28,7 +23,7 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
-using ITable = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TableView.ITable;
+using ITable = Welletec.Polynom.Web.Api.Client.Interfaces.ITable;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Table;
 
@@ -46,7 +41,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
 
     #region Cached Told Properties
 
-    private Welletec.Polynom.Api.ITable? _apiApiTable;
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable? _apiApiTable;
     private IIdentifiableObject? _group;
     /// <summary>
     /// Filters last applied to the cached table; NeedFilter compares incoming filters with this
@@ -66,7 +61,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
     /// </summary>
     /// <param name="logger">Logger</param>
     /// <param name="session">Api session</param>
-    public TableDataService(ILogger<TableDataService> logger, Welletec.Polynom.Api.ISession session, IFileManagerService fileManagerService)
+    public TableDataService(ILogger<TableDataService> logger, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession session, IFileManagerService fileManagerService)
         : base(session)
     {
         Logger = logger;
@@ -86,7 +81,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
     /// calling thread. Start() throws if the task is already running, so this relies on the API
     /// returning a task that has not been started yet.
     /// </summary>
-    private async Task<Welletec.Polynom.Api.ITable> CreateTableAsync(IBaseGroup apiGroup, CancellationToken cancellationToken)
+    private async Task<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable> CreateTableAsync(IBaseGroup apiGroup, CancellationToken cancellationToken)
     {
         await Task.CompletedTask;
         var task = apiGroup.CreateTableAsync();
@@ -121,7 +116,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
     /// unfiltered. Filters whose column is not found on the table are skipped, but they are still
     /// stored as the current filters.
     /// </summary>
-    private void ApplyFilters(Welletec.Polynom.Api.ITable apiTable, List<IColumnFilterData> filters)
+    private void ApplyFilters(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable apiTable, List<IColumnFilterData> filters)
     {
         apiTable.ResetFilters();
         foreach (var filter in filters)
@@ -177,10 +172,10 @@ public class TableDataService: DataService<ITable>, ITableDataService
     /// Every column's order is cleared first, so only the columns in the list are sorted. Unknown
     /// order types map to None.
     /// </summary>
-    private void ApplySorting(Welletec.Polynom.Api.ITable apiTable, List<IColumnOrderData> datas)
+    private void ApplySorting(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable apiTable, List<IColumnOrderData> datas)
     {
         foreach (var tableColumn in apiTable.Columns)
-            tableColumn.OrderType = Welletec.Polynom.Api.OrderType.None;
+            tableColumn.OrderType = Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.None;
 
         foreach (var data in datas)
         {
@@ -189,9 +184,9 @@ public class TableDataService: DataService<ITable>, ITableDataService
             {
                 apiTableColumn.OrderType = data.OrderType switch
                 {
-                    Interfaces.Enums.OrderType.Ascending => Welletec.Polynom.Api.OrderType.Ascending,
-                    Interfaces.Enums.OrderType.Descending => Welletec.Polynom.Api.OrderType.Descending,
-                    _ => Welletec.Polynom.Api.OrderType.None
+                    Interfaces.Enums.OrderType.Ascending => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.Ascending,
+                    Interfaces.Enums.OrderType.Descending => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.Descending,
+                    _ => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.None
                 };
             }
         }
@@ -391,29 +386,29 @@ public class TableDataService: DataService<ITable>, ITableDataService
                     // aborts the rest of the transaction's changes.
                     var property = (IPropertyQualifier?)(id.ObjectType switch
                     {
-                        Welletec.Polynom.Api.ObjectType.ConceptPropertySource => Session.Objects.Get<Welletec.Polynom.Api.IConceptPropertySource>(id),
-                        Welletec.Polynom.Api.ObjectType.PropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.BinaryPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IBinaryPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.BooleanPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IBooleanPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.ColorPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IColorPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.DateTimePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IDateTimePropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.DoublePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IDoublePropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.EnumBoolPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IEnumBoolPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.EnumDoublePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IEnumDoublePropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.EnumIntPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IEnumIntPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.EnumPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IEnumPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.EnumStringPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IEnumStringPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.EnumWithDescriptionPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IEnumWithDescriptionPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.GuidPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IGuidPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.ImagePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IImagePropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.IntegerPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IIntegerPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.OpticPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IOpticPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.RowPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IRowPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.RtfPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IRtfPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.SetPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.ISetPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.SimpleRowPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.ISimpleRowPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.StringPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.IStringPropertyDefinition>(id),
-                        Welletec.Polynom.Api.ObjectType.TablePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Api.ITablePropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.ConceptPropertySource => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.PropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.BinaryPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBinaryPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.BooleanPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBooleanPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.ColorPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.DateTimePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDateTimePropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.DoublePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.EnumBoolPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.EnumDoublePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoublePropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.EnumIntPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.EnumPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.EnumStringPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.EnumWithDescriptionPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.GuidPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGuidPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.ImagePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.IntegerPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IIntegerPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.OpticPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.RowPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRowPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.RtfPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRtfPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.SetPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.SimpleRowPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleRowPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.StringPropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition>(id),
+                        Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType.TablePropertyDefinition => Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition>(id),
                         _ => default,
                     }) ?? throw new NotFoundException();
                     apiGroupWithTableSettings.TableSettingsForCurrentUser.CreateTableColumnDefinition(property);
@@ -507,7 +502,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
             apiGroupWithTableSettings.TableSettings.CreateTableColumnDefinition(propertyQualifier);
         });
 
-        return await GetSettingsAsync(new Welletec.Polynom.Web.Api.Data.Requests.Table.GetTableSettingsRequest { StructureItem = request.StructureItem }, cancellationToken);
+        return await GetSettingsAsync(new Welletec.Polynom.Web.Api.Client.Models.GetTableSettingsRequest { StructureItem = request.StructureItem }, cancellationToken);
     }
 
     /// <inheritdoc />
@@ -557,7 +552,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
 
         // These shared settings are read right after a background transaction is queued, so the
         // result may not yet show the change.
-        return await GetSettingsAsync(new Welletec.Polynom.Web.Api.Data.Requests.Table.GetTableSettingsRequest { StructureItem = request.StructureItem }, cancellationToken);
+        return await GetSettingsAsync(new Welletec.Polynom.Web.Api.Client.Models.GetTableSettingsRequest { StructureItem = request.StructureItem }, cancellationToken);
     }
 
     /// <inheritdoc />

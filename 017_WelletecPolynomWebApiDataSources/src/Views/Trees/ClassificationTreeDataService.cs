@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Models.TreeView;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
@@ -19,11 +20,11 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using ITreeNode = Welletec.Polynom.Api.ITreeNode;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
-public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView.ITreeNode>, IClassificationTreeDataService
+public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IClassificationTreeDataService
 {
     private bool _viewApplicableOnly;
     private IClassificationTree _apiApiClassificationTree;

@@ -1,12 +1,12 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Links;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
-using Welletec.Polynom.Web.Api.Data.Models.Links;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
@@ -16,15 +16,14 @@ using Welletec.Polynom.Web.Api.Data.Icons;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Localization.Resources;
 using Welletec.Polynom.Web.Exceptions;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
-using ITreeNode = Welletec.Polynom.Api.ITreeNode;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
 /// <summary>
 /// Data Service for element links tree
 /// </summary>
-public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView.ITreeNode>, IElementLinksTreeDataService
+public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IElementLinksTreeDataService
 {
     private IElementLinksTree _apiApiTree;
 
@@ -151,7 +150,7 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
                 }
             };
         }
-        else if (apiCurrentItem.NodeObject is Welletec.Polynom.Api.ILink apiLink)
+        else if (apiCurrentItem.NodeObject is Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink apiLink)
         {
             dataServiceTreeNode.Link = apiLink.ToLink();
             dataServiceTreeNode.IconCode = (int)GetIconForLink(apiLink.LinkDefinitionEnd);

@@ -1,7 +1,8 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Tools;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
@@ -13,13 +14,13 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Tools.Extensions;
 using Microsoft.Extensions.Logging;
-using ITreeNode = Welletec.Polynom.Api.ITreeNode;
-using FavoritesTreeOptions = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.FavoritesTreeOptions;
-using TreeFilterOptions = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.TreeFilterOptions;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using FavoritesTreeOptions = Welletec.Polynom.Web.Api.Client.Enums.FavoritesTreeOptions;
+using TreeFilterOptions = Welletec.Polynom.Web.Api.Client.Enums.TreeFilterOptions;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
-public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView.ITreeNode>, IFavoritesTreeDataService
+public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IFavoritesTreeDataService
 {
     private IFavoritesTree? _apiApiTree;
     private FavoritesTreeOptions? _options;
@@ -38,7 +39,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Dat
         _options = options;
         // The web enum is converted to the API enum by its integer value, so both enums must keep
         // the same numeric members.
-        var apiFavoritesTreeOptions = (Welletec.Polynom.Api.FavoritesTreeOptions)Convert.ToInt32(options);
+        var apiFavoritesTreeOptions = (Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions)Convert.ToInt32(options);
         return Session.SecurityManager.CurrentUser.Options.GetFavoritesTree(apiFavoritesTreeOptions);
     }
 
@@ -129,7 +130,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Dat
     {
         await Task.CompletedTask;
         var favoritesTree = Session.SecurityManager.CurrentUser.Options
-            .GetFavoritesTree((Welletec.Polynom.Api.FavoritesTreeOptions)Convert.ToInt32(FavoritesTreeOptions.UserFavorites));
+            .GetFavoritesTree((Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions)Convert.ToInt32(FavoritesTreeOptions.UserFavorites));
         var apiApiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
         var elements = favoritesTree.FindNodeRecursive(apiApiObject);
         ITreeNode? apiTreeNode = null;

@@ -1,13 +1,13 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Constants;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -17,7 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using ITreeNode = Welletec.Polynom.Api.ITreeNode;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {

@@ -1,10 +1,10 @@
 using System.Text.Json;
 
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -16,20 +16,19 @@ using ApiNamedObject = Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base.Na
 using IApiNamedObject = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base.INamedObject;
 using IApiIdentifiableObject = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base.IIdentifiableObject;
 using IdentifiableObjectType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
-using ITreeNode = Welletec.Polynom.Api.ITreeNode;
-using CompatibilityConditionForElement = Welletec.Polynom.Web.Api.Data.Models.Search.CompatibilityConditionForElement;
-using ComplexCondition = Welletec.Polynom.Web.Api.Data.Models.Search.ComplexCondition;
-using LinkDefinitionEnd = Welletec.Polynom.Web.Api.Data.Models.Links.LinkDefinitionEnd;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using CompatibilityConditionForElement = Welletec.Polynom.Web.Api.Client.Models.CompatibilityConditionForElement;
+using ComplexCondition = Welletec.Polynom.Web.Api.Client.Models.ComplexCondition;
+using LinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Models.LinkDefinitionEnd;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Search;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Models.Search;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Api.Data.Reflection.Requests.Search;
-using Welletec.Polynom.Web.Api.Data.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {

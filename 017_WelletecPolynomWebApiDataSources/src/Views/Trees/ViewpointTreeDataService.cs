@@ -1,14 +1,14 @@
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Microsoft.Extensions.Logging;
-using ITreeNode = Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView.ITreeNode;
+using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 

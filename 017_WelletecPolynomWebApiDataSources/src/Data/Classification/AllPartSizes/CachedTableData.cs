@@ -3,7 +3,7 @@
 #pragma warning disable SA1600
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification.AllPartSizes;
 
-using Welletec.Polynom.Web.Api.Data.Responses.AllPartSizes;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 /// <summary>
 /// Сигнатура таблицы для быстрого сравнения набора строк/столбцов.

@@ -1,12 +1,8 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition.Table;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Models.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;

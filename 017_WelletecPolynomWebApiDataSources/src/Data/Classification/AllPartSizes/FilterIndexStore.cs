@@ -1,10 +1,8 @@
 using System.Collections.Concurrent;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Values;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Responses.AllPartSizes;
-using Welletec.Polynom.Web.Api.Data.Responses.PropertyOwners;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Microsoft.Extensions.Logging;
 

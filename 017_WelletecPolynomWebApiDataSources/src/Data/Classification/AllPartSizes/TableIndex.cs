@@ -3,9 +3,8 @@
 #pragma warning disable SA1600
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification.AllPartSizes;
 
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Api.Metadata;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.AllPartSizes;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Core.Factories.Models;

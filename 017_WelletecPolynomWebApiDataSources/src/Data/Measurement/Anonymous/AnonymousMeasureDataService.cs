@@ -1,4 +1,4 @@
-using Welletec.Polynom.Api.Measurement;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
 using Microsoft.Extensions.Logging;
 

@@ -1,7 +1,7 @@
-using Welletec.Polynom.Api.Measurement;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
@@ -35,7 +35,7 @@ public class AnonymousMeasureEntityDataService : IAnonymousMeasureEntityDataServ
         CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
-        return (_measurementSession.GetByCode<Welletec.Polynom.Api.IMeasureEntity>(request.Code) ?? throw DataNotFoundException.MeasureEntity())
+        return (_measurementSession.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(request.Code) ?? throw DataNotFoundException.MeasureEntity())
             .ToMeasureEntity();
     }
 

@@ -1,7 +1,6 @@
-using Welletec.Polynom.Api.Measurement;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Measurement;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Exceptions;
@@ -34,7 +33,7 @@ public class AnonymousMeasureUnitDataService : IAnonymousMeasureUnitDataService
     {
         await Task.CompletedTask;
         // A code with no matching unit ends in DataNotFoundException rather than a null result.
-        var measureUnit = _measurementSession.GetByCode<Welletec.Polynom.Api.IMeasureUnit>(code) 
+        var measureUnit = _measurementSession.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(code) 
                           ?? throw DataNotFoundException.MeasureUnit();
         return MeasureUnitMapper.ToMeasureUnit(measureUnit);
     }

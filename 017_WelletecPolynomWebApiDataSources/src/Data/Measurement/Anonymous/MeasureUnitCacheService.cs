@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using System.Diagnostics;
-using Welletec.Polynom.Api.Measurement;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Measurements;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 
 using Microsoft.Extensions.Logging;

@@ -1,9 +1,10 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 
 using Microsoft.Extensions.Logging;
 
-using TreeFilterOptions = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.TreeFilterOptions;
+using TreeFilterOptions = Welletec.Polynom.Web.Api.Client.Enums.TreeFilterOptions;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees.Scope;
 
@@ -68,7 +69,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
         {
             // The tree itself is filtered by name only. Matches on description and code are marked
             // per node in MapTreeNode.
-            apiClassificationTree.Filter(filterString, Welletec.Polynom.Api.TreeFilterOptions.Name);
+            apiClassificationTree.Filter(filterString, Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions.Name);
         }
 
         return apiClassificationTree;

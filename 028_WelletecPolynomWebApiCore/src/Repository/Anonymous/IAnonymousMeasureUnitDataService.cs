@@ -1,0 +1,8 @@
+namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
+
+/// <summary>
+/// The anonymous measure unit data service of the API context without a signed-in user.
+/// </summary>
+public interface IAnonymousMeasureUnitDataService : IDataService
+{
+}
