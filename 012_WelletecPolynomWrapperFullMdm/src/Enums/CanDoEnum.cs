@@ -8,5 +8,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Yes = 0,
         No = 1,
         AskUser = 2,
+        /// <summary>
+        /// The web data services' name for <see cref="No"/>.
+        /// </summary>
+        NotCan = No,
     }
 }

@@ -43,5 +43,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Ticket = 35,
         DynamicValueElementFactoryTableRow = 36,
         LoodsmanDocs = 37,
+        /// <summary>
+        /// A multi-catalogued item; the web data services compare it with an object's type number, so it has that number.
+        /// </summary>
+        MultiCatalogItem = ObjectType.MultiCatalogedItem,
     }
 }

@@ -1,4 +1,6 @@
+using Welletec.Polynom.Api;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.BackgroundTask;

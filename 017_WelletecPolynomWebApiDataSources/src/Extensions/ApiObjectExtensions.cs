@@ -1,5 +1,7 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions;
@@ -35,7 +37,7 @@ public static class ApiObjectExtensions
     {
         // A multi-catalog item is resolved through the element it links to. The result is null
         // when that object is not ILinkable or the linked element is not a TOwner.
-        if (owner.TypeId == KnownConceptKind.MultiCatalogItem)
+        if (owner.TypeId == (IdentifiableObjectType)KnownConceptKind.MultiCatalogItem)
         {
             return session.Objects.Get<IMultiCatalogedItem>(owner.ToApiIdentifier()) is ILinkable multiCatalogItem
                 ? multiCatalogItem.LinkedElement as TOwner
@@ -83,6 +85,6 @@ public static class ApiObjectExtensions
         }
 
         // The type concept is compared as its integer value against ObjectType.
-        return apiDst.ObjectId == src.ObjectId && apiDst.ObjectType == (int)src.TypeId;
+        return apiDst.ObjectId == src.ObjectId && (int)apiDst.ObjectType == (int)src.TypeId;
     }
 }

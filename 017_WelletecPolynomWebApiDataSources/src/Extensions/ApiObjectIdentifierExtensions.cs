@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions
 		{
 			// TypeId is passed as a plain number, so no check is made here that it names a known
 			// type.
-			return ApiObjectIdentifier.Create(identifiable.ObjectId, identifiable.TypeId);
+			return ApiObjectIdentifier.Create(identifiable.ObjectId, (int)identifiable.TypeId);
 		}
 
 		/// <summary>

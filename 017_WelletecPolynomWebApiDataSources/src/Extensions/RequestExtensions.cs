@@ -3,6 +3,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions
 {
@@ -15,7 +16,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions
         public static IGetByIdRequest ToGetByIdRequest(this IApiObject apiObject) => new GetByIdRequest
         {
             ObjectId = apiObject.ObjectId,
-            TypeId = apiObject.ObjectType
+            TypeId = (IdentifiableObjectType)apiObject.ObjectType
         };
     }
 }

@@ -8,6 +8,12 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.BackgroundTask
         InProgress,
         Canceled,
         Ready,
-        Fail
+        Fail,
+        /// <summary>
+        /// The outcomes of a job's transaction: rolled back on cancellation, committed, rolled back on an error.
+        /// </summary>
+        Aborted,
+        Success,
+        Error
     }
 }

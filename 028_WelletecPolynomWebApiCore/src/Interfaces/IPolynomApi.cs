@@ -1,4 +1,5 @@
 using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 
@@ -31,4 +32,136 @@ public interface IPolynomApi
     ITicketSearchService TicketSearchService { get; }
 
     IBackgroundTaskService BackgroundTaskService { get; }
+
+    IClassificationObjectDataService GetClassificationObjectDataService();
+
+    IReferenceDataService GetReferenceDataService();
+
+    IElementCatalogDataService GetElementCatalogDataService();
+
+    IElementGroupDataService GetElementGroupDataService();
+
+    IElementDataService GetElementDataService();
+
+    IMaterialDataService GetMaterialDataService();
+
+    IAssortmentInstancesDataService GetAssortmentInstancesDataService();
+
+    IDocumentCatalogDataService GetDocumentCatalogDataService();
+
+    IDocumentGroupDataService GetDocumentGroupDataService();
+
+    IDocumentDataService GetDocumentDataService();
+
+    IOwnedDocumentDataService GetOwnedDocumentDataService();
+
+    IDocumentOwnerDataService GetDocumentOwnerDataService();
+
+    IViewpointCatalogDataService GetViewpointCatalogDataService();
+
+    IViewpointGroupDataService GetViewpointGroupDataService();
+
+    IViewpointDataService GetViewpointDataService();
+
+    IAssortmentDataService GetAssortmentDataService();
+
+    IAllPartSizesDataService GetAllPartSizesDataService();
+
+    IStandardSizesDataService GetStandardSizesDataService();
+
+    IFileDataService GetFileDataService();
+
+    IPropertyOwnerDataService GetPropertyOwnerDataService();
+
+    ILinkDataService GetLinkDataService();
+
+    ILinkInstanceDataService GetLinkInstanceDataService();
+
+    ILinkDefinitionDataService GetLinkDefinitionDataService();
+
+    IFavoritesDataService GetFavoritesDataService();
+
+    IFavoritesGroupDataService GetFavoritesGroupDataService();
+
+    IFavoritesCatalogDataService GetFavoritesCatalogDataService();
+
+    IRecentItemDataService GetRecentItemDataService();
+
+    IPropDefClassificationTreeDataService GetPropDefClassificationTreeDataService();
+
+    IMeasureTreeDataService GetMeasureTreeDataService();
+
+    IClassificationTreeDataService GetClassificationTreeDataService();
+
+    IEventLogTreeDataService GetEventTreeDataService();
+
+    IViewpointTreeDataService GetViewpointTreeDataService();
+
+    IFormulaTreeDataService GetFormulaTreeDataService();
+
+    IConceptTreeDataService GetConceptTreeDataService();
+
+    IOwnConceptPropertySourceTreeDataService GetOwnConceptPropertySourceTreeDataService();
+
+    IFavoritesTreeDataService GetFavoritesTreeDataService();
+
+    ILinkScopesTreeDataService GetLinkScopesTreeDataService();
+
+    IScopeClassificationTreeDataService GetScopeClassificationTreeDataService();
+
+    IElementLinksTreeDataService GetElementLinksTreeDataService();
+
+    ISearchTreeDataService GetSearchTreeDataService();
+
+    ISecurityTreeDataService GetSecurityTreeDataService();
+
+    ITableDataService GetTableSource();
+
+    ITicketDataService GetTicketDataService();
+
+    IPropertySearchDataService GetPropertySearchDataService();
+
+    IStorageDataService GetStorageDataService();
+
+    IRoleDataService GetRoleDataService();
+
+    IUserDataService GetUserDataService();
+
+    ISecurityDataService GetSecurityDataService();
+
+    IPropertyDataService GetPropertyDataService();
+
+    IPropertyDefinitionCatalogDataService GetPropertyDefinitionCatalogDataService();
+
+    IPropertyDefinitionGroupDataService GetPropertyDefinitionGroupDataService();
+
+    IPropertyDefinitionDataService GetPropertyDefinitionDataService();
+
+    IPermissionDataService GetPermissionDataService();
+
+    IMeasureEntityDataService GetMeasureEntityDataService();
+
+    IMeasureUnitDataService GetMeasureUnitDataService();
+
+    IMeasureDataService GetMeasureDataService();
+
+    IDuplicateDataService GetDuplicateDataService();
+
+    IConceptDataService GetConceptDataService();
+
+    IFormulaDataService GetFormulaDataService();
+
+    IEventLogDataService GetEventLogDataService();
+
+    IConceptPropertySourceDataService GetConceptPropertySourceDataService();
+
+    IUserOptionsDataService GetUserOptionsDataService();
+
+    ILicenseDataService GetLicenseDataService();
+
+    IRestrictedListDataService GetRestrictedListDataService();
+
+    IExternalAuthorizationDataService GetExternalAuthorizationDataService();
+
+    IMaterialsLocalizationDataService GetMaterialsLocalizationDataService();
 }

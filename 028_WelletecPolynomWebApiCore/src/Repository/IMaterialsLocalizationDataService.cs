@@ -5,4 +5,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IMaterialsLocalizationDataService : IDataService
 {
+    string GetTranslateValue(string parameterName, string defaultValue);
 }

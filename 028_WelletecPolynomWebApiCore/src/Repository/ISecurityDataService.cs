@@ -5,4 +5,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface ISecurityDataService : IDataService
 {
+    Task<bool> CanReadFileAsync(int objectId, int typeId, int conceptId, CancellationToken cancellationToken = default);
 }
