@@ -13,6 +13,10 @@ using Welletec.Polynom.Web.Localization.Resources;
 using System.Collections.Generic;
 using System.Linq;
 using SearchModels = Welletec.Polynom.Web.Api.Client.Interfaces;
+using ICompatibilityConditionForElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityConditionForElement;
+using ICompatibilityConditionForPropValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICompatibilityConditionForPropValue;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+using ISimpleCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Common
 {

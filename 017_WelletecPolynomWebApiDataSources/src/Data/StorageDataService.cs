@@ -1,5 +1,6 @@
 using System;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
@@ -26,7 +27,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
     {
       // Nothing is awaited; the setting is read synchronously from the session.
       await Task.CompletedTask;
-      return new StorageSettingsResponse() { AllowDuplicateNames = Session.Storage.AllowDuplicateNames };
+      return new StorageSettingsResponse() { AllowDuplicateNames = (Welletec.Polynom.Web.Api.Client.Enums.CanDo)Session.Storage.AllowDuplicateNames };
     }
 
     public async Task<IStorageSettingsResponse> SetStorageSettings(ISetStorageSettingsRequest request, CancellationToken cancellationToken)

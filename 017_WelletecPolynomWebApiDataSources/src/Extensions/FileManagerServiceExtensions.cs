@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions;
         /// </summary>
         private static readonly ConcurrentDictionary<string, Lazy<SemaphoreSlim>> FileLocks = new ConcurrentDictionary<string, Lazy<SemaphoreSlim>>(StringComparer.OrdinalIgnoreCase);
 
-        internal static SemaphoreSlim GetFileLock(string filePath)
+        internal static SemaphoreSlim GetFileLock(this string filePath)
         {
             return FileLocks.GetOrAdd(filePath, _ => new Lazy<SemaphoreSlim>(() => new SemaphoreSlim(1, 1))).Value;
         }

@@ -11,6 +11,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using IElementFactory = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactory;
+using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow;
+using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
+using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification.AllPartSizes;
 

@@ -1,3 +1,5 @@
+using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
+using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 #nullable enable
 #pragma warning disable CA1510
 #pragma warning disable SA1600
