@@ -8,6 +8,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Common.Equipm
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Tools.Extensions;
+using IComplexCondition = Welletec.Polynom.Web.Api.Client.Interfaces.IComplexCondition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Common;
 

@@ -31,6 +31,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 	using Welletec.Polynom.Wrapper.FullMdm.Enums;
 	using Welletec.Polynom.Web.Api.Core.Interfaces;
 	using Welletec.Polynom.Web.Exceptions;
+	using IComparingCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingCondition;
+	using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+	using IPropertyDefinitionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
+	using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
 
 	/// <summary>
 	/// Сервис для работы с реестром

@@ -14,6 +14,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
+using ILinkInstance = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Search;
 

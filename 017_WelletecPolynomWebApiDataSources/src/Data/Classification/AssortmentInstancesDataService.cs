@@ -42,7 +42,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             IStandardSizesDataService standardSizesDataService,
             IMaterialsLocalizationDataService materialsLocalizationDataService,
             IPropertySearchDataService propertySearchDataService,
-            Api.ISession session)
+            Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession session)
             : base(session)
         {
             Logger = logger;
@@ -58,13 +58,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         {
             await Task.CompletedTask;
 
-            var apiMaterial = Session.Objects.Get<Api.IElement>(request.Material.ToApiIdentifier());
+            var apiMaterial = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.Material.ToApiIdentifier());
             if (apiMaterial == null)
             {
                 throw DataNotFoundException.ApiObject();
             }
 
-            var apiStandardSize = Session.Objects.Get<Api.IElement>(request.StandardSize.ToApiIdentifier());
+            var apiStandardSize = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.StandardSize.ToApiIdentifier());
             if (apiStandardSize == null)
             {
                 throw DataNotFoundException.ApiObject();
@@ -98,7 +98,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 
             // The intersection keeps only elements linked both to the standard size and, through
             // the material link, to the material; an instance missing either link never appears.
-            foreach (var apiElement in linkStandardSize.Intersect(linkMaterial).GetEnumerable<Api.IElement>())
+            foreach (var apiElement in linkStandardSize.Intersect(linkMaterial).GetEnumerable<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>())
             {
                 // With the user option ViewApplicableOnly set, only elements whose applicability
                 // is False are hidden; any other applicability value is kept.
@@ -163,7 +163,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         {
             await Task.CompletedTask;
 
-            var apiElement = Session.Objects.Get<Api.IElement>(request.ToApiIdentifier());
+            var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.ToApiIdentifier());
             if (apiElement == null)
             {
                 throw DataNotFoundException.ApiObject();
@@ -203,7 +203,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 apiLink = Session.Objects.Get<ILinkDefinitionEnd>(InstanceAssortmentStandardSizeLinkDefEndCode);
                 await _linkInstanceDataService.LinkElementsAsync(IdentifiableObjectMapper.ToIdentifiableObject(apiLink), request.StandardSize, new List<IIdentifiableObject>(1) { createResult.Result }, cancellationToken);
 
-                var apiElement = Session.Objects.Get<Api.IElement>(createResult.Result.ToApiIdentifier());
+                var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(createResult.Result.ToApiIdentifier());
 
                 // Evaluate runs after all three links exist, so values derived from the linked
                 // assortment, material and standard size can be computed before the element is
@@ -216,7 +216,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 
         #region Private Methods
 
-        private void ParseDesignation(IAssortmentInstance assortmentInstance, Api.IElement apiElement)
+        private void ParseDesignation(IAssortmentInstance assortmentInstance, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElement)
         {
             // HasParts set here is always replaced at the end of the method; an invalid element is
             // still parsed.
@@ -308,7 +308,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         /// </summary>
         private string? GenerateAssortmentInstancesGroupName(IIdentifiableObject assortment)
         {
-            var apiAssortment = Session.Objects.Get<Api.IElement>(assortment.ToApiIdentifier());
+            var apiAssortment = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(assortment.ToApiIdentifier());
 
             var apiMaterial = Session.Objects.Get<ILinkDefinitionEnd>(AssortmentMaterialsLinkDefEndCode);
             var linkMaterial = apiMaterial?.OtherEnd?.GetLink(apiAssortment);
@@ -359,7 +359,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         {
             await Task.CompletedTask;
 
-            if (Session.Objects.Locate(location) is not Api.IElement apiAssortmentInstance)
+            if (Session.Objects.Locate(location) is not Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiAssortmentInstance)
             {
                 throw DataNotFoundException.Element();
             }
@@ -375,7 +375,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             return response;
         }
 
-        private IClassifiableObject GetLinkedObject(Api.IElement apiAssortmentInstance, string linkDefEndCode)
+        private IClassifiableObject GetLinkedObject(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiAssortmentInstance, string linkDefEndCode)
         {
             var apiLinkDefEnd = Session.Objects.Get<ILinkDefinitionEnd>(linkDefEndCode);
             // The lookup goes through the other end of the given definition end, so the linked

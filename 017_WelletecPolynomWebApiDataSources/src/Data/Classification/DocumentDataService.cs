@@ -20,6 +20,9 @@ using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using IDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IDocument;
 using EvaluationMode = Welletec.Polynom.Web.Api.Client.Enums.EvaluationMode;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

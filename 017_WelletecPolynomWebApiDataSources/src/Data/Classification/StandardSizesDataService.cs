@@ -24,6 +24,12 @@ using PropertyDefinitionBaseMapper = Welletec.Polynom.Web.Api.Data.Reflection.Mo
 using DataStrings = Welletec.Polynom.Web.Localization.Resources.DataStrings;
 using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
 using ApiElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using IPropertyDefinition = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinition;
+using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

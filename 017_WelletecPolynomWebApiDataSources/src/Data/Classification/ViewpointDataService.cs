@@ -25,6 +25,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IApiViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
 using IApiElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IViewpoint = Welletec.Polynom.Web.Api.Client.Interfaces.IViewpoint;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

@@ -82,7 +82,7 @@ public class OwnedDocumentDataService : DataService<IOwnedDocument>, IOwnedDocum
 
         // As for groups, an element with a null or empty document collection gives an empty list.
         if (element.AllDocuments == null || element.AllDocuments.Count == 0)
-            return new List<Interfaces.Models.DocumentOwners.IOwnedDocument>();
+            return new List<Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument>();
 
         var isViewApplicableOnly = Session.SecurityManager.CurrentUser.Options.ViewApplicableOnly;
 

@@ -91,7 +91,7 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        var apiSessionGroup = Session.Objects.Get<Polynom.Api.ISessionRecordsGroup>(identifier.ToApiIdentifier());
+        var apiSessionGroup = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup>(identifier.ToApiIdentifier());
 
         var sessionGroup = SessionRecordGroupMapper.ToSessionRecordGroup(apiSessionGroup);
         // The icon comes from the group type; only the colour depends on the session result, and
@@ -120,7 +120,7 @@ public class EventLogDataService : DataService, IEventLogDataService
         await Task.CompletedTask;
         
         var apiTransactionGroup = Session.Objects
-            .Get<Polynom.Api.ITransactionRecordsGroup>(identifier.ToApiIdentifier());
+            .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(identifier.ToApiIdentifier());
 
         var transactionGroup = TransactionRecordGroupMapper.ToTransactionRecordsGroup(apiTransactionGroup);
         transactionGroup.IconCode = IconTools.GetIconCode(transactionGroup.TypeId);
@@ -141,7 +141,7 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        var apiEventRecord = Session.Objects.Get<Polynom.Api.IEventRecord>(identifier.ToApiIdentifier());
+        var apiEventRecord = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord>(identifier.ToApiIdentifier());
 
         return MapEventRecord(apiEventRecord);
     }
@@ -167,7 +167,7 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        IApiReadOnlyCollection<Polynom.Api.ITransactionRecordsGroup>? transactions = null;
+        IApiReadOnlyCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>? transactions = null;
         
         // Any other parent type leaves the collection null and returns an empty list rather than
         // an error.
@@ -176,7 +176,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             case IdentifiableObjectType.SessionRecordsGroup:
             {
                 var sessionRecordsGroup = Session.Objects
-                    .Get<Polynom.Api.ISessionRecordsGroup>(parent.ToApiIdentifier());
+                    .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup>(parent.ToApiIdentifier());
                 transactions = sessionRecordsGroup.TransactionRecordsGroups;
                 break;
             }
@@ -185,7 +185,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             case IdentifiableObjectType.TransactionRecordsGroup:
             {
                 var transactionRecordsGroup = Session.Objects
-                    .Get<Polynom.Api.ITransactionRecordsGroup>(parent.ToApiIdentifier());
+                    .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(parent.ToApiIdentifier());
                 transactions = transactionRecordsGroup.TransactionRecordsGroups;
                 break;
             }
@@ -204,7 +204,7 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        IApiReadOnlyCollection<Polynom.Api.IEventRecord>? eventRecords = null;
+        IApiReadOnlyCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord>? eventRecords = null;
         
         switch (parent.TypeId)
         {
@@ -213,7 +213,7 @@ public class EventLogDataService : DataService, IEventLogDataService
                 // Unlike TransactionRecords, an identifier that resolves to nothing here throws
                 // not-found instead of returning an empty list.
                 var transaction = Session.Objects
-                    .Get<Polynom.Api.ITransactionRecordsGroup>(parent.ToApiIdentifier())
+                    .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(parent.ToApiIdentifier())
                     ?? throw DataNotFoundException.BaseGroup();
                 
                 eventRecords = transaction.EventRecords;
@@ -222,7 +222,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             case IdentifiableObjectType.SessionRecordsGroup:
             {
                 var session = Session.Objects
-                    .Get<Polynom.Api.ISessionRecordsGroup>(parent.ToApiIdentifier())
+                    .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup>(parent.ToApiIdentifier())
                     ?? throw DataNotFoundException.BaseGroup();
                 
                 eventRecords = session.EventRecords;
@@ -261,7 +261,7 @@ public class EventLogDataService : DataService, IEventLogDataService
         }
     }
 
-    private IEventRecord MapEventRecord(Polynom.Api.IEventRecord apiEventRecord)
+    private IEventRecord MapEventRecord(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord apiEventRecord)
     {
         var eventRecord = EventRecordMapper.ToEventRecord(apiEventRecord);
 
@@ -299,7 +299,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             eventRecord.LoggedObject = LoggedObjectMapper.ToLoggedObject(loggedObject);
 
             // Users are shown by display name, and every other logged object by its generic name.
-            if (loggedObject is Polynom.Api.IUser user)
+            if (loggedObject is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser user)
                 eventRecord.LoggedObject.Name = user.DisplayName;
             else
                 eventRecord.LoggedObject.Name = loggedObject.GetName();

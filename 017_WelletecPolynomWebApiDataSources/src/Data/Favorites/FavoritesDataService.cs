@@ -10,19 +10,20 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
+using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 
 /// <summary>
 /// Реализация сервиса
 /// </summary>
-public class FavoritesDataService : BaseDataService<Api.Data.Interfaces.Models.Classification.IClassifiableObject>, IFavoritesDataService
+public class FavoritesDataService : BaseDataService<Welletec.Polynom.Web.Api.Client.Interfaces.IClassifiableObject>, IFavoritesDataService
 {
 	/// <inheritdoc />
 	public FavoritesDataService(ILogger<FavoritesDataService> logger, ISession session) : base(session) {}
 
 	/// <inheritdoc />
-	public override async Task<Api.Data.Interfaces.Models.Classification.IClassifiableObject> GetByIdAsync(IGetByIdRequest request,
+	public override async Task<Welletec.Polynom.Web.Api.Client.Interfaces.IClassifiableObject> GetByIdAsync(IGetByIdRequest request,
 		CancellationToken cancellationToken = default)
 	{
 		// Reads the object as a favourites catalog, so an identifier of any other kind yields null

@@ -6,6 +6,7 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Favorites;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
+using IFavoritesGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 

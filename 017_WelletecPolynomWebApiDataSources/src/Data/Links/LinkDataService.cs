@@ -15,6 +15,7 @@ using Microsoft.Extensions.Logging;
 
 using ILink = Welletec.Polynom.Web.Api.Client.Interfaces.ILink;
 using LinkEndMultiplicity = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity;
+using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkDefinitionEnd;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links;
 

@@ -19,7 +19,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 {
 	using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
-	public class LinkDefinitionDataService(ILogger<LinkDefinitionDataService> logger, Api.ISession session) : BaseDataService<ILinkDefinition>(session), ILinkDefinitionDataService
+	public class LinkDefinitionDataService(ILogger<LinkDefinitionDataService> logger, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession session) : BaseDataService<ILinkDefinition>(session), ILinkDefinitionDataService
 	{
 		// Default name for new link definition scheme groups
 		private static readonly string DefaultLinkDefGroupName = "Новая группа";
@@ -37,7 +37,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
 		public override async Task<ILinkDefinition> GetByIdAsync(IGetByIdRequest request, CancellationToken cancellationToken = default)
 		{
-			var linkDefinition = await GetByIdentifierAsync<Api.ILinkDefinition>(request,
+			var linkDefinition = await GetByIdentifierAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(request,
 				LinkDefinitionMapper.ToLinkDefinition,
 				cancellationToken);
 
@@ -61,7 +61,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			// attempted.
 			Guid guid = Guid.Parse(uid);
 
-			var apiLinkDefinition = Session.Objects.Get<Api.ILinkDefinition>(guid);
+			var apiLinkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(guid);
 			if (apiLinkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -81,7 +81,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var apiLinkDefinition = Session.Objects.GetByCode<Api.ILinkDefinition>(code);
+			var apiLinkDefinition = Session.Objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(code);
 			if (apiLinkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -94,7 +94,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		/// The path is the root catalog when the group has no parent group, otherwise the parent
 		/// group's path.
 		/// </summary>
-		private static List<INamedObject> GetPath(Api.ILinkDefGroup apiLinkDefGroup, Api.ILinkDefCatalog apiLinkDefCatalog)
+		private static List<INamedObject> GetPath(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefGroup apiLinkDefGroup, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefCatalog apiLinkDefCatalog)
 		{
 			var resultList = apiLinkDefGroup.ParentGroup == null
 				? apiLinkDefCatalog.Map()
@@ -120,7 +120,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 				name = DefaultLinkDefGroupName;
 			}
 
-			Api.ILinkDefGroup createdGroup;
+			Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefGroup createdGroup;
 
 			// when parentLinkDefGroup is Root Link Definition Catalog
 			if (parentLinkDefGroup.ObjectId == 0)
@@ -133,7 +133,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			{
 				// The identifier is always built with the LinkDefGroup type, whatever TypeId the
 				// caller passed.
-				var apiParentLinkDefGroup = Session.Objects.Get<Api.ILinkDefGroup>(parentLinkDefGroup.ObjectId.CreateApiIdentifier(IdentifiableObjectType.LinkDefGroup));
+				var apiParentLinkDefGroup = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefGroup>(parentLinkDefGroup.ObjectId.CreateApiIdentifier(IdentifiableObjectType.LinkDefGroup));
 				if (apiParentLinkDefGroup == null)
 				{
 					throw DataNotFoundException.LinkDefGroup();
@@ -166,7 +166,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
 			// The parent group is resolved before the names are defaulted, so a missing group
 			// fails without touching the session.
-			var apiLinkDefGroup = Session.Objects.Get<Api.ILinkDefGroup>(parentLinkDefGroup.ObjectId.CreateApiIdentifier(parentLinkDefGroup.TypeId));
+			var apiLinkDefGroup = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefGroup>(parentLinkDefGroup.ObjectId.CreateApiIdentifier(parentLinkDefGroup.TypeId));
 			if (apiLinkDefGroup == null)
 			{
 				throw DataNotFoundException.LinkDefGroup();
@@ -200,7 +200,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var apiLinkDefinition = Session.Objects.Get<Api.ILinkDefinition>(request.ObjectId.CreateApiIdentifier(request.TypeId));
+			var apiLinkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(request.ObjectId.CreateApiIdentifier(request.TypeId));
 			if (apiLinkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -221,7 +221,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var linkDefinitionEnd = Session.Objects.Get<Api.ILinkDefinitionEnd>(request.ObjectId.CreateApiIdentifier(request.TypeId));
+			var linkDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(request.ObjectId.CreateApiIdentifier(request.TypeId));
 			if (linkDefinitionEnd == null)
 			{
 				throw DataNotFoundException.LinkDefinitionEnd();
@@ -242,14 +242,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			await Task.CompletedTask;
 
 			// Receiving the corresponding object from the database
-			var apiLinkDefinitionEnd = Session.Objects.Get<Api.ILinkDefinitionEnd>(request.LinkDefinitionEnd.ObjectId.CreateApiIdentifier(request.LinkDefinitionEnd.TypeId));
+			var apiLinkDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(request.LinkDefinitionEnd.ObjectId.CreateApiIdentifier(request.LinkDefinitionEnd.TypeId));
 			if (apiLinkDefinitionEnd == null)
 			{
 				throw DataNotFoundException.LinkDefinitionEnd();
 			}
 
 			// Receiving the corresponding object from the database
-			var apiPropertyOwner = Session.Objects.Get<Api.IPropertyOwner>(request.PropertyOwner.ObjectId.CreateApiIdentifier(request.PropertyOwner.TypeId));
+			var apiPropertyOwner = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner>(request.PropertyOwner.ObjectId.CreateApiIdentifier(request.PropertyOwner.TypeId));
 			if (apiPropertyOwner == null)
 			{
 				throw DataNotFoundException.PropertyOwner();
@@ -259,7 +259,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			var otherEnd = apiLinkDefinitionEnd.OtherEnd;
 
 			// If the element is a group, the element is checked to belong to at least one of the scope
-			if (apiPropertyOwner is Api.IGroup apiGroup)
+			if (apiPropertyOwner is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup apiGroup)
 			{
 				return IsGroupInScope(apiGroup, otherEnd);
 			}
@@ -273,12 +273,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		/// a group that is the group itself or one of its ancestors, or a concept appointed to the
 		/// group or to its catalog. Returns false when the other end has no scopes.
 		/// </summary>
-		private static bool IsGroupInScope(Api.IGroup apiGroup, Api.ILinkDefinitionEnd apiOtherEnd)
+		private static bool IsGroupInScope(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup apiGroup, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd apiOtherEnd)
 		{
 			foreach (var scope in apiOtherEnd.Scopes)
 			{
 				// if it is a catalog
-				if (scope is Api.ICatalog scopeAsCatalog)
+				if (scope is Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICatalog scopeAsCatalog)
 				{
 					// if it is a catalog of a group
 					if (apiGroup.ParentCatalog == scopeAsCatalog)
@@ -292,7 +292,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 				}
 
 				// if it is a group
-				if (scope is Api.IGroup scopeAsGroup)
+				if (scope is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup scopeAsGroup)
 				{
 					// check that the group is present in the parent links
 					if (IsSameGroupOrAncestor(apiGroup, scopeAsGroup))
@@ -304,7 +304,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 				}
 
 				// if it is a concept and the group is in the scope of the concept appointer
-				if (scope is Api.IConcept scopeAsConcept && IsGroupAppointedByConcept(apiGroup, scopeAsConcept))
+				if (scope is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept scopeAsConcept && IsGroupAppointedByConcept(apiGroup, scopeAsConcept))
 				{
 					return true;
 				}
@@ -317,7 +317,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		/// Walks from the group up through ParentGroup until null, so a scope group covers itself
 		/// and all of its descendants. Returns true on the first match.
 		/// </summary>
-		private static bool IsSameGroupOrAncestor(Api.IGroup apiGroup, Api.IGroup apiScopeGroup)
+		private static bool IsSameGroupOrAncestor(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup apiGroup, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup apiScopeGroup)
 		{
 			// if group is in parent groups
 			for (var currentLinkDefGroup = apiGroup;
@@ -338,17 +338,17 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		/// A concept appointed to an ancestor group does not match here; only the group itself or
 		/// its catalog counts.
 		/// </summary>
-		private static bool IsGroupAppointedByConcept(Api.IGroup apiGroup, Api.IConcept apiConcept)
+		private static bool IsGroupAppointedByConcept(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup apiGroup, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept apiConcept)
 		{
 			// if the concept is appointed to the group or catalog
 			foreach (var conceptAppointer in apiConcept.Appointers)
 			{
-				if (conceptAppointer is Api.IGroup group && apiGroup == group)
+				if (conceptAppointer is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroup group && apiGroup == group)
 				{
 					return true;
 				}
 
-				if (conceptAppointer is Api.ICatalog catalog && apiGroup.ParentCatalog == catalog)
+				if (conceptAppointer is Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICatalog catalog && apiGroup.ParentCatalog == catalog)
 				{
 					return true;
 				}
@@ -372,7 +372,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			// any other type is treated as a link definition identifier.
 			if (request.TypeId == IdentifiableObjectType.LinkDefinitionEnd)
 			{
-				var linkDefinitionEnd = Session.Objects.Get<Api.ILinkDefinitionEnd>(request.ToApiIdentifier());
+				var linkDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd>(request.ToApiIdentifier());
 				if (linkDefinitionEnd == null)
 				{
 					throw DataNotFoundException.LinkDefinitionEnd();
@@ -381,7 +381,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 				return linkDefinitionEnd.Definition.OwnerGroup.GetPath().Map();
 			}
 
-			var linkDefinition = Session.Objects.Get<Api.ILinkDefinition>(request.ToApiIdentifier());
+			var linkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(request.ToApiIdentifier());
 			if (linkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -399,16 +399,16 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			foreach (var propertyQualifier in comparingConditionDefinitionEnd.PropertyQualifiers)
 			{
-				var apiPropertyQualifier = Session.Objects.Get<Api.IPropertyQualifier>(
+				var apiPropertyQualifier = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier>(
 					propertyQualifier.ObjectId.CreateApiIdentifier(propertyQualifier.TypeId));
 
 				// Mapping Api objects to WebClient
 				switch (apiPropertyQualifier)
 				{
-					case Api.IPropertyDefinition apiPropertyDefinition:
+					case Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition apiPropertyDefinition:
 						propertyQualifier.PropertyDefinition = apiPropertyDefinition.ToPropertyDefinition();
 						break;
-					case Api.IConceptPropertySource apiConceptPropertySource:
+					case Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource apiConceptPropertySource:
 						propertyQualifier.ConceptPropertySource = apiConceptPropertySource.ToConceptPropertySource();
 						break;
 				}
@@ -426,7 +426,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var linkDefinition = Session.Objects.Get<Api.ILinkDefinition>(request.ToApiIdentifier());
+			var linkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(request.ToApiIdentifier());
 			if (linkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -459,7 +459,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var linkDefinition = Session.Objects.GetByCode<Api.ILinkDefinition>(code);
+			var linkDefinition = Session.Objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(code);
 			if (linkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -489,7 +489,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var apiLinkDefinition = Session.Objects.Get<Api.ILinkDefinition>(linkDefinition.ObjectId.CreateApiIdentifier(linkDefinition.TypeId));
+			var apiLinkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(linkDefinition.ObjectId.CreateApiIdentifier(linkDefinition.TypeId));
 			if (apiLinkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();
@@ -531,7 +531,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			await Task.CompletedTask;
 
 			var apiComparingConditionDefinition =
-				Session.Objects.Get<Api.IComparingConditionDefinition>(comparingConditionDefinition.ObjectId.CreateApiIdentifier(comparingConditionDefinition.TypeId));
+				Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition>(comparingConditionDefinition.ObjectId.CreateApiIdentifier(comparingConditionDefinition.TypeId));
 			if (apiComparingConditionDefinition == null)
 			{
 				throw DataNotFoundException.ComparingConditionDefinition();
@@ -566,7 +566,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			await Task.CompletedTask;
 
 			// Receiving the corresponding object from the database
-			var apiComparingConditionDefinitionEnd = Session.Objects.Get<Api.IComparingConditionDefinitionEnd>(
+			var apiComparingConditionDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinitionEnd>(
 				comparingConditionDefinitionEndId.CreateApiIdentifier(IdentifiableObjectType.ComparingConditionDefinitionEnd)
 			);
 			if (apiComparingConditionDefinitionEnd == null)
@@ -575,7 +575,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			}
 
 			// Receiving the corresponding object from the database
-			var apiPropertyQualifier = Session.Objects.Get<Api.IPropertyQualifier>(
+			var apiPropertyQualifier = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier>(
 				propertyQualifierIdentifier.ObjectId.CreateApiIdentifier(propertyQualifierIdentifier.TypeId)
 			);
 			if (apiPropertyQualifier == null)
@@ -595,14 +595,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			var mappedPropertyQualifier = apiPropertyQualifier.ToSearchPropertyQualifier();
 
 			// attribute is property definition
-			if (apiPropertyQualifier is Api.IPropertyDefinition apiPropertyDefinition)
+			if (apiPropertyQualifier is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition apiPropertyDefinition)
 			{
 				// mapping property qualifier to web client
 				mappedPropertyQualifier.PropertyDefinition = apiPropertyDefinition.ToPropertyDefinition();
 			}
 
 			// attribute is concept property
-			if (apiPropertyQualifier is Api.IConceptPropertySource apiConceptPropertySource)
+			if (apiPropertyQualifier is Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource apiConceptPropertySource)
 			{
 				mappedPropertyQualifier.ConceptPropertySource = apiConceptPropertySource.ToConceptPropertySource();
 			}
@@ -623,7 +623,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			await Task.CompletedTask;
 
 			// Receiving the corresponding object from the database
-			var apiComparingConditionDefinitionEnd = Session.Objects.Get<Api.IComparingConditionDefinitionEnd>(
+			var apiComparingConditionDefinitionEnd = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinitionEnd>(
 				comparingConditionDefinitionEndId.CreateApiIdentifier(IdentifiableObjectType.ComparingConditionDefinitionEnd)
 			);
 			if (apiComparingConditionDefinitionEnd == null)
@@ -632,7 +632,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 			}
 
 			// Receiving the corresponding object from the database
-			var apiPropertyQualifier = Session.Objects.Get<Api.IPropertyQualifier>(
+			var apiPropertyQualifier = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier>(
 				propertyQualifierIdentifier.ObjectId.CreateApiIdentifier(propertyQualifierIdentifier.TypeId)
 			);
 			if (apiPropertyQualifier == null)
@@ -665,7 +665,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var comparingConditionDefinition = Session.Objects.Get<Api.IComparingConditionDefinition>(request.ObjectId.CreateApiIdentifier(request.TypeId));
+			var comparingConditionDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition>(request.ObjectId.CreateApiIdentifier(request.TypeId));
 			if (comparingConditionDefinition == null)
 			{
 				throw DataNotFoundException.ComparingConditionDefinition();
@@ -700,7 +700,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			await Task.CompletedTask;
 
-			var apiComparingConditionDefinition = Session.Objects.Get<Api.IComparingConditionDefinition>(request.ObjectId.CreateApiIdentifier(request.TypeId));
+			var apiComparingConditionDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition>(request.ObjectId.CreateApiIdentifier(request.TypeId));
 			if (apiComparingConditionDefinition == null)
 			{
 				throw DataNotFoundException.ComparingConditionDefinition();
@@ -715,7 +715,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
 			// Looks up by the absolute code from the request, unlike GetByCodeAsync, which uses
 			// the plain code.
-			var apiLinkDefinition = Session.Objects.Get<Api.ILinkDefinition>(request.AbsoluteCode);
+			var apiLinkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(request.AbsoluteCode);
 			if (apiLinkDefinition == null)
 			{
 				throw DataNotFoundException.LinkDefinition();

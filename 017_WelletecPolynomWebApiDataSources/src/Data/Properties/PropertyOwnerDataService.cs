@@ -30,6 +30,8 @@ using System.Threading.Tasks;
 using IFileManagerService = Welletec.Polynom.Web.Api.Core.Interfaces.IFileManagerService;
 using IImagePropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyValue;
 using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
+using IContract = Welletec.Polynom.Web.Api.Client.Interfaces.IContract;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 

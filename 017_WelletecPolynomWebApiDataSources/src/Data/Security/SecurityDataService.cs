@@ -16,6 +16,7 @@ using IConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IConcept;
 using ApiRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
 using ApiConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using IdentifiableObjectType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
+using IGroupSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupSecurity;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security;
 

@@ -34,11 +34,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     private List<IColumnFilterData> _filters = new List<IColumnFilterData>();
     private List<IColumnOrderData> _sorts = new List<IColumnOrderData>();
 
-    private Api.ITable? _apiApiTicketTable;
-    private List<Api.IPropertyOwnerScopeItem>? _searchResults;
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable? _apiApiTicketTable;
+    private List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScopeItem>? _searchResults;
     private string _searchText = "";
 
-    public TicketDataService(ILogger<TicketDataService> logger, Api.ISession session, IPropertyDataService propertyDataService, IFileManagerService fileManagerService) : base(session)
+    public TicketDataService(ILogger<TicketDataService> logger, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession session, IPropertyDataService propertyDataService, IFileManagerService fileManagerService) : base(session)
     {
       Logger = logger;
       PropertyDataService = propertyDataService;
@@ -71,7 +71,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<ITicket> GetByIdAsync(int ticketId, IdentifiableObjectType typeId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var item = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(typeId))
+      var item = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(typeId))
                  ?? throw DataNotFoundException.Ticket();
       var result = item.ToTicket();
       if (!string.IsNullOrEmpty(item.ObjectLocation))
@@ -90,7 +90,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<IPropertyOwnerResponse> GetAdditionalPropertiesAsync(int ticketId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var item = Session.Objects.Get<Api.IPropertyOwner>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var item = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                  ?? throw DataNotFoundException.Ticket();
       var concept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.TicketConcept);
       var propertyOwner = item.ToPropertyOwnerResponse(concept);
@@ -111,7 +111,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<List<IBusinessProcessDisplayItem>> GetBusinessProcessDisplayItemsAsync(int ticketId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var item = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var item = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                  ?? throw DataNotFoundException.Ticket();
       var result = new List<IBusinessProcessDisplayItem>();
       // Display items are returned only for tickets placed in a structure item; otherwise the list
@@ -128,7 +128,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<List<IBusinessProcessCommand>> BusinessProcessCommandsAsync(int ticketId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var item = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var item = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                  ?? throw DataNotFoundException.Ticket();
       var result = new List<IBusinessProcessCommand>();
       foreach (var businessProcessCommand in item.Commands)
@@ -159,10 +159,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     /// that BusinessProcessCommandsAsync returns to the client. Null means no command exists at
     /// that position.
     /// </summary>
-    private Api.IBusinessProcessCommand? FindBusinessProcessCommand(Api.ITicket apiTicket, int commandNumber)
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessCommand? FindBusinessProcessCommand(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket apiTicket, int commandNumber)
     {
       var numberOfCommand = 1;
-      Api.IBusinessProcessCommand? apiCommand = default;
+      Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessCommand? apiCommand = default;
       foreach (var businessProcessCommand in apiTicket.Commands)
       {
         if (numberOfCommand == commandNumber)
@@ -180,7 +180,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       await Task.CompletedTask;
       Transaction(Session, () =>
       {
-        var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket));
+        var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket));
         if (apiTicket == null)
           throw DataNotFoundException.Ticket();
         var apiCommand = FindBusinessProcessCommand(apiTicket, commandNumber);
@@ -193,7 +193,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
           {
             // A missing userId becomes 0 through GetValueOrDefault, and that lookup fails with a
             // user-not-found error.
-            var user = Session.Objects.Get<Api.IUser>(userId.GetValueOrDefault().CreateApiIdentifier(IdentifiableObjectType.User))
+            var user = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser>(userId.GetValueOrDefault().CreateApiIdentifier(IdentifiableObjectType.User))
                        ?? throw DataNotFoundException.User();
             // If reassignment is no longer allowed by the time it runs, nothing happens and no
             // error is raised.
@@ -212,7 +212,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task RevokeAsync(int ticketId, string? note, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var ticket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var ticket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                    ?? throw DataNotFoundException.Ticket();
       // When the ticket cannot be revoked the call does nothing and raises no error; DeleteAsync
       // and the stage methods behave the same way.
@@ -329,9 +329,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       return _apiApiTicketTable.ToTable(pageNumber, pageSize);
     }
 
-    private async Task<Api.ITable> GetTicketTable(TicketTableType type, CancellationToken cancellationToken)
+    private async Task<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable> GetTicketTable(TicketTableType type, CancellationToken cancellationToken)
     {
-      Api.IAsyncOperation<Api.ITable> ticketOperation;
+      Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAsyncOperation<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable> ticketOperation;
       switch (type)
       {
         case TicketTableType.MyInactiveTickets:
@@ -445,7 +445,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
 
         // Each created file is paired with its temporary upload name, so that the download name
         // can be recorded once the ticket has been committed.
-        var temporaryNames = new List<(Api.IFile, string)>();
+        var temporaryNames = new List<(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile, string)>();
         foreach (var item in request.FileNames)
         {
           var body = await _fileManagerService.GetAsync(item.TemporaryFileName, cancellationToken);
@@ -467,7 +467,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
             item.Value?.ObjectId);
           if (item.Definition != null)
           {
-            var propertyDefinition = Session.Objects.Get<Api.IPropertyDefinition>(item.Definition.ToApiIdentifier());
+            var propertyDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition>(item.Definition.ToApiIdentifier());
             var property = ticket.Properties.FirstOrDefault(p => p.Definition == propertyDefinition);
             // Properties without a temporary file name, such as those that were cleared or not
             // uploaded, are skipped.
@@ -498,10 +498,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       await Task.CompletedTask;
 
       var transaction = Session.Objects.StartTransaction();
-      Api.ITicket apiTicket;
+      Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket apiTicket;
       try
       {
-        apiTicket = Session.Objects.Get<Api.ITicket>(request.ToApiIdentifier())
+        apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(request.ToApiIdentifier())
                     ?? throw DataNotFoundException.Ticket();
 
         // Each field is written only when the ticket allows editing it and the request carries a
@@ -595,7 +595,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       await Task.CompletedTask;
       BackgroundTransaction(Session, () =>
       {
-        var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+        var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                         ?? throw DataNotFoundException.Ticket();
         if (apiTicket.CanDelete)
         {
@@ -607,7 +607,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<ITicket> AddApprovementStageAsync(int ticketId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                       ?? throw DataNotFoundException.Ticket();
       if (apiTicket.CanAddApprovementStage)
       {
@@ -637,10 +637,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     /// Stage numbers are 1-based positions in BusinessProcessDisplayItems; an out-of-range number
     /// throws instead of returning null.
     /// </summary>
-    private Api.IBusinessProcessDisplayItem FindBusinessProcessDisplayItem(Api.ITicket apiTicket, int approvementStageNumber)
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessDisplayItem FindBusinessProcessDisplayItem(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket apiTicket, int approvementStageNumber)
     {
       var numberOfStage = 1;
-      Api.IBusinessProcessDisplayItem? apiBusinessProcessDisplayItem = default;
+      Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBusinessProcessDisplayItem? apiBusinessProcessDisplayItem = default;
       foreach (var apiDisplayItem in apiTicket.BusinessProcessDisplayItems)
       {
         if (numberOfStage == approvementStageNumber)
@@ -658,7 +658,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task RemoveApprovementStageAsync(int ticketId, int approvementStageNumber, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                       ?? throw DataNotFoundException.Ticket();
       var businessProcessDisplayItem = FindBusinessProcessDisplayItem(apiTicket, approvementStageNumber);
       if (businessProcessDisplayItem.CanDelete)
@@ -672,10 +672,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task SetApprovementStageUserAsync(int ticketId, int approvementStageNumber, int userId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                       ?? throw DataNotFoundException.Ticket();
       var apiBusinessProcessDisplayItem = FindBusinessProcessDisplayItem(apiTicket, approvementStageNumber);
-      var apiUser = Session.Objects.Get<Api.IUser>(userId.CreateApiIdentifier(IdentifiableObjectType.User))
+      var apiUser = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IUser>(userId.CreateApiIdentifier(IdentifiableObjectType.User))
                     ?? throw DataNotFoundException.User();
       if (apiBusinessProcessDisplayItem.CanSetCurrentAccountableUser)
       {
@@ -689,7 +689,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task ReportToAdministratorAsync(int ticketId, string? note, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                       ?? throw DataNotFoundException.Ticket();
       BackgroundTransaction(Session, () =>
       {
@@ -701,7 +701,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     /// Messages are mapped recursively. The type filters apply only at the top level; replies are
     /// always mapped with both kinds included. An unknown message type throws.
     /// </summary>
-    private List<ITicketMessage> GetMappedMessages(Api.IApiReadOnlyCollection<Api.ITicketMessage> messages, bool systemEvents = true, bool usersComments = true)
+    private List<ITicketMessage> GetMappedMessages(Api.IApiReadOnlyCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage> messages, bool systemEvents = true, bool usersComments = true)
     {
       var newResult = new List<ITicketMessage>();
       foreach (var message in messages)
@@ -750,7 +750,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<List<ITicketMessage>> GetTicketHistoryAsync(int ticketId, bool systemEvents, bool usersComments, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicket = Session.Objects.Get<Api.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
+      var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                       ?? throw DataNotFoundException.Ticket();
       return GetMappedMessages(apiTicket.Messages, systemEvents, usersComments);
     }
@@ -774,7 +774,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
           // The search scope is narrowed to objects of the ticket concept, so only tickets are
           // returned.
           var intersectScope = newScope.Intersect(ticketConcept);
-          _searchResults = intersectScope.GetPropertyOwnerScopeItems<Api.IPropertyOwner>(false).ToList();
+          _searchResults = intersectScope.GetPropertyOwnerScopeItems<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner>(false).ToList();
         }
         _searchText = searchText;
       }
@@ -797,12 +797,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<ITicketMessage> CreateCommentAsync(IIdentifiableObject source, string text, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      Api.ITicketMessage result;
+      Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage result;
       switch (source.TypeId)
       {
         case IdentifiableObjectType.Ticket:
           {
-            var apiTicket = Session.Objects.Get<Api.ITicket>(source.ObjectId
+            var apiTicket = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket>(source.ObjectId
                                                                .CreateApiIdentifier(IdentifiableObjectType.Ticket))
                             ?? throw DataNotFoundException.Ticket();
             if (apiTicket.CanComment)
@@ -819,7 +819,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
           {
             // A reply can target a ticket or another message; a missing message is reported as a
             // missing ticket here.
-            var apiTicketMessage = Session.Objects.Get<Api.ITicketMessage>(source.ObjectId
+            var apiTicketMessage = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage>(source.ObjectId
                                                                               .CreateApiIdentifier(IdentifiableObjectType
                                                                                 .TicketMessage))
                                    ?? throw DataNotFoundException.Ticket();
@@ -845,7 +845,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<ITicketMessage> EditCommentAsync(IIdentifiableObject ticketMessageIdentifier, string text, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicketMessage = Session.Objects.Get<Api.ITicketMessage>(ticketMessageIdentifier.ObjectId
+      var apiTicketMessage = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage>(ticketMessageIdentifier.ObjectId
                                                                        .CreateApiIdentifier(IdentifiableObjectType
                                                                          .TicketMessage))
                              ?? throw DataNotFoundException.TicketMessage();
@@ -856,7 +856,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       Transaction(Session, () => apiTicketMessage.Body.Value = text);
       // The message is read again after the transaction so that the response carries the stored
       // body and replies.
-      var resultApiTicketMessage = Session.Objects.Get<Api.ITicketMessage>(ticketMessageIdentifier.ObjectId
+      var resultApiTicketMessage = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage>(ticketMessageIdentifier.ObjectId
                                                                              .CreateApiIdentifier(IdentifiableObjectType
                                                                                .TicketMessage));
       var result = resultApiTicketMessage.ToTicketMessage();
@@ -867,7 +867,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task RemoveCommentAsync(int ticketMessageId, CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var apiTicketMessage = Session.Objects.Get<Api.ITicketMessage>(ticketMessageId.CreateApiIdentifier(IdentifiableObjectType.TicketMessage))
+      var apiTicketMessage = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage>(ticketMessageId.CreateApiIdentifier(IdentifiableObjectType.TicketMessage))
                              ?? throw DataNotFoundException.TicketMessage();
       BackgroundTransaction(Session, () => apiTicketMessage.Delete(), cancellationToken);
     }

@@ -24,6 +24,9 @@ using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using ITable = Welletec.Polynom.Web.Api.Client.Interfaces.ITable;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using IHierarchicalTableSettings = Welletec.Polynom.Web.Api.Client.Interfaces.IHierarchicalTableSettings;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Table;
 
@@ -452,7 +455,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
     }
 
     /// <inheritdoc />
-    public async Task ResetUserSettingsAsync(Interfaces.Requests.Table.IResetSettingsForUserRequest request, CancellationToken cancellationToken = default)
+    public async Task ResetUserSettingsAsync(Welletec.Polynom.Web.Api.Client.Models.Table.IResetSettingsForUserRequest request, CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
         BackgroundTransaction(Session, () =>

@@ -17,6 +17,8 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Localization.Resources;
 using Welletec.Polynom.Web.Exceptions;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkDefinitionEnd;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 

@@ -15,19 +15,19 @@ using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
 /// <inheritdoc/>
-public class FormulaTreeDataService : DataService<Api.Data.Models.TreeView.TreeNode>, IFormulaTreeDataService
+public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Models.TreeNode>, IFormulaTreeDataService
 {
     /// <inheritdoc/>
     public ILogger<FormulaTreeDataService> Logger { get; }
 
-    private readonly TreePaginationHelper<ITreeNode, FormulaTreeOptions, Polynom.Api.ITreeNode> _paginationHelper;
+    private readonly TreePaginationHelper<ITreeNode, FormulaTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode> _paginationHelper;
 
     /// <inheritdoc/>
     public FormulaTreeDataService(ILogger<FormulaTreeDataService> logger, ISession session) : base(session)
     {
         Logger = logger;
         // One helper per service instance, so every call on this instance shares it.
-        _paginationHelper = new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Polynom.Api.ITreeNode>();
+        _paginationHelper = new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>();
     }
 
     /// <inheritdoc/>
@@ -46,7 +46,7 @@ public class FormulaTreeDataService : DataService<Api.Data.Models.TreeView.TreeN
             options,
            filterString,
             filterOptions,
-            new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Polynom.Api.ITreeNode>.GetTree(GetFormulaTree), ProcessFormulaTreeNode);
+            new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.GetTree(GetFormulaTree), ProcessFormulaTreeNode);
     }
 
     /// <inheritdoc/>
@@ -57,12 +57,12 @@ public class FormulaTreeDataService : DataService<Api.Data.Models.TreeView.TreeN
         // The tree is built with an empty filter and default options, so a node is found whatever
         // filter or options the caller uses when paging.
         var tree = _paginationHelper.EnsureTree(string.Empty, TreeFilterOptions.Default, FormulaTreeOptions.Default,
-            new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Polynom.Api.ITreeNode>.GetTree(GetFormulaTree));
+            new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.GetTree(GetFormulaTree));
 
         var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
         // Only the first match is used when the object occurs at more than one place in the tree.
         var nodes = tree.FindNodeRecursive(apiObject);
-        Polynom.Api.ITreeNode? apiCurrentItem = null;
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode? apiCurrentItem = null;
         if (nodes is not null && nodes.Count > 0)
         {
             apiCurrentItem = nodes[0];
@@ -95,7 +95,7 @@ public class FormulaTreeDataService : DataService<Api.Data.Models.TreeView.TreeN
             options,
             filterString,
             filterOptions,
-            new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Polynom.Api.ITreeNode>.GetTree(GetFormulaTree), ProcessFormulaTreeNode);
+            new TreePaginationHelper<ITreeNode, FormulaTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.GetTree(GetFormulaTree), ProcessFormulaTreeNode);
     }
 
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
@@ -105,7 +105,7 @@ public class FormulaTreeDataService : DataService<Api.Data.Models.TreeView.TreeN
     }
 
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
-    private ITreeNode MapFormulaTreeNode(Polynom.Api.ITreeNode apiCurrentItem, string? filterString, TreeFilterOptions filterOptions = TreeFilterOptions.Default)
+    private ITreeNode MapFormulaTreeNode(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode apiCurrentItem, string? filterString, TreeFilterOptions filterOptions = TreeFilterOptions.Default)
     {
         var currentItem = TreeNodeMapper.ToTreeNode(apiCurrentItem);
         // A node with zero children is reported as a leaf; for example, a formula with 3 child
@@ -145,7 +145,7 @@ public class FormulaTreeDataService : DataService<Api.Data.Models.TreeView.TreeN
     }
 
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
-    private void ProcessFormulaTreeNode(IEnumerator<Polynom.Api.ITreeNode> enumerator, List<ITreeNode> mappedNodes, string filterString, TreeFilterOptions filterOptions, ref int endIndex)
+    private void ProcessFormulaTreeNode(IEnumerator<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode> enumerator, List<ITreeNode> mappedNodes, string filterString, TreeFilterOptions filterOptions, ref int endIndex)
     {
         var apiCurrentItem = enumerator.Current;
         var currentItem = MapFormulaTreeNode(apiCurrentItem, filterString, filterOptions);

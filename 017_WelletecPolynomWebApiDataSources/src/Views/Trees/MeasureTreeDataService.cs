@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
     /// <summary>
     /// Mfgunghd`k ohd klm lhc^f` vsgmldoe
     /// </summary>
-    public class MeasureTreeDataService : DataService<Interfaces.Models.TreeView.ITreeNode>, IMeasureTreeDataService
+    public class MeasureTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IMeasureTreeDataService
     {
         /// <summary>
         /// Mfgkhs#`k lmoehp!`kds

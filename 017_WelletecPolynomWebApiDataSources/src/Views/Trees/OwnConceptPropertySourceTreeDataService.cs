@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
+using IAppointedConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IAppointedConcept;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {

@@ -29,6 +29,8 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Api.Data.Reflection.Requests.Search;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
+using IComplexCondition = Welletec.Polynom.Web.Api.Client.Interfaces.IComplexCondition;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {

@@ -21,14 +21,14 @@ public class SecurityTreeDataService : DataService<ITreeNode>, ISecurityTreeData
 {
     public ILogger<SecurityTreeDataService> Logger { get; }
 
-    private readonly TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Polynom.Api.ITreeNode> _paginationHelper;
+    private readonly TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode> _paginationHelper;
 
     public SecurityTreeDataService(
         ILogger<SecurityTreeDataService> logger,
         ISession session) : base(session)
     {
         Logger = logger;
-        _paginationHelper = new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Polynom.Api.ITreeNode>();
+        _paginationHelper = new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>();
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ public class SecurityTreeDataService : DataService<ITreeNode>, ISecurityTreeData
     /// <param name="filterString">Строка фильтра</param>
     /// <param name="filterOptions">Параметры фильтра</param>
     /// <returns>Объект модели <see cref="ITreeNode"/></returns>
-    private ITreeNode MapTreeNode(Polynom.Api.ITreeNode apiCurrentItem,
+    private ITreeNode MapTreeNode(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode apiCurrentItem,
         string filterString, TreeFilterOptions filterOptions = TreeFilterOptions.All)
     {
         // Mapping happens first; matching only sets FilterConditionApply and never drops a node,
@@ -104,7 +104,7 @@ public class SecurityTreeDataService : DataService<ITreeNode>, ISecurityTreeData
     /// <param name="filterString">Строка фильтра</param>
     /// <param name="filterOptions">Фильтр</param>
     /// <param name="endIndex">Индекс последней страницы</param>
-    private void ProcessTreeNode(IEnumerator<Polynom.Api.ITreeNode> enumerator, List<ITreeNode> mappedNodes, 
+    private void ProcessTreeNode(IEnumerator<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode> enumerator, List<ITreeNode> mappedNodes, 
         string filterString, TreeFilterOptions filterOptions,
         ref int endIndex)
     {
@@ -135,7 +135,7 @@ public class SecurityTreeDataService : DataService<ITreeNode>, ISecurityTreeData
 
         // The root page ignores pageNumber and pageSize and returns every child of the root node.
         var services = _paginationHelper.EnsureTree(filterString, filterOptions, ClassificationTreeOptions.All,
-            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Polynom.Api.ITreeNode>.GetTree(GetSecurityTree)!).RootNode.Children;
+            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.GetTree(GetSecurityTree)!).RootNode.Children;
 
         var paginatedList = new PaginatedList<ITreeNode>
         {
@@ -168,12 +168,12 @@ public class SecurityTreeDataService : DataService<ITreeNode>, ISecurityTreeData
         await Task.CompletedTask;
 
         var tree = _paginationHelper.EnsureTree(string.Empty, TreeFilterOptions.All, ClassificationTreeOptions.All,
-            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Polynom.Api.ITreeNode>.GetTree(GetSecurityTree));
+            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.GetTree(GetSecurityTree));
 
         var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
         // If the object appears at several places in the tree, only the first node found is used.
         var nodes = tree.FindNodeRecursive(apiObject);
-        Polynom.Api.ITreeNode? apiCurrentItem = null;
+        Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode? apiCurrentItem = null;
         if (nodes is { Count: > 0 })
         {
             apiCurrentItem = nodes[0];
@@ -212,7 +212,7 @@ public class SecurityTreeDataService : DataService<ITreeNode>, ISecurityTreeData
         // which calls back into ProcessTreeNode for each item.
         return _paginationHelper.ProcessTree(Session, nodeObject, pageNumber, pageSize, ClassificationTreeOptions.All, 
             filterString, filterOptions, 
-            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Polynom.Api.ITreeNode>.GetTree(GetSecurityTree),
-            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Polynom.Api.ITreeNode>.ProcessTreeNode(ProcessTreeNode));
+            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.GetTree(GetSecurityTree),
+            new TreePaginationHelper<ITreeNode, ClassificationTreeOptions, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode>.ProcessTreeNode(ProcessTreeNode));
     }
 }

@@ -24,7 +24,7 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
     private int _pageNumber;
     private string _filterString = string.Empty;
     private IIdentifiableObject? _nodeObject;
-    private IEnumerator<Polynom.Api.ITreeNode> _nodeEnumerator;
+    private IEnumerator<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode> _nodeEnumerator;
 
     public ViewpointTreeDataService(
         ILogger<ViewpointTreeDataService> logger,
@@ -58,7 +58,7 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
                 return;
             }
 
-            ((ITree)_apiApiClassificationTree).Filter(filterString, Polynom.Api.TreeFilterOptions.Name);
+            ((ITree)_apiApiClassificationTree).Filter(filterString, Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions.Name);
         }
     }
 

@@ -1,5 +1,3 @@
-using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
-using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 #nullable enable
 #pragma warning disable CA1510
 #pragma warning disable SA1600
@@ -12,6 +10,8 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Core.Factories.Models;
 using Welletec.Polynom.Web.Api.Plugins.Core.Interfaces.DataAccess;
 using System.Collections.ObjectModel;
+using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
+using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 
 public sealed record ColumnProfile(string ColumnAbsoluteCode,
                                    Type DataType,

@@ -5,6 +5,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
+using IMeasureEntity = Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureEntity;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;
 

@@ -6,6 +6,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Exceptions;
 
 using Microsoft.Extensions.Logging;
+using IMeasureUnit = Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureUnit;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;
 

@@ -5,6 +5,7 @@ using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 
 using Microsoft.Extensions.Logging;
+using IMeasureUnit = Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureUnit;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;
 

@@ -8,6 +8,8 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees.Scope;
 
