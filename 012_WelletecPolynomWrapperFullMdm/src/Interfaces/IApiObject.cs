@@ -12,11 +12,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     public interface IApiObject : IApiEntity, INotifyPropertyChanged, ISubscriptionMember, IPublisher, IIdentificable
     {
         /// <summary>
-        /// Идентификатор объекта (один для <see cref="IApiEntity"/> и <see cref="IIdentificable"/>).
-        /// </summary>
-        new int ObjectId { get; }
-
-        /// <summary>
         /// Способ хранения объекта.
         /// </summary>
         ObjectStorageType StorageType { get; }
