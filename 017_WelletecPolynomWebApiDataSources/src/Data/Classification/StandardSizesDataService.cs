@@ -2,6 +2,7 @@ using System.Globalization;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Models;

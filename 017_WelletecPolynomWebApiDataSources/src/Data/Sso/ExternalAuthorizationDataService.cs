@@ -16,6 +16,7 @@ using Welletec.Polynom.Tools.Config;
 using Welletec.Polynom.Tools.Config.Factory;
 using Welletec.Polynom.Tools.Extensions;
 using Welletec.Polynom.Tools.User;
+using Welletec.Polynom.Web.Api.Client;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Sso;
