@@ -21,5 +21,20 @@ public enum EvaluationMode
     Group = 2,
     PredefinedFormula = 3,
     SingleFormula = 4,
-    OwnFormula = 5
+    OwnFormula = 5,
+
+    /// <summary>
+    /// Значение свойства задано явно.
+    /// </summary>
+    Value = 6,
+
+    /// <summary>
+    /// Значение свойства вычисляется по формуле.
+    /// </summary>
+    Formula = 7,
+
+    /// <summary>
+    /// Значение свойства вычисляется функцией.
+    /// </summary>
+    Function = 8
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Dto.Plugins.Materials;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data
 {

@@ -159,7 +159,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             return pathResult;
         }, cancellationToken);
 
-        public async Task<int> CountAsync(Web.Api.Data.Interfaces.Requests.Base.IIdentifierRequest request, CancellationToken cancellationToken = default)
+        public async Task<int> CountAsync(Welletec.Polynom.Web.Api.Client.Interfaces.IIdentifierRequest request, CancellationToken cancellationToken = default)
         {
             await Task.CompletedTask;
 

@@ -12,8 +12,6 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
-using Welletec.Polynom.Web.Tools.ApiTree;
-using Welletec.Polynom.Web.Tools.Functions;
 using Microsoft.Extensions.Logging;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification

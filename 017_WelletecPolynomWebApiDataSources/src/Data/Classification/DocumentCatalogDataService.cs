@@ -4,7 +4,6 @@ using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Exceptions;
-using Welletec.Polynom.Web.Tools.Functions;
 using Microsoft.Extensions.Logging;
 using ApiDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
 using IDocumentCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentCatalog;

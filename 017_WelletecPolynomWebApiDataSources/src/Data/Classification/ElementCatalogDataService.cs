@@ -12,7 +12,6 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Exceptions;
 
 using Microsoft.Extensions.Logging;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Catalogs;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 

@@ -15,6 +15,7 @@ using Microsoft.Extensions.Logging;
 using ApiIElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using ApiIDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

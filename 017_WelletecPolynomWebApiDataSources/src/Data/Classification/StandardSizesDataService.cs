@@ -10,7 +10,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
-using Welletec.Polynom.Web.Api.Data.Sources.Data.PropertyOwners;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;

@@ -8,7 +8,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Sources;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;

@@ -13,7 +13,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IApiFavoritesCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesCatalog;
 using IFavoritesCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesCatalog;
-using IFavoritesGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesGroup;
+using IFavoritesGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 /// <summary>

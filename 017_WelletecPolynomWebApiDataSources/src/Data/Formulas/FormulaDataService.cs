@@ -11,7 +11,6 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Extensions;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;

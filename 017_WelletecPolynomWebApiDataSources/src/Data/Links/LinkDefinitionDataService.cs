@@ -8,8 +8,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Links;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Message;
-using Welletec.Polynom.Web.Api.Data.Sources.Arguments;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;

@@ -8,7 +8,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Properties;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;

@@ -13,6 +13,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using System.Linq.Expressions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 

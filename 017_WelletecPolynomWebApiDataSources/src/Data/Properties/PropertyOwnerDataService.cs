@@ -1,16 +1,13 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Client.Models;
-using Welletec.Polynom.Web.Api.Data.Reflection.Mappings.Enums;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners.Container;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data.Files;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
@@ -1163,7 +1160,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
             IPropertyDefinition apiPropertyDefinition,
             IContract? apiContract,
             IPropertyValueData? apiPropertyValueData,
-            EvaluationMode? evaluationMode = EvaluationMode.Value,
+            EvaluationMode? evaluationMode = Welletec.Polynom.Web.Api.Client.Enums.EvaluationMode.Value,
             IIdentifiableObject? formula = null)
         {
             PropertyDefinition = apiPropertyDefinition;

@@ -19,7 +19,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
 {
     /// <inheritdoc cref="IUserOptionsDataService"/>
-    public class UserOptionsDataService : DataService<Models.Security.UserOptions>, IUserOptionsDataService
+    public class UserOptionsDataService : DataService<Welletec.Polynom.Web.Api.Client.Models.UserOptions>, IUserOptionsDataService
     {
         public UserOptionsDataService(ISession session) : base(session)
         {

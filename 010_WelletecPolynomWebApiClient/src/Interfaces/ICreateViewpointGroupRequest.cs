@@ -1,0 +1,16 @@
+using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Models;
+
+namespace Welletec.Polynom.Web.Api.Client.Interfaces;
+
+/// <summary>
+/// Интерфейс Запрос создания группы точек зрения
+/// </summary>
+[JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
+[JsonDerivedType(typeof(CreateViewpointGroupRequest))]
+public interface ICreateViewpointGroupRequest : IWebApiRequest
+{
+    IIdentifiableObject ParentGroup { get; set; }
+    string Name { get; set; }
+}
