@@ -12,17 +12,17 @@ public static class ApiObjectIdentifierExtensions
         return ApiObjectIdentifier.Create(identifiable.ObjectId, (int)identifiable.TypeId);
     }
 
-    public static ApiObjectIdentifier CreateApiIdentifier(int objectId, IdentifiableObjectType typeId)
+    public static ApiObjectIdentifier CreateApiIdentifier(this int objectId, IdentifiableObjectType typeId)
     {
         return ApiObjectIdentifier.Create(objectId, (int)typeId);
     }
 
-    public static ApiObjectIdentifier CreateApiIdentifier(int objectId, int typeId)
+    public static ApiObjectIdentifier CreateApiIdentifier(this int objectId, int typeId)
     {
         return ApiObjectIdentifier.Create(objectId, typeId);
     }
 
-    public static ApiObjectIdentifier CreateApiIdentifier(int objectId, ObjectType typeId)
+    public static ApiObjectIdentifier CreateApiIdentifier(this int objectId, ObjectType typeId)
     {
         return ApiObjectIdentifier.Create(objectId, typeId);
     }

@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
@@ -14,6 +15,11 @@ using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
 using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using IStringPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
@@ -27,6 +28,7 @@ using IApiMultiCatalogedItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMult
 using IApiProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 using IApiTablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
 using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {

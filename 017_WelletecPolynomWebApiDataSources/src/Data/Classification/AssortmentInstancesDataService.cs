@@ -11,6 +11,9 @@ using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using System.Linq;
 using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using ILink = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using IStringPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {

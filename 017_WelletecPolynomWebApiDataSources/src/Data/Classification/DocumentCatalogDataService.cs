@@ -7,6 +7,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using ApiDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
 using IDocumentCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentCatalog;
+using IReference = Welletec.Polynom.Web.Api.Client.Interfaces.IReference;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {

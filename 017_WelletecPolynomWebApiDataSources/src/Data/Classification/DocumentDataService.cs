@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -23,6 +24,14 @@ using EvaluationMode = Welletec.Polynom.Web.Api.Client.Enums.EvaluationMode;
 using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
+using IDocumentGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentGroup;
+using IDocumentOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentOwner;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+using ISerialNumberOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISerialNumberOwner;
+using IStringPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

@@ -16,6 +16,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 
 using IOwnedDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

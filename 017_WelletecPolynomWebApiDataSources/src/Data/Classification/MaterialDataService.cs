@@ -1,5 +1,6 @@
 using System.Globalization;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -16,6 +17,10 @@ using ApiIElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using ApiIDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
 using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using ISinglePropertyValueOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISinglePropertyValueOwner;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

@@ -15,6 +15,7 @@ using Microsoft.Extensions.Logging;
 using System.Linq.Expressions;
 using IReference = Welletec.Polynom.Web.Api.Client.Interfaces.IReference;
 using IApiReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
+using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

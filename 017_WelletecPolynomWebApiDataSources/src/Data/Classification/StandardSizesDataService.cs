@@ -1,5 +1,6 @@
 using System.Globalization;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client;
@@ -30,6 +31,11 @@ using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
 using IPropertyDefinition = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinition;
 using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
+using IDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using IMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
+using PropertyType = Welletec.Polynom.Web.Api.Client.Enums.PropertyType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Worker;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog;

@@ -1,3 +1,4 @@
+using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 
 using System.Text;

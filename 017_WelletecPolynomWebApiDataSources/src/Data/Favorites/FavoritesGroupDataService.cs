@@ -8,6 +8,7 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IFavoritesGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesGroup;
+using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 

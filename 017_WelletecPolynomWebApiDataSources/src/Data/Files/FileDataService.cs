@@ -1,3 +1,5 @@
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
  namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Files;
  
  using Welletec.Polynom.Wrapper.FullMdm.Interfaces;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Models;
@@ -16,6 +17,11 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using ILinkInstance = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkInstance;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 {

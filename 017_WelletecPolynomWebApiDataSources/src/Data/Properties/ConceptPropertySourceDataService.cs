@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
@@ -9,6 +10,12 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IConceptPropertySource = Welletec.Polynom.Web.Api.Client.Interfaces.IConceptPropertySource;
 using ApiConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
+using IConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IConcept;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using IMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
+using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;

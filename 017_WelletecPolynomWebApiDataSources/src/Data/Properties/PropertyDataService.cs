@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
@@ -14,6 +15,14 @@ using Microsoft.Extensions.Logging;
 using System.Linq.Expressions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
+using IBaseGroupMember = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBaseGroupMember;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IFormula = Welletec.Polynom.Web.Api.Client.Interfaces.IFormula;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using IPropertyDefinition = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinition;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
+using ITablePropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 

@@ -6,6 +6,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
+using IAbleToBeRecent = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToBeRecent;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Recents;
 

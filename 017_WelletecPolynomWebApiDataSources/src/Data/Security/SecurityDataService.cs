@@ -1,5 +1,6 @@
 using System.Threading;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
@@ -17,6 +18,11 @@ using ApiRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
 using ApiConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using IdentifiableObjectType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
 using IGroupSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupSecurity;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
+using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security;
 
