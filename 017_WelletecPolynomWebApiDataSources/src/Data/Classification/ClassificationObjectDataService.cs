@@ -13,9 +13,9 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using IDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IDocument;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 using IDocumentGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentGroup;
-using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using IStructureItemWithSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithSecurity;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification

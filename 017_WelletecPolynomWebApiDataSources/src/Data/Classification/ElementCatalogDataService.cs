@@ -14,7 +14,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using IReference = Welletec.Polynom.Web.Api.Client.Interfaces.IReference;
+using IReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 

@@ -12,7 +12,7 @@ using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
 using IFavoritesCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesCatalog;
-using IFavoritesGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesGroup;
+using IFavoritesGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 

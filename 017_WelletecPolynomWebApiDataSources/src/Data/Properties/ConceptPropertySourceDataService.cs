@@ -10,7 +10,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IConceptPropertySource = Welletec.Polynom.Web.Api.Client.Interfaces.IConceptPropertySource;
 using ApiConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
-using IConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IConcept;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 using IMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
