@@ -25,10 +25,10 @@ using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
-using IExternalAuthorization = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IExternalAuthorization;
+using IExternalAuthorization = Welletec.Polynom.Web.Api.Client.Interfaces.IExternalAuthorization;
 using IRabbitMqConfiguration = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRabbitMqConfiguration;
-using IRabbitMqConfigurationModel = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Sso.IRabbitMqConfiguration;
-using RabbitMqConfiguration = Welletec.Polynom.Web.Api.Data.Models.Sso.RabbitMqConfiguration;
+using IRabbitMqConfigurationModel = Welletec.Polynom.Web.Api.Client.Interfaces.IRabbitMqConfiguration;
+using RabbitMqConfiguration = Welletec.Polynom.Web.Api.Client.Models.RabbitMqConfiguration;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
 {
