@@ -1,8 +1,11 @@
 using System.Diagnostics.CodeAnalysis;
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions
 {
@@ -21,7 +24,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions
 		{
 			// TypeId is passed as a plain number, so no check is made here that it names a known
 			// type.
-			return ApiObjectIdentifier.Create(identifiable.ObjectId, identifiable.TypeId);
+			return ApiObjectIdentifier.Create(identifiable.ObjectId, (int)identifiable.TypeId);
 		}
 
 		/// <summary>

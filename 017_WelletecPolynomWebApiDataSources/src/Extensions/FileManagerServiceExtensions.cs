@@ -1,5 +1,5 @@
 using System.Collections.Concurrent;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Exceptions;
 
@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Extensions;
         /// </summary>
         private static readonly ConcurrentDictionary<string, Lazy<SemaphoreSlim>> FileLocks = new ConcurrentDictionary<string, Lazy<SemaphoreSlim>>(StringComparer.OrdinalIgnoreCase);
 
-        internal static SemaphoreSlim GetFileLock(string filePath)
+        internal static SemaphoreSlim GetFileLock(this string filePath)
         {
             return FileLocks.GetOrAdd(filePath, _ => new Lazy<SemaphoreSlim>(() => new SemaphoreSlim(1, 1))).Value;
         }

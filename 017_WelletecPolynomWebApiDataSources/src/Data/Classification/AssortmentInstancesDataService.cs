@@ -1,21 +1,19 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.AssortmentInstance;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.Assortment;
-using Welletec.Polynom.Web.Api.Data.Models.Classification;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Requests.AssortmentInstance;
-using Welletec.Polynom.Web.Api.Data.Requests.StandardSizes;
-using Welletec.Polynom.Web.Api.Data.Responses.Assortment;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using System.Linq;
-using IElement = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IElement;
+using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
+using ILink = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using IStringPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {
@@ -47,7 +45,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             IStandardSizesDataService standardSizesDataService,
             IMaterialsLocalizationDataService materialsLocalizationDataService,
             IPropertySearchDataService propertySearchDataService,
-            Api.ISession session)
+            Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession session)
             : base(session)
         {
             Logger = logger;
@@ -63,13 +61,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         {
             await Task.CompletedTask;
 
-            var apiMaterial = Session.Objects.Get<Api.IElement>(request.Material.ToApiIdentifier());
+            var apiMaterial = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.Material.ToApiIdentifier());
             if (apiMaterial == null)
             {
                 throw DataNotFoundException.ApiObject();
             }
 
-            var apiStandardSize = Session.Objects.Get<Api.IElement>(request.StandardSize.ToApiIdentifier());
+            var apiStandardSize = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.StandardSize.ToApiIdentifier());
             if (apiStandardSize == null)
             {
                 throw DataNotFoundException.ApiObject();
@@ -103,7 +101,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 
             // The intersection keeps only elements linked both to the standard size and, through
             // the material link, to the material; an instance missing either link never appears.
-            foreach (var apiElement in linkStandardSize.Intersect(linkMaterial).GetEnumerable<Api.IElement>())
+            foreach (var apiElement in linkStandardSize.Intersect(linkMaterial).GetEnumerable<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>())
             {
                 // With the user option ViewApplicableOnly set, only elements whose applicability
                 // is False are hidden; any other applicability value is kept.
@@ -164,11 +162,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             return pathResult;
         }, cancellationToken);
 
-        public async Task<int> CountAsync(Web.Api.Data.Interfaces.Requests.Base.IIdentifierRequest request, CancellationToken cancellationToken = default)
+        public async Task<int> CountAsync(Welletec.Polynom.Web.Api.Client.Interfaces.IIdentifierRequest request, CancellationToken cancellationToken = default)
         {
             await Task.CompletedTask;
 
-            var apiElement = Session.Objects.Get<Api.IElement>(request.ToApiIdentifier());
+            var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(request.ToApiIdentifier());
             if (apiElement == null)
             {
                 throw DataNotFoundException.ApiObject();
@@ -208,7 +206,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 apiLink = Session.Objects.Get<ILinkDefinitionEnd>(InstanceAssortmentStandardSizeLinkDefEndCode);
                 await _linkInstanceDataService.LinkElementsAsync(IdentifiableObjectMapper.ToIdentifiableObject(apiLink), request.StandardSize, new List<IIdentifiableObject>(1) { createResult.Result }, cancellationToken);
 
-                var apiElement = Session.Objects.Get<Api.IElement>(createResult.Result.ToApiIdentifier());
+                var apiElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(createResult.Result.ToApiIdentifier());
 
                 // Evaluate runs after all three links exist, so values derived from the linked
                 // assortment, material and standard size can be computed before the element is
@@ -221,7 +219,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 
         #region Private Methods
 
-        private void ParseDesignation(IAssortmentInstance assortmentInstance, Api.IElement apiElement)
+        private void ParseDesignation(IAssortmentInstance assortmentInstance, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiElement)
         {
             // HasParts set here is always replaced at the end of the method; an invalid element is
             // still parsed.
@@ -313,7 +311,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         /// </summary>
         private string? GenerateAssortmentInstancesGroupName(IIdentifiableObject assortment)
         {
-            var apiAssortment = Session.Objects.Get<Api.IElement>(assortment.ToApiIdentifier());
+            var apiAssortment = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(assortment.ToApiIdentifier());
 
             var apiMaterial = Session.Objects.Get<ILinkDefinitionEnd>(AssortmentMaterialsLinkDefEndCode);
             var linkMaterial = apiMaterial?.OtherEnd?.GetLink(apiAssortment);
@@ -364,7 +362,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         {
             await Task.CompletedTask;
 
-            if (Session.Objects.Locate(location) is not Api.IElement apiAssortmentInstance)
+            if (Session.Objects.Locate(location) is not Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiAssortmentInstance)
             {
                 throw DataNotFoundException.Element();
             }
@@ -380,7 +378,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             return response;
         }
 
-        private IClassifiableObject GetLinkedObject(Api.IElement apiAssortmentInstance, string linkDefEndCode)
+        private IClassifiableObject GetLinkedObject(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement apiAssortmentInstance, string linkDefEndCode)
         {
             var apiLinkDefEnd = Session.Objects.Get<ILinkDefinitionEnd>(linkDefEndCode);
             // The lookup goes through the other end of the given definition end, so the linked

@@ -1,15 +1,16 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.DocumentOwners;
 using Welletec.Polynom.Web.Exceptions;
 
 using Microsoft.Extensions.Logging;
 
-using IOwnedDocument = Welletec.Polynom.Web.Api.Data.Interfaces.Models.DocumentOwners.IOwnedDocument;
+using IOwnedDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.DocumentOwners;
 
@@ -82,7 +83,7 @@ public class OwnedDocumentDataService : DataService<IOwnedDocument>, IOwnedDocum
 
         // As for groups, an element with a null or empty document collection gives an empty list.
         if (element.AllDocuments == null || element.AllDocuments.Count == 0)
-            return new List<Interfaces.Models.DocumentOwners.IOwnedDocument>();
+            return new List<Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument>();
 
         var isViewApplicableOnly = Session.SecurityManager.CurrentUser.Options.ViewApplicableOnly;
 

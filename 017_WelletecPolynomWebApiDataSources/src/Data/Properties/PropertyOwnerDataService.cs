@@ -1,31 +1,17 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Extensions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners.Container;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Properties;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Properties.Values;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.PropertyOwner;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Responses.PropertyOwner;
-using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Reflection.Mappings.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Reflection.Responses.PropertyOwners.Container;
-using Welletec.Polynom.Web.Api.Data.Requests.Data;
-using Welletec.Polynom.Web.Api.Data.Requests.PropertyOwner;
-using Welletec.Polynom.Web.Api.Data.Responses;
-using Welletec.Polynom.Web.Api.Data.Responses.PropertyOwner;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data.Files;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -40,8 +26,18 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using IFileManagerService = Welletec.Polynom.Web.Api.Core.Interfaces.IFileManagerService;
-using IImagePropertyValue = Welletec.Polynom.Api.IImagePropertyValue;
-using IProperty = Welletec.Polynom.Api.IProperty;
+using IImagePropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IImagePropertyValue;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using ISinglePropertyValueOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISinglePropertyValueOwner;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
+using ITablePropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 
@@ -1173,7 +1169,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
             IPropertyDefinition apiPropertyDefinition,
             IContract? apiContract,
             IPropertyValueData? apiPropertyValueData,
-            EvaluationMode? evaluationMode = EvaluationMode.Value,
+            EvaluationMode? evaluationMode = Welletec.Polynom.Web.Api.Client.Enums.EvaluationMode.Value,
             IIdentifiableObject? formula = null)
         {
             PropertyDefinition = apiPropertyDefinition;
