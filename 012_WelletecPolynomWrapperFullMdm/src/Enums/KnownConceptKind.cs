@@ -52,5 +52,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         AssemblyClassification = 44,
         PartClassification = 45,
         ElementClassification = 46,
+        /// <summary>
+        /// A multi-catalogued item; the web data services compare it with an object's type number, so it has that number.
+        /// </summary>
+        MultiCatalogItem = ObjectType.MultiCatalogedItem,
     }
 }

@@ -1,6 +1,6 @@
-using Welletec.Polynom.Api;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Search;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
@@ -9,6 +9,17 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+using IPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertySource;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using IStringPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyDefinition;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data;
 

@@ -1,7 +1,7 @@
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Formulas;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.Definition;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
@@ -13,8 +13,16 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using System.Linq.Expressions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.PropertyOwners;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
+using IBaseGroupMember = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBaseGroupMember;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
+using ITablePropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 

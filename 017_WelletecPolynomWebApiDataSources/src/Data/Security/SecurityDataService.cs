@@ -1,22 +1,28 @@
 using System.Threading;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Microsoft.Extensions.Logging;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
-using IRole = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IRole;
-using IStructureRight = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Security.IStructureRight;
-using IConcept = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Properties.IConcept;
-using ApiRole = Welletec.Polynom.Api.IRole;
-using ApiConcept = Welletec.Polynom.Api.IConcept;
+using IRole = Welletec.Polynom.Web.Api.Client.Interfaces.IRole;
+using IStructureRight = Welletec.Polynom.Web.Api.Client.Interfaces.IStructureRight;
+using IConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IConcept;
+using ApiRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
+using ApiConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using IdentifiableObjectType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
+using IGroupSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupSecurity;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
+using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security;
 
