@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: the storages the stand-in serves, from its settings. Not the real engine.
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 
 namespace Welletec.Polynom.StorageService
 {
@@ -36,6 +37,35 @@ namespace Welletec.Polynom.StorageService
             }
 
             return user;
+        }
+
+        /// <summary>
+        /// Reads the storages and their users from the stand-in's settings file (<c>Storages[]</c> with <c>StorageId</c>,
+        /// <c>DisplayName</c>, <c>ServiceName</c> and <c>Users[]</c> of <c>UserName</c>, <c>Password</c>) and serves them.
+        /// </summary>
+        public static void Load(string path)
+        {
+            using var document = JsonDocument.Parse(File.ReadAllText(path));
+            lock (Storages)
+            {
+                foreach (var storage in document.RootElement.GetProperty("Storages").EnumerateArray())
+                {
+                    var displayName = storage.GetProperty("DisplayName").GetString();
+                    Storages.RemoveAll(t => string.Equals(t.Name, displayName, StringComparison.OrdinalIgnoreCase));
+                    Storages.Add(new StorageSettings
+                    {
+                        Name = displayName,
+                        StorageId = storage.GetProperty("StorageId").GetGuid(),
+                        DisplayName = displayName,
+                        ServiceName = storage.GetProperty("ServiceName").GetString(),
+                        Users = storage.GetProperty("Users").EnumerateArray().Select(user => new StorageUserSettings
+                        {
+                            Login = user.GetProperty("UserName").GetString(),
+                            Password = user.GetProperty("Password").GetString()
+                        }).ToList()
+                    });
+                }
+            }
         }
 
         /// <summary> The storage with the name (case ignored), or null. </summary>

@@ -8,6 +8,12 @@ namespace Welletec.Polynom.StorageService
     {
         public string Name { get; set; }
 
+        public Guid StorageId { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string ServiceName { get; set; }
+
         public List<StorageUserSettings> Users { get; set; } = [];
     }
 }

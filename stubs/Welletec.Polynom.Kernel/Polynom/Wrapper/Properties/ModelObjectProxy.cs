@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
@@ -200,10 +201,14 @@ namespace Welletec.Polynom.Wrapper.Properties
             _values[member] = value;
         }
 
-        /// <summary> The first item of this object's collections that is a <paramref name="type"/> and whose members equal the arguments. </summary>
+        /// <summary>
+        /// The first item of this object's collections (for a registry: also of the registries it holds) that is a
+        /// <paramref name="type"/> and whose members equal the arguments; a list of runtime classes is no member and is passed over.
+        /// </summary>
         private object Find(Type type, object[] args, ParameterInfo[] parameters)
         {
-            foreach (var item in Collections().SelectMany(collection => collection.Cast<object>()))
+            var searched = IsRegistry(_contract) ? RegistryCollections(new HashSet<ModelObjectProxy>()) : Collections();
+            foreach (var item in searched.SelectMany(collection => collection.Cast<object>().ToList()))
             {
                 if (!type.IsInstanceOfType(item))
                 {
@@ -213,6 +218,11 @@ namespace Welletec.Polynom.Wrapper.Properties
                 var matches = true;
                 for (var i = 0; i < args.Length && matches; i++)
                 {
+                    if (args[i] is IEnumerable<IRunTimeClass>)
+                    {
+                        continue;
+                    }
+
                     var proxy = item as ModelObjectProxy;
                     matches = proxy != null && (i < parameters.Length && Equals(proxy.GetValue(parameters[i].Name), args[i])
                                                 || proxy._values.Values.Any(value => Equals(value, args[i]))
@@ -231,6 +241,25 @@ namespace Welletec.Polynom.Wrapper.Properties
         private IEnumerable<IEnumerable> Collections()
         {
             return _values.Values.OfType<IEnumerable>().Where(value => value is not string).ToList();
+        }
+
+        /// <summary> The collections of this registry and of the registries it holds, each registry searched once. </summary>
+        private IEnumerable<IEnumerable> RegistryCollections(HashSet<ModelObjectProxy> visited)
+        {
+            if (!visited.Add(this))
+            {
+                return [];
+            }
+
+            List<object> values;
+            lock (_values)
+            {
+                values = _values.Values.ToList();
+            }
+
+            return values.OfType<IEnumerable>().Where(value => value is not string)
+                .Concat(values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract)).SelectMany(registry => registry.RegistryCollections(visited)))
+                .ToList();
         }
 
         /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be. </summary>

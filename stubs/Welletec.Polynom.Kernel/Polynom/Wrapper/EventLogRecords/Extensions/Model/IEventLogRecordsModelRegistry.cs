@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.EventLogRecords;
 
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 {
-    public interface IEventLogRecordsModelRegistry
+    public interface IEventLogRecordsModelRegistry : IModelRegistry
     {
         IEventRecord CreateEventRecord(ITimedRecordsGroup group, string message, DateTime dateTime, int loggedObjectId, short loggedObjectTypeId, EventRecordTypes type, Guid referenceId);
 

@@ -22,7 +22,7 @@ using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
-    public interface IPropertiesModelRegistry
+    public interface IPropertiesModelRegistry : IModelRegistry
     {
         IConceptsPackageRegistry ConceptsPackageRegistry { get; }
 

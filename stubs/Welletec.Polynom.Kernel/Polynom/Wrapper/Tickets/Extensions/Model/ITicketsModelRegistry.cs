@@ -7,7 +7,7 @@ using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Busine
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
 {
-    public interface ITicketsModelRegistry
+    public interface ITicketsModelRegistry : IModelRegistry
     {
         ICommonModelRegistry CommonModelRegistry { get; }
 

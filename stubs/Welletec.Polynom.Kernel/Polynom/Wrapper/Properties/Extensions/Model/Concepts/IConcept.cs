@@ -13,7 +13,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 {
-    public interface IConcept : IContract, IDeleteable, IAbleToHaveChangeableName, IAbleToHaveDescription, IPropertyOwnerScope, ILinkScope
+    public interface IConcept : IContract, IDeleteable, IAbleToHaveChangeableName, IAbleToHaveDescription, IPropertyOwnerScope, ILinkScope, IAbleToHaveId
     {
         IPropertySource GetPropertySource(IPropertyDefinition propertyDefinition);
 

@@ -1,0 +1,169 @@
+// Stand-in for the catalogue engine: the session factory the server opens storages with. Not the real engine.
+using Welletec.Polynom.Common.Cache;
+using Welletec.Polynom.Common.Extensions;
+using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
+using Welletec.Polynom.StorageService;
+using Welletec.Polynom.Tools.User;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Classes;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Helpers;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Registries;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
+using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
+using ISecurityManager = Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityManager;
+using ISession = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession;
+using IUser = Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser;
+
+namespace Welletec.Polynom.Api
+{
+    /// <summary>
+    /// Opens sessions of the catalogue API on the storages the stand-in serves. The storages and their users come
+    /// from the stand-in's settings, <c>Welletec.Polynom.Kernel.json</c> beside the program, read on first use.
+    /// </summary>
+    public static class SessionFactory
+    {
+        private const string SettingsFileName = "Welletec.Polynom.Kernel.json";
+
+        private static readonly object SettingsLock = new object();
+
+        /// <summary>
+        /// The assemblies beside the kernel whose stored types make the runtime model: loaded before the model is made.
+        /// </summary>
+        private static readonly System.Reflection.Assembly[] StoredTypesAssemblies = [typeof(Welletec.Polynom.Wrapper.Notifications.MailNotificationSystemData).Assembly];
+
+        private static bool _settingsLoaded;
+
+        /// <summary>
+        /// The storages the server serves.
+        /// </summary>
+        public static IEnumerable<ISessionDefinition> GetSessionDefinitions(IServiceConnection serviceConnection)
+        {
+            EnsureSettings();
+            lock (StorageServer.Storages)
+            {
+                return StorageServer.Storages.Select(t => new SessionDefinition
+                {
+                    StorageId = t.StorageId,
+                    DisplayName = t.DisplayName,
+                    ServiceName = t.ServiceName
+                }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// What this process tells the server about itself.
+        /// </summary>
+        public static ClientConnectionInfo GetClientConnectionInfo()
+        {
+            return new ClientConnectionInfo { MachineName = System.Environment.MachineName, ProcessName = Welletec.Polynom.Common.Environment.ProcessName };
+        }
+
+        /// <summary>
+        /// Signs the user in to the storage of the definition and opens a session on it; refused when the storage is not
+        /// served, the user is unknown to it or the password is wrong.
+        /// </summary>
+        public static ISession Create(UserAccount user, ISessionDefinition sessionDefinition, SessionOptions sessionOptions, ClientType peerType,
+            bool rememberMe, ClientConnectionInfo clientConnectionInfo)
+        {
+            EnsureSettings();
+            var storage = StorageServer.Storages.FirstOrDefault(t => t.StorageId == sessionDefinition.StorageId)
+                          ?? throw new UnauthorizedAccessException($"The storage {sessionDefinition.DisplayName} is not served.");
+            var ormRegistry = new OrmRegistry();
+            var driver = ormRegistry.CreateDriver(nameof(InMemoryObjectSpace), storage.ServiceName, 0, storage.Name, user.IntegratedSecurity,
+                user.UserName, user.Password, null);
+            _ = StoredTypesAssemblies.Length;
+            var modelManager = StorageService.DatabaseServiceFactory.CreateFullModelManager();
+            var objectSpace = ormRegistry.CreateObjectSpace(driver, modelManager);
+            var eventLogObjectSpace = ormRegistry.CreateObjectSpace(driver, modelManager);
+            var objectIdGenerator = new ObjectIdGenerator();
+
+            var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, user.UserName);
+            var ticketsModelRegistry = ModelObjectProxy.Create<ITicketsModelRegistry>();
+            ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
+            ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
+            var eventLogRecordsModelRegistry = ModelObjectProxy.Create<IEventLogRecordsModelRegistry>();
+
+            var objectIdMapper = new ObjectIdMapper(objectIdGenerator);
+            var registry = new FullMdmRegistry(objectSpace, eventLogObjectSpace, ticketsModelRegistry, eventLogRecordsModelRegistry,
+                eventLogRecordsModelRegistry, objectIdMapper, new OperationManager(), new ClientModeControl { ClientType = peerType });
+            var factory = new FullMdmFactory(objectSpace.SubscriptionsManager, registry, objectIdMapper,
+                new ObjectCache<ApiObjectIdentifier, IApiObject>(TimeSpan.FromMinutes(10)));
+            var sessionId = objectIdGenerator.GetNextObjectId(objectIdGenerator.EnsureTypeId(nameof(Session)));
+            var identifier = new ApiObjectIdentifier(ObjectType.Session, sessionId);
+            registry.Register(factory, factory.CreateSessionObjects(identifier));
+
+            var session = (Session)factory.CreateSession(identifier, Guid.NewGuid());
+            session.SessionDefinition = sessionDefinition.Clone();
+            if ((sessionOptions & SessionOptions.Exclusive) != 0)
+            {
+                session.IsExclusive = true;
+            }
+
+            return session;
+        }
+
+        /// <summary>
+        /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
+        /// the property model names (made on first read), the security manager with the administrators' and users' roles
+        /// and the signed-in user, and the storage's options.
+        /// </summary>
+        private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, string login)
+        {
+            var commonModelRegistry = ModelObjectProxy.Create<ICommonModelRegistry>();
+            ModelObjectProxy.Assign(commonModelRegistry, nameof(ICommonModelRegistry.ObjectIdGenerator), objectIdGenerator);
+
+            var securityModelRegistry = ModelObjectProxy.Create<ISecurityModelRegistry>();
+            var securityManager = ModelObjectProxy.Create<ISecurityManager>();
+            var administrators = ModelObjectProxy.Create<IRole>();
+            ModelObjectProxy.Assign(administrators, "Name", "Administrators");
+            var users = ModelObjectProxy.Create<IRole>();
+            ModelObjectProxy.Assign(users, "Name", "Users");
+            var roles = new ModelCollection<IRole>(null);
+            roles.Assign([administrators, users]);
+            ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllRoles), roles);
+            var currentUser = ModelObjectProxy.Create<IUser>();
+            ModelObjectProxy.Assign(currentUser, nameof(IUser.Login), login);
+            ModelObjectProxy.Assign(currentUser, "Name", login);
+            var allUsers = new ModelCollection<IUser>(null);
+            allUsers.Assign([currentUser]);
+            ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);
+            ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.CurrentUser), currentUser);
+            ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.SecurityManager), securityManager);
+            ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.AdministratorsRole), administrators);
+            ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.UsersRole), users);
+
+            var storageModelRegistry = ModelObjectProxy.Create<IStorageModelRegistry>();
+            ModelObjectProxy.Assign(storageModelRegistry, nameof(IStorageModelRegistry.StorageOptions), ModelObjectProxy.Create<Welletec.Polynom.Wrapper.Storage.Extensions.Model.IStorage>());
+
+            var propertiesModelRegistry = ModelObjectProxy.Create<IPropertiesModelRegistry>();
+            ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.CommonModelRegistry), commonModelRegistry);
+            ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.SecurityModelRegistry), securityModelRegistry);
+            ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.StorageModelRegistry), storageModelRegistry);
+            ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.MeasurementsModelRegistry), ModelObjectProxy.Create<IMeasurementsModelRegistry>());
+            return propertiesModelRegistry;
+        }
+
+        private static void EnsureSettings()
+        {
+            lock (SettingsLock)
+            {
+                if (_settingsLoaded)
+                {
+                    return;
+                }
+
+                StorageServer.Load(Path.Combine(AppContext.BaseDirectory, SettingsFileName));
+                _settingsLoaded = true;
+            }
+        }
+    }
+}
