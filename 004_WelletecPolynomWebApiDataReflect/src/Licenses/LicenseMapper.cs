@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Licenses;
 /// </summary>
 public static class LicenseMapper
 {
-    public static void Map(this ILicense dest, Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILicense? source)
+    public static void Map(this ILicense dest, Welletec.Polynom.Api.ILicense? source)
     {
         if (source is null) return;
         
@@ -20,7 +20,7 @@ public static class LicenseMapper
         dest.Info = source.Info;
     }
     
-    public static ILicense ToLicense(this Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILicense source)
+    public static ILicense ToLicense(this Welletec.Polynom.Api.ILicense source)
     {
         ILicense destination = new License();
         destination.Map(source);

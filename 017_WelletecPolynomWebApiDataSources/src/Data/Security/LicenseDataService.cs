@@ -1,8 +1,10 @@
 using Microsoft.Extensions.Logging;
+using Welletec.Polynom.Api;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Licenses;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using ILicense = Welletec.Polynom.Web.Api.Client.Interfaces.ILicense;
 using IPolynomLicense = Welletec.Polynom.Api.ILicense;

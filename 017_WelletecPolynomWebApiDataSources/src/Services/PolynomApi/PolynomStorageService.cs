@@ -1,3 +1,4 @@
+using Welletec.Polynom.Api;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Tools.Config;
 using Welletec.Polynom.Tools.Config.Factory;
@@ -6,6 +7,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 
 using Microsoft.Extensions.Configuration;
+using ISessionDefinition = Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces.ISessionDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
 

@@ -31,8 +31,6 @@ namespace Welletec.Polynom.Api
     /// </summary>
     public static class SessionFactory
     {
-        private const string SettingsFileName = "Welletec.Polynom.Kernel.json";
-
         private static readonly object SettingsLock = new object();
 
         /// <summary>
@@ -161,7 +159,7 @@ namespace Welletec.Polynom.Api
                     return;
                 }
 
-                StorageServer.Load(Path.Combine(AppContext.BaseDirectory, SettingsFileName));
+                StorageServer.Load(Path.Combine(AppContext.BaseDirectory, StorageServer.SettingsFileName));
                 _settingsLoaded = true;
             }
         }

@@ -10,6 +10,9 @@ namespace Welletec.Polynom.StorageService
     /// </summary>
     public static class StorageServer
     {
+        /// <summary> The stand-in's settings file, shipped beside the program. </summary>
+        public const string SettingsFileName = "Welletec.Polynom.Kernel.json";
+
         public static List<StorageSettings> Storages { get; } = [];
 
         /// <summary>

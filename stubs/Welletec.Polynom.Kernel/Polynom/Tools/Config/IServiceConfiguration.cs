@@ -12,6 +12,16 @@ namespace Welletec.Polynom.Tools.Config
         string DisplayName { get; }
 
         /// <summary>
+        /// Address the server is reached at.
+        /// </summary>
+        string Address { get; }
+
+        /// <summary>
+        /// Port the server is reached at.
+        /// </summary>
+        string Port { get; }
+
+        /// <summary>
         /// Names of the external authorization queues the server consumes.
         /// </summary>
         ICollection<string> ExternalAuthorizationQueues { get; }
