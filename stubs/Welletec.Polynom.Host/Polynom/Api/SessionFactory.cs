@@ -1,7 +1,7 @@
 // Stand-in for the catalogue engine: the session factory the server opens storages with. Not the real engine.
 using Welletec.Polynom.Common.Cache;
 using Welletec.Polynom.Common.Extensions;
-using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
+using Welletec.Polynom.Engine.Orm.DbContext;
 using Welletec.Polynom.StorageService;
 using Welletec.Polynom.Tools.User;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -73,10 +73,15 @@ namespace Welletec.Polynom.Api
             bool rememberMe, ClientConnectionInfo clientConnectionInfo)
         {
             EnsureSettings();
-            var storage = StorageServer.Storages.FirstOrDefault(t => t.StorageId == sessionDefinition.StorageId)
-                          ?? throw new UnauthorizedAccessException($"The storage {sessionDefinition.DisplayName} is not served.");
+            StorageSettings storage;
+            lock (StorageServer.Storages)
+            {
+                storage = StorageServer.Storages.FirstOrDefault(t => t.StorageId == sessionDefinition.StorageId);
+            }
+
+            _ = storage ?? throw new UnauthorizedAccessException($"The storage {sessionDefinition.DisplayName} is not served.");
             var ormRegistry = new OrmRegistry();
-            var driver = ormRegistry.CreateDriver(nameof(InMemoryObjectSpace), storage.ServiceName, 0, storage.Name, user.IntegratedSecurity,
+            var driver = ormRegistry.CreateDriver(nameof(InMemoryDriver), storage.ServiceName, 0, storage.Name, user.IntegratedSecurity,
                 user.UserName, user.Password, null);
             _ = StoredTypesAssemblies.Length;
             var modelManager = StorageService.DatabaseServiceFactory.CreateFullModelManager();
@@ -84,7 +89,7 @@ namespace Welletec.Polynom.Api
             var eventLogObjectSpace = ormRegistry.CreateObjectSpace(driver, modelManager);
             var objectIdGenerator = new ObjectIdGenerator();
 
-            var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, user.UserName);
+            var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage, user.UserName);
             var ticketsModelRegistry = ModelObjectProxy.Create<ITicketsModelRegistry>();
             ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
             ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
@@ -110,11 +115,40 @@ namespace Welletec.Polynom.Api
         }
 
         /// <summary>
-        /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
-        /// the property model names (made on first read), the security manager with the administrators' and users' roles
-        /// and the signed-in user, and the storage's options.
+        /// Opens a session in library mode, under the licence the connection string names. The stand-in has no licence
+        /// to give, so this is refused.
         /// </summary>
-        private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, string login)
+        public static ISession Create(string connectionString, bool isWindowsAuthorization, string userName, string password, bool splitLicenses)
+        {
+            throw new UnauthorizedAccessException("The stand-in has no licence to give: a session under a licence cannot be opened.");
+        }
+
+        /// <summary>
+        /// Opens a session in library mode for the holder of an access token. The stand-in issues no access tokens and
+        /// has no licence to give, so this is refused.
+        /// </summary>
+        public static ISession Create(string accessToken, string connectionString, SessionOptions sessionOptions, ClientType peerType,
+            ClientConnectionInfo clientConnectionInfo)
+        {
+            throw new UnauthorizedAccessException("The stand-in has no licence to give: a session under a licence cannot be opened.");
+        }
+
+        /// <summary>
+        /// Opens a session for the holder of an access token. The stand-in issues no access tokens, so no token is valid
+        /// and this is refused.
+        /// </summary>
+        public static ISession Create(string accessToken, ISessionDefinition sessionDefinition, SessionOptions sessionOptions, ClientType peerType,
+            ClientConnectionInfo clientConnectionInfo)
+        {
+            throw new UnauthorizedAccessException("The access token was not issued by this server.");
+        }
+
+        /// <summary>
+        /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
+        /// the property model names (made on first read), the security manager with the administrators' and users' roles,
+        /// the storage's users (the signed-in one its current user), and the storage's options.
+        /// </summary>
+        private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage, string login)
         {
             var commonModelRegistry = ModelObjectProxy.Create<ICommonModelRegistry>();
             ModelObjectProxy.Assign(commonModelRegistry, nameof(ICommonModelRegistry.ObjectIdGenerator), objectIdGenerator);
@@ -128,13 +162,18 @@ namespace Welletec.Polynom.Api
             var roles = new ModelCollection<IRole>(null);
             roles.Assign([administrators, users]);
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllRoles), roles);
-            var currentUser = ModelObjectProxy.Create<IUser>();
-            ModelObjectProxy.Assign(currentUser, nameof(IUser.Login), login);
-            ModelObjectProxy.Assign(currentUser, "Name", login);
             var allUsers = new ModelCollection<IUser>(null);
-            allUsers.Assign([currentUser]);
+            allUsers.Assign(storage.Users.Select(settings =>
+            {
+                var user = ModelObjectProxy.Create<IUser>();
+                ModelObjectProxy.Assign(user, nameof(IUser.Login), settings.Login);
+                ModelObjectProxy.Assign(user, "Name", settings.Login);
+                ModelObjectProxy.Assign(user, nameof(IUser.IsWindowsAutorization), settings.IsWindowsAuthorization);
+                return user;
+            }).ToList());
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);
-            ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.CurrentUser), currentUser);
+            ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.CurrentUser),
+                allUsers.First(t => string.Equals(t.Login, login, StringComparison.OrdinalIgnoreCase)));
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.SecurityManager), securityManager);
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.AdministratorsRole), administrators);
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.UsersRole), users);
