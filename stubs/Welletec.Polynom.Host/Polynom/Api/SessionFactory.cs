@@ -27,25 +27,20 @@ namespace Welletec.Polynom.Api
 {
     /// <summary>
     /// Opens sessions of the catalogue API on the storages the stand-in serves. The storages and their users come
-    /// from the stand-in's settings, <c>Welletec.Polynom.Kernel.json</c> beside the program, read on first use.
+    /// from the stand-in's settings, <c>Welletec.Polynom.Kernel.json</c> beside the program (see <see cref="StorageServer"/>).
     /// </summary>
     public static class SessionFactory
     {
-        private static readonly object SettingsLock = new object();
-
         /// <summary>
         /// The assemblies beside the kernel whose stored types make the runtime model: loaded before the model is made.
         /// </summary>
         private static readonly System.Reflection.Assembly[] StoredTypesAssemblies = [typeof(Welletec.Polynom.Wrapper.Notifications.MailNotificationSystemData).Assembly];
-
-        private static bool _settingsLoaded;
 
         /// <summary>
         /// The storages the server serves.
         /// </summary>
         public static IEnumerable<ISessionDefinition> GetSessionDefinitions(IServiceConnection serviceConnection)
         {
-            EnsureSettings();
             lock (StorageServer.Storages)
             {
                 return StorageServer.Storages.Select(t => new SessionDefinition
@@ -72,7 +67,6 @@ namespace Welletec.Polynom.Api
         public static ISession Create(UserAccount user, ISessionDefinition sessionDefinition, SessionOptions sessionOptions, ClientType peerType,
             bool rememberMe, ClientConnectionInfo clientConnectionInfo)
         {
-            EnsureSettings();
             StorageSettings storage;
             lock (StorageServer.Storages)
             {
@@ -187,20 +181,6 @@ namespace Welletec.Polynom.Api
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.StorageModelRegistry), storageModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.MeasurementsModelRegistry), ModelObjectProxy.Create<IMeasurementsModelRegistry>());
             return propertiesModelRegistry;
-        }
-
-        private static void EnsureSettings()
-        {
-            lock (SettingsLock)
-            {
-                if (_settingsLoaded)
-                {
-                    return;
-                }
-
-                StorageServer.Load(Path.Combine(AppContext.BaseDirectory, StorageServer.SettingsFileName));
-                _settingsLoaded = true;
-            }
         }
     }
 }

@@ -15,6 +15,16 @@ namespace Welletec.Polynom.StorageService
 
         public static List<StorageSettings> Storages { get; } = [];
 
+        /// <summary> The storages of the stand-in's settings file beside the program, if it is there, are served from the start. </summary>
+        static StorageServer()
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, SettingsFileName);
+            if (File.Exists(path))
+            {
+                Load(path);
+            }
+        }
+
         /// <summary>
         /// Signs the login in to the storage: refused when the settings do not give the storage, or give it no such
         /// login, or the login is disabled, or the password is wrong. A login of Windows authorization signs in
@@ -46,7 +56,7 @@ namespace Welletec.Polynom.StorageService
         /// Reads the storages and their users from the stand-in's settings file (<c>Storages[]</c> with <c>StorageId</c>,
         /// <c>DisplayName</c>, <c>ServiceName</c> and <c>Users[]</c> of <c>UserName</c>, <c>Password</c>) and serves them.
         /// </summary>
-        public static void Load(string path)
+        private static void Load(string path)
         {
             using var document = JsonDocument.Parse(File.ReadAllText(path));
             lock (Storages)
