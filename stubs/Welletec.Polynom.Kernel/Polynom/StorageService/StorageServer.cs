@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: the storages the stand-in serves, from its settings. Not the real engine.
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 
 namespace Welletec.Polynom.StorageService
 {
@@ -9,7 +10,20 @@ namespace Welletec.Polynom.StorageService
     /// </summary>
     public static class StorageServer
     {
+        /// <summary> The stand-in's settings file, shipped beside the program. </summary>
+        public const string SettingsFileName = "Welletec.Polynom.Kernel.json";
+
         public static List<StorageSettings> Storages { get; } = [];
+
+        /// <summary> The storages of the stand-in's settings file beside the program, if it is there, are served from the start. </summary>
+        static StorageServer()
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, SettingsFileName);
+            if (File.Exists(path))
+            {
+                Load(path);
+            }
+        }
 
         /// <summary>
         /// Signs the login in to the storage: refused when the settings do not give the storage, or give it no such
@@ -36,6 +50,35 @@ namespace Welletec.Polynom.StorageService
             }
 
             return user;
+        }
+
+        /// <summary>
+        /// Reads the storages and their users from the stand-in's settings file (<c>Storages[]</c> with <c>StorageId</c>,
+        /// <c>DisplayName</c>, <c>ServiceName</c> and <c>Users[]</c> of <c>UserName</c>, <c>Password</c>) and serves them.
+        /// </summary>
+        private static void Load(string path)
+        {
+            using var document = JsonDocument.Parse(File.ReadAllText(path));
+            lock (Storages)
+            {
+                foreach (var storage in document.RootElement.GetProperty("Storages").EnumerateArray())
+                {
+                    var displayName = storage.GetProperty("DisplayName").GetString();
+                    Storages.RemoveAll(t => string.Equals(t.Name, displayName, StringComparison.OrdinalIgnoreCase));
+                    Storages.Add(new StorageSettings
+                    {
+                        Name = displayName,
+                        StorageId = storage.GetProperty("StorageId").GetGuid(),
+                        DisplayName = displayName,
+                        ServiceName = storage.GetProperty("ServiceName").GetString(),
+                        Users = storage.GetProperty("Users").EnumerateArray().Select(user => new StorageUserSettings
+                        {
+                            Login = user.GetProperty("UserName").GetString(),
+                            Password = user.GetProperty("Password").GetString()
+                        }).ToList()
+                    });
+                }
+            }
         }
 
         /// <summary> The storage with the name (case ignored), or null. </summary>
