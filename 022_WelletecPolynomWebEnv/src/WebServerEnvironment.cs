@@ -49,6 +49,14 @@ public static class WebServerEnvironment
     public static string BuildVersion => MainAssembly.GetName().Version?.ToString() ?? string.Empty;
 
     /// <summary>
+    /// The version of the catalogue engine's assembly, which keeps the storages, once it is loaded.
+    /// </summary>
+    public static Version StorageVersion =>
+        AppDomain.CurrentDomain.GetAssemblies()
+            .FirstOrDefault(a => a.GetName().Name == "Welletec.Polynom.Kernel")?
+            .GetName().Version ?? new Version();
+
+    /// <summary>
     /// The version of the catalogue API assembly, once it is loaded.
     /// </summary>
     public static string PolynomApiVersion =>

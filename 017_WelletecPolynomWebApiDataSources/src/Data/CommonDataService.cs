@@ -5,6 +5,7 @@ using Welletec.Polynom.Web.Env;
 using Welletec.Polynom.Web.Tools;
 using Microsoft.Extensions.Logging;
 using System.Text.Json;
+using File = System.IO.File;
 using LegacyConfigFactory = Welletec.Polynom.Tools.Config.Factory.ServiceConfigurationFactory;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data;
