@@ -16,6 +16,8 @@ public enum ConceptClassificationTreeOptions
     /// </summary>
     ShowNameAndDescription = 0b_1,
 
+    InheritedMandatory = 0b_10,
+
     /// <summary>
     /// Конфигурация дерева по умолчанию.
     /// </summary>

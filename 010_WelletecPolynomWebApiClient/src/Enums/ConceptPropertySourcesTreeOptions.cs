@@ -26,6 +26,8 @@ public enum ConceptPropertySourcesTreeOptions
     /// </summary>
     AsListView = 0b_100,
 
+    Mandatory = 0b_1000,
+
     /// <summary>
     /// Отображение по умолчанию.
     /// </summary>

@@ -13,5 +13,11 @@ public enum TreeFilterOptions
     ClassIdentifier = 16,
     Default = 1,
     ShowForeignV6 = 32,
+    Remember = 64,
+    AtAnyLevel = 128,
+    AtThisLevel = 256,
+    BySubstring = 512,
+    ByRegex = 1024,
+    IncludeParent = 2048,
     All = Name | Description | Code | AbsoluteCode | ClassIdentifier
 }

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Интерфейс для объекта измерений.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IMeasureEntity : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName
+public interface IMeasureEntity : IDeleteableApiObject, ICodeableApiObject, IAbleToHaveChangeableName, IAbleToHaveId
 {
     string Description { get; }
     Guid Id { get; }

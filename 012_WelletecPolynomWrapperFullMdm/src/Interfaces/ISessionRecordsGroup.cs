@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Подгруппа групп журналирования, содержащая группы операций.
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface ISessionRecordsGroup : ITimedRecordsGroup
+	public interface ISessionRecordsGroup : ITimedRecordsGroup, IDeleteableApiObject
 	{
 		/// <summary>
 		/// Коллекция групп журналирования запущенных транзакций.

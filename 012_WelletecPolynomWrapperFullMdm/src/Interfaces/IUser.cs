@@ -234,7 +234,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// 
     /// </example>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IUser : ISecurityAccessSubject, IToastOwner
+    public interface IUser : ISecurityAccessSubject, IToastOwner, IDeleteableApiObject
     {
         #region string FirstName
 

@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Каталог точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointCatalog : IBaseCatalog, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
+public interface IViewpointCatalog : IBaseCatalog, IAbleToHaveChangeableName, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
 {
     Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 	string ClassId { get; }

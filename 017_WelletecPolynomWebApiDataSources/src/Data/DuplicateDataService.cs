@@ -247,7 +247,7 @@ public class DuplicateDataService : DataService<IIdentifiableObject>, IDuplicate
             {
                 // With the user's view-applicable-only option on, inapplicable elements are left
                 // out of the results.
-                if (_viewApplicableOnly && apiElementInstance.Applicability == Applicability.Inapplicable)
+                if (_viewApplicableOnly && apiElementInstance.Applicability == Applicability.Forbidden)
                 {
                     continue;
                 }

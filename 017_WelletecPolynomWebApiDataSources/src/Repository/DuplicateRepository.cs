@@ -261,7 +261,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository
                 {
                     // When the user option is set, elements marked NotApplicable are left out of
                     // the results.
-                    if (_viewApplicableOnly && ownedElement.Applicability == Applicability.NotApplicable)
+                    if (_viewApplicableOnly && ownedElement.Applicability == Applicability.Forbidden)
                         continue;
 
                     var model = MapSearchDuplicateItem(sourceElement, ownedElement);

@@ -8,7 +8,6 @@ using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Core;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Web.Api.Core.Extensions;
 using Welletec.Polynom.Web.Log;
 using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Data.Reflection;
@@ -99,9 +98,9 @@ public class FullTextSearchPrepareService
             try
             {
                 // Any step other than COMPLETED or CANCELLED keeps the current status.
-                _statuses[session.Id] = info.Step is ProgressStep.COMPLETED
+                _statuses[session.Id] = info.Step is ProgressStep.Complete
                     ? SearchStatusEnum.Prepared
-                    : info.Step is ProgressStep.CANCELLED
+                    : info.Step is ProgressStep.Cancel
                         ? SearchStatusEnum.NotStarted
                         : _statuses.GetValueOrDefault(session.Id);
                 // Progress only moves up: a report of 40 after 60 leaves 60. The value sent is the
@@ -153,7 +152,7 @@ public class FullTextSearchPrepareService
                 // session it was attached to.
                 session.Closed += (_, _) => ClearSessionInformation(sessionId);
                 session.Faulted += (_, _) => ClearSessionInformation(sessionId);
-                session.Deleted += (_, _) => ClearSessionInformation(sessionId);
+                session.Closed += (_, _) => ClearSessionInformation(sessionId);
             }
         }
     }

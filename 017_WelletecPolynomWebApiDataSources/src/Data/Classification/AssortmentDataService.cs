@@ -91,7 +91,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 {
                     var apiElement = apiLinkable.LinkedElement;
                     if (apiElement is null) continue;
-                    if (ViewApplicableOnly && apiElement.Applicability == Applicability.NotApplicable) continue;
+                    if (ViewApplicableOnly && apiElement.Applicability == Applicability.Forbidden) continue;
                     var element = Map(apiElement);
                     if (element is not null) result.Add(element);
                 }

@@ -105,7 +105,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             {
                 // With the user option ViewApplicableOnly set, only elements whose applicability
                 // is False are hidden; any other applicability value is kept.
-                if (!ViewApplicableOnly || apiElement.Applicability != Api.Applicability.False)
+                if (!ViewApplicableOnly || apiElement.Applicability != Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability.Forbidden)
                 {
                     var assortment = AssortmentMapper.ToAssortment(apiElement);
                     ParseDesignation(assortment, apiElement);

@@ -278,7 +278,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
 
         // Non-applicable objects are dropped only when the user views applicable objects only.
         // Objects without applicability are always kept when non-null.
-        return apiObject is not IApplicableApiObject applicable || !viewApplicableOnly || applicable.Applicability != Applicability.NotApplicable;
+        return apiObject is not IApplicableApiObject applicable || !viewApplicableOnly || applicable.Applicability != Applicability.Forbidden;
     }
     
     /// <inheritdoc cref="IDocumentDataService.GetByDocumentGroupAsync"/>

@@ -216,7 +216,7 @@ public class DocumentGroupDataService : LocateableObjectDataService<IDocumentGro
                 apiDocumentGroup.Name = request.Name.Value;
 
             if (request.Description.HasValue)
-                apiDocumentGroup.Description.Value = request.Description.Value;
+                apiDocumentGroup.Description = request.Description.Value;
 
             if (request.IconCode.HasValue)
                 apiDocumentGroup.IconCode = request.IconCode.Value;

@@ -307,7 +307,7 @@ public class ElementDataService :
         {
             // With the user's "applicable only" option on, elements marked NotApplicable are left
             // out. This filter applies only to group listings.
-            if (ViewApplicableOnly && apiElement.Applicability == Applicability.NotApplicable) continue;
+            if (ViewApplicableOnly && apiElement.Applicability == Applicability.Forbidden) continue;
             var element = Map(apiElement);
             if (element != null)
             {

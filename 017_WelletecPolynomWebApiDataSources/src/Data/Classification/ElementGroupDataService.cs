@@ -195,7 +195,7 @@ public class ElementGroupDataService : LocateableObjectDataService<IElementGroup
             {
                 // The description is written through its Value member instead of replacing the
                 // Description object.
-                group.Description.Value = request.Description.Value; 
+                group.Description = request.Description.Value; 
             }
 
             if (request.IconCode.HasValue)

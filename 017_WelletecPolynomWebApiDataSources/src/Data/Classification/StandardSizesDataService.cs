@@ -556,7 +556,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
             return;
         }
 
-        if (ViewApplicableOnly && apiStandardSize.Applicability == Applicability.NotApplicable)
+        if (ViewApplicableOnly && apiStandardSize.Applicability == Applicability.Forbidden)
         {
             return;
         }

@@ -53,7 +53,7 @@ public class OwnedDocumentDataService : DataService<IOwnedDocument>, IOwnedDocum
         
         foreach (var ownedDocument in elementGroup.AllDocuments)
         {
-            if (isViewApplicableOnly && ownedDocument.Document.Applicability == Applicability.Inapplicable)
+            if (isViewApplicableOnly && ownedDocument.Document.Applicability == Applicability.Forbidden)
                 continue;
             var document = OwnedDocumentMapper.ToOwnedDocument(ownedDocument);
             // Documents that the mapper returns as null are left out of the result.
@@ -90,7 +90,7 @@ public class OwnedDocumentDataService : DataService<IOwnedDocument>, IOwnedDocum
         List<IOwnedDocument> documents = new List<IOwnedDocument>();
         foreach (var ownedDocument in element.AllDocuments)
         {
-            if (isViewApplicableOnly && ownedDocument.Document.Applicability == Applicability.Inapplicable)
+            if (isViewApplicableOnly && ownedDocument.Document.Applicability == Applicability.Forbidden)
                 continue;
             var document = OwnedDocumentMapper.ToOwnedDocument(ownedDocument);
             if (document != null)

@@ -59,7 +59,7 @@ public class EventLogClearJob : Job
             // time, is skipped and left in the log.
             foreach (var sessionRecordsGroup in allSessionGroups)
             {
-                if (sessionRecordsGroup.SessionResult is SessionRecordsGroupResult.InProgress)
+                if (sessionRecordsGroup.SessionResult is SessionRecordsGroupResult.Opened)
                     continue;
                 if (sessionRecordsGroup.ClosingDateTime == default)
                     continue;

@@ -77,7 +77,7 @@ public class MeasureEntityDataService(ILogger<MeasureEntityDataService> logger, 
         {
             try
             {
-                return Session.Objects.CreateMeasureEntity().ToMeasureEntity();
+                return Session.Objects.CreateMeasureEntity(null).ToMeasureEntity();
             }
             catch (Exception ex)
             {

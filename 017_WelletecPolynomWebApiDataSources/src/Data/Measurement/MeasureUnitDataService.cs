@@ -29,7 +29,7 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
         await Task.CompletedTask;
         // The caller supplies the object type together with the numeric id to build the
         // identifier.
-        return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(id.ToApiIdentifier(typeId)) ??
+        return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>(id.CreateApiIdentifier(typeId)) ??
                 throw DataNotFoundException.MeasureUnit()).ToMeasureUnit();
     }
 
@@ -62,7 +62,7 @@ public class MeasureUnitDataService(ILogger<MeasureUnitDataService> logger, ISes
             // and the entity not-found exception is thrown.
             return (Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>(entityId.CreateApiIdentifier(ObjectType.MeasureEntity)) ??
                     throw DataNotFoundException.MeasureEntity())
-                .CreateMeasureUnit()
+                .CreateMeasureUnit(null)
                 .ToMeasureUnit();
         });
     }

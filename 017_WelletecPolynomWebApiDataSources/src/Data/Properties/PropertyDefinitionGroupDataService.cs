@@ -137,7 +137,7 @@ public class PropertyDefinitionGroupDataService(
             if (request.Name.HasValue)
                 propertyDefinitionGroup.Name = request.Name.Value;
             if (request.Description.HasValue)
-                propertyDefinitionGroup.Description.Value = request.Description.Value;
+                propertyDefinitionGroup.Description = request.Description.Value;
         }, cancellationToken);
 
         // Mapped after the transaction, so the result reflects the values just written.

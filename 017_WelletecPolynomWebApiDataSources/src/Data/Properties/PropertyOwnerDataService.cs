@@ -319,9 +319,9 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                 IMultiCatalogedItem multiCatalogedItem => multiCatalogedItem.GroupPropertyOwner switch
                 {
                     IApplicableApiObject applicableGroup => applicableGroup.Applicability,
-                    _ => Applicability.Prohibited
+                    _ => Applicability.Forbidden
                 },
-                _ => Applicability.Prohibited
+                _ => Applicability.Forbidden
             };
 
             return new SetPropertyValuesResponse()
@@ -465,9 +465,9 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                     IMultiCatalogedItem multiCatalogedItem => multiCatalogedItem.GroupPropertyOwner switch
                     {
                         IApplicableApiObject applicableGroup => applicableGroup.Applicability,
-                        _ => Applicability.Prohibited
+                        _ => Applicability.Forbidden
                     },
-                    _ => Applicability.Prohibited
+                    _ => Applicability.Forbidden
                 
         });
 

@@ -28,7 +28,7 @@ public class RecentItemDataService : DataService<INamedObject>, IRecentItemDataS
     public async Task<List<IRecentItem>> GetRecentItems(CancellationToken cancellationToken = default)
     {
         return await Run(
-            action: () =>
+            function: () =>
             {
                 var result = new List<IRecentItem>();
 
@@ -73,7 +73,7 @@ public class RecentItemDataService : DataService<INamedObject>, IRecentItemDataS
                 {
                     Session.SecurityManager.CurrentUser.Options.PushRecent(apiRecentItem);
                 },
-                cancellationToken: cancellationToken);
+                token: cancellationToken);
             },
             cancellationToken: cancellationToken);
     }
@@ -98,7 +98,7 @@ public class RecentItemDataService : DataService<INamedObject>, IRecentItemDataS
                 {
                     Session.SecurityManager.CurrentUser.Options.RemoveRecent(apiRecentItem);
                 },
-                cancellationToken: cancellationToken);
+                token: cancellationToken);
             },
             cancellationToken: cancellationToken);
 

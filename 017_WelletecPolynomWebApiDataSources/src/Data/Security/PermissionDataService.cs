@@ -30,7 +30,7 @@ public class PermissionDataService : BaseDataService<IPermission>, IPermissionDa
     {
         await Task.CompletedTask;
 
-        return DataService.Transaction(Session, () => Session.SecurityManager.CreatePermission().ToPermission());
+        return DataService.Transaction(Session, () => Session.SecurityManager.CreatePermission(null).ToPermission());
     }
 
     /// <inheritdoc/>
@@ -119,7 +119,7 @@ public class PermissionDataService : BaseDataService<IPermission>, IPermissionDa
                 permission.Name = request.Name.Value;
 
             if (request.Description.HasValue)
-                permission.Description.Value = request.Description.Value;
+                permission.Description = request.Description.Value;
 
             if (request.Code.HasValue)
                 permission.Code = request.Code.Value;

@@ -17,7 +17,7 @@ using IConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IConcept;
 using ApiRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
 using ApiConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using IdentifiableObjectType = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType;
-using IGroupSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupSecurity;
+using IGroupSecurity = Welletec.Polynom.Web.Api.Client.Interfaces.IGroupSecurity;
 using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using IReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
@@ -386,7 +386,7 @@ public class SecurityDataService : DataService<IIdentifiableObject>, ISecurityDa
         
         foreach (var securityConcept in apiGroupWithSecurity.Security.SecurityConcepts)
         {
-            var conceptSecurity = new Models.Security.ConceptStructureSecurity
+            var conceptSecurity = new Welletec.Polynom.Web.Api.Client.Models.ConceptStructureSecurity
             {
                 Concept = ConceptMapper.ToConcept(securityConcept.Concept),
                 Rights = new List<IConceptStructureRight>()
@@ -415,7 +415,7 @@ public class SecurityDataService : DataService<IIdentifiableObject>, ISecurityDa
         }
         
         
-        return new Models.Security.GroupSecurity
+        return new Welletec.Polynom.Web.Api.Client.Models.GroupSecurity
         {
             Rights = structureRights, 
             SecurityConcepts = conceptStructureSecurityList

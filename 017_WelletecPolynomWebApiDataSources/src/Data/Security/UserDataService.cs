@@ -66,7 +66,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
 
             // CreateUser runs inside a transaction, and the created user is mapped after it
             // returns.
-            return UserMapper.ToUser(Transaction(Session, () => Session.SecurityManager.CreateUser(login, password)));
+            return UserMapper.ToUser(Transaction(Session, () => Session.SecurityManager.CreateUser(login, password, false)));
         }
         #endregion Create
 

@@ -699,7 +699,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     /// Messages are mapped recursively. The type filters apply only at the top level; replies are
     /// always mapped with both kinds included. An unknown message type throws.
     /// </summary>
-    private List<ITicketMessage> GetMappedMessages(Api.IApiReadOnlyCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage> messages, bool systemEvents = true, bool usersComments = true)
+    private List<ITicketMessage> GetMappedMessages(Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage> messages, bool systemEvents = true, bool usersComments = true)
     {
       var newResult = new List<ITicketMessage>();
       foreach (var message in messages)

@@ -353,7 +353,7 @@ public class PropertySearchRepository : Repository<IIdentifiableObject>, IProper
         }
 
         // unapproved objects not allowed
-        if (searchObject is IApplicableApiObject { Applicability: Applicability.NotApplicable } && viewApplicableOnly || searchObject.ObjectType == ObjectType.RelativeComparingSet)
+        if (searchObject is IApplicableApiObject { Applicability: Applicability.Forbidden } && viewApplicableOnly || searchObject.ObjectType == ObjectType.RelativeComparingSet)
         {
             endIndex += 1;
             return;

@@ -455,7 +455,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
     }
 
     /// <inheritdoc />
-    public async Task ResetUserSettingsAsync(Welletec.Polynom.Web.Api.Client.Models.Table.IResetSettingsForUserRequest request, CancellationToken cancellationToken = default)
+    public async Task ResetUserSettingsAsync(Welletec.Polynom.Web.Api.Client.Interfaces.IResetSettingsForUserRequest request, CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
         BackgroundTransaction(Session, () =>

@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Tools;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
@@ -12,7 +13,6 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
-using Welletec.Polynom.Web.Tools.Extensions;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 using FavoritesTreeOptions = Welletec.Polynom.Web.Api.Client.Enums.FavoritesTreeOptions;
@@ -44,7 +44,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
     }
 
     private IFavoritesTreeNode MapFavoritesTreeNode(ITreeNode? apiCurrentItem, string? filterString,
-        TreeFilterOptions filterOptions = TreeFilterOptions.LocalizedNameFilter | TreeFilterOptions.Descriptions |
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name | TreeFilterOptions.Description |
                                           TreeFilterOptions.Code)
     {
         IFavoritesTreeNode favoritesTreeNode = FavoritesTreeNodeMapper.ToFavoritesTreeNode(apiCurrentItem);
@@ -72,7 +72,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
                 favoritesTreeNode.FilterConditionApply = true;
             }
 
-            if (filterOptions.HasFlag(TreeFilterOptions.Descriptions) && apiCurrentItem is not null)
+            if (filterOptions.HasFlag(TreeFilterOptions.Description) && apiCurrentItem is not null)
             {
                 string? description =
                     (apiCurrentItem.NodeObject as IAbleToHaveDescription)?.Description.ToPlainText();
@@ -96,8 +96,8 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
     }
 
     public async Task<IPaginatedList<IFavoritesTreeNode>> GetFavoritesTreeAsync(FavoritesTreeOptions options =
-            FavoritesTreeOptions.UserFavorites, string? filterString = "",
-        TreeFilterOptions filterOptions = TreeFilterOptions.LocalizedNameFilter | TreeFilterOptions.Descriptions |
+            FavoritesTreeOptions.ShowFavorites, string? filterString = "",
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name | TreeFilterOptions.Description |
                                           TreeFilterOptions.Code, CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
@@ -110,7 +110,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
         {
             // Filtering runs on the tree itself before the root is read, and an empty filter
             // leaves the tree unfiltered.
-            _apiApiTree.Filter(filterString, filterOptions);
+            _apiApiTree.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
         }
 
         var rootNode = _apiApiTree.RootNode;
@@ -130,7 +130,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
     {
         await Task.CompletedTask;
         var favoritesTree = Session.SecurityManager.CurrentUser.Options
-            .GetFavoritesTree((Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions)Convert.ToInt32(FavoritesTreeOptions.UserFavorites));
+            .GetFavoritesTree((Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions)Convert.ToInt32(FavoritesTreeOptions.ShowFavorites));
         var apiApiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
         var elements = favoritesTree.FindNodeRecursive(apiApiObject);
         ITreeNode? apiTreeNode = null;
@@ -165,8 +165,8 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
     /// <exception cref="DataNotFoundException">Узел дерева не найден/не найден объект по ключу</exception>
     public async Task<IPaginatedList<IFavoritesTreeNode>> GetFavoritesTreeNodeChildrenAsync(
         IIdentifiableObject nodeObject, int pageNumber, int pageSize, FavoritesTreeOptions options =
-            FavoritesTreeOptions.UserFavorites, string? filterString = "",
-        TreeFilterOptions filterOptions = TreeFilterOptions.LocalizedNameFilter | TreeFilterOptions.Descriptions |
+            FavoritesTreeOptions.ShowFavorites, string? filterString = "",
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name | TreeFilterOptions.Description |
                                           TreeFilterOptions.Code, CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;

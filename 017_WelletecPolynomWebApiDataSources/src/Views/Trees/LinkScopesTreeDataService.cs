@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -86,7 +87,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
     private ILinkScopeTreeNode MapLinkScopeTreeNode(
         ITreeNode apiCurrentItem,
         string? filterString,
-        TreeFilterOptions filterOptions = TreeFilterOptions.ObjectName
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name
                                           | TreeFilterOptions.Description
                                           | TreeFilterOptions.Code)
     {
@@ -191,7 +192,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
     public async Task<IPaginatedList<ILinkScopeTreeNode>> GetLinkDefClassificationTreeAsync(
         LinkDefClassificationTreeOptions options = LinkDefClassificationTreeOptions.LinksOnly,
         string? filterString = "",
-        TreeFilterOptions filterOptions = TreeFilterOptions.ObjectName
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name
                                           | TreeFilterOptions.Description
                                           | TreeFilterOptions.Code,
         CancellationToken cancellationToken = default)
@@ -234,7 +235,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         var apiLinkDefinitionTree
             = _paginationHelperLinkDef.EnsureTree(
                 string.Empty,
-                TreeFilterOptions.ObjectName
+                TreeFilterOptions.Name
                 | TreeFilterOptions.Description
                 | TreeFilterOptions.Code,
                 LinkDefClassificationTreeOptions.LinksOnly,
@@ -265,7 +266,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         int pageSize,
         LinkDefClassificationTreeOptions options = LinkDefClassificationTreeOptions.LinksOnly,
         string? filterString = "",
-        TreeFilterOptions filterOptions = TreeFilterOptions.ObjectName
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name
                                           | TreeFilterOptions.Description
                                           | TreeFilterOptions.Code,
         CancellationToken cancellationToken = default)
@@ -294,7 +295,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         int elementId,
         string? filterString = "",
         LinkDefClassificationTreeOptions options = LinkDefClassificationTreeOptions.LinksOnly,
-        TreeFilterOptions filterOptions = TreeFilterOptions.ObjectName
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name
                                           | TreeFilterOptions.Description
                                           | TreeFilterOptions.Code,
         CancellationToken cancellationToken = default)
@@ -360,7 +361,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         int pageSize,
         string? filterString = "",
         LinkDefClassificationTreeOptions options = LinkDefClassificationTreeOptions.LinksOnly,
-        TreeFilterOptions filterOptions = TreeFilterOptions.ObjectName
+        TreeFilterOptions filterOptions = TreeFilterOptions.Name
                                           | TreeFilterOptions.Description
                                           | TreeFilterOptions.Code,
         CancellationToken cancellationToken = default)

@@ -1,6 +1,7 @@
 using System.Text.Json;
 
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
@@ -409,7 +410,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			IApiIdentifiableObject? requestSearchArea,
 			IComplexConditionRequest requestCondition,
 			IAblePropertyValuesRequest values,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
@@ -477,7 +478,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			int pageSize,
 			int startIndex,
 			int endIndex,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
@@ -597,7 +598,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 		public async Task<IPaginatedList<IApplicableTreeNode>> GetCompabilityElementsAsync(
 			int elementId,
 			int linkDefinitionEndId,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
@@ -691,7 +692,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			int pageSize,
 			int startIndex,
 			int endIndex,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)

@@ -9,6 +9,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;

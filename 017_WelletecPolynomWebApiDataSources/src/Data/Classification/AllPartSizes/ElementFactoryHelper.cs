@@ -15,6 +15,7 @@ using IElementFactory = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFact
 using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow;
 using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
 using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification.AllPartSizes;
 

@@ -7,11 +7,10 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
-using Welletec.Polynom.Web.Api.Plugins.Core.Factories.Models;
-using Welletec.Polynom.Web.Api.Plugins.Core.Interfaces.DataAccess;
 using System.Collections.ObjectModel;
 using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
 using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 public sealed record ColumnProfile(string ColumnAbsoluteCode,
                                    Type DataType,
@@ -113,7 +112,7 @@ public static class FilterStructureBuilder
                     continue;
                 }
 
-                var stub = IdentifiableObject.Create(objectId.Value, value.ObjectType);
+                var stub = IdentifiableObject.Create(objectId.Value, (Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType)value.ObjectType);
                 forwardList[rowIndex] = stub;
                 type ??= typeof(IIdentifiableObject);
 

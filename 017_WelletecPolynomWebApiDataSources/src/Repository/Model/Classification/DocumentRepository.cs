@@ -59,7 +59,7 @@ public class DocumentRepository : LocateableObjectRepository<IDocument>, IDocume
     private bool CanAddToResult(IApiObject apiObject, bool viewApplicableOnly = false)
     {
         if (apiObject is null) return false;
-        return apiObject is not IApplicableApiObject applicableApiObject || (!viewApplicableOnly || applicableApiObject.Applicability != Applicability.NotApplicable);
+        return apiObject is not IApplicableApiObject applicableApiObject || (!viewApplicableOnly || applicableApiObject.Applicability != Applicability.Forbidden);
     }
 
     /// <inheritdoc />

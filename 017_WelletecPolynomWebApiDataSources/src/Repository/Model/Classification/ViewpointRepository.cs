@@ -144,7 +144,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Classification
 				var resultCollection = new List<IClassificationObject>();
 				foreach (var element in viewpoint.Elements)
 				{
-					if (viewApplicableOnly && element.Applicability == Applicability.NotApplicable)
+					if (viewApplicableOnly && element.Applicability == Applicability.Forbidden)
 					{
 						continue;
 					}

@@ -34,7 +34,7 @@ public class OwnedDocumentRepository : Repository<IOwnedDocument>, IOwnedDocumen
 			{
 				// When the user views applicable documents only, inapplicable ones are skipped;
 				// otherwise every document is kept.
-				if (!viewApplicableOnly || documentOwner.Document.Applicability != Welletec.Polynom.Api.Applicability.Inapplicable)
+				if (!viewApplicableOnly || documentOwner.Document.Applicability != Welletec.Polynom.Api.Applicability.Forbidden)
 				{
 					// The mapper may return null; such entries are left out of the result.
 					IOwnedDocument? documentsOwner = OwnedDocumentMapper.ToOwnedDocument(documentOwner);
@@ -65,7 +65,7 @@ public class OwnedDocumentRepository : Repository<IOwnedDocument>, IOwnedDocumen
 			bool viewApplicableOnly = Session.SecurityManager.CurrentUser.Options.ViewApplicableOnly;
 			foreach (var documentOwner in element.AllDocuments)
 			{
-				if (!viewApplicableOnly || documentOwner.Document.Applicability != Welletec.Polynom.Api.Applicability.Inapplicable)
+				if (!viewApplicableOnly || documentOwner.Document.Applicability != Welletec.Polynom.Api.Applicability.Forbidden)
 				{
 					IOwnedDocument? documentsOwner = OwnedDocumentMapper.ToOwnedDocument(documentOwner);
 					if (documentsOwner != null)

@@ -329,7 +329,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
                         {
                             // When _viewApplicableOnly is set, children marked Inapplicable are
                             // left off the page.
-                            if (this._viewApplicableOnly && applicable != null && applicable.Applicability == Applicability.Inapplicable)
+                            if (this._viewApplicableOnly && applicable != null && applicable.Applicability == Applicability.Forbidden)
                             {
                                 continue;
                             }

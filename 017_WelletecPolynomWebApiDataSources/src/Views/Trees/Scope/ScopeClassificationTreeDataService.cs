@@ -1,9 +1,15 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
 using Microsoft.Extensions.Logging;
 
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 using TreeFilterOptions = Welletec.Polynom.Web.Api.Client.Enums.TreeFilterOptions;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees.Scope;
@@ -80,7 +86,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
     /// flags, contains the filter text, ignoring case. An empty filter marks nothing.
     /// </summary>
     private IClassificationTreeNode MapTreeNode(ITreeNode apiCurrentItem, string filterString,
-        TreeFilterOptions filterOptions = TreeFilterOptions.FullFilter)
+        TreeFilterOptions filterOptions = TreeFilterOptions.All)
     {
         var currentNode = Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView.ClassificationTreeNodeMapper.ToClassificationTreeNode(apiCurrentItem);
         // The node is a leaf when it has no children in the built tree, which may be filtered.
@@ -195,7 +201,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
 
         // No filter string is passed here, so a single node is never marked as matching the
         // filter.
-        return MapTreeNode(treeNode, null, TreeFilterOptions.FullFilter);
+        return MapTreeNode(treeNode, null, TreeFilterOptions.All);
     }
 
     /// <inheritdoc cref="IScopeClassificationTreeDataService.GetScopeClassificationTreeNodeChildrenAsync"/>
@@ -297,7 +303,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
 
         foreach (var apiChildNode in treeNodes)
         {
-            var node = MapTreeNode(apiChildNode, request.FilterString, TreeFilterOptions.FullFilter);
+            var node = MapTreeNode(apiChildNode, request.FilterString, TreeFilterOptions.All);
             list.Add(node);
         }
 
