@@ -2,13 +2,11 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Common.Equipment;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Exceptions;
-using Welletec.Polynom.Web.Tools.Extensions;
 using IComplexCondition = Welletec.Polynom.Web.Api.Client.Interfaces.IComplexCondition;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Common;
 
@@ -67,7 +65,7 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
 
     // Positioning leaves the enumerator on the first element of the page, so Current is handled
     // before any MoveNext.
-    processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, _apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
+    processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, (TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
 
     // A page number or size of zero or less takes all remaining children.
     if (pageNumber > 0 && pageSize > 0)
@@ -76,14 +74,14 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
       // reaches endIndex or the children run out.
       while (needPaginate < endIndex && _enumerator.MoveNext())
       {
-        processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, _apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
+        processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, (TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
       }
     }
     else
     {
       while (_enumerator.MoveNext())
       {
-        processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, _apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
+        processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, (TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
       }
     }
 
@@ -130,7 +128,7 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
     // If either options value is null, the options are treated as equal.
     var isOptionsEqual = options is not null && _options is not null ? options.Equals(_options) : true;
     // Without a tree, the stored filter options count as Remember.
-    var isFilterOptionsEqual = filterOptions == (_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember);
+    var isFilterOptionsEqual = filterOptions == ((TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember);
     var isNodeObjectEqual = (nodeObject ?? new IdentifiableObject()).Equals(_nodeObject ?? new IdentifiableObject());
     // A null objectId skips the id check.
     if (pageNumber is 1 || pageNumber != _pageNumber + 1 || !isFilterEqual || !isNodeObjectEqual || !isOptionsEqual || !isFilterOptionsEqual || (objectId is not null && objectId != _objectId))
@@ -148,7 +146,7 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
     var isFilterEqual = string.IsNullOrEmpty(filterString)
       ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiApiTree?.FilterString))
       : filterString.Equals(_apiApiTree?.FilterString);
-    var isFilterOptionsEqual = filterOptions == (_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember);
+    var isFilterOptionsEqual = filterOptions == ((TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember);
     var isNodeObjectEqual = (nodeObject ?? new IdentifiableObject()).Equals(_nodeObject ?? new IdentifiableObject());
 
     if (pageNumber is 1 || pageNumber != _pageNumber + 1 || !isFilterEqual || !isNodeObjectEqual || !isFilterOptionsEqual || (objectId is not null && objectId != _objectId))
