@@ -51,6 +51,12 @@ public enum ClassificationTreeOptions
     /// </summary>
     ShowViewpoints = 0b_100000000,
 
+    ClassificationReference = 0b_1000000000,
+
+    Tags = 0b_10000000000,
+
+    All = ShowOnlyEntries | ShowElements | ShowDocumentCatalog | ShowDocuments | ShowFiles | ShowOnlyDocumentCatalog | ShowViewpointCatalog | ShowViewpoints | ClassificationReference | Tags,
+
     /// <summary>
     /// Дерево по умолчанию (элементы, каталог документов и каталог относительных положений).
     /// </summary>

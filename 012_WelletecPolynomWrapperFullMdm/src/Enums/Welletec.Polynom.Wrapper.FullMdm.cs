@@ -345,6 +345,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// name alone.
         /// </summary>
         PropertyOwnerScope = 16400,
+        ClassificationReferenceGroup = 16401,
     }
     
     /// <summary>

@@ -22,6 +22,7 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using ObjectType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
@@ -63,11 +64,11 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
     /// </summary>
     private IClassificationTree BuildClassificationTree(ClassificationTreeOptions options, string filterString = null, TreeFilterOptions filterOptions = TreeFilterOptions.Default)
     {
-        var result = Session.Objects.CreateClassificationTree(options);
+        var result = Session.Objects.CreateClassificationTree((Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 
         if (!string.IsNullOrEmpty(filterString))
         {
-            result.Filter(filterString, filterOptions);
+            result.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
         }
         else
         {
@@ -99,7 +100,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
             {
                 treeNode.FilterConditionApply = true;
             }
-            if (filterOptions.HasFlag(TreeFilterOptions.ObjectDescription))
+            if (filterOptions.HasFlag(TreeFilterOptions.Description))
             {
                 // Objects without a description yield null here and are not matched on it.
                 var description = (apiNode.NodeObject as IAbleToHaveDescription)?.Description.ToPlainText();
@@ -108,7 +109,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
                     treeNode.FilterConditionApply = true;
                 }
             }
-            if (filterOptions.HasFlag(TreeFilterOptions.ObjectExternalId))
+            if (filterOptions.HasFlag(TreeFilterOptions.ClassIdentifier))
             {
                 var externalId = (apiNode.NodeObject as IAbleToHaveClassId)?.ClassId;
                 if (externalId != null && externalId.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
@@ -276,7 +277,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
                 // without applicability are always kept.
                 if (item.NodeObject is IApplicableApiObject applicableObject)
                 {
-                    if (_viewApplicableOnly && applicableObject.Applicability == Applicability.NonApplicable)
+                    if (_viewApplicableOnly && applicableObject.Applicability == Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability.Forbidden)
                         continue;
                 }
                 var node = MapNode(item, filterString, filterOptions);

@@ -14,16 +14,16 @@ using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.Common;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.Plugins;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Tools;
 using Welletec.Polynom.Web.Exceptions;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
 
 public class ConceptTreeDataService : DataService<TreeNode>, IConceptTreeDataService
 {
@@ -53,13 +53,13 @@ public class ConceptTreeDataService : DataService<TreeNode>, IConceptTreeDataSer
 
     public IConceptClassificationTree GetConceptClassificationTree(ConceptClassificationTreeOptions options)
     {
-        return Session.Objects.CreateConceptClassificationTree(options);
+        return Session.Objects.CreateConceptClassificationTree((Welletec.Polynom.Wrapper.FullMdm.Enums.ConceptClassificationTreeOptions)options);
     }
     public IConceptPropertySourceTree GetConceptPropertySourceTree(ConceptPropertySourcesTreeOptions options)
     {
         // The property source tree is built with no root object and no third argument, so the same
         // call builds the whole tree for every request.
-        return Session.Objects.CreateConceptPropertySourceTree(null, options, null);
+        return Session.Objects.CreateConceptPropertySourceTree(null, (Welletec.Polynom.Wrapper.FullMdm.Enums.ConceptPropertySourcesTreeOptions)options, null);
     }
 
     /// <summary>
@@ -102,13 +102,13 @@ public class ConceptTreeDataService : DataService<TreeNode>, IConceptTreeDataSer
                 if(description != null && description.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
                     currentItem.FilterConditionApply = true;
             }
-            if(filterOptions.HasFlag(TreeFilterOptions.ApplicationCode))
+            if(filterOptions.HasFlag(TreeFilterOptions.Code))
             {
                 var code = (apiCurrentItem.NodeObject as ICodeableApiObject)?.Code;
                 if(code != null && code.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
                     currentItem.FilterConditionApply = true;
             }
-            if(filterOptions.HasFlag(TreeFilterOptions.SystemCode))
+            if(filterOptions.HasFlag(TreeFilterOptions.AbsoluteCode))
             {
                 // The absolute code is a separate flag from the application code, so a filter of
                 // SystemCode alone never looks at Code.

@@ -193,7 +193,7 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
 
             if (!string.IsNullOrEmpty(filterString))
             {
-                _apiApiTree.Filter(filterString, filterOptions);
+                _apiApiTree.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
             }
 
             return CreatePaginatedList(_apiApiTree.RootNode, pageNumber, pageSize, filterString);

@@ -102,7 +102,7 @@ public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Clien
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
     private IFormulaTree GetFormulaTree(FormulaTreeOptions options)
     {
-        return Session.Objects.CreateFormulaTree(options);
+        return Session.Objects.CreateFormulaTree((Welletec.Polynom.Wrapper.FullMdm.Enums.FormulaTreeOptions)options);
     }
 
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
@@ -121,7 +121,7 @@ public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Clien
             {
                 currentItem.FilterConditionApply = true;
             }
-            if (filterOptions.HasFlag(TreeFilterOptions.ByDescription))
+            if (filterOptions.HasFlag(TreeFilterOptions.Description))
             {
                 // Objects without a description, or with a null one after conversion, are skipped
                 // instead of failing the match.
@@ -131,7 +131,7 @@ public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Clien
                     currentItem.FilterConditionApply = true;
                 }
             }
-            if (filterOptions.HasFlag(TreeFilterOptions.ByCode))
+            if (filterOptions.HasFlag(TreeFilterOptions.Code))
             {
                 // Objects that have no code give null here and are not marked by code.
                 var code = (apiCurrentItem.NodeObject as ICodeableApiObject)?.Code;

@@ -8,7 +8,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Constants;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
@@ -19,6 +18,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using IMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {
@@ -100,7 +101,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                     mappedTreeNode.FilterConditionApply = true;
                 }
 
-                if (filterOptions.HasFlag(TreeFilterOptions.SearchInDescription))
+                if (filterOptions.HasFlag(TreeFilterOptions.Description))
                 {
                     // Objects that cannot carry a description are skipped. The description is
                     // turned to plain text first, so formatting markup is not matched.
@@ -112,7 +113,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                     }
                 }
 
-                if (filterOptions.HasFlag(TreeFilterOptions.SearchInCode))
+                if (filterOptions.HasFlag(TreeFilterOptions.Code))
                 {
                     // Objects without a code are skipped in the code search.
                     var code = (apiTreeNode.NodeObject as ICodeableApiObject)?.Code;

@@ -19,6 +19,8 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Interfaces;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
@@ -38,7 +40,7 @@ public class PropDefClassificationTreeDataService : DataService<Welletec.Polynom
 
     public IPropDefClassificationTree GetPropDefClassificationTree(PropDefClassificationTreeOptions options)
     {
-        return Session.Objects.CreatePropDefClassificationTree(options);
+        return Session.Objects.CreatePropDefClassificationTree((Welletec.Polynom.Wrapper.FullMdm.Enums.PropDefClassificationTreeOptions)options);
     }
 
     private IPropertyTreeNode MapNode(ITreeNode apiTreeNode, string filterString,
@@ -92,7 +94,7 @@ public class PropDefClassificationTreeDataService : DataService<Welletec.Polynom
         // not from the column itself.
         if (apiTreeNode.NodeObject is ITablePropertyDefinitionColumn column)
         {
-            node.IconCode = column.PropertySource.Definition.ObjectType.GetIconCode();
+            node.IconCode = column.PropertySource.Definition.GetIconCode();
         }
 
         return node;

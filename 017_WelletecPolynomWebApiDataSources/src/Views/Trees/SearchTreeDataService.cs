@@ -168,7 +168,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				_apiApiSearchTree = Session.Objects
 					.CreateScopeClassificationTree(
 						scopes,
-						options);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 
 				// A fresh tree starts unfiltered, so the filter is applied here when one is given.
 				// The filter fields below are then recorded so the next call can skip an unchanged
@@ -177,7 +177,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				{
 					_ = _apiApiSearchTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_options = options;
@@ -204,7 +204,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				{
 					_ = _apiApiSearchTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_filterString = filterString;
@@ -289,13 +289,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				_apiApiCompabilityTree = Session.Objects
 					.CreateScopeClassificationTree(
 						scopes,
-						options);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 
 				if (!string.IsNullOrEmpty(filterString))
 				{
 					_ = _apiApiCompabilityTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_options = options;
@@ -318,7 +318,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				{
 					_ = _apiApiCompabilityTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_filterString = filterString;

@@ -9,6 +9,10 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
+using ClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions;
+using IViewpointGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using IViewpointCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointCatalog;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
@@ -44,7 +48,7 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
         if (_apiApiClassificationTree is null)
         {  
             _apiApiClassificationTree = 
-                Session.Objects.CreateClassificationTree(ClassificationTreeOptions.Viewpoints);
+                Session.Objects.CreateClassificationTree(ClassificationTreeOptions.ShowViewpoints);
         }
 
         // The filter is reapplied only when its text changes, so repeating the same filter keeps

@@ -64,11 +64,11 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
         if (scopes is { Count: > 0 })
         {
             var effectiveScope = FilterScopeBuilder.BuildEffectiveScope(Session, scopes, useLinkInstance);
-            apiClassificationTree = Session.Objects.CreateScopeClassificationTree([effectiveScope], options);
+            apiClassificationTree = Session.Objects.CreateScopeClassificationTree([effectiveScope], (Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
         }
         else
         {
-            apiClassificationTree = Session.Objects.CreateClassificationTree(options);
+            apiClassificationTree = Session.Objects.CreateClassificationTree((Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
         }
 
         if (!string.IsNullOrEmpty(filterString))
