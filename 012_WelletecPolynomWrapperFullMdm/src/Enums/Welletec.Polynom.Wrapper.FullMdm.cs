@@ -704,6 +704,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Returned = 4,
         Rejected = 5,
         Completed = 6,
+        ConditionallyClosed = 7,
     }
     
     public enum TransactionRecordsGroupResult : byte

@@ -107,7 +107,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Common
 
             // в данном запросе не происходит никаких транзакций, поэтому видимо эти вызовы вне транзакции
             return session.Objects.CreateComplexCondition(
-                    requestCondition.IntersectionType,
+                    (Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType)requestCondition.IntersectionType,
                     apiConditions)
                 .Intersect(apiSearchArea);
         }

@@ -175,7 +175,7 @@ public class ReferenceDataService : LocateableObjectDataService<IReference>, IRe
 	
 	private IClassificationTree? GetClassificationTree(ClassificationTreeOptions options)
 	{
-		return Session.Objects.CreateClassificationTree(options);
+		return Session.Objects.CreateClassificationTree((Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 	}
 
 	#endregion

@@ -16,6 +16,7 @@ using IApiFavoritesCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavori
 using IFavoritesCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesCatalog;
 using IFavoritesGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
 
 /// <summary>
 /// Реализация службы данных для каталога избранного.
@@ -342,7 +343,7 @@ public class FavoritesCatalogDataService
             return;
         }
 
-        IApiReadOnlyCollection<IAbleToBeFavorite> favorites = null;
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IAbleToBeFavorite> favorites = null;
 
         if (apiParentGroup is null)
         {

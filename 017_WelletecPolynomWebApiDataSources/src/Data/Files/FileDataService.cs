@@ -1,5 +1,7 @@
 using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
 using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
  namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Files;
  
  using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
@@ -129,7 +131,7 @@ using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
  
          // Files can only be attached while the ticket is open; both closed states are refused
          // before the temporary file is read.
-         if (apiTicket.Status == TicketStatus.Closed || apiTicket.Status == TicketStatus.ConditionallyClosed)
+         if (apiTicket.Status == TicketStatus.Completed || apiTicket.Status == TicketStatus.ConditionallyClosed)
          {
              throw DataNotFoundException.TicketAddFile();
          }

@@ -8,6 +8,8 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.BackgroundTask;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Worker;
 using Welletec.Polynom.Web.Localization.Resources;
+using ObjectType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
+using AsyncOperationState = Welletec.Polynom.Wrapper.FullMdm.Enums.AsyncOperationState;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Services.BackgroundTask;
 
@@ -33,18 +35,18 @@ public class RemoveRightForReferenceJob : Job
     {
         // The status starts as NotRun, so a failed lookup below is reported as ErrorRun rather
         // than keeping an earlier value.
-        BackgroundTaskStatus = BackgroundTaskStatus.NotRun;
+        BackgroundTaskStatus = BackgroundTaskStatus.Ready;
         var apiReference = _session.Objects.Get<IReference>(new ApiObjectIdentifier(ObjectType.Reference, _referenceId));
         if (apiReference == null)
         {
-            BackgroundTaskStatus = BackgroundTaskStatus.ErrorRun;
+            BackgroundTaskStatus = BackgroundTaskStatus.Error;
             _polynomApiEventsHub.BackgroundTaskProgress(ErrorStrings.ReferenceNotFound);
             return;
         }
         var apiRole = _session.Objects.Get<IRole>(new ApiObjectIdentifier(ObjectType.Role, _roleId));
         if (apiRole == null)
         {
-            BackgroundTaskStatus = BackgroundTaskStatus.ErrorRun;
+            BackgroundTaskStatus = BackgroundTaskStatus.Error;
             _polynomApiEventsHub.BackgroundTaskProgress(ErrorStrings.RoleNotFound);
             return;
         }
