@@ -11,8 +11,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     ///</summary>
 
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription
+	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription, IDeleteableApiObject, IAbleToHaveChangeableName
 	{
+		int IconCode { get; set; }
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IGroup> Groups { get; }
 		/// <summary>
 		///Обертывает Catalog

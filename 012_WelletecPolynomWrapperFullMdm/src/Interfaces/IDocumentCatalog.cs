@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// A catalog is the root that owns document groups and acts as a scope for properties.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IDocumentCatalog : IMultiCatalog, ILocateableApiObject, IPropertyOwnerScope, IDocumentGroupOwner, IAbleToHaveClassId
+    public interface IDocumentCatalog : IMultiCatalog, ILocateableApiObject, IPropertyOwnerScope, IDocumentGroupOwner, IAbleToHaveClassId, IAbleToHaveChangeableName
     {
         Properties.Extensions.Model.Documents.IDocumentCatalog WrapperDocumentCatalog { get; }
 

@@ -10,8 +10,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Группа точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointGroup : IBaseGroup, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
+public interface IViewpointGroup : IBaseGroup, IDeleteableApiObject, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
 {
+	int IconCode { get; set; }
 	IModelCollection<IViewpointGroup> ViewpointGroups { get; }
 	IGroupSecurity Security { get; }
 	/// <summary>

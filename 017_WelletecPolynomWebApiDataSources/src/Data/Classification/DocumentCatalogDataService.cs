@@ -5,9 +5,10 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
+using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using ApiDocumentCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentCatalog;
 using IDocumentCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentCatalog;
-using IReference = Welletec.Polynom.Web.Api.Client.Interfaces.IReference;
+using IReference = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReference;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
 {

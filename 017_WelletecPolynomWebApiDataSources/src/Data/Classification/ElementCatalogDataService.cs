@@ -143,7 +143,7 @@ public class ElementCatalogDataService : LocateableObjectDataService<IElementCat
             if (request.Description.HasValue)
             {
                 // Description is written through its Value member, not replaced as a whole object.
-                catalog.Description.Value = request.Description.Value;
+                catalog.Description = request.Description.Value;
             }
             if (request.IconCode.HasValue)
             {

@@ -223,7 +223,7 @@ public class ViewpointGroupDataService(ILogger<ViewpointGroupDataService> logger
                                                    {
                                                        // The description is changed through its Value
                                                        // property, not by replacing the Description object.
-                                                       apiGroup.Description.Value = request.Description.Value;
+                                                       apiGroup.Description = request.Description.Value;
                                                    }
 
                                                    return ViewpointGroupMapper.ToViewpointGroup(apiGroup);

@@ -1,7 +1,3 @@
-using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
-using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
-using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
-using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
  namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Files;
  
  using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
@@ -18,6 +14,8 @@ using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
  using Microsoft.Extensions.Logging;
  using IApiFile = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile;
  using IFile = Welletec.Polynom.Web.Api.Client.Interfaces.IFile;
+ using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+ using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
  
  /// <summary>
  /// Реализация службы данных файлов.

@@ -322,7 +322,7 @@ public class RestrictedListDataService
             // The description is set through its Value member rather than by replacing the
             // Description object.
             if (request.Description.HasValue)
-                apiCatalog.Description.Value = request.Description.Value;
+                apiCatalog.Description = request.Description.Value;
 
             if (request.Code.HasValue)
                 apiCatalog.Code = request.Code.Value;
