@@ -54,7 +54,7 @@ public class ElementCatalogDataService : LocateableObjectDataService<IElementCat
     /// <inheritdoc/>
     public override async Task<IElementCatalog> GetByIdAsync(IGetByIdRequest request, CancellationToken cancellationToken = default)
     {
-        var element = await GetByIdentifierAsync(request, catalog => ElementCatalogMapper.ToElementCatalog(catalog), cancellationToken);
+        var element = await GetByIdentifierAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICatalog>(request, catalog => ElementCatalogMapper.ToElementCatalog(catalog), cancellationToken);
 
         return element ?? throw DataNotFoundException.ElementCatalog();
     }

@@ -25,7 +25,7 @@ public class ViewpointGroupDataService(ILogger<ViewpointGroupDataService> logger
 
     public override async Task<IViewpointGroup?> GetByIdAsync(IGetByIdRequest request, CancellationToken cancellationToken = default)
     {
-        var group = await GetByIdentifierAsync(request, ViewpointGroupMapper.ToViewpointGroup, cancellationToken);
+        var group = await GetByIdentifierAsync<ApiViewpointGroup>(request, ViewpointGroupMapper.ToViewpointGroup, cancellationToken);
         if (group is null)
         {
             throw DataNotFoundException.ViewpointGroup();
@@ -36,7 +36,7 @@ public class ViewpointGroupDataService(ILogger<ViewpointGroupDataService> logger
 
     public async Task<IViewpointGroup?> GetByUidAsync(string uid, CancellationToken cancellationToken = default)
     {
-        var group = await GetByUidAsync(uid, ViewpointGroupMapper.ToViewpointGroup, cancellationToken);
+        var group = await GetByUidAsync<ApiViewpointGroup>(uid, ViewpointGroupMapper.ToViewpointGroup, cancellationToken);
         if (group is null)
         {
             throw DataNotFoundException.ViewpointGroup();
@@ -47,7 +47,7 @@ public class ViewpointGroupDataService(ILogger<ViewpointGroupDataService> logger
 
     public override async Task<IViewpointGroup?> GetByLocationAsync(string location, CancellationToken cancellationToken = default)
     {
-        var group = await GetLocateableObjectAsync(location, ViewpointGroupMapper.ToViewpointGroup, cancellationToken);
+        var group = await GetLocateableObjectAsync<ApiViewpointGroup>(location, ViewpointGroupMapper.ToViewpointGroup, cancellationToken);
         if (group is null)
         {
             throw DataNotFoundException.ViewpointGroup();
