@@ -7,7 +7,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// Группа избранного пользователя.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public partial interface IFavoritesGroup : IBaseGroup, IFavoritesStructureItem, IPropertyOwnerScope
+    public partial interface IFavoritesGroup : IBaseGroup, IFavoritesStructureItem, IPropertyOwnerScope, IDeleteableApiObject
     {
         /// <summary>
         /// Корневой объект дерева избранного.

@@ -11,8 +11,9 @@ using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Microsoft.Extensions.Logging;
 using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
-using IFavoritesCatalog = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesCatalog;
+using IFavoritesCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesCatalog;
 using IFavoritesGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup;
+using TypeId = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 
@@ -106,7 +107,7 @@ public class FavoritesDataService : BaseDataService<Welletec.Polynom.Web.Api.Cli
 		foreach (var item in catalog.Favorites)
 		{
 			var favoritesItem = FavoritesItemMapper.ToFavoritesItem(item);
-			favoritesItem.OwnerGroup = IdentifiableObject.Create(catalog.ObjectId, catalog.ObjectType);
+			favoritesItem.OwnerGroup = IdentifiableObject.Create(catalog.ObjectId, (Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.IdentifiableObjectType)catalog.ObjectType);
 			favoritesItem.Path = GetPath(catalog);
 
 			result.Add(favoritesItem);

@@ -9,6 +9,7 @@ using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IFavoritesGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IFavoritesGroup;
 using IFavoritesStructureItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesStructureItem;
+using ApiFavoritesGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFavoritesGroup;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Favorites;
 
@@ -37,7 +38,7 @@ public class FavoritesGroupDataService : BaseDataService<IFavoritesGroup>, IFavo
 	public override async Task<IFavoritesGroup> GetByIdAsync(IGetByIdRequest request,
 		CancellationToken cancellationToken = default)
 	{
-		var result = await GetByIdentifierAsync<IFavoritesGroup>(request, group =>
+		var result = await GetByIdentifierAsync<ApiFavoritesGroup>(request, group =>
 			FavoritesGroupMapper.ToFavoritesGroup(group), cancellationToken);
 
 		return result ??
@@ -51,7 +52,7 @@ public class FavoritesGroupDataService : BaseDataService<IFavoritesGroup>, IFavo
 
 		// Guid.Parse throws FormatException for a malformed id, before any lookup is made.
 		var uid = Guid.Parse(request.Id);
-		var group = Session.Objects.Get<IFavoritesGroup>(uid);
+		var group = Session.Objects.Get<ApiFavoritesGroup>(uid);
 		if (group is null)
 		{
 			throw new DataNotFoundException();
@@ -84,7 +85,7 @@ public class FavoritesGroupDataService : BaseDataService<IFavoritesGroup>, IFavo
 	{
 		await Task.CompletedTask;
 
-		var group = Session.Objects.Get<IFavoritesGroup>(request.ToApiIdentifier());
+		var group = Session.Objects.Get<ApiFavoritesGroup>(request.ToApiIdentifier());
 		if (group is null)
 		{
 			throw DataNotFoundException.FavoritesGroup();
@@ -132,7 +133,7 @@ public class FavoritesGroupDataService : BaseDataService<IFavoritesGroup>, IFavo
 
 		return Transaction(Session, () =>
 		{
-			var group = Session.Objects.Get<IFavoritesGroup>(request.ToApiIdentifier());
+			var group = Session.Objects.Get<ApiFavoritesGroup>(request.ToApiIdentifier());
 			if (group is null)
 			{
 				throw DataNotFoundException.FavoritesGroup();
@@ -150,7 +151,7 @@ public class FavoritesGroupDataService : BaseDataService<IFavoritesGroup>, IFavo
 	/// </summary>
 	private void DeleteFavoriteGroup(IIdentifiableObject identifier)
 	{
-		var group = Session.Objects.Get<IFavoritesGroup>(identifier.ToApiIdentifier());
+		var group = Session.Objects.Get<ApiFavoritesGroup>(identifier.ToApiIdentifier());
 		if (group is null)
 		{
 			throw DataNotFoundException.FavoritesGroup();
