@@ -15,7 +15,7 @@ using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
-using Welletec.Polynom.Web.Api.Plugins.Kernel.Interfaces;
+using Welletec.Polynom.Web.Api.Data.Icons;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
@@ -94,7 +94,7 @@ public class PropDefClassificationTreeDataService : DataService<Welletec.Polynom
         // not from the column itself.
         if (apiTreeNode.NodeObject is ITablePropertyDefinitionColumn column)
         {
-            node.IconCode = column.PropertySource.Definition.GetIconCode();
+            node.IconCode = IconTools.GetIconCode((int)column.PropertySource.Definition.ObjectType);
         }
 
         return node;
