@@ -345,6 +345,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// name alone.
         /// </summary>
         PropertyOwnerScope = 16400,
+        ClassificationReferenceGroup = 16401,
     }
     
     /// <summary>
@@ -703,6 +704,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Returned = 4,
         Rejected = 5,
         Completed = 6,
+        ConditionallyClosed = 7,
     }
     
     public enum TransactionRecordsGroupResult : byte

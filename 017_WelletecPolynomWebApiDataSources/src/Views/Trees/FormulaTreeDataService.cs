@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -101,7 +102,7 @@ public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Clien
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
     private IFormulaTree GetFormulaTree(FormulaTreeOptions options)
     {
-        return Session.Objects.CreateFormulaTree(options);
+        return Session.Objects.CreateFormulaTree((Welletec.Polynom.Wrapper.FullMdm.Enums.FormulaTreeOptions)options);
     }
 
     /// <inheritdoc cref="IFormulaTreeDataService.GetFormulaTreeAsync"/>
@@ -120,7 +121,7 @@ public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Clien
             {
                 currentItem.FilterConditionApply = true;
             }
-            if (filterOptions.HasFlag(TreeFilterOptions.ByDescription))
+            if (filterOptions.HasFlag(TreeFilterOptions.Description))
             {
                 // Objects without a description, or with a null one after conversion, are skipped
                 // instead of failing the match.
@@ -130,7 +131,7 @@ public class FormulaTreeDataService : DataService<Welletec.Polynom.Web.Api.Clien
                     currentItem.FilterConditionApply = true;
                 }
             }
-            if (filterOptions.HasFlag(TreeFilterOptions.ByCode))
+            if (filterOptions.HasFlag(TreeFilterOptions.Code))
             {
                 // Objects that have no code give null here and are not marked by code.
                 var code = (apiCurrentItem.NodeObject as ICodeableApiObject)?.Code;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -14,10 +15,12 @@ using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
-using Welletec.Polynom.Web.Api.Plugins.Kernel.Interfaces;
+using Welletec.Polynom.Web.Api.Data.Icons;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
@@ -37,7 +40,7 @@ public class PropDefClassificationTreeDataService : DataService<Welletec.Polynom
 
     public IPropDefClassificationTree GetPropDefClassificationTree(PropDefClassificationTreeOptions options)
     {
-        return Session.Objects.CreatePropDefClassificationTree(options);
+        return Session.Objects.CreatePropDefClassificationTree((Welletec.Polynom.Wrapper.FullMdm.Enums.PropDefClassificationTreeOptions)options);
     }
 
     private IPropertyTreeNode MapNode(ITreeNode apiTreeNode, string filterString,
@@ -91,7 +94,7 @@ public class PropDefClassificationTreeDataService : DataService<Welletec.Polynom
         // not from the column itself.
         if (apiTreeNode.NodeObject is ITablePropertyDefinitionColumn column)
         {
-            node.IconCode = column.PropertySource.Definition.ObjectType.GetIconCode();
+            node.IconCode = IconTools.GetIconCode((int)column.PropertySource.Definition.ObjectType);
         }
 
         return node;

@@ -1,6 +1,7 @@
 using System.Text.Json;
 
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
@@ -167,7 +168,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				_apiApiSearchTree = Session.Objects
 					.CreateScopeClassificationTree(
 						scopes,
-						options);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 
 				// A fresh tree starts unfiltered, so the filter is applied here when one is given.
 				// The filter fields below are then recorded so the next call can skip an unchanged
@@ -176,7 +177,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				{
 					_ = _apiApiSearchTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_options = options;
@@ -203,7 +204,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				{
 					_ = _apiApiSearchTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_filterString = filterString;
@@ -288,13 +289,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				_apiApiCompabilityTree = Session.Objects
 					.CreateScopeClassificationTree(
 						scopes,
-						options);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 
 				if (!string.IsNullOrEmpty(filterString))
 				{
 					_ = _apiApiCompabilityTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_options = options;
@@ -317,7 +318,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				{
 					_ = _apiApiCompabilityTree.Filter(
 						filterString,
-						filterOptions);
+						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
 
 				_filterString = filterString;
@@ -409,7 +410,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			IApiIdentifiableObject? requestSearchArea,
 			IComplexConditionRequest requestCondition,
 			IAblePropertyValuesRequest values,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
@@ -477,7 +478,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			int pageSize,
 			int startIndex,
 			int endIndex,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
@@ -597,7 +598,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 		public async Task<IPaginatedList<IApplicableTreeNode>> GetCompabilityElementsAsync(
 			int elementId,
 			int linkDefinitionEndId,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
@@ -691,7 +692,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			int pageSize,
 			int startIndex,
 			int endIndex,
-			ClassificationTreeOptions options = ClassificationTreeOptions.Normal,
+			ClassificationTreeOptions options = ClassificationTreeOptions.Default,
 			string? filterString = "",
 			TreeFilterOptions filterOptions = TreeFilterOptions.Code | TreeFilterOptions.Name | TreeFilterOptions.Description,
 			CancellationToken cancellationToken = default)
