@@ -66,7 +66,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         {
             if (apiSource is null) return null;
             var source = apiSource.ToElement();
-            var apiMaterialsContract = Session.Objects.GetKnownConcept(KnownConceptKind.MaterialsContract);
+            var apiMaterialsContract = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
             var sortamentsConcept = Session.Objects.GetByCode<IApiConcept>("Sortaments");
             source.IsMaterial = apiSource.Realizes(apiMaterialsContract);
             source.IsAssortmentInstancesOwner = apiSource.Realizes(apiMaterialsContract) ||
@@ -115,7 +115,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             var apiGroup =
                 apiCatalog?.Groups.FirstOrDefault(apiX => apiX.Name == SortamentsName);
             var apiPath = apiGroup?.GetPath();
-            return apiPath.Map();
+            return PathMapper.Map(apiPath);
         }
 
         private bool CheckIfEvaluated(IApiProperty apiProperty)
@@ -173,7 +173,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 if (apiSpecificationsDocument is null)
                     throw AccessDeniedException.WriteStandardSpecifications();
 
-                apiAssortmentElement = apiGroup.CreateElement();
+                apiAssortmentElement = apiGroup.CreateElement(null);
                 apiAssortmentElement.LinkDocument(apiAssortmentDocument);
 
                 await _linkInstanceDataService.LinkMaterialsAssortmentsAsync(apiAssortmentElement.ToGetByIdRequest(),

@@ -91,7 +91,7 @@ public class MaterialDataService : DataService<IIdentifiableObject>, IMaterialDa
         }
 
         var element = ElementMapper.ToElement(apiSource);
-        var materialsContract = Session.Objects.GetKnownConcept(KnownConceptKind.Material);
+        var materialsContract = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
         var sortamentContract = Session.Objects.GetByCode<IConcept>("Sortaments");
         element.IsMaterial = apiSource.Realizes(materialsContract);
         element.IsAssortmentInstancesOwner = apiSource.Realizes(materialsContract) || apiSource.Realizes(sortamentContract);
@@ -175,7 +175,7 @@ public class MaterialDataService : DataService<IIdentifiableObject>, IMaterialDa
         {
             var apiGroup = Session.Objects.Get<IGroup>(request.MaterialGroup.ToApiIdentifier())
                 ?? throw DataNotFoundException.ElementGroup();
-            apiElement = apiGroup.CreateElement();
+            apiElement = apiGroup.CreateElement(null);
             ApiIDocument materialDocument;
             // The material document may be given directly or through a multi-catalogued item,
             // whose group property owner is cast to a document. Any other type id is reported as

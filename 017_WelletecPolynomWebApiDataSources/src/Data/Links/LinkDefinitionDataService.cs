@@ -96,7 +96,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 		{
 			var resultList = apiLinkDefGroup.ParentGroup == null
 				? apiLinkDefCatalog.Map()
-				: apiLinkDefGroup.ParentGroup.GetPath().Map();
+				: PathMapper.Map(apiLinkDefGroup.ParentGroup.GetPath());
 
 			return resultList;
 		}
@@ -376,7 +376,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 					throw DataNotFoundException.LinkDefinitionEnd();
 				}
 
-				return linkDefinitionEnd.Definition.OwnerGroup.GetPath().Map();
+				return PathMapper.Map(linkDefinitionEnd.Definition.OwnerGroup.GetPath());
 			}
 
 			var linkDefinition = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition>(request.ToApiIdentifier());
@@ -385,7 +385,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 				throw DataNotFoundException.LinkDefinition();
 			}
 
-			return linkDefinition.OwnerGroup.GetPath().Map();
+			return PathMapper.Map(linkDefinition.OwnerGroup.GetPath());
 		}
 
 		/// <summary>
@@ -501,7 +501,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
 			// The mapped result starts as an empty model and is replaced inside the transaction
 			// delegate.
-			IComparingConditionDefinition mappedComparingConditionDefinition = new Models.Search.ComparingConditionDefinition();
+			IComparingConditionDefinition mappedComparingConditionDefinition = new Client.Models.ComparingConditionDefinition();
 
 			DataService.BackgroundTransaction(Session, () =>
 			{
