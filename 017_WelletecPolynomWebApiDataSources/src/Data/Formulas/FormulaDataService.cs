@@ -145,11 +145,11 @@ public class FormulaDataService : BaseDataService<IFormula>, IFormulaDataService
                     nestedItem = NestedItemMapper.ToNestedItem(nestedFormula.ContainingItem);
                     // The nested item takes the type of the containing item's definition, while
                     // the formula's qualifier type is set from the inner nested item's definition.
-                    nestedItem.Type = nestedFormula.ContainingItem.PropertySource.Definition.Type;
+                    nestedItem.Type = (Client.Enums.PropertyType)nestedFormula.ContainingItem.PropertySource.Definition.Type;
                     formulaTargetQualifier.NestedItems.Add(nestedItem);
                 }
 
-                appointedFormula.FormulaTargetQualifier.Type = nestedFormula.NestedItem.PropertySource.Definition.Type;
+                appointedFormula.FormulaTargetQualifier.Type = (Client.Enums.PropertyType)nestedFormula.NestedItem.PropertySource.Definition.Type;
                 nestedItem.AppointedFormulas.Add(appointedFormula);
             }
             else
@@ -385,7 +385,7 @@ public class FormulaDataService : BaseDataService<IFormula>, IFormulaDataService
 
             // The full grouped and ordered list for the appointer is returned, so the caller sees
             // positions that include the new formula.
-            return await GetByFormulaAppointerAsync(request.FormulaAppointer.ToIdentifierRequest(), cancellationToken);
+            return await GetByFormulaAppointerAsync(Client.Models.IdentifierRequest.Create(request.FormulaAppointer), cancellationToken);
         });
     }
 

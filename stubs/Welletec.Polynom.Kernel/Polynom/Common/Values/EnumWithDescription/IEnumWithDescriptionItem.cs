@@ -6,5 +6,6 @@ namespace Welletec.Polynom.Common.Values.EnumWithDescription
     /// </summary>
     public interface IEnumWithDescriptionItem
     {
+        string Description { get; }
     }
 }
