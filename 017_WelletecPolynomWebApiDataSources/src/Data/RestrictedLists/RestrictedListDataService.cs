@@ -293,9 +293,9 @@ public class RestrictedListDataService
                                      ?? throw DataNotFoundException.RestrictedList();
 
             // A null Value leaves the item unchanged, and the current state is still returned.
-            if (request.Value is not null)
+            if (request.Value.HasValue)
             {
-                restrictedListItem.Value = (bool)request.Value;
+                restrictedListItem.Value = request.Value.Value;
             }
 
             return restrictedListItem.ToRestrictedListGroupPropertyOwnerItem();
@@ -351,11 +351,11 @@ public class RestrictedListDataService
                                          .FirstOrDefault(c => c.ObjectId == request.RoleItem.ObjectId)
                                      ?? throw DataNotFoundException.RestrictedListRoleItem();
 
-            if (request.Value is not null)
+            if (request.Value.HasValue)
             {
                 // The request value is cast straight to ListRoleType, with no range check in this
                 // method.
-                restrictedListItem.Value = (ListRoleType)request.Value;
+                restrictedListItem.Value = request.Value.Value;
             }
 
             return restrictedListItem.ToRestrictedListRoleItem();

@@ -65,16 +65,16 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
                 var additionalOptions = options.AdditionalUserOptions;
                 // Null request values leave the stored option untouched; only values that are
                 // given are applied.
-                if (request.ViewApplicableOnly != null) options.ViewApplicableOnly = (bool)request.ViewApplicableOnly;
-                if (request.ObjectAutoSave != null) options.ObjectsAutoSave = (bool)request.ObjectAutoSave;
+                if (request.ViewApplicableOnly.HasValue) options.ViewApplicableOnly = request.ViewApplicableOnly.Value;
+                if (request.ObjectAutoSave.HasValue) options.ObjectsAutoSave = request.ObjectAutoSave.Value;
                 // The additional options block is optional; without it only the top-level flags
                 // change.
                 if (request.AdditionalUserOptions.HasValue)
                 {
-                    if (request.AdditionalUserOptions.Value.IsSuitableForAllRestrictedLists != null)
-                        options.AdditionalUserOptions.IsSuitableForAllRestrictedLists = (bool)request.AdditionalUserOptions.Value.IsSuitableForAllRestrictedLists;
-                    if (request.AdditionalUserOptions.Value.IsWithoutAllRestrictedLists != null)
-                        options.AdditionalUserOptions.IsWithoutAllRestrictedLists = (bool)request.AdditionalUserOptions.Value.IsWithoutAllRestrictedLists;
+                    if (request.AdditionalUserOptions.Value.IsSuitableForAllRestrictedLists.HasValue)
+                        options.AdditionalUserOptions.IsSuitableForAllRestrictedLists = request.AdditionalUserOptions.Value.IsSuitableForAllRestrictedLists.Value;
+                    if (request.AdditionalUserOptions.Value.IsWithoutAllRestrictedLists.HasValue)
+                        options.AdditionalUserOptions.IsWithoutAllRestrictedLists = request.AdditionalUserOptions.Value.IsWithoutAllRestrictedLists.Value;
                     if (request.AdditionalUserOptions.Value.UserOptionsForRestrictedLists.HasValue)
                         foreach (var item in request.AdditionalUserOptions.Value.UserOptionsForRestrictedLists.Value)
                         {
@@ -126,8 +126,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
                 // they are.
                 var notificationFlags = user.Options.UserNotificationOptions.NotificationTypes; //Все уведомления
 
-                SetFlag(ref notificationFlags, NotificationTypes.TicketEmail, request.RecieveEmailTicketEvents);
-                SetFlag(ref notificationFlags, NotificationTypes.TicketPopup, request.RecievePopupTicketEvents);
+                SetFlag(ref notificationFlags, NotificationTypes.Email, request.RecieveEmailTicketEvents);
+                SetFlag(ref notificationFlags, NotificationTypes.Toast, request.RecievePopupTicketEvents);
                 
                 // The flags are edited in a local copy and written back once, after both bits are
                 // set.
