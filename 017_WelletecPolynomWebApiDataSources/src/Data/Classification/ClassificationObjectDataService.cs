@@ -14,7 +14,7 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
-using IDocumentGroup = Welletec.Polynom.Web.Api.Client.Interfaces.IDocumentGroup;
+using IDocumentGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentGroup;
 using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using IStructureItemWithSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithSecurity;
 
@@ -233,7 +233,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 {
                     // Each path is the group's own path, then the group, then the copy found in
                     // it. For a group at A/B this gives [A, B, copy].
-                    var path = baseGroup.GetPath();
+                    var path = PathMapper.GetPath(baseGroup);
                     var groupNamedObject = baseGroup.ToNamedObject();
                     path.Add(groupNamedObject);
                     // Only group and document group kinds are searched for the copy. Any other
@@ -293,7 +293,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             {
                 if (!baseGroup.Equals(apiPropertyOwner.OwnerBaseGroup))
                 {
-                    var path = baseGroup.GetPath();
+                    var path = PathMapper.GetPath(baseGroup);
                     var groupNamedObject = baseGroup.ToNamedObject();
                     path.Add(groupNamedObject);
 
