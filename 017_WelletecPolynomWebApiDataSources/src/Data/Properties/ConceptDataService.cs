@@ -247,8 +247,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
                 throw DataNotFoundException.ConceptAppointer();
             }
 
-            var response = new AppointedConceptsResponse(await GetOrderDirectionAsync(request, cancellationToken))
+            var response = new AppointedConceptsResponse
             {
+                IsReverseOrder = await GetOrderDirectionAsync(request, cancellationToken),
                 AppointedConcepts = MapAppointedConcepts(apiConceptAppointer)
             };
 
@@ -471,8 +472,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
                         () => apiConceptAppointer.IsReverseOrder = request.IsReverseOrder);
 
             // The response echoes the requested direction instead of reading it back.
-            return new AppointedConceptsResponse(request.IsReverseOrder)
+            return new AppointedConceptsResponse
             {
+                IsReverseOrder = request.IsReverseOrder,
                 AppointedConcepts = MapAppointedConcepts(apiConceptAppointer),
             };
         }
@@ -505,8 +507,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
 
             // The order direction is read back from the store, so the response reflects the
             // committed appointer.
-            return new AppointedConceptsResponse(await GetOrderDirectionAsync(request.ConceptAppointer, cancellationToken))
+            return new AppointedConceptsResponse
             {
+                IsReverseOrder = await GetOrderDirectionAsync(IdentifierRequest.Create(request.ConceptAppointer), cancellationToken),
                 AppointedConcepts = MapAppointedConcepts(apiConceptAppointer),
             };
         }
