@@ -1,6 +1,7 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Web.Api.Data.Icons;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
@@ -48,7 +49,7 @@ public class EventLogDataService : DataService, IEventLogDataService
         return EventLogSettingsMapper.ToEventLogSettings(Session.Objects.EventLogRoot);
     }
     
-    public async Task<IEventLogSettings> UpdateSettings(IEventLogSettings request,
+    public async Task<IEventLogSettings> UpdateSettings(IEventLogUpdateSettingsRequest request,
         CancellationToken cancellationToken)
     {
         await Task.CompletedTask;
@@ -96,17 +97,17 @@ public class EventLogDataService : DataService, IEventLogDataService
         var sessionGroup = SessionRecordGroupMapper.ToSessionRecordGroup(apiSessionGroup);
         // The icon comes from the group type; only the colour depends on the session result, and
         // any other result leaves the colour unset.
-        sessionGroup.IconCode = IconTools.GetIconCode(sessionGroup.TypeId);
+        sessionGroup.IconCode = IconTools.GetIconCode((int)sessionGroup.TypeId);
 
         switch (apiSessionGroup.SessionResult)
         {
-            case SessionRecordsGroupResult.InProgress:
+            case SessionRecordsGroupResult.Opened:
                 sessionGroup.IconColor = GreenIconColor;
                 break;
-            case SessionRecordsGroupResult.Complete:
+            case SessionRecordsGroupResult.Closed:
                 sessionGroup.IconColor = GreyIconColor;
                 break;
-            case SessionRecordsGroupResult.RolledBack:
+            case SessionRecordsGroupResult.Failed:
                 sessionGroup.IconColor = RedIconColor;
                 break;
         }
@@ -123,7 +124,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(identifier.ToApiIdentifier());
 
         var transactionGroup = TransactionRecordGroupMapper.ToTransactionRecordsGroup(apiTransactionGroup);
-        transactionGroup.IconCode = IconTools.GetIconCode(transactionGroup.TypeId);
+        transactionGroup.IconCode = IconTools.GetIconCode((int)transactionGroup.TypeId);
 
         // A rolled-back transaction replaces its type icon with the undo arrow in yellow, matching
         // rolled-back event records.
@@ -167,7 +168,7 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        IApiReadOnlyCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>? transactions = null;
+        IModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>? transactions = null;
         
         // Any other parent type leaves the collection null and returns an empty list rather than
         // an error.
@@ -204,7 +205,7 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        IApiReadOnlyCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord>? eventRecords = null;
+        IModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord>? eventRecords = null;
         
         switch (parent.TypeId)
         {
