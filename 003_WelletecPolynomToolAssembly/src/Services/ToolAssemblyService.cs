@@ -226,7 +226,7 @@ public static class ToolAssemblyService {
             propertyDefinition = session.Objects.Get<IPropertyDefinition>(requestPropertyDefinition.AbsoluteCode);
         else if(requestPropertyDefinition.Identifier != null)
             propertyDefinition = session.Objects.Get<IPropertyDefinition>(
-                ApiObjectIdentifier.Create(requestPropertyDefinition.Identifier.ObjectId, requestPropertyDefinition.Identifier.TypeId)
+                ApiObjectIdentifier.Create(requestPropertyDefinition.Identifier.ObjectId, (int)requestPropertyDefinition.Identifier.TypeId)
             );
         else
             throw new Exception("Не указан Идентификатор или Абсолютный код для PropertyDefinition");
@@ -255,7 +255,7 @@ public static class ToolAssemblyService {
             linkDefinitionEnd = session.Objects.Get<ILinkDefinitionEnd>(requestLinkDefinitionEnd.AbsoluteCode);
         else if(requestLinkDefinitionEnd.Identifier != null)
             linkDefinitionEnd = session.Objects.Get<ILinkDefinitionEnd>(
-                ApiObjectIdentifier.Create(requestLinkDefinitionEnd.Identifier.ObjectId, requestLinkDefinitionEnd.Identifier.TypeId)
+                ApiObjectIdentifier.Create(requestLinkDefinitionEnd.Identifier.ObjectId, (int)requestLinkDefinitionEnd.Identifier.TypeId)
             );
         else
             throw new Exception("Не указан Идентификатор или Код для LinkDefinitionEnd");
@@ -305,7 +305,7 @@ public static class ToolAssemblyService {
             var tool = new ToolAssembly() {
                 Name = el.Name,
                 ObjectId = el.ObjectId,
-                TypeId = el.ObjectType,
+                TypeId = (IdentifiableObjectType)el.ObjectType,
             };
 
             // The tool's own id is searched alongside its parts, so a condition met by the tool
@@ -317,7 +317,7 @@ public static class ToolAssemblyService {
                 {
                     Name = el1.Name,
                     ObjectId = el1.ObjectId,
-                    TypeId = el1.ObjectType
+                    TypeId = (IdentifiableObjectType)el1.ObjectType
                 });
                 resultSearch.Add(el1.ObjectId);
             }

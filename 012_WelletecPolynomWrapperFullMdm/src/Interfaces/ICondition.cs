@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Условие. 
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface ICondition : IDeleteableApiObject, IAbleToHaveId
+	public interface ICondition : IDeleteableApiObject, IAbleToHaveId, IPropertyOwnerScope
 	{
 		#region Атрибуты
 

@@ -8,7 +8,9 @@ using Welletec.Polynom.Web.Localization.Resources;
 using ClientDoublePropertyMode = Welletec.Polynom.Web.Api.Client.Enums.DoublePropertyMode;
 using DoublePropertyMode = Welletec.Polynom.Wrapper.FullMdm.Enums.DoublePropertyMode;
 using IAblePropertyValuesRequest = Welletec.Polynom.Web.Api.Client.Interfaces.IAblePropertyValuesRequest;
+using IDoublePropertyValue = Welletec.Polynom.Web.Api.Client.Interfaces.IDoublePropertyValue;
 using IDoublePropertyValueRequest = Welletec.Polynom.Web.Api.Client.Interfaces.IDoublePropertyValueRequest;
+using IDoubleValue = Welletec.Polynom.Web.Api.Client.Interfaces.IDoubleValue;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Common
 {
@@ -172,9 +174,19 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Common
         /// only a condition is being saved: then null is returned.
         /// </summary>
         public static IDoublePropertyValueData? CreateDoublePropertyValueData(IDoublePropertyDefinition definition,
-            IDoublePropertyValueRequest? data, IMeasureUnit? measureUnit, bool onlySaveCondition)
+            IDoublePropertyValueRequest? data, IMeasureUnit? measureUnit, bool onlySaveCondition) =>
+            CreateDoublePropertyValueData(definition, data?.Value, measureUnit, onlySaveCondition);
+
+        /// <summary>
+        /// Builds double value data from a property value given in place of a request entry.
+        /// </summary>
+        public static IDoublePropertyValueData? CreateDoublePropertyValueData(IDoublePropertyDefinition definition,
+            IDoublePropertyValue? data, IMeasureUnit? measureUnit, bool onlySaveCondition) =>
+            CreateDoublePropertyValueData(definition, data?.Value, measureUnit, onlySaveCondition);
+
+        private static IDoublePropertyValueData? CreateDoublePropertyValueData(IDoublePropertyDefinition definition,
+            IDoubleValue? value, IMeasureUnit? measureUnit, bool onlySaveCondition)
         {
-            var value = data?.Value;
             if (value == null)
             {
                 return onlySaveCondition ? null : throw new BadRequestException(ErrorStrings.Required);
