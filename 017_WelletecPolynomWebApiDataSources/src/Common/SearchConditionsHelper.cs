@@ -1,8 +1,7 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Web.Api.Core.Extensions;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Requests.Base;
-using Welletec.Polynom.Web.Api.Client.Interfaces;
+using IAblePropertyValuesRequest = Welletec.Polynom.Web.Api.Client.Interfaces.IAblePropertyValuesRequest;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
