@@ -32,6 +32,7 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Requests.Search;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
 using IComplexCondition = Welletec.Polynom.Web.Api.Client.Interfaces.IComplexCondition;
 using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+using ICompatibilityConditionForElement = Welletec.Polynom.Web.Api.Client.Interfaces.ICompatibilityConditionForElement;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {
@@ -118,7 +119,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				searchArea = Session.Objects.Get<IPropertyOwnerScope>(
 					PolynomApiExtensions.CreateApiIdentifier(
 						1,
-						ObjectType.Filter));
+						IdentifiableObjectType.Filter));
 			}
 
 			JsonSerializerOptions Options = new()
@@ -175,7 +176,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				// filter.
 				if (!string.IsNullOrEmpty(filterString))
 				{
-					_ = _apiApiSearchTree.Filter(
+					_apiApiSearchTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -198,11 +199,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				// an empty text.
 				if (string.IsNullOrEmpty(filterString))
 				{
-					_ = _apiApiSearchTree.ClearFilter();
+					_apiApiSearchTree.ClearFilter();
 				}
 				else
 				{
-					_ = _apiApiSearchTree.Filter(
+					_apiApiSearchTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -241,7 +242,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				searchArea = Session.Objects.Get<IPropertyOwnerScope>(
 					PolynomApiExtensions.CreateApiIdentifier(
 						1,
-						ObjectType.Filter));
+						IdentifiableObjectType.Filter));
 			}
 
 			JsonSerializerOptions Options = new()
@@ -293,7 +294,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 
 				if (!string.IsNullOrEmpty(filterString))
 				{
-					_ = _apiApiCompabilityTree.Filter(
+					_apiApiCompabilityTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -312,11 +313,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 
 				if (string.IsNullOrEmpty(filterString))
 				{
-					_ = _apiApiCompabilityTree.ClearFilter();
+					_apiApiCompabilityTree.ClearFilter();
 				}
 				else
 				{
-					_ = _apiApiCompabilityTree.Filter(
+					_apiApiCompabilityTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
