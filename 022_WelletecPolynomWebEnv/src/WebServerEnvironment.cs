@@ -51,18 +51,16 @@ public static class WebServerEnvironment
     /// <summary>
     /// The version of the catalogue engine's assembly, which keeps the storages, once it is loaded.
     /// </summary>
-    public static Version StorageVersion =>
-        AppDomain.CurrentDomain.GetAssemblies()
-            .FirstOrDefault(a => a.GetName().Name == "Welletec.Polynom.Kernel")?
-            .GetName().Version ?? new Version();
+    public static Version StorageVersion => LoadedAssemblyVersion("Welletec.Polynom.Kernel") ?? new Version();
 
     /// <summary>
     /// The version of the catalogue API assembly, once it is loaded.
     /// </summary>
     public static string PolynomApiVersion =>
-        AppDomain.CurrentDomain.GetAssemblies()
-            .FirstOrDefault(a => a.GetName().Name == "Welletec.Polynom.Wrapper.FullMdm")?
-            .GetName().Version?.ToString() ?? string.Empty;
+        LoadedAssemblyVersion("Welletec.Polynom.Wrapper.FullMdm")?.ToString() ?? string.Empty;
+
+    private static Version LoadedAssemblyVersion(string name) =>
+        AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name)?.GetName().Version;
 
     /// <summary>
     /// The folder of the server's binaries.
