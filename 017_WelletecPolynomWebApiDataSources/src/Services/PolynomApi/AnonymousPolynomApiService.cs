@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Api;
 using Welletec.Polynom.Tools.Config;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;

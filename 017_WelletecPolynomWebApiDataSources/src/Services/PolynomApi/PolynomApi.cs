@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Api;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
@@ -36,6 +37,8 @@ using Microsoft.Extensions.Logging;
 
 using PolynomSessionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.SessionOptions;
 using User = Welletec.Polynom.Tools.User.UserAccount;
+using ISessionDefinition = Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces.ISessionDefinition;
+using EventLogTreeDataService = Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees.EventLogTreeRepository;
 using IUser = Welletec.Polynom.Web.Api.Client.Interfaces.IUser;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;

@@ -17,7 +17,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
 using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.PropertyOwners;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;

@@ -7,7 +7,6 @@ using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Data.Sources.Data;
-using Welletec.Polynom.Web.Api.Plugins.Contracts.Constants;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;

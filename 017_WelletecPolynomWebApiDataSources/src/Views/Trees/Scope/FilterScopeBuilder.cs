@@ -1,5 +1,4 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Web.Api.Data.Extensions;
 using Welletec.Polynom.Web.Api.Client;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
