@@ -61,4 +61,34 @@ public enum ClassificationTreeOptions
     /// Дерево по умолчанию (элементы, каталог документов и каталог относительных положений).
     /// </summary>
     Default = ShowElements + ShowDocumentCatalog + ShowViewpointCatalog,
+
+    /// <summary>
+    /// Отображать ссылки.
+    /// </summary>
+    Reference = 0b_100000000000,
+
+    /// <summary>
+    /// Отображать каталоги.
+    /// </summary>
+    Catalog = 0b_1000000000000,
+
+    /// <summary>
+    /// Отображать фрагменты.
+    /// </summary>
+    Fragment = 0b_10000000000000,
+
+    /// <summary>
+    /// Отображать модели.
+    /// </summary>
+    WithModels = 0b_100000000000000,
+
+    /// <summary>
+    /// Отображать включённую модель.
+    /// </summary>
+    WithIncludedModel = 0b_1000000000000000,
+
+    /// <summary>
+    /// Отображать включённые ссылки.
+    /// </summary>
+    WithIncludedReferences = 0b_10000000000000000,
 }

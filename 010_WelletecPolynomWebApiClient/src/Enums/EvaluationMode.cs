@@ -36,5 +36,10 @@ public enum EvaluationMode
     /// <summary>
     /// Значение свойства вычисляется функцией.
     /// </summary>
-    Function = 8
+    Function = 8,
+
+    /// <summary>
+    /// Значение свойства наследуется.
+    /// </summary>
+    Inherited = 9
 }

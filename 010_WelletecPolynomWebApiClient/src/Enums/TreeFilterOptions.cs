@@ -19,5 +19,11 @@ public enum TreeFilterOptions
     BySubstring = 512,
     ByRegex = 1024,
     IncludeParent = 2048,
-    All = Name | Description | Code | AbsoluteCode | ClassIdentifier
+    All = Name | Description | Code | AbsoluteCode | ClassIdentifier,
+    /// <summary>Признак K.</summary>
+    K = 16384,
+    /// <summary>Признак D.</summary>
+    D = 32768,
+    /// <summary>Признак F.</summary>
+    F = 65536
 }

@@ -11,6 +11,8 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 [JsonDerivedType(typeof(CreateMaterial))]
 public interface ICreateMaterial : IWebApiRequest
 {
+    IIdentifiableObject MaterialGroup { get; set; }
+    IIdentifiableObject MaterialDocument { get; set; }
     IIdentifiableObject StandardSpecificationsDocument { get; set; }
     IIdentifiableObject Assortment { get; set; }
     IAblePropertyValuesRequest? PropertyValues { get; set; }

@@ -8,6 +8,8 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 /// </summary>
 public class CreateMaterial : WebApiRequest, ICreateMaterial
 {
+    public IIdentifiableObject MaterialGroup { get; set; }
+    public IIdentifiableObject MaterialDocument { get; set; }
     public IIdentifiableObject StandardSpecificationsDocument { get; set; }
     public IIdentifiableObject Assortment { get; set; }
     public IAblePropertyValuesRequest? PropertyValues { get; set; }

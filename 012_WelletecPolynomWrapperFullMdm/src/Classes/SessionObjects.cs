@@ -406,6 +406,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				KnownPropertyDefinitionKind.ElementFactoryCode => propertyDefinitionsPackageRegistry.ElementFactoryCodePropDef,
 				KnownPropertyDefinitionKind.LoodsmanSrcDocsTable => propertyDefinitionsPackageRegistry.LoodsmanSrcDocsTable,
 				KnownPropertyDefinitionKind.LoodsmanDocName => propertyDefinitionsPackageRegistry.LoodsmanDocName,
+				KnownPropertyDefinitionKind.ElementDisplayName => propertyDefinitionsPackageRegistry.ElementDisplayNamePropDef,
 				_ => throw new ArgumentOutOfRangeException(),
 			};
 			return Registry.Factory.Create(entity) as IPropertyDefinition;

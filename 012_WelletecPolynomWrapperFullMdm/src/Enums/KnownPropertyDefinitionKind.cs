@@ -196,5 +196,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         CodePropertyDefinition = 188,
         DescriptionPropertyDefinition = 189,
         General_PartLibLocation = 190,
+        /// <summary>
+        /// The element's display name.
+        /// </summary>
+        ElementDisplayName = 191,
     }
 }

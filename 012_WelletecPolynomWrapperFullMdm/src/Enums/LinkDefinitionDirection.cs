@@ -9,5 +9,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Equal = 1,
         Forward = 2,
         Backward = 3,
+        /// <summary>
+        /// Symmetric link definition.
+        /// </summary>
+        Symmetric = 4,
+        /// <summary>
+        /// Inverse-symmetric link definition.
+        /// </summary>
+        InverseSymmetric = 5,
     }
 }

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Точка зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpoint : IPropertyOwner, ILocateableApiObject, IAbleToBeRecent, IAbleToHaveElementFactoryLocation
+public interface IViewpoint : IPropertyOwner, ILocateableApiObject, IAbleToBeRecent, IAbleToHaveElementFactoryLocation, IDeleteableApiObject, IAbleToHaveChangeableName
 {
     string Description { get; }
 	/// <summary>

@@ -159,7 +159,7 @@ public class DuplicateDataService : DataService<IIdentifiableObject>, IDuplicate
                 }
                 // Values are assigned through the original's item rather than the looked-up
                 // element; the element is used only to realize contracts first.
-                _ = await PropertyDataService.AssignPropertyValue(values, originalElement, property.Definition, property.Value, property.Contract, false);
+                await PropertyDataService.AssignPropertyValue(values, originalElement, property.Definition, property.Value, property.Contract, false);
             }
         }
     }
@@ -264,7 +264,7 @@ public class DuplicateDataService : DataService<IIdentifiableObject>, IDuplicate
     {
         // Matches elements whose display name equals the source element's name, and the result is
         // then limited to the search area.
-        var apiSearchCondrition = Session.Objects.CreateSimpleCondition(apiDisplayNameConceptPropertySource, StringComparisonKind.Equal, (apiElementDisplayNamePropDef as IStringPropertyDefinition)?.CreateStringPropertyValueData(apiSourceElement?.Name), BoolOperationKind.Or);
+        var apiSearchCondrition = Session.Objects.CreateSimpleCondition(apiDisplayNameConceptPropertySource, (int)StringCompareOperation.Equal, (apiElementDisplayNamePropDef as IStringPropertyDefinition)?.CreateStringPropertyValueData(apiSourceElement?.Name));
         var apiSearchResult = apiSearchCondrition.Intersect(apiSearchArea);
 
         return apiSearchResult;

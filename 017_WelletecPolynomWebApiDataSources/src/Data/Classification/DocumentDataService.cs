@@ -163,7 +163,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
         IGetByIdRequest request,
         CancellationToken cancellationToken = default)
     {
-        var result = await GetByIdentifierAsync(request, source => source.ToDocument(), cancellationToken);
+        var result = await GetByIdentifierAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(request, source => source.ToDocument(), cancellationToken);
 
         if (result is null)
         {
@@ -178,7 +178,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
         string uid,
         CancellationToken cancellationToken = default)
     {
-        var result = await GetByUidAsync(uid, source => source.ToDocument(), cancellationToken);
+        var result = await GetByUidAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(uid, source => source.ToDocument(), cancellationToken);
 
         if (result is null)
         {
@@ -251,7 +251,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     public override async Task<IDocument?> GetByLocationAsync(string location,
         CancellationToken cancellationToken = default)
     {
-        var result = await GetLocateableObjectAsync(location,
+        var result = await GetLocateableObjectAsync<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument>(location,
             source => source.ToDocument(),
             cancellationToken);
 
@@ -461,7 +461,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
         IDocument? result = null;
         return await DataService.Transaction(Session, async () =>
         {
-            var apiDocumentGroup = Session.Objects.Get<IDocumentGroup>(request.DocumentGroup.ToApiIdentifier());
+            var apiDocumentGroup = Session.Objects.Get<IDocumentGroup>(request.ParentGroup.ToApiIdentifier());
             if (apiDocumentGroup is null)
             {
                 throw DataNotFoundException.DocumentGroup();
@@ -469,7 +469,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
 
             // The document is created before any value is checked. A failure later in the loop
             // throws inside the transaction.
-            var apiDocument = apiDocumentGroup.CreateDocument();
+            var apiDocument = apiDocumentGroup.CreateDocument(null);
             
             // With no values, the document is created empty inside the same transaction and
             // returned.
@@ -536,7 +536,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                         
                         var apiProperty = property;
 
-                        if (value.EvaluationMode == EvaluationMode.UsePropertyValueFromFormula)
+                        if (value.EvaluationMode == EvaluationMode.Formula)
                         {
                             var apiFormula = Session.Objects.Get<IFormula>(value.Value.ToApiIdentifier());
 
@@ -550,7 +550,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                             continue;
                         }
 
-                        if (value.EvaluationMode == EvaluationMode.UseUserValue)
+                        if (value.EvaluationMode == EvaluationMode.Value)
                         {
                             apiProperty.EvaluationPropertyInfo.Formula = null;
                             apiProperty.EvaluationPropertyInfo.UsePropertyValue = false;
@@ -813,13 +813,13 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
             .CreateStringPropertyValueData(documentName);
         
         var apiDuplCheckCondition = Session.Objects.CreateSimpleCondition(
-            target: apiConceptPropSource!,
-            compareOperator: CompareOperator.Equal,
-            value: apiStringDataValue!);
+            searchConditionTargetQualifier: apiConceptPropSource!,
+            operation: (int)StringCompareOperation.Equal,
+            data: apiStringDataValue!);
         
         // This is the all-objects scope with identifier 1.
         var apiAllObjectsScope = Session.Objects.Get<IPropertyOwnerScope>(
-            ApiObjectIdentifier.Create(1, ObjectType.PropertyOwnerScopeAllObjects));
+            ApiObjectIdentifier.Create(1, ObjectType.PropertyOwnerScope));
         
         #pragma warning disable 0612
         // Intersect is marked obsolete, and warning 0612 is suppressed just around this call.

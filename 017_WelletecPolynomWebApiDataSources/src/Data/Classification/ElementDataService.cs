@@ -26,6 +26,16 @@ using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using IElement = Welletec.Polynom.Web.Api.Client.Interfaces.IElement;
 using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkDefinitionEnd;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using ISerialNumberOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISerialNumberOwner;
+using IStringPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using ILinkDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
+using LinkDefinitionDirection = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefinitionDirection;
+using KnownConceptKind = Welletec.Polynom.Wrapper.FullMdm.Enums.KnownConceptKind;
+using LocateOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.LocateOptions;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 
@@ -59,7 +69,7 @@ public class ElementDataService :
         }
 
         var element = ElementMapper.ToElement(apiSource)!;      
-        var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Material);
+        var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
         var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
 
         element.IsMaterial = apiSource.Realizes(materialConcept);
@@ -422,7 +432,7 @@ public class ElementDataService :
         }
 
         Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd? result = null;
-        var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Material);
+        var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
         var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
 
         if (apiObject.Realizes(materialConcept))
@@ -509,7 +519,7 @@ public class ElementDataService :
                         if (linkProperty != null)
                         {
                             _propertyDataService.AssignLinkedPropertyValue(value.Value!,
-                                new IdentifiableObject { ObjectId = apiElement.ObjectId, TypeId = apiElement.ObjectType },
+                                new IdentifiableObject { ObjectId = apiElement.ObjectId, TypeId = (IdentifiableObjectType)apiElement.ObjectType },
                                 value.Definition, value.Contract);
                             // For a document number the request value is cleared after the linked
                             // assignment.

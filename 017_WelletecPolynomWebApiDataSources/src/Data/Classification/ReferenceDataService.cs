@@ -198,12 +198,12 @@ public class ReferenceDataService : LocateableObjectDataService<IReference>, IRe
 		// object nested under them be located.
 		var options = ClassificationTreeOptions.Reference |
 		              ClassificationTreeOptions.Catalog |
-		              ClassificationTreeOptions.Document |
+		              ClassificationTreeOptions.ShowDocuments |
 		              ClassificationTreeOptions.Fragment |
 		              ClassificationTreeOptions.WithModels |
 		              ClassificationTreeOptions.WithIncludedModel |
 		              ClassificationTreeOptions.WithIncludedReferences |
-		              ClassificationTreeOptions.WithDocumentCatalogs;
+		              ClassificationTreeOptions.ShowDocumentCatalog;
 
 		// Создаем/получаем дерево
 		var helper = new TreePaginationHelper<IClassificationTreeNode, ClassificationTreeOptions, ITreeNode>();
@@ -289,7 +289,7 @@ public class ReferenceDataService : LocateableObjectDataService<IReference>, IRe
 			{
 				// The description is set through its Value property rather than by replacing the
 				// description object.
-				apiReferenceToUpdate.Description.Value = request.Description.Value;
+				apiReferenceToUpdate.Description = request.Description.Value;
 			}
 			// Устанавливаем иконку
 			if (request.IconCode.HasValue)

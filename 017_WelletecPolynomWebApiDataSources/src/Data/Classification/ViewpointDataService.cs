@@ -26,6 +26,13 @@ using Microsoft.Extensions.Logging;
 using IApiViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
 using IApiElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using IViewpoint = Welletec.Polynom.Web.Api.Client.Interfaces.IViewpoint;
+using IViewpointGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointGroup;
+using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
+using ISerialNumberOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISerialNumberOwner;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using IStructureSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureSecurity;
+using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 
@@ -278,7 +285,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
         {
             // When the user's ViewApplicableOnly option is on, non-applicable elements are left
             // out, so the list may be shorter than Elements.
-            if (viewApplicableOnly && viewpoint.Applicability == Applicability.NonApplicable)
+            if (viewApplicableOnly && viewpoint.Applicability == Applicability.Forbidden)
             {
                 continue;
             }
@@ -391,7 +398,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
                         // ByFormula expects Value to identify an existing formula object. The
                         // formula replaces the stored value, so no value is assigned for this
                         // property.
-                        if (value.EvaluationMode == EvaluationMode.ByFormula)
+                        if (value.EvaluationMode == EvaluationMode.Formula)
                         {
                             var apiFormula = Session.Objects.Get<IFormula>(value.Value!.ToApiIdentifier());
                             if (apiFormula is null)
@@ -403,7 +410,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
                             apiProperty.EvaluationPropertyInfo.Formula = apiFormula;
                             continue;
                         }
-                        else if (value.EvaluationMode == EvaluationMode.ByValue)
+                        else if (value.EvaluationMode == EvaluationMode.Value)
                         {
                             apiProperty.EvaluationPropertyInfo.Formula = null;
                             apiProperty.EvaluationPropertyInfo.UsePropertyValue = false;
@@ -584,7 +591,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
         
         // Returns the element's full viewpoint list after linking, including viewpoints that were
         // linked before.
-        return await GetByElementAsync(Web.Api.Data.Requests.Base.IdentifierRequest.Create(request.Element), cancellationToken);
+        return await GetByElementAsync(Web.Api.Client.Models.IdentifierRequest.Create(request.Element), cancellationToken);
     }
     
     /// <inheritdoc />
@@ -612,6 +619,6 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
             }
         });
         
-        return await GetByElementAsync(Web.Api.Data.Requests.Base.IdentifierRequest.Create(request.Element), cancellationToken);
+        return await GetByElementAsync(Web.Api.Client.Models.IdentifierRequest.Create(request.Element), cancellationToken);
     }
 }

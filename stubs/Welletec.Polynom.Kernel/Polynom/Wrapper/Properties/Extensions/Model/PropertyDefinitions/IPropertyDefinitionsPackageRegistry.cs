@@ -421,5 +421,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         ITablePropertyDefinitionColumn GetTablePropertyDefinitionColumnByAbsoluteCode(string absoluteCode);
 
         IPropertyDefinition GetPropertyDefinitionByCode(string code);
+
+        IPropertyDefinition ElementDisplayNamePropDef { get; }
     }
 }
