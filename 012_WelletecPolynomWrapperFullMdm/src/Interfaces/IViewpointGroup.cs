@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Группа точек зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpointGroup : IBaseGroup, IDeleteableApiObject, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer
+public interface IViewpointGroup : IBaseGroup, IDeleteableApiObject, ILocateableApiObject, IStructureItemWithSecurity, IPropertyOwnerScope, IConceptAppointer, IFormulaAppointer, IGroupWithSecurity
 {
 	int IconCode { get; set; }
 	IModelCollection<IViewpointGroup> ViewpointGroups { get; }

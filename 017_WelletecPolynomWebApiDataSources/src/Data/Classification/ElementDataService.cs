@@ -476,7 +476,7 @@ public class ElementDataService :
     {
         return await Transaction(Session, async () =>
         {
-            var apiGroup = Session.Objects.Get<IGroup>(request.ElementGroup.ToApiIdentifier());
+            var apiGroup = Session.Objects.Get<IGroup>(request.ParentGroup.ToApiIdentifier());
             if (apiGroup == null)
             {
                 throw DataNotFoundException.ElementGroup();

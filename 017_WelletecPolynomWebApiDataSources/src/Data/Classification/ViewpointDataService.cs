@@ -332,7 +332,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
 
             // Unlike CreateAsync, no name is passed; a name can come in through the property
             // values.
-            var apiViewpoint = apiViewpointGroup.CreateViewpoint();
+            var apiViewpoint = apiViewpointGroup.CreateViewpoint(null);
 
             // With no Values the viewpoint is returned as created, with default values, and
             // Properties is never read.
