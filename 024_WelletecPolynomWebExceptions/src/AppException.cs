@@ -9,5 +9,13 @@ public class AppException : Exception
     {
     }
 
+    /// <summary>
+    /// An error with the code the client gets for it.
+    /// </summary>
+    public AppException(int code, string message) : base(message)
+    {
+        Code = code;
+    }
+
     public int Code { get; protected init; } = ErrorCodes.Unknown;
 }

@@ -25,5 +25,10 @@ public enum PropertyType
     EnumString = 17,
     Table = 18,
     Number = 19,
-    Reference = 20
+    Reference = 20,
+
+    /// <summary>
+    /// Свойство с вложенными источниками свойств (номер свободен и в перечислении каталога).
+    /// </summary>
+    Nested = 26
 }

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 /// </summary>
 [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
 [JsonDerivedType(typeof(TreeNode))]
-public interface ITreeNode : INamedObject, IHaveIcon, ICanBeSystemObject, IHaveAccessRight, IHaveWriteAccess
+public interface ITreeNode : INamedObject, IHaveIcon, ICanBeSystemObject, IHaveAccessRight, IHaveWriteAccess, IAccessControlObject
 {
     int Count { get; set; }
     bool FilterConditionApply { get; set; }

@@ -447,6 +447,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// </summary>
         OnlyPropertySources = 57347,
         Standard = Default,
+        /// <summary>Also the properties the contract gives.</summary>
+        IncludeContract = 8388608,
+        /// <summary>Also the concrete properties where an abstract one is asked for.</summary>
+        IncludeConcreteIfAbstractRequested = 16777216,
+        /// <summary>Only the properties the owner itself has a direct effect on.</summary>
+        OwnerHasDirectEffect = 33554432,
     }
     
     public enum PropertyMixedComparisonType : int

@@ -18,6 +18,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         [Attributes.MetaMemberType(Attributes.MemberTypes.Role)]
         int Position { get; set; }
 
+        /// <summary>
+        /// Removes the row from its table value.
+        /// </summary>
+        void Delete();
+
         new Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow WrapperTablePropertyRow { get; }
     }
 }

@@ -20,6 +20,15 @@ using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropert
 using IPropertyDefinitionModel = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyDefinition;
 using IContract = Welletec.Polynom.Web.Api.Client.Interfaces.IContract;
 using PropertyType = Welletec.Polynom.Web.Api.Client.Enums.PropertyType;
+using IMeasureEntity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity;
+using IDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition;
+using IEnumPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumPropertyDefinition;
+using ISetPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISetPropertyDefinition;
+using IEnumStringPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringPropertyDefinition;
+using IEnumIntPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntPropertyDefinition;
+using IEnumDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoublePropertyDefinition;
+using IEnumBoolPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolPropertyDefinition;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinition;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties;
 
@@ -239,7 +248,7 @@ public class PropertyDefinitionDataService : BaseDataService<IPropertyDefinition
             // description, name or code to an empty value.
             if (!string.IsNullOrEmpty(description))
             {
-                propertyDefinition.Description.Value = description;
+                propertyDefinition.Description = description;
             }
 
             if (!string.IsNullOrEmpty(name))
@@ -256,12 +265,12 @@ public class PropertyDefinitionDataService : BaseDataService<IPropertyDefinition
             // are separate types. The same type, or a type left out, skips the change.
             if (type.HasValue && (int)type.Value != (int)propertyDefinition.Type)
             {
-                if (propertyDefinition.CanChangeType(type.Value))
+                if (propertyDefinition.CanChangeType((Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType)type.Value))
                 {
                     // ChangeType returns a new definition object and the variable is reassigned,
                     // so the measure entity step below and the returned model both see the
                     // definition after its type change.
-                    propertyDefinition = propertyDefinition.ChangeType(type.Value);
+                    propertyDefinition = propertyDefinition.ChangeType((Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType)type.Value);
                 }
                 else
                 {
@@ -479,7 +488,7 @@ public class PropertyDefinitionDataService : BaseDataService<IPropertyDefinition
         {
             // Each field left null in the request keeps its current value. Only the fields that
             // are supplied are written.
-            if (request.NameInTable != null)
+            if (request.NameInTable.HasValue)
             {
                 // The name is flagged as manually set before it is assigned. This marks the
                 // display name as chosen by the user and not taken from the definition.
@@ -487,7 +496,7 @@ public class PropertyDefinitionDataService : BaseDataService<IPropertyDefinition
                 column.SetDisplayName(request.NameInTable.Value);
             }
 
-            if (request.Values != null)
+            if (request.Values.HasValue)
             {
                 var propertyValueData = await AblePropertyHelper.GetPropertyValueDataAsync(
                     Session,
@@ -504,42 +513,42 @@ public class PropertyDefinitionDataService : BaseDataService<IPropertyDefinition
                 }
             }
 
-            if (request.IsDefaultIfEmpty != null)
+            if (request.IsDefaultIfEmpty.HasValue)
             {
                 column.IsDefaultIfEmpty = request.IsDefaultIfEmpty.Value;
             }
 
-            if (request.IsMandatory != null)
+            if (request.IsMandatory.HasValue)
             {
                 column.IsMandatory = request.IsMandatory.Value;
             }
 
-            if (request.IsUnique != null)
+            if (request.IsUnique.HasValue)
             {
                 column.IsUnique = request.IsUnique.Value;
             }
 
-            if (request.IsUniqueInTable != null)
+            if (request.IsUniqueInTable.HasValue)
             {
                 column.IsUniqueInTable = request.IsUniqueInTable.Value;
             }
 
-            if (request.IsDynamic != null)
+            if (request.IsDynamic.HasValue)
             {
                 column.IsDynamic = request.IsDynamic.Value;
             }
 
-            if (request.IsIndexable != null)
+            if (request.IsIndexable.HasValue)
             {
                 column.IsIndexable = request.IsIndexable.Value;
             }
 
-            if (request.IsHidden != null)
+            if (request.IsHidden.HasValue)
             {
                 column.IsHidden = request.IsHidden.Value;
             }
 
-            if (request.IsReadOnly != null)
+            if (request.IsReadOnly.HasValue)
             {
                 column.IsReadOnly = request.IsReadOnly.Value;
             }

@@ -142,7 +142,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
             {
                 // The download file name is looked up for each image with both a value and a body,
                 // and the result is discarded.
-                _ = await _fileManagerService.GetDownloadExistFileNameAsync(
+                await _fileManagerService.GetDownloadExistFileNameAsync(
                         imageProperty.Value,
                         imageProperty.Body,
                         cancellationToken);
@@ -327,7 +327,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
             return new SetPropertyValuesResponse()
             {
                 Name = apiPropertyOwner.GetName(),
-                Applicability = applicability
+                Applicability = (Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.Applicability)applicability
             };
         }
 
@@ -474,7 +474,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
         return new SetPropertyValuesResponse()
         {
             Name = apiPropertyOwner.GetName(),
-            Applicability =  propertyOwnerApplicability
+            Applicability =  (Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums.Applicability)propertyOwnerApplicability
         };
 
         async Task ProcessProperties()
@@ -607,7 +607,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                 }
                 else
                 {
-                    apiPropertyOwner.AssignPropertyValue(dynamicPropertyToDelete.GetPropertyDefinition(), dynamicPropertyToDelete.Contract as IConcept);
+                    apiPropertyOwner.AssignPropertyValue(dynamicPropertyToDelete.GetPropertyDefinition(), dynamicPropertyToDelete.Contract as IConcept, null);
                 }
             }
 

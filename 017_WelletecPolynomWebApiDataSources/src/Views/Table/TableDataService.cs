@@ -26,6 +26,11 @@ using ITable = Welletec.Polynom.Web.Api.Client.Interfaces.ITable;
 using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
 using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
 using IHierarchicalTableSettings = Welletec.Polynom.Web.Api.Client.Interfaces.IHierarchicalTableSettings;
+using IStructureItemWithTableSettings = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithTableSettings;
+using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
+using ITableColumnDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableColumnDefinition;
+using IMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Table;
 
@@ -186,8 +191,8 @@ public class TableDataService: DataService<ITable>, ITableDataService
             {
                 apiTableColumn.OrderType = data.OrderType switch
                 {
-                    Interfaces.Enums.OrderType.Ascending => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.Ascending,
-                    Interfaces.Enums.OrderType.Descending => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.Descending,
+                    Welletec.Polynom.Web.Api.Client.Enums.OrderType.Asc => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.Asc,
+                    Welletec.Polynom.Web.Api.Client.Enums.OrderType.Desc => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.Desc,
                     _ => Welletec.Polynom.Wrapper.FullMdm.Enums.OrderType.None
                 };
             }

@@ -16,7 +16,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using ITreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
-using IAppointedConcept = Welletec.Polynom.Web.Api.Client.Interfaces.IAppointedConcept;
+using IAppointedConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedConcept;
+using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 {
@@ -122,7 +123,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                 NodeObject = new AccessControlObject()
                 {
                     ObjectId = appointedMember.ObjectId,
-                    TypeId = appointedMember.ObjectType,
+                    TypeId = (IdentifiableObjectType)appointedMember.ObjectType,
                     WriteAccess = appointedMember.WriteAccess
                 },
                 ObjectId = _conceptNumberOwnConceptPropertySource,
@@ -144,7 +145,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                     NodeObject = new AccessControlObject()
                     {
                         ObjectId = ps.ObjectId,
-                        TypeId = ps.ObjectType,
+                        TypeId = (IdentifiableObjectType)ps.ObjectType,
                         WriteAccess = ps.WriteAccess
                     },
 
@@ -155,7 +156,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 
                 // The mapping is called with no preload group, so any data it would normally
                 // preload is not fetched here.
-                item3.ConceptPropertySource = ConceptPropertySourceMapper.ToConceptPropertySource(ps, preloadGroup: null);
+                item3.ConceptPropertySource = ConceptPropertySourceMapper.ToConceptPropertySource(ps, null);
 
                 // Only nested property sources get child nodes. The nested wrappers are walked
                 // only for this type.
@@ -177,7 +178,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                             NodeObject = new AccessControlObject()
                             {
                                 ObjectId = nested.ObjectId,
-                                TypeId = nested.ObjectType,
+                                TypeId = (IdentifiableObjectType)nested.ObjectType,
                                 WriteAccess = nested.WriteAccess
                             },
                             ConceptPropertySource = new ConceptPropertySource()
