@@ -9,5 +9,23 @@ public enum IconCodes
     SearchOneToOne,
     SearchOneToMany,
     SearchManyToOne,
-    SearchManyToMany
+    SearchManyToMany,
+    /// <summary>One end of a one-to-many link.</summary>
+    OneTo,
+    /// <summary>One end of a one-to-one link.</summary>
+    IdOneTo,
+    /// <summary>Many end of a many-to-many link.</summary>
+    ManyTo,
+    /// <summary>Many end of a many-to-one link.</summary>
+    IdManyTo,
+    /// <summary>Link whose end multiplicity is not set.</summary>
+    LinkInvalid,
+    /// <summary>One-to-one link.</summary>
+    OneToOne,
+    /// <summary>Many-to-one link.</summary>
+    ManyToOne,
+    /// <summary>One-to-many link.</summary>
+    OneToMany,
+    /// <summary>Many-to-many link.</summary>
+    ManyToMany
 }

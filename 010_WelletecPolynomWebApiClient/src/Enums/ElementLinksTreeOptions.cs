@@ -20,4 +20,7 @@ public enum ElementLinksTreeOptions
     /// Конфигурация элементов дерева по умолчанию.
     /// </summary>
     Default = None,
+
+    /// <summary>Со значениями всех связок элемента.</summary>
+    IncludeElementLinksValues = 0b_10,
 }

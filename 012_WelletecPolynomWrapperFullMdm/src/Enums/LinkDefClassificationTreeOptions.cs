@@ -9,5 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         None = 0,
         ShowLinkDefinitionEnds = 1,
         ShowOnlyLinksWithCompatibilityConditions = 2,
+        /// <summary>Only the link definitions.</summary>
+        LinksOnly = 4,
     }
 }

@@ -13,6 +13,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         OneOrMany = 3,
         ZeroOrMany = 4,
         ZeroOnly = 5,
-        OneOrZero = 6
+        OneOrZero = 6,
+        /// <summary>Multiplicity not given.</summary>
+        Unspecified = 9,
+        /// <summary>Zero to one.</summary>
+        ZeroToOne = 10
     }
 }

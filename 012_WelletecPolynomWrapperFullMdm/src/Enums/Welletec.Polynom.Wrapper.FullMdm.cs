@@ -346,6 +346,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// </summary>
         PropertyOwnerScope = 16400,
         ClassificationReferenceGroup = 16401,
+        /// <summary>An assembly unit.</summary>
+        Assembler = 16402,
     }
     
     /// <summary>
@@ -447,6 +449,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// </summary>
         OnlyPropertySources = 57347,
         Standard = Default,
+        /// <summary>Also the properties the owner's contracts give.</summary>
+        Contractual = 67108864,
+        /// <summary>Also the mandatory properties that are not set automatically.</summary>
+        MandatoryNonAuto = 134217728,
+        /// <summary>Also the properties of nested owners.</summary>
+        Recursive = 268435456,
     }
     
     public enum PropertyMixedComparisonType : int

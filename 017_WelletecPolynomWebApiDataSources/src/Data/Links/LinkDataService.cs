@@ -15,7 +15,7 @@ using Microsoft.Extensions.Logging;
 
 using ILink = Welletec.Polynom.Web.Api.Client.Interfaces.ILink;
 using LinkEndMultiplicity = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity;
-using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkDefinitionEnd;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
 

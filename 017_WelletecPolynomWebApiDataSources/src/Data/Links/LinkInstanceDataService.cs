@@ -147,7 +147,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 // reads from the chosen end towards its other end.
                 if (apiLinkDefinitionEnd.Definition.Source == apiLinkDefinitionEnd)
                 {
-                    response.SourceDirection = apiLinkDefinitionEnd.Definition.Direction;
+                    response.SourceDirection = Enum.Parse<Web.Api.Client.Enums.LinkDefinitionDirection>(apiLinkDefinitionEnd.Definition.Direction.ToString());
                     response.SourceIsMultiple = apiLinkDefinitionEnd.Definition.Source.IsMultiple;
                     response.DestinationIsMultiple = apiLinkDefinitionEnd.Definition.Destination.IsMultiple;
                 }
@@ -158,15 +158,15 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                     // ends and is passed through unchanged.
                     if (apiLinkDefinitionEnd.Definition.Direction == global::Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefinitionDirection.Upward)
                     {
-                        response.SourceDirection = Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Downward;
+                        response.SourceDirection = Web.Api.Client.Enums.LinkDefinitionDirection.Downward;
                     }
                     else if (apiLinkDefinitionEnd.Definition.Direction == global::Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefinitionDirection.Downward)
                     {
-                        response.SourceDirection = Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Upward;
+                        response.SourceDirection = Web.Api.Client.Enums.LinkDefinitionDirection.Upward;
                     }
                     else
                     {
-                        response.SourceDirection = apiLinkDefinitionEnd.Definition.Direction;
+                        response.SourceDirection = Enum.Parse<Web.Api.Client.Enums.LinkDefinitionDirection>(apiLinkDefinitionEnd.Definition.Direction.ToString());
                     }
 
                     // Multiplicity is swapped for the same reason. The chosen end is the
@@ -180,20 +180,20 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 // makes the chosen end the source role, downward makes it the destination role,
                 // and symmetric gives neither end an arrangement. If the direction matches none of
                 // these three, no role is set.
-                if (response.SourceDirection == Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Upward)
+                if (response.SourceDirection == Web.Api.Client.Enums.LinkDefinitionDirection.Upward)
                 {
-                    response.SourceLinkDefinitionEnd.Role = Web.Api.Data.Interfaces.Enums.RoleInLinkDefinition.SourceRole;
-                    response.DestinationLinkDefinitionEnd.Role = Web.Api.Data.Interfaces.Enums.RoleInLinkDefinition.DestinationRole;
+                    response.SourceLinkDefinitionEnd.Role = Web.Api.Client.Enums.RoleInLinkDefinition.SourceRole;
+                    response.DestinationLinkDefinitionEnd.Role = Web.Api.Client.Enums.RoleInLinkDefinition.DestinationRole;
                 }
-                else if (response.SourceDirection == Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Downward)
+                else if (response.SourceDirection == Web.Api.Client.Enums.LinkDefinitionDirection.Downward)
                 {
-                    response.SourceLinkDefinitionEnd.Role = Web.Api.Data.Interfaces.Enums.RoleInLinkDefinition.DestinationRole;
-                    response.DestinationLinkDefinitionEnd.Role = Web.Api.Data.Interfaces.Enums.RoleInLinkDefinition.SourceRole;
+                    response.SourceLinkDefinitionEnd.Role = Web.Api.Client.Enums.RoleInLinkDefinition.DestinationRole;
+                    response.DestinationLinkDefinitionEnd.Role = Web.Api.Client.Enums.RoleInLinkDefinition.SourceRole;
                 }
-                else if (response.SourceDirection == Web.Api.Data.Interfaces.Enums.LinkDefinitionDirection.Symmetric)
+                else if (response.SourceDirection == Web.Api.Client.Enums.LinkDefinitionDirection.Symmetric)
                 {
-                    response.SourceLinkDefinitionEnd.Role = Web.Api.Data.Interfaces.Enums.RoleInLinkDefinition.NotArranged;
-                    response.DestinationLinkDefinitionEnd.Role = Web.Api.Data.Interfaces.Enums.RoleInLinkDefinition.NotArranged;
+                    response.SourceLinkDefinitionEnd.Role = Web.Api.Client.Enums.RoleInLinkDefinition.NotArranged;
+                    response.DestinationLinkDefinitionEnd.Role = Web.Api.Client.Enums.RoleInLinkDefinition.NotArranged;
                 }
 
                 return response;
@@ -403,7 +403,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
 
             global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd apiLinkDefinitionEnd;
 
-            var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Material);
+            var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
             // The assortment concept is looked up by its code. The material concept is a known
             // concept of the session.
             var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
@@ -664,7 +664,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                     // definition the link already gets in any of these ways is not added again as
                     // an own property.
                     if (!apiLinkInstance.GetProperties(
-                        PropertyCollectionOptions.Own |
+                        PropertyCollectionOptions.OwnProperties |
                         PropertyCollectionOptions.Contractual |
                         PropertyCollectionOptions.Mandatory |
                         PropertyCollectionOptions.MandatoryNonAuto |
@@ -710,7 +710,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                     // contractual, mandatory or recursive properties. Otherwise the definition is
                     // skipped.
                     if (apiLinkInstance.GetProperties(
-                        PropertyCollectionOptions.Own |
+                        PropertyCollectionOptions.OwnProperties |
                         PropertyCollectionOptions.Contractual |
                         PropertyCollectionOptions.Mandatory |
                         PropertyCollectionOptions.MandatoryNonAuto |

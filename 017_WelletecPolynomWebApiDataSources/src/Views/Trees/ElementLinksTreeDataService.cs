@@ -17,8 +17,11 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Localization.Resources;
 using Welletec.Polynom.Web.Exceptions;
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
-using ILinkDefinitionEnd = Welletec.Polynom.Web.Api.Client.Interfaces.ILinkDefinitionEnd;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 using ILinkable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkable;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow;
+using LinkEndMultiplicity = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkEndMultiplicity;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
@@ -51,7 +54,7 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
         _options = options;
         var apiElement = Session.Objects.Get<IElement>(elementId.CreateApiIdentifier(IdentifiableObjectType.Element));
         if (apiElement == null) throw DataNotFoundException.Element();
-        return apiElement.CreateLinksTree(options);
+        return apiElement.CreateLinksTree((Welletec.Polynom.Wrapper.FullMdm.Enums.ElementLinksTreeOptions)options);
     }
 
     private IPaginatedList<ILinkTreeNode> CreatePaginatedList(ITreeNode apiTreeNode, int pageNumber, int pageSize, string filterString = null, int elementId = 0, int linkDefinitionEndId = 0)
@@ -142,7 +145,7 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
         else if (apiCurrentItem.NodeObject is ILinkDefinitionEnd apiLinkDefinitionEnd)
         {
             dataServiceTreeNode.IconCode = (int)GetIconForLink(apiLinkDefinitionEnd);
-            dataServiceTreeNode.Multiplicity = apiLinkDefinitionEnd.OtherEnd.Multiplicity;
+            dataServiceTreeNode.Multiplicity = Enum.Parse<Welletec.Polynom.Web.Api.Client.Enums.LinkEndMultiplicity>(apiLinkDefinitionEnd.OtherEnd.Multiplicity.ToString());
             dataServiceTreeNode.Link = new Link
             {
                 LinkDefinitionEnd = new LinkDefinitionEnd()

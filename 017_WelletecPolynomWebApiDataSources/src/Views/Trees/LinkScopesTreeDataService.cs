@@ -19,6 +19,11 @@ using DataTreeNode = Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode;
 using TreeFilterOptions = Welletec.Polynom.Web.Api.Client.Enums.TreeFilterOptions;
 using LinkDefinitionDirection = Welletec.Polynom.Web.Api.Client.Enums.LinkDefinitionDirection;
 using ApiLinkDefinitionDirection = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefinitionDirection;
+using ApiLinkDefClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.LinkDefClassificationTreeOptions;
+using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using ILinkDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinition;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
@@ -38,7 +43,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
 
     private ILinkDefClassificationTree GetLinkDefClassificationTree(LinkDefClassificationTreeOptions options)
     {
-        var apiLinkDefinitionTree = Session.Objects.CreateLinkDefClassificationTree(options);
+        var apiLinkDefinitionTree = Session.Objects.CreateLinkDefClassificationTree(Enum.Parse<ApiLinkDefClassificationTreeOptions>(options.ToString()));
         return apiLinkDefinitionTree;
     }
 
@@ -70,7 +75,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
             throw DataNotFoundException.Element();
         }
 
-        var apiElementLinkableEndsTree = apiElement.CreateLinkableEndsTree(options);
+        var apiElementLinkableEndsTree = apiElement.CreateLinkableEndsTree(Enum.Parse<ApiLinkDefClassificationTreeOptions>(options.ToString()));
         if (!string.IsNullOrEmpty(filterString))
         {
             // An empty filter string leaves the tree unfiltered.
@@ -109,13 +114,13 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
                     ApiLinkDefinitionDirection.ToRelated when linkDefinitionEnd.Definition.Source == linkDefinitionEnd =>
                         LinkDefinitionDirection.ToRelated,
                     ApiLinkDefinitionDirection.ToRelated => LinkDefinitionDirection.ToSource,
-                    _ => (LinkDefinitionDirection)linkDefinitionEnd.Definition.Direction,
+                    _ => Enum.Parse<LinkDefinitionDirection>(linkDefinitionEnd.Definition.Direction.ToString()),
                 };
                 break;
             case ILinkDefinition linkDefinition:
                 // A definition node takes the icon of its source end.
                 linkScopeTreeNode.IconCode = (int)LinkDataService.GetIconForLink(linkDefinition.Source);
-                linkScopeTreeNode.Direction = (LinkDefinitionDirection)linkDefinition.Direction;
+                linkScopeTreeNode.Direction = Enum.Parse<LinkDefinitionDirection>(linkDefinition.Direction.ToString());
                 break;
             default:
                 linkScopeTreeNode.IconCode = HaveIconMapper.GetIconCode(apiCurrentItem.NodeObject);
@@ -175,7 +180,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         // With the user's "applicable only" option on, non-actual objects are left out. They also
         // do not advance the page end index, so a page still gets its full count of visible nodes.
         if (current.NodeObject is IApplicableApiObject applicableApiObject && _viewApplicableOnly &&
-            applicableApiObject.Applicability == Applicability.NotActual)
+            applicableApiObject.Applicability == Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability.Forbidden)
         {
             return;
         }

@@ -10,6 +10,8 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
+using ILink = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILink;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees.Scope;
 
@@ -101,7 +103,7 @@ public static class FilterScopeBuilder
 
         return
             linkScopes.SelectMany(linkScope => linkScope.LinkDefinitionEnds.Where(t => t.Definition.UseForFiltering))
-                .SelectMany(linkDefEnd => linkDefEnd.OtherEnd.Scopes);
+                .SelectMany(linkDefEnd => linkDefEnd.OtherEnd.Scopes).AsQueryable();
     }
 
     /// <summary>
@@ -233,7 +235,7 @@ public static class FilterScopeBuilder
         bool useLinkInstance = false)
     {
         // набор самого элемента и его выбранных скоупов ссылок, которым он принадлежит
-        var elementScope =
+        IPropertyOwnerScope elementScope =
             session.Objects.CreateNamedPropertyOwnerScope(new[] { (IPropertyOwner)apiElement });
 
         foreach (var scopeLink in apiElement.GetFilteringLinkScopes())

@@ -6,11 +6,16 @@ using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 
 using Microsoft.Extensions.Logging;
 
 using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
 using TreeFilterOptions = Welletec.Polynom.Web.Api.Client.Enums.TreeFilterOptions;
+using ObjectTypes = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees.Scope;
 
