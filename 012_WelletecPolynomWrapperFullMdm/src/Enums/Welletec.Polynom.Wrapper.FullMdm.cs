@@ -347,7 +347,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         PropertyOwnerScope = 16400,
         ClassificationReferenceGroup = 16401,
         /// <summary>An assembly unit.</summary>
-        Assembler = 16402,
+        Assembler = 16403,
     }
     
     /// <summary>
