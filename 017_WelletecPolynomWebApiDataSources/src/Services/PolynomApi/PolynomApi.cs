@@ -38,7 +38,7 @@ using Microsoft.Extensions.Logging;
 using PolynomSessionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.SessionOptions;
 using User = Welletec.Polynom.Tools.User.UserAccount;
 using ISessionDefinition = Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces.ISessionDefinition;
-using EventLogTreeDataService = Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees.EventLogTreeRepository;
+using EventLogTreeDataService = Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog.EventLogDataService; // WORKTREE-ONLY placeholder
 using IUser = Welletec.Polynom.Web.Api.Client.Interfaces.IUser;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
