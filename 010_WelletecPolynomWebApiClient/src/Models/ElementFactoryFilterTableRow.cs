@@ -8,6 +8,13 @@ namespace Welletec.Polynom.Web.Api.Client.Models
     /// </summary>
     public class ElementFactoryFilterTableRow : IElementFactoryFilterTableRow
     {
+        public ElementFactoryFilterTableRow() { }
+
+        /// <summary>
+        /// Строка с указанным абсолютным кодом.
+        /// </summary>
+        public ElementFactoryFilterTableRow(string absoluteCode) { AbsoluteCode = absoluteCode; }
+
         /// <summary>
         /// Абсолютный код в XML.
         /// </summary>

@@ -80,6 +80,31 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// <inheritdoc/>
         public event PropertyChangedEventHandler PropertyChanged;
 
+        private EventHandler _deleted;
+        private bool _wrapperDeletedSubscribed;
+
+        /// <summary>
+        /// The wrapped deleteable object is subscribed to on the first subscription, so its deletion
+        /// reaches the subscribers of this object.
+        /// </summary>
+        public event EventHandler Deleted
+        {
+            add
+            {
+                if (!_wrapperDeletedSubscribed && this is IDeleteableApiObject { WrapperDeleteableApiObject: { } wrapper })
+                {
+                    _wrapperDeletedSubscribed = true;
+                    wrapper.Deleted += (_, e) => _deleted?.Invoke(this, e);
+                }
+
+                _deleted += value;
+            }
+            remove
+            {
+                _deleted -= value;
+            }
+        }
+
         /// <inheritdoc/>
         public ObjectStorageType StorageType => WrapperStorageType;
 

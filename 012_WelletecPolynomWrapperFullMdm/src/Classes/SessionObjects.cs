@@ -210,6 +210,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				KnownConceptKind.Ticket => Registry.TicketsModelRegistry.TicketConcept,
 				KnownConceptKind.DynamicValueElementFactoryTableRow => conceptsPackageRegistry.DynamicValueElementFactoryTableRowConcept,
 				KnownConceptKind.LoodsmanDocs => conceptsPackageRegistry.LoodsmanDocsConcept,
+				KnownConceptKind.Request => conceptsPackageRegistry.RequestConcept,
 				_ => throw new ArgumentOutOfRangeException(),
 			};
 			return Registry.Factory.CreateConcept(conceptObject);

@@ -56,5 +56,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// A multi-catalogued item; the web data services compare it with an object's type number, so it has that number.
         /// </summary>
         MultiCatalogItem = ObjectType.MultiCatalogedItem,
+        /// <summary>
+        /// The request concept: the concepts of requests are its sub-concepts.
+        /// </summary>
+        Request = 48,
     }
 }

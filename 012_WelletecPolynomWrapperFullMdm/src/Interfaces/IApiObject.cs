@@ -42,5 +42,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// Выполняет подписание всех производных объектов.
         /// </summary>
         void SignAllDerived();
+
+        /// <summary>
+        /// Происходит после удаления объекта.
+        /// </summary>
+        event System.EventHandler Deleted;
     }
 }

@@ -10,6 +10,7 @@ using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Data.Sources.Common;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
@@ -35,7 +36,7 @@ using IDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ID
 using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 using IMeasureUnit = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit;
 using Applicability = Welletec.Polynom.Wrapper.FullMdm.Enums.Applicability;
-using PropertyType = Welletec.Polynom.Web.Api.Client.Enums.PropertyType;
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 
@@ -120,7 +121,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
         {
             // Instance filtering happens only when a material is given and both link definitions
             // resolve. Otherwise the list stays empty and the page is empty.
-            if (request.Filter.HasAssortmentInstances != null)
+            if (request.Filter.HasAssortmentInstances.HasValue)
             {
                 var apiSizeSortLinkDef = Session.Objects.Get<ILinkDefinitionEnd>("ld:ExSortSizeLinkCode::lde:Source");
                 var apiExSortMatLinkDef = Session.Objects.Get<ILinkDefinitionEnd>("ld:ExSortMatLinkCode::lde:Destination");
@@ -138,7 +139,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
                             if (linkSortSize == null || !linkSortSize.LinkedItems.Select(apiS => apiS == apiStandrSize)
                                     .Any())
                             {
-                                if (request.Filter.HasAssortmentInstances == false)
+                                if (request.Filter.HasAssortmentInstances.Value == false)
                                 {
                                     tempList.Add(apiStandrSize);
                                 }
@@ -155,7 +156,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
 
                                 // True keeps sizes that share an assortment with the material;
                                 // false keeps those that do not.
-                                if (request.Filter.HasAssortmentInstances == true ? linked : !linked)
+                                if (request.Filter.HasAssortmentInstances.Value == true ? linked : !linked)
                                 {
                                     tempList.Add(apiStandrSize);
                                 }
@@ -184,7 +185,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
             // set together with the new enumerator.
             _filterStringStandardSizes = request.Filter.FilterString;
             _assortmentIdStandardSizes = request.Assortment.ObjectId;
-            if (request.Filter.HasAssortmentInstances != null)
+            if (request.Filter.HasAssortmentInstances.HasValue)
             {
                 // A null instance filter leaves the previous cached flag unchanged.
                 _onlyWithAssortmentsStandardSizes = request.Filter.HasAssortmentInstances.Value;
@@ -374,7 +375,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
             {
                 var apiPropertyOwner = apiPropertySource.OwnerContract;
                 foundApiPropDef = apiPropertySource.Definition;
-                itemAdded.TypeId = foundApiPropDef.ObjectType;
+                itemAdded.TypeId = (IdentifiableObjectType)foundApiPropDef.ObjectType;
                 itemAdded.ObjectId = foundApiPropDef.ObjectId;
                 var contractParamName = GetParamName(apiPropertyOwner, foundApiPropDef);
                 contractParamName = contractParamName.Replace(" ", "");
@@ -570,7 +571,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
             var result = false;
             switch (_filterModeStandardSizes)
             {
-                case FilterMode.BeginsWith:
+                case FilterMode.StartWith:
                     result = currentCulture.CompareInfo.IndexOf(objectName, _filterStringStandardSizes,
                                  CompareOptions.IgnoreCase) == 0;
                     break;
@@ -579,7 +580,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
                                  CompareOptions.IgnoreCase) >=
                              0;
                     break;
-                case FilterMode.Equals:
+                case FilterMode.MatchText:
                     result = string.Equals(objectName, _filterStringStandardSizes,
                         StringComparison.InvariantCultureIgnoreCase);
                     break;
@@ -836,7 +837,7 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
             if (foundApiPropDef is IDoublePropertyDefinition apiTypedPropDef)
             {
                 var indexFindContract = itemFormula.IndexOf(findContract, StringComparison.Ordinal);
-                IIdentifiableObject? defaultUnit = null;
+                Welletec.Polynom.Web.Api.Client.Interfaces.IMeasureUnit? defaultUnit = null;
                 if (indexFindContract != -1)
                 {
                     var unitCode = itemFormula.Substring(indexFindContract - 36, 33);
@@ -845,12 +846,12 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
                         .FirstOrDefault(apiX => apiX.Code == unitCode);
 
                     defaultUnit = apiUnit == null
-                        ? apiTypedPropDef.MeasureEntity.BasicUnit.ToIdentifiableObject()
-                        : apiUnit.ToIdentifiableObject();
+                        ? apiTypedPropDef.MeasureEntity.BasicUnit.ToMeasureUnit()
+                        : apiUnit.ToMeasureUnit();
                 }
                 else
                 {
-                    defaultUnit = apiTypedPropDef.MeasureEntity.BasicUnit.ToIdentifiableObject();
+                    defaultUnit = apiTypedPropDef.MeasureEntity.BasicUnit.ToMeasureUnit();
                 }
 
 

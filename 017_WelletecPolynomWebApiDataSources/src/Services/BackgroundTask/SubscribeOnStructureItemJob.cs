@@ -39,14 +39,14 @@ public class SubscribeOnStructureItemJob : Job
     /// </summary>
     protected override void JobAction(CancellationToken cancellationToken)
     {
-        BackgroundTaskStatus = BackgroundTaskStatus.InProcess;
+        BackgroundTaskStatus = BackgroundTaskStatus.InProgress;
 
         // A missing item marks the job Faulted and sends the not-found message instead of
         // subscribing.
         var foundObject = _session.Objects.Get(StructureItemId.ToApiIdentifier());
         if (foundObject is null)
         {
-            BackgroundTaskStatus = BackgroundTaskStatus.Faulted;
+            BackgroundTaskStatus = BackgroundTaskStatus.Error;
             PolynomApiEventsHub.BackgroundTaskProgress(ErrorStrings.StructureItemNotFound);
             return;
         }
@@ -123,7 +123,7 @@ public class SubscribeOnStructureItemJob : Job
         // Only Name changes are reported; all other property notifications are dropped.
         void OnStructureItem(object _, PropertyChangedEventArgs propertyChangedEvent)
         {
-            if (propertyChangedEvent.PropertyName != nameof(IApiObject.Name))
+            if (propertyChangedEvent.PropertyName != nameof(IAbleToHaveName.Name))
                 return;
             PolynomApiEventsHub.BackgroundTaskProgress($"NameChanged in [{foundObject.ObjectId}:{(int)foundObject.ObjectType}]");
         }

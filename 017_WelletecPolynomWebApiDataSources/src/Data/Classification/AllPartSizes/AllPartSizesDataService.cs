@@ -16,6 +16,9 @@ using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
 using System.Collections.Concurrent;
+using Welletec.Polynom.Common;
+using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification.AllPartSizes;
 

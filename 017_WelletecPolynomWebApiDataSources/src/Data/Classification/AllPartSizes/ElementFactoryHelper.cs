@@ -4,6 +4,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Localization.Resources;
 using Welletec.Polynom.Web.Log;
@@ -16,6 +17,9 @@ using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEle
 using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
 using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
 using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
+using IStringPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStringPropertyValue;
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
+using DoublePropertyMode = Welletec.Polynom.Wrapper.FullMdm.Enums.DoublePropertyMode;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification.AllPartSizes;
 
@@ -62,14 +66,14 @@ public static class ElementFactoryHelper
                     // "10 - 20", and MinAndMax with Value 15 gives "15[10; 20]".
                     value = dblValue.Mode switch
                     {
-                        DoublePropertyMode.SingleValue => dblValue.Value.ToString(invariantCulture),
+                        DoublePropertyMode.Simple => dblValue.Value.ToString(invariantCulture),
                         DoublePropertyMode.Range => dblValue.MinValue.ToString(invariantCulture) 
                                                     + " - " + dblValue.MaxValue.ToString(invariantCulture),
-                        DoublePropertyMode.NormalAndTolerance =>
+                        DoublePropertyMode.Tolerance =>
                             dblValue.Value.ToString(invariantCulture) + "("
                             + dblValue.UpperTolerance.ToString(invariantCulture) + "; "
                             + dblValue.LowerTolerance.ToString(invariantCulture) + ")",
-                        DoublePropertyMode.MinAndMax => 
+                        DoublePropertyMode.NumberInRange => 
                             dblValue.Value.ToString(invariantCulture) + "[" 
                             + dblValue.MinValue.ToString(invariantCulture) + "; "
                             + dblValue.MaxValue.ToString(invariantCulture) + "]",
@@ -124,7 +128,7 @@ public static class ElementFactoryHelper
                     break;
 
                 // These types have no text form here and keep the ToString() result from above.
-                case PropertyType.Undefined:
+                case PropertyType.Null:
                 case PropertyType.Binary:
                 case PropertyType.Color:
                 case PropertyType.Image:
@@ -328,7 +332,7 @@ public static class ElementFactoryHelper
             // Contracts are matched by Identifier, so the target's existing contract wins over a
             // source contract with the same Identifier. This is a linear scan, so the check costs
             // O(n·m).
-            if (!target.AllContracts.Any(c => c.Identifier.Equals(contract.Identifier)))
+            if (!target.AllContracts.Any(c => c.ToApiIdentifier().Equals(contract.ToApiIdentifier())))
             {
                 target.AllContracts.Add(contract);
             }

@@ -93,7 +93,13 @@ namespace Welletec.Polynom.Wrapper.Properties
             var parameters = method.GetParameters();
             if (name == "Delete" && args.Length == 0)
             {
+                var wasAlive = !_deleted;
                 _deleted = true;
+                if (wasAlive && _events.TryGetValue("Deleted", out var deletedHandlers))
+                {
+                    (deletedHandlers as EventHandler)?.Invoke(this, EventArgs.Empty);
+                }
+
                 return Default(returnType);
             }
 

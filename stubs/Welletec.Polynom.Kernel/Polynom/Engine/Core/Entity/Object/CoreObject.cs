@@ -39,10 +39,14 @@ public abstract class CoreObject : ICoreObject
     /// <summary> True once the object was deleted. </summary>
     public bool IsDeleted { get; private set; }
 
+    /// <summary> Raised once the object was deleted. </summary>
+    public event Action Deleted;
+
     public void PrivateDelete()
     {
         ObjectManager.Delete(this);
         IsDeleted = true;
+        Deleted?.Invoke();
     }
 
     /// <summary> Sets a member's first value, when the object manager makes the object. </summary>

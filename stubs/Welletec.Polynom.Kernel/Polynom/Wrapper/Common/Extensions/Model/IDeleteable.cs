@@ -4,4 +4,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model;
 public interface IDeleteable
 {
     void Delete();
+
+    /// <summary> Raised once the object is deleted. </summary>
+    event EventHandler Deleted;
 }

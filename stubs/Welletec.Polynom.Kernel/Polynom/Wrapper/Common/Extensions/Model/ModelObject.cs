@@ -40,10 +40,26 @@ public abstract class ModelObject : IModelObject, INotifyPropertyChanged
                 }
             };
             coreObject.MemberChanged += handler;
+            Action deletedHandler = null;
+            deletedHandler = () =>
+            {
+                if (self.TryGetTarget(out var modelObject))
+                {
+                    modelObject.Deleted?.Invoke(modelObject, EventArgs.Empty);
+                }
+                else
+                {
+                    coreObject.Deleted -= deletedHandler;
+                }
+            };
+            coreObject.Deleted += deletedHandler;
         }
     }
 
     public event PropertyChangedEventHandler PropertyChanged;
+
+    /// <summary> Raised once the stored object is deleted. </summary>
+    public event EventHandler Deleted;
 
     public ICoreObject Data { get; }
 

@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: the base of the members that show a collection as a collection of other objects. Not the real engine.
 using System.Collections;
+using System.Collections.Specialized;
 using Welletec.Polynom.Common.Subscriptions;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
@@ -22,7 +23,14 @@ public abstract class BaseCollectionWrappingMember<TSource, TResult> : IBaseColl
     {
         _sourceFunc = sourceFunc;
         DataCollection = dataCollection;
+        if (dataCollection is INotifyCollectionChanged notifyingCollection)
+        {
+            notifyingCollection.CollectionChanged += OnDataCollectionChanged;
+        }
     }
+
+    /// <summary> Raised after the source collection changed. </summary>
+    public event NotifyCollectionChangedEventHandler CollectionChanged;
 
     /// <summary> The source collection. </summary>
     public IPublisher DataCollection { get; }
@@ -39,6 +47,12 @@ public abstract class BaseCollectionWrappingMember<TSource, TResult> : IBaseColl
     IEnumerator IEnumerable.GetEnumerator()
     {
         return GetEnumerator();
+    }
+
+    private void OnDataCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+    {
+        // The items are turned anew on every enumeration, so the change is passed on as a reset.
+        CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
     }
 
     /// <summary> The object shown for <paramref name="dataItem"/>. </summary>

@@ -93,5 +93,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IConceptPropertySource GetConceptPropertySourceByAbsoluteCode(string absoluteCode);
 
         IConcept GetConceptByCode(string code);
+
+        IConcept RequestConcept { get; }
     }
 }
