@@ -211,6 +211,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				KnownConceptKind.DynamicValueElementFactoryTableRow => conceptsPackageRegistry.DynamicValueElementFactoryTableRowConcept,
 				KnownConceptKind.LoodsmanDocs => conceptsPackageRegistry.LoodsmanDocsConcept,
 				KnownConceptKind.Product => conceptsPackageRegistry.ProductConcept,
+				KnownConceptKind.Request => conceptsPackageRegistry.RequestConcept,
 				_ => throw new ArgumentOutOfRangeException(),
 			};
 			return Registry.Factory.CreateConcept(conceptObject);

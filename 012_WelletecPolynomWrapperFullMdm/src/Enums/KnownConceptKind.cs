@@ -60,5 +60,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// The product concept: what a product's applicability is checked against.
         /// </summary>
         Product = 47,
+        /// <summary>
+        /// The request concept: the concepts of requests are its sub-concepts.
+        /// </summary>
+        Request = 48,
     }
 }

@@ -95,5 +95,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IConcept GetConceptByCode(string code);
 
         IConcept ProductConcept { get; }
+        IConcept RequestConcept { get; }
     }
 }
