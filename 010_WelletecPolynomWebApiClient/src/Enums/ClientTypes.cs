@@ -28,5 +28,10 @@ public enum ClientTypes
     /// <summary>
     /// Администратор.
     /// </summary>
-    Administrator = 0b_1000000
+    Administrator = 0b_1000000,
+
+    /// <summary>
+    /// Клиент рабочего места (АРМ).
+    /// </summary>
+    ArmClient = 0b_10000000
 }

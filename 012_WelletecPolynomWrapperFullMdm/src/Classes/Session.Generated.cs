@@ -109,5 +109,18 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             
             _disposed = true;
         }
+
+        /// <inheritdoc />
+        public void Close()
+        {
+            // A closed session is not closed again, so Closed is raised once.
+            if (_disposed)
+            {
+                return;
+            }
+
+            Closed?.Invoke(this, EventArgs.Empty);
+            Dispose();
+        }
     }
 }

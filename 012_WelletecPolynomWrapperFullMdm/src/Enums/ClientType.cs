@@ -10,5 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Importer = 16,
         Editor = 32,
         Administrator = 64,
+        /// <summary>The workstation client, which the web server opens sessions as.</summary>
+        Wms = 128,
     }
 }

@@ -575,6 +575,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         None = 0,
         Exclusive = 1,
         SplitLicenses = 2,
+        /// <summary>A session of a signed-in user.</summary>
+        User = 4,
     }
     
     /// <summary>

@@ -72,5 +72,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// Event occuring when a session in an invalid state
         /// </summary>
         event EventHandler Faulted;
+
+        /// <summary>
+        /// Closes the session: raises Closed and disposes it
+        /// </summary>
+        void Close();
     }
 }

@@ -36,6 +36,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
 using PolynomSessionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.SessionOptions;
+using ClientType = Welletec.Polynom.Wrapper.FullMdm.Enums.ClientType;
 using User = Welletec.Polynom.Tools.User.UserAccount;
 using ISessionDefinition = Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces.ISessionDefinition;
 using EventLogTreeDataService = Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog.EventLogDataService; // WORKTREE-ONLY placeholder
@@ -317,7 +318,7 @@ public class PolynomApi : IPolynomApi, IPolynomApiSessionProvider
             }
             // A new StorageInfo object is built on every read from the current session's
             // definition and storage.
-            var result = new Models.Sessions.StorageInfo
+            var result = new Welletec.Polynom.Web.Api.Client.Models.StorageInfo
             {
                 StorageId = session.SessionDefinition.StorageId,
                 Name = session.SessionDefinition.DisplayName,
@@ -550,7 +551,7 @@ public class PolynomApi : IPolynomApi, IPolynomApiSessionProvider
                     var peerType = clientType switch
                     {
                         ClientTypes.ArmClient or null => ClientType.Wms,
-                        _ => clientType.Value
+                        _ => (ClientType)clientType.Value
                     };
                     // An empty or null module name falls back to UiStrings.DefaultModuleName. That
                     // value becomes the ProcessName of the client connection info.
@@ -608,7 +609,7 @@ public class PolynomApi : IPolynomApi, IPolynomApiSessionProvider
                 var peerType = clientType switch
                 {
                     ClientTypes.ArmClient or null => ClientType.Wms,
-                    _ => clientType.Value
+                    _ => (ClientType)clientType.Value
                 };
                 moduleName = string.IsNullOrEmpty(moduleName) ? UiStrings.DefaultModuleName : moduleName;
                 var ccInfo = SessionFactory.GetClientConnectionInfo();

@@ -2,6 +2,7 @@
 using Welletec.Polynom.Common.Cache;
 using Welletec.Polynom.Common.Extensions;
 using Welletec.Polynom.Engine.Orm.DbContext;
+using Welletec.Polynom.Engine.Orm.Interfaces;
 using Welletec.Polynom.StorageService;
 using Welletec.Polynom.Tools.User;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -67,23 +68,56 @@ namespace Welletec.Polynom.Api
         public static ISession Create(UserAccount user, ISessionDefinition sessionDefinition, SessionOptions sessionOptions, ClientType peerType,
             bool rememberMe, ClientConnectionInfo clientConnectionInfo)
         {
-            StorageSettings storage;
-            lock (StorageServer.Storages)
-            {
-                storage = StorageServer.Storages.FirstOrDefault(t => t.StorageId == sessionDefinition.StorageId);
-            }
-
-            _ = storage ?? throw new UnauthorizedAccessException($"The storage {sessionDefinition.DisplayName} is not served.");
+            var storage = FindStorage(sessionDefinition);
             var ormRegistry = new OrmRegistry();
             var driver = ormRegistry.CreateDriver(nameof(InMemoryDriver), storage.ServiceName, 0, storage.Name, user.IntegratedSecurity,
                 user.UserName, user.Password, null);
+            var session = Open(ormRegistry, driver, storage, user.UserName, sessionDefinition, peerType);
+            if ((sessionOptions & SessionOptions.Exclusive) != 0)
+            {
+                session.IsExclusive = true;
+            }
+
+            return session;
+        }
+
+        /// <summary>
+        /// Opens a session on the storage of the definition for no user (nobody signs in, the session has no current
+        /// user); refused when the storage is not served.
+        /// </summary>
+        internal static ISession CreateWithoutUser(ISessionDefinition sessionDefinition)
+        {
+            var storage = FindStorage(sessionDefinition);
+            var ormRegistry = new OrmRegistry();
+            var driver = new InMemoryDriver(nameof(InMemoryDriver), storage.ServiceName, 0, storage.Name, null);
+            return Open(ormRegistry, driver, storage, null, sessionDefinition, ClientType.None);
+        }
+
+        /// <summary>
+        /// The served storage of the definition; refused when it is not served.
+        /// </summary>
+        private static StorageSettings FindStorage(ISessionDefinition sessionDefinition)
+        {
+            lock (StorageServer.Storages)
+            {
+                return StorageServer.Storages.FirstOrDefault(t => t.StorageId == sessionDefinition.StorageId)
+                    ?? throw new UnauthorizedAccessException($"The storage {sessionDefinition.DisplayName} is not served.");
+            }
+        }
+
+        /// <summary>
+        /// Opens a session on the storage through the driver, with the login (or none) as its current user.
+        /// </summary>
+        private static Session Open(OrmRegistry ormRegistry, IDriver driver, StorageSettings storage, string login,
+            ISessionDefinition sessionDefinition, ClientType peerType)
+        {
             _ = StoredTypesAssemblies.Length;
             var modelManager = StorageService.DatabaseServiceFactory.CreateFullModelManager();
             var objectSpace = ormRegistry.CreateObjectSpace(driver, modelManager);
             var eventLogObjectSpace = ormRegistry.CreateObjectSpace(driver, modelManager);
             var objectIdGenerator = new ObjectIdGenerator();
 
-            var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage, user.UserName);
+            var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage, login);
             var ticketsModelRegistry = ModelObjectProxy.Create<ITicketsModelRegistry>();
             ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
             ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
@@ -100,11 +134,6 @@ namespace Welletec.Polynom.Api
 
             var session = (Session)factory.CreateSession(identifier, Guid.NewGuid());
             session.SessionDefinition = sessionDefinition.Clone();
-            if ((sessionOptions & SessionOptions.Exclusive) != 0)
-            {
-                session.IsExclusive = true;
-            }
-
             return session;
         }
 
@@ -140,7 +169,7 @@ namespace Welletec.Polynom.Api
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles,
-        /// the storage's users (the signed-in one its current user), and the storage's options.
+        /// the storage's users (the signed-in one, if any, its current user), and the storage's options.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage, string login)
         {
@@ -167,7 +196,7 @@ namespace Welletec.Polynom.Api
             }).ToList());
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.CurrentUser),
-                allUsers.First(t => string.Equals(t.Login, login, StringComparison.OrdinalIgnoreCase)));
+                allUsers.FirstOrDefault(t => string.Equals(t.Login, login, StringComparison.OrdinalIgnoreCase)));
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.SecurityManager), securityManager);
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.AdministratorsRole), administrators);
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.UsersRole), users);

@@ -6,5 +6,10 @@ namespace Welletec.Polynom.Tools.Config
     /// </summary>
     public class ConnectionDto
     {
+        public string Name { get; set; }
+
+        public string Address { get; set; }
+
+        public string Port { get; set; }
     }
 }
