@@ -19,5 +19,9 @@ public enum TreeFilterOptions
     BySubstring = 512,
     ByRegex = 1024,
     IncludeParent = 2048,
-    All = Name | Description | Code | AbsoluteCode | ClassIdentifier
+    All = Name | Description | Code | AbsoluteCode | ClassIdentifier,
+    /// <summary>По дате и времени события.</summary>
+    DateTime = 4096,
+    /// <summary>По пользователю.</summary>
+    User = 8192
 }

@@ -9,8 +9,12 @@ using System.Text.Json.Serialization;
 using System.Text.Unicode;
 using System.Threading;
 using System.Threading.Tasks;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Common;
+using Welletec.Polynom.Common.Security;
 using Welletec.Polynom.Tools.Config;
+using Welletec.Polynom.Tools.Config.Factory;
 using Welletec.Polynom.Tools.User;
 using Welletec.Polynom.Web.Api.Client;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
@@ -29,6 +33,10 @@ using IExternalAuthorization = Welletec.Polynom.Web.Api.Client.Interfaces.IExter
 using IRabbitMqConfiguration = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRabbitMqConfiguration;
 using IRabbitMqConfigurationModel = Welletec.Polynom.Web.Api.Client.Interfaces.IRabbitMqConfiguration;
 using RabbitMqConfiguration = Welletec.Polynom.Web.Api.Client.Models.RabbitMqConfiguration;
+using IRole = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRole;
+using IPosition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPosition;
+using InstanceStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using File = System.IO.File;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
 {
@@ -177,7 +185,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
 
                     // The file is written inside the transaction, so it is already on disk even if
                     // the transaction later fails.
-                    conf.WriteSsoConf(_configuration.IsDevelopment());
+                    ConfWriter.WriteSsoConf(conf, _configuration.IsDevelopment());
                 }
 
                 return item.ToExternalAuthorization();
@@ -378,7 +386,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
 
         private List<RoleDto> GetAllRoles()
         {
-            IApiReadOnlyCollection<IRole> roles = Session.SecurityManager.AllRoles;
+            IModelCollection<IRole> roles = Session.SecurityManager.AllRoles;
             var result = roles.Select(role => new RoleDto
             {
                 ExternalId = role.Id.ToString(),
@@ -425,7 +433,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
             var allUsers = Session
                 .SecurityManager
                 .AllUsers
-                .Where(u => u.StorageType != InstanceStorageType.TransientVersion);
+                .Where(u => u.StorageType != InstanceStorageType.Transient);
 
             foreach (var user in allUsers)
             {
@@ -522,7 +530,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Sso
 
         private List<PostDto> GetAllPosts()
         {
-            IApiReadOnlyCollection<IPosition> posts = Session.SecurityManager.AllPositions;
+            IModelCollection<IPosition> posts = Session.SecurityManager.AllPositions;
             var result = posts.Select(post => new PostDto
             {
                 Name = post.Name,

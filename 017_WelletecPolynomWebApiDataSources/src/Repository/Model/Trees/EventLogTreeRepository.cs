@@ -4,26 +4,34 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Polynom.Api;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Common;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Extensions;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Enums;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.EventLog;
-using Welletec.Polynom.Web.Api.Data.Interfaces.Models.TreeView;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
-using Welletec.Polynom.Web.Api.Data.Models.Base;
-using Welletec.Polynom.Web.Api.Data.Models.EventLog;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.TreeView;
-using Welletec.Polynom.Web.Api.Data.Responses.Event;
-using Welletec.Polynom.Web.Api.Data.Sources.Extensions;
-using Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.EventLog;
+using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Kernel.Extensions;
+using Welletec.Polynom.Web.Api.Data.Sources.Data;
+using Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog;
+using Welletec.Polynom.Web.Exceptions;
 using Microsoft.Extensions.Logging;
-using TreeFilterOptions = Welletec.Polynom.Web.Api.Data.Interfaces.Enums.TreeFilterOptions;
-using ITreeNode = Welletec.Polynom.Api.ITreeNode;
-using Environment = Welletec.Polynom.Common.Environment;
+using TreeFilterOptions = Welletec.Polynom.Web.Api.Client.Enums.TreeFilterOptions;
+using EventLogTreeNodeResponse = Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base.PaginatedList<Welletec.Polynom.Web.Api.Client.Interfaces.IEventLogTreeNode>;
+using ITreeNode = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode;
+using IEventRecord = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord;
+using ISessionRecordsGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup;
+using ITransactionRecordsGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup;
+using IEventLogRoot = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventLogRoot;
+using Environment = Welletec.Polynom.Web.Env.WebServerEnvironment;
+using File = System.IO.File;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
 {
@@ -31,9 +39,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
     /// Holds one event log tree per repository together with the last filter used, so repeated page
     /// requests reuse the same filtered tree.
     /// </summary>
-    public class EventLogTreeRepository : Repository<IEventLogTreeNode>, IEventLogTreeRepository
+    public class EventLogTreeRepository : DataService<IEventLogTreeNode>, IEventLogTreeDataService
     {
-        private ILogger<IEventLogTreeRepository> Logger { get; }
+        private ILogger<IEventLogTreeDataService> Logger { get; }
         private IWorkerService WorkerService { get; }
 
         private IEventLogTree? _eventLogTree;
@@ -188,12 +196,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
 
                     // Alert records take priority over the inactive-transaction marker when both
                     // apply.
-                    if (eventRecord.Type == EventRecordType.AlertRecord)
+                    if (eventRecord.Type == EventRecordType.Error)
                     {
                         treeNode.IconCode = 0xF6C6;
                         treeNode.IconColor = 0xF44336;
                     }
-                    else if (eventRecord.Result == TransactionRecordsGroupResult.InactiveTransactionFound)
+                    else if (eventRecord.Result == TransactionRecordsGroupResult.RolledBack)
                     {
                         treeNode.IconCode = 0xE20C;
                         treeNode.IconColor = 0xFFC57F;
@@ -218,13 +226,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
                     // A session result not listed here keeps the color set by the mapper.
                     switch (sessionRecordsGroup.SessionResult)
                     {
-                        case SessionRecordsGroupResult.Success:
+                        case SessionRecordsGroupResult.Opened:
                             treeNode.IconColor = 0x388E3C;
                             break;
-                        case SessionRecordsGroupResult.Warning:
+                        case SessionRecordsGroupResult.Closed:
                             treeNode.IconColor = 0xBDBDBD;
                             break;
-                        case SessionRecordsGroupResult.Error:
+                        case SessionRecordsGroupResult.Failed:
                             treeNode.IconColor = 0xF44336;
                             break;
                     }
@@ -235,7 +243,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
                     treeNode.UserName = transactionRecordsGroup.User?.DisplayName;
                     treeNode.Reference = null;
 
-                    if (transactionRecordsGroup.TransactionResult == TransactionRecordsGroupResult.InactiveTransactionFound)
+                    if (transactionRecordsGroup.TransactionResult == TransactionRecordsGroupResult.RolledBack)
                     {
                         treeNode.IconCode = 0xE20C;
                         treeNode.IconColor = 0xFFC57F;
@@ -270,7 +278,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
                 if (parentNode.Children.Count == 0)
                     return new EventLogTreeNodeResponse();
 
-                var paginatedChildren = PaginatedListFactory.CreatePaginatedList(parentNode.Children, pageNumber, pageSize, node =>
+                var paginatedChildren = PaginatedListFactory.CreatePaginatedList(parentNode.Children.ToList(), pageNumber, pageSize, node =>
                 {
                     var model = MapToTreeNode(node);
                     // Marks children whose name contains the filter text, ignoring case, so
@@ -343,7 +351,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
 
         private void ClearProgressChanged(object? sender, ProgressInfo progressInfo)
         {
-            if (progressInfo.Step == ProgressStep.Finish)
+            if (progressInfo.Step == ProgressStep.Complete)
             {
                 _clearJob = null;
                 // Dropping the cached tree on finish makes the next read build a new one, so
@@ -378,7 +386,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
 
         private void ExportProgressChanged(object? sender, ProgressInfo progressInfo)
         {
-            if (progressInfo.Step == ProgressStep.Finish)
+            if (progressInfo.Step == ProgressStep.Complete)
             {
                 _exportJob = null;
 

@@ -35,9 +35,16 @@ namespace Welletec.Polynom.Common.Security
         {
             _salt = salt;
             _iterationsCount = iterationsCount;
+            HashAlgorithmTypeCode = algorithm;
         }
 
         public byte[] Hash { get; set; }
+
+        public byte[] Salt => _salt;
+
+        public int IterationsCount => _iterationsCount;
+
+        public PasswordHashAlgorithmType HashAlgorithmTypeCode { get; }
 
         private byte[] Compute(string password)
         {

@@ -3,6 +3,7 @@ namespace Welletec.Polynom.Common.Security
 {
     public enum PasswordHashAlgorithmType
     {
-        Pbkdf2Sha256 = 1
+        Pbkdf2Sha256 = 1,
+        Plain = 2
     }
 }

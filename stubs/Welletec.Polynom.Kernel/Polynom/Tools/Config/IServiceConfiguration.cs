@@ -25,5 +25,10 @@ namespace Welletec.Polynom.Tools.Config
         /// Names of the external authorization queues the server consumes.
         /// </summary>
         ICollection<string> ExternalAuthorizationQueues { get; }
+
+        /// <summary>
+        /// Saves the queue names back to the settings file they were read from.
+        /// </summary>
+        void Write();
     }
 }

@@ -15,5 +15,21 @@ namespace Welletec.Polynom.Tools.User
         public PasswordHash PasswordHash { get; set; }
 
         public bool IntegratedSecurity { get; set; }
+
+        /// <summary>
+        /// An account that signs in with the Windows login given.
+        /// </summary>
+        public static UserAccount Create(bool integratedSecurity, string userName)
+        {
+            return new UserAccount { IntegratedSecurity = integratedSecurity, UserName = userName };
+        }
+
+        /// <summary>
+        /// An account that signs in with the user name and password given.
+        /// </summary>
+        public static UserAccount Create(string userName, string password)
+        {
+            return new UserAccount { UserName = userName, Password = password };
+        }
     }
 }

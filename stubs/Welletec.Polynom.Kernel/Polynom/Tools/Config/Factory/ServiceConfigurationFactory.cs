@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: reads the settings of the application server service. Not the real engine.
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using Welletec.Polynom.StorageService;
 
 namespace Welletec.Polynom.Tools.Config.Factory
@@ -45,6 +46,14 @@ namespace Welletec.Polynom.Tools.Config.Factory
             public string Port { get; init; }
 
             public ICollection<string> ExternalAuthorizationQueues { get; init; }
+
+            public void Write()
+            {
+                var path = Path.Combine(AppContext.BaseDirectory, StorageServer.SettingsFileName);
+                var root = JsonNode.Parse(File.ReadAllText(path));
+                root["Service"]["ExternalAuthorizationQueues"] = new JsonArray(ExternalAuthorizationQueues.Select(q => JsonValue.Create(q)).ToArray<JsonNode>());
+                File.WriteAllText(path, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+            }
         }
     }
 }
