@@ -25,5 +25,9 @@ public enum TreeFilterOptions
     /// <summary>Признак D.</summary>
     D = 32768,
     /// <summary>Признак F.</summary>
-    F = 65536
+    F = 65536,
+    /// <summary>По дате и времени события.</summary>
+    DateTime = 4096,
+    /// <summary>По пользователю.</summary>
+    User = 8192
 }
