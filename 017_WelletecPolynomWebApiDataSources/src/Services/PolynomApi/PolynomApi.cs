@@ -39,7 +39,7 @@ using PolynomSessionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.SessionOpti
 using ClientType = Welletec.Polynom.Wrapper.FullMdm.Enums.ClientType;
 using User = Welletec.Polynom.Tools.User.UserAccount;
 using ISessionDefinition = Welletec.Polynom.Wrapper.FullMdm.Manual.SpecInterfaces.ISessionDefinition;
-using EventLogTreeDataService = Welletec.Polynom.Web.Api.Data.Sources.Data.EventLog.EventLogDataService; // WORKTREE-ONLY placeholder
+using EventLogTreeDataService = Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees.EventLogTreeRepository;
 using IUser = Welletec.Polynom.Web.Api.Client.Interfaces.IUser;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
