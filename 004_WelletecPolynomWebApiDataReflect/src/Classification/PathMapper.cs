@@ -47,7 +47,7 @@ public static class PathMapper
     /// <summary>
     /// Преобразовать объекты в список <see cref="INamedObject"/>
     /// </summary>
-    public static List<INamedObject> Map(IReadOnlyList<IApiObject> apiPath)
+    public static List<INamedObject> Map(this IReadOnlyList<IApiObject> apiPath)
     {
         // The result is a new list each call, so callers may modify it without affecting other
         // paths.

@@ -5,6 +5,8 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.Values;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using IPropertyValueModel = Welletec.Polynom.Web.Api.Client.Interfaces.IPropertyValue;
+using ApiPropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
+using ClientModels = Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners;
 
@@ -72,6 +74,46 @@ public static class PropertyValueRefMapper
         return permValue;
     }
     
+    /// <summary>
+    /// Adds an empty value of the given property type for the definition, so a cell with no value
+    /// still appears among the values. A type with no value model adds nothing.
+    /// </summary>
+    public static void AddNullValue(
+        this Welletec.Polynom.Web.Api.Client.Interfaces.IAblePropertyValues values,
+        ApiPropertyType type,
+        IIdentifiableObject definition)
+    {
+        IPropertyValueModel value = type switch
+        {
+            ApiPropertyType.String => new ClientModels.StringPropertyValue(),
+            ApiPropertyType.Double => new ClientModels.DoublePropertyValue(),
+            ApiPropertyType.Boolean => new ClientModels.BooleanPropertyValue(),
+            ApiPropertyType.Color => new ClientModels.ColorPropertyValue(),
+            ApiPropertyType.Optic => new ClientModels.OpticPropertyValue(),
+            ApiPropertyType.DateTime => new ClientModels.DateTimePropertyValue(),
+            ApiPropertyType.Image => new ClientModels.ImagePropertyValue(),
+            ApiPropertyType.Rtf => new ClientModels.RtfPropertyValue(),
+            ApiPropertyType.Enum => new ClientModels.EnumPropertyValue(),
+            ApiPropertyType.Set => new ClientModels.SetPropertyValue(),
+            ApiPropertyType.Integer => new ClientModels.IntegerPropertyValue(),
+            ApiPropertyType.Binary => new ClientModels.BinaryPropertyValue(),
+            ApiPropertyType.Guid => new ClientModels.GuidPropertyValue(),
+            ApiPropertyType.EnumBool => new ClientModels.EnumBoolPropertyValue(),
+            ApiPropertyType.EnumDouble => new ClientModels.EnumDoublePropertyValue(),
+            ApiPropertyType.EnumInt => new ClientModels.EnumIntPropertyValue(),
+            ApiPropertyType.EnumString => new ClientModels.EnumStringPropertyValue(),
+            ApiPropertyType.Table => new ClientModels.TablePropertyValue(),
+            _ => null
+        };
+
+        if (value is null)
+            return;
+
+        value.Definition = definition;
+        value.Type = (Welletec.Polynom.Web.Api.Client.Enums.PropertyType)type;
+        values.Add(value);
+    }
+
     /// <summary>
     /// Property values go through the reference mapping. Any other value data is converted directly
     /// and is not registered in the container.

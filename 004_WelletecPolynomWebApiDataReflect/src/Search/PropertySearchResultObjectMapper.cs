@@ -95,7 +95,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Search
         /// </summary>
         /// <param name="dest">Модель результата поиска по свойствам с применимостью</param>
         /// <param name="source">Источник</param>
-        public static void MapClassificationInfo(IPropertySearchResultObject dest,
+        public static void MapClassificationInfo(this IPropertySearchResultObject dest,
             IApiObject source)
         {
             // Sources that are not applicable leave dest.Applicability at its current value.

@@ -18,7 +18,7 @@ public interface ICreateTicketRequest : IWebApiRequest
     DateTime? PlannedDateOfCompletion { get; set; }
     IIdentifiableObject? StructureItem { get; set; }
     IIdentifiableObject? TicketObject { get; set; }
-    List<string> FileNames { get; set; }
+    List<ITicketFileNameInfo> FileNames { get; set; }
     List<IPropertyValueItem> Properties { get; set; }
     IAblePropertyValuesRequest? Values { get; set; }
 }

@@ -15,7 +15,7 @@ public class CreateTicketRequest : WebApiRequest, ICreateTicketRequest
     public DateTime? PlannedDateOfCompletion { get; set; }
     public IIdentifiableObject? StructureItem { get; set; }
     public IIdentifiableObject? TicketObject { get; set; }
-    public List<string> FileNames { get; set; } = new();
+    public List<ITicketFileNameInfo> FileNames { get; set; } = new();
     public List<IPropertyValueItem> Properties { get; set; } = new();
     public IAblePropertyValuesRequest? Values { get; set; }
 }

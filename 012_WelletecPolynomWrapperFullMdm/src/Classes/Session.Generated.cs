@@ -73,6 +73,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public IFullTextIndex FullTextIndex => Registry.FullTextIndex;
 
         /// <summary>
+        /// Метаданные сессии; создаются при первом обращении
+        /// </summary>
+        public ISessionMetadata Metadata => _metadata ??= new SessionMetadata(Registry.SubscriptionsManager, Registry.ObjectIdMapper, Registry);
+
+        private ISessionMetadata _metadata;
+
+        /// <summary>
         /// Язык текущего пользователя. Название языка локальной машины. Пример: "en-US", "ru-RU"
         /// </summary>
         [GenerationOptions(GenerationOptions.UseServerRealization), MetaMemberType(MemberTypes.Role)]

@@ -59,5 +59,14 @@ internal class Transaction
 
     #endregion
 
+    /// <summary>
+    /// A transaction still active when disposed (neither committed nor rolled back) is rolled back.
+    /// </summary>
+    public void Dispose()
+    {
+        if (IsActive())
+            Rollback();
+    }
+
     public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions.Transaction WrapperTransaction { get; }
 }

@@ -17,5 +17,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         ShowViewpointCatalog = 128,
         ShowViewpoints = 256,
         Default = ShowElements | ShowDocumentCatalog | ShowViewpointCatalog,
+        /// <summary>
+        /// The tree of the structure items (a ticket's structure item and object are found in it).
+        /// </summary>
+        ForStructure = 2048,
     }
 }

@@ -10,5 +10,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Transient = 1,
         Permanent = 2,
         System = 3,
+        /// <summary>
+        /// Kept inside the package of the object that stores it (the conditions of a stored search condition).
+        /// </summary>
+        Package = 5,
     }
 }

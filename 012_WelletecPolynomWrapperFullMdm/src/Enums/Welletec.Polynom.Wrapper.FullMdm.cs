@@ -346,6 +346,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         /// </summary>
         PropertyOwnerScope = 16400,
         ClassificationReferenceGroup = 16401,
+        /// <summary>
+        /// A file outside the classification; the property search leaves it out of its results.
+        /// </summary>
+        WithoutClassificationFile = 16402,
     }
     
     /// <summary>

@@ -151,6 +151,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
                     return ObjectStorageType.Transient;
                 case Engine.Core.Entity.CoreObjectStorageType.Permanent:
                     return ObjectStorageType.Permanent;
+                case Engine.Core.Entity.CoreObjectStorageType.Package:
+                    return ObjectStorageType.Package;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(coreElementObjectStorageType), coreElementObjectStorageType, null);
             }
@@ -173,6 +175,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
                     return Engine.Core.Entity.CoreObjectStorageType.Transient;
                 case ObjectStorageType.Permanent:
                     return Engine.Core.Entity.CoreObjectStorageType.Permanent;
+                case ObjectStorageType.Package:
+                    return Engine.Core.Entity.CoreObjectStorageType.Package;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(coreElementObjectStorageType), coreElementObjectStorageType, null);
             }

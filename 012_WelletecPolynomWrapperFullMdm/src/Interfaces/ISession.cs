@@ -50,6 +50,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// </summary>
         IFullTextIndex FullTextIndex { get; }
 
+        /// <summary>
+        /// Metadata of the session (property definition metadata by property type)
+        /// </summary>
+        ISessionMetadata Metadata { get; }
+
 
         /// <summary>
         /// Session language

@@ -79,5 +79,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 
         #endregion
 
+        /// <summary>
+        /// Понятия, назначенные конфигуратору
+        /// </summary>
+        IModelCollection<IAppointedConcept> AppointedConcepts { get; }
+
     }
 }

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {
     /// <summary>Транзакция</summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface ITransaction : IApiObject
+    public interface ITransaction : IApiObject, IDisposable
     {
         #region Transaction WrapperTransaction
 

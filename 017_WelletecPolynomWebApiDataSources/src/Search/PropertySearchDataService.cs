@@ -31,10 +31,18 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 	using Welletec.Polynom.Wrapper.FullMdm.Enums;
 	using Welletec.Polynom.Web.Api.Core.Interfaces;
 	using Welletec.Polynom.Web.Exceptions;
-	using IComparingCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingCondition;
+	using IComparingCondition = Welletec.Polynom.Web.Api.Client.Interfaces.IComparingCondition;
 	using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 	using IPropertyDefinitionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
 	using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+	using IConceptPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConceptPropertySource;
+	using IDoublePropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDoublePropertyDefinition;
+	using ISinglePropertyValueOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISinglePropertyValueOwner;
+	using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
+	using ILinkInstance = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance;
+	using ITablePropertyRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyRow;
+	using IFile = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile;
+	using MeasureUnitMapper = Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement.MeasureUnitMapper;
 
 	/// <summary>
 	/// Сервис для работы с реестром
@@ -82,7 +90,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			searchCondition.DefinitionMetaData = PropertyDefinitionMetadataMapper.ToPropertyDefinitionMetadata(apiMetaData);
 			// Units are cleared for double properties whose base unit is the dimensionless unit,
 			// so no unit choice is offered.
-			if (apiPropertyDefinition is IDoublePropertyDefinition doubleDefinition && doubleDefinition.MeasureEntity.BasicUnit.Id == MeasureUnit.DimensionlessMeasureUnitGuid)
+			if (apiPropertyDefinition is IDoublePropertyDefinition doubleDefinition && doubleDefinition.MeasureEntity.BasicUnit.Id == MeasureUnitMapper.DimensionlessUnitUid)
 			{
 				searchCondition.PropertyDefinition.MeasureUnits = null;
 			}
@@ -228,7 +236,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 		{
 			// A null search area falls back to the predefined scope with id 1. The not-found
 			// exception applies only to an explicit area.
-			var apiOwnerScope = requestSearchArea is null ? Session.Objects.Get<IPropertyOwnerScope>(PolynomApiExtensions.CreateApiIdentifier(1, ObjectType.PropertyOwnerSearchArea)) :
+			var apiOwnerScope = requestSearchArea is null ? Session.Objects.Get<IPropertyOwnerScope>(PolynomApiExtensions.CreateApiIdentifier(1, IdentifiableObjectType.PropertyOwnerSearchArea)) :
 				Session.Objects.Get<IPropertyOwnerScope>(PolynomApiExtensions.CreateApiIdentifier(requestSearchArea.ObjectId, requestSearchArea.TypeId)) ??
 				throw DataNotFoundException.PropertyOwnerScope();
 
@@ -420,7 +428,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				{
 					Name = apiPropertyOwner.GetName(),
 					ObjectId = apiPropertyOwner.ObjectId,
-					TypeId = apiPropertyOwner.ObjectType,
+					TypeId = (IdentifiableObjectType)apiPropertyOwner.ObjectType,
 				});
 			}
 			else

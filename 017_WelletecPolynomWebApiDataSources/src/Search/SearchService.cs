@@ -15,6 +15,13 @@ using Microsoft.Extensions.Logging;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using ILinkInstance = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkInstance;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
+using IElement = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
+using IDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocument;
+using IViewpoint = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpoint;
+using ITablePropertyDefinitionColumn = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyDefinitionColumn;
+using ITablePropertyRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITablePropertyRow;
+using IBaseGroupMember = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBaseGroupMember;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Search;
 
@@ -110,32 +117,32 @@ public partial class SearchService : ISearchService
                 // AbstractAll, or any value not listed here, leaves the scope unfiltered.
                 switch (request.ObjectTypeFilter)
                 {
-                    case FilterType.Category:
+                    case FilterType.Groups:
                         resultScope =
                             Session.Objects.CreateNamedPropertyOwnerScope(
                                 resultScope.GetEnumerable<IGroup>(), null);
                         break;
-                    case FilterType.Element:
+                    case FilterType.Objects:
                         resultScope =
                             Session.Objects.CreateNamedPropertyOwnerScope(
                                 resultScope.GetEnumerable<IElement>(), null);
                         break;
-                    case FilterType.Document:
+                    case FilterType.Documents:
                         resultScope =
                             Session.Objects.CreateNamedPropertyOwnerScope(
                                 resultScope.GetEnumerable<IDocument>(), null);
                         break;
-                    case FilterType.Viewpoint:
+                    case FilterType.Viewpoints:
                         resultScope =
                             Session.Objects.CreateNamedPropertyOwnerScope(
                                 resultScope.GetEnumerable<IViewpoint>(), null);
                         break;
-                    case FilterType.Link:
+                    case FilterType.Links:
                         resultScope =
                             Session.Objects.CreateNamedPropertyOwnerScope(
                                 resultScope.GetEnumerable<ILinkInstance>(), null);
                         break;
-                    case FilterType.AbstractAll:
+                    case FilterType.All:
                         break;
                 }
 

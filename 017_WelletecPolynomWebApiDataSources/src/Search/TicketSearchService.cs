@@ -11,6 +11,7 @@ using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Localization;
 
 using Microsoft.Extensions.Logging;
+using ITicket = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicket;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Search;
 

@@ -22,7 +22,7 @@ using System.Collections.Generic;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
 {
-  using Api = Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+  using Api = Welletec.Polynom.Wrapper.FullMdm.Enums;
 
   public class TicketDataService : DataService<ITicket>, ITicketDataService
   {
@@ -55,7 +55,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     public async Task<IPropertyOwnerResponse> GetTemplateAsync(CancellationToken cancellationToken = default)
     {
       await Task.CompletedTask;
-      var ticketConcept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.TicketConcept);
+      var ticketConcept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.Ticket);
       var ticketStructureContext = Session.Objects.TicketsManager.TicketMigrationManager
         .AllStoredTicketStructureItemContexts.FirstOrDefault();
       if (ticketStructureContext == null)
@@ -90,7 +90,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       await Task.CompletedTask;
       var item = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwner>(ticketId.CreateApiIdentifier(IdentifiableObjectType.Ticket))
                  ?? throw DataNotFoundException.Ticket();
-      var concept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.TicketConcept);
+      var concept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.Ticket);
       var propertyOwner = item.ToPropertyOwnerResponse(concept);
       if (propertyOwner.Values.ImageProperties.Value == null)
         return propertyOwner;
@@ -138,7 +138,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       // ExecuteBusinessProcessCommandAsync recognises that number as the reassignment request.
       if (item.CanEditCurrentAccountableUser)
       {
-        var businessProcessCommand = new Models.Tickets.BusinessProcessCommand()
+        var businessProcessCommand = new Welletec.Polynom.Web.Api.Client.Models.BusinessProcessCommand()
         {
           IconCode = 0xe540,
           Name = "Передать задачу",
@@ -415,11 +415,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
         }
         var ticket = Session.Objects.TicketsManager.CreateTicket(structurePath);
         ticket.Name = request.Name;
-        ticket.Description.Value = request.Description;
+        ticket.Description = request.Description;
         if (request.Nature != null)
-          ticket.Nature = request.Nature.Value;
+          ticket.Nature = (Api.TicketNature)request.Nature.Value;
         if (request.Priority != null)
-          ticket.Priority = request.Priority.Value;
+          ticket.Priority = (Api.TicketPriority)request.Priority.Value;
         if (request.PlannedDateOfCompletion != null)
           ticket.PlannedDateOfCompletion = request.PlannedDateOfCompletion.Value;
 
@@ -434,7 +434,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
         foreach (var item in request.Properties)
         {
           await PropertyDataService.AssignPropertyValue(request.Values,
-            IdentifiableObject.Create(ticket.ObjectId, ticket.ObjectType),
+            IdentifiableObject.Create(ticket.ObjectId, (IdentifiableObjectType)ticket.ObjectType),
             item.Definition,
             item.Value,
             item.Contract,
@@ -517,17 +517,17 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
         if (apiTicket.CanEditDescription)
         {
           if (request.Description.HasValue)
-            apiTicket.Description.Value = request.Description.Value;
+            apiTicket.Description = request.Description.Value;
         }
         if (apiTicket.CanEditNature)
         {
           if (request.Nature.HasValue)
-            apiTicket.Nature = request.Nature.Value;
+            apiTicket.Nature = (Api.TicketNature)request.Nature.Value;
         }
         if (apiTicket.CanEditPriority)
         {
           if (request.Priority.HasValue)
-            apiTicket.Priority = request.Priority.Value;
+            apiTicket.Priority = (Api.TicketPriority)request.Priority.Value;
         }
         if (apiTicket.CanEditPlannedDateOfCompletion)
         {
@@ -571,7 +571,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
         foreach (var item in request.Properties)
         {
           await PropertyDataService.AssignPropertyValue(request.Values,
-            IdentifiableObject.Create(apiTicket.ObjectId, apiTicket.ObjectType),
+            IdentifiableObject.Create(apiTicket.ObjectId, (IdentifiableObjectType)apiTicket.ObjectType),
             item.Definition,
             item.Value,
             item.Contract,
@@ -722,7 +722,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
               }
             }
             break;
-          case Api.TicketMessageType.UserComment:
+          case Api.TicketMessageType.Comment:
             {
               if (usersComments)
               {
@@ -768,7 +768,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
 
         if (newScope != null)
         {
-          var ticketConcept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.TicketConcept);
+          var ticketConcept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.Ticket);
           // The search scope is narrowed to objects of the ticket concept, so only tickets are
           // returned.
           var intersectScope = newScope.Intersect(ticketConcept);
@@ -851,7 +851,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       {
         throw new AccessDeniedException(ErrorStrings.LowRights);
       }
-      Transaction(Session, () => apiTicketMessage.Body.Value = text);
+      Transaction(Session, () => apiTicketMessage.Body = text);
       // The message is read again after the transaction so that the response carries the stored
       // body and replies.
       var resultApiTicketMessage = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITicketMessage>(ticketMessageIdentifier.ObjectId

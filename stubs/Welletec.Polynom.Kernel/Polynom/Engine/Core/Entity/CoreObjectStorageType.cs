@@ -12,5 +12,6 @@ public enum CoreObjectStorageType
     VirtualObject,
     Database,
     Global,
-    AppModel
+    AppModel,
+    Package
 }

@@ -13,5 +13,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         ShowFiles = 32,
         ShowViewpointCatalog = 64,
         ShowViewpoints = 128,
+        ForStructure = 256,
     }
 }
