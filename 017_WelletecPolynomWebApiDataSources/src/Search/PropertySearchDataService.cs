@@ -77,7 +77,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			return await this.GetSearchConditionAsync(new IdentifierRequest()
 			{
 				ObjectId = nameConcepted.ObjectId,
-				TypeId = nameConcepted.ObjectType,
+				TypeId = (IdentifiableObjectType)nameConcepted.ObjectType,
 			}, cancellationToken);
 		}
 
@@ -565,7 +565,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				}
 			}
 
-			var apiComplexCondition = Session.Objects.CreateComplexCondition(requestCondition1.IntersectionType, apiConditions, null, ObjectStorageType.Package);
+			var apiComplexCondition = Session.Objects.CreateComplexCondition((Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType)requestCondition1.IntersectionType, apiConditions, null, ObjectStorageType.Package);
 
 			var optionsScope = Session.SecurityManager.CurrentUser.Options;
 
