@@ -20,6 +20,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         private bool _disposed;
 
+        private ISessionMetadata _metadata;
+
         /// <summary>
         /// The identifier and Guid are supplied by the caller and are not checked here. Every other
         /// member reads from or writes to the shared Registry, so all objects built on the same
@@ -76,8 +78,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// Метаданные сессии; создаются при первом обращении
         /// </summary>
         public ISessionMetadata Metadata => _metadata ??= new SessionMetadata(Registry.SubscriptionsManager, Registry.ObjectIdMapper, Registry);
-
-        private ISessionMetadata _metadata;
 
         /// <summary>
         /// Язык текущего пользователя. Название языка локальной машины. Пример: "en-US", "ru-RU"
