@@ -20,6 +20,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         private bool _disposed;
 
+        private ISessionMetadata _metadata;
+
         /// <summary>
         /// The identifier and Guid are supplied by the caller and are not checked here. Every other
         /// member reads from or writes to the shared Registry, so all objects built on the same
@@ -71,6 +73,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// Полно-текстовый индекс
         /// </summary>
         public IFullTextIndex FullTextIndex => Registry.FullTextIndex;
+
+        /// <summary>
+        /// Метаданные сессии; создаются при первом обращении
+        /// </summary>
+        public ISessionMetadata Metadata => _metadata ??= new SessionMetadata(Registry.SubscriptionsManager, Registry.ObjectIdMapper, Registry);
 
         /// <summary>
         /// Язык текущего пользователя. Название языка локальной машины. Пример: "en-US", "ru-RU"
