@@ -55,6 +55,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public bool IsActive => ObjectState == ObjectState.Alive;
 
         /// <summary>
+        /// A session lives from its creation until it is disposed.
+        /// </summary>
+        public override ObjectState ObjectState => _disposed ? ObjectState.Undefined : ObjectState.Alive;
+
+        /// <summary>
         /// Объекты, находящиеся в сессии
         /// </summary>
         public ISessionObjects Objects => Registry.SessionObjects;

@@ -128,9 +128,12 @@ namespace Welletec.Polynom.Api
                 eventLogRecordsModelRegistry, objectIdMapper, new OperationManager(), new ClientModeControl { ClientType = peerType });
             var factory = new FullMdmFactory(objectSpace.SubscriptionsManager, registry, objectIdMapper,
                 new ObjectCache<ApiObjectIdentifier, IApiObject>(TimeSpan.FromMinutes(10)));
+            var transactionManager = new TransactionManager(registry);
+            registry.SetTransactionManager(transactionManager);
             var sessionId = objectIdGenerator.GetNextObjectId(objectIdGenerator.EnsureTypeId(nameof(Session)));
             var identifier = new ApiObjectIdentifier(ObjectType.Session, sessionId);
             registry.Register(factory, factory.CreateSessionObjects(identifier));
+            transactionManager.Open();
 
             var session = (Session)factory.CreateSession(identifier, Guid.NewGuid());
             session.SessionDefinition = sessionDefinition.Clone();

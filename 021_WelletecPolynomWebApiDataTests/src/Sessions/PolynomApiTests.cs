@@ -1,0 +1,63 @@
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Polynom.Web.Api.Core.Interfaces;
+using Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;
+using Welletec.Polynom.Web.Exceptions;
+using Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
+using Welletec.Polynom.Web.Server;
+using PolynomApi = Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi.PolynomApi;
+
+namespace Welletec.Polynom.Web.Api.Data.Tests.Sessions;
+
+[TestFixture]
+public class PolynomApiTests
+{
+    private ServiceProvider _services;
+
+    [SetUp]
+    public void SetUp()
+    {
+        // The services as the server's Startup registers them, on the settings 011 ships.
+        var configuration = new ConfigurationBuilder().AddJsonFile(Path.Combine(TestContext.CurrentContext.TestDirectory,
+            "..", "..", "..", "..", "011_WelletecPolynomWebServer", "WebServerConfiguration.json")).Build();
+        var services = new ServiceCollection();
+        services.AddSingleton<IConfiguration>(configuration);
+        services.AddLogging();
+        new Startup(configuration, null).ConfigureServices(services);
+        _services = services.BuildServiceProvider();
+    }
+
+    [TearDown]
+    public void TearDown() => _services.Dispose();
+
+    [Test]
+    public async Task SignInAndOutTest()
+    {
+        var apiService = _services.GetRequiredService<IPolynomApiService>();
+        var api = (PolynomApi)apiService.Create();
+        Assert.IsTrue(apiService.TryGet(api.SessionId, out _));
+        var storageId = _services.GetRequiredService<PolynomStorageService>().GetStorageId("Polynom");
+
+        Assert.ThrowsAsync<UnauthorizedException>(() => api.LoginAsync(storageId, "Administrator", "wrong"));
+        Assert.IsFalse(api.HasSession);
+
+        await api.LoginAsync(storageId, "Administrator", "polynom");
+        Assert.IsTrue(apiService.Contains(api.SessionId));
+
+
+        // A signed-out API is dropped from the service.
+        api.Logout();
+        Assert.IsFalse(apiService.Contains(api.SessionId));
+        Assert.IsFalse(apiService.TryGet(api.SessionId, out _));
+    }
+
+    [Test]
+    public async Task AnonymousMeasuresTest()
+    {
+        // Callers who have not signed in read the storage's measures through a measurement-only session.
+        var api = (AnonymousPolynomApi)_services.GetRequiredService<IAnonymousPolynomApiService>().GetApi("Polynom");
+        Assert.IsFalse(api.HasSession);
+        Assert.AreEqual("[]", await ((AnonymousMeasureDataService)api.GetMeasureRepository()).GetAllAsync());
+        Assert.IsTrue(api.HasSession);
+    }
+}
