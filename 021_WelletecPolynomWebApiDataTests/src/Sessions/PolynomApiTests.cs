@@ -1,6 +1,8 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
+using Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 using Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
@@ -31,7 +33,7 @@ public class PolynomApiTests
     public void TearDown() => _services.Dispose();
 
     [Test]
-    public async Task SignInAndOutTest()
+    public async Task SignInAndCreateElementCatalogTest()
     {
         var apiService = _services.GetRequiredService<IPolynomApiService>();
         var api = (PolynomApi)apiService.Create();
@@ -44,6 +46,11 @@ public class PolynomApiTests
         await api.LoginAsync(storageId, "Administrator", "polynom");
         Assert.IsTrue(apiService.Contains(api.SessionId));
 
+        var reference = await ((ReferenceDataService)api.GetReferenceDataService()).CreateAsync(new CreateReferenceRequest { Name = "Parts" });
+        var catalogs = (ElementCatalogDataService)api.GetElementCatalogDataService();
+        var created = await catalogs.CreateAsync(new CreateElementCatalogRequest { Reference = reference, Name = "Fasteners" });
+        var read = await catalogs.GetByIdAsync(new GetByIdRequest { ObjectId = created.ObjectId, TypeId = created.TypeId });
+        Assert.AreEqual("Fasteners", read.Name);
 
         // A signed-out API is dropped from the service.
         api.Logout();
