@@ -171,7 +171,7 @@ namespace Welletec.Polynom.Api
 
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
-        /// the property model names (made on first read), the security manager with the administrators' and users' roles,
+        /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
         /// the storage's users (the signed-in one, if any, its current user), and the storage's options.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage, string login)
@@ -198,6 +198,23 @@ namespace Welletec.Polynom.Api
                 return user;
             }).ToList());
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);
+            foreach (var role in roles)
+            {
+                // The users whose settings name the role are in it.
+                var members = new ModelCollection<IUser>(null);
+                members.Assign(allUsers.Where(user => storage.Users.Any(settings => string.Equals(settings.Login, user.Login, StringComparison.OrdinalIgnoreCase)
+                    && settings.Roles.Contains(role.Name, StringComparer.OrdinalIgnoreCase))).ToList());
+                ModelObjectProxy.Assign(role, nameof(IRole.Users), members);
+            }
+
+            foreach (var user in allUsers)
+            {
+                var userRoles = new ModelCollection<IRole>(null);
+                userRoles.Assign(roles.Where(role => role.Users.Contains(user)).ToList());
+                ModelObjectProxy.Assign(user, nameof(IUser.Roles), userRoles);
+                ModelObjectProxy.Assign(user, nameof(IUser.IsAdministrator), userRoles.Contains(administrators));
+            }
+
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.CurrentUser),
                 allUsers.FirstOrDefault(t => string.Equals(t.Login, login, StringComparison.OrdinalIgnoreCase)));
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.SecurityManager), securityManager);

@@ -54,7 +54,7 @@ namespace Welletec.Polynom.StorageService
 
         /// <summary>
         /// Reads the storages and their users from the stand-in's settings file (<c>Storages[]</c> with <c>StorageId</c>,
-        /// <c>DisplayName</c>, <c>ServiceName</c> and <c>Users[]</c> of <c>UserName</c>, <c>Password</c>) and serves them.
+        /// <c>DisplayName</c>, <c>ServiceName</c> and <c>Users[]</c> of <c>UserName</c>, <c>Password</c> and the names of their <c>Roles</c>) and serves them.
         /// </summary>
         private static void Load(string path)
         {
@@ -74,7 +74,8 @@ namespace Welletec.Polynom.StorageService
                         Users = storage.GetProperty("Users").EnumerateArray().Select(user => new StorageUserSettings
                         {
                             Login = user.GetProperty("UserName").GetString(),
-                            Password = user.GetProperty("Password").GetString()
+                            Password = user.GetProperty("Password").GetString(),
+                            Roles = user.TryGetProperty("Roles", out var roles) ? roles.EnumerateArray().Select(role => role.GetString()).ToList() : []
                         }).ToList()
                     });
                 }

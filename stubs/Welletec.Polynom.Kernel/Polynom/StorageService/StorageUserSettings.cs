@@ -10,5 +10,8 @@ namespace Welletec.Polynom.StorageService
         public bool IsWindowsAuthorization { get; set; }
 
         public bool IsDisabled { get; set; }
+
+        /// <summary> The names of the storage's roles the user is in. </summary>
+        public List<string> Roles { get; set; } = [];
     }
 }

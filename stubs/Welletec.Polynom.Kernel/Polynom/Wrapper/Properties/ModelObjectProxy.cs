@@ -2,9 +2,11 @@
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
 {
@@ -15,6 +17,8 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
     /// search the collections for the object whose members equal the arguments; Delete() ends the object's life.
+    /// An item's security object is its own, made the first time it is read; what the current user may do
+    /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
     public class ModelObjectProxy : DispatchProxy
     {
@@ -26,6 +30,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, Delegate> _events = new Dictionary<string, Delegate>();
         private Type _contract;
+        private ModelObjectProxy _owner;
         private short _typeId;
         private int _objectId;
         private bool _deleted;
@@ -112,6 +117,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
                 var createdProxy = (ModelObjectProxy)created;
+                createdProxy._owner = this;
                 for (var i = 0; i < parameters.Length; i++)
                 {
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
@@ -180,6 +186,22 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Id" when type == typeof(Guid) && !_values.ContainsKey(member):
                     _values[member] = Guid.NewGuid();
                     break;
+                case "Security" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // IReference.Security: an IReferenceSecurity whose Reference is this reference.
+                    var security = (ModelObjectProxy)Create(MostSpecificContract(type, _contract.Name.Substring(1) + member));
+                    security._owner = this;
+                    foreach (var back in AllProperties(security._contract).Where(property => IsModelContract(property.PropertyType) && property.PropertyType.IsInstanceOfType(this)))
+                    {
+                        security.SetValue(back.Name, this);
+                    }
+
+                    _values[member] = security;
+                    return security;
+                case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
+                    // An item's data changes are published by the item itself.
+                    return this;
+                case not null when member.StartsWith("CurrentUserCan") && type == typeof(bool) && !_values.ContainsKey(member):
+                    return CurrentUserIsAdministrator();
             }
 
             if (_values.TryGetValue(member, out var value) && (value == null || type.IsInstanceOfType(value)))
@@ -190,11 +212,37 @@ namespace Welletec.Polynom.Wrapper.Properties
             var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(type) : null);
             if (made != null)
             {
+                if (made is ModelObjectProxy madeProxy)
+                {
+                    madeProxy._owner = this;
+                }
+
                 _values[member] = made;
                 return made;
             }
 
             return Default(type);
+        }
+
+        /// <summary> Whether the current user of the storage this object belongs to is in its administrators' role. </summary>
+        private bool CurrentUserIsAdministrator()
+        {
+            for (var owner = this; owner != null; owner = owner._owner)
+            {
+                ISecurityModelRegistry securityModelRegistry;
+                lock (owner._values)
+                {
+                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
+                }
+
+                if (securityModelRegistry != null)
+                {
+                    var currentUser = securityModelRegistry.SecurityManager.CurrentUser;
+                    return currentUser != null && securityModelRegistry.AdministratorsRole.Users.Contains(currentUser);
+                }
+            }
+
+            return false;
         }
 
         private object GetValue(string member)

@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IReferenceSecurity : IModelObject
+    public interface IReferenceSecurity : IStructureSecurity, IModelObject
     {
         IEnumerable<ICatalogSecurity> ChildrenCatalogSecurities { get; }
 
@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 
         IReference Reference { get; }
 
-        IModelCollection<IReferenceRight> Rights { get; }
+        new IModelCollection<IReferenceRight> Rights { get; }
 
         bool CurrentUserCanEditReferenceStructure { get; }
     }
