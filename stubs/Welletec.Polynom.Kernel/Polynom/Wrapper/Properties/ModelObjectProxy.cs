@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
@@ -44,10 +46,23 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var modelObject = (ModelObjectProxy)DispatchProxy.Create(contract, typeof(ModelObjectProxy));
             modelObject._contract = contract;
-            modelObject._typeId = TypeIds.GetOrAdd(contract, _ => (short)(TypeIds.Count + 1));
+            modelObject._typeId = TypeIds.GetOrAdd(contract, EngineTypeId);
             var lastId = LastObjectIds.GetOrAdd(contract, _ => new int[1]);
             modelObject._objectId = Interlocked.Increment(ref lastId[0]);
             return modelObject;
+        }
+
+        /// <summary>
+        /// The code of the engine's type behind <paramref name="contract"/>, from the one code space: that of its data
+        /// class (IReference: ReferenceData, the nearest to the contract's namespace), or else of its name (ICatalogSecurity: "CatalogSecurity").
+        /// </summary>
+        private static short EngineTypeId(Type contract)
+        {
+            var name = contract.Name.Substring(1);
+            var dataClass = contract.Assembly.GetTypes()
+                .Where(type => type.Name == name + "Data" && type.IsClass && contract.Namespace!.StartsWith(type.Namespace + "."))
+                .MaxBy(type => type.Namespace!.Length);
+            return RunTimeModelManagerFactory.EnsureTypeId(dataClass?.FullName ?? name);
         }
 
         /// <summary> Gives a member of <paramref name="modelObject"/> its value, e.g. a registry made elsewhere. </summary>
@@ -280,7 +295,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                     var proxy = item as ModelObjectProxy;
                     matches = proxy != null && (i < parameters.Length && Equals(proxy.GetValue(parameters[i].Name), args[i])
                                                 || proxy._values.Values.Any(value => Equals(value, args[i]))
-                                                || args[i] is Guid id && Equals(proxy.GetValue("Id"), id));
+                                                || args[i] is Guid id && Equals(proxy.GetValue("Id"), id)
+                                                || args[i] is CoreObjectIdentifier identifier && identifier.TypeId == proxy._typeId && identifier.ObjectId == proxy._objectId && !proxy._deleted);
                 }
 
                 if (matches)
@@ -297,7 +313,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             return _values.Values.OfType<IEnumerable>().Where(value => value is not string).ToList();
         }
 
-        /// <summary> The collections of this registry and of the registries it holds, each registry searched once. </summary>
+        /// <summary> The collections of this registry, of the registries it holds and of the objects in them, each searched once. </summary>
         private IEnumerable<IEnumerable> RegistryCollections(HashSet<ModelObjectProxy> visited)
         {
             if (!visited.Add(this))
@@ -311,9 +327,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                 values = _values.Values.ToList();
             }
 
-            return values.OfType<IEnumerable>().Where(value => value is not string)
-                .Concat(values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract)).SelectMany(registry => registry.RegistryCollections(visited)))
-                .ToList();
+            var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
+            var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
+                .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
+            return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
         }
 
         /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be. </summary>
