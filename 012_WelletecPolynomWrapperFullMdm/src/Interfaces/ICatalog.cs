@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     ///</summary>
 
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription, IDeleteableApiObject, IAbleToHaveChangeableName
+	public partial interface ICatalog : IMultiCatalog, IAbleToHaveDescription, IDeleteableApiObject, IAbleToHaveChangeableName, IAbleToHaveIcon
 	{
 		int IconCode { get; set; }
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<IGroup> Groups { get; }
