@@ -132,7 +132,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
                 var createdProxy = (ModelObjectProxy)created;
-                createdProxy._owner = this;
+                Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
                 {
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
@@ -204,12 +204,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Security" when IsModelContract(type) && !_values.ContainsKey(member):
                     // IReference.Security: an IReferenceSecurity whose Reference is this reference.
                     var security = (ModelObjectProxy)Create(MostSpecificContract(type, _contract.Name.Substring(1) + member));
-                    security._owner = this;
-                    foreach (var back in AllProperties(security._contract).Where(property => IsModelContract(property.PropertyType) && property.PropertyType.IsInstanceOfType(this)))
-                    {
-                        security.SetValue(back.Name, this);
-                    }
-
+                    Own(security);
                     _values[member] = security;
                     return security;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
@@ -237,6 +232,17 @@ namespace Welletec.Polynom.Wrapper.Properties
             }
 
             return Default(type);
+        }
+
+        /// <summary> This object made <paramref name="made"/>: it is its owner, and the member named after this object's contract (ICatalog.Reference) is this object. </summary>
+        private void Own(ModelObjectProxy made)
+        {
+            made._owner = this;
+            var ownerName = _contract.Name.Substring(1);
+            if (AllProperties(made._contract).Any(property => property.Name == ownerName && property.PropertyType.IsInstanceOfType(this)))
+            {
+                made.SetValue(ownerName, this);
+            }
         }
 
         /// <summary> Whether the current user of the storage this object belongs to is in its administrators' role. </summary>
@@ -333,7 +339,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
         }
 
-        /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be. </summary>
+        /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be, the most specific first (ICatalog: Catalogs before Entries). </summary>
         private bool AddToCollection(object item)
         {
             if (item == null)
@@ -341,7 +347,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return false;
             }
 
-            foreach (var property in AllProperties(_contract))
+            foreach (var property in AllProperties(_contract).OrderByDescending(property => ItemType(property.PropertyType)?.GetInterfaces().Length ?? -1))
             {
                 var itemType = ItemType(property.PropertyType);
                 if (itemType == null || !itemType.IsInstanceOfType(item) || !property.CanRead)
