@@ -2,9 +2,13 @@
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
 {
@@ -15,6 +19,8 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
     /// search the collections for the object whose members equal the arguments; Delete() ends the object's life.
+    /// An item's security object is its own, made the first time it is read; what the current user may do
+    /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
     public class ModelObjectProxy : DispatchProxy
     {
@@ -26,6 +32,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, Delegate> _events = new Dictionary<string, Delegate>();
         private Type _contract;
+        private ModelObjectProxy _owner;
         private short _typeId;
         private int _objectId;
         private bool _deleted;
@@ -39,10 +46,23 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var modelObject = (ModelObjectProxy)DispatchProxy.Create(contract, typeof(ModelObjectProxy));
             modelObject._contract = contract;
-            modelObject._typeId = TypeIds.GetOrAdd(contract, _ => (short)(TypeIds.Count + 1));
+            modelObject._typeId = TypeIds.GetOrAdd(contract, EngineTypeId);
             var lastId = LastObjectIds.GetOrAdd(contract, _ => new int[1]);
             modelObject._objectId = Interlocked.Increment(ref lastId[0]);
             return modelObject;
+        }
+
+        /// <summary>
+        /// The code of the engine's type behind <paramref name="contract"/>, from the one code space: that of its data
+        /// class (IReference: ReferenceData, the nearest to the contract's namespace), or else of its name (ICatalogSecurity: "CatalogSecurity").
+        /// </summary>
+        private static short EngineTypeId(Type contract)
+        {
+            var name = contract.Name.Substring(1);
+            var dataClass = contract.Assembly.GetTypes()
+                .Where(type => type.Name == name + "Data" && type.IsClass && contract.Namespace!.StartsWith(type.Namespace + "."))
+                .MaxBy(type => type.Namespace!.Length);
+            return RunTimeModelManagerFactory.EnsureTypeId(dataClass?.FullName ?? name);
         }
 
         /// <summary> Gives a member of <paramref name="modelObject"/> its value, e.g. a registry made elsewhere. </summary>
@@ -112,6 +132,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
                 var createdProxy = (ModelObjectProxy)created;
+                Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
                 {
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
@@ -180,6 +201,17 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Id" when type == typeof(Guid) && !_values.ContainsKey(member):
                     _values[member] = Guid.NewGuid();
                     break;
+                case "Security" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // IReference.Security: an IReferenceSecurity whose Reference is this reference.
+                    var security = (ModelObjectProxy)Create(MostSpecificContract(type, _contract.Name.Substring(1) + member));
+                    Own(security);
+                    _values[member] = security;
+                    return security;
+                case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
+                    // An item's data changes are published by the item itself.
+                    return this;
+                case not null when member.StartsWith("CurrentUserCan") && type == typeof(bool) && !_values.ContainsKey(member):
+                    return CurrentUserIsAdministrator();
             }
 
             if (_values.TryGetValue(member, out var value) && (value == null || type.IsInstanceOfType(value)))
@@ -190,11 +222,48 @@ namespace Welletec.Polynom.Wrapper.Properties
             var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(type) : null);
             if (made != null)
             {
+                if (made is ModelObjectProxy madeProxy)
+                {
+                    madeProxy._owner = this;
+                }
+
                 _values[member] = made;
                 return made;
             }
 
             return Default(type);
+        }
+
+        /// <summary> This object made <paramref name="made"/>: it is its owner, and the member named after this object's contract (ICatalog.Reference) is this object. </summary>
+        private void Own(ModelObjectProxy made)
+        {
+            made._owner = this;
+            var ownerName = _contract.Name.Substring(1);
+            if (AllProperties(made._contract).Any(property => property.Name == ownerName && property.PropertyType.IsInstanceOfType(this)))
+            {
+                made.SetValue(ownerName, this);
+            }
+        }
+
+        /// <summary> Whether the current user of the storage this object belongs to is in its administrators' role. </summary>
+        private bool CurrentUserIsAdministrator()
+        {
+            for (var owner = this; owner != null; owner = owner._owner)
+            {
+                ISecurityModelRegistry securityModelRegistry;
+                lock (owner._values)
+                {
+                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
+                }
+
+                if (securityModelRegistry != null)
+                {
+                    var currentUser = securityModelRegistry.SecurityManager.CurrentUser;
+                    return currentUser != null && securityModelRegistry.AdministratorsRole.Users.Contains(currentUser);
+                }
+            }
+
+            return false;
         }
 
         private object GetValue(string member)
@@ -232,7 +301,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                     var proxy = item as ModelObjectProxy;
                     matches = proxy != null && (i < parameters.Length && Equals(proxy.GetValue(parameters[i].Name), args[i])
                                                 || proxy._values.Values.Any(value => Equals(value, args[i]))
-                                                || args[i] is Guid id && Equals(proxy.GetValue("Id"), id));
+                                                || args[i] is Guid id && Equals(proxy.GetValue("Id"), id)
+                                                || args[i] is CoreObjectIdentifier identifier && identifier.TypeId == proxy._typeId && identifier.ObjectId == proxy._objectId && !proxy._deleted);
                 }
 
                 if (matches)
@@ -249,7 +319,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             return _values.Values.OfType<IEnumerable>().Where(value => value is not string).ToList();
         }
 
-        /// <summary> The collections of this registry and of the registries it holds, each registry searched once. </summary>
+        /// <summary> The collections of this registry, of the registries it holds and of the objects in them, each searched once. </summary>
         private IEnumerable<IEnumerable> RegistryCollections(HashSet<ModelObjectProxy> visited)
         {
             if (!visited.Add(this))
@@ -263,12 +333,13 @@ namespace Welletec.Polynom.Wrapper.Properties
                 values = _values.Values.ToList();
             }
 
-            return values.OfType<IEnumerable>().Where(value => value is not string)
-                .Concat(values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract)).SelectMany(registry => registry.RegistryCollections(visited)))
-                .ToList();
+            var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
+            var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
+                .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
+            return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
         }
 
-        /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be. </summary>
+        /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be, the most specific first (ICatalog: Catalogs before Entries). </summary>
         private bool AddToCollection(object item)
         {
             if (item == null)
@@ -276,7 +347,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return false;
             }
 
-            foreach (var property in AllProperties(_contract))
+            foreach (var property in AllProperties(_contract).OrderByDescending(property => ItemType(property.PropertyType)?.GetInterfaces().Length ?? -1))
             {
                 var itemType = ItemType(property.PropertyType);
                 if (itemType == null || !itemType.IsInstanceOfType(item) || !property.CanRead)
