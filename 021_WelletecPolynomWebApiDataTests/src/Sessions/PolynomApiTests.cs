@@ -45,6 +45,10 @@ public class PolynomApiTests
 
         await api.LoginAsync(storageId, "Administrator", "polynom");
         Assert.IsTrue(apiService.Contains(api.SessionId));
+        // An empty password is refused before the open session is touched.
+        Assert.Throws<ArgumentNullException>(() => api.Login(storageId, "Administrator", ""));
+        Assert.IsTrue(api.HasSession);
+        Assert.Throws<ArgumentException>(() => apiService.Create("not a session id"));
 
         var reference = await ((ReferenceDataService)api.GetReferenceDataService()).CreateAsync(new CreateReferenceRequest { Name = "Parts" });
         var catalogs = (ElementCatalogDataService)api.GetElementCatalogDataService();
