@@ -66,7 +66,10 @@ public class PolynomApiTests
     public async Task AnonymousMeasuresTest()
     {
         // Callers who have not signed in read the storage's measures through a measurement-only session.
-        var api = (AnonymousPolynomApi)_services.GetRequiredService<IAnonymousPolynomApiService>().GetApi("Polynom");
+        var apiService = _services.GetRequiredService<IAnonymousPolynomApiService>();
+        var api = (AnonymousPolynomApi)apiService.GetApi("Polynom");
+        // Storage names are case-insensitive: one API, and one session, a storage.
+        Assert.AreSame(api, apiService.GetApi("polynom"));
         Assert.IsFalse(api.HasSession);
         Assert.AreEqual("[]", await ((AnonymousMeasureDataService)api.GetMeasureRepository()).GetAllAsync());
         Assert.IsTrue(api.HasSession);
