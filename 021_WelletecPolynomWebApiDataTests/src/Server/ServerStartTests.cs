@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Net.Http;
+using Microsoft.Extensions.Configuration;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
 
@@ -14,7 +15,8 @@ public class ServerStartTests
         var start = new ProcessStartInfo("dotnet", "Welletec.Polynom.Web.Server.dll") { WorkingDirectory = folder, RedirectStandardOutput = true };
         using var server = Process.Start(start);
         var output = server.StandardOutput.ReadToEndAsync();
-        using var client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:5080") };
+        var url = new ConfigurationBuilder().AddJsonFile(Path.Combine(folder, "WebServerConfiguration.json")).Build()["Urls"];
+        using var client = new HttpClient { BaseAddress = new Uri(url) };
         try
         {
             HttpResponseMessage health = null;
