@@ -258,8 +258,7 @@ namespace Welletec.Polynom.Wrapper.Properties
 
                 if (securityModelRegistry != null)
                 {
-                    var currentUser = securityModelRegistry.SecurityManager.CurrentUser;
-                    return currentUser != null && securityModelRegistry.AdministratorsRole.Users.Contains(currentUser);
+                    return securityModelRegistry.SecurityManager.CurrentUser?.IsAdministrator == true;
                 }
             }
 
