@@ -1,3 +1,5 @@
+using System.IdentityModel.Tokens.Jwt;
+using System.Security.Claims;
 using System.Security.Cryptography;
 using Microsoft.IdentityModel.Tokens;
 using Welletec.Polynom.Web.Conf;
@@ -24,6 +26,19 @@ public static class JwtTokenOptions
     public static SecurityKey GetPublicSecurityKey(AuthenticationConf conf)
     {
         return ReadRsaKey(File.ReadAllText(conf.PublicKeyPath));
+    }
+
+    /// <summary>
+    /// An access token of the server's own: the claims signed with its private key (the key id
+    /// "Polynom" tells it from the SSO server's tokens), for the issuer and audience the server checks.
+    /// </summary>
+    public static string CreateAccessToken(AuthenticationConf conf, IEnumerable<Claim> claims, DateTime expires)
+    {
+        var key = (RsaSecurityKey)ReadRsaKey(File.ReadAllText(conf.PrivateKeyPath));
+        key.KeyId = "Polynom";
+        var token = new JwtSecurityToken("Welletec", "Welletec", claims, DateTime.UtcNow, expires,
+            new SigningCredentials(key, SecurityAlgorithms.RsaSha256));
+        return new JwtSecurityTokenHandler().WriteToken(token);
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Identity;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Polynom.Web.Api.Identity.Data;
+using Welletec.Polynom.Web.Api.Identity.Services;
 
 namespace Welletec.Polynom.Web.Api.Identity;
 
@@ -15,5 +16,6 @@ public static class IdentityConfigureExtensions
         services.AddIdentityCore<IdentityUser>()
             .AddRoles<IdentityRole>()
             .AddEntityFrameworkStores<WebServerIdentityDbContext>();
+        services.AddScoped<SignInService>();
     }
 }

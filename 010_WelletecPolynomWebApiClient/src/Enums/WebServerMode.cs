@@ -5,4 +5,6 @@ namespace Welletec.Polynom.Web.Api.Client.Enums;
 /// </summary>
 public enum WebServerMode
 {
+    Standard,
+    Library
 }

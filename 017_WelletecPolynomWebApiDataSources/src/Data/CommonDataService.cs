@@ -1,8 +1,12 @@
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Conf;
 using Welletec.Polynom.Web.Env;
+using Welletec.Polynom.Web.Jwt;
 using Welletec.Polynom.Web.Tools;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using System.Text.Json;
 using File = System.IO.File;
@@ -14,9 +18,27 @@ public class CommonDataService : ICommonDataService
 {
     private readonly ILogger<CommonDataService> _logger;
 
-    public CommonDataService(ILogger<CommonDataService> logger)
+    private readonly IConfiguration _configuration;
+
+    public CommonDataService(ILogger<CommonDataService> logger, IConfiguration configuration)
     {
         _logger = logger;
+        _configuration = configuration;
+    }
+
+    /// <summary>
+    /// What the server is: its mode, its identifier, the product id it has in SSO and its version.
+    /// </summary>
+    public async Task<IWebServerDescription> GetDescription(CancellationToken cancellationToken)
+    {
+        await Task.CompletedTask;
+        return new WebServerDescription
+        {
+            Mode = WebServerEnvironment.IsPolynomLibrary ? WebServerMode.Library : WebServerMode.Standard,
+            Identifier = _configuration.GetServerConf().Identifier,
+            ProductId = JwtTokenOptions.PolynomId,
+            Version = WebServerEnvironment.ProductVersion
+        };
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
@@ -24,6 +25,17 @@ public interface IPolynomApi
     Guid StorageId { get; }
 
     string SessionId { get; }
+
+    /// <summary>
+    /// The signed-in user.
+    /// </summary>
+    IUser CurrentUser { get; }
+
+    /// <summary>
+    /// Signs the user in to the storage and opens the session of this context.
+    /// </summary>
+    Task LoginAsync(Guid storageId, string userName, string password, bool rememberMe = true, ClientTypes? clientType = default,
+        string moduleName = default, bool isWindowsAuthorization = default, CancellationToken cancellationToken = default);
 
     void Logout();
 

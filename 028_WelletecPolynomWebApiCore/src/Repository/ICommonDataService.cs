@@ -1,3 +1,5 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +7,11 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface ICommonDataService
 {
+    Task<IAboutResponse> About(CancellationToken cancellationToken);
+
+    Task<IAppServerConfiguration> GetAppServerConfiguration(CancellationToken cancellationToken);
+
+    Task<List<IPluginInfoResponse>> GetPluginsList(CancellationToken cancellationToken);
+
+    Task<IWebServerDescription> GetDescription(CancellationToken cancellationToken);
 }

@@ -1,3 +1,5 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +7,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IExternalAuthorizationDataService : IDataService
 {
+    Task<ISsoSettingsResponse> GetSettings(CancellationToken cancellationToken);
 }

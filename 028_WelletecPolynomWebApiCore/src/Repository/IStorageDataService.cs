@@ -1,3 +1,5 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +7,7 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IStorageDataService : IDataService
 {
+    Task<IStorageSettingsResponse> GetStorageSettings(CancellationToken cancellationToken);
+
+    Task<IStorageSettingsResponse> SetStorageSettings(ISetStorageSettingsRequest request, CancellationToken cancellationToken);
 }
