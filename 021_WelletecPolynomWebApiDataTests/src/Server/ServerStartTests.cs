@@ -1,6 +1,4 @@
-using System.Diagnostics;
 using System.Net.Http;
-using Microsoft.Extensions.Configuration;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
 
@@ -8,34 +6,13 @@ namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
 public class ServerStartTests
 {
     [Test]
-    public async Task TheServerStartsAnswersAndStopsTest()
+    public async Task TheServerStartsAndAnswersTest()
     {
-        // The server as built beside this project, with the settings it ships (loopback URL, SSO off).
-        var folder = AppContext.BaseDirectory.Replace("021_WelletecPolynomWebApiDataTests", "011_WelletecPolynomWebServer");
-        var start = new ProcessStartInfo("dotnet", "Welletec.Polynom.Web.Server.dll") { WorkingDirectory = folder, RedirectStandardOutput = true };
-        using var server = Process.Start(start);
-        var output = server.StandardOutput.ReadToEndAsync();
-        var url = new ConfigurationBuilder().AddJsonFile(Path.Combine(folder, "WebServerConfiguration.json")).Build()["Urls"];
-        using var client = new HttpClient { BaseAddress = new Uri(url) };
-        try
-        {
-            HttpResponseMessage health = null;
-            for (var i = 0; i < 120 && health == null; i++)
-            {
-                try { health = await client.GetAsync("/health"); }
-                catch (HttpRequestException) { await Task.Delay(500); }
-            }
-            Assert.AreEqual(200, (int)health!.StatusCode);
-            StringAssert.Contains("<h1>", await client.GetStringAsync("/"));
-            StringAssert.Contains("\"openapi\"", await client.GetStringAsync("/swagger/root/swagger.json"));
-            StringAssert.Contains("<h1>", await client.GetStringAsync("/docs/"));
-        }
-        finally
-        {
-            // A stop signal ends it cleanly.
-            Process.Start("kill", $"-TERM {server.Id}").WaitForExit();
-            Assert.IsTrue(server.WaitForExit(30000));
-        }
-        StringAssert.Contains("The server has stopped", await output);
+        // The server of the test run (TestServer), started on its shipped settings; its stop is checked when the run ends.
+        using var client = new HttpClient { BaseAddress = TestServer.Url };
+        Assert.AreEqual(200, (int)(await client.GetAsync("/health")).StatusCode);
+        StringAssert.Contains("<h1>", await client.GetStringAsync("/"));
+        StringAssert.Contains("\"openapi\"", await client.GetStringAsync("/swagger/root/swagger.json"));
+        StringAssert.Contains("<h1>", await client.GetStringAsync("/docs/"));
     }
 }
