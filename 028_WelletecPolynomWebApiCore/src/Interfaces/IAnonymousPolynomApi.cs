@@ -1,3 +1,5 @@
+using Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
+
 namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 
 /// <summary>
@@ -10,4 +12,10 @@ public interface IAnonymousPolynomApi
     string SessionId { get; }
 
     string HubConnectionId { get; set; }
+
+    IAnonymousMeasureEntityDataService GetMeasureEntityRepository();
+
+    IAnonymousMeasureUnitDataService GetMeasureUnitRepository();
+
+    IAnonymousMeasureDataService GetMeasureRepository();
 }

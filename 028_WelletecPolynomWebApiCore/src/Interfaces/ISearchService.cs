@@ -1,3 +1,7 @@
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
 namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 
 /// <summary>
@@ -5,4 +9,7 @@ namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 /// </summary>
 public interface ISearchService
 {
+    SearchStatusEnum GetStatus();
+
+    Task<IPaginatedList<ISearchResultItem>> SearchAsync(ISearchRequest request, CancellationToken cancellationToken);
 }

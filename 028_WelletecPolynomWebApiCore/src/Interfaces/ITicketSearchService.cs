@@ -1,3 +1,6 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
 namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 
 /// <summary>
@@ -5,4 +8,5 @@ namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 /// </summary>
 public interface ITicketSearchService
 {
+    Task<IPaginatedList<ISearchResultTicket>> SearchAsync(string ticketSearchText, int pageNumber, int pageSize, CancellationToken cancellationToken);
 }

@@ -1,3 +1,7 @@
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +9,10 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IFormulaTreeDataService : IDataService
 {
+    Task<IPaginatedList<ITreeNode>> GetFormulaTreeAsync(int pageNumber, int pageSize, FormulaTreeOptions options, string filterString, TreeFilterOptions filterOptions, CancellationToken cancellationToken = default);
+
+    Task<ITreeNode> GetFormulaTreeNodeAsync(IIdentifiableObject nodeObject, CancellationToken cancellationToken = default);
+
+    Task<IPaginatedList<ITreeNode>> GetFormulaTreeNodeChildrenAsync(IIdentifiableObject nodeObject, int pageNumber, int pageSize, FormulaTreeOptions options,
+        string filterString, TreeFilterOptions filterOptions, CancellationToken cancellationToken = default);
 }

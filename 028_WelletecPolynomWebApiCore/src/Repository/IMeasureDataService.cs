@@ -5,4 +5,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IMeasureDataService : IDataService
 {
+    Task<string> GetAllAsync(CancellationToken cancellationToken = default);
 }

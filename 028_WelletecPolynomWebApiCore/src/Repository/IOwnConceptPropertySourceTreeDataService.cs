@@ -1,3 +1,6 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +8,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IOwnConceptPropertySourceTreeDataService : IDataService
 {
+    Task<IPaginatedList<IConceptTreeNode>> GetOwnConceptPropertySourceTreeAsync(IIdentifiableObject conceptAppointer, int pageNumber, int pageSize, CancellationToken cancellationToken = default);
 }

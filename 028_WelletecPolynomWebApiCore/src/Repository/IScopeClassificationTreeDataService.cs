@@ -1,3 +1,6 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +8,11 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IScopeClassificationTreeDataService : IDataService
 {
+    Task<IGetFilterItemsResponse> GetFilterItemsAsync(IScopeClassificationFilterItemsRequest request, CancellationToken cancellationToken);
+
+    Task<IPaginatedList<IClassificationTreeNode>> GetScopeClassificationTreeAsync(IScopeClassificationTreeRequest request, CancellationToken cancellationToken = default);
+
+    Task<IClassificationTreeNode> GetScopeClassificationTreeNodeAsync(IScopeClassificationNodeRequest request, CancellationToken cancellationToken = default);
+
+    Task<IPaginatedList<IClassificationTreeNode>> GetScopeClassificationTreeNodeChildrenAsync(IScopeClassificationNodeChildrenRequest request, CancellationToken cancellationToken = default);
 }

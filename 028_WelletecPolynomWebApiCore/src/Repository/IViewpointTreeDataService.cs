@@ -1,3 +1,6 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +8,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IViewpointTreeDataService : IDataService
 {
+    Task<IPaginatedList<IClassificationTreeNode>> GetViewpointNodeAsync(IIdentifiableObject nodeObject, int pageNumber, int pageSize, string filterString, CancellationToken cancellationToken = default);
 }

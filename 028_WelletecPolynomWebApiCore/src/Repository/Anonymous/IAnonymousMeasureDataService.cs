@@ -5,4 +5,5 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
 /// </summary>
 public interface IAnonymousMeasureDataService : IDataService
 {
+    Task<string> GetAllAsync(CancellationToken cancellationToken = default);
 }

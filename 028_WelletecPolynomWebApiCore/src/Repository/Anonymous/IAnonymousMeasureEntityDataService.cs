@@ -1,3 +1,5 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
 
 /// <summary>
@@ -5,4 +7,11 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository.Anonymous;
 /// </summary>
 public interface IAnonymousMeasureEntityDataService : IDataService
 {
+    Task<List<IMeasureEntity>> GetAllAsync(CancellationToken cancellationToken = default);
+
+    Task<IMeasureEntity> GetByCodeAsync(IGetByCodeRequest request, CancellationToken cancellationToken = default);
+
+    Task<IMeasureEntity> GetByIdAsync(IGetByIdRequest request, CancellationToken cancellationToken = default);
+
+    Task<IMeasureEntity> GetByUidAsync(IGetByUidRequest request, CancellationToken cancellationToken = default);
 }
