@@ -3,6 +3,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
+using Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement;
 using Welletec.Polynom.Web.Api.Data.Sources.Data.Measurement.Anonymous;
 using Welletec.Polynom.Web.Exceptions;
 using Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
@@ -71,7 +72,31 @@ public class PolynomApiTests
         // Storage names are case-insensitive: one API, and one session, a storage.
         Assert.AreSame(api, apiService.GetApi("polynom"));
         Assert.IsFalse(api.HasSession);
-        Assert.AreEqual("[]", await ((AnonymousMeasureDataService)api.GetMeasureRepository()).GetAllAsync());
+        StringAssert.StartsWith("[", await ((AnonymousMeasureDataService)api.GetMeasureRepository()).GetAllAsync());
         Assert.IsTrue(api.HasSession);
+    }
+
+    [Test]
+    public async Task WhatOneSessionCreatesTheNextSeesTest()
+    {
+        // One storage, shared: what one sign-in creates, the next sign-in and the measurement-only session see.
+        var apiService = _services.GetRequiredService<IPolynomApiService>();
+        var storageId = _services.GetRequiredService<PolynomStorageService>().GetStorageId("Polynom");
+        var first = (PolynomApi)apiService.Create();
+        await first.LoginAsync(storageId, "Administrator", "polynom");
+        var reference = await ((ReferenceDataService)first.GetReferenceDataService()).CreateAsync(new CreateReferenceRequest { Name = "Tools" });
+        var created = await ((ElementCatalogDataService)first.GetElementCatalogDataService()).CreateAsync(new CreateElementCatalogRequest { Reference = reference, Name = "Drills" });
+        first.Logout();
+
+        var second = (PolynomApi)apiService.Create();
+        await second.LoginAsync(storageId, "Administrator", "polynom");
+        var read = await ((ElementCatalogDataService)second.GetElementCatalogDataService()).GetByIdAsync(new GetByIdRequest { ObjectId = created.ObjectId, TypeId = created.TypeId });
+        Assert.AreEqual("Drills", read.Name);
+
+        var measures = (AnonymousMeasureDataService)((AnonymousPolynomApi)_services.GetRequiredService<IAnonymousPolynomApiService>().GetApi("Polynom")).GetMeasureRepository();
+        await measures.GetAllAsync();
+        var measureEntity = await ((MeasureEntityDataService)second.GetMeasureEntityDataService()).CreateAsync();
+        StringAssert.Contains(measureEntity.Uid.ToString(), await measures.GetAllAsync());
+        second.Logout();
     }
 }

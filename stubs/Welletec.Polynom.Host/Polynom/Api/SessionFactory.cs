@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: the session factory the server opens storages with. Not the real engine.
+using System.Collections.Concurrent;
 using Welletec.Polynom.Common.Cache;
 using Welletec.Polynom.Common.Extensions;
 using Welletec.Polynom.Engine.Orm.DbContext;
@@ -36,6 +37,12 @@ namespace Welletec.Polynom.Api
         /// The assemblies beside the kernel whose stored types make the runtime model: loaded before the model is made.
         /// </summary>
         private static readonly System.Reflection.Assembly[] StoredTypesAssemblies = [typeof(Welletec.Polynom.Wrapper.Notifications.MailNotificationSystemData).Assembly];
+
+        /// <summary>
+        /// The model registries of each storage opened so far, with the tickets' and the event log's: a storage's objects
+        /// live once in the process, and every session opened on it works on them.
+        /// </summary>
+        private static readonly ConcurrentDictionary<StorageSettings, (ITicketsModelRegistry Tickets, IEventLogRecordsModelRegistry EventLogRecords)> StorageModelRegistries = new();
 
         /// <summary>
         /// The storages the server serves.
@@ -117,11 +124,30 @@ namespace Welletec.Polynom.Api
             var eventLogObjectSpace = ormRegistry.CreateObjectSpace(driver, modelManager);
             var objectIdGenerator = new ObjectIdGenerator();
 
-            var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage, login);
-            var ticketsModelRegistry = ModelObjectProxy.Create<ITicketsModelRegistry>();
-            ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
-            ModelObjectProxy.Assign(ticketsModelRegistry, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
-            var eventLogRecordsModelRegistry = ModelObjectProxy.Create<IEventLogRecordsModelRegistry>();
+            var (storageTicketsModelRegistry, eventLogRecordsModelRegistry) = StorageModelRegistries.GetOrAdd(storage, _ =>
+            {
+                var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage);
+                var storageTickets = ModelObjectProxy.Create<ITicketsModelRegistry>();
+                ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
+                ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
+                return (storageTickets, ModelObjectProxy.Create<IEventLogRecordsModelRegistry>());
+            });
+
+            // The session's registries are the storage's, but for its security manager, whose current user is the
+            // login's. What "the current user can" do with the storage's objects is read from the storage's security
+            // manager, which has no session at hand: its current user is the one who signed in last.
+            var storageProperties = storageTicketsModelRegistry.PropertiesModelRegistry;
+            var storageSecurityManager = storageProperties.SecurityModelRegistry.SecurityManager;
+            var currentUser = storageSecurityManager.AllUsers.FirstOrDefault(t => string.Equals(t.Login, login, StringComparison.OrdinalIgnoreCase));
+            if (currentUser != null)
+            {
+                ModelObjectProxy.Assign(storageSecurityManager, nameof(ISecurityManager.CurrentUser), currentUser);
+            }
+
+            var securityModelRegistry = CopyOf(storageProperties.SecurityModelRegistry, nameof(ISecurityModelRegistry.SecurityManager),
+                CopyOf(storageSecurityManager, nameof(ISecurityManager.CurrentUser), currentUser));
+            var ticketsModelRegistry = CopyOf(storageTicketsModelRegistry, nameof(ITicketsModelRegistry.PropertiesModelRegistry),
+                CopyOf(storageProperties, nameof(IPropertiesModelRegistry.SecurityModelRegistry), securityModelRegistry));
 
             var objectIdMapper = new ObjectIdMapper(objectIdGenerator);
             var registry = new FullMdmRegistry(objectSpace, eventLogObjectSpace, ticketsModelRegistry, eventLogRecordsModelRegistry,
@@ -170,11 +196,26 @@ namespace Welletec.Polynom.Api
         }
 
         /// <summary>
+        /// A model object of the contract whose members are those of <paramref name="modelObject"/> (made on this first
+        /// read if they are made on first read), but for the one named, which is <paramref name="value"/>.
+        /// </summary>
+        private static T CopyOf<T>(T modelObject, string memberName, object value) where T : class
+        {
+            var copy = ModelObjectProxy.Create<T>();
+            foreach (var property in new[] { typeof(T) }.Concat(typeof(T).GetInterfaces()).SelectMany(t => t.GetProperties()).Where(t => t.GetIndexParameters().Length == 0))
+            {
+                ModelObjectProxy.Assign(copy, property.Name, property.Name == memberName ? value : property.GetValue(modelObject));
+            }
+
+            return copy;
+        }
+
+        /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
-        /// the storage's users (the signed-in one, if any, its current user), and the storage's options.
+        /// the storage's users, and the storage's options.
         /// </summary>
-        private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage, string login)
+        private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage)
         {
             var commonModelRegistry = ModelObjectProxy.Create<ICommonModelRegistry>();
             ModelObjectProxy.Assign(commonModelRegistry, nameof(ICommonModelRegistry.ObjectIdGenerator), objectIdGenerator);
@@ -215,8 +256,6 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(user, nameof(IUser.IsAdministrator), userRoles.Contains(administrators));
             }
 
-            ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.CurrentUser),
-                allUsers.FirstOrDefault(t => string.Equals(t.Login, login, StringComparison.OrdinalIgnoreCase)));
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.SecurityManager), securityManager);
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.AdministratorsRole), administrators);
             ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.UsersRole), users);

@@ -13,7 +13,7 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 namespace Welletec.Polynom.Wrapper.Properties
 {
     /// <summary>
-    /// A model object of the property model, made for any of its contracts: it keeps its members' values by name.
+    /// A model object of the property model (and of its measurements model), made for any of its contracts: it keeps its members' values by name.
     /// A property returns what was set or assigned to it; registries, and the system objects a registry names, are made
     /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// </summary>
     public class ModelObjectProxy : DispatchProxy
     {
-        private const string ModelNamespace = "Welletec.Polynom.Wrapper.Properties";
+        private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements"];
 
         private static readonly ConcurrentDictionary<Type, short> TypeIds = new ConcurrentDictionary<Type, short>();
         private static readonly ConcurrentDictionary<Type, int[]> LastObjectIds = new ConcurrentDictionary<Type, int[]>();
@@ -465,7 +465,7 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         private static bool IsModelContract(Type type)
         {
-            return type.IsInterface && !type.IsGenericType && (type.Namespace ?? string.Empty).StartsWith(ModelNamespace);
+            return type.IsInterface && !type.IsGenericType && ModelNamespaces.Any(modelNamespace => (type.Namespace ?? string.Empty).StartsWith(modelNamespace));
         }
 
         private static object Default(Type type)
