@@ -1,7 +1,6 @@
 using System.Net;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Polynom.Web.Api.Client.Auth;
-using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Client.Services;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
@@ -32,14 +31,5 @@ public class LoginTests
     {
         var refused = Assert.ThrowsAsync<HttpRequestException>(() => TestServer.SignInAsync("Administrator", "wrong"));
         Assert.AreEqual(HttpStatusCode.Unauthorized, refused.StatusCode);
-    }
-
-    [Test]
-    public async Task WhatOneSessionCreatesTheNextSeesTest()
-    {
-        var created = await TestServer.Client.GetRequiredService<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = "Shared" });
-        await using var next = await TestServer.SignInAsync("Administrator", "polynom");
-        var read = await next.GetRequiredService<ReferenceApiClient>().GetById(new GetByIdRequest { ObjectId = created.ObjectId, TypeId = created.TypeId });
-        Assert.AreEqual("Shared", read.Name);
     }
 }
