@@ -143,10 +143,10 @@ public class DataObjectCommandBuilder
 
             if (member is IRunTimeRole role)
             {
-                // Only a single-valued, non-transient composition role stores the linked object's
-                // OID and CID in the owner's own table; multiple or other roles are loaded through
-                // the association queries below.
-                if (!role.IsMultiple && !role.Association.IsTransient && role.Association.Type == RunTimeAssociationType.Composition)
+                // Only a single-valued, non-transient role of a plain association stores the linked
+                // object's OID and CID in the owner's own table (as DataObjectStorage makes it);
+                // multiple or other roles are loaded through the association queries below.
+                if (!role.IsMultiple && !role.Association.IsTransient && role.Association.Type == RunTimeAssociationType.Association)
                 {
                     result.AddColumn(table.GetColumnInfo(_derivedColumnNames.AssociationColumnNameOid(role)));
                     result.AddColumn(table.GetColumnInfo(_derivedColumnNames.AssociationColumnNameCid(role)));

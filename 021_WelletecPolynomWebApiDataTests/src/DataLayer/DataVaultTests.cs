@@ -5,6 +5,8 @@ using Welletec.Polynom.Engine.Orm;
 using Welletec.Polynom.Engine.Orm.DbContext;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+using Welletec.Polynom.StorageService;
+using Welletec.Polynom.Wrapper.Notifications;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.DataLayer;
 
@@ -60,15 +62,33 @@ public class DataVaultTests
     }
 
     [Test]
-    public void AllInstancesOfAClassAreLoadedAndLoseARemovedObject()
+    public void TheStoragesObjectsAreLoadedAndAnAddedOneIsReadWithThemUntilRemoved()
     {
-        using var vault = Store(3);
+        // The stand-in's storage, its schema built from the runtime model of the stored classes, 020's toast messages among them.
+        var driver = DriverFactory.Create("InMemory", "Polynom", 0, "Polynom", false, "Administrator", "polynom", "dbo");
+        var model = DatabaseServiceFactory.CreateFullModelManager();
+        using var vault = new DataVault(driver, model);
+        var toasts = ToastMessageData.RunTimeClass();
+        var rows = new DataTable();
+        foreach (var column in new[] { "OID", "ISPERMANENT", "Subject", "Body", "DateOfCreation", "IsPinned", "OWNER_OID", "OWNER_CID", "PUBLISHER_OID", "PUBLISHER_CID" })
+            rows.Columns.Add(column);
+        rows.Rows.Add(1, true, "Ticket 1", "was opened", DateTime.Now, false, 0, 0, 0, 0);
+        DatabaseFactory.DatabaseCache.Get(new(driver.VaultKey, model.Hash)).Schema.TryGetTable(toasts.PersistentName, out var table);
+        table.CreateBulkCopyQuery().Execute(driver.EnsureReadonlyTransactionScope(IsolationLevel.ReadCommitted), rows.CreateDataReader(), CommandBehavior.Default);
+        IEnumerable<object> Subjects() => vault.FetchAllInstances(toasts, DataObjectLoadType.Object).Select(t => t.GetValue(ToastMessageData.AttributeSubject));
 
-        CollectionAssert.AreEquivalent(new[] { "Part 1", "Part 2", "Part 3" }, vault.FetchAllInstances(_part, DataObjectLoadType.Object).Select(t => t.GetValue(_name)));
+        CollectionAssert.AreEqual(new[] { "Ticket 1" }, Subjects());
         Assert.IsTrue(vault.HasAllInstances);
 
+        rows.Rows[0].ItemArray = [2, false, "Ticket 2", "was closed", DateTime.Now, true, 0, 0, 0, 0];
+        using var added = rows.CreateDataReader();
+        added.Read();
+        vault.CreateOrUpdateDataObject(toasts, 2, added, DataObjectLoadType.Object);
+        CollectionAssert.AreEquivalent(new[] { "Ticket 1", "Ticket 2" }, Subjects());
+        Assert.AreEqual("was closed", vault.FetchObjectsByIdentifiers([CoreObjectIdentifier.Create(toasts.ShortClassId, 2)], DataObjectLoadType.Object).Single().Value.GetValue(ToastMessageData.AttributeBody));
+
         // A removed object leaves the list of all instances kept for its class.
-        vault.RemoveDataObject(CoreObjectIdentifier.Create(_part.ShortClassId, 2));
-        CollectionAssert.AreEquivalent(new[] { "Part 1", "Part 3" }, vault.FetchAllInstances(_part, DataObjectLoadType.Object).Select(t => t.GetValue(_name)));
+        vault.RemoveDataObject(CoreObjectIdentifier.Create(toasts.ShortClassId, 1));
+        CollectionAssert.AreEqual(new[] { "Ticket 2" }, Subjects());
     }
 }

@@ -10,7 +10,9 @@ namespace Welletec.Polynom.StorageService
         /// <summary>
         /// Makes the runtime model of every stored class loaded in the process: each type with a static
         /// <c>RunTimeClass()</c> becomes a class of the model, with a code from the one code space, and its members
-        /// are the static <c>Attribute…</c> and <c>Role…</c> properties of the type, in the order they are declared.
+        /// are the static <c>Attribute…</c> and <c>Role…</c> properties of the type, in the order they are declared:
+        /// an attribute of the data type of the type's property of its name, a role to one object. A class is its own
+        /// implementor, named in the storage by its full name, its key the attribute <c>OID</c>, each role indexed.
         /// Each interface with a static <c>RunTimeInterface()</c> becomes an interface of the model, realised by the
         /// classes whose types implement it.
         /// </summary>
@@ -43,12 +45,16 @@ namespace Welletec.Polynom.StorageService
                     Id = Guid.NewGuid(),
                     Type = type,
                     Name = type.Name,
-                    PersistentName = type.Name,
+                    PersistentName = type.FullName,
                     ShortClassId = RunTimeModelManagerFactory.EnsureTypeId(type.FullName!),
                     IsAbstract = type.IsAbstract,
                     IsPersistent = true
                 };
                 runTimeClass.AllMembers = MembersOf(type, runTimeClass);
+                var key = new RunTimePrimitiveAttribute { Name = "Oid", PersistentName = "OID", DataType = RunTimePrimitiveDataType.Integer, IsPersistent = true };
+                runTimeClass.Indexes = [new RunTimeIndex { IsPrimary = true, IsUnique = true, Members = [key] },
+                    .. runTimeClass.AllMembers.OfType<IRunTimeRole>().Select(role => new RunTimeIndex { Members = [role] })];
+                runTimeClass.Implementors = [runTimeClass];
                 classes.Add(runTimeClass);
             }
 
@@ -68,11 +74,16 @@ namespace Welletec.Polynom.StorageService
                 RunTimeClassifierMember member;
                 if (property.PropertyType == typeof(IRunTimeRole) && property.Name.StartsWith("Role"))
                 {
-                    member = new RunTimeRole { Owner = owner, Name = property.Name["Role".Length..] };
+                    var name = property.Name["Role".Length..];
+                    var association = new RunTimeAssociation { PersistentName = owner.Name + name, Type = RunTimeAssociationType.Association };
+                    association.EndA = new RunTimeAssociationEnd { Name = name, PersistentName = name, Association = association };
+                    association.EndB = new RunTimeAssociationEnd { Name = owner.Name, PersistentName = owner.Name, Association = association, IsMultiple = true };
+                    member = new RunTimeRole { Owner = owner, Name = name, AssociationEnd = association.EndA };
                 }
                 else if (typeof(IRunTimeAttribute).IsAssignableFrom(property.PropertyType) && property.Name.StartsWith("Attribute"))
                 {
-                    member = new RunTimePrimitiveAttribute { Name = property.Name["Attribute".Length..] };
+                    var name = property.Name["Attribute".Length..];
+                    member = new RunTimePrimitiveAttribute { Name = name, DataType = DataTypeOf(type.GetProperty(name)?.PropertyType) };
                 }
                 else
                 {
@@ -86,6 +97,15 @@ namespace Welletec.Polynom.StorageService
             }
 
             return members;
+        }
+
+        /// <summary> The data type that holds a value of the property's type: enumerations are held as integers. </summary>
+        private static RunTimePrimitiveDataType DataTypeOf(Type type)
+        {
+            return type == typeof(string) ? RunTimePrimitiveDataType.StringUNICODE
+                : type == typeof(bool) ? RunTimePrimitiveDataType.Boolean
+                : type == typeof(DateTime) ? RunTimePrimitiveDataType.DateTime
+                : RunTimePrimitiveDataType.Integer;
         }
 
         private static IEnumerable<Type> LoadableTypes(Assembly assembly)
