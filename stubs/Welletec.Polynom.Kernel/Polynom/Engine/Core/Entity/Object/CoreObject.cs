@@ -7,7 +7,7 @@ using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 namespace Welletec.Polynom.Engine.Core.Entity.Object;
 
 /// <summary>
-/// A stored object: the values of its members, by member index. A member never set reads as null.
+/// A stored object: the values of its members, by member index.
 /// </summary>
 public abstract class CoreObject : ICoreObject
 {
@@ -59,8 +59,20 @@ public abstract class CoreObject : ICoreObject
     {
         lock (_values)
         {
-            return _values.GetValueOrDefault(member.Index);
+            return _values.TryGetValue(member.Index, out var value) ? value : ZeroValue(member);
         }
+    }
+
+    /// <summary> What a member never set holds: a number, a flag or a date its zero value, any other member nothing. </summary>
+    private static object ZeroValue(IRunTimeClassifierMember member)
+    {
+        return (member as IRunTimePrimitiveAttribute)?.DataType switch
+        {
+            RunTimePrimitiveDataType.Integer => 0,
+            RunTimePrimitiveDataType.Boolean => false,
+            RunTimePrimitiveDataType.DateTime => default(DateTime),
+            _ => null
+        };
     }
 
     protected void SetMemberValue(IRunTimeClassifierMember member, object value)
@@ -76,5 +88,16 @@ public abstract class CoreObject : ICoreObject
         }
 
         MemberChanged?.Invoke(member.Name);
+
+        // An association has two ends: the object set in a role gets this object in its own role that takes it.
+        if (member is IRunTimeRole && value is CoreObject other)
+        {
+            var otherRole = other.Class.AllMembers.OfType<IRunTimeRole>()
+                .FirstOrDefault(role => other.GetType().GetProperty(role.Name)?.PropertyType.IsInstanceOfType(this) == true);
+            if (otherRole != null)
+            {
+                other.SetMemberValue(otherRole, this);
+            }
+        }
     }
 }
