@@ -18,7 +18,8 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
-    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life.
+    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes it out
+    /// of its owner's collections.
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
@@ -118,6 +119,14 @@ namespace Welletec.Polynom.Wrapper.Properties
                 if (wasAlive && _events.TryGetValue("Deleted", out var deletedHandlers))
                 {
                     (deletedHandlers as EventHandler)?.Invoke(this, EventArgs.Empty);
+                }
+
+                if (wasAlive && _owner != null)
+                {
+                    lock (_owner._values)
+                    {
+                        _owner.RemoveFromCollections(this);
+                    }
                 }
 
                 return Default(returnType);
