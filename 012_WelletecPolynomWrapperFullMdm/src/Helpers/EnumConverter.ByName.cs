@@ -242,6 +242,27 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
 
         private static TTarget ConvertByName<TTarget>(Enum value) where TTarget : struct, Enum
         {
+            // A set of flags is converted flag by flag, each by its name; a flag that has no name here has no
+            // counterpart there and is left out.
+            if (value.GetType().IsDefined(typeof(FlagsAttribute), false))
+            {
+                var bits = Convert.ToInt64(value);
+                var converted = 0L;
+                foreach (Enum flag in Enum.GetValues(value.GetType()))
+                {
+                    var flagBits = Convert.ToInt64(flag);
+                    if (flagBits != 0 && (flagBits & (flagBits - 1)) == 0 && (bits & flagBits) != 0)
+                        converted |= Convert.ToInt64(ConvertSingleByName<TTarget>(flag));
+                }
+
+                return (TTarget)Enum.ToObject(typeof(TTarget), converted);
+            }
+
+            return ConvertSingleByName<TTarget>(value);
+        }
+
+        private static TTarget ConvertSingleByName<TTarget>(Enum value) where TTarget : struct, Enum
+        {
             // A value without a name prints as a number, which would be taken over unchanged;
             // it has no counterpart, like a name the target enum lacks.
             var name = value.ToString();
