@@ -10,8 +10,9 @@ public enum CoreObjectStorageType
     Temporary,
     Virtual,
     VirtualObject,
-    Database,
-    Global,
+    /// <summary> Stored in the database: a persistent object (what 012's objects that wrap no stored object report). </summary>
+    Database = Persistent,
+    Global = VirtualObject + 2,
     AppModel,
     Package
 }
