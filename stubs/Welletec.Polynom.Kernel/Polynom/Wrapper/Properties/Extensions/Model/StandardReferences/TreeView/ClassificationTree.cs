@@ -6,6 +6,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView
 {
+    /// <summary>
+    /// The references, below each its catalogs, below each catalog its groups, below each group its subgroups and, when
+    /// the options show elements, its elements.
+    /// </summary>
     public class ClassificationTree : CoreTree
     {
         public ClassificationTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, IAllStandardReferences allStandardReferences, ClassificationTreeOptions options)
@@ -14,10 +18,30 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             RootNode = new TreeElement(this, null, null, GetType().Name, 0, string.Empty);
             foreach (var reference in allStandardReferences?.AllStandardReferencesOrderedCollection ?? Enumerable.Empty<IReference>())
             {
-                new TreeElement(this, RootNode, reference, reference.Name, 0, string.Empty);
+                var referenceElement = new TreeElement(this, RootNode, reference, reference.Name, 0, string.Empty);
+                foreach (var catalog in reference.Catalogs)
+                {
+                    AddGroups(new TreeElement(this, referenceElement, catalog, catalog.Name, catalog.IconCode, string.Empty), catalog.FilteredGroups);
+                }
             }
         }
 
         public ClassificationTreeOptions Options { get; }
+
+        private void AddGroups(TreeElement parent, IEnumerable<IGroup> groups)
+        {
+            foreach (var group in groups)
+            {
+                var groupElement = new TreeElement(this, parent, group, group.Name, group.IconCode, string.Empty);
+                AddGroups(groupElement, group.FilteredGroups);
+                if (Options.HasFlag(ClassificationTreeOptions.ShowElements))
+                {
+                    foreach (var element in group.Elements)
+                    {
+                        new TreeElement(this, groupElement, element, element.Name, 0, string.Empty);
+                    }
+                }
+            }
+        }
     }
 }
