@@ -7,15 +7,15 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView
 {
     /// <summary>
-    /// The references, below each its catalogs, below each catalog its groups, below each group its subgroups and, when
-    /// the options show elements, its elements.
+    /// The root shows all the standard references; below it the references, below each its catalogs, below each catalog
+    /// its groups, below each group its subgroups and, when the options show elements, its elements.
     /// </summary>
     public class ClassificationTree : CoreTree
     {
         public ClassificationTree(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, IAllStandardReferences allStandardReferences, ClassificationTreeOptions options)
         {
             Options = options;
-            RootNode = new TreeElement(this, null, null, GetType().Name, 0, string.Empty);
+            RootNode = new TreeElement(this, null, allStandardReferences, GetType().Name, 0, string.Empty);
             foreach (var reference in allStandardReferences?.AllStandardReferencesOrderedCollection ?? Enumerable.Empty<IReference>())
             {
                 var referenceElement = new TreeElement(this, RootNode, reference, reference.Name, 0, string.Empty);
