@@ -11,12 +11,15 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
     {
         public CoreTreeFilter CoreFilter => (CoreTreeFilter)Filter;
 
-        /// <summary> The elements below <paramref name="root"/> that show the object <paramref name="identificable"/>. </summary>
+        /// <summary>
+        /// The elements below <paramref name="root"/> that show the object <paramref name="identificable"/>; searching the
+        /// whole tree, its root node too.
+        /// </summary>
         public IList<TreeElement> GetChildTreeElementsWithThatInnerObject(TreeElement root, IIdentificable identificable)
         {
             var identifier = CoreObjectIdentifier.Create(identificable);
             return Elements(root)
-                .Where(element => element != root && element.NodeObject != null && CoreObjectIdentifier.Create(element.NodeObject).Equals(identifier))
+                .Where(element => (element != root || root == RootNode) && element.NodeObject != null && CoreObjectIdentifier.Create(element.NodeObject).Equals(identifier))
                 .ToList();
         }
 
