@@ -3,20 +3,25 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.EventLogRecords;
 using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 {
     /// <summary>
-    /// Writes the records of the loggers into the event log root of the storage. A record is written
-    /// only while logging is enabled; its message is the event kind followed by its parts.
+    /// Writes the records of the loggers into the event log of the storage, in the group of the session's records, which
+    /// the session's first record opens under the event log root. A record is written only while logging is enabled; its
+    /// message is the event kind followed by its parts.
     /// </summary>
     public class EventLogger
     {
         private readonly IEventLogRecordsModelRegistry _registry;
+        private readonly IPropertiesModelRegistry _propertiesModelRegistry;
+        private ISessionRecordsGroup _sessionRecordsGroup;
 
-        public EventLogger(IEventLogRecordsModelRegistry registry)
+        public EventLogger(IEventLogRecordsModelRegistry registry, IPropertiesModelRegistry propertiesModelRegistry = null)
         {
             _registry = registry;
+            _propertiesModelRegistry = propertiesModelRegistry;
         }
 
         public bool IsLoggingEnabled { get; set; } = true;
@@ -36,7 +41,25 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
             if (!IsLoggingEnabled)
                 return;
 
-            _registry.CreateEventRecord(_registry.EventLogRoot, message, DateTime.Now, objectId, typeId, type, referenceId);
+            _registry.CreateEventRecord(SessionRecordsGroup, message, DateTime.Now, objectId, typeId, type, referenceId);
+        }
+
+        /// <summary>
+        /// The group of this session's records, opened by the first of them for the session's user.
+        /// </summary>
+        private ISessionRecordsGroup SessionRecordsGroup
+        {
+            get
+            {
+                if (_sessionRecordsGroup == null)
+                {
+                    var user = _propertiesModelRegistry?.SecurityModelRegistry?.SecurityManager?.CurrentUser;
+                    _sessionRecordsGroup = _registry.CreateSessionRecordsGroup(_registry.EventLogRoot, string.Empty, Environment.MachineName,
+                        user?.ObjectId ?? 0, user?.TypeId ?? 0, DateTime.Now, default, SessionRecordsGroupResult.Opened);
+                }
+
+                return _sessionRecordsGroup;
+            }
         }
 
         public void LogSessionBeginning(string moduleName, string machineName)

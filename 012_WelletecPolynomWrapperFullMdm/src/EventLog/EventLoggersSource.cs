@@ -75,7 +75,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 
         public EventLoggersSource(IEventLogRecordsModelRegistry eventLogRecordsModelRegistry, IPropertiesModelRegistry propertiesModelRegistry)
         {
-            _logger = new EventLogger(eventLogRecordsModelRegistry);
+            _logger = new EventLogger(eventLogRecordsModelRegistry, propertiesModelRegistry);
             _propertiesModelRegistry = propertiesModelRegistry;
         }
 
