@@ -13,7 +13,7 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 namespace Welletec.Polynom.Wrapper.Properties
 {
     /// <summary>
-    /// A model object of the property model (and of its measurements model), made for any of its contracts: it keeps its members' values by name.
+    /// A model object of the property model (and of its measurements, tickets and event log models), made for any of its contracts: it keeps its members' values by name.
     /// A property returns what was set or assigned to it; registries, and the system objects a registry names, are made
     /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
@@ -25,7 +25,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// </summary>
     public class ModelObjectProxy : DispatchProxy
     {
-        private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements"];
+        private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements", "Welletec.Polynom.Wrapper.Tickets", "Welletec.Polynom.Wrapper.EventLogRecords"];
 
         private static readonly ConcurrentDictionary<Type, short> TypeIds = new ConcurrentDictionary<Type, short>();
         private static readonly ConcurrentDictionary<Type, int[]> LastObjectIds = new ConcurrentDictionary<Type, int[]>();
@@ -145,6 +145,16 @@ namespace Welletec.Polynom.Wrapper.Properties
                 for (var i = 0; i < parameters.Length; i++)
                 {
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
+                }
+
+                // Made in a group of records or under the event log's root (CreateEventRecord(group, ..)): that one holds it.
+                for (var i = 0; i < parameters.Length; i++)
+                {
+                    if (parameters[i].Name is "group" or "root" && args[i] is ModelObjectProxy holder)
+                    {
+                        holder.Own(createdProxy);
+                        holder.AddToCollection(created);
+                    }
                 }
 
                 AddToCollection(created);
