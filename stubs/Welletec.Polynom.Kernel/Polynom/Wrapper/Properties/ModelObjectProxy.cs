@@ -175,7 +175,10 @@ namespace Welletec.Polynom.Wrapper.Properties
 
             if (name.StartsWith("Set") && args.Length > 0 && returnType == typeof(void))
             {
-                SetValue(name.Substring(3), args[^1]);
+                // The value is the argument that fits the member of that name (SetObjectLocation(newObjectLocation, comment)),
+                // else the last one.
+                var member = AllProperties(_contract).FirstOrDefault(property => property.Name == name.Substring(3));
+                SetValue(name.Substring(3), args.FirstOrDefault(arg => member != null && member.PropertyType.IsInstanceOfType(arg)) ?? args[^1]);
                 return null;
             }
 

@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: ClassificationTree, the classification tree of the standard references (StandardReferences). Not the real engine.
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
@@ -8,7 +9,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 {
     /// <summary>
     /// The root shows all the standard references; below it the references, below each its catalogs, below each catalog
-    /// its groups, below each group its subgroups and, when the options show elements, its elements.
+    /// its groups, below each group its subgroups and, when the options show elements or the tree is for the structure,
+    /// its elements; each element is at the location of the object it shows.
     /// </summary>
     public class ClassificationTree : CoreTree
     {
@@ -18,10 +20,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             RootNode = new TreeElement(this, null, allStandardReferences, GetType().Name, 0, string.Empty);
             foreach (var reference in allStandardReferences?.AllStandardReferencesOrderedCollection ?? Enumerable.Empty<IReference>())
             {
-                var referenceElement = new TreeElement(this, RootNode, reference, reference.Name, 0, string.Empty);
+                var referenceElement = new TreeElement(this, RootNode, reference, reference.Name, 0, Location.Of(reference));
                 foreach (var catalog in reference.Catalogs)
                 {
-                    AddGroups(new TreeElement(this, referenceElement, catalog, catalog.Name, catalog.IconCode, string.Empty), catalog.FilteredGroups);
+                    AddGroups(new TreeElement(this, referenceElement, catalog, catalog.Name, catalog.IconCode, Location.Of(catalog)), catalog.FilteredGroups);
                 }
             }
         }
@@ -32,13 +34,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         {
             foreach (var group in groups)
             {
-                var groupElement = new TreeElement(this, parent, group, group.Name, group.IconCode, string.Empty);
+                var groupElement = new TreeElement(this, parent, group, group.Name, group.IconCode, Location.Of(group));
                 AddGroups(groupElement, group.FilteredGroups);
-                if (Options.HasFlag(ClassificationTreeOptions.ShowElements))
+                if (Options.HasFlag(ClassificationTreeOptions.ShowElements) || Options.HasFlag(ClassificationTreeOptions.ForStructure))
                 {
                     foreach (var element in group.Elements)
                     {
-                        new TreeElement(this, groupElement, element, element.Name, 0, string.Empty);
+                        new TreeElement(this, groupElement, element, element.Name, 0, Location.Of(element));
                     }
                 }
             }
