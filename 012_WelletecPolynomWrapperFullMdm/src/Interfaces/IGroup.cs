@@ -13,7 +13,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// moving, copying, creating children and attaching elements.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IGroup : IMultiGroup, IPropertyOwnerScope, IPropertyValueOwner, IPropertyOwner, IGroupOwner, IDocumentOwner
+    public interface IGroup : IMultiGroup, IPropertyOwnerScope, IPropertyValueOwner, IPropertyOwner, IGroupOwner, IDocumentOwner, IApplicableApiObject
     {
         #region Methods: Public
 
