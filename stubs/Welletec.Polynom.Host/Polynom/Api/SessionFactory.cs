@@ -229,6 +229,10 @@ namespace Welletec.Polynom.Api
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.SecurityModelRegistry), securityModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.StorageModelRegistry), storageModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.MeasurementsModelRegistry), ModelObjectProxy.Create<IMeasurementsModelRegistry>());
+
+            // The references the registry makes are the ones all the standard references list, in the order made.
+            var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;
+            ModelObjectProxy.Assign(standardReferences.AllStandardReferences, "AllStandardReferencesOrderedCollection", standardReferences.AllStandardReferencesCollection);
             return propertiesModelRegistry;
         }
     }

@@ -136,6 +136,13 @@ namespace Welletec.Polynom.Wrapper.Properties
                 for (var i = 0; i < parameters.Length; i++)
                 {
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
+
+                    // Made for a parent (the registry's CreateGroup(id, parentGroup, name)): the parent owns it and holds it.
+                    if (parameters[i].Name!.StartsWith("parent") && args[i] is ModelObjectProxy parent)
+                    {
+                        parent.Own(createdProxy);
+                        parent.AddToCollection(created);
+                    }
                 }
 
                 AddToCollection(created);
@@ -201,12 +208,30 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Id" when type == typeof(Guid) && !_values.ContainsKey(member):
                     _values[member] = Guid.NewGuid();
                     break;
-                case "Security" when IsModelContract(type) && !_values.ContainsKey(member):
-                    // IReference.Security: an IReferenceSecurity whose Reference is this reference.
+                case "Security" or "DocumentCatalog" or "ViewpointCatalog" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // IReference.Security: an IReferenceSecurity whose Reference, the structure item it secures, is this
+                    // reference; a reference's document and viewpoint catalogs, which the engine makes with the reference,
+                    // are its own too.
                     var security = (ModelObjectProxy)Create(MostSpecificContract(type, _contract.Name.Substring(1) + member));
                     Own(security);
+                    if (member == "Security")
+                    {
+                        security.SetValue("StructureItem", this);
+                    }
+
                     _values[member] = security;
                     return security;
+                case "StructureItemReference" when !_values.ContainsKey(member):
+                    // The reference a group lies in: the nearest of its owners that is one.
+                    for (var owner = _owner; owner != null; owner = owner._owner)
+                    {
+                        if (type.IsInstanceOfType(owner))
+                        {
+                            return owner;
+                        }
+                    }
+
+                    break;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
@@ -234,14 +259,17 @@ namespace Welletec.Polynom.Wrapper.Properties
             return Default(type);
         }
 
-        /// <summary> This object made <paramref name="made"/>: it is its owner, and the member named after this object's contract (ICatalog.Reference) is this object. </summary>
+        /// <summary>
+        /// This object made <paramref name="made"/>: it is its owner, and the members named after this object's contract
+        /// (ICatalog.Reference, IGroup.ParentCatalog, IElement.OwnerGroup) are this object.
+        /// </summary>
         private void Own(ModelObjectProxy made)
         {
             made._owner = this;
             var ownerName = _contract.Name.Substring(1);
-            if (AllProperties(made._contract).Any(property => property.Name == ownerName && property.PropertyType.IsInstanceOfType(this)))
+            foreach (var property in AllProperties(made._contract).Where(property => property.Name.EndsWith(ownerName) && property.PropertyType.IsInstanceOfType(this)))
             {
-                made.SetValue(ownerName, this);
+                made.SetValue(property.Name, this);
             }
         }
 
