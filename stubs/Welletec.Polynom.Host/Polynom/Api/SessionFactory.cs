@@ -236,6 +236,7 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(user, nameof(IUser.Login), settings.Login);
                 ModelObjectProxy.Assign(user, "Name", settings.Login);
                 ModelObjectProxy.Assign(user, nameof(IUser.IsWindowsAutorization), settings.IsWindowsAuthorization);
+                ModelObjectProxy.Assign(user, nameof(IUser.Options), ModelObjectProxy.Create<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserOptions>());
                 return user;
             }).ToList());
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);

@@ -8,6 +8,8 @@ using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
@@ -18,7 +20,8 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
-    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life.
+    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes
+    /// it out of its owner's collections. Its location (GetDefaultLocation()) is the path of its owners down to it.
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
@@ -115,6 +118,12 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 var wasAlive = !_deleted;
                 _deleted = true;
+                if (wasAlive)
+                {
+                    // A deleted object is no more among what its owner holds.
+                    _owner?.RemoveFromCollections(this);
+                }
+
                 if (wasAlive && _events.TryGetValue("Deleted", out var deletedHandlers))
                 {
                     (deletedHandlers as EventHandler)?.Invoke(this, EventArgs.Empty);
@@ -126,6 +135,12 @@ namespace Welletec.Polynom.Wrapper.Properties
             if (name == "SignAllDerived")
             {
                 return null;
+            }
+
+            if (name == "GetDefaultLocation" && args.Length == 0 && returnType == typeof(string))
+            {
+                return ((LocationableObjectInfo)Read(nameof(ILocateableApiObject.LocationableObjectInfo), typeof(LocationableObjectInfo))).DefaultLocation
+                    .ToString(new CoreObjectInfoResolver(null));
             }
 
             if (name.StartsWith("Create") && IsModelContract(returnType))
@@ -221,8 +236,20 @@ namespace Welletec.Polynom.Wrapper.Properties
 
                     _values[member] = security;
                     return security;
-                case "StructureItemReference" when !_values.ContainsKey(member):
-                    // The reference a group lies in: the nearest of its owners that is one.
+                case "LocationableObjectInfo" when !_values.ContainsKey(member):
+                    // Found where it lies: its owners that can be found, from the top down, and itself.
+                    var path = new List<IModelObject>();
+                    for (var owner = this; owner != null; owner = owner._owner)
+                    {
+                        if (owner is ILocateableApiObject locateable)
+                        {
+                            path.Insert(0, locateable);
+                        }
+                    }
+
+                    return new LocationableObjectInfo(new ObjectLocation(path));
+                case "StructureItemReference" or "BaseCatalog" when !_values.ContainsKey(member):
+                    // The reference (the catalogue) a group lies in: the nearest of its owners that is one.
                     for (var owner = _owner; owner != null; owner = owner._owner)
                     {
                         if (type.IsInstanceOfType(owner))

@@ -1,10 +1,17 @@
 // Stand-in for the catalogue engine: a location string and the objects it names. Not the real engine.
+using System.Collections;
+using System.Xml;
+using System.Xml.Linq;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 {
     public class Location
     {
+        private ILocateableApiObject _targetObject;
+        private ILocateableApiObject _itemObject;
+
         public Location(string location, IPropertiesModelRegistry modelRegistry)
         {
             Text = location;
@@ -15,8 +22,53 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 
         public IPropertiesModelRegistry ModelRegistry { get; }
 
-        public ILocateableApiObject ItemObject { get; set; }
+        /// <summary> The item that owns the location: the object it names, unless set. </summary>
+        public ILocateableApiObject ItemObject
+        {
+            get => _itemObject ?? TargetObject;
+            set => _itemObject = value;
+        }
 
-        public ILocateableApiObject TargetObject { get; set; }
+        /// <summary> The object the location names (see <see cref="ObjectLocation"/>), unless set; null if none is alive there. </summary>
+        public ILocateableApiObject TargetObject
+        {
+            get => _targetObject ??= Find();
+            set => _targetObject = value;
+        }
+
+        /// <summary> Walks down from the references by the items' names: each one among what the one before it holds. </summary>
+        private ILocateableApiObject Find()
+        {
+            List<string> names;
+            try
+            {
+                names = XElement.Parse(Text).Elements("item").Select(item => item.Value).ToList();
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
+
+            var resolver = new CoreObjectInfoResolver(ModelRegistry);
+            IEnumerable candidates = ModelRegistry.StandardReferencesPackageRegistry.AllStandardReferences.AllStandardReferencesOrderedCollection;
+            ILocateableApiObject found = null;
+            foreach (var name in names)
+            {
+                found = candidates.OfType<ILocateableApiObject>().FirstOrDefault(candidate => candidate.IsAlive && resolver.GetName(candidate) == name);
+                if (found == null)
+                {
+                    return null;
+                }
+
+                candidates = found.GetType().GetInterfaces().SelectMany(contract => contract.GetProperties())
+                    .Where(property => property.GetIndexParameters().Length == 0 && property.PropertyType.IsGenericType
+                                       && typeof(IEnumerable).IsAssignableFrom(property.PropertyType)
+                                       && typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType.GetGenericArguments()[0]))
+                    .SelectMany(property => ((IEnumerable)property.GetValue(found))?.Cast<object>() ?? [])
+                    .ToList();
+            }
+
+            return found;
+        }
     }
 }

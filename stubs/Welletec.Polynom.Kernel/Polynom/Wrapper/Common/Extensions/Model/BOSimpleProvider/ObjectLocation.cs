@@ -1,4 +1,6 @@
 // Stand-in for the catalogue engine: the path to a model object, from the top down. Not the real engine.
+using System.Xml.Linq;
+
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 {
     /// <summary>
@@ -13,10 +15,13 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 
         public IReadOnlyList<IModelObject> Path { get; }
 
-        /// <summary> The location text, the objects named by <paramref name="resolver"/>, parted by '/'. </summary>
+        /// <summary>
+        /// The location text: a &lt;location&gt; with an &lt;item&gt; for each object, named by <paramref name="resolver"/>
+        /// (<see cref="Location"/> finds the object by it).
+        /// </summary>
         public string ToString(IObjectInfoResolver resolver)
         {
-            return string.Join("/", Path.Select(resolver.GetName));
+            return new XElement("location", Path.Select(item => new XElement("item", resolver.GetName(item)))).ToString(SaveOptions.DisableFormatting);
         }
     }
 }

@@ -33,8 +33,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         bool RemoveConceptAndItsOwnRealizations(IConcept concept);
 
-        Action Delete { get; }
-
         IModelCollection<IAppointedConcept> AppointedConcepts { get; }
 
         IModelCollection<IAppointedConcept> AllAppointedConcepts { get; }

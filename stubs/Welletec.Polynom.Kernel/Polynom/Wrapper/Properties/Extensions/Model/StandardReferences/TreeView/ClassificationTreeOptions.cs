@@ -13,6 +13,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         ShowFiles = 32,
         ShowViewpointCatalog = 64,
         ShowViewpoints = 128,
+        Default = ShowElements | ShowDocumentCatalog | ShowViewpointCatalog,
         ForStructure = 256,
     }
 }
