@@ -52,7 +52,11 @@ public class ClassificationObjectController : WebApiControllerBase
         return await api.GetClassificationObjectDataService().GetByUidAsync(request.Id, cancellationToken);
     }
 
+    /// <summary>
+    /// The client reads the location as the plain body.
+    /// </summary>
     [HttpPost("GetLocation")]
+    [Produces("text/plain")]
     public async Task<string> GetLocation(IIdentifierRequest request, CancellationToken cancellationToken)
     {
         var api = await GetApi(cancellationToken);

@@ -101,7 +101,11 @@ public class ElementController : WebApiControllerBase
         return await api.GetElementDataService().GetByViewpointAsync(request, cancellationToken);
     }
 
+    /// <summary>
+    /// The client reads the location as the plain body.
+    /// </summary>
     [HttpPost("GetDefaultLocation")]
+    [Produces("text/plain")]
     public async Task<string> GetDefaultLocation(IGetDefaultLocation request, CancellationToken cancellationToken)
     {
         var api = await GetApi(cancellationToken);

@@ -65,7 +65,11 @@ public class ReferenceController : WebApiControllerBase
         return await api.GetReferenceDataService().GetByUidAsync(request, cancellationToken);
     }
 
+    /// <summary>
+    /// The client reads the location as the plain body.
+    /// </summary>
     [HttpPost("GetDefaultLocation")]
+    [Produces("text/plain")]
     public async Task<string> GetDefaultLocation(IGetDefaultLocation request, CancellationToken cancellationToken)
     {
         var api = await GetApi(cancellationToken);
