@@ -45,7 +45,9 @@ namespace Welletec.Polynom.Web.Sso
             }
 
             var httpClient = httpClientFactory.CreateClient(nameof(ProductsKitsApiClient));
-            httpClient.BaseAddress = new Uri(ssoConf.EffectiveUrl);
+            // A value that is not a URL leaves no base address: the first load then fails and is
+            // logged, and the server's start goes on.
+            httpClient.BaseAddress = Uri.TryCreate(ssoConf.EffectiveUrl, UriKind.Absolute, out var baseAddress) ? baseAddress : null;
             return new ProductsKitsApiClient(httpClient);
         }
 
