@@ -8,6 +8,8 @@ using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
@@ -18,8 +20,8 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
-    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes it out
-    /// of its owner's collections.
+    /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes
+    /// it out of its owner's collections. Its location (GetDefaultLocation()) is the path of its owners down to it.
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
@@ -116,17 +118,15 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 var wasAlive = !_deleted;
                 _deleted = true;
+                if (wasAlive)
+                {
+                    // A deleted object is no more among what its owner holds.
+                    _owner?.RemoveFromCollections(this);
+                }
+
                 if (wasAlive && _events.TryGetValue("Deleted", out var deletedHandlers))
                 {
                     (deletedHandlers as EventHandler)?.Invoke(this, EventArgs.Empty);
-                }
-
-                if (wasAlive && _owner != null)
-                {
-                    lock (_owner._values)
-                    {
-                        _owner.RemoveFromCollections(this);
-                    }
                 }
 
                 return Default(returnType);
@@ -137,6 +137,12 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return null;
             }
 
+            if (name == "GetDefaultLocation" && args.Length == 0 && returnType == typeof(string))
+            {
+                return ((LocationableObjectInfo)Read(nameof(ILocateableApiObject.LocationableObjectInfo), typeof(LocationableObjectInfo))).DefaultLocation
+                    .ToString(new CoreObjectInfoResolver(null));
+            }
+
             if (name.StartsWith("Create") && IsModelContract(returnType))
             {
                 var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
@@ -145,6 +151,13 @@ namespace Welletec.Polynom.Wrapper.Properties
                 for (var i = 0; i < parameters.Length; i++)
                 {
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
+
+                    // Made for a parent (the registry's CreateGroup(id, parentGroup, name)): the parent owns it and holds it.
+                    if (parameters[i].Name!.StartsWith("parent") && args[i] is ModelObjectProxy parent)
+                    {
+                        parent.Own(createdProxy);
+                        parent.AddToCollection(created);
+                    }
                 }
 
                 // Made in a group of records or under the event log's root (CreateEventRecord(group, ..)): that one holds it.
@@ -223,12 +236,42 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Id" when type == typeof(Guid) && !_values.ContainsKey(member):
                     _values[member] = Guid.NewGuid();
                     break;
-                case "Security" when IsModelContract(type) && !_values.ContainsKey(member):
-                    // IReference.Security: an IReferenceSecurity whose Reference is this reference.
+                case "Security" or "DocumentCatalog" or "ViewpointCatalog" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // IReference.Security: an IReferenceSecurity whose Reference, the structure item it secures, is this
+                    // reference; a reference's document and viewpoint catalogs, which the engine makes with the reference,
+                    // are its own too.
                     var security = (ModelObjectProxy)Create(MostSpecificContract(type, _contract.Name.Substring(1) + member));
                     Own(security);
+                    if (member == "Security")
+                    {
+                        security.SetValue("StructureItem", this);
+                    }
+
                     _values[member] = security;
                     return security;
+                case "LocationableObjectInfo" when !_values.ContainsKey(member):
+                    // Found where it lies: its owners that can be found, from the top down, and itself.
+                    var path = new List<IModelObject>();
+                    for (var owner = this; owner != null; owner = owner._owner)
+                    {
+                        if (owner is ILocateableApiObject locateable)
+                        {
+                            path.Insert(0, locateable);
+                        }
+                    }
+
+                    return new LocationableObjectInfo(new ObjectLocation(path));
+                case "StructureItemReference" or "BaseCatalog" when !_values.ContainsKey(member):
+                    // The reference (the catalogue) a group lies in: the nearest of its owners that is one.
+                    for (var owner = _owner; owner != null; owner = owner._owner)
+                    {
+                        if (type.IsInstanceOfType(owner))
+                        {
+                            return owner;
+                        }
+                    }
+
+                    break;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
@@ -256,14 +299,17 @@ namespace Welletec.Polynom.Wrapper.Properties
             return Default(type);
         }
 
-        /// <summary> This object made <paramref name="made"/>: it is its owner, and the member named after this object's contract (ICatalog.Reference) is this object. </summary>
+        /// <summary>
+        /// This object made <paramref name="made"/>: it is its owner, and the members named after this object's contract
+        /// (ICatalog.Reference, IGroup.ParentCatalog, IElement.OwnerGroup) are this object.
+        /// </summary>
         private void Own(ModelObjectProxy made)
         {
             made._owner = this;
             var ownerName = _contract.Name.Substring(1);
-            if (AllProperties(made._contract).Any(property => property.Name == ownerName && property.PropertyType.IsInstanceOfType(this)))
+            foreach (var property in AllProperties(made._contract).Where(property => property.Name.EndsWith(ownerName) && property.PropertyType.IsInstanceOfType(this)))
             {
-                made.SetValue(ownerName, this);
+                made.SetValue(property.Name, this);
             }
         }
 

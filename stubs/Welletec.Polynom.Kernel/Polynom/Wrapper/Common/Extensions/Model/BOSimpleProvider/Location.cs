@@ -1,40 +1,74 @@
 // Stand-in for the catalogue engine: a location string and the objects it names. Not the real engine.
-using System.Text.RegularExpressions;
-using Welletec.Polynom.Engine.Common.Identificable;
+using System.Collections;
+using System.Xml;
+using System.Xml.Linq;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 {
-    /// <summary>
-    /// A location of the stand-in names an object by its type and object ids: &lt;location typeId="4" objectId="1"/&gt;.
-    /// </summary>
     public class Location
     {
-        private static readonly Regex Ids = new Regex("^<location typeId=\"(-?\\d+)\" objectId=\"(-?\\d+)\"/>$");
+        private ILocateableApiObject _targetObject;
+        private ILocateableApiObject _itemObject;
 
         public Location(string location, IPropertiesModelRegistry modelRegistry)
         {
             Text = location;
             ModelRegistry = modelRegistry;
-            var ids = Ids.Match(location ?? string.Empty);
-            if (ids.Success)
-            {
-                ItemObject = TargetObject = modelRegistry.GetObject(CoreObjectIdentifier.Create(short.Parse(ids.Groups[1].Value), int.Parse(ids.Groups[2].Value))) as ILocateableApiObject;
-            }
         }
 
         public string Text { get; }
 
         public IPropertiesModelRegistry ModelRegistry { get; }
 
-        public ILocateableApiObject ItemObject { get; set; }
-
-        public ILocateableApiObject TargetObject { get; set; }
-
-        /// <summary> The location of <paramref name="modelObject"/>. </summary>
-        public static string Of(IModelObject modelObject)
+        /// <summary> The item that owns the location: the object it names, unless set. </summary>
+        public ILocateableApiObject ItemObject
         {
-            return $"<location typeId=\"{modelObject.TypeId}\" objectId=\"{modelObject.ObjectId}\"/>";
+            get => _itemObject ?? TargetObject;
+            set => _itemObject = value;
+        }
+
+        /// <summary> The object the location names (see <see cref="ObjectLocation"/>), unless set; null if none is alive there. </summary>
+        public ILocateableApiObject TargetObject
+        {
+            get => _targetObject ??= Find();
+            set => _targetObject = value;
+        }
+
+        /// <summary> Walks down from the references by the items' names: each one among what the one before it holds. </summary>
+        private ILocateableApiObject Find()
+        {
+            List<string> names;
+            try
+            {
+                names = XElement.Parse(Text).Elements("item").Select(item => item.Value).ToList();
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
+
+            var resolver = new CoreObjectInfoResolver(ModelRegistry);
+            IEnumerable candidates = ModelRegistry.StandardReferencesPackageRegistry.AllStandardReferences.AllStandardReferencesOrderedCollection;
+            ILocateableApiObject found = null;
+            foreach (var name in names)
+            {
+                found = candidates.OfType<ILocateableApiObject>().FirstOrDefault(candidate => candidate.IsAlive && resolver.GetName(candidate) == name);
+                if (found == null)
+                {
+                    return null;
+                }
+
+                candidates = found.GetType().GetInterfaces().SelectMany(contract => contract.GetProperties())
+                    .Where(property => property.GetIndexParameters().Length == 0 && property.PropertyType.IsGenericType
+                                       && typeof(IEnumerable).IsAssignableFrom(property.PropertyType)
+                                       && typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType.GetGenericArguments()[0]))
+                    .SelectMany(property => ((IEnumerable)property.GetValue(found))?.Cast<object>() ?? [])
+                    .ToList();
+            }
+
+            return found;
         }
     }
 }

@@ -20,27 +20,32 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             RootNode = new TreeElement(this, null, allStandardReferences, GetType().Name, 0, string.Empty);
             foreach (var reference in allStandardReferences?.AllStandardReferencesOrderedCollection ?? Enumerable.Empty<IReference>())
             {
-                var referenceElement = new TreeElement(this, RootNode, reference, reference.Name, 0, Location.Of(reference));
+                var referenceElement = new TreeElement(this, RootNode, reference, reference.Name, 0, LocationOf(reference));
                 foreach (var catalog in reference.Catalogs)
                 {
-                    AddGroups(new TreeElement(this, referenceElement, catalog, catalog.Name, catalog.IconCode, Location.Of(catalog)), catalog.FilteredGroups);
+                    AddGroups(new TreeElement(this, referenceElement, catalog, catalog.Name, catalog.IconCode, LocationOf(catalog)), catalog.FilteredGroups);
                 }
             }
         }
 
         public ClassificationTreeOptions Options { get; }
 
+        private static string LocationOf(ILocateableApiObject locateable)
+        {
+            return locateable.LocationableObjectInfo.DefaultLocation.ToString(new CoreObjectInfoResolver(null));
+        }
+
         private void AddGroups(TreeElement parent, IEnumerable<IGroup> groups)
         {
             foreach (var group in groups)
             {
-                var groupElement = new TreeElement(this, parent, group, group.Name, group.IconCode, Location.Of(group));
+                var groupElement = new TreeElement(this, parent, group, group.Name, group.IconCode, LocationOf(group));
                 AddGroups(groupElement, group.FilteredGroups);
                 if (Options.HasFlag(ClassificationTreeOptions.ShowElements) || Options.HasFlag(ClassificationTreeOptions.ForStructure))
                 {
                     foreach (var element in group.Elements)
                     {
-                        new TreeElement(this, groupElement, element, element.Name, 0, Location.Of(element));
+                        new TreeElement(this, groupElement, element, element.Name, 0, LocationOf(element));
                     }
                 }
             }
