@@ -158,15 +158,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                         parent.Own(createdProxy);
                         parent.AddToCollection(created);
                     }
-                }
-
-                // Made in a group of records or under the event log's root (CreateEventRecord(group, ..)): that one holds it.
-                for (var i = 0; i < parameters.Length; i++)
-                {
-                    if (parameters[i].Name is "group" or "root" && args[i] is ModelObjectProxy holder)
+                    else if (args[i] is ModelObjectProxy container && container != this)
                     {
-                        holder.Own(createdProxy);
-                        holder.AddToCollection(created);
+                        // Made in another model object (the registry's CreateStringPropertyDefinition(group, ..)): it holds it too.
+                        container.AddToCollection(created);
                     }
                 }
 
@@ -400,13 +395,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                 values = _values.Values.ToList();
             }
 
-            var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
-            if (IsRegistry(_contract))
-            {
-                // The engine's own objects a registry names (AllStandardReferences) are found as well.
-                collections.Add(values.OfType<ModelObjectProxy>().Where(value => !IsRegistry(value._contract)).ToList());
-            }
-
+            // An object a registry or a model object names (the property definitions' catalogue, a link definition's ends) is
+            // searched as its collections' items are.
+            var named = values.OfType<ModelObjectProxy>().Where(value => !IsRegistry(value._contract)).ToList();
+            var collections = values.OfType<IEnumerable>().Where(value => value is not string).Append(named).ToList();
             var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
                 .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
             return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
