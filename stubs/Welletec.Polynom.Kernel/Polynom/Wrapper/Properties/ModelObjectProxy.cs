@@ -132,6 +132,13 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return Default(returnType);
             }
 
+            if (name == "Revoke" && IsTickets(_contract))
+            {
+                // A revoked ticket is canceled.
+                SetValue("Status", Tickets.TicketStatus.Canceled);
+                return null;
+            }
+
             if (name == "SignAllDerived")
             {
                 return null;
@@ -272,6 +279,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return this;
                 case not null when member.StartsWith("CurrentUserCan") && type == typeof(bool) && !_values.ContainsKey(member):
                     return CurrentUserIsAdministrator();
+                case not null when member.StartsWith("Can") && type == typeof(bool) && IsTickets(_contract) && !_values.ContainsKey(member):
+                    // What the current user may do with a ticket or its messages (CanComment, CanRevoke): what an administrator may.
+                    return !_deleted && CurrentUserIsAdministrator();
             }
 
             if (_values.TryGetValue(member, out var value) && (value == null || type.IsInstanceOfType(value)))
@@ -316,7 +326,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                 ISecurityModelRegistry securityModelRegistry;
                 lock (owner._values)
                 {
-                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
+                    // The tickets' registry names the security model through the property model it holds.
+                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault()
+                                            ?? owner._values.Values.OfType<Extensions.Model.IPropertiesModelRegistry>().FirstOrDefault()?.SecurityModelRegistry;
                 }
 
                 if (securityModelRegistry != null)
@@ -527,6 +539,11 @@ namespace Welletec.Polynom.Wrapper.Properties
         private static bool IsRegistry(Type type)
         {
             return type.Name.EndsWith("Registry") || type.Name.EndsWith("Manager") || type.Name.EndsWith("ModelObjectsFactory");
+        }
+
+        private static bool IsTickets(Type contract)
+        {
+            return (contract.Namespace ?? string.Empty).StartsWith("Welletec.Polynom.Wrapper.Tickets");
         }
 
         private static bool IsModelContract(Type type)
