@@ -5,6 +5,7 @@ using Microsoft.Extensions.Configuration;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
+using Welletec.Polynom.Web.Api.Data.Sources.Search;
 using Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
 using Welletec.Polynom.Web.Api.Identity.Data;
 using Welletec.Polynom.Web.Conf;
@@ -24,19 +25,21 @@ public class SignInService
     private readonly IPolynomApiService _polynomApiService;
     private readonly PolynomStorageService _storageService;
     private readonly AuthenticationConf _conf;
+    private readonly FullTextSearchPrepareService _fullTextSearchPrepareService;
 
     public SignInService(WebServerIdentityDbContext context, IPolynomApiService polynomApiService,
-        PolynomStorageService storageService, IConfiguration configuration)
+        PolynomStorageService storageService, IConfiguration configuration, FullTextSearchPrepareService fullTextSearchPrepareService)
     {
         _context = context;
         _polynomApiService = polynomApiService;
         _storageService = storageService;
         _conf = configuration.GetAuthenticationConf();
+        _fullTextSearchPrepareService = fullTextSearchPrepareService;
     }
 
     /// <summary>
-    /// Opens a new API context signed in as the user, on the storage of the request. A failed sign-in
-    /// drops the context again.
+    /// Opens a new API context signed in as the user, on the storage of the request, and starts loading its full text
+    /// index. A failed sign-in drops the context again.
     /// </summary>
     public async Task<IAuthResponse> SignInAsync(ISignInBySystemRequest request, string login, string password,
         bool isWindowsAuthorization, CancellationToken cancellationToken)
@@ -54,6 +57,7 @@ public class SignInService
             throw;
         }
 
+        await _fullTextSearchPrepareService.StartPrepareAsync(api);
         return await CreateTokensAsync(api, cancellationToken);
     }
 

@@ -17,6 +17,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Registries;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
@@ -127,6 +128,7 @@ namespace Welletec.Polynom.Api
             var (storageTicketsModelRegistry, eventLogRecordsModelRegistry) = StorageModelRegistries.GetOrAdd(storage, _ =>
             {
                 var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage);
+                ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.FullTextPackageRegistry), new FullTextPackageRegistry(propertiesModelRegistry));
                 var storageTickets = ModelObjectProxy.Create<ITicketsModelRegistry>();
                 ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
                 ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);

@@ -1,0 +1,119 @@
+// Stand-in for the catalogue engine: FullTextSearchScope, the objects a full text search found (FullText). Not the real engine.
+using System.Collections.Specialized;
+using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
+{
+    /// <summary>
+    /// The property owners a search found; set operations with another scope keep those that scope holds (or adds its own).
+    /// </summary>
+    public class FullTextSearchScope : IFullTextSearchScope
+    {
+        private readonly List<IPropertyOwner> _found;
+
+        public FullTextSearchScope(IEnumerable<IPropertyOwner> found)
+        {
+            _found = found.Distinct().ToList();
+            ObjectId = TreeElement.NextId();
+        }
+
+        public short TypeId => RunTimeModelManagerFactory.EnsureTypeId(nameof(FullTextSearchScope));
+
+        public int ObjectId { get; }
+
+        public bool IsAlive => true;
+
+        public CoreObjectStorageType StorageType => CoreObjectStorageType.InMemory;
+
+        public bool WriteAccess => false;
+
+        public void SignAllDerived()
+        {
+        }
+
+        public IEnumerable<IEnumerable<T>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInfo) where T : class
+        {
+            return [_found.OfType<T>().ToList()];
+        }
+
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool flag)
+        {
+            return _found.OfType<T>().Cast<IPropertyOwner>().Select(owner => new Item(owner)).ToList();
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner)
+        {
+            return _found.Contains(propertyOwner);
+        }
+
+        public IPropertyOwnerScope Except(IPropertyOwnerScope propertyOwnerScope)
+        {
+            return new FullTextSearchScope(_found.Where(owner => !propertyOwnerScope.Contains(owner)));
+        }
+
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope propertyOwnerScope)
+        {
+            return new FullTextSearchScope(_found.Where(propertyOwnerScope.Contains));
+        }
+
+        public IPropertyOwnerScope Union(IPropertyOwnerScope propertyOwnerScope)
+        {
+            return new FullTextSearchScope(_found.Concat(propertyOwnerScope.GetPropertyOwnerScopeItems<IPropertyOwner>(false).Select(item => item.PropertyOwner)));
+        }
+
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope propertyOwnerScope, object value)
+        {
+            return new FullTextSearchScope([]);
+        }
+
+        /// <summary> A found property owner; which of its properties matched is not told. </summary>
+        private class Item(IPropertyOwner propertyOwner) : IPropertyOwnerScopeItem
+        {
+            public IPropertyOwner PropertyOwner { get; } = propertyOwner;
+
+            public IBaseCollectionWrappingMember<IProperty> Properties { get; } = new NoProperties();
+
+            public short TypeId => RunTimeModelManagerFactory.EnsureTypeId("PropertyOwnerScopeItem");
+
+            public int ObjectId { get; } = TreeElement.NextId();
+
+            public bool IsAlive => true;
+
+            public CoreObjectStorageType StorageType => CoreObjectStorageType.InMemory;
+
+            public bool WriteAccess => false;
+
+            public void SignAllDerived()
+            {
+            }
+        }
+
+        private class NoProperties : IBaseCollectionWrappingMember<IProperty>
+        {
+            public event NotifyCollectionChangedEventHandler CollectionChanged
+            {
+                add { }
+                remove { }
+            }
+
+            public IModelCollection<IProperty> Collection => this;
+
+            public IEnumerator<IProperty> GetEnumerator()
+            {
+                return Enumerable.Empty<IProperty>().GetEnumerator();
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
+            }
+        }
+    }
+}
