@@ -128,10 +128,10 @@ namespace Welletec.Polynom.Api
             var (storageTicketsModelRegistry, eventLogRecordsModelRegistry) = StorageModelRegistries.GetOrAdd(storage, _ =>
             {
                 var propertiesModelRegistry = CreateModelRegistries(objectIdGenerator, storage);
-                ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.FullTextPackageRegistry), new FullTextPackageRegistry(propertiesModelRegistry));
                 var storageTickets = ModelObjectProxy.Create<ITicketsModelRegistry>();
                 ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
                 ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
+                ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.FullTextPackageRegistry), new FullTextPackageRegistry(propertiesModelRegistry, storageTickets));
                 return (storageTickets, ModelObjectProxy.Create<IEventLogRecordsModelRegistry>());
             });
 

@@ -7,20 +7,25 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 {
     /// <summary>
-    /// The property owners a search found; set operations with another scope keep those that scope holds (or adds its own).
+    /// The property owners a search found; set operations with another scope keep those that scope holds (or adds its own);
+    /// the tickets' concept holds the tickets.
     /// </summary>
     public class FullTextSearchScope : IFullTextSearchScope
     {
         private readonly List<IPropertyOwner> _found;
+        private readonly IConcept _ticketConcept;
 
-        public FullTextSearchScope(IEnumerable<IPropertyOwner> found)
+        public FullTextSearchScope(IEnumerable<IPropertyOwner> found, IConcept ticketConcept)
         {
             _found = found.Distinct().ToList();
+            _ticketConcept = ticketConcept;
             ObjectId = TreeElement.NextId();
         }
 
@@ -55,22 +60,27 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
         public IPropertyOwnerScope Except(IPropertyOwnerScope propertyOwnerScope)
         {
-            return new FullTextSearchScope(_found.Where(owner => !propertyOwnerScope.Contains(owner)));
+            return new FullTextSearchScope(_found.Where(owner => !Holds(propertyOwnerScope, owner)), _ticketConcept);
         }
 
         public IPropertyOwnerScope Intersect(IPropertyOwnerScope propertyOwnerScope)
         {
-            return new FullTextSearchScope(_found.Where(propertyOwnerScope.Contains));
+            return new FullTextSearchScope(_found.Where(owner => Holds(propertyOwnerScope, owner)), _ticketConcept);
         }
 
         public IPropertyOwnerScope Union(IPropertyOwnerScope propertyOwnerScope)
         {
-            return new FullTextSearchScope(_found.Concat(propertyOwnerScope.GetPropertyOwnerScopeItems<IPropertyOwner>(false).Select(item => item.PropertyOwner)));
+            return new FullTextSearchScope(_found.Concat(propertyOwnerScope.GetPropertyOwnerScopeItems<IPropertyOwner>(false).Select(item => item.PropertyOwner)), _ticketConcept);
         }
 
         public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope propertyOwnerScope, object value)
         {
-            return new FullTextSearchScope([]);
+            return new FullTextSearchScope([], _ticketConcept);
+        }
+
+        private bool Holds(IPropertyOwnerScope propertyOwnerScope, IPropertyOwner owner)
+        {
+            return propertyOwnerScope.Contains(owner) || owner is ITicket && propertyOwnerScope == _ticketConcept;
         }
 
         /// <summary> A found property owner; which of its properties matched is not told. </summary>
