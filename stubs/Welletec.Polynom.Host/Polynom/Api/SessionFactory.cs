@@ -132,6 +132,8 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
                 ModelObjectProxy.Assign(storageTickets, nameof(ITicketsModelRegistry.CommonModelRegistry), propertiesModelRegistry.CommonModelRegistry);
                 ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.FullTextPackageRegistry), new FullTextPackageRegistry(propertiesModelRegistry, storageTickets));
+                // What the current user may do with the tickets is read from the storage's security model, which their registry holds too.
+                ModelObjectProxy.Assign(storageTickets, nameof(IPropertiesModelRegistry.SecurityModelRegistry), propertiesModelRegistry.SecurityModelRegistry);
                 return (storageTickets, ModelObjectProxy.Create<IEventLogRecordsModelRegistry>());
             });
 

@@ -23,7 +23,8 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes
     /// it out of its owner's collections. Its location (GetDefaultLocation()) is the path of its owners down to it.
     /// An item's security object is its own, made the first time it is read; what the current user may do
-    /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
+    /// (CurrentUserCan.., a permission's CurrentUserHasPermission) is what the administrators' role may do: all, if the current
+    /// user is in it.
     /// </summary>
     public class ModelObjectProxy : DispatchProxy
     {
@@ -277,7 +278,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
-                case not null when member.StartsWith("CurrentUserCan") && type == typeof(bool) && !_values.ContainsKey(member):
+                case not null when (member.StartsWith("CurrentUserCan") || member == "CurrentUserHasPermission") && type == typeof(bool) && !_values.ContainsKey(member):
                     return CurrentUserIsAdministrator();
                 case not null when member.StartsWith("Can") && type == typeof(bool) && IsTickets(_contract) && !_values.ContainsKey(member):
                     // What the current user may do with a ticket or its messages (CanComment, CanRevoke): what an administrator may.
@@ -326,9 +327,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 ISecurityModelRegistry securityModelRegistry;
                 lock (owner._values)
                 {
-                    // The tickets' registry names the security model through the property model it holds.
-                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault()
-                                            ?? owner._values.Values.OfType<Extensions.Model.IPropertiesModelRegistry>().FirstOrDefault()?.SecurityModelRegistry;
+                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
                 }
 
                 if (securityModelRegistry != null)
