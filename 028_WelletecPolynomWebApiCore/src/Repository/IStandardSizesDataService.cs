@@ -9,4 +9,18 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 public interface IStandardSizesDataService : IDataService
 {
     Task<IPaginatedList<IElement>> GetByAssortment(IGetStandardSizeRequest request, CancellationToken cancellationToken = default);
+
+    Task<List<INamedObject>> GetPathAsync(IIdentifierRequest request, CancellationToken cancellationToken = default);
+
+    Task<List<IPropertyDefinitionBase>> GetDefinedDimensionsAsync(CancellationToken cancellationToken);
+
+    Task<IStandardsizeDesignationTemplate> CreateTemplateAsync(ICreateStandardsizeTemplateRequest request, CancellationToken cancellationToken = default);
+
+    Task<IStandardsizeDesignationTemplate> GetTemplateAsync(IIdentifierRequest request, CancellationToken cancellationToken = default);
+
+    Task<IPropertyOwnerResponse> GetTemplateWithUnitsAsync(IIdentifierRequest request, CancellationToken cancellationToken = default);
+
+    Task<IStandardsizeDesignationTemplate> UpdateTemplateAsync(IUpdateStandardSizeTemplateRequest request, CancellationToken cancellationToken = default);
+
+    Task<IElement> CreateAsync(ICreateStandardsizeRequest request, CancellationToken cancellationToken = default);
 }
