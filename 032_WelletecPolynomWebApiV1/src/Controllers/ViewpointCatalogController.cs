@@ -51,7 +51,11 @@ public class ViewpointCatalogController : WebApiControllerBase
         return await api.GetViewpointCatalogDataService().GetByUidAsync(request.Id, cancellationToken);
     }
 
+    /// <summary>
+    /// The client reads the location as the plain body.
+    /// </summary>
     [HttpPost("GetDefaultLocation")]
+    [Produces("text/plain")]
     public async Task<string> GetDefaultLocation(IGetDefaultLocation request, CancellationToken cancellationToken)
     {
         var api = await GetApi(cancellationToken);
