@@ -176,6 +176,20 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return returnType == typeof(bool) ? removed : Default(returnType);
             }
 
+            if ((name.StartsWith("Link") || name.StartsWith("Unlink")) && args.Length == 1 && args[0] is ModelObjectProxy other)
+            {
+                // Linking (a document to its owner, a viewpoint to an element) puts each end among what the other holds;
+                // unlinking takes it out.
+                var linking = name.StartsWith("Link");
+                var changed = linking ? Link(other) : RemoveFromCollections(other);
+                lock (other._values)
+                {
+                    _ = linking ? other.Link(this) : other.RemoveFromCollections(this);
+                }
+
+                return returnType == typeof(bool) ? changed : returnType.IsInstanceOfType(other) ? other : Default(returnType);
+            }
+
             if (name.StartsWith("Set") && args.Length > 0 && returnType == typeof(void))
             {
                 SetValue(name.Substring(3), args[^1]);
@@ -248,8 +262,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
 
                     return new LocationableObjectInfo(new ObjectLocation(path));
-                case "StructureItemReference" or "BaseCatalog" when !_values.ContainsKey(member):
-                    // The reference (the catalogue) a group lies in: the nearest of its owners that is one.
+                case "StructureItemReference" or "BaseCatalog" or "DerivedReference" or "OwnerGroup" or "OwnerBaseGroup" when !_values.ContainsKey(member):
+                    // The reference (the catalogue) a group lies in, the group a document lies in: the nearest of its owners that is one.
                     for (var owner = _owner; owner != null; owner = owner._owner)
                     {
                         if (type.IsInstanceOfType(owner))
@@ -390,7 +404,9 @@ namespace Welletec.Polynom.Wrapper.Properties
             var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
             var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
                 .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
-            return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
+            // What an item owns, made with it (a reference's document catalog), is searched as its collections' items are.
+            var owned = IsRegistry(_contract) ? [] : values.OfType<ModelObjectProxy>().Where(value => value._owner == this).ToList();
+            return collections.Append(owned).Concat(held.Concat(owned).ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
         }
 
         /// <summary> Adds <paramref name="item"/> to the first collection member of the contract whose items it can be, the most specific first (ICatalog: Catalogs before Entries). </summary>
@@ -415,6 +431,29 @@ namespace Welletec.Polynom.Wrapper.Properties
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Puts <paramref name="item"/>, if it is in none yet, into each collection of the contract that takes it (a document's
+        /// DocumentOwners and Elements), but those made of others' items (IDocumentOwner.AllDocuments).
+        /// </summary>
+        private bool Link(object item)
+        {
+            if (Collections().Any(collection => collection.Cast<object>().Contains(item)))
+            {
+                return false;
+            }
+
+            var linked = false;
+            foreach (var property in AllProperties(_contract).DistinctBy(property => property.Name)
+                         .Where(property => property.CanRead && !property.Name.StartsWith("All") && ItemType(property.PropertyType)?.IsInstanceOfType(item) == true))
+            {
+                var collection = Read(property.Name, property.PropertyType);
+                var add = typeof(ModelObjectProxy).GetMethod(nameof(AddItem), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(ItemType(property.PropertyType));
+                linked |= (bool)add.Invoke(null, new[] { collection, item });
+            }
+
+            return linked;
         }
 
         private bool RemoveFromCollections(object item)
