@@ -190,6 +190,25 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return returnType == typeof(bool) ? changed : returnType.IsInstanceOfType(other) ? other : Default(returnType);
             }
 
+            if (name.StartsWith("DirectSet") && AllProperties(_contract).FirstOrDefault(property => property.Name == name.Substring("DirectSet".Length)) is { } part
+                && IsModelContract(part.PropertyType))
+            {
+                // DirectSetSerialNumbers(vaultNumber, ..): the object the member holds takes the arguments by their names.
+                if (Read(part.Name, part.PropertyType) is not ModelObjectProxy set)
+                {
+                    set = (ModelObjectProxy)Create(part.PropertyType);
+                    Own(set);
+                    SetValue(part.Name, set);
+                }
+
+                for (var i = 0; i < parameters.Length; i++)
+                {
+                    set.SetValue(parameters[i].Name, args[i]);
+                }
+
+                return Default(returnType);
+            }
+
             if (name.StartsWith("Set") && args.Length > 0 && returnType == typeof(void))
             {
                 SetValue(name.Substring(3), args[^1]);
