@@ -36,7 +36,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
             set => _targetObject = value;
         }
 
-        /// <summary> Walks down from the references by the items' names: each one among what the one before it holds. </summary>
+        /// <summary>
+        /// Walks down from the references by the items' names: each one among what the one before it holds, in its collections
+        /// or as a part of its own (a reference's document and viewpoint catalogs: what it holds that is not above it).
+        /// </summary>
         private ILocateableApiObject Find()
         {
             List<string> names;
@@ -52,6 +55,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
             var resolver = new CoreObjectInfoResolver(ModelRegistry);
             IEnumerable candidates = ModelRegistry.StandardReferencesPackageRegistry.AllStandardReferences.AllStandardReferencesOrderedCollection;
             ILocateableApiObject found = null;
+            var above = new List<object>();
             foreach (var name in names)
             {
                 found = candidates.OfType<ILocateableApiObject>().FirstOrDefault(candidate => candidate.IsAlive && resolver.GetName(candidate) == name);
@@ -60,11 +64,15 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
                     return null;
                 }
 
-                candidates = found.GetType().GetInterfaces().SelectMany(contract => contract.GetProperties())
-                    .Where(property => property.GetIndexParameters().Length == 0 && property.PropertyType.IsGenericType
+                above.Add(found);
+                var members = found.GetType().GetInterfaces().SelectMany(contract => contract.GetProperties()).Where(property => property.GetIndexParameters().Length == 0).ToList();
+                candidates = members
+                    .Where(property => property.PropertyType.IsGenericType
                                        && typeof(IEnumerable).IsAssignableFrom(property.PropertyType)
                                        && typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType.GetGenericArguments()[0]))
                     .SelectMany(property => ((IEnumerable)property.GetValue(found))?.Cast<object>() ?? [])
+                    .Concat(members.Where(property => typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType)).Select(property => property.GetValue(found))
+                        .Where(part => part != null && !above.Contains(part)))
                     .ToList();
             }
 
