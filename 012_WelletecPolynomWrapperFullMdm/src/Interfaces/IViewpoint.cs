@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 /// Точка зрения.
 /// </summary>
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-public interface IViewpoint : IPropertyOwner, ILocateableApiObject, IAbleToBeRecent, IAbleToHaveElementFactoryLocation, IDeleteableApiObject, IAbleToHaveChangeableName
+public interface IViewpoint : IPropertyOwner, ILocateableApiObject, IAbleToBeRecent, IAbleToHaveElementFactoryLocation, IDeleteableApiObject, IAbleToHaveChangeableName, ISerialNumberOwner
 {
     string Description { get; }
 	/// <summary>
