@@ -321,13 +321,15 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         /// <summary>
         /// This object made <paramref name="made"/>: it is its owner, and the members named after this object's contract
-        /// (ICatalog.Reference, IGroup.ParentCatalog, IElement.OwnerGroup) are this object.
+        /// (ICatalog.Reference, IGroup.ParentCatalog, IElement.OwnerGroup), or its parent that this object can be
+        /// (IViewpointGroup.ParentCatalog, IDocumentGroup.ParentGroup), are this object.
         /// </summary>
         private void Own(ModelObjectProxy made)
         {
             made._owner = this;
             var ownerName = _contract.Name.Substring(1);
-            foreach (var property in AllProperties(made._contract).Where(property => property.Name.EndsWith(ownerName) && property.PropertyType.IsInstanceOfType(this)))
+            foreach (var property in AllProperties(made._contract).Where(property => (property.Name.EndsWith(ownerName) || property.Name.StartsWith("Parent"))
+                                                                                     && property.PropertyType.IsInstanceOfType(this)))
             {
                 made.SetValue(property.Name, this);
             }

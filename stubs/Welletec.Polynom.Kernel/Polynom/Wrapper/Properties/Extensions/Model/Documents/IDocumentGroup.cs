@@ -11,7 +11,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
     public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IPropertyOwnerScope, IModelObject, IBaseGroupOwner, IStructureItem, IFavoritesStructureItem
     {
-        ICatalog ParentCatalog { get; }
+        IDocumentCatalog ParentCatalog { get; }
 
         IReference StructureItemReference { get; }
 

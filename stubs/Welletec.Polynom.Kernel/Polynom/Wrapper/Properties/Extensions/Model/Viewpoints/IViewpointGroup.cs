@@ -21,7 +21,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
     {
         string Name { get; }
 
-        ICatalog ParentCatalog { get; }
+        IViewpointCatalog ParentCatalog { get; }
 
         IModelCollection<IViewpoint> Viewpoints { get; }
 
