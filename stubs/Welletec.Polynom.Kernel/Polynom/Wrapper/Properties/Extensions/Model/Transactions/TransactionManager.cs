@@ -5,7 +5,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
     {
         private readonly object _syncObj = new object();
         private readonly short _transactionTypeId;
-        private Transaction _activeTransaction;
+        private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
 
         public TransactionManager(short transactionTypeId)
         {
@@ -22,21 +22,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         {
             lock (_syncObj)
             {
-                return _activeTransaction;
+                return _transactions.Count > 0 ? _transactions.Peek() : null;
             }
         }
 
+        /// <summary> A transaction started while another is active is nested in it: it is the active one until it ends. </summary>
         public Transaction StartTransaction()
         {
             lock (_syncObj)
             {
-                if (_activeTransaction != null)
-                {
-                    throw new InvalidOperationException("A transaction is already active.");
-                }
-
-                _activeTransaction = new Transaction(_transactionTypeId);
-                return _activeTransaction;
+                var transaction = new Transaction(_transactionTypeId);
+                _transactions.Push(transaction);
+                return transaction;
             }
         }
 
@@ -66,10 +63,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         {
             lock (_syncObj)
             {
-                if (_activeTransaction != null)
+                if (_transactions.Count > 0)
                 {
-                    _activeTransaction.IsActive = false;
-                    _activeTransaction = null;
+                    _transactions.Pop().IsActive = false;
                 }
             }
         }
