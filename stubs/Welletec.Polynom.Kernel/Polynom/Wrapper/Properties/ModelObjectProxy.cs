@@ -185,6 +185,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                 lock (other._values)
                 {
                     _ = linking ? other.Link(this) : other.RemoveFromCollections(this);
+                    if (this is Extensions.Model.Documents.IDocument && other is Extensions.Model.Documents.IDocumentOwner && changed)
+                    {
+                        other.OwnDocument(this, linking);
+                    }
                 }
 
                 return returnType == typeof(bool) ? changed : returnType.IsInstanceOfType(other) ? other : Default(returnType);
@@ -475,6 +479,23 @@ namespace Welletec.Polynom.Wrapper.Properties
             }
 
             return linked;
+        }
+
+        /// <summary> A document owner holds what it owns as its owned documents too (AllDocuments: the document and its owner). </summary>
+        private void OwnDocument(ModelObjectProxy document, bool owning)
+        {
+            var allDocuments = (ModelCollection<Extensions.Model.Documents.IOwnedDocument>)Read("AllDocuments", typeof(IModelCollection<Extensions.Model.Documents.IOwnedDocument>));
+            if (!owning)
+            {
+                allDocuments.Assign(allDocuments.Where(owned => !ReferenceEquals(owned.Document, document)).ToList());
+                return;
+            }
+
+            var ownedDocument = (ModelObjectProxy)Create(typeof(Extensions.Model.Documents.IOwnedDocument));
+            ownedDocument.SetValue("Document", document);
+            ownedDocument.SetValue("DocumentOwner", this);
+            ownedDocument._owner = this;
+            AddItem<Extensions.Model.Documents.IOwnedDocument>(allDocuments, (Extensions.Model.Documents.IOwnedDocument)(object)ownedDocument);
         }
 
         private bool RemoveFromCollections(object item)

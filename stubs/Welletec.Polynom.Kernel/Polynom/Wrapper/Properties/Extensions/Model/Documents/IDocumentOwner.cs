@@ -5,7 +5,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
     public interface IDocumentOwner : IAbleToHaveId
     {
-        IModelCollection<IDocument> AllDocuments { get; }
+        IModelCollection<IOwnedDocument> AllDocuments { get; }
 
         IModelCollection<IDocument> Documents { get; }
     }
