@@ -22,6 +22,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
     /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes
     /// it out of its owner's collections. Its location (GetDefaultLocation()) is the path of its owners down to it.
+    /// Link..(other)/Unlink..(other) put each end into the other's collections that take it, or take it out.
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
