@@ -1,4 +1,5 @@
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 
@@ -8,6 +9,12 @@ namespace Welletec.Polynom.Web.Api.Core.Interfaces;
 public interface IBackgroundTaskService
 {
     List<IBackgroundTask> BackgroundTasks { get; }
+
+    IJob AddRightForReference(IIdentifiableObject structureItem, IIdentifiableObject accessSubject, IPolynomApiEventsHub polynomApiEventsHub);
+
+    IJob RemoveRightForReference(IIdentifiableObject structureItem, IIdentifiableObject accessSubject, IPolynomApiEventsHub polynomApiEventsHub);
+
+    IJob SubscribeOnStructureItem(IIdentifiableObject structureItem, IPolynomApiEventsHub polynomApiEventsHub);
 
     IBackgroundTask StartJob(IJob job);
 }

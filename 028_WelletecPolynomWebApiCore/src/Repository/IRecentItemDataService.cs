@@ -8,5 +8,9 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IRecentItemDataService : IDataService
 {
+    Task<List<IRecentItem>> GetRecentItems(CancellationToken cancellationToken = default);
+
     Task AddRecentItem(IIdentifiableObject identifier, CancellationToken cancellationToken = default);
+
+    Task RemoveRecentItem(IIdentifiableObject identifier, CancellationToken cancellationToken = default);
 }

@@ -1,3 +1,5 @@
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+
 namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 
 /// <summary>
@@ -5,4 +7,13 @@ namespace Welletec.Polynom.Web.Api.Data.Interfaces.Repository;
 /// </summary>
 public interface IUserOptionsDataService : IDataService
 {
+    Task<IUserOptions> GetAsync(CancellationToken cancellationToken = default);
+
+    Task<IUserOptionsForRestrictedList> GetUserOptionsForRestrictedListAsync(IIdentifierRequest request, CancellationToken cancellationToken = default);
+
+    Task<IUserOptions> UpdateAsync(IUpdateUserOptionsRequest request, CancellationToken cancellationToken = default);
+
+    Task<IUserNotificationsOptions> GetUserNotificationsOptions(CancellationToken cancellationToken = default);
+
+    Task SetUserNotificationsOptions(IUpdateUserNotificationsOptionsRequest request, CancellationToken cancellationToken = default);
 }
