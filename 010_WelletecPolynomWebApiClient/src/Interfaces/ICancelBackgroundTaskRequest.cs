@@ -1,10 +1,14 @@
 using System;
+using System.Text.Json.Serialization;
+using Welletec.Polynom.Web.Api.Client.Models;
 
 namespace Welletec.Polynom.Web.Api.Client.Interfaces
 {
   /// <summary>
-  /// Carries no polymorphic attributes; the task is identified by Guid.
+  /// The task is identified by Guid.
   /// </summary>
+  [JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
+  [JsonDerivedType(typeof(CancelBackgroundTaskRequest))]
   public interface ICancelBackgroundTaskRequest : IWebApiRequest
   {
     Guid BackgroundTaskId { get; set; }
