@@ -64,6 +64,12 @@ namespace Welletec.Polynom.Web.Api.Client.Json
                 return null;
             }
 
+            // The paginated list is one of the base types that 018 holds, beside its model.
+            if (interfaceType.GetGenericTypeDefinition() == typeof(IPaginatedList<>))
+            {
+                return typeof(PaginatedList<>).MakeGenericType(interfaceType.GetGenericArguments());
+            }
+
             string? interfaceNamespace = interfaceType.Namespace;
             if (interfaceNamespace == null || !interfaceNamespace.EndsWith(".Interfaces", StringComparison.Ordinal))
             {
@@ -134,7 +140,8 @@ namespace Welletec.Polynom.Web.Api.Client.Json
         }
 
         /// <summary>
-        /// Only CreateObject changes; member metadata still comes from the declared type.
+        /// Only CreateObject changes (and, for a generic contract, the model it is written as); member metadata still comes
+        /// from the declared type.
         /// </summary>
         public override JsonTypeInfo GetTypeInfo(Type type, JsonSerializerOptions options)
         {
@@ -145,6 +152,17 @@ namespace Welletec.Polynom.Web.Api.Client.Json
             {
                 // nonPublic allows models whose parameterless constructor is not public.
                 typeInfo.CreateObject = () => Activator.CreateInstance(implType, nonPublic: true)!;
+
+                // A generic contract carries no derived-type attribute: its model is named here, as the attribute names
+                // it for the others, so that a value given as the contract is written as its model.
+                if (typeInfo.Type.IsGenericType && typeInfo.PolymorphismOptions == null)
+                {
+                    typeInfo.PolymorphismOptions = new JsonPolymorphismOptions
+                    {
+                        UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType,
+                        DerivedTypes = { new JsonDerivedType(implType) }
+                    };
+                }
             }
 
             return typeInfo;
