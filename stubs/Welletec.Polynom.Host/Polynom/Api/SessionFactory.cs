@@ -236,6 +236,7 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(user, nameof(IUser.Login), settings.Login);
                 ModelObjectProxy.Assign(user, "Name", settings.Login);
                 ModelObjectProxy.Assign(user, nameof(IUser.IsWindowsAutorization), settings.IsWindowsAuthorization);
+                ModelObjectProxy.Assign(user, nameof(IUser.Options), ModelObjectProxy.Create<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserOptions>());
                 return user;
             }).ToList());
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);
@@ -268,6 +269,10 @@ namespace Welletec.Polynom.Api
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.SecurityModelRegistry), securityModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.StorageModelRegistry), storageModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.MeasurementsModelRegistry), ModelObjectProxy.Create<IMeasurementsModelRegistry>());
+
+            // The references the registry makes are the ones all the standard references list, in the order made.
+            var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;
+            ModelObjectProxy.Assign(standardReferences.AllStandardReferences, "AllStandardReferencesOrderedCollection", standardReferences.AllStandardReferencesCollection);
             return propertiesModelRegistry;
         }
     }
