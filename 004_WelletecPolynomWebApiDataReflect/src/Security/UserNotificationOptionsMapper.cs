@@ -20,7 +20,7 @@ public static class UserNotificationOptionsMapper
 
         // Each flag is tested on its own, so a user can have both, either or neither kind of
         // notification.
-        dest.RecievePopupTicketEvents = source.NotificationTypes.HasFlag(NotificationTypes.Inner);
+        dest.RecievePopupTicketEvents = source.NotificationTypes.HasFlag(NotificationTypes.Toast);
         dest.RecieveEmailTicketEvents = source.NotificationTypes.HasFlag(NotificationTypes.Email);
     }
 
