@@ -6,7 +6,8 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
 {
-    public interface IFavoritesCatalog : ILocateableApiObject, IBaseCatalog, IFavoritesStructureItem, IPropertyOwnerScope
+    public interface IFavoritesCatalog : ILocateableApiObject, IBaseCatalog, IFavoritesStructureItem, IPropertyOwnerScope,
+        Welletec.Polynom.Wrapper.Security.Extensions.Model.Favorites.IFavoritesCatalogFromSecurity
     {
         object UserOptions { get; }
 

@@ -8,7 +8,7 @@ using Welletec.Polynom.Common.Extensions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
-    public interface IRestrictedList : IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveName, ICodeableApiObject, IModelObject
+    public interface IRestrictedList : IAbleToHaveChangeableName, IAbleToHaveDescription, IAbleToHaveName, ICodeableApiObject, IModelObject, IDeleteable
     {
         string Name { get; }
 

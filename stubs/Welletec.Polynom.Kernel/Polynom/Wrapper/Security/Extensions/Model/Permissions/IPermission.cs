@@ -5,7 +5,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions
 {
-    public interface IPermission : IModelObject, IDeleteable, ICodeableApiObject, IAbleToHaveChangeableName, IAbleToHaveDescription
+    public interface IPermission : IModelObject, IDeleteable, IAbleToHaveId, ICodeableApiObject, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
         bool CurrentUserHasPermission { get; }
 
