@@ -2,6 +2,7 @@
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
+using Welletec.Polynom.Common.Security;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Core.Entity;
@@ -15,11 +16,12 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 namespace Welletec.Polynom.Wrapper.Properties
 {
     /// <summary>
-    /// A model object of the property model (and of its measurements model), made for any of its contracts: it keeps its members' values by name.
+    /// A model object of the property model (and of its measurements and security models), made for any of its contracts: it keeps its members' values by name.
     /// A property returns what was set or assigned to it; registries, and the system objects a registry names, are made
     /// the first time they are read; collections are real collections.
     /// Create..(..) makes a model object, stores the arguments by their parameter names and adds it to the first
-    /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection; Get../Find..
+    /// collection of the owner that takes it; Add../Remove.. add to and remove from that collection (and the other end of
+    /// the association: a role's user has the role among its roles); Get../Find..
     /// search the collections for the object whose members equal the arguments; Delete() ends the object's life and takes
     /// it out of its owner's collections. Its location (GetDefaultLocation()) is the path of its owners down to it.
     /// An item's security object is its own, made the first time it is read; what the current user may do
@@ -27,7 +29,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// </summary>
     public class ModelObjectProxy : DispatchProxy
     {
-        private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements"];
+        private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements", "Welletec.Polynom.Wrapper.Security"];
 
         private static readonly ConcurrentDictionary<Type, short> TypeIds = new ConcurrentDictionary<Type, short>();
         private static readonly ConcurrentDictionary<Type, int[]> LastObjectIds = new ConcurrentDictionary<Type, int[]>();
@@ -150,7 +152,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                 Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
                 {
-                    createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i]);
+                    // A text given as nothing is kept empty, as the engine keeps it.
+                    createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i] ?? (parameters[i].ParameterType == typeof(string) ? string.Empty : null));
 
                     // Made for a parent (the registry's CreateGroup(id, parentGroup, name)): the parent owns it and holds it.
                     if (parameters[i].Name!.StartsWith("parent") && args[i] is ModelObjectProxy parent)
@@ -160,19 +163,73 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
                 }
 
-                AddToCollection(created);
+                // What a registry has no collection for goes into those of the registries it holds, which own it (the
+                // security model's permissions and roles into its manager's).
+                if (!AddToCollection(created))
+                {
+                    _ = _values.Values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract)).Any(registry =>
+                    {
+                        lock (registry._values)
+                        {
+                            createdProxy._owner = registry;
+                            return registry.AddToCollection(created);
+                        }
+                    });
+                }
+
                 return created;
+            }
+
+            if (name is "AddRight" or "RemoveRight" && args.Length == 1)
+            {
+                // A secured item's right for an access subject is an item of its Rights whose Subject is the subject; a
+                // structure right's RealRight is the stored right that AddRight answers.
+                var rightsProperty = AllProperties(_contract).First(property => property.Name == "Rights");
+                var rightType = ItemType(rightsProperty.PropertyType);
+                var rights = Read(rightsProperty.Name, rightsProperty.PropertyType);
+                if (name == "RemoveRight")
+                {
+                    foreach (var old in ((IEnumerable)rights).OfType<ModelObjectProxy>().Where(old => Equals(old.GetValue("Subject"), args[0])).ToList())
+                    {
+                        ChangeCollection(nameof(RemoveItem), rightType, rights, old);
+                    }
+
+                    return Default(returnType);
+                }
+
+                var right = (ModelObjectProxy)Create(rightType);
+                Own(right);
+                right.SetValue("Subject", args[0]);
+                ChangeCollection(nameof(AddItem), rightType, rights, right);
+                if (returnType.IsInstanceOfType(right))
+                {
+                    return right;
+                }
+
+                var stored = Create(returnType);
+                right.SetValue("RealRight", stored);
+                return stored;
             }
 
             if (name.StartsWith("Add") && args.Length > 0 && !IsModelContract(returnType))
             {
                 var added = AddToCollection(args[0]);
+                if (added && args[0] is ModelObjectProxy other)
+                {
+                    OtherEnd(other, nameof(AddItem));
+                }
+
                 return returnType == typeof(bool) ? added : Default(returnType);
             }
 
             if (name.StartsWith("Remove") && args.Length > 0)
             {
                 var removed = RemoveFromCollections(args[0]);
+                if (removed && args[0] is ModelObjectProxy other)
+                {
+                    OtherEnd(other, nameof(RemoveItem));
+                }
+
                 return returnType == typeof(bool) ? removed : Default(returnType);
             }
 
@@ -264,6 +321,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return this;
                 case not null when member.StartsWith("CurrentUserCan") && type == typeof(bool) && !_values.ContainsKey(member):
                     return CurrentUserIsAdministrator();
+                case not null when member.StartsWith("CanChange") && type == typeof(bool) && !_values.ContainsKey(member):
+                    // What may be changed (a right's CanChangeRead) may be while it lives, as Can..() answers.
+                    return !_deleted;
             }
 
             if (_values.TryGetValue(member, out var value) && (value == null || type.IsInstanceOfType(value)))
@@ -271,7 +331,19 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return value ?? Default(type);
             }
 
-            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(type) : null);
+            // A registry that an object names is the one its owners hold (a made user's SecurityManager is its security model's).
+            for (var owner = _owner; owner != null && IsRegistry(type) && !IsRegistry(_contract); owner = owner._owner)
+            {
+                lock (owner._values)
+                {
+                    if (owner._values.TryGetValue(member, out var held) && type.IsInstanceOfType(held))
+                    {
+                        return held;
+                    }
+                }
+            }
+
+            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(MostSpecificContract(type, member)) : null);
             if (made != null)
             {
                 if (made is ModelObjectProxy madeProxy)
@@ -327,7 +399,40 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         private void SetValue(string member, object value)
         {
+            if (value is PasswordHash passwordHash)
+            {
+                // A user's password is kept as its hash, salt, algorithm and iterations.
+                _values["PasswordHash"] = passwordHash.Hash;
+                _values["PasswordSalt"] = passwordHash.Salt;
+                _values["PasswordAlgorithm"] = (int)passwordHash.HashAlgorithmTypeCode;
+                _values["PasswordIterationsCount"] = passwordHash.IterationsCount;
+                return;
+            }
+
             _values[member] = value;
+        }
+
+        /// <summary> Adds <paramref name="item"/> to or removes it from <paramref name="collection"/> of <paramref name="itemType"/> (<see cref="AddItem{T}"/>, <see cref="RemoveItem{T}"/>). </summary>
+        private static void ChangeCollection(string change, Type itemType, object collection, object item)
+        {
+            typeof(ModelObjectProxy).GetMethod(change, BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(itemType).Invoke(null, new[] { collection, item });
+        }
+
+        /// <summary>
+        /// Both ends of an association hold each other: <paramref name="other"/>'s collection named after this object's contract
+        /// (a user's Roles, when a role took the user) takes this object too (<see cref="AddItem{T}"/>), or gives it up.
+        /// </summary>
+        private void OtherEnd(ModelObjectProxy other, string change)
+        {
+            var property = AllProperties(other._contract).FirstOrDefault(property =>
+                property.Name == _contract.Name.Substring(1) + "s" && ItemType(property.PropertyType) == _contract);
+            if (property != null)
+            {
+                lock (other._values)
+                {
+                    ChangeCollection(change, _contract, other.Read(property.Name, property.PropertyType), this);
+                }
+            }
         }
 
         /// <summary>
@@ -506,16 +611,16 @@ namespace Welletec.Polynom.Wrapper.Properties
             return type.IsAssignableFrom(set) ? Activator.CreateInstance(set) : null;
         }
 
-        /// <summary> The contract named by what a Create.. method makes (CreateStringPropertyDefinition: IStringPropertyDefinition), if it is a <paramref name="returnType"/>. </summary>
+        /// <summary> The contract named by what a Create.. method makes or a member holds (CreateStringPropertyDefinition: IStringPropertyDefinition, IUserOptions.FavoritesCatalog: IFavoritesCatalog), if it is a <paramref name="returnType"/>. </summary>
         private static Type MostSpecificContract(Type returnType, string made)
         {
             return returnType.Assembly.GetTypes().FirstOrDefault(type => type.Name == "I" + made && type.IsInterface && returnType.IsAssignableFrom(type)) ?? returnType;
         }
 
-        /// <summary> Registries, managers and factories, and what a registry holds, are the engine's own objects: they exist once read. </summary>
+        /// <summary> Registries, managers, factories and options, and what a registry holds, are the engine's own objects: they exist once read. </summary>
         private static bool IsRegistry(Type type)
         {
-            return type.Name.EndsWith("Registry") || type.Name.EndsWith("Manager") || type.Name.EndsWith("ModelObjectsFactory");
+            return type.Name.EndsWith("Registry") || type.Name.EndsWith("Manager") || type.Name.EndsWith("ModelObjectsFactory") || type.Name.EndsWith("Options");
         }
 
         private static bool IsModelContract(Type type)
