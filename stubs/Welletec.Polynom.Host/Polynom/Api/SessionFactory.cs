@@ -2,6 +2,7 @@
 using System.Collections.Concurrent;
 using Welletec.Polynom.Common.Cache;
 using Welletec.Polynom.Common.Extensions;
+using Welletec.Polynom.Common.Security;
 using Welletec.Polynom.Engine.Orm.DbContext;
 using Welletec.Polynom.Engine.Orm.Interfaces;
 using Welletec.Polynom.StorageService;
@@ -77,8 +78,23 @@ namespace Welletec.Polynom.Api
         {
             var storage = FindStorage(sessionDefinition);
             var ormRegistry = new OrmRegistry();
-            var driver = ormRegistry.CreateDriver(nameof(InMemoryDriver), storage.ServiceName, 0, storage.Name, user.IntegratedSecurity,
-                user.UserName, user.Password, null);
+
+            // A user that the storage keeps a password for (made, or given a password, through the API) signs in with it;
+            // the others as the settings say.
+            var storageUser = StorageModelRegistries.TryGetValue(storage, out var registries)
+                ? registries.Tickets.PropertiesModelRegistry.SecurityModelRegistry.AllUsers.FirstOrDefault(t =>
+                    string.Equals(t.Login, user.UserName, StringComparison.OrdinalIgnoreCase) && t.PasswordHash != null)
+                : null;
+            if (storageUser != null && !new PasswordHash(storageUser.PasswordSalt, (PasswordHashAlgorithmType)storageUser.PasswordAlgorithm,
+                    storageUser.PasswordIterationsCount) { Hash = storageUser.PasswordHash }.Matches(user.Password))
+            {
+                throw new UnauthorizedAccessException($"Wrong password for the login {user.UserName}.");
+            }
+
+            var driver = storageUser != null
+                ? new InMemoryDriver(nameof(InMemoryDriver), storage.ServiceName, 0, storage.Name, null)
+                : ormRegistry.CreateDriver(nameof(InMemoryDriver), storage.ServiceName, 0, storage.Name, user.IntegratedSecurity,
+                    user.UserName, user.Password, null);
             var session = Open(ormRegistry, driver, storage, user.UserName, sessionDefinition, peerType);
             if ((sessionOptions & SessionOptions.Exclusive) != 0)
             {
@@ -237,9 +253,11 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(user, "Name", settings.Login);
                 ModelObjectProxy.Assign(user, nameof(IUser.IsWindowsAutorization), settings.IsWindowsAuthorization);
                 ModelObjectProxy.Assign(user, nameof(IUser.Options), ModelObjectProxy.Create<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserOptions>());
+                ModelObjectProxy.Assign(user, nameof(IUser.SecurityManager), securityManager);
                 return user;
             }).ToList());
             ModelObjectProxy.Assign(securityManager, nameof(ISecurityManager.AllUsers), allUsers);
+            ModelObjectProxy.Assign(securityModelRegistry, nameof(ISecurityModelRegistry.AllUsers), allUsers);
             foreach (var role in roles)
             {
                 // The users whose settings name the role are in it.

@@ -46,6 +46,14 @@ namespace Welletec.Polynom.Common.Security
 
         public PasswordHashAlgorithmType HashAlgorithmTypeCode { get; }
 
+        /// <summary>
+        /// Whether <paramref name="password"/> hashes, with this salt and these iterations, to <see cref="Hash"/>.
+        /// </summary>
+        public bool Matches(string password)
+        {
+            return Hash != null && CryptographicOperations.FixedTimeEquals(Compute(password ?? string.Empty), Hash);
+        }
+
         private byte[] Compute(string password)
         {
             return Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(password), _salt, _iterationsCount, HashAlgorithmName.SHA256, HashSize);
