@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: the base of the tree views. Not the real engine.
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
@@ -16,8 +17,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
             ObjectId = TreeElement.NextId();
         }
 
-        /// <summary> Trees are not stored: their type id is 0. </summary>
-        public short TypeId => 0;
+        /// <summary> Trees are not stored; their type id is that of the tree's type (ClassificationTree), in the one code space. </summary>
+        public short TypeId => RunTimeModelManagerFactory.EnsureTypeId(GetType().Name);
 
         public int ObjectId { get; }
 

@@ -2,6 +2,7 @@
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 {
@@ -24,8 +25,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
             parent?.Children.Add(this);
         }
 
-        /// <summary> Tree elements are not stored: their type id is 0 and their ids come from one counter with the trees'. </summary>
-        public short TypeId => 0;
+        /// <summary> Tree elements are not stored: their type id is that of "TreeElement" and their ids come from one counter with the trees'. </summary>
+        public short TypeId => RunTimeModelManagerFactory.EnsureTypeId(nameof(TreeElement));
 
         public int ObjectId { get; }
 
