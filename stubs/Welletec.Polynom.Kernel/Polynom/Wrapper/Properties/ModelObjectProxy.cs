@@ -493,6 +493,12 @@ namespace Welletec.Polynom.Wrapper.Properties
             }
 
             var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
+            if (IsRegistry(_contract))
+            {
+                // The engine's own objects a registry names (AllStandardReferences) are found as well.
+                collections.Add(values.OfType<ModelObjectProxy>().Where(value => !IsRegistry(value._contract)).ToList());
+            }
+
             var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
                 .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
             return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();
