@@ -11,6 +11,7 @@ using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
@@ -152,6 +153,12 @@ namespace Welletec.Polynom.Wrapper.Properties
                 Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
                 {
+                    if (args[i] == null && parameters[i].ParameterType == typeof(Guid?))
+                    {
+                        // An id given as nothing is the object's own, made on first read.
+                        continue;
+                    }
+
                     // A text given as nothing is kept empty, as the engine keeps it.
                     createdProxy.SetValue(args[i] is Guid ? "Id" : parameters[i].Name, args[i] ?? (parameters[i].ParameterType == typeof(string) ? string.Empty : null));
 
@@ -178,6 +185,28 @@ namespace Welletec.Polynom.Wrapper.Properties
                 }
 
                 return created;
+            }
+
+            if (name.EndsWith("HereOrBelow") && args.Length == 1 && returnType == typeof(bool))
+            {
+                // IsThere..HereOrBelow(x), Remove..HereOrBelow(x): in this object's collections and in those of the objects in
+                // them that answer the same (a favorites catalog's groups and theirs).
+                var here = name.StartsWith("Remove") ? RemoveFromCollections(args[0]) : Collections().Any(collection => collection.Cast<object>().Contains(args[0]));
+                var below = Collections().SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>()
+                    .Select(item => (Item: item, Method: AllMethods(item._contract).FirstOrDefault(other => other.Name == name))).Where(item => item.Method != null).ToList();
+                return below.Aggregate(here, (found, item) => (bool)item.Method.Invoke(item.Item, args) | found);
+            }
+
+            if (name.StartsWith("Push") && args.Length == 1 && returnType == typeof(void))
+            {
+                // Push..(x): x is first, once, in the collection that takes it (a user's recent objects, the last opened first).
+                var property = AllProperties(_contract).FirstOrDefault(property => ItemType(property.PropertyType)?.IsInstanceOfType(args[0]) == true);
+                if (property != null)
+                {
+                    ChangeCollection(nameof(PushItem), ItemType(property.PropertyType), Read(property.Name, property.PropertyType), args[0]);
+                }
+
+                return null;
             }
 
             if (name is "AddRight" or "RemoveRight" && args.Length == 1)
@@ -321,6 +350,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return this;
                 case not null when member.StartsWith("CurrentUserCan") && type == typeof(bool) && !_values.ContainsKey(member):
                     return CurrentUserIsAdministrator();
+                case "IsInFavorites" when type == typeof(bool) && !_values.ContainsKey(member):
+                    // Whether the current user's favorites catalog holds it, there or in a group below.
+                    return CurrentUser()?.Options.FavoritesCatalog is IFavoritesCatalog favorites && favorites.IsThereFavoriteHereOrBelow(this as IAbleToBeFavorite);
                 case not null when member.StartsWith("CanChange") && type == typeof(bool) && !_values.ContainsKey(member):
                     // What may be changed (a right's CanChangeRead) may be while it lives, as Can..() answers.
                     return !_deleted;
@@ -375,6 +407,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> Whether the current user of the storage this object belongs to is in its administrators' role. </summary>
         private bool CurrentUserIsAdministrator()
         {
+            return CurrentUser()?.IsAdministrator == true;
+        }
+
+        /// <summary> The current user of the storage this object belongs to. </summary>
+        private IUser CurrentUser()
+        {
             for (var owner = this; owner != null; owner = owner._owner)
             {
                 ISecurityModelRegistry securityModelRegistry;
@@ -385,11 +423,11 @@ namespace Welletec.Polynom.Wrapper.Properties
 
                 if (securityModelRegistry != null)
                 {
-                    return securityModelRegistry.SecurityManager.CurrentUser?.IsAdministrator == true;
+                    return securityModelRegistry.SecurityManager.CurrentUser;
                 }
             }
 
-            return false;
+            return null;
         }
 
         private object GetValue(string member)
@@ -546,6 +584,23 @@ namespace Welletec.Polynom.Wrapper.Properties
             return removed;
         }
 
+        private static bool PushItem<T>(object collection, T item)
+        {
+            var items = ((IEnumerable<T>)collection).Where(existing => !Equals(existing, item)).Prepend(item).ToList();
+            switch (collection)
+            {
+                case ModelCollection<T> modelCollection:
+                    modelCollection.Assign(items);
+                    return true;
+                case ICollection<T> plain:
+                    plain.Clear();
+                    items.ForEach(plain.Add);
+                    return true;
+            }
+
+            return false;
+        }
+
         private static bool AddItem<T>(object collection, T item)
         {
             switch (collection)
@@ -573,6 +628,11 @@ namespace Welletec.Polynom.Wrapper.Properties
             }
 
             return false;
+        }
+
+        private static IEnumerable<MethodInfo> AllMethods(Type contract)
+        {
+            return new[] { contract }.Concat(contract.GetInterfaces()).SelectMany(type => type.GetMethods());
         }
 
         private static IEnumerable<PropertyInfo> AllProperties(Type contract)
