@@ -1,0 +1,64 @@
+using System.Net;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Services;
+
+namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
+
+[TestFixture]
+public class UserTests
+{
+    private static T Client<T>() => TestServer.Client.GetRequiredService<T>();
+
+    [Test]
+    public async Task CreatedUserWithARoleSignsInAndKeepsItsOptionsTest()
+    {
+        var users = Client<UserApiClient>();
+        var role = (await Client<RoleApiClient>().GetAll()).Single(t => t.Name == "Users");
+        var user = await users.Create(new CreateUserRequest { Login = "Designer", Password = "secret" });
+        await users.AddRole(new AddRoleRequest { Identifier = user, RoleIdentifier = role });
+        CollectionAssert.AreEqual(new[] { "Users" }, (await users.GetById(new GetByIdRequest { ObjectId = user.ObjectId, TypeId = user.TypeId })).Roles.Select(t => t.Name));
+        CollectionAssert.Contains((await users.GetAll(new AllUsersRequest())).Items.Select(t => t.Login).ToList(), "Designer");
+
+        await using (var designer = await TestServer.SignInAsync("Designer", "secret"))
+        {
+            await designer.GetRequiredService<UserOptionsApiClient>().Update(new UpdateUserOptionsRequest { ViewApplicableOnly = true });
+        }
+
+        await using var again = await TestServer.SignInAsync("Designer", "secret");
+        Assert.IsTrue((await again.GetRequiredService<UserOptionsApiClient>().Get()).ViewApplicableOnly);
+        // What "the current user can" do is read for the one who signed in last: the administrator, for the other tests.
+        await (await TestServer.SignInAsync("Administrator", "polynom")).DisposeAsync();
+    }
+
+    [Test]
+    public async Task CatalogRightIsSetByTheAdministratorAndRefusedToAnotherUserTest()
+    {
+        var reference = await Client<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = "Secured" });
+        var catalog = await Client<ElementCatalogApiClient>().Create(new CreateElementCatalogRequest { Reference = reference, Name = "Secured" });
+        var role = (await Client<RoleApiClient>().GetAll()).Single(t => t.Name == "Users");
+        await Client<SecurityApiClient>().AddRightCatalog(new AddRightRequest { StructureItem = catalog, AccessSubject = role });
+        var settings = new CatalogRightSettingsRequest { CatalogIdentifier = catalog, Right = new StructureRight { Subject = role, Read = true } };
+        await Client<UserApiClient>().Create(new CreateUserRequest { Login = "Viewer", Password = "secret" });
+
+        await using (var viewer = await TestServer.SignInAsync("Viewer", "secret"))
+        {
+            var refused = Assert.ThrowsAsync<HttpRequestException>(() => viewer.GetRequiredService<SecurityApiClient>().UpdateCatalogRightSettings(settings));
+            Assert.AreEqual(HttpStatusCode.Forbidden, refused.StatusCode);
+        }
+
+        await using var administrator = await TestServer.SignInAsync("Administrator", "polynom");
+        var security = administrator.GetRequiredService<SecurityApiClient>();
+        await security.UpdateCatalogRightSettings(settings);
+        var right = (await security.GetCatalogRights(new GetByIdRequest { ObjectId = catalog.ObjectId, TypeId = catalog.TypeId })).Single();
+        Assert.AreEqual("Users", right.Subject.Name);
+        Assert.IsTrue(right.Read);
+    }
+
+    [Test]
+    public void UserWithAnEmptyLoginIsRefusedTest()
+    {
+        var refused = Assert.ThrowsAsync<HttpRequestException>(() => Client<UserApiClient>().Create(new CreateUserRequest { Login = "", Password = "secret" }));
+        Assert.AreEqual(HttpStatusCode.BadRequest, refused.StatusCode);
+    }
+}
