@@ -197,6 +197,28 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return below.Aggregate(here, (found, item) => (bool)item.Method.Invoke(item.Item, args) | found);
             }
 
+            if (name == "MoveTo" && args.Length == 1 && args[0] is ModelObjectProxy target && target._contract.Namespace == typeof(IFavoritesGroup).Namespace)
+            {
+                // MoveTo(x) in the favorites: a favorite leaves the current user's favorites, a favorites group the one that
+                // holds it, and it goes into x.
+                if (this is IAbleToBeFavorite favorite)
+                {
+                    (CurrentUser()?.Options.FavoritesCatalog as IFavoritesCatalog)?.RemoveFavoriteHereOrBelow(favorite);
+                }
+                else
+                {
+                    _owner?.RemoveFromCollections(this);
+                    _owner = target;
+                }
+
+                lock (target._values)
+                {
+                    target.AddToCollection(this);
+                }
+
+                return null;
+            }
+
             if (name.StartsWith("Push") && args.Length == 1 && returnType == typeof(void))
             {
                 // Push..(x): x is first, once, in the collection that takes it (a user's recent objects, the last opened first).
