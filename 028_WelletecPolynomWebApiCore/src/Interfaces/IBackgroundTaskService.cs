@@ -1,3 +1,4 @@
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
@@ -15,6 +16,10 @@ public interface IBackgroundTaskService
     IJob RemoveRightForReference(IIdentifiableObject structureItem, IIdentifiableObject accessSubject, IPolynomApiEventsHub polynomApiEventsHub);
 
     IJob SubscribeOnStructureItem(IIdentifiableObject structureItem, IPolynomApiEventsHub polynomApiEventsHub);
+
+    List<BackgroundTaskInfo> GetAll();
+
+    void Cancel(Guid backgroundTaskId);
 
     IBackgroundTask StartJob(IJob job);
 }

@@ -35,16 +35,14 @@ public class BackgroundTaskController : WebApiControllerBase
     public async Task Cancel(ICancelBackgroundTaskRequest request, CancellationToken cancellationToken)
     {
         var api = await GetApi(cancellationToken);
-        api.BackgroundTaskService.BackgroundTasks.FirstOrDefault(task => task.Id == request.BackgroundTaskId)?.Cancel();
+        api.BackgroundTaskService.Cancel(request.BackgroundTaskId);
     }
 
     [HttpPost("GetAll")]
     public async Task<List<BackgroundTaskInfo>> GetAll(CancellationToken cancellationToken)
     {
         var api = await GetApi(cancellationToken);
-        return api.BackgroundTaskService.BackgroundTasks
-            .Select(task => new BackgroundTaskInfo { Id = task.Id, Name = task.GetName(), Status = task.GetStatus() })
-            .ToList();
+        return api.BackgroundTaskService.GetAll();
     }
 
     [HttpPost("RemoveRightForReference")]

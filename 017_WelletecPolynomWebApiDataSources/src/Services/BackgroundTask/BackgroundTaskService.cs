@@ -1,4 +1,5 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces;
@@ -32,6 +33,16 @@ public class BackgroundTaskService : IBackgroundTaskService
     public IJob SubscribeOnStructureItem(IIdentifiableObject structureItem, IPolynomApiEventsHub polynomApiEventsHub)
     {
         return new SubscribeOnStructureItemJob(Session, structureItem, polynomApiEventsHub);
+    }
+
+    public List<BackgroundTaskInfo> GetAll()
+    {
+        return BackgroundTasks.Select(task => new BackgroundTaskInfo { Id = task.Id, Name = task.GetName(), Status = task.GetStatus() }).ToList();
+    }
+
+    public void Cancel(Guid backgroundTaskId)
+    {
+        BackgroundTasks.FirstOrDefault(task => task.Id == backgroundTaskId)?.Cancel();
     }
 
     public IBackgroundTask StartJob(IJob job)
