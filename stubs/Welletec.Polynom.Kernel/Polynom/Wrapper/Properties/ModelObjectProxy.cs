@@ -266,9 +266,9 @@ namespace Welletec.Polynom.Wrapper.Properties
             if (name.StartsWith("Add") && args.Length > 0 && !IsModelContract(returnType))
             {
                 var added = AddToCollection(args[0]);
-                if (added && args[0] is ModelObjectProxy other)
+                if (added && args[0] is ModelObjectProxy end)
                 {
-                    OtherEnd(other, nameof(AddItem));
+                    OtherEnd(end, nameof(AddItem));
                 }
 
                 return returnType == typeof(bool) ? added : Default(returnType);
@@ -277,9 +277,9 @@ namespace Welletec.Polynom.Wrapper.Properties
             if (name.StartsWith("Remove") && args.Length > 0)
             {
                 var removed = RemoveFromCollections(args[0]);
-                if (removed && args[0] is ModelObjectProxy other)
+                if (removed && args[0] is ModelObjectProxy end)
                 {
-                    OtherEnd(other, nameof(RemoveItem));
+                    OtherEnd(end, nameof(RemoveItem));
                 }
 
                 return returnType == typeof(bool) ? removed : Default(returnType);
