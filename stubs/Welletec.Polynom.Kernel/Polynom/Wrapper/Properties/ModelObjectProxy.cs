@@ -499,7 +499,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                 ISecurityModelRegistry securityModelRegistry;
                 lock (owner._values)
                 {
-                    securityModelRegistry = owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
+                    // The security model's own objects (its permissions) are found through the model itself.
+                    securityModelRegistry = owner as ISecurityModelRegistry ?? owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
                 }
 
                 if (securityModelRegistry != null)
