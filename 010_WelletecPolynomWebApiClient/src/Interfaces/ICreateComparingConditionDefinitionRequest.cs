@@ -11,4 +11,12 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 [JsonDerivedType(typeof(CreateComparingConditionDefinitionRequest))]
 public interface ICreateComparingConditionDefinitionRequest : IWebApiRequest
 {
+    /// <summary>
+    /// Определение связи
+    /// </summary>
+    IIdentifiableObject LinkDefinition { get; set; }
+    /// <summary>
+    /// Наименование условия сравнения
+    /// </summary>
+    string? Name { get; set; }
 }

@@ -11,4 +11,12 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 [JsonDerivedType(typeof(CreateLinkDefGroupRequest))]
 public interface ICreateLinkDefGroupRequest : IWebApiRequest
 {
+    /// <summary>
+    /// Наименование группы
+    /// </summary>
+    string Name { get; set; }
+    /// <summary>
+    /// Родительская группа определений связей
+    /// </summary>
+    IIdentifiableObject ParentLinkDefGroup { get; set; }
 }

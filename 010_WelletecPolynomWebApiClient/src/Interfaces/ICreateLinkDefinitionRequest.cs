@@ -11,4 +11,16 @@ namespace Welletec.Polynom.Web.Api.Client.Interfaces;
 [JsonDerivedType(typeof(CreateLinkDefinitionRequest))]
 public interface ICreateLinkDefinitionRequest : IWebApiRequest
 {
+    /// <summary>
+    /// Наименование начала связи
+    /// </summary>
+    string SourceName { get; set; }
+    /// <summary>
+    /// Наименование конца связи
+    /// </summary>
+    string DestinationName { get; set; }
+    /// <summary>
+    /// Группа определений связей, в которой создается определение
+    /// </summary>
+    IIdentifiableObject ParentLinkDefGroup { get; set; }
 }

@@ -8,4 +8,9 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 /// </summary>
 public class CreateComparingConditionDefinitionRequest : WebApiRequest, ICreateComparingConditionDefinitionRequest
 {
+    /// <inheritdoc/>
+    public IIdentifiableObject LinkDefinition { get; set; } = null!;
+
+    /// <inheritdoc/>
+    public string? Name { get; set; }
 }

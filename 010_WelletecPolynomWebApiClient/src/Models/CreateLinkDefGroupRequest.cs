@@ -8,4 +8,9 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 /// </summary>
 public class CreateLinkDefGroupRequest : WebApiRequest, ICreateLinkDefGroupRequest
 {
+    /// <inheritdoc/>
+    public string Name { get; set; } = null!;
+
+    /// <inheritdoc/>
+    public IIdentifiableObject ParentLinkDefGroup { get; set; } = null!;
 }

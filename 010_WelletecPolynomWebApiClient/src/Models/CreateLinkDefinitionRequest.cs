@@ -8,4 +8,12 @@ namespace Welletec.Polynom.Web.Api.Client.Models;
 /// </summary>
 public class CreateLinkDefinitionRequest : WebApiRequest, ICreateLinkDefinitionRequest
 {
+    /// <inheritdoc/>
+    public string SourceName { get; set; } = null!;
+
+    /// <inheritdoc/>
+    public string DestinationName { get; set; } = null!;
+
+    /// <inheritdoc/>
+    public IIdentifiableObject ParentLinkDefGroup { get; set; } = null!;
 }

@@ -1268,4 +1268,15 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
         
         return await _fileManagerService.GetDownloadPropertyNameAsync(property, cancellationToken);
     }
+
+    /// <summary>
+    /// Keeps an uploaded binary or image value until a set call names it; returns the name it is kept under.
+    /// </summary>
+    public async Task<string> UploadBinaryPropertyValueAsync(Stream file, CancellationToken cancellationToken = default)
+    {
+        using var content = new MemoryStream();
+        await file.CopyToAsync(content, cancellationToken);
+
+        return await _fileManagerService.AddAsync(content.ToArray(), cancellationToken);
+    }
 }
