@@ -153,7 +153,8 @@ internal abstract partial class PropertyDefinition
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public IPropertyValueData? DefaultPropertyValue
     {
-        get { throw new System.NotImplementedException(); }
+        // The engine's default value of the definition, none if it gives none.
+        get => WrapperPropertyDefinition.CreateDefaultPropertyValueProxy() is PropertyValueProxy proxy ? Registry.Factory.CreatePropertyValueData(proxy) : null;
     }
 
     /// <inheritdoc cref="Interfaces.IPropertyDefinition.CheckPropValueExists(int, Guid)" />
