@@ -8,6 +8,7 @@ using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
@@ -22,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
-    public class ModelObjectProxy : DispatchProxy
+    public partial class ModelObjectProxy : DispatchProxy
     {
         private const string ModelNamespace = "Welletec.Polynom.Wrapper.Properties";
 
@@ -88,6 +89,11 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var name = method.Name;
             var returnType = method.ReturnType;
+            if (TryInvokePropertyModel(name, args, out var computed))
+            {
+                return computed;
+            }
+
             if (method.IsSpecialName)
             {
                 var member = name.Substring(name.IndexOf('_') + 1);
@@ -130,7 +136,10 @@ namespace Welletec.Polynom.Wrapper.Properties
 
             if (name.StartsWith("Create") && IsModelContract(returnType))
             {
-                var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
+                // A property definition is made of the type an argument names, or its method names (CreatePropDefDouble: IDoublePropertyDefinition).
+                var made = args.OfType<PropertyDefinitionType>().Select(type => type + "PropertyDefinition").FirstOrDefault()
+                           ?? (name.StartsWith("CreatePropDef") ? name.Substring("CreatePropDef".Length) + "PropertyDefinition" : name.Substring("Create".Length));
+                var created = Create(MostSpecificContract(returnType, made));
                 var createdProxy = (ModelObjectProxy)created;
                 Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
@@ -207,6 +216,11 @@ namespace Welletec.Polynom.Wrapper.Properties
                     Own(security);
                     _values[member] = security;
                     return security;
+                case "Type" when type == typeof(PropertyDefinitionType) && !_values.ContainsKey(member):
+                    // A property definition is of the type its contract names (IStringPropertyDefinition: String).
+                    return Enum.TryParse<PropertyDefinitionType>(_contract.Name.Substring(1).Replace("PropertyDefinition", string.Empty), out var definitionType)
+                        ? definitionType
+                        : PropertyDefinitionType.Unknown;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
@@ -234,14 +248,18 @@ namespace Welletec.Polynom.Wrapper.Properties
             return Default(type);
         }
 
-        /// <summary> This object made <paramref name="made"/>: it is its owner, and the member named after this object's contract (ICatalog.Reference) is this object. </summary>
+        /// <summary>
+        /// This object made <paramref name="made"/>: it is its owner, and the members named after this object's contract, as
+        /// such or as its parent or owner (ICatalog.Reference, IGroup.ParentCatalog, IElement.OwnerGroup), are this object.
+        /// </summary>
         private void Own(ModelObjectProxy made)
         {
             made._owner = this;
             var ownerName = _contract.Name.Substring(1);
-            if (AllProperties(made._contract).Any(property => property.Name == ownerName && property.PropertyType.IsInstanceOfType(this)))
+            foreach (var property in AllProperties(made._contract).Where(property => property.PropertyType.IsInstanceOfType(this)
+                         && (property.Name == ownerName || property.Name == "Parent" + ownerName || property.Name == "Owner" + ownerName)))
             {
-                made.SetValue(ownerName, this);
+                made.SetValue(property.Name, this);
             }
         }
 
@@ -332,7 +350,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                 values = _values.Values.ToList();
             }
 
-            var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
+            // A system object a registry names (the property definitions' catalogue) is searched as its collections' items are.
+            var named = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(_contract) && !IsRegistry(value._contract)).ToList();
+            var collections = values.OfType<IEnumerable>().Where(value => value is not string).Append(named).ToList();
             var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
                 .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
             return collections.Concat(held.ToList().SelectMany(proxy => proxy.RegistryCollections(visited))).ToList();

@@ -29,7 +29,7 @@ public readonly struct CoreObjectIdentifier : IEquatable<CoreObjectIdentifier>
 
     public static CoreObjectIdentifier Create(IIdentificable identificable)
     {
-        return new CoreObjectIdentifier(identificable.TypeId, identificable.ObjectId);
+        return identificable == null ? Empty : new CoreObjectIdentifier(identificable.TypeId, identificable.ObjectId);
     }
 
     public bool Equals(CoreObjectIdentifier other)

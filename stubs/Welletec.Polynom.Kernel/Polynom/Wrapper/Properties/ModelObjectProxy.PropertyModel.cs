@@ -1,0 +1,187 @@
+// Stand-in for the catalogue engine: what the property model's contracts, owners, properties and values do beyond keeping their members' values. Not the real engine.
+using System.Reflection;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+
+namespace Welletec.Polynom.Wrapper.Properties
+{
+    public partial class ModelObjectProxy
+    {
+        /// <summary>
+        /// The members of the property model whose result comes from other objects: a contract's property source (made
+        /// with the contract's own view of it, its contract property source); the contracts an owner realizes; an
+        /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
+        /// the first time it is asked for; what is assigned to a property (a value made from the value proxy).
+        /// </summary>
+        private bool TryInvokePropertyModel(string name, object[] args, out object result)
+        {
+            result = null;
+            switch (name)
+            {
+                case "CreatePropertySource" when this is IConcept && args.Length > 0 && args[0] is IPropertyDefinition definition:
+                    result = CreatePropertySource(definition);
+                    return true;
+                case "GetPropertyDefinition" when args.Length == 0:
+                    result = GetValue("Definition") ?? (GetValue("PropertySource") as IPropertySource)?.Definition;
+                    return true;
+                case "GetConceptPropertySources" when args.Length == 1 && args[0] is IPropertyDefinition definition:
+                    result = Collection(ContractPropertySources().OfType<IConceptPropertySource>().Where(source => source.GetPropertyDefinition() == definition));
+                    return true;
+                case "get_ContractPropertySources" when this is IContract:
+                    result = Collection(ContractPropertySources());
+                    return true;
+                case "get_AllPropertySources" when this is IContract:
+                    result = Collection(ContractPropertySources().Select(source => source.PropertySource));
+                    return true;
+                case "RealizeContract" when this is IPropertyOwner owner && args[0] is IContract contract:
+                    if (!owner.RealizedContracts.Contains(contract))
+                    {
+                        AddTo(nameof(IPropertyOwner.RealizedContracts), contract);
+                    }
+
+                    result = Made(typeof(IContractRealization), ("Contract", contract), ("PropertyOwner", this));
+                    return true;
+                case "DerealizeContract" when this is IPropertyOwner && args[0] is IContract contract:
+                    result = RemoveFromCollections(contract);
+                    return true;
+                case "Realizes" when this is IPropertyOwner owner && args[0] is IContract contract:
+                    result = owner.RealizedContracts.Contains(contract);
+                    return true;
+                case "get_AllContracts" when this is IPropertyOwner owner:
+                    result = new ShownContracts(() => owner.RealizedContracts.ToList());
+                    return true;
+                case "GetProperties" when this is IPropertyOwner owner:
+                    result = owner.RealizedContracts.ToList()
+                        .SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources())
+                        .Select(source => Property(source))
+                        .Concat(owner.Properties.Where(property => property.IsOwn))
+                        .ToList();
+                    return true;
+                case "GetProperty" when this is IPropertyOwner && args.Length > 0 && args[0] is IPropertyQualifier qualifier:
+                    result = Property(qualifier);
+                    return true;
+                case "CreateProperty" when args.Length == 3 && args[0] is ModelObjectProxy owner && args[1] is IPropertyQualifier qualifier:
+                    result = owner.Property(qualifier);
+                    return true;
+                case "DetectNotLinkedPropertyQualifier" when args[0] is ModelObjectProxy contract && args[1] is IPropertyDefinition definition:
+                    result = contract.ContractPropertySources().FirstOrDefault(source => source.GetPropertyDefinition() == definition);
+                    return true;
+                case "Assign" when this is IProperty && args.Length == 2:
+                    SetValue("Value", args[0] is PropertyValueProxy assigned ? Value(assigned) : args[0]);
+                    SetValue("MeasureUnit", args[1]);
+                    return true;
+                case "DeleteValue" when this is IProperty:
+                    SetValue("Value", null);
+                    return true;
+                case "ToProxy" when GetValue("Proxy") is PropertyValueProxy proxy:
+                    result = proxy;
+                    return true;
+                case "GetSignature" when GetValue("Proxy") is PropertyValueProxy proxy:
+                    result = proxy.GetSignature();
+                    return true;
+                case "get_Hash" when GetValue("Proxy") is PropertyValueProxy proxy:
+                    result = proxy.Hash;
+                    return true;
+            }
+
+            return false;
+        }
+
+        /// <summary> A property source of this contract for <paramref name="definition"/>, with the contract's view of it. </summary>
+        private IPropertySource CreatePropertySource(IPropertyDefinition definition)
+        {
+            var source = Made(typeof(IPropertySource), ("Definition", definition), ("OwnerContract", this));
+            AddTo(nameof(IConcept.PropertySources), source);
+            var contractSource = Made(this is IConcept ? typeof(IConceptPropertySource) : typeof(IContractPropertySource),
+                ("PropertySource", source), ("Contract", this), ("Concept", this), ("DisplayName", definition.Name));
+            AddTo(nameof(IConcept.ConceptPropertySources), contractSource);
+            return (IPropertySource)source;
+        }
+
+        private List<IContractPropertySource> ContractPropertySources()
+        {
+            return (GetValue(nameof(IConcept.ConceptPropertySources)) as IEnumerable<IConceptPropertySource> ?? []).ToList<IContractPropertySource>();
+        }
+
+        /// <summary> This owner's property for <paramref name="qualifier"/> (a contract property source, or a definition for an own property). </summary>
+        private IProperty Property(IPropertyQualifier qualifier)
+        {
+            var owner = (IPropertyOwner)this;
+            var property = owner.Properties.FirstOrDefault(existing => existing.Qualifier == qualifier);
+            if (property != null)
+            {
+                return property;
+            }
+
+            var source = qualifier as IContractPropertySource;
+            var definition = qualifier as IPropertyDefinition ?? source!.GetPropertyDefinition();
+            var made = Made(source != null ? typeof(IContractProperty) : typeof(IProperty),
+                ("Qualifier", qualifier), ("Owner", this), ("PropertyOwner", this), ("Definition", definition), ("Contract", source?.Contract),
+                ("ContractPropertySource", source), ("IsOwn", source == null), ("DisplayName", source?.DisplayName ?? definition.Name));
+            made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source)));
+            AddTo(nameof(IPropertyOwner.Properties), made);
+            return (IProperty)made;
+        }
+
+        /// <summary> The value a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with the proxy's members. </summary>
+        private static ModelObjectProxy Value(PropertyValueProxy proxy)
+        {
+            var contract = MostSpecificContract(typeof(Extensions.Model.PropertyValues.IPropertyValue), proxy.GetType().Name.Replace("Proxy", string.Empty));
+            var value = Made(contract, ("Proxy", proxy));
+            foreach (var member in proxy.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                value.SetValue(member.Name, member.GetValue(proxy));
+            }
+
+            return value;
+        }
+
+        private static ModelObjectProxy Made(Type contract, params (string Member, object Value)[] values)
+        {
+            var made = (ModelObjectProxy)Create(contract);
+            foreach (var (member, value) in values)
+            {
+                made.SetValue(member, value);
+            }
+
+            return made;
+        }
+
+        private void AddTo(string member, object item)
+        {
+            var collectionType = AllProperties(_contract).First(property => property.Name == member).PropertyType;
+            var add = typeof(ModelObjectProxy).GetMethod(nameof(AddItem), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(ItemType(collectionType));
+            add.Invoke(null, new[] { Read(member, collectionType), item });
+        }
+
+        private static ModelCollection<T> Collection<T>(IEnumerable<T> items)
+        {
+            var collection = new ModelCollection<T>(null);
+            collection.Assign(items);
+            return collection;
+        }
+
+        /// <summary> The contracts an owner realizes, as the owner shows them. </summary>
+        private sealed class ShownContracts : BaseCollectionWrappingMember<IContract, IContract>
+        {
+            public ShownContracts(Func<IEnumerable<IContract>> contracts)
+                : base(contracts, null, null, null, null)
+            {
+            }
+
+            protected override IContract GetModelItem(IContract dataItem)
+            {
+                return dataItem;
+            }
+        }
+    }
+}
