@@ -148,6 +148,12 @@ namespace Welletec.Polynom.Wrapper.Properties
                 }
 
                 AddToCollection(created);
+                // ..and into those of the model objects it is made in (CreateStringPropertyDefinition(group, ..): the group's PropertyDefinitions).
+                foreach (var container in args.OfType<ModelObjectProxy>().Where(arg => arg != this))
+                {
+                    container.AddToCollection(created);
+                }
+
                 return created;
             }
 
@@ -248,18 +254,14 @@ namespace Welletec.Polynom.Wrapper.Properties
             return Default(type);
         }
 
-        /// <summary>
-        /// This object made <paramref name="made"/>: it is its owner, and the members named after this object's contract, as
-        /// such or as its parent or owner (ICatalog.Reference, IGroup.ParentCatalog, IElement.OwnerGroup), are this object.
-        /// </summary>
+        /// <summary> This object made <paramref name="made"/>: it is its owner, and the member named after this object's contract (ICatalog.Reference) is this object. </summary>
         private void Own(ModelObjectProxy made)
         {
             made._owner = this;
             var ownerName = _contract.Name.Substring(1);
-            foreach (var property in AllProperties(made._contract).Where(property => property.PropertyType.IsInstanceOfType(this)
-                         && (property.Name == ownerName || property.Name == "Parent" + ownerName || property.Name == "Owner" + ownerName)))
+            if (AllProperties(made._contract).Any(property => property.Name == ownerName && property.PropertyType.IsInstanceOfType(this)))
             {
-                made.SetValue(property.Name, this);
+                made.SetValue(ownerName, this);
             }
         }
 
