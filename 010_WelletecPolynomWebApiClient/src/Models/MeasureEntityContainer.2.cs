@@ -9,9 +9,9 @@ public class MeasureEntityContainer : IMeasureEntityContainer
 {
     #region Public Properties
 
-    public IAbleMeasureEntities MeasureEntities { get; set; }
+    public IAbleMeasureEntities MeasureEntities { get; set; } = new AbleMeasureEntities();
 
-    public IAbleMeasureUnits MeasureUnits { get; set; }
+    public IAbleMeasureUnits MeasureUnits { get; set; } = new AbleMeasureUnits();
 
     #endregion Public Properties
 }

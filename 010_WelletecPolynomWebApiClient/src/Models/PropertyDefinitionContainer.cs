@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Web.Api.Client.Models
         /// <summary>
         /// Описания свойств
         /// </summary>
-        public IAblePropertyDefinitions Definitions { get; set; }
+        public IAblePropertyDefinitions Definitions { get; set; } = new AblePropertyDefinitions();
         #endregion
         #endregion
     }

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Web.Api.Client.Models
         /// <summary>
         /// Значения свойств
         /// </summary>
-        public IAblePropertyValues Values { get; set; }
+        public IAblePropertyValues Values { get; set; } = new AblePropertyValues();
         #endregion
         #endregion
     }
