@@ -74,7 +74,7 @@ namespace  Welletec.Polynom.Wrapper.FullMdm.Classes
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     internal partial class Group : MultiGroup
-                         , IGroup, Interfaces.IApplicableApiObject
+                         , IGroup
     {
         /// <summary>
         /// Cached collection wrappers, one per collection property. Each field is passed by ref so
