@@ -121,6 +121,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				case PropertyDefinitionType.Image:
 					return PropertyType.Image;
 				case PropertyDefinitionType.Decimal:
+				case PropertyDefinitionType.Double:
 					return PropertyType.Double;
 				case PropertyDefinitionType.Integer:
 					return PropertyType.Integer;
