@@ -1,5 +1,6 @@
 // Stand-in for the catalogue engine: what the property model's contracts, owners, properties and values do beyond keeping their members' values. Not the real engine.
 using System.Reflection;
+using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
@@ -76,7 +77,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = contract.ContractPropertySources().FirstOrDefault(source => source.GetPropertyDefinition() == definition);
                     return true;
                 case "Assign" when this is IProperty && args.Length == 2:
-                    SetValue("Value", args[0] is PropertyValueProxy assigned ? Value(assigned) : args[0]);
+                    SetValue("Value", args[0] is PropertyValueProxy assigned ? Value(assigned, (IPropertyDefinition)GetValue("Definition")) : args[0]);
                     SetValue("MeasureUnit", args[1]);
                     return true;
                 case "DeleteValue" when this is IProperty:
@@ -124,19 +125,21 @@ namespace Welletec.Polynom.Wrapper.Properties
 
             var source = qualifier as IContractPropertySource;
             var definition = qualifier as IPropertyDefinition ?? source!.GetPropertyDefinition();
-            var made = Made(source != null ? typeof(IContractProperty) : typeof(IProperty),
+            var made = Made(typeof(IContractProperty),
                 ("Qualifier", qualifier), ("Owner", this), ("PropertyOwner", this), ("Definition", definition), ("Contract", source?.Contract),
                 ("ContractPropertySource", source), ("IsOwn", source == null), ("DisplayName", source?.DisplayName ?? definition.Name));
+            // Every property is of the engine's one property type, whatever contract it is seen through.
+            made._typeId = RunTimeModelManagerFactory.EnsureTypeId("Property");
             made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source)));
             AddTo(nameof(IPropertyOwner.Properties), made);
             return (IProperty)made;
         }
 
-        /// <summary> The value a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with the proxy's members. </summary>
-        private static ModelObjectProxy Value(PropertyValueProxy proxy)
+        /// <summary> The value of <paramref name="definition"/> a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with the proxy's members. </summary>
+        private static ModelObjectProxy Value(PropertyValueProxy proxy, IPropertyDefinition definition)
         {
             var contract = MostSpecificContract(typeof(Extensions.Model.PropertyValues.IPropertyValue), proxy.GetType().Name.Replace("Proxy", string.Empty));
-            var value = Made(contract, ("Proxy", proxy));
+            var value = Made(contract, ("Proxy", proxy), ("Definition", definition));
             foreach (var member in proxy.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 value.SetValue(member.Name, member.GetValue(proxy));
