@@ -168,7 +168,7 @@ internal abstract partial class PropertyDefinition
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public IPropertyDefinitionMetadata? GetMetadata()
     {
-        throw new System.NotImplementedException();
+        return new Classes.PropertyDefinitionMetadata(Type, WrapperPropertyDefinition.Meta);
     }
 
     /// <inheritdoc cref="Interfaces.IPropertyDefinition.CanChangeType(Enums.PropertyType)" />

@@ -8,12 +8,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     partial class SessionMetadata
     {
         /// <summary>
-        /// Realized on the server, as <see cref="PropertyDefinition.GetMetadata"/> is.
+        /// The comparisons a condition on a property of the type offers.
         /// </summary>
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IPropertyDefinitionMetadata GetPropertyDefinitionMetadata(PropertyType propertyType)
         {
-            throw new NotImplementedException();
+            return new PropertyDefinitionMetadata(propertyType);
         }
     }
 }
