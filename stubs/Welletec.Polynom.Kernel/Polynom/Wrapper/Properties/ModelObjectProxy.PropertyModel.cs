@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
@@ -21,12 +22,14 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// The members of the property model whose result comes from other objects: a contract's property source (made
         /// with the contract's own view of it, its contract property source); the contracts an owner realizes; an
         /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
-        /// the first time it is asked for; what is assigned to a property (a value made from the value proxy).
+        /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
+        /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
+        /// end lists the items linked to it there).
         /// </summary>
-        private bool TryInvokePropertyModel(string name, object[] args, out object result)
+        private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
         {
             result = null;
-            switch (name)
+            switch (method.Name)
             {
                 case "CreatePropertySource" when this is IConcept && args.Length > 0 && args[0] is IPropertyDefinition definition:
                     result = CreatePropertySource(definition);
@@ -83,6 +86,31 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "DeleteValue" when this is IProperty:
                     SetValue("Value", null);
                     return true;
+                case "CreateLinkDefinitionEnd" when args.OfType<ILinkDefinition>().FirstOrDefault() is ModelObjectProxy definition:
+                    var arguments = method.GetParameters().Select((parameter, i) => (parameter.Name, Value: args[i])).ToDictionary(pair => pair.Name!, pair => pair.Value);
+                    var end = Made(typeof(ILinkDefinitionEnd), ("Name", arguments["name"]), ("Definition", definition), ("Multiplicity", arguments["multiplicity"]));
+                    if (arguments.TryGetValue("id", out var id))
+                    {
+                        end.SetValue("Id", id);
+                    }
+
+                    end._owner = definition;
+                    definition.SetValue((string)arguments["referenceName"], end);
+                    result = end;
+                    return true;
+                case "get_OtherEnd" when this is ILinkDefinitionEnd thisEnd:
+                    result = (object)thisEnd.Definition.Source == this ? thisEnd.Definition.Destination : thisEnd.Definition.Source;
+                    return true;
+                case "get_LinkedElement" when this is Extensions.Model.StandardReferences.IElement:
+                    // An element is linked as itself (a catalogued item stands for the element it is of).
+                    result = this;
+                    return true;
+                case "CreateLinkInstance" when this is ILinkDefinitionEnd && args[0] is ModelObjectProxy otherEndItem && args[1] is ModelObjectProxy thisEndItem:
+                    result = CreateLinkInstance(otherEndItem, thisEndItem);
+                    return true;
+                case "DeleteLinkInstance" when this is ILinkDefinitionEnd && args[0] is ModelObjectProxy otherEndItem && args[1] is ModelObjectProxy thisEndItem:
+                    result = DeleteLinkInstance(otherEndItem, thisEndItem);
+                    return true;
                 case "ToProxy" when GetValue("Proxy") is PropertyValueProxy proxy:
                     result = proxy;
                     return true;
@@ -111,6 +139,65 @@ namespace Welletec.Polynom.Wrapper.Properties
         private List<IContractPropertySource> ContractPropertySources()
         {
             return (GetValue(nameof(IConcept.ConceptPropertySources)) as IEnumerable<IConceptPropertySource> ?? []).ToList<IContractPropertySource>();
+        }
+
+        /// <summary> A link instance at this end between <paramref name="otherEndItem"/> (at the other end) and <paramref name="thisEndItem"/> (at this one). </summary>
+        private ILinkInstance CreateLinkInstance(ModelObjectProxy otherEndItem, ModelObjectProxy thisEndItem)
+        {
+            var end = (ILinkDefinitionEnd)this;
+            var isSource = (object)end.Definition.Source == this;
+            var otherEndLink = otherEndItem.Link(end, true);
+            var thisEndLink = thisEndItem.Link(end.OtherEnd, true);
+            var instance = Made(typeof(ILinkInstance), ("SourceLinkableItem", isSource ? thisEndItem : otherEndItem), ("DestinationLinkableItem", isSource ? otherEndItem : thisEndItem),
+                ("SourceLink", isSource ? thisEndLink : otherEndLink), ("DestinationLink", isSource ? otherEndLink : thisEndLink));
+            otherEndLink.AddTo(nameof(ILink.LinkedItems), thisEndItem);
+            otherEndLink.AddTo(nameof(ILink.LinkedInstances), instance);
+            thisEndLink.AddTo(nameof(ILink.LinkedItems), otherEndItem);
+            thisEndLink.AddTo(nameof(ILink.LinkedInstances), instance);
+            return (ILinkInstance)instance;
+        }
+
+        /// <summary> Takes the link instance at this end between the two items away; a link left without items goes too. </summary>
+        private ILinkInstance DeleteLinkInstance(ModelObjectProxy otherEndItem, ModelObjectProxy thisEndItem)
+        {
+            var end = (ILinkDefinitionEnd)this;
+            var instance = ((ILink)otherEndItem.Link(end, false))?.LinkedInstances
+                .FirstOrDefault(linkInstance => (object)linkInstance.SourceLinkableItem == thisEndItem || (object)linkInstance.DestinationLinkableItem == thisEndItem);
+            foreach (var (item, linked, itemEnd) in new[] { (otherEndItem, thisEndItem, end), (thisEndItem, otherEndItem, end.OtherEnd) })
+            {
+                var link = item.Link(itemEnd, false);
+                if (link == null)
+                {
+                    continue;
+                }
+
+                link.RemoveFromCollections(linked);
+                link.RemoveFromCollections(instance);
+                if (!((ILink)link).LinkedItems.Any())
+                {
+                    item.RemoveFromCollections(link);
+                    ((ModelObjectProxy)itemEnd).RemoveFromCollections(link);
+                }
+            }
+
+            instance?.Delete();
+            return instance;
+        }
+
+        /// <summary> This item's link at <paramref name="end"/> (the items linked to it there), made on first use if <paramref name="make"/>. </summary>
+        private ModelObjectProxy Link(ILinkDefinitionEnd end, bool make)
+        {
+            var link = (GetValue(nameof(ILinkDefinitionEnd.Links)) as IEnumerable<ILink> ?? []).FirstOrDefault(existing => existing.LinkDefinitionEnd == end) as ModelObjectProxy;
+            if (link != null || !make)
+            {
+                return link;
+            }
+
+            link = Made(typeof(ILink), ("LinkDefinitionEnd", end), ("SourceLinkedItem", this), ("Name", end.Name));
+            link._owner = this;
+            AddTo(nameof(ILinkDefinitionEnd.Links), link);
+            ((ModelObjectProxy)end).AddTo(nameof(ILinkDefinitionEnd.Links), link);
+            return link;
         }
 
         /// <summary> This owner's property for <paramref name="qualifier"/> (a contract property source, or a definition for an own property). </summary>

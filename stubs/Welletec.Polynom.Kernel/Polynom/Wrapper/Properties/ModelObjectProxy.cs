@@ -92,7 +92,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var name = method.Name;
             var returnType = method.ReturnType;
-            if (TryInvokePropertyModel(name, args, out var computed))
+            if (TryInvokePropertyModel(method, args, out var computed))
             {
                 return computed;
             }
@@ -406,8 +406,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                 values = _values.Values.ToList();
             }
 
-            // A system object a registry names (the property definitions' catalogue) is searched as its collections' items are.
-            var named = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(_contract) && !IsRegistry(value._contract)).ToList();
+            // An object a registry or a model object names (the property definitions' catalogue, a link definition's ends) is
+            // searched as its collections' items are.
+            var named = values.OfType<ModelObjectProxy>().Where(value => !IsRegistry(value._contract)).ToList();
             var collections = values.OfType<IEnumerable>().Where(value => value is not string).Append(named).ToList();
             var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
                 .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
