@@ -44,11 +44,11 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
             dest.LinkedPropertyInfo = source.LinkedPropertyInfo.ToLinkedPropertyInfoRef(container);
             dest.EvaluationPropertyInfo = source.EvaluationPropertyInfo.ToEvaluationPropertyInfoRef(container);
             // A formula is run only when a mode is set and the stored value is not used.
-            // OwnFormula takes the property's own formula; every other mode takes the appointed
-            // formula.
+            // SingleFormula (as EvaluationPropertyInfoRefMapper names the property's own formula) takes
+            // the property's own formula; every other mode takes the appointed formula.
             if (!dest.EvaluationPropertyInfo.UsePropertyValue && dest.EvaluationPropertyInfo.EvaluationMode != EvaluationMode.None)
             {
-                var formula = dest.EvaluationPropertyInfo.EvaluationMode == EvaluationMode.OwnFormula
+                var formula = dest.EvaluationPropertyInfo.EvaluationMode == EvaluationMode.SingleFormula
                     ? source.EvaluationPropertyInfo.Formula
                     : source.EvaluationPropertyInfo.AppointedFormula.Formula;
                 // The formula runs only to surface errors; its result is discarded. Any exception
