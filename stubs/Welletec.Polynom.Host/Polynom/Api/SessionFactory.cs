@@ -154,8 +154,9 @@ namespace Welletec.Polynom.Api
                 eventLogRecordsModelRegistry, objectIdMapper, new OperationManager(), new ClientModeControl { ClientType = peerType });
             var factory = new FullMdmFactory(objectSpace.SubscriptionsManager, registry, objectIdMapper,
                 new ObjectCache<ApiObjectIdentifier, IApiObject>(TimeSpan.FromMinutes(10)));
-            // Links are made within the scopes of their definitions' ends.
+            // Links are made within the scopes of their definitions' ends; an object is touched only if it is not protected.
             factory.GetCheckLinkScopesFunc = () => true;
+            factory.CheckProtectionCallbackFunc = () => new ProtectionCheck();
             var transactionManager = new TransactionManager(registry);
             registry.SetTransactionManager(transactionManager);
             var sessionId = objectIdGenerator.GetNextObjectId(objectIdGenerator.EnsureTypeId(nameof(Session)));

@@ -1,8 +1,12 @@
 // Stand-in for the catalogue engine: what the property model's contracts, owners, properties and values do beyond keeping their members' values. Not the real engine.
+using System.Data;
+using System.Globalization;
 using System.Reflection;
+using Welletec.Polynom.Common.Values.Double;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
@@ -24,7 +28,8 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
         /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
-        /// end lists the items linked to it there).
+        /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
+        /// their formulas.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
         {
@@ -110,6 +115,24 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return true;
                 case "DeleteLinkInstance" when this is ILinkDefinitionEnd && args[0] is ModelObjectProxy otherEndItem && args[1] is ModelObjectProxy thisEndItem:
                     result = DeleteLinkInstance(otherEndItem, thisEndItem);
+                    return true;
+                case "Evaluate" when this is IFormula && args.Length == 1 && args[0] is IProperty evaluated:
+                    result = EvaluateFormula(evaluated);
+                    return true;
+                case "Evaluate" when this is IProperty evaluatedProperty && args.Length == 0:
+                    ((ModelObjectProxy)(object)evaluatedProperty.EvaluationPropertyInfo)?.EvaluateProperty();
+                    return true;
+                case "Evaluate" when this is IEvaluationPropertyInfo:
+                    EvaluateProperty();
+                    return true;
+                case "GetOwnerProperties" when this is IPropertyOwner:
+                    result = Made(typeof(IOwnerProperties), ("Owner", this));
+                    return true;
+                case "GetFormulaProperties" when GetValue("Owner") is IPropertyOwner formulaOwner:
+                    result = formulaOwner.GetProperties(default)
+                        .Where(property => property.EvaluationPropertyInfo is { UsePropertyValue: false } info
+                                           && (info.Formula ?? info.AppointedFormula?.Formula) is { } formula && (args[0] == null || formula == args[0]))
+                        .ToList();
                     return true;
                 case "ToProxy" when GetValue("Proxy") is PropertyValueProxy proxy:
                     result = proxy;
@@ -217,9 +240,57 @@ namespace Welletec.Polynom.Wrapper.Properties
                 ("ContractPropertySource", source), ("IsOwn", source == null), ("DisplayName", source?.DisplayName ?? definition.Name));
             // Every property is of the engine's one property type, whatever contract it is seen through.
             made._typeId = RunTimeModelManagerFactory.EnsureTypeId("Property");
-            made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source)));
+            made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source), ("Property", made)));
             AddTo(nameof(IPropertyOwner.Properties), made);
             return (IProperty)made;
+        }
+
+        /// <summary> Gives the property of this evaluation info the value its formula computes, unless it uses its own value. </summary>
+        private void EvaluateProperty()
+        {
+            var info = (IEvaluationPropertyInfo)this;
+            var formula = info.Formula ?? info.AppointedFormula?.Formula;
+            if (GetValue("Property") is ModelObjectProxy property && !info.UsePropertyValue && formula != null)
+            {
+                property.SetValue("Value", formula.Evaluate((IContractProperty)property) is PropertyValueProxy proxy ? Value(proxy, ((IProperty)property).Definition) : null);
+            }
+        }
+
+        /// <summary>
+        /// The value this formula computes for <paramref name="property"/>: its body is an expression (of System.Data's expression
+        /// language) over its parameters, each an expression named by the parameter's name, and the values of the owner's
+        /// other properties, each named by its definition's code ("[LENGTH] * 2").
+        /// </summary>
+        private PropertyValueProxy EvaluateFormula(IProperty property)
+        {
+            var formula = (IFormula)this;
+            var table = new DataTable { Locale = CultureInfo.InvariantCulture };
+            var values = new List<object>();
+            foreach (var other in property.Owner.GetProperties(default).Where(other => other != property && !string.IsNullOrEmpty(other.Definition.Code)))
+            {
+                if (other.Value?.ToProxy() is { } valueProxy && !table.Columns.Contains(other.Definition.Code))
+                {
+                    var value = valueProxy.GetType().GetProperty("Value")?.GetValue(valueProxy) is var plain && plain is double or int or bool ? plain : valueProxy.AsString();
+                    table.Columns.Add(other.Definition.Code, value.GetType());
+                    values.Add(value);
+                }
+            }
+
+            foreach (var parameter in formula.Parameters.OrderBy(parameter => parameter.Position))
+            {
+                table.Columns.Add(parameter.Name, typeof(object), parameter.Body);
+            }
+
+            var computed = table.Columns.Add(string.Empty, typeof(object), formula.Body);
+            var result = table.Rows.Add(values.ToArray())[computed];
+            return property.Definition.Type switch
+            {
+                PropertyDefinitionType.Double or PropertyDefinitionType.Decimal => new DoublePropertyValueProxy(DoubleValueKind.Simple, Convert.ToDouble(result, CultureInfo.InvariantCulture),
+                    Convert.ToDouble(result, CultureInfo.InvariantCulture), Convert.ToDouble(result, CultureInfo.InvariantCulture), 0, 0, null),
+                PropertyDefinitionType.Integer or PropertyDefinitionType.IntegerHighCapacity => new IntegerPropertyValueProxy(Convert.ToInt32(result, CultureInfo.InvariantCulture), null, null),
+                PropertyDefinitionType.Boolean => new BooleanPropertyValueProxy(Convert.ToBoolean(result, CultureInfo.InvariantCulture), null, null),
+                _ => new StringPropertyValueProxy(Convert.ToString(result, CultureInfo.InvariantCulture), null)
+            };
         }
 
         /// <summary> The value of <paramref name="definition"/> a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with the proxy's members. </summary>

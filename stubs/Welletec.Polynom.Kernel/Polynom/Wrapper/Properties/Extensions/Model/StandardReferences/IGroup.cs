@@ -43,9 +43,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         CustomStatistic GetStatistic(StatisticOptions withHierarchy, GroupDeleteStatisticOptions groupDeleteStatisticOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
 
-        IElement CreateElement(string name, byte number);
+        IElement CreateElement(string name, byte protection);
 
-        IElement CreateElement(Guid id, string name, byte number);
+        IElement CreateElement(Guid id, string name, byte protection);
 
         IMultiCatalogedItem CreateMultiCatalogedElement(IElement element);
 
