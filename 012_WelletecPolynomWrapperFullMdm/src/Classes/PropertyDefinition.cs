@@ -207,7 +207,7 @@ internal abstract partial class PropertyDefinition
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public bool HasValues
     {
-        get { throw new System.NotImplementedException(); }
+        get { return WrapperPropertyDefinition.HasValues; }
     }
 
     #endregion
