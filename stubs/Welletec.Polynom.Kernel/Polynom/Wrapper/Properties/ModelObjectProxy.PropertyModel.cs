@@ -3,12 +3,12 @@ using System.Data;
 using System.Globalization;
 using System.Reflection;
 using Welletec.Polynom.Common.Values.Double;
-using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
@@ -29,7 +29,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
-        /// their formulas.
+        /// their formulas; the concepts an appointer (a group) appoints, and how it sees each.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
         {
@@ -39,17 +39,25 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "CreatePropertySource" when this is IConcept && args.Length > 0 && args[0] is IPropertyDefinition definition:
                     result = CreatePropertySource(definition);
                     return true;
+                case "get_HasValues" when this is IPropertyDefinition:
+                    // Whether a property of the definition holds a value.
+                    result = (GetValue("ValueHolders") as List<IProperty> ?? []).Any(property => property.Value != null);
+                    return true;
                 case "GetPropertyDefinition" when args.Length == 0:
                     result = GetValue("Definition") ?? (GetValue("PropertySource") as IPropertySource)?.Definition;
                     return true;
                 case "GetConceptPropertySources" when args.Length == 1 && args[0] is IPropertyDefinition definition:
                     result = Collection(ContractPropertySources().OfType<IConceptPropertySource>().Where(source => source.GetPropertyDefinition() == definition));
                     return true;
+                case "GetContractPropertySource" when this is IPropertySource && args[0] is ModelObjectProxy sourceContract:
+                    // The contract's view of this property source.
+                    result = sourceContract.ContractPropertySources().FirstOrDefault(source => (object)source.PropertySource == this);
+                    return true;
                 case "get_ContractPropertySources" when this is IContract:
-                    result = Collection(ContractPropertySources());
+                    result = new Shown<IContractPropertySource>(ContractPropertySources);
                     return true;
                 case "get_AllPropertySources" when this is IContract:
-                    result = Collection(ContractPropertySources().Select(source => source.PropertySource));
+                    result = new Shown<IPropertySource>(() => ContractPropertySources().Select(source => source.PropertySource));
                     return true;
                 case "RealizeContract" when this is IPropertyOwner owner && args[0] is IContract contract:
                     if (!owner.RealizedContracts.Contains(contract))
@@ -66,7 +74,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = owner.RealizedContracts.Contains(contract);
                     return true;
                 case "get_AllContracts" when this is IPropertyOwner owner:
-                    result = new ShownContracts(() => owner.RealizedContracts.ToList());
+                    result = new Shown<IContract>(() => owner.RealizedContracts.ToList());
                     return true;
                 case "GetProperties" when this is IPropertyOwner owner:
                     result = owner.RealizedContracts.ToList()
@@ -134,6 +142,34 @@ namespace Welletec.Polynom.Wrapper.Properties
                                            && (info.Formula ?? info.AppointedFormula?.Formula) is { } formula && (args[0] == null || formula == args[0]))
                         .ToList();
                     return true;
+                case "AddConcept" when this is IConceptAppointer && args[0] is IConcept appointedConcept:
+                    var appointed = Made(typeof(IAppointedConcept), ("Concept", appointedConcept), ("ConceptAppointer", this), ("IsInheritable", true),
+                        ("Position", ((IConceptAppointer)this).AppointedConcepts.Count()));
+                    AddTo(nameof(IConceptAppointer.AppointedConcepts), appointed);
+                    AddTo(nameof(IConceptAppointer.Concepts), appointedConcept);
+                    result = appointed;
+                    return true;
+                case "RemoveConcept" or "RemoveConceptAndItsOwnRealizations" when this is IConceptAppointer appointer && args[0] is IConcept removedConcept:
+                    RemoveFromCollections(appointer.AppointedConcepts.FirstOrDefault(existing => existing.Concept == removedConcept));
+                    result = RemoveFromCollections(removedConcept);
+                    return true;
+                case "get_AllAppointedConcepts" or "get_EffectiveAppointedConcepts" when this is IConceptAppointer appointer:
+                    // Its own, and those its super appointer passes on.
+                    result = new Shown<IAppointedConcept>(() => appointer.AppointedConcepts.Concat(appointer.SuperAppointer?.AllAppointedConcepts.Where(inherited => inherited.IsInheritable) ?? []));
+                    return true;
+                case "GetOverlappedAppointedConcept" when args[0] is IConceptAppointer or IAppointedConcept:
+                    // How an appointer sees an appointed concept (disabled there or not), kept by the appointer.
+                    var overlapAppointer = (ModelObjectProxy)(this is IConceptAppointer ? this : args[0]);
+                    var overlapped = this is IAppointedConcept ? this : args[0];
+                    var overlaps = overlapAppointer.GetValue("Overlaps") as List<IOverlappedAppointedConcept> ?? [];
+                    result = overlaps.FirstOrDefault(overlap => overlap.AppointedConcept == overlapped);
+                    if (result == null)
+                    {
+                        result = Made(typeof(IOverlappedAppointedConcept), ("ConceptAppointer", overlapAppointer), ("AppointedConcept", overlapped));
+                        overlapAppointer.SetValue("Overlaps", overlaps.Append((IOverlappedAppointedConcept)result).ToList());
+                    }
+
+                    return true;
                 case "ToProxy" when GetValue("Proxy") is PropertyValueProxy proxy:
                     result = proxy;
                     return true;
@@ -153,6 +189,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var source = Made(typeof(IPropertySource), ("Definition", definition), ("OwnerContract", this));
             AddTo(nameof(IConcept.PropertySources), source);
+            ((ModelObjectProxy)definition).AddTo(nameof(IPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed), this);
             var contractSource = Made(this is IConcept ? typeof(IConceptPropertySource) : typeof(IContractPropertySource),
                 ("PropertySource", source), ("Contract", this), ("Concept", this), ("DisplayName", definition.Name));
             AddTo(nameof(IConcept.ConceptPropertySources), contractSource);
@@ -238,10 +275,10 @@ namespace Welletec.Polynom.Wrapper.Properties
             var made = Made(typeof(IContractProperty),
                 ("Qualifier", qualifier), ("Owner", this), ("PropertyOwner", this), ("Definition", definition), ("Contract", source?.Contract),
                 ("ContractPropertySource", source), ("IsOwn", source == null), ("DisplayName", source?.DisplayName ?? definition.Name));
-            // Every property is of the engine's one property type, whatever contract it is seen through.
-            made._typeId = RunTimeModelManagerFactory.EnsureTypeId("Property");
             made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source), ("Property", made)));
             AddTo(nameof(IPropertyOwner.Properties), made);
+            var definitionProxy = (ModelObjectProxy)definition;
+            definitionProxy.SetValue("ValueHolders", (definitionProxy.GetValue("ValueHolders") as List<IProperty> ?? []).Append((IProperty)made).ToList());
             return (IProperty)made;
         }
 
@@ -331,15 +368,15 @@ namespace Welletec.Polynom.Wrapper.Properties
             return collection;
         }
 
-        /// <summary> The contracts an owner realizes, as the owner shows them. </summary>
-        private sealed class ShownContracts : BaseCollectionWrappingMember<IContract, IContract>
+        /// <summary> A collection computed from others, read anew each time (the contracts an owner realizes, a concept's property sources). </summary>
+        private sealed class Shown<T> : BaseCollectionWrappingMember<T, T>
         {
-            public ShownContracts(Func<IEnumerable<IContract>> contracts)
-                : base(contracts, null, null, null, null)
+            public Shown(Func<IEnumerable<T>> items)
+                : base(items, null, null, null, null)
             {
             }
 
-            protected override IContract GetModelItem(IContract dataItem)
+            protected override T GetModelItem(T dataItem)
             {
                 return dataItem;
             }

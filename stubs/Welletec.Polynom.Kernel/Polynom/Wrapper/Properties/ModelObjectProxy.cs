@@ -50,8 +50,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var modelObject = (ModelObjectProxy)DispatchProxy.Create(contract, typeof(ModelObjectProxy));
             modelObject._contract = contract;
-            modelObject._typeId = TypeIds.GetOrAdd(contract, EngineTypeId);
-            var lastId = LastObjectIds.GetOrAdd(contract, _ => new int[1]);
+            // Every property is of the engine's one property type, whatever contract it is seen through.
+            var engineType = typeof(Extensions.Model.Ownership.OwnerProperties.IProperty).IsAssignableFrom(contract)
+                ? typeof(Extensions.Model.Ownership.OwnerProperties.IProperty)
+                : contract;
+            modelObject._typeId = TypeIds.GetOrAdd(engineType, EngineTypeId);
+            var lastId = LastObjectIds.GetOrAdd(engineType, _ => new int[1]);
             modelObject._objectId = Interlocked.Increment(ref lastId[0]);
             return modelObject;
         }
@@ -169,8 +173,14 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
                     else if (args[i] is ModelObjectProxy container && container != this)
                     {
-                        // Made in another model object (the registry's CreateStringPropertyDefinition(group, ..)): it holds it too.
+                        // Made in another model object (the registry's CreateStringPropertyDefinition(group, ..)): it holds it too,
+                        // and is the made object's owner group (IPropertyDefinition.OwnerGroup, ILinkDefinition.OwnerBaseGroup).
                         container.AddToCollection(created);
+                        foreach (var property in AllProperties(createdProxy._contract).Where(property => property.Name.StartsWith("Owner")
+                                     && property.Name.EndsWith("Group") && property.PropertyType.IsInstanceOfType(container)))
+                        {
+                            createdProxy.SetValue(property.Name, container);
+                        }
                     }
                 }
 
