@@ -1,0 +1,108 @@
+using System.Net;
+using System.Net.Http.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Polynom.Web.Api.Client.Auth;
+using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Services;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+
+namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
+
+[TestFixture]
+public class PropertyValueTests
+{
+    private static T Client<T>() => TestServer.Client.GetRequiredService<T>();
+
+    private static IdentifierRequest Id(IIdentifiableObject item) => new() { ObjectId = item.ObjectId, TypeId = item.TypeId };
+
+    /// <summary>
+    /// An element realizing a concept whose property sources are a text and a whole number definition.
+    /// </summary>
+    internal static async Task<(IElement Element, IConcept Concept, IPropertyDefinition Text, IPropertyDefinition Number)> ElementOfConceptAsync(string name)
+    {
+        var catalog = await Client<PropertyDefinitionCatalogApiClient>().Get();
+        var group = await Client<PropertyDefinitionGroupApiClient>().Create(new CreatePropertyDefinitionGroupRequest { Parent = catalog, GroupName = name });
+        var definitions = Client<PropertyDefinitionApiClient>();
+        var text = await definitions.Create(new CreatePropertyDefinitionRequest
+            { GroupId = group.ObjectId, TypeId = IdentifiableObjectType.StringPropertyDefinition, Name = name + " colour", Code = name + "C", Description = "", MeasureEntityId = 0 });
+        var number = await definitions.Create(new CreatePropertyDefinitionRequest
+            { GroupId = group.ObjectId, TypeId = IdentifiableObjectType.IntPropertyDefinition, Name = name + " count", Code = name + "N", Description = "", MeasureEntityId = 0 });
+        var concept = await Client<ConceptApiClient>().Create(new CreateConceptRequest { Name = name });
+        foreach (var definition in new[] { text, number })
+        {
+            await Client<ConceptPropertySourceApiClient>().Create(new CreateConceptPropertySourceRequest { Concept = concept, PropertyDefinition = definition });
+        }
+
+        var reference = await Client<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = name });
+        var elementCatalog = await Client<ElementCatalogApiClient>().Create(new CreateElementCatalogRequest { Reference = reference, Name = name });
+        var elementGroup = await Client<ElementGroupApiClient>().Create(new CreateElementGroupRequest { ParentGroup = elementCatalog, Name = name });
+        var element = await Client<ElementApiClient>().Create(new CreateElementRequest { ParentGroup = elementGroup, Name = name });
+        await Client<PropertyOwnerApiClient>().AddManyOwnConcepts(new AddManyToRequest { Owner = element, Items = [concept] });
+        return (element, concept, text, number);
+    }
+
+    private static PropertyValueItem Item(IConcept concept, IPropertyDefinition definition, int? valueId) => new()
+    {
+        Contract = Id(concept), Definition = Id(definition), Value = valueId == null ? null : new IdentifierRequest { ObjectId = valueId.Value },
+        EvaluationMode = valueId == null ? null : EvaluationMode.Value
+    };
+
+    private static async Task<(string[] Texts, int?[] Numbers)> ValuesAsync(IElement element)
+    {
+        var values = (await Client<PropertyOwnerApiClient>().GetProperties(new GetPropertiesRequest { Owner = Id(element) })).Values;
+        return ((values.StringProperties.Value ?? []).Select(value => value.Value).Distinct().ToArray(),
+            (values.IntegerProperties.Value ?? []).Select(value => value.Value).Distinct().ToArray());
+    }
+
+    [Test]
+    public async Task ValuesOfAnElementAreSetReadChangedAndClearedTest()
+    {
+        var (element, concept, text, number) = await ElementOfConceptAsync("Washer");
+        var owners = Client<PropertyOwnerApiClient>();
+        await owners.SetPropertyValues(new SetPropertyValuesRequest
+        {
+            Owner = Id(element), Properties = [Item(concept, text, 1), Item(concept, number, 2)],
+            Values = new AblePropertyValuesRequest
+            {
+                StringProperties = new([new StringPropertyValueRequest { ObjectId = 1, Value = "zinc" }]),
+                IntegerProperties = new([new IntegerPropertyValueRequest { ObjectId = 2, Value = 8 }])
+            }
+        });
+        var (texts, numbers) = await ValuesAsync(element);
+        CollectionAssert.AreEqual(new[] { "zinc" }, texts);
+        CollectionAssert.AreEqual(new int?[] { 8 }, numbers);
+
+        // The text changed; the number cleared (an item with neither value nor evaluation mode).
+        await owners.SetPropertyValues(new SetPropertyValuesRequest
+        {
+            Owner = Id(element), Properties = [Item(concept, text, 1), Item(concept, number, null)],
+            Values = new AblePropertyValuesRequest { StringProperties = new([new StringPropertyValueRequest { ObjectId = 1, Value = "brass" }]) }
+        });
+        (texts, numbers) = await ValuesAsync(element);
+        CollectionAssert.AreEqual(new[] { "brass" }, texts);
+        CollectionAssert.IsEmpty(numbers);
+    }
+
+    [Test]
+    public async Task TextForANumberIsRefusedAndNothingStoredTest()
+    {
+        var (element, concept, _, number) = await ElementOfConceptAsync("Spacer");
+        var options = TestServer.Client.GetRequiredService<PolynomApiClientOptions>();
+        using var http = TestServer.Client.GetRequiredService<IHttpClientFactory>().CreateClient(options.ClientName);
+        var body = new
+        {
+            owner = new { element.ObjectId, element.TypeId },
+            properties = new[] { new { definition = new { number.ObjectId, number.TypeId }, contract = new { concept.ObjectId, concept.TypeId }, value = new { objectId = 2 }, evaluationMode = EvaluationMode.Value } },
+            values = new { integerProperties = new[] { new { objectId = 2, value = "eight" } } }
+        };
+
+        var response = await http.PostAsJsonAsync("api/v1/property-owner/set-property-values", body);
+
+        Assert.AreEqual(HttpStatusCode.BadRequest, response.StatusCode);
+        StringAssert.Contains("NullRequest", await response.Content.ReadAsStringAsync());
+        CollectionAssert.IsEmpty((await ValuesAsync(element)).Numbers);
+    }
+}
