@@ -23,8 +23,9 @@ public static class PropertyDefinitionGroupMapper
             return;
         }
 
-        // Copies the same fields as the catalog mapper: identity, icon and write access.
+        // Copies identity, name, icon and write access.
         IdentifiableObjectMapper.Map(dest, source);
+        HaveNameMapper.Map(dest, source);
         HaveIconMapper.Map(dest, source);
         HaveWriteAccessMapper.Map(dest, source);
     }
