@@ -153,7 +153,8 @@ internal abstract partial class PropertyDefinition
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public IPropertyValueData? DefaultPropertyValue
     {
-        get { throw new System.NotImplementedException(); }
+        // The engine's default value of the definition, none if it gives none.
+        get => WrapperPropertyDefinition.CreateDefaultPropertyValueProxy() is PropertyValueProxy proxy ? Registry.Factory.CreatePropertyValueData(proxy) : null;
     }
 
     /// <inheritdoc cref="Interfaces.IPropertyDefinition.CheckPropValueExists(int, Guid)" />
@@ -167,7 +168,7 @@ internal abstract partial class PropertyDefinition
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public IPropertyDefinitionMetadata? GetMetadata()
     {
-        throw new System.NotImplementedException();
+        return new Classes.PropertyDefinitionMetadata(Type, WrapperPropertyDefinition.Meta);
     }
 
     /// <inheritdoc cref="Interfaces.IPropertyDefinition.CanChangeType(Enums.PropertyType)" />
@@ -206,7 +207,7 @@ internal abstract partial class PropertyDefinition
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public bool HasValues
     {
-        get { throw new System.NotImplementedException(); }
+        get { return WrapperPropertyDefinition.HasValues; }
     }
 
     #endregion

@@ -9,6 +9,7 @@ using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
@@ -29,7 +30,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
-    public class ModelObjectProxy : DispatchProxy
+    public partial class ModelObjectProxy : DispatchProxy
     {
         private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements", "Welletec.Polynom.Wrapper.Security"];
 
@@ -53,8 +54,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var modelObject = (ModelObjectProxy)DispatchProxy.Create(contract, typeof(ModelObjectProxy));
             modelObject._contract = contract;
-            modelObject._typeId = TypeIds.GetOrAdd(contract, EngineTypeId);
-            var lastId = LastObjectIds.GetOrAdd(contract, _ => new int[1]);
+            // Every property is of the engine's one property type, whatever contract it is seen through.
+            var engineType = typeof(Extensions.Model.Ownership.OwnerProperties.IProperty).IsAssignableFrom(contract)
+                ? typeof(Extensions.Model.Ownership.OwnerProperties.IProperty)
+                : contract;
+            modelObject._typeId = TypeIds.GetOrAdd(engineType, EngineTypeId);
+            var lastId = LastObjectIds.GetOrAdd(engineType, _ => new int[1]);
             modelObject._objectId = Interlocked.Increment(ref lastId[0]);
             return modelObject;
         }
@@ -95,6 +100,11 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var name = method.Name;
             var returnType = method.ReturnType;
+            if (TryInvokePropertyModel(method, args, out var computed))
+            {
+                return computed;
+            }
+
             if (method.IsSpecialName)
             {
                 var member = name.Substring(name.IndexOf('_') + 1);
@@ -149,7 +159,10 @@ namespace Welletec.Polynom.Wrapper.Properties
 
             if (name.StartsWith("Create") && IsModelContract(returnType))
             {
-                var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
+                // A property definition is made of the type an argument names, or its method names (CreatePropDefDouble: IDoublePropertyDefinition).
+                var made = args.OfType<PropertyDefinitionType>().Select(type => type + "PropertyDefinition").FirstOrDefault()
+                           ?? (name.StartsWith("CreatePropDef") ? name.Substring("CreatePropDef".Length) + "PropertyDefinition" : name.Substring("Create".Length));
+                var created = Create(MostSpecificContract(returnType, made));
                 var createdProxy = (ModelObjectProxy)created;
                 Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
@@ -168,6 +181,17 @@ namespace Welletec.Polynom.Wrapper.Properties
                     {
                         parent.Own(createdProxy);
                         parent.AddToCollection(created);
+                    }
+                    else if (args[i] is ModelObjectProxy container && container != this)
+                    {
+                        // Made in another model object (the registry's CreateStringPropertyDefinition(group, ..)): it holds it too,
+                        // and is the made object's owner group (IPropertyDefinition.OwnerGroup, ILinkDefinition.OwnerBaseGroup).
+                        container.AddToCollection(created);
+                        foreach (var property in AllProperties(createdProxy._contract).Where(property => property.Name.StartsWith("Owner")
+                                     && property.Name.EndsWith("Group") && property.PropertyType.IsInstanceOfType(container)))
+                        {
+                            createdProxy.SetValue(property.Name, container);
+                        }
                     }
                 }
 
@@ -382,6 +406,11 @@ namespace Welletec.Polynom.Wrapper.Properties
 
                     _values[member] = security;
                     return security;
+                case "Type" when type == typeof(PropertyDefinitionType) && !_values.ContainsKey(member):
+                    // A property definition is of the type its contract names (IStringPropertyDefinition: String).
+                    return Enum.TryParse<PropertyDefinitionType>(_contract.Name.Substring(1).Replace("PropertyDefinition", string.Empty), out var definitionType)
+                        ? definitionType
+                        : PropertyDefinitionType.Unknown;
                 case "LocationableObjectInfo" when !_values.ContainsKey(member):
                     // Found where it lies: its owners that can be found, from the top down, and itself.
                     var path = new List<IModelObject>();
@@ -592,13 +621,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                 values = _values.Values.ToList();
             }
 
-            var collections = values.OfType<IEnumerable>().Where(value => value is not string).ToList();
-            if (IsRegistry(_contract))
-            {
-                // The engine's own objects a registry names (AllStandardReferences) are found as well.
-                collections.Add(values.OfType<ModelObjectProxy>().Where(value => !IsRegistry(value._contract)).ToList());
-            }
-
+            // An object a registry or a model object names (the property definitions' catalogue, a link definition's ends) is
+            // searched as its collections' items are.
+            var named = values.OfType<ModelObjectProxy>().Where(value => !IsRegistry(value._contract)).ToList();
+            var collections = values.OfType<IEnumerable>().Where(value => value is not string).Append(named).ToList();
             var held = values.OfType<ModelObjectProxy>().Where(value => IsRegistry(value._contract))
                 .Concat(collections.SelectMany(collection => collection.Cast<object>().ToList()).OfType<ModelObjectProxy>());
             // What an item owns, made with it (a reference's document catalog), is searched as its collections' items are.
