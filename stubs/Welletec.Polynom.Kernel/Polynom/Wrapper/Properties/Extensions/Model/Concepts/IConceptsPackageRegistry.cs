@@ -96,5 +96,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
 
         IConcept ProductConcept { get; }
         IConcept RequestConcept { get; }
+
+        IConcept CoreExtensionConcept { get; }
+
+        IConcept AnyNonSecurableConcept { get; }
+
+        IConcept SecurableConcept { get; }
+
+        IConcept SecurableContainerConcept { get; }
+
+        IConcept NameableConcept { get; }
     }
 }

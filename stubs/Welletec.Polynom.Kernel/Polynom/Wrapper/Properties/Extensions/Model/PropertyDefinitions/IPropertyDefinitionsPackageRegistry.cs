@@ -423,5 +423,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         IPropertyDefinition GetPropertyDefinitionByCode(string code);
 
         IPropertyDefinition ElementDisplayNamePropDef { get; }
+
+        IPropertyDefinition ViewpointFilePathPropDef { get; }
+
+        IPropertyDefinition ViewpointFileNamePropDef { get; }
     }
 }
