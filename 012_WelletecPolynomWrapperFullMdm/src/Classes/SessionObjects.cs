@@ -212,6 +212,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				KnownConceptKind.LoodsmanDocs => conceptsPackageRegistry.LoodsmanDocsConcept,
 				KnownConceptKind.Product => conceptsPackageRegistry.ProductConcept,
 				KnownConceptKind.Request => conceptsPackageRegistry.RequestConcept,
+				KnownConceptKind.CoreExtension => conceptsPackageRegistry.CoreExtensionConcept,
+				KnownConceptKind.AnyNonSecurable => conceptsPackageRegistry.AnyNonSecurableConcept,
+				KnownConceptKind.Securable => conceptsPackageRegistry.SecurableConcept,
+				KnownConceptKind.SecurableContainer => conceptsPackageRegistry.SecurableContainerConcept,
+				KnownConceptKind.Nameable => conceptsPackageRegistry.NameableConcept,
 				_ => throw new ArgumentOutOfRangeException(),
 			};
 			return Registry.Factory.CreateConcept(conceptObject);
@@ -409,6 +414,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				KnownPropertyDefinitionKind.LoodsmanSrcDocsTable => propertyDefinitionsPackageRegistry.LoodsmanSrcDocsTable,
 				KnownPropertyDefinitionKind.LoodsmanDocName => propertyDefinitionsPackageRegistry.LoodsmanDocName,
 				KnownPropertyDefinitionKind.ElementDisplayName => propertyDefinitionsPackageRegistry.ElementDisplayNamePropDef,
+				KnownPropertyDefinitionKind.ViewpointFilePath => propertyDefinitionsPackageRegistry.ViewpointFilePathPropDef,
+				KnownPropertyDefinitionKind.ViewpointFileName => propertyDefinitionsPackageRegistry.ViewpointFileNamePropDef,
 				_ => throw new ArgumentOutOfRangeException(),
 			};
 			return Registry.Factory.Create(entity) as IPropertyDefinition;

@@ -193,8 +193,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         LoodsmanDocName = 185,
         ViewpointFilePath = 186,
         ViewpointFileName = 187,
-        CodePropertyDefinition = 188,
-        DescriptionPropertyDefinition = 189,
+        CodePropertyDefinition = Code,
+        DescriptionPropertyDefinition = Description,
         General_PartLibLocation = 190,
         /// <summary>
         /// The element's display name.
