@@ -207,6 +207,15 @@ namespace Welletec.Polynom.Wrapper.Properties
                     Own(security);
                     _values[member] = security;
                     return security;
+                case "OwnerGroup" when !_values.ContainsKey(member):
+                    // The group an object was made for (the registry's CreateStringPropertyDefinition(propDefGroup, ..)).
+                    return _values.Values.FirstOrDefault(type.IsInstanceOfType);
+                case "TableSettings" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // A structure item's table settings, which the engine makes with the item, are its own.
+                    var settings = (ModelObjectProxy)Create(type);
+                    Own(settings);
+                    _values[member] = settings;
+                    return settings;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
@@ -219,7 +228,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return value ?? Default(type);
             }
 
-            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(type) : null);
+            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(SystemContract(type)) : null);
             if (made != null)
             {
                 if (made is ModelObjectProxy madeProxy)
@@ -455,6 +464,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         private static Type MostSpecificContract(Type returnType, string made)
         {
             return returnType.Assembly.GetTypes().FirstOrDefault(type => type.Name == "I" + made && type.IsInterface && returnType.IsAssignableFrom(type)) ?? returnType;
+        }
+
+        /// <summary> A system property definition a registry names (CodePropDef) is a string property definition, the plainest kind; other system objects are of the contract named. </summary>
+        private static Type SystemContract(Type type)
+        {
+            return type == typeof(Extensions.Model.PropertyDefinitions.IPropertyDefinition) ? typeof(Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyDefinition) : type;
         }
 
         /// <summary> Registries, managers and factories, and what a registry holds, are the engine's own objects: they exist once read. </summary>
