@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using Welletec.Polynom.ToolAssembly.Models.Requests;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
@@ -9,6 +11,8 @@ namespace Welletec.Polynom.ToolAssembly.Interfaces.Requests;
 /// <summary>
 /// Представляет запрос на получение объектов под заданные значения свойств.
 /// </summary>
+[JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
+[JsonDerivedType(typeof(GetCompabilityObjectsRequest))]
 public interface IGetCompabilityObjectsRequest : IWebApiRequest
 {
     /// <summary>

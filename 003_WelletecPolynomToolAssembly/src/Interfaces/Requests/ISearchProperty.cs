@@ -1,3 +1,5 @@
+using System.Text.Json.Serialization;
+using Welletec.Polynom.ToolAssembly.Models.Requests;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
 namespace Welletec.Polynom.ToolAssembly.Interfaces.Requests;
@@ -6,6 +8,8 @@ namespace Welletec.Polynom.ToolAssembly.Interfaces.Requests;
 /// Представляет поисковое свойство: определение свойства (по абсолютному коду или идентификатору),
 /// операцию сравнения и ссылку на значение в списке значений запроса.
 /// </summary>
+[JsonPolymorphic(UnknownDerivedTypeHandling = JsonUnknownDerivedTypeHandling.FallBackToBaseType)]
+[JsonDerivedType(typeof(SearchProperty))]
 public interface ISearchProperty : ICompoundObjectIdentifier
 {
     /// <summary>
