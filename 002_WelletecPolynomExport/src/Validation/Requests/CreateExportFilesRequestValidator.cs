@@ -19,8 +19,10 @@ public class CreateExportFilesRequestValidator : AbstractValidator<CreateExportF
            .NotNull().WithMessage(ExportErrorStrings.RequestCannotBeNull)
            .NotEmpty().WithMessage(ExportErrorStrings.RequestCannotBeNull);
 
-        // RuleForEach checks each identifier but lets a null or empty IdentifiableObjects list
-        // pass, so an empty selection is accepted.
+        // A request must name at least one object, and each identifier must be present.
+        RuleFor(x => x.IdentifiableObjects)
+           .NotEmpty().WithMessage(ExportErrorStrings.RequestCannotBeNull);
+
         RuleForEach(x => x.IdentifiableObjects)
            .NotNull().WithMessage(ExportErrorStrings.RequestCannotBeNull)
            .NotEmpty().WithMessage(ExportErrorStrings.RequestCannotBeNull);
