@@ -63,7 +63,7 @@ public class CreateExportFileJob : Web.Api.Plugins.Kernel.Worker.Job
             ExchangeFileExport.ExchangeFileExport exportWriter = new(_session);
 
             // The selection is passed by ref, so the writer may replace the list this job holds.
-            exportWriter.Save(ref _selectionIdentifiers, temporaryPath, progress, _isExportingLinkedElements);
+            Result = exportWriter.Save(ref _selectionIdentifiers, temporaryPath, progress, _isExportingLinkedElements);
 
             // Cancellation is checked again before the move, so a cancelled job never publishes
             // its file.

@@ -4,6 +4,7 @@ using Welletec.Polynom.Export.Models.Response;
 using Welletec.Polynom.Export.Resources;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Core;
+using Welletec.Polynom.Web.Api.Core.Interfaces;
 using Welletec.Polynom.Web.Exceptions;
 using System;
 using System.Collections.Concurrent;
@@ -26,13 +27,18 @@ public class ExportService
     private readonly ExportFileStorage _exportFileStorage;
     private readonly ExportDataCache _exportDataCache;
     private readonly ExportObjectIdGenerator _exportObjectIdGenerator;
+    private readonly IWorkerService _workerService;
+    private readonly IPolynomApiEventsHub _polynomApiEventsHub;
     private readonly ConcurrentDictionary<Guid, CancellationTokenSource> _runningExports = new();
 
-    public ExportService(ExportFileStorage exportFileStorage, ExportDataCache exportDataCache, ExportObjectIdGenerator exportObjectIdGenerator)
+    public ExportService(ExportFileStorage exportFileStorage, ExportDataCache exportDataCache, ExportObjectIdGenerator exportObjectIdGenerator,
+        IWorkerService workerService, IPolynomApiEventsHub polynomApiEventsHub)
     {
         _exportFileStorage = exportFileStorage;
         _exportDataCache = exportDataCache;
         _exportObjectIdGenerator = exportObjectIdGenerator;
+        _workerService = workerService;
+        _polynomApiEventsHub = polynomApiEventsHub;
     }
 
     /// <summary>
@@ -118,14 +124,23 @@ public class ExportService
 
         try
         {
-            using var job = new CreateExportFileJob(session, ref selection, filePath, request.IsExportingLinkedElements, _exportFileStorage);
-            var state = await job.RunAsync(cancellation.Token);
+            var job = new CreateExportFileJob(session, ref selection, filePath, request.IsExportingLinkedElements, _exportFileStorage);
+            // The job's progress goes to the events hub.
+            job.ProgressChanged += (_, info) => _polynomApiEventsHub.ExportPrepareProgress(new ProgressData { Progress = info.Progress });
+
+            // The server's worker runs the job; cancelling the request or the session's export cancels the worker.
+            using var worker = _workerService.StartJob(job);
+            using (cancellation.Token.Register(worker.Cancel))
+            {
+                // A worker cancelled before its job began ends with its task cancelled.
+                try { await Task.Run(() => worker.Wait()); } catch (AggregateException) when (cancellation.IsCancellationRequested) { }
+            }
 
             // The writer reports a cancellation as a failure of its own, so the token tells the two apart.
             if (cancellation.IsCancellationRequested)
                 throw new OperationCanceledException(ExportErrorStrings.OperationCancelledByUser);
 
-            if (state != JobState.Success)
+            if (!job.Result)
                 throw new BadRequestException();
         }
         finally
