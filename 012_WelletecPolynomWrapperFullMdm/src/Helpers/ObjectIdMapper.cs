@@ -77,6 +77,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
             _apiToCoreDictionary.Add(ObjectType.UnionPropertyOwnerScope, objectIdGenerator.EnsureTypeId("UnionPropertyOwnerScope"));
             _apiToCoreDictionary.Add(ObjectType.LinkedWithPropertyOwnerScope, objectIdGenerator.EnsureTypeId("LinkedWithPropertyOwnerScope"));
             _apiToCoreDictionary.Add(ObjectType.FullTextSearchScope, objectIdGenerator.EnsureTypeId("FullTextSearchScope"));
+            _apiToCoreDictionary.Add(ObjectType.PropertyOwnerScope, objectIdGenerator.EnsureTypeId("PropertyOwnerScope"));
             // This entry takes its code from the runtime class rather than from the generator by
             // name. A collision between the two sources is still caught by the loop below.
             _apiToCoreDictionary.Add(ObjectType.AllStandardReferences, AllStandardReferencesData.RunTimeClass().ShortClassId);
