@@ -25,7 +25,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan..) is what the administrators' role may do: all, if the current user is in it.
     /// </summary>
-    public class ModelObjectProxy : DispatchProxy
+    public partial class ModelObjectProxy : DispatchProxy
     {
         private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements"];
 
@@ -83,7 +83,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             lock (_values)
             {
-                return InvokeLocked(method, args ?? Array.Empty<object>());
+                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) ? searched : InvokeLocked(method, args ?? Array.Empty<object>());
             }
         }
 

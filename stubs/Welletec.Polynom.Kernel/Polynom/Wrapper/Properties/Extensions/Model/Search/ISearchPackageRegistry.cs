@@ -13,13 +13,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
     {
         ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier);
 
-        ISimpleCondition CreateSimpleCondition(IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
+        ISimpleCondition CreateSimpleCondition(IPropertyDefinition definition, CoreObjectStorageType storageType);
 
-        ISimpleCondition CreateSimpleCondition(Guid id, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
+        ISimpleCondition CreateSimpleCondition(Guid id, IPropertyDefinition definition, CoreObjectStorageType storageType);
 
-        ISimpleCondition CreateSimpleCondition(IContract contract, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
+        ISimpleCondition CreateSimpleCondition(IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType);
 
-        ISimpleCondition CreateSimpleCondition(Guid id, IContract contract, IPropertyDefinition propertyDefinition, CoreObjectStorageType storageType);
+        ISimpleCondition CreateSimpleCondition(Guid id, IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType);
 
         ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType);
 
