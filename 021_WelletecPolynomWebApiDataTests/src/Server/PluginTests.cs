@@ -17,6 +17,7 @@ using Welletec.Polynom.Web.Api.Data.Sources.Data.Classification;
 using Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Core;
 using Welletec.Polynom.Web.Api.Plugins.Core.Storage;
 using Welletec.Polynom.Web.Server;
@@ -145,9 +146,9 @@ public class PluginTests
                 ? new AblePropertyValuesRequest { IntegerProperties = new List<IIntegerPropertyValueRequest> { new IntegerPropertyValueRequest { ObjectId = 1, Value = diameter } } }
                 : null,
             "T1", "T2", "P1", "P2");
-        var links = Client<LinkDefinitionApiClient>();
-        var group = await links.CreateLinkDefGroup(new CreateLinkDefGroupRequest { Name = "Assemblies", ParentLinkDefGroup = new IdentifierRequest() });
-        var end = (await links.CreateLinkDefinition(new CreateLinkDefinitionRequest { SourceName = "Part", DestinationName = "Assembly", ParentLinkDefGroup = group })).Source!;
+        var group = await ReadAsync("link-definition/create-link-def-group", new { name = "Assemblies", parentLinkDefGroup = new { objectId = 0 } });
+        var source = (await ReadAsync("link-definition/create-link-definition", new { sourceName = "Part", destinationName = "Assembly", parentLinkDefGroup = group })).GetProperty("source");
+        var end = new IdentifiableObject { ObjectId = source.GetProperty("objectId").GetInt32(), TypeId = (IdentifiableObjectType)source.GetProperty("typeId").GetInt32() };
         foreach (var (tool, part) in new[] { ("T1", "P1"), ("T2", "P2") })
         {
             await Client<LinkInstanceApiClient>().CreateLinkElements(new LinkElementsRequest { LinkDefinitionEnd = end, Element = elements[tool], ElementToLinks = [elements[part]] });
