@@ -133,7 +133,9 @@ public class PluginTests
         // The session's next export is made, and only it is listed.
         request.ExportFileName = "next";
         Assert.AreEqual("next.xlsx", (await export.CreateExportFilesAsync(request, user, session, default)).Name);
-        CollectionAssert.AreEqual(new[] { "next.xlsx" }, (await export.GetExportFilesList(user, session, default)).Select(t => t.Name));
+        var listed = await export.GetExportFilesList(user, session, default);
+        CollectionAssert.AreEqual(new[] { "next.xlsx" }, listed.Select(t => t.Name));
+        await export.DeleteExportFilesAsync(new DeleteExportFilesRequest { ObjectIds = [listed[0].ObjectId] }, user, session, default);
         api.Logout();
     }
 
