@@ -92,7 +92,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             lock (_values)
             {
-                return InvokeLocked(method, args ?? Array.Empty<object>());
+                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) ? searched : InvokeLocked(method, args ?? Array.Empty<object>());
             }
         }
 
@@ -434,6 +434,15 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
 
                     break;
+                case "OwnerGroup" when !_values.ContainsKey(member):
+                    // The group an object was made for (the registry's CreateStringPropertyDefinition(propDefGroup, ..)).
+                    return _values.Values.FirstOrDefault(type.IsInstanceOfType);
+                case "TableSettings" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // A structure item's table settings, which the engine makes with the item, are its own.
+                    var settings = (ModelObjectProxy)Create(type);
+                    Own(settings);
+                    _values[member] = settings;
+                    return settings;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
@@ -464,7 +473,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 }
             }
 
-            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(MostSpecificContract(type, member)) : null);
+            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(SystemContract(MostSpecificContract(type, member))) : null);
             if (made != null)
             {
                 if (made is ModelObjectProxy madeProxy)
@@ -811,6 +820,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         private static Type MostSpecificContract(Type returnType, string made)
         {
             return returnType.Assembly.GetTypes().FirstOrDefault(type => type.Name == "I" + made && type.IsInterface && returnType.IsAssignableFrom(type)) ?? returnType;
+        }
+
+        /// <summary> A system property definition a registry names (CodePropDef) is a string property definition, the plainest kind; other system objects are of the contract named. </summary>
+        private static Type SystemContract(Type type)
+        {
+            return type == typeof(Extensions.Model.PropertyDefinitions.IPropertyDefinition) ? typeof(Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyDefinition) : type;
         }
 
         /// <summary> Registries, managers, factories and options, and what a registry holds, are the engine's own objects: they exist once read. </summary>
