@@ -9,6 +9,7 @@ using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
@@ -30,7 +31,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// (CurrentUserCan.., a permission's CurrentUserHasPermission) is what the administrators' role may do: all, if the current
     /// user is in it.
     /// </summary>
-    public class ModelObjectProxy : DispatchProxy
+    public partial class ModelObjectProxy : DispatchProxy
     {
         private static readonly string[] ModelNamespaces = ["Welletec.Polynom.Wrapper.Properties", "Welletec.Polynom.Wrapper.Measurements", "Welletec.Polynom.Wrapper.Security", "Welletec.Polynom.Wrapper.Tickets", "Welletec.Polynom.Wrapper.EventLogRecords"];
 
@@ -54,8 +55,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var modelObject = (ModelObjectProxy)DispatchProxy.Create(contract, typeof(ModelObjectProxy));
             modelObject._contract = contract;
-            modelObject._typeId = TypeIds.GetOrAdd(contract, EngineTypeId);
-            var lastId = LastObjectIds.GetOrAdd(contract, _ => new int[1]);
+            // Every property is of the engine's one property type, whatever contract it is seen through.
+            var engineType = typeof(Extensions.Model.Ownership.OwnerProperties.IProperty).IsAssignableFrom(contract)
+                ? typeof(Extensions.Model.Ownership.OwnerProperties.IProperty)
+                : contract;
+            modelObject._typeId = TypeIds.GetOrAdd(engineType, EngineTypeId);
+            var lastId = LastObjectIds.GetOrAdd(engineType, _ => new int[1]);
             modelObject._objectId = Interlocked.Increment(ref lastId[0]);
             return modelObject;
         }
@@ -88,7 +93,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             lock (_values)
             {
-                return InvokeLocked(method, args ?? Array.Empty<object>());
+                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) ? searched : InvokeLocked(method, args ?? Array.Empty<object>());
             }
         }
 
@@ -96,6 +101,11 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var name = method.Name;
             var returnType = method.ReturnType;
+            if (TryInvokePropertyModel(method, args, out var computed))
+            {
+                return computed;
+            }
+
             if (method.IsSpecialName)
             {
                 var member = name.Substring(name.IndexOf('_') + 1);
@@ -157,7 +167,10 @@ namespace Welletec.Polynom.Wrapper.Properties
 
             if (name.StartsWith("Create") && IsModelContract(returnType))
             {
-                var created = Create(MostSpecificContract(returnType, name.Substring("Create".Length)));
+                // A property definition is made of the type an argument names, or its method names (CreatePropDefDouble: IDoublePropertyDefinition).
+                var made = args.OfType<PropertyDefinitionType>().Select(type => type + "PropertyDefinition").FirstOrDefault()
+                           ?? (name.StartsWith("CreatePropDef") ? name.Substring("CreatePropDef".Length) + "PropertyDefinition" : name.Substring("Create".Length));
+                var created = Create(MostSpecificContract(returnType, made));
                 var createdProxy = (ModelObjectProxy)created;
                 Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
@@ -179,8 +192,14 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
                     else if (args[i] is ModelObjectProxy container && container != this)
                     {
-                        // Made in another model object (the registry's CreateStringPropertyDefinition(group, ..)): it holds it too.
+                        // Made in another model object (the registry's CreateStringPropertyDefinition(group, ..)): it holds it too,
+                        // and is the made object's owner group (IPropertyDefinition.OwnerGroup, ILinkDefinition.OwnerBaseGroup).
                         container.AddToCollection(created);
+                        foreach (var property in AllProperties(createdProxy._contract).Where(property => property.Name.StartsWith("Owner")
+                                     && property.Name.EndsWith("Group") && property.PropertyType.IsInstanceOfType(container)))
+                        {
+                            createdProxy.SetValue(property.Name, container);
+                        }
                     }
                 }
 
@@ -398,6 +417,11 @@ namespace Welletec.Polynom.Wrapper.Properties
 
                     _values[member] = security;
                     return security;
+                case "Type" when type == typeof(PropertyDefinitionType) && !_values.ContainsKey(member):
+                    // A property definition is of the type its contract names (IStringPropertyDefinition: String).
+                    return Enum.TryParse<PropertyDefinitionType>(_contract.Name.Substring(1).Replace("PropertyDefinition", string.Empty), out var definitionType)
+                        ? definitionType
+                        : PropertyDefinitionType.Unknown;
                 case "LocationableObjectInfo" when !_values.ContainsKey(member):
                     // Found where it lies: its owners that can be found, from the top down, and itself.
                     var path = new List<IModelObject>();
@@ -421,6 +445,15 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
 
                     break;
+                case "OwnerGroup" when !_values.ContainsKey(member):
+                    // The group an object was made for (the registry's CreateStringPropertyDefinition(propDefGroup, ..)).
+                    return _values.Values.FirstOrDefault(type.IsInstanceOfType);
+                case "TableSettings" when IsModelContract(type) && !_values.ContainsKey(member):
+                    // A structure item's table settings, which the engine makes with the item, are its own.
+                    var settings = (ModelObjectProxy)Create(type);
+                    Own(settings);
+                    _values[member] = settings;
+                    return settings;
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
@@ -454,7 +487,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 }
             }
 
-            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(MostSpecificContract(type, member)) : null);
+            var made = NewCollection(type) ?? (IsModelContract(type) && (IsRegistry(_contract) || IsRegistry(type)) ? Create(SystemContract(MostSpecificContract(type, member))) : null);
             if (made != null)
             {
                 if (made is ModelObjectProxy madeProxy)
@@ -802,6 +835,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         private static Type MostSpecificContract(Type returnType, string made)
         {
             return returnType.Assembly.GetTypes().FirstOrDefault(type => type.Name == "I" + made && type.IsInterface && returnType.IsAssignableFrom(type)) ?? returnType;
+        }
+
+        /// <summary> A system property definition a registry names (CodePropDef) is a string property definition, the plainest kind; other system objects are of the contract named. </summary>
+        private static Type SystemContract(Type type)
+        {
+            return type == typeof(Extensions.Model.PropertyDefinitions.IPropertyDefinition) ? typeof(Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyDefinition) : type;
         }
 
         /// <summary> Registries, managers, factories and options, and what a registry holds, are the engine's own objects: they exist once read. </summary>

@@ -1,0 +1,385 @@
+// Stand-in for the catalogue engine: what the property model's contracts, owners, properties and values do beyond keeping their members' values. Not the real engine.
+using System.Data;
+using System.Globalization;
+using System.Reflection;
+using Welletec.Polynom.Common.Values.Double;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+
+namespace Welletec.Polynom.Wrapper.Properties
+{
+    public partial class ModelObjectProxy
+    {
+        /// <summary>
+        /// The members of the property model whose result comes from other objects: a contract's property source (made
+        /// with the contract's own view of it, its contract property source); the contracts an owner realizes; an
+        /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
+        /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
+        /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
+        /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
+        /// their formulas; the concepts an appointer (a group) appoints, and how it sees each.
+        /// </summary>
+        private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
+        {
+            result = null;
+            switch (method.Name)
+            {
+                case "CreatePropertySource" when this is IConcept && args.Length > 0 && args[0] is IPropertyDefinition definition:
+                    result = CreatePropertySource(definition);
+                    return true;
+                case "get_HasValues" when this is IPropertyDefinition:
+                    // Whether a property of the definition holds a value.
+                    result = (GetValue("ValueHolders") as List<IProperty> ?? []).Any(property => property.Value != null);
+                    return true;
+                case "GetPropertyDefinition" when args.Length == 0:
+                    result = GetValue("Definition") ?? (GetValue("PropertySource") as IPropertySource)?.Definition;
+                    return true;
+                case "GetConceptPropertySources" when args.Length == 1 && args[0] is IPropertyDefinition definition:
+                    result = Collection(ContractPropertySources().OfType<IConceptPropertySource>().Where(source => source.GetPropertyDefinition() == definition));
+                    return true;
+                case "GetContractPropertySource" when this is IPropertySource && args[0] is ModelObjectProxy sourceContract:
+                    // The contract's view of this property source.
+                    result = sourceContract.ContractPropertySources().FirstOrDefault(source => (object)source.PropertySource == this);
+                    return true;
+                case "get_ContractPropertySources" when this is IContract:
+                    result = new Shown<IContractPropertySource>(ContractPropertySources);
+                    return true;
+                case "get_AllPropertySources" when this is IContract:
+                    result = new Shown<IPropertySource>(() => ContractPropertySources().Select(source => source.PropertySource));
+                    return true;
+                case "RealizeContract" when this is IPropertyOwner owner && args[0] is IContract contract:
+                    if (!owner.RealizedContracts.Contains(contract))
+                    {
+                        AddTo(nameof(IPropertyOwner.RealizedContracts), contract);
+                    }
+
+                    result = Made(typeof(IContractRealization), ("Contract", contract), ("PropertyOwner", this));
+                    return true;
+                case "DerealizeContract" when this is IPropertyOwner && args[0] is IContract contract:
+                    result = RemoveFromCollections(contract);
+                    return true;
+                case "Realizes" when this is IPropertyOwner owner && args[0] is IContract contract:
+                    result = owner.RealizedContracts.Contains(contract);
+                    return true;
+                case "get_AllContracts" when this is IPropertyOwner owner:
+                    result = new Shown<IContract>(() => owner.RealizedContracts.ToList());
+                    return true;
+                case "GetProperties" when this is IPropertyOwner owner:
+                    result = owner.RealizedContracts.ToList()
+                        .SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources())
+                        .Select(source => Property(source))
+                        .Concat(owner.Properties.Where(property => property.IsOwn))
+                        .ToList();
+                    return true;
+                case "GetProperty" when this is IPropertyOwner && args.Length > 0 && args[0] is IPropertyQualifier qualifier:
+                    result = Property(qualifier);
+                    return true;
+                case "CreateProperty" when args.Length == 3 && args[0] is ModelObjectProxy owner && args[1] is IPropertyQualifier qualifier:
+                    result = owner.Property(qualifier);
+                    return true;
+                case "DetectNotLinkedPropertyQualifier" when args[0] is ModelObjectProxy contract && args[1] is IPropertyDefinition definition:
+                    result = contract.ContractPropertySources().FirstOrDefault(source => source.GetPropertyDefinition() == definition);
+                    return true;
+                case "Assign" when this is IProperty && args.Length == 2:
+                    SetValue("Value", args[0] is PropertyValueProxy assigned ? Value(assigned, (IPropertyDefinition)GetValue("Definition")) : args[0]);
+                    SetValue("MeasureUnit", args[1]);
+                    return true;
+                case "DeleteValue" when this is IProperty:
+                    SetValue("Value", null);
+                    return true;
+                case "CreateLinkDefinitionEnd" when args.OfType<ILinkDefinition>().FirstOrDefault() is ModelObjectProxy definition:
+                    var arguments = method.GetParameters().Select((parameter, i) => (parameter.Name, Value: args[i])).ToDictionary(pair => pair.Name!, pair => pair.Value);
+                    var end = Made(typeof(ILinkDefinitionEnd), ("Name", arguments["name"]), ("Definition", definition), ("Multiplicity", arguments["multiplicity"]));
+                    if (arguments.TryGetValue("id", out var id))
+                    {
+                        end.SetValue("Id", id);
+                    }
+
+                    end._owner = definition;
+                    definition.SetValue((string)arguments["referenceName"], end);
+                    result = end;
+                    return true;
+                case "get_OtherEnd" when this is ILinkDefinitionEnd thisEnd:
+                    result = (object)thisEnd.Definition.Source == this ? thisEnd.Definition.Destination : thisEnd.Definition.Source;
+                    return true;
+                case "get_LinkedElement" when this is Extensions.Model.StandardReferences.IElement:
+                    // An element is linked as itself (a catalogued item stands for the element it is of).
+                    result = this;
+                    return true;
+                case "CreateLinkInstance" when this is ILinkDefinitionEnd && args[0] is ModelObjectProxy otherEndItem && args[1] is ModelObjectProxy thisEndItem:
+                    result = CreateLinkInstance(otherEndItem, thisEndItem);
+                    return true;
+                case "DeleteLinkInstance" when this is ILinkDefinitionEnd && args[0] is ModelObjectProxy otherEndItem && args[1] is ModelObjectProxy thisEndItem:
+                    result = DeleteLinkInstance(otherEndItem, thisEndItem);
+                    return true;
+                case "Evaluate" when this is IFormula && args.Length == 1 && args[0] is IProperty evaluated:
+                    result = EvaluateFormula(evaluated);
+                    return true;
+                case "Evaluate" when this is IProperty evaluatedProperty && args.Length == 0:
+                    ((ModelObjectProxy)(object)evaluatedProperty.EvaluationPropertyInfo)?.EvaluateProperty();
+                    return true;
+                case "Evaluate" when this is IEvaluationPropertyInfo:
+                    EvaluateProperty();
+                    return true;
+                case "GetOwnerProperties" when this is IPropertyOwner:
+                    result = Made(typeof(IOwnerProperties), ("Owner", this));
+                    return true;
+                case "GetFormulaProperties" when GetValue("Owner") is IPropertyOwner formulaOwner:
+                    result = formulaOwner.GetProperties(default)
+                        .Where(property => property.EvaluationPropertyInfo is { UsePropertyValue: false } info
+                                           && (info.Formula ?? info.AppointedFormula?.Formula) is { } formula && (args[0] == null || formula == args[0]))
+                        .ToList();
+                    return true;
+                case "AddConcept" when this is IConceptAppointer && args[0] is IConcept appointedConcept:
+                    var appointed = Made(typeof(IAppointedConcept), ("Concept", appointedConcept), ("ConceptAppointer", this), ("IsInheritable", true),
+                        ("Position", ((IConceptAppointer)this).AppointedConcepts.Count()));
+                    AddTo(nameof(IConceptAppointer.AppointedConcepts), appointed);
+                    AddTo(nameof(IConceptAppointer.Concepts), appointedConcept);
+                    result = appointed;
+                    return true;
+                case "RemoveConcept" or "RemoveConceptAndItsOwnRealizations" when this is IConceptAppointer appointer && args[0] is IConcept removedConcept:
+                    RemoveFromCollections(appointer.AppointedConcepts.FirstOrDefault(existing => existing.Concept == removedConcept));
+                    result = RemoveFromCollections(removedConcept);
+                    return true;
+                case "get_AllAppointedConcepts" or "get_EffectiveAppointedConcepts" when this is IConceptAppointer appointer:
+                    // Its own, and those its super appointer passes on.
+                    result = new Shown<IAppointedConcept>(() => appointer.AppointedConcepts.Concat(appointer.SuperAppointer?.AllAppointedConcepts.Where(inherited => inherited.IsInheritable) ?? []));
+                    return true;
+                case "GetOverlappedAppointedConcept" when args[0] is IConceptAppointer or IAppointedConcept:
+                    // How an appointer sees an appointed concept (disabled there or not), kept by the appointer.
+                    var overlapAppointer = (ModelObjectProxy)(this is IConceptAppointer ? this : args[0]);
+                    var overlapped = this is IAppointedConcept ? this : args[0];
+                    var overlaps = overlapAppointer.GetValue("Overlaps") as List<IOverlappedAppointedConcept> ?? [];
+                    result = overlaps.FirstOrDefault(overlap => overlap.AppointedConcept == overlapped);
+                    if (result == null)
+                    {
+                        result = Made(typeof(IOverlappedAppointedConcept), ("ConceptAppointer", overlapAppointer), ("AppointedConcept", overlapped));
+                        overlapAppointer.SetValue("Overlaps", overlaps.Append((IOverlappedAppointedConcept)result).ToList());
+                    }
+
+                    return true;
+                case "ToProxy" when GetValue("Proxy") is PropertyValueProxy proxy:
+                    result = proxy;
+                    return true;
+                case "GetSignature" when GetValue("Proxy") is PropertyValueProxy proxy:
+                    result = proxy.GetSignature();
+                    return true;
+                case "get_Hash" when GetValue("Proxy") is PropertyValueProxy proxy:
+                    result = proxy.Hash;
+                    return true;
+            }
+
+            return false;
+        }
+
+        /// <summary> A property source of this contract for <paramref name="definition"/>, with the contract's view of it. </summary>
+        private IPropertySource CreatePropertySource(IPropertyDefinition definition)
+        {
+            var source = Made(typeof(IPropertySource), ("Definition", definition), ("OwnerContract", this));
+            AddTo(nameof(IConcept.PropertySources), source);
+            ((ModelObjectProxy)definition).AddTo(nameof(IPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed), this);
+            var contractSource = Made(this is IConcept ? typeof(IConceptPropertySource) : typeof(IContractPropertySource),
+                ("PropertySource", source), ("Contract", this), ("Concept", this), ("DisplayName", definition.Name));
+            AddTo(nameof(IConcept.ConceptPropertySources), contractSource);
+            return (IPropertySource)source;
+        }
+
+        private List<IContractPropertySource> ContractPropertySources()
+        {
+            return (GetValue(nameof(IConcept.ConceptPropertySources)) as IEnumerable<IConceptPropertySource> ?? []).ToList<IContractPropertySource>();
+        }
+
+        /// <summary> A link instance at this end between <paramref name="otherEndItem"/> (at the other end) and <paramref name="thisEndItem"/> (at this one). </summary>
+        private ILinkInstance CreateLinkInstance(ModelObjectProxy otherEndItem, ModelObjectProxy thisEndItem)
+        {
+            var end = (ILinkDefinitionEnd)this;
+            var isSource = (object)end.Definition.Source == this;
+            var otherEndLink = otherEndItem.Link(end, true);
+            var thisEndLink = thisEndItem.Link(end.OtherEnd, true);
+            var instance = Made(typeof(ILinkInstance), ("SourceLinkableItem", isSource ? thisEndItem : otherEndItem), ("DestinationLinkableItem", isSource ? otherEndItem : thisEndItem),
+                ("SourceLink", isSource ? thisEndLink : otherEndLink), ("DestinationLink", isSource ? otherEndLink : thisEndLink));
+            otherEndLink.AddTo(nameof(ILink.LinkedItems), thisEndItem);
+            otherEndLink.AddTo(nameof(ILink.LinkedInstances), instance);
+            thisEndLink.AddTo(nameof(ILink.LinkedItems), otherEndItem);
+            thisEndLink.AddTo(nameof(ILink.LinkedInstances), instance);
+            return (ILinkInstance)instance;
+        }
+
+        /// <summary> Takes the link instance at this end between the two items away; a link left without items goes too. </summary>
+        private ILinkInstance DeleteLinkInstance(ModelObjectProxy otherEndItem, ModelObjectProxy thisEndItem)
+        {
+            var end = (ILinkDefinitionEnd)this;
+            var instance = ((ILink)otherEndItem.Link(end, false))?.LinkedInstances
+                .FirstOrDefault(linkInstance => (object)linkInstance.SourceLinkableItem == thisEndItem || (object)linkInstance.DestinationLinkableItem == thisEndItem);
+            foreach (var (item, linked, itemEnd) in new[] { (otherEndItem, thisEndItem, end), (thisEndItem, otherEndItem, end.OtherEnd) })
+            {
+                var link = item.Link(itemEnd, false);
+                if (link == null)
+                {
+                    continue;
+                }
+
+                link.RemoveFromCollections(linked);
+                link.RemoveFromCollections(instance);
+                if (!((ILink)link).LinkedItems.Any())
+                {
+                    item.RemoveFromCollections(link);
+                    ((ModelObjectProxy)itemEnd).RemoveFromCollections(link);
+                }
+            }
+
+            instance?.Delete();
+            return instance;
+        }
+
+        /// <summary> This item's link at <paramref name="end"/> (the items linked to it there), made on first use if <paramref name="make"/>. </summary>
+        private ModelObjectProxy Link(ILinkDefinitionEnd end, bool make)
+        {
+            var link = (GetValue(nameof(ILinkDefinitionEnd.Links)) as IEnumerable<ILink> ?? []).FirstOrDefault(existing => existing.LinkDefinitionEnd == end) as ModelObjectProxy;
+            if (link != null || !make)
+            {
+                return link;
+            }
+
+            link = Made(typeof(ILink), ("LinkDefinitionEnd", end), ("SourceLinkedItem", this), ("Name", end.Name));
+            link._owner = this;
+            AddTo(nameof(ILinkDefinitionEnd.Links), link);
+            ((ModelObjectProxy)end).AddTo(nameof(ILinkDefinitionEnd.Links), link);
+            return link;
+        }
+
+        /// <summary> This owner's property for <paramref name="qualifier"/> (a contract property source, or a definition for an own property). </summary>
+        private IProperty Property(IPropertyQualifier qualifier)
+        {
+            var owner = (IPropertyOwner)this;
+            var property = owner.Properties.FirstOrDefault(existing => existing.Qualifier == qualifier);
+            if (property != null)
+            {
+                return property;
+            }
+
+            var source = qualifier as IContractPropertySource;
+            var definition = qualifier as IPropertyDefinition ?? source!.GetPropertyDefinition();
+            var made = Made(typeof(IContractProperty),
+                ("Qualifier", qualifier), ("Owner", this), ("PropertyOwner", this), ("Definition", definition), ("Contract", source?.Contract),
+                ("ContractPropertySource", source), ("IsOwn", source == null), ("DisplayName", source?.DisplayName ?? definition.Name));
+            made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source), ("Property", made)));
+            AddTo(nameof(IPropertyOwner.Properties), made);
+            var definitionProxy = (ModelObjectProxy)definition;
+            definitionProxy.SetValue("ValueHolders", (definitionProxy.GetValue("ValueHolders") as List<IProperty> ?? []).Append((IProperty)made).ToList());
+            return (IProperty)made;
+        }
+
+        /// <summary> Gives the property of this evaluation info the value its formula computes, unless it uses its own value. </summary>
+        private void EvaluateProperty()
+        {
+            var info = (IEvaluationPropertyInfo)this;
+            var formula = info.Formula ?? info.AppointedFormula?.Formula;
+            if (GetValue("Property") is ModelObjectProxy property && !info.UsePropertyValue && formula != null)
+            {
+                property.SetValue("Value", formula.Evaluate((IContractProperty)property) is PropertyValueProxy proxy ? Value(proxy, ((IProperty)property).Definition) : null);
+            }
+        }
+
+        /// <summary>
+        /// The value this formula computes for <paramref name="property"/>: its body is an expression (of System.Data's expression
+        /// language) over its parameters, each an expression named by the parameter's name, and the values of the owner's
+        /// other properties, each named by its definition's code ("[LENGTH] * 2").
+        /// </summary>
+        private PropertyValueProxy EvaluateFormula(IProperty property)
+        {
+            var formula = (IFormula)this;
+            var table = new DataTable { Locale = CultureInfo.InvariantCulture };
+            var values = new List<object>();
+            foreach (var other in property.Owner.GetProperties(default).Where(other => other != property && !string.IsNullOrEmpty(other.Definition.Code)))
+            {
+                if (other.Value?.ToProxy() is { } valueProxy && !table.Columns.Contains(other.Definition.Code))
+                {
+                    var value = valueProxy.GetType().GetProperty("Value")?.GetValue(valueProxy) is var plain && plain is double or int or bool ? plain : valueProxy.AsString();
+                    table.Columns.Add(other.Definition.Code, value.GetType());
+                    values.Add(value);
+                }
+            }
+
+            foreach (var parameter in formula.Parameters.OrderBy(parameter => parameter.Position))
+            {
+                table.Columns.Add(parameter.Name, typeof(object), parameter.Body);
+            }
+
+            var computed = table.Columns.Add(string.Empty, typeof(object), formula.Body);
+            var result = table.Rows.Add(values.ToArray())[computed];
+            return property.Definition.Type switch
+            {
+                PropertyDefinitionType.Double or PropertyDefinitionType.Decimal => new DoublePropertyValueProxy(DoubleValueKind.Simple, Convert.ToDouble(result, CultureInfo.InvariantCulture),
+                    Convert.ToDouble(result, CultureInfo.InvariantCulture), Convert.ToDouble(result, CultureInfo.InvariantCulture), 0, 0, null),
+                PropertyDefinitionType.Integer or PropertyDefinitionType.IntegerHighCapacity => new IntegerPropertyValueProxy(Convert.ToInt32(result, CultureInfo.InvariantCulture), null, null),
+                PropertyDefinitionType.Boolean => new BooleanPropertyValueProxy(Convert.ToBoolean(result, CultureInfo.InvariantCulture), null, null),
+                _ => new StringPropertyValueProxy(Convert.ToString(result, CultureInfo.InvariantCulture), null)
+            };
+        }
+
+        /// <summary> The value of <paramref name="definition"/> a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with the proxy's members. </summary>
+        private static ModelObjectProxy Value(PropertyValueProxy proxy, IPropertyDefinition definition)
+        {
+            var contract = MostSpecificContract(typeof(Extensions.Model.PropertyValues.IPropertyValue), proxy.GetType().Name.Replace("Proxy", string.Empty));
+            var value = Made(contract, ("Proxy", proxy), ("Definition", definition));
+            foreach (var member in proxy.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                value.SetValue(member.Name, member.GetValue(proxy));
+            }
+
+            return value;
+        }
+
+        private static ModelObjectProxy Made(Type contract, params (string Member, object Value)[] values)
+        {
+            var made = (ModelObjectProxy)Create(contract);
+            foreach (var (member, value) in values)
+            {
+                made.SetValue(member, value);
+            }
+
+            return made;
+        }
+
+        private void AddTo(string member, object item)
+        {
+            var collectionType = AllProperties(_contract).First(property => property.Name == member).PropertyType;
+            var add = typeof(ModelObjectProxy).GetMethod(nameof(AddItem), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(ItemType(collectionType));
+            add.Invoke(null, new[] { Read(member, collectionType), item });
+        }
+
+        private static ModelCollection<T> Collection<T>(IEnumerable<T> items)
+        {
+            var collection = new ModelCollection<T>(null);
+            collection.Assign(items);
+            return collection;
+        }
+
+        /// <summary> A collection computed from others, read anew each time (the contracts an owner realizes, a concept's property sources). </summary>
+        private sealed class Shown<T> : BaseCollectionWrappingMember<T, T>
+        {
+            public Shown(Func<IEnumerable<T>> items)
+                : base(items, null, null, null, null)
+            {
+            }
+
+            protected override T GetModelItem(T dataItem)
+            {
+                return dataItem;
+            }
+        }
+    }
+}
