@@ -32,4 +32,16 @@ public class LoginTests
         var refused = Assert.ThrowsAsync<HttpRequestException>(() => TestServer.SignInAsync("Administrator", "wrong"));
         Assert.AreEqual(HttpStatusCode.Unauthorized, refused.StatusCode);
     }
+
+    [Test]
+    public async Task ARefusedAccessTokenIsRefreshedAndTheCallSentAgainTest()
+    {
+        // 010's handler answers a 401 by swapping the refresh token for a new pair once, and sends the call again.
+        await using var client = await TestServer.SignInAsync("Administrator", "polynom");
+        var storage = client.GetRequiredService<ITokenStorage>();
+        var tokens = storage.Get();
+        storage.Set(new AuthTokens { AccessToken = tokens.AccessToken + "x", RefreshToken = tokens.RefreshToken, AccessTokenExpiresAt = tokens.AccessTokenExpiresAt });
+        Assert.IsNotNull(await client.GetRequiredService<ReferenceApiClient>().GetAll());
+        Assert.AreNotEqual(tokens.RefreshToken, storage.Get().RefreshToken);
+    }
 }
