@@ -291,7 +291,7 @@ public static class ToolAssemblyService {
             // Each condition is wrapped and run on its own, so the request's intersection type
             // applies within a single-condition group; conditions are combined afterwards by the
             // all-must-match check below.
-            var searchCondition = session.Objects.CreateComplexCondition(request.IntersectionType, new[] { simpleCondition });
+            var searchCondition = session.Objects.CreateComplexCondition((IntersectionType)request.IntersectionType, new[] { simpleCondition });
             // Only owner ids are kept; matching against links later compares these ids with
             // element ids, so both must be ids of the same kind of object.
             var searchResult = propertyOwnerScope.Intersect(searchCondition).GetPropertyOwnerScopeItems<IPropertyOwner>().Select(item => item.PropertyOwner.ObjectId).ToList();

@@ -13,6 +13,8 @@ public class ServerStartTests
         Assert.AreEqual(200, (int)(await client.GetAsync("/health")).StatusCode);
         StringAssert.Contains("<h1>", await client.GetStringAsync("/"));
         StringAssert.Contains("\"openapi\"", await client.GetStringAsync("/swagger/root/swagger.json"));
+        // The API's own document names every route, the plug-ins' among them.
+        StringAssert.Contains("/api/v1/tool-assembly/get-compability-objects", await client.GetStringAsync("/swagger/v1/swagger.json"));
         StringAssert.Contains("<h1>", await client.GetStringAsync("/docs/"));
     }
 }

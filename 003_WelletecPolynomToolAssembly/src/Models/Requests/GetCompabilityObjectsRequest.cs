@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Welletec.Polynom.ToolAssembly.Interfaces.Requests;
-using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Requests.Base;
