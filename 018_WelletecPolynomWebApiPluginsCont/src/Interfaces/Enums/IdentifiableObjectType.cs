@@ -347,6 +347,7 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums
         MultiClassificationObject = MultiCatalogedItem,
         PolynomMcoElement = MultiCatalogedItem,
         StandardAppendix = MultiCatalogedItem,
+        PropertyOwnerSearchArea = PropertyOwnerScope,
 
         /// <summary>
         /// Типы без кода в API каталога.
@@ -366,7 +367,6 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums
         Image = 20012,
         Mapping = 20013,
         Node = 20014,
-        OrganusationStructure = 20015,
-        PropertyOwnerSearchArea = 20016
+        OrganusationStructure = 20015
     }
 }
