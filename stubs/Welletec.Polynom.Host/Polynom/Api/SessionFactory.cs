@@ -236,7 +236,7 @@ namespace Welletec.Polynom.Api
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
-        /// the storage's users, and the storage's options.
+        /// the storage's users, the storage's options, and the elements' name property source.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage)
         {
@@ -298,6 +298,11 @@ namespace Welletec.Polynom.Api
             // The references the registry makes are the ones all the standard references list, in the order made.
             var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;
             ModelObjectProxy.Assign(standardReferences.AllStandardReferences, "AllStandardReferencesOrderedCollection", standardReferences.AllStandardReferencesCollection);
+
+            // The elements' concept has the name property definition as a property source, which the callers ask for by its absolute code.
+            var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
+            var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(propertiesModelRegistry.PropertyDefinitionsPackageRegistry.NamePropDef));
+            ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
             return propertiesModelRegistry;
         }
     }
