@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     {
         /// <summary>
         /// The property search: the scope of all objects (the engine's scope 1, asked for by identifier), a scope's
-        /// intersection with another, a simple condition's property that holds the value it compares with, and the items of a
+        /// intersection with another, a simple condition's definition (that of its target qualifier, if made for one), its property that holds the value it compares with, and the items of a
         /// scope: the storage's objects of the type asked for that the scope holds (a simple condition: those whose property
         /// of its definition compares with its value by its operation; a complex condition: all or any of its conditions).
         /// </summary>
@@ -43,6 +43,11 @@ namespace Welletec.Polynom.Wrapper.Properties
                     intersection._owner = this;
                     intersection.SetValue("Scopes", new object[] { this, other });
                     result = intersection;
+                    return true;
+                case "get_Definition" when this is ISimpleCondition && GetValue("Definition") == null && GetValue("targetQualifier") is ISinglePropertyValueOwner qualifier:
+                    // Made for a target qualifier (a contract property source): the definition is the qualifier's.
+                    SetValue("Definition", qualifier.GetPropertyDefinition());
+                    result = GetValue("Definition");
                     return true;
                 case "get_AssignedPropValueProperty" when this is ISimpleCondition && GetValue("AssignedPropValueProperty") == null:
                     var property = (ModelObjectProxy)Create(typeof(IProperty));
