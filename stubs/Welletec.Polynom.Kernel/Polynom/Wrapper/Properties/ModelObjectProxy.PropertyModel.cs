@@ -273,13 +273,27 @@ namespace Welletec.Polynom.Wrapper.Properties
             var source = qualifier as IContractPropertySource;
             var definition = qualifier as IPropertyDefinition ?? source!.GetPropertyDefinition();
             var made = Made(typeof(IContractProperty),
-                ("Qualifier", qualifier), ("Owner", this), ("PropertyOwner", this), ("Definition", definition), ("Contract", source?.Contract),
+                ("Qualifier", qualifier), ("Owner", this), ("PropertyOwner", this), ("Definition", definition), ("Contract", source?.Contract ?? OwnConcept()),
                 ("ContractPropertySource", source), ("IsOwn", source == null), ("DisplayName", source?.DisplayName ?? definition.Name));
             made.SetValue("EvaluationPropertyInfo", Made(typeof(IEvaluationPropertyInfo), ("UsePropertyValue", true), ("PropertyOwner", this), ("ContractPropertySource", source), ("Property", made)));
             AddTo(nameof(IPropertyOwner.Properties), made);
             var definitionProxy = (ModelObjectProxy)definition;
             definitionProxy.SetValue("ValueHolders", (definitionProxy.GetValue("ValueHolders") as List<IProperty> ?? []).Append((IProperty)made).ToList());
             return (IProperty)made;
+        }
+
+        /// <summary> The own concept of the properties model this object belongs to: the contract of an owner's own properties. </summary>
+        private IContract OwnConcept()
+        {
+            for (var owner = this; owner != null; owner = owner._owner)
+            {
+                if (owner is Extensions.Model.IPropertiesModelRegistry registry)
+                {
+                    return registry.ConceptsPackageRegistry.OwnConcept;
+                }
+            }
+
+            return null;
         }
 
         /// <summary> Gives the property of this evaluation info the value its formula computes, unless it uses its own value. </summary>
