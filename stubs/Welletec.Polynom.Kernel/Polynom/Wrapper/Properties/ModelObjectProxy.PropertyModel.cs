@@ -11,6 +11,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
@@ -29,7 +30,8 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
-        /// their formulas; the concepts an appointer (a group) appoints, and how it sees each.
+        /// their formulas; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
+        /// or a ticket, a file's size being that of its body.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
         {
@@ -169,6 +171,16 @@ namespace Welletec.Polynom.Wrapper.Properties
                         overlapAppointer.SetValue("Overlaps", overlaps.Append((IOverlappedAppointedConcept)result).ToList());
                     }
 
+                    return true;
+                case "AddFile" when this is IFilesOwner && args.Length == 3:
+                    // A file of a document or a ticket, made of the body, name and id given, among the owner's files.
+                    var file = Made(typeof(IFile), ("Body", args[0]), ("Name", args[1]), ("Id", args[2]), ("FilesOwner", this));
+                    file._owner = this;
+                    AddTo(nameof(Extensions.Model.Documents.IDocument.Files), file);
+                    result = file;
+                    return true;
+                case "get_Size" when this is IFile:
+                    result = (GetValue(nameof(IFile.Body)) as byte[])?.Length ?? 0;
                     return true;
                 case "ToProxy" when GetValue("Proxy") is PropertyValueProxy proxy:
                     result = proxy;

@@ -14,7 +14,7 @@ using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Comman
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
 {
-    public interface ITicket : ITicketMessagesOwner, IPropertyOwner, IDeleteable, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveDescription
+    public interface ITicket : ITicketMessagesOwner, IPropertyOwner, IFilesOwner, IDeleteable, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
         void AddApprovementStage();
 
