@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
-        /// their formulas; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
+        /// their formulas; a comparing condition's ends; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
         /// or a ticket, a file's size being that of its body.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
@@ -112,6 +112,15 @@ namespace Welletec.Polynom.Wrapper.Properties
                     end._owner = definition;
                     definition.SetValue((string)arguments["referenceName"], end);
                     result = end;
+                    return true;
+                case "get_Source" or "get_Destination" when this is IComparingConditionDefinition && GetValue(method.Name.Substring(4)) == null
+                                                            && GetValue(nameof(IComparingConditionDefinition.LinkDefinition)) is ILinkDefinition compared:
+                    // A comparing condition's ends, one at each end of its link definition, made the first time they are read.
+                    var conditionEnd = Made(typeof(IComparingConditionDefinitionEnd), ("ComparingConditionDefinition", this),
+                        ("LinkDefinitionEnd", method.Name == "get_Source" ? compared.Source : compared.Destination));
+                    conditionEnd._owner = this;
+                    SetValue(method.Name.Substring(4), conditionEnd);
+                    result = conditionEnd;
                     return true;
                 case "get_OtherEnd" when this is ILinkDefinitionEnd thisEnd:
                     result = (object)thisEnd.Definition.Source == this ? thisEnd.Definition.Destination : thisEnd.Definition.Source;
