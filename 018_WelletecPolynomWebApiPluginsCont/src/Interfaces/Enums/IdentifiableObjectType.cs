@@ -348,6 +348,7 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums
         PolynomMcoElement = MultiCatalogedItem,
         StandardAppendix = MultiCatalogedItem,
         PropertyOwnerSearchArea = PropertyOwnerScope,
+        Filter = PropertyOwnerScope,
 
         /// <summary>
         /// Типы без кода в API каталога.
@@ -363,7 +364,6 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums
         EnumValue = 20008,
         FileDataProperty = 20009,
         FilePropertyDefinition = 20010,
-        Filter = 20011,
         Image = 20012,
         Mapping = 20013,
         Node = 20014,
