@@ -67,11 +67,13 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         /// <summary>
         /// The code of the engine's type behind <paramref name="contract"/>, from the one code space: that of its data
-        /// class (IReference: ReferenceData, the nearest to the contract's namespace), or else of its name (ICatalogSecurity: "CatalogSecurity").
+        /// class (IReference: ReferenceData, the nearest to the contract's namespace; a condition for an element is one for a
+        /// property owner: ICompatibilityConditionForElement, CompatibilityConditionForPropertyOwnerData), or else of its name
+        /// (ICatalogSecurity: "CatalogSecurity").
         /// </summary>
         private static short EngineTypeId(Type contract)
         {
-            var name = contract.Name.Substring(1);
+            var name = contract.Name.Substring(1).Replace("ConditionForElement", "ConditionForPropertyOwner");
             var dataClass = contract.Assembly.GetTypes()
                 .Where(type => type.Name == name + "Data" && type.IsClass && contract.Namespace!.StartsWith(type.Namespace + "."))
                 .MaxBy(type => type.Namespace!.Length);
