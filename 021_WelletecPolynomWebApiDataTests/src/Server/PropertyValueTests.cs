@@ -105,4 +105,26 @@ public class PropertyValueTests
         StringAssert.Contains("NullRequest", await response.Content.ReadAsStringAsync());
         CollectionAssert.IsEmpty((await ValuesAsync(element)).Numbers);
     }
+
+    [Test]
+    public async Task EnumStringDefinitionTakesItemsAndTableDefinitionColumnsTest()
+    {
+        var catalog = await Client<PropertyDefinitionCatalogApiClient>().Get();
+        var group = await Client<PropertyDefinitionGroupApiClient>().Create(new CreatePropertyDefinitionGroupRequest { Parent = catalog, GroupName = "Finish" });
+        var definitions = Client<PropertyDefinitionApiClient>();
+        CreatePropertyDefinitionRequest PropertyDefinitionCreate(IdentifiableObjectType type, string name) => new()
+            { GroupId = group.ObjectId, TypeId = type, Name = name, Code = name, Description = "", MeasureEntityId = 0 };
+
+        var finish = await definitions.Create(PropertyDefinitionCreate(IdentifiableObjectType.EnumStringPropertyDefinition, "Finish kind"));
+        await definitions.AddItem(new AddItemRequest { Identifier = Id(finish), StringValue = "matt", Description = "", BoolValue = false, DoubleValue = 0, IntegerValue = 0 });
+        var read = await definitions.GetById(new GetByIdRequest { ObjectId = finish.ObjectId, TypeId = finish.TypeId });
+        CollectionAssert.AreEqual(new[] { "matt" }, read.EnumStringItems.Select(item => item.Value));
+
+        // A column is the table's property source of the column's definition: it is found by it to be updated and removed.
+        var table = await definitions.Create(PropertyDefinitionCreate(IdentifiableObjectType.TablePropertyDefinition, "Finish table"));
+        var column = await definitions.Create(PropertyDefinitionCreate(IdentifiableObjectType.StringPropertyDefinition, "Finish note"));
+        await definitions.AddColumn(new AddColumnRequest { Identifier = Id(table), ColumnIdentifier = Id(column) });
+        await definitions.UpdateColumn(new UpdateColumnRequest { Identifier = Id(table), ColumnIdentifier = Id(column), NameInTable = new("Note") });
+        await definitions.RemoveColumn(new RemoveColumnRequest { Identifier = Id(table), ColumnIdentifier = Id(column) });
+    }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the catalogue engine: what the property model's contracts, owners, properties and values do beyond keeping their members' values. Not the real engine.
+using System.Collections;
 using System.Data;
 using System.Globalization;
 using System.Reflection;
@@ -7,6 +8,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
@@ -27,7 +29,8 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// The members of the property model whose result comes from other objects: a contract's property source (made
         /// with the contract's own view of it, its contract property source); the contracts an owner realizes; an
         /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
-        /// the first time it is asked for; what is assigned to a property (a value made from the value proxy); a link
+        /// the first time it is asked for (a table definition's columns are its property sources); an item added with its
+        /// description to a definition; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
         /// their formulas; a comparing condition's ends; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
@@ -38,8 +41,24 @@ namespace Welletec.Polynom.Wrapper.Properties
             result = null;
             switch (method.Name)
             {
-                case "CreatePropertySource" when this is IConcept && args.Length > 0 && args[0] is IPropertyDefinition definition:
+                case "CreatePropertySource" when this is IConcept or ITablePropertyDefinition && args.Length > 0 && args[0] is IPropertyDefinition definition:
                     result = CreatePropertySource(definition);
+                    return true;
+                case "GetContractPropertySource" or "GetTablePropertyDefinitionColumn" when this is IContract && args[0] is IPropertySource source:
+                    result = ContractPropertySources().FirstOrDefault(contractSource => contractSource.PropertySource == source);
+                    return true;
+                case "GetPropertySource" when this is IContract && args[0] is string code:
+                    result = ContractPropertySources().Select(contractSource => contractSource.PropertySource).FirstOrDefault(source => source.Definition.Code == code);
+                    return true;
+                case "DeletePropertySource" when this is IContract && args[0] is IPropertySource source:
+                    result = RemoveFromCollections(ContractPropertySources().FirstOrDefault(contractSource => contractSource.PropertySource == source)) | RemoveFromCollections(source);
+                    return true;
+                case "AddItem" when this is IPropertyDefinition && args.Length == 2 && IsModelContract(method.ReturnType):
+                    // An item with its description (AddItem(newValue, newDescription)) is made at the end of the definition's items.
+                    var item = Made(method.ReturnType, ("Value", args[0]), ("Description", args[1]), ("PropertyDefinition", this),
+                        ("Position", ((IEnumerable)Read("Items", AllProperties(_contract).First(property => property.Name == "Items").PropertyType)).Cast<object>().Count()));
+                    AddTo("Items", item);
+                    result = item;
                     return true;
                 case "get_HasValues" when this is IPropertyDefinition:
                     // Whether a property of the definition holds a value.
@@ -209,17 +228,24 @@ namespace Welletec.Polynom.Wrapper.Properties
         private IPropertySource CreatePropertySource(IPropertyDefinition definition)
         {
             var source = Made(typeof(IPropertySource), ("Definition", definition), ("OwnerContract", this));
-            AddTo(nameof(IConcept.PropertySources), source);
+            if (this is not ITablePropertyDefinition)
+            {
+                AddTo(nameof(IConcept.PropertySources), source);
+            }
+
             ((ModelObjectProxy)definition).AddTo(nameof(IPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed), this);
-            var contractSource = Made(this is IConcept ? typeof(IConceptPropertySource) : typeof(IContractPropertySource),
-                ("PropertySource", source), ("Contract", this), ("Concept", this), ("DisplayName", definition.Name));
-            AddTo(nameof(IConcept.ConceptPropertySources), contractSource);
+            var contractSource = Made(this is IConcept ? typeof(IConceptPropertySource) : this is ITablePropertyDefinition ? typeof(ITablePropertyDefinitionColumn) : typeof(IContractPropertySource),
+                ("PropertySource", source), ("Contract", this), ("Concept", this), ("TablePropertyDefinition", this), ("DisplayName", definition.Name));
+            AddTo(ContractPropertySourcesMember, contractSource);
             return (IPropertySource)source;
         }
 
+        /// <summary> Where a contract keeps its view of its property sources: a table definition its columns, a concept its concept property sources. </summary>
+        private string ContractPropertySourcesMember => this is ITablePropertyDefinition ? nameof(ITablePropertyDefinition.Columns) : nameof(IConcept.ConceptPropertySources);
+
         private List<IContractPropertySource> ContractPropertySources()
         {
-            return (GetValue(nameof(IConcept.ConceptPropertySources)) as IEnumerable<IConceptPropertySource> ?? []).ToList<IContractPropertySource>();
+            return (GetValue(ContractPropertySourcesMember) as IEnumerable<IContractPropertySource> ?? []).ToList();
         }
 
         /// <summary> A link instance at this end between <paramref name="otherEndItem"/> (at the other end) and <paramref name="thisEndItem"/> (at this one). </summary>

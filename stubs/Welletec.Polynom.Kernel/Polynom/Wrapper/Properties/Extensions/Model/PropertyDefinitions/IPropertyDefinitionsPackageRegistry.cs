@@ -382,9 +382,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         IPropertyDefinition CreatePropDefDouble(Guid id, IPropDefGroup propDefGroup, string name, IMeasureEntity measureEntity, string code);
 
-        IBinaryPropertyDefinition CreatePropertyDefinition(IPropDefGroup propDefGroup, PropertyDefinitionType binary, string name, string code);
+        IPropertyDefinition CreatePropertyDefinition(IPropDefGroup propDefGroup, PropertyDefinitionType binary, string name, string code);
 
-        IBinaryPropertyDefinition CreatePropertyDefinition(Guid id, IPropDefGroup propDefGroup, PropertyDefinitionType binary, string name, string code);
+        IPropertyDefinition CreatePropertyDefinition(Guid id, IPropDefGroup propDefGroup, PropertyDefinitionType binary, string name, string code);
 
         IPropertyDefinition CreatePropDefBoolean(IPropDefGroup propDefGroup, string name, string code);
 

@@ -9,7 +9,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
-    public interface ITablePropertyDefinition : IPropertyDefinition
+    public interface ITablePropertyDefinition : IPropertyDefinition, IContract
     {
         ITablePropertyValue EnsurePropertyValue(IContract contract, IPropertyOwner wrapperObject);
 
