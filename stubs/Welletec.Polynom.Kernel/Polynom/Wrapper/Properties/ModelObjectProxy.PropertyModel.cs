@@ -45,18 +45,18 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = CreatePropertySource(definition);
                     return true;
                 case "GetContractPropertySource" or "GetTablePropertyDefinitionColumn" when this is IContract && args[0] is IPropertySource source:
-                    result = ContractPropertySources().FirstOrDefault(contractSource => contractSource.PropertySource == source);
+                    result = ContractPropertySourceOf(source);
                     return true;
                 case "GetPropertySource" when this is IContract && args[0] is string code:
                     result = ContractPropertySources().Select(contractSource => contractSource.PropertySource).FirstOrDefault(source => source.Definition.Code == code);
                     return true;
                 case "DeletePropertySource" when this is IContract && args[0] is IPropertySource source:
-                    result = RemoveFromCollections(ContractPropertySources().FirstOrDefault(contractSource => contractSource.PropertySource == source)) | RemoveFromCollections(source);
+                    result = RemoveFromCollections(ContractPropertySourceOf(source)) | RemoveFromCollections(source);
                     return true;
                 case "AddItem" when this is IPropertyDefinition && args.Length == 2 && IsModelContract(method.ReturnType):
                     // An item with its description (AddItem(newValue, newDescription)) is made at the end of the definition's items.
                     var item = Made(method.ReturnType, ("Value", args[0]), ("Description", args[1]), ("PropertyDefinition", this),
-                        ("Position", ((IEnumerable)Read("Items", AllProperties(_contract).First(property => property.Name == "Items").PropertyType)).Cast<object>().Count()));
+                        ("Position", (GetValue("Items") as IEnumerable)?.Cast<object>().Count() ?? 0));
                     AddTo("Items", item);
                     result = item;
                     return true;
@@ -76,7 +76,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return true;
                 case "GetContractPropertySource" when this is IPropertySource && args[0] is ModelObjectProxy sourceContract:
                     // The contract's view of this property source.
-                    result = sourceContract.ContractPropertySources().FirstOrDefault(source => (object)source.PropertySource == this);
+                    result = sourceContract.ContractPropertySourceOf(this);
                     return true;
                 case "get_ContractPropertySources" when this is IContract:
                     result = new Shown<IContractPropertySource>(ContractPropertySources);
@@ -250,6 +250,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         private List<IContractPropertySource> ContractPropertySources()
         {
             return (GetValue(ContractPropertySourcesMember) as IEnumerable<IContractPropertySource> ?? []).ToList();
+        }
+
+        /// <summary> This contract's view of <paramref name="propertySource"/>. </summary>
+        private IContractPropertySource ContractPropertySourceOf(object propertySource)
+        {
+            return ContractPropertySources().FirstOrDefault(contractSource => (object)contractSource.PropertySource == propertySource);
         }
 
         /// <summary> A link instance at this end between <paramref name="otherEndItem"/> (at the other end) and <paramref name="thisEndItem"/> (at this one). </summary>
