@@ -38,7 +38,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 
         /// <summary>
         /// Walks down from the references by the items' names: each one among what the one before it holds, in its collections
-        /// or as a part of its own (a reference's document and viewpoint catalogs: what it holds that is not above it).
+        /// or as a part of its own (a reference's document and viewpoint catalogs: what it holds that is not above it); an object
+        /// with no name (a viewpoint catalog) is an empty item.
         /// </summary>
         private ILocateableApiObject Find()
         {
@@ -58,7 +59,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
             var above = new List<object>();
             foreach (var name in names)
             {
-                found = candidates.OfType<ILocateableApiObject>().FirstOrDefault(candidate => candidate.IsAlive && resolver.GetName(candidate) == name);
+                found = candidates.OfType<ILocateableApiObject>().FirstOrDefault(candidate => candidate.IsAlive && (resolver.GetName(candidate) ?? string.Empty) == name);
                 if (found == null)
                 {
                     return null;
