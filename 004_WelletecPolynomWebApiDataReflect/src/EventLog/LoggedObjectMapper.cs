@@ -28,7 +28,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.EventLog
             // default.
             if (source is IAbleToHaveName name)
             {
-                dest.Map(name);
+                HaveNameMapper.Map(dest, name);
             }
         }
 
