@@ -150,7 +150,10 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.FullTextPackageRegistry), new FullTextPackageRegistry(propertiesModelRegistry, storageTickets));
                 // What the current user may do with the tickets is read from the storage's security model, which their registry holds too.
                 ModelObjectProxy.Assign(storageTickets, nameof(IPropertiesModelRegistry.SecurityModelRegistry), propertiesModelRegistry.SecurityModelRegistry);
-                return (storageTickets, ModelObjectProxy.Create<IEventLogRecordsModelRegistry>());
+                // The objects the event log's records name are the storage's, found through the property model its registry holds.
+                var eventLogRecords = ModelObjectProxy.Create<IEventLogRecordsModelRegistry>();
+                ModelObjectProxy.Assign(eventLogRecords, nameof(ITicketsModelRegistry.PropertiesModelRegistry), propertiesModelRegistry);
+                return (storageTickets, eventLogRecords);
             });
 
             // The session's registries are the storage's, but for its security manager, whose current user is the

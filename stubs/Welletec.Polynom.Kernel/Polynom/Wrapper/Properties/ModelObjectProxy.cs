@@ -205,6 +205,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                     }
                 }
 
+                FindLoggedObjects(createdProxy);
+
                 // What a registry has no collection for goes into those of the registries it holds, which own it (the
                 // security model's permissions and roles into its manager's).
                 if (!AddToCollection(created))

@@ -7,7 +7,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 {
     public interface IEventLogRecordsModelRegistry : IModelRegistry
     {
-        IEventRecord CreateEventRecord(ITimedRecordsGroup group, string message, DateTime dateTime, int loggedObjectId, short loggedObjectTypeId, EventRecordTypes type, Guid referenceId);
+        IEventRecord CreateEventRecord(ITimedRecordsGroup group, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type, Guid referenceId);
 
         ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userObjectId, short userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionRecordsGroupResult result);
 
