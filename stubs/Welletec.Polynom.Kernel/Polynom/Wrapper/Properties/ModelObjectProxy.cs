@@ -95,7 +95,9 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             lock (_values)
             {
-                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) ? searched : InvokeLocked(method, args ?? Array.Empty<object>());
+                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) || TryInvokeSecurityModel(method, args ?? Array.Empty<object>(), out searched)
+                    ? searched
+                    : InvokeLocked(method, args ?? Array.Empty<object>());
             }
         }
 
@@ -529,6 +531,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> The current user of the storage this object belongs to. </summary>
         private IUser CurrentUser()
         {
+            return SecurityManager()?.CurrentUser;
+        }
+
+        /// <summary> The security manager of the storage this object belongs to: its security model's, or the one that holds it (a made permission). </summary>
+        private ISecurityManager SecurityManager()
+        {
             for (var owner = this; owner != null; owner = owner._owner)
             {
                 ISecurityModelRegistry securityModelRegistry;
@@ -538,9 +546,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                     securityModelRegistry = owner as ISecurityModelRegistry ?? owner._values.Values.OfType<ISecurityModelRegistry>().FirstOrDefault();
                 }
 
-                if (securityModelRegistry != null)
+                if (securityModelRegistry != null || owner is ISecurityManager)
                 {
-                    return securityModelRegistry.SecurityManager.CurrentUser;
+                    return securityModelRegistry?.SecurityManager ?? (ISecurityManager)(object)owner;
                 }
             }
 
