@@ -150,6 +150,13 @@ namespace Welletec.Polynom.Api
                 ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.FullTextPackageRegistry), new FullTextPackageRegistry(propertiesModelRegistry, storageTickets));
                 // What the current user may do with the tickets is read from the storage's security model, which their registry holds too.
                 ModelObjectProxy.Assign(storageTickets, nameof(IPropertiesModelRegistry.SecurityModelRegistry), propertiesModelRegistry.SecurityModelRegistry);
+                if (storage.TicketBusinessProcess != null)
+                {
+                    // Every new ticket runs the business process the storage's settings describe.
+                    var migrationManager = storageTickets.TicketsManager.TicketMigrationManager;
+                    ModelObjectProxy.Assign(migrationManager, nameof(migrationManager.DefaultBusinessProcessDefinition), ModelObjectProxy.CreateBusinessProcessDefinition(storage.TicketBusinessProcess));
+                }
+
                 return (storageTickets, ModelObjectProxy.Create<IEventLogRecordsModelRegistry>());
             });
 

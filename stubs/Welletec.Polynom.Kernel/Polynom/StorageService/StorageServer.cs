@@ -76,7 +76,8 @@ namespace Welletec.Polynom.StorageService
                             Login = user.GetProperty("UserName").GetString(),
                             Password = user.GetProperty("Password").GetString(),
                             Roles = user.TryGetProperty("Roles", out var roles) ? roles.EnumerateArray().Select(role => role.GetString()).ToList() : []
-                        }).ToList()
+                        }).ToList(),
+                        TicketBusinessProcess = storage.TryGetProperty("TicketBusinessProcess", out var process) ? process.Deserialize<TicketBusinessProcessSettings>() : null
                     });
                 }
             }

@@ -15,5 +15,8 @@ namespace Welletec.Polynom.StorageService
         public string ServiceName { get; set; }
 
         public List<StorageUserSettings> Users { get; set; } = [];
+
+        /// <summary> The business process every new ticket of the storage runs (<c>TicketBusinessProcess</c>), or null. </summary>
+        public TicketBusinessProcessSettings TicketBusinessProcess { get; set; }
     }
 }

@@ -95,7 +95,8 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             lock (_values)
             {
-                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) ? searched : InvokeLocked(method, args ?? Array.Empty<object>());
+                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) ? searched
+                    : TryInvokeTickets(method, args ?? Array.Empty<object>(), out var ticketed) ? ticketed : InvokeLocked(method, args ?? Array.Empty<object>());
             }
         }
 
@@ -147,13 +148,6 @@ namespace Welletec.Polynom.Wrapper.Properties
                 }
 
                 return Default(returnType);
-            }
-
-            if (name == "Revoke" && IsTickets(_contract))
-            {
-                // A revoked ticket is canceled.
-                SetValue("Status", Tickets.TicketStatus.Canceled);
-                return null;
             }
 
             if (name == "SignAllDerived")
