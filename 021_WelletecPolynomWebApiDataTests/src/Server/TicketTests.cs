@@ -1,3 +1,4 @@
+using System.Net;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Models;
@@ -25,5 +26,47 @@ public class TicketTests
         var found = await TestServer.Client.GetRequiredService<SearchApiClient>().ExecuteTicketSearch(
             new ExecuteSearchTicketRequest { SearchText = "thread of the nut", PageNumber = 1, PageSize = 20 });
         Assert.That(found.Select(t => t.ObjectId), Does.Contain(ticket.ObjectId));
+    }
+
+    [Test]
+    public async Task TicketIsMovedThroughItsBusinessProcessWithItsHistoryTest()
+    {
+        var element = await TreeTests.CreateElementAsync("Process nut");
+        var tickets = TestServer.Client.GetRequiredService<TicketApiClient>();
+        var ticket = await tickets.Create(new CreateTicketRequest { Name = "Nut to review", TicketObject = element, FileNames = [], Properties = [] });
+        Assert.AreEqual(("Administrator", "Administrator", TicketStatus.Active, DateTime.Today),
+            (ticket.Creator.Login, ticket.CurrentAccountableUser.Login, ticket.Status, ticket.DateOfCreation.Date));
+        await tickets.CreateComment(new CreateCommentTicketRequest { Source = ticket, Text = "Looks loose" });
+
+        // The shipped process: "Review" (Accept, Return), then 017's hand-over; "Return" leads to "Rework" (Send for review).
+        var id = new IdentifierRequest { ObjectId = ticket.ObjectId, TypeId = ticket.TypeId };
+        CollectionAssert.AreEqual(new[] { "Accept", "Return" }, (await tickets.GetBusinessProcessCommands(id)).Take(2).Select(t => t.Name));
+        foreach (var (command, note) in new[] { (2, "thread too short"), (1, "recut"), (1, "fine") })
+        {
+            await tickets.ExecuteBusinessProcessCommand(new ExecuteBusinessProcessCommandTicketRequest { TicketId = ticket.ObjectId, CommandNumber = command, Note = note });
+        }
+
+        Assert.AreEqual(TicketStatus.Completed, (await tickets.GetById(new GetByIdRequest { ObjectId = ticket.ObjectId, TypeId = ticket.TypeId })).Status);
+        var history = await tickets.GetHistory(new GetHistoryTicketRequest { ObjectId = ticket.ObjectId, TypeId = ticket.TypeId, SystemEvents = true, UsersComments = true });
+        CollectionAssert.AreEqual(new[] { "", "Looks loose", "thread too short", "recut", "fine" }, history.Select(t => t.Body));
+        Assert.AreEqual("Administrator", history[1].Author.Login);
+    }
+
+    [Test]
+    public async Task HandOverChangesTheAccountableUserAndAnUnknownCommandIsNotFoundTest()
+    {
+        var element = await TreeTests.CreateElementAsync("Handed nut");
+        var tickets = TestServer.Client.GetRequiredService<TicketApiClient>();
+        var ticket = await tickets.Create(new CreateTicketRequest { Name = "Nut to hand over", TicketObject = element, FileNames = [], Properties = [] });
+        var reviewer = await TestServer.Client.GetRequiredService<UserApiClient>().Create(new CreateUserRequest { Login = "NutReviewer", Password = "secret" });
+        var commands = await tickets.GetBusinessProcessCommands(new IdentifierRequest { ObjectId = ticket.ObjectId, TypeId = ticket.TypeId });
+
+        await tickets.ExecuteBusinessProcessCommand(new ExecuteBusinessProcessCommandTicketRequest
+            { TicketId = ticket.ObjectId, CommandNumber = commands.Count, Note = "yours", UserId = reviewer.ObjectId });
+        Assert.AreEqual("NutReviewer", (await tickets.GetById(new GetByIdRequest { ObjectId = ticket.ObjectId, TypeId = ticket.TypeId })).CurrentAccountableUser.Login);
+
+        var unknown = Assert.ThrowsAsync<HttpRequestException>(() => tickets.ExecuteBusinessProcessCommand(
+            new ExecuteBusinessProcessCommandTicketRequest { TicketId = ticket.ObjectId, CommandNumber = commands.Count + 1 }));
+        Assert.AreEqual(HttpStatusCode.NotFound, unknown.StatusCode);
     }
 }
