@@ -1,6 +1,7 @@
 // Stand-in for the catalogue engine: what a ticket, its messages and its business process do beyond keeping their members' values. Not the real engine.
 using System.Reflection;
 using Welletec.Polynom.StorageService;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses;
@@ -124,11 +125,11 @@ namespace Welletec.Polynom.Wrapper.Properties
             Change("Status", ((ModelObjectProxy)node).GetValue("InputStatusValue"), note);
         }
 
-        /// <summary> A member of the ticket changes, and a system event records it. </summary>
+        /// <summary> A member of the ticket changes, and a system event records it (a user by its login). </summary>
         private void Change(string member, object value, string note)
         {
             SetValue(member, value);
-            Record(TicketMessageType.SystemEvent, $"{member}: {value}", note);
+            Record(TicketMessageType.SystemEvent, $"{member}: {(value as IUser)?.Login ?? value}", note);
         }
 
         /// <summary>
