@@ -96,6 +96,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             lock (_values)
             {
                 return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) || TryInvokeSecurityModel(method, args ?? Array.Empty<object>(), out searched)
+                       || TryInvokeTickets(method, args ?? Array.Empty<object>(), out searched)
                     ? searched
                     : InvokeLocked(method, args ?? Array.Empty<object>());
             }
@@ -149,13 +150,6 @@ namespace Welletec.Polynom.Wrapper.Properties
                 }
 
                 return Default(returnType);
-            }
-
-            if (name == "Revoke" && IsTickets(_contract))
-            {
-                // A revoked ticket is canceled.
-                SetValue("Status", Tickets.TicketStatus.Canceled);
-                return null;
             }
 
             if (name == "SignAllDerived")
