@@ -34,7 +34,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
             IMeasureEntityContainer container)
         {
             var item = new TableColumnDefinition();
-            HaveIdMapper.Map(item, source);
+            item.Map(source, container);
             return item;
         }
     }

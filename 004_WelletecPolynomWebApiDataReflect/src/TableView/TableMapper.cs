@@ -26,6 +26,11 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
             if (source == null)
                 return;
             AccessControlObjectMapper.Map(dest, source);
+            // The rows and columns add the definitions, measures and values they refer to.
+            dest.Definitions = new AblePropertyDefinitions();
+            dest.MeasureEntities = new AbleMeasureEntities();
+            dest.MeasureUnits = new AbleMeasureUnits();
+            dest.Values = new AblePropertyValues();
             // Rows fill this set with the ids of property values they use; it is filled before
             // columns are mapped.
             var propertyValueIds = new HashSet<Guid>();

@@ -577,7 +577,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
             // partway through, and the positions already set stay inside the transaction.
             foreach (var apiTableColumnDefinition in apiGroupWithTableSettings.TableSettings.TableColumnDefinitions)
             {
-                var index = request.TableColumnDefinitions.FindIndex(x => Equals(apiTableColumnDefinition, x));
+                var index = request.TableColumnDefinitions.FindIndex(x => IdentifierEquals(apiTableColumnDefinition, x));
                 if (index == -1)
                     throw new InvalidObjectTypeException(ErrorStrings.TableColumnDefinitionList);
                 apiGroupWithTableSettings.TableSettings.SetColumnPosition(apiTableColumnDefinition, index);

@@ -191,6 +191,51 @@ namespace Welletec.Polynom.Wrapper.Properties
                     // Its own, and those its super appointer passes on.
                     result = new Shown<IAppointedConcept>(() => appointer.AppointedConcepts.Concat(appointer.SuperAppointer?.AllAppointedConcepts.Where(inherited => inherited.IsInheritable) ?? []));
                     return true;
+                case "get_FilteredItemsOrdered" when this is Extensions.Model.Catalogization.IMultiGroup:
+                    // What a group holds that is no group: its elements or documents, and its multi-catalogued items.
+                    result = new Shown<IModelObject>(() =>
+                    {
+                        lock (_values)
+                        {
+                            return Collections().SelectMany(collection => collection.Cast<object>()).OfType<IModelObject>()
+                                .Where(item => item is Common.Extensions.Model.Catalogization.IBaseGroupMember or Extensions.Model.Catalogization.IMultiCatalogedItem).Distinct().ToList();
+                        }
+                    });
+                    return true;
+                case "GetAssignedPropValues" when args[0] is IEnumerable<IPropertyOwner> owners && args[1] is IList<IPropertyQualifier> qualifiers:
+                    // By each owner's data, the owner and the values its properties for the qualifiers hold.
+                    result = owners.ToDictionary(owner => owner.Data, owner => Tuple.Create(owner, owner.Properties
+                        .Where(property => property.Value != null && qualifiers.Contains(property.Qualifier))
+                        .ToDictionary(property => property.Qualifier, property => (IAssignedPropValue)Made(typeof(IAssignedPropValue), ("PropertyValue", property.Value)))));
+                    return true;
+                case "AddTableColumnDefinition" when this is Extensions.Model.Ownership.Table.ITableSettingsBase && args[0] is IPropertyQualifier columnQualifier:
+                    // A column definition of the qualifier, the last of the table settings'.
+                    var columnDefinition = Made(typeof(Extensions.Model.Ownership.Table.ITableColumnDefinition), ("PropertyQualifier", columnQualifier));
+                    columnDefinition._owner = this;
+                    AddTo(nameof(Extensions.Model.Ownership.Table.ITableSettingsBase.TableColumnDefinitions), columnDefinition);
+                    result = columnDefinition;
+                    return true;
+                case "MoveTableColumnDefinition" when this is Extensions.Model.Ownership.Table.ITableSettingsBase moving && args[0] is Extensions.Model.Ownership.Table.ITableColumnDefinition moved:
+                    // The column definition is put at the new position among the others.
+                    var columnDefinitions = moving.TableColumnDefinitions.Where(other => other != moved).ToList();
+                    columnDefinitions.Insert(Math.Min((int)args[1], columnDefinitions.Count), moved);
+                    ((ModelCollection<Extensions.Model.Ownership.Table.ITableColumnDefinition>)moving.TableColumnDefinitions).Assign(columnDefinitions);
+                    return true;
+                case "EnsureRoleUser" or "get_TableSettingsForCurrentUser" when this is Extensions.Model.Ownership.Table.IStructureItemWithTableSettings:
+                    // A user's own table settings of the item (the current user's, if no user is named), kept by the item; EnsureRoleUser
+                    // makes them the first time.
+                    var settingsUser = args.Length == 1 ? args[0] : CurrentUser();
+                    var usersSettings = GetValue("UsersTableSettings") as List<ModelObjectProxy> ?? [];
+                    result = usersSettings.FirstOrDefault(settings => settings.GetValue("User") == settingsUser);
+                    if (result == null && method.Name == "EnsureRoleUser")
+                    {
+                        var userSettings = Made(typeof(Extensions.Model.Ownership.Table.IUserTableSettings), ("StructureItem", this), ("User", settingsUser));
+                        userSettings._owner = this;
+                        SetValue("UsersTableSettings", usersSettings.Append(userSettings).ToList());
+                        result = userSettings;
+                    }
+
+                    return true;
                 case "GetOverlappedAppointedConcept" when args[0] is IConceptAppointer or IAppointedConcept:
                     // How an appointer sees an appointed concept (disabled there or not), kept by the appointer.
                     var overlapAppointer = (ModelObjectProxy)(this is IConceptAppointer ? this : args[0]);
@@ -440,7 +485,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         }
 
         /// <summary> A collection computed from others, read anew each time (the contracts an owner realizes, a concept's property sources). </summary>
-        private sealed class Shown<T> : BaseCollectionWrappingMember<T, T>
+        internal sealed class Shown<T> : BaseCollectionWrappingMember<T, T>
         {
             public Shown(Func<IEnumerable<T>> items)
                 : base(items, null, null, null, null)

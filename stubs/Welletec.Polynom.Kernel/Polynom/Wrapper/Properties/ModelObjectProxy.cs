@@ -459,6 +459,12 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Data" when type == typeof(IPublisher) && !_values.ContainsKey(member):
                     // An item's data changes are published by the item itself.
                     return this;
+                case "Data" when type == typeof(IPropertyValueOwnerData) && !_values.ContainsKey(member):
+                    // A property owner's stored data, by which its values are looked up: its identifier.
+                    var data = (ModelObjectProxy)Create(type);
+                    data.SetValue(nameof(IPropertyValueOwnerData.Identifier), CoreObjectIdentifier.Create(_typeId, _objectId));
+                    _values[member] = data;
+                    return data;
                 case not null when (member.StartsWith("CurrentUserCan") || member == "CurrentUserHasPermission") && type == typeof(bool) && !_values.ContainsKey(member):
                     return CurrentUserIsAdministrator();
                 case "IsInFavorites" when type == typeof(bool) && !_values.ContainsKey(member):

@@ -1,4 +1,4 @@
-// Stand-in for the catalogue engine: Table, the owners table: one row per owner its row source gives (Ownership.OwnersTable). Not the real engine.
+// Stand-in for the catalogue engine: Table, the owners table: one row per owner its row source gives, a column per property qualifier its column source gives (Ownership.OwnersTable). Not the real engine.
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ColumnSource;
@@ -14,11 +14,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         private readonly List<List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>>> _subscribedData =
             new List<List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>>>();
         private readonly ITable _data = ModelObjectProxy.Create<ITable>();
+        private readonly List<ITableRow> _rows = new List<ITableRow>();
 
         public Table(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, IOwnersTableRowSource rowSource,
             IOwnersTableColumnSource columnSource, ICheckProtectionCallback checkProtectionCallback)
         {
             _rowSource = rowSource;
+            var propertyQualifiers = columnSource.PropertyQualifiers.ToList();
+            ((ModelCollection<IPropertyQualifier>)TableColumns.PropertyQualifiers).Assign(propertyQualifiers);
+            ((ModelCollection<ITableColumn>)TableColumns.Columns).Assign(propertyQualifiers.Select(propertyQualifier => new TableColumn(this, propertyQualifier)).ToList());
         }
 
         public short TypeId => _data.TypeId;
@@ -54,12 +58,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         public ITableRow AddTableRow(IPropertyOwner owner, Dictionary<IPropertyQualifier, IAssignedPropValue> values, ScopeTemporaryCacheInformation scopeTempInfo)
         {
-            var row = TableRows[owner];
+            var row = _rows.FirstOrDefault(existing => existing.Owner == owner);
             if (row == null)
             {
                 row = ModelObjectProxy.Create<ITableRow>();
                 ModelObjectProxy.Assign(row, nameof(ITableRow.Owner), owner);
-                ModelObjectProxy.Assign(row, "Values", values);
+                // A cell a column, holding the owner's value for the column's property qualifier.
+                var cells = Columns.Select(column => Cell(column, values.GetValueOrDefault(column.PropertyQualifier)?.PropertyValue)).ToList();
+                ModelObjectProxy.Assign(row, nameof(ITableRow.Cells), new ModelObjectProxy.Shown<ITableCell>(() => cells));
+                _rows.Add(row);
                 ((ModelCollection<ITableRow>)VisibleRows).Assign(VisibleRows.Append(row));
             }
 
@@ -85,18 +92,62 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public void Reset()
         {
             ((ModelCollection<ITableRow>)VisibleRows).Assign(Enumerable.Empty<ITableRow>());
+            _rows.Clear();
             _subscribedData.Clear();
             Initialized = false;
         }
 
-        /// <summary> Rows keep the order they were added in: the stand-in has no sort set. </summary>
         public void ApplySort()
         {
+            ShowRows();
         }
 
-        /// <summary> Every row stays visible: the stand-in's columns have no filter set. </summary>
         public void ApplyFilters()
         {
+            ShowRows();
+        }
+
+        /// <summary> The values in the cells of <paramref name="column"/>, a row's each, nothing for an empty cell. </summary>
+        internal IEnumerable<IPropertyValue> ColumnValues(ITableColumn column)
+        {
+            return _rows.Select(row => ValueOf(row, column));
+        }
+
+        /// <summary>
+        /// The visible rows: those whose cells hold the filter values of the filtered columns, ordered by the sorted columns
+        /// in their order (an empty cell first), else in the order they were added.
+        /// </summary>
+        private void ShowRows()
+        {
+            var shown = _rows.Where(row => Columns.Where(column => column.IsFiltered)
+                .All(column => Equals(ValueOf(row, column)?.ToProxy(), column.FilterCellValue.PropertyValue.ToProxy()))).OrderBy(_ => 0);
+            foreach (var column in Columns.Where(column => column.OrderType != OrderType.None))
+            {
+                shown = column.OrderType == OrderType.Asc ? shown.ThenBy(row => SortKey(row, column)) : shown.ThenByDescending(row => SortKey(row, column));
+            }
+
+            ((ModelCollection<ITableRow>)VisibleRows).Assign(shown.ToList());
+        }
+
+        /// <summary> What a cell is sorted by: its value's own value where that compares (a number, a text), else its text. </summary>
+        private static object SortKey(ITableRow row, ITableColumn column)
+        {
+            var proxy = ValueOf(row, column)?.ToProxy();
+            return proxy?.GetType().GetProperty("Value")?.GetValue(proxy) as IComparable ?? proxy?.AsString();
+        }
+
+        private static IPropertyValue ValueOf(ITableRow row, ITableColumn column)
+        {
+            return row.Cells.First(cell => cell.Column == column).PropertyValue;
+        }
+
+        private static ITableCell Cell(ITableColumn column, IPropertyValue value)
+        {
+            var cell = ModelObjectProxy.Create<ITableCell>();
+            ModelObjectProxy.Assign(cell, nameof(ITableCell.Column), column);
+            ModelObjectProxy.Assign(cell, nameof(ITableCell.PropertyValue), value);
+            ModelObjectProxy.Assign(cell, nameof(ITableCell.MeasureUnit), column.MeasureUnit);
+            return cell;
         }
     }
 }
