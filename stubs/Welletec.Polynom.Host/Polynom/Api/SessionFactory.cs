@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using Welletec.Polynom.Common.Cache;
 using Welletec.Polynom.Common.Extensions;
 using Welletec.Polynom.Common.Security;
+using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Engine.Orm.DbContext;
 using Welletec.Polynom.Engine.Orm.Interfaces;
 using Welletec.Polynom.StorageService;
@@ -236,7 +237,7 @@ namespace Welletec.Polynom.Api
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
-        /// the storage's users, the storage's options, and the elements' name property source.
+        /// the storage's users, the storage's options, the elements' name property source, and the formulas the settings list.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage)
         {
@@ -303,6 +304,17 @@ namespace Welletec.Polynom.Api
             var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
             var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(propertiesModelRegistry.PropertyDefinitionsPackageRegistry.NamePropDef));
             ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
+
+            // The formulas the settings list, in their group of the formula catalog.
+            var formulas = propertiesModelRegistry.FormulasPackageRegistry;
+            var formulaGroup = storage.Formulas == null ? null : formulas.FormulaCatalog.CreateFormulaGroup(storage.Formulas.Group);
+            foreach (var settings in storage.Formulas?.Formulas ?? [])
+            {
+                var formula = formulas.CreateFormula(Guid.NewGuid(), CoreObjectStorageType.Persistent, formulaGroup, settings.Name);
+                formula.Code = settings.Code;
+                formula.Body = settings.Body;
+            }
+
             return propertiesModelRegistry;
         }
     }

@@ -76,7 +76,8 @@ namespace Welletec.Polynom.StorageService
                             Login = user.GetProperty("UserName").GetString(),
                             Password = user.GetProperty("Password").GetString(),
                             Roles = user.TryGetProperty("Roles", out var roles) ? roles.EnumerateArray().Select(role => role.GetString()).ToList() : []
-                        }).ToList()
+                        }).ToList(),
+                        Formulas = storage.TryGetProperty("Formulas", out var formulas) ? formulas.Deserialize<StorageFormulasSettings>() : null
                     });
                 }
             }

@@ -15,5 +15,8 @@ namespace Welletec.Polynom.StorageService
         public string ServiceName { get; set; }
 
         public List<StorageUserSettings> Users { get; set; } = [];
+
+        /// <summary> The formulas the storage holds, or null. </summary>
+        public StorageFormulasSettings Formulas { get; set; }
     }
 }
