@@ -33,7 +33,8 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// description to a definition; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
-        /// their formulas; a comparing condition's ends; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
+        /// their formulas; the formulas an appointer appoints for a target, and those a property source's properties are
+        /// evaluated by; a comparing condition's ends; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
         /// or a ticket, a file's size being that of its body.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
@@ -111,7 +112,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "GetProperty" when this is IPropertyOwner && args.Length > 0 && args[0] is IPropertyQualifier qualifier:
                     result = Property(qualifier);
                     return true;
-                case "CreateProperty" when args.Length == 3 && args[0] is ModelObjectProxy owner && args[1] is IPropertyQualifier qualifier:
+                case "CreateProperty" or "CreateContractProperty" when args.Length == 3 && args[0] is ModelObjectProxy owner && args[1] is IPropertyQualifier qualifier:
                     result = owner.Property(qualifier);
                     return true;
                 case "DetectNotLinkedPropertyQualifier" when args[0] is ModelObjectProxy contract && args[1] is IPropertyDefinition definition:
@@ -203,6 +204,19 @@ namespace Welletec.Polynom.Wrapper.Properties
                         overlapAppointer.SetValue("Overlaps", overlaps.Append((IOverlappedAppointedConcept)result).ToList());
                     }
 
+                    return true;
+                case "AddAppointedFormula" when this is IFormulaAppointer && args.Length == 2:
+                    // A formula appointed for a target (a concept property source), among the appointer's appointed formulas.
+                    var appointedFormula = Made(typeof(IAppointedFormula), ("FormulaTargetQualifier", args[0]), ("Formula", args[1]), ("FormulaAppointer", this));
+                    appointedFormula._owner = this;
+                    AddTo(nameof(IFormulaAppointer.AppointedFormulas), appointedFormula);
+                    AddTo(nameof(IFormulaAppointer.AllAppointedFormulas), appointedFormula);
+                    result = appointedFormula;
+                    return true;
+                case "get_AllFormulas" when this is IContractPropertySource formulaSource:
+                    // The formulas the owners' properties of this source are evaluated by.
+                    result = new Shown<IFormula>(() => (((ModelObjectProxy)formulaSource.GetPropertyDefinition()).GetValue("ValueHolders") as List<IProperty> ?? [])
+                        .Where(property => property.Qualifier == formulaSource).Select(property => property.EvaluationPropertyInfo.Formula).OfType<IFormula>().Distinct());
                     return true;
                 case "AddFile" when this is IFilesOwner && args.Length == 3:
                     // A file of a document or a ticket, made of the body, name and id given, among the owner's files.
