@@ -30,8 +30,17 @@ public class PropertyValueTests
             { GroupId = group.ObjectId, TypeId = IdentifiableObjectType.StringPropertyDefinition, Name = name + " colour", Code = name + "C", Description = "", MeasureEntityId = 0 });
         var number = await definitions.Create(new CreatePropertyDefinitionRequest
             { GroupId = group.ObjectId, TypeId = IdentifiableObjectType.IntPropertyDefinition, Name = name + " count", Code = name + "N", Description = "", MeasureEntityId = 0 });
+        var (element, concept) = await ElementOfConceptAsync(name, text, number);
+        return (element, concept, text, number);
+    }
+
+    /// <summary>
+    /// An element realizing a concept whose property sources are the definitions.
+    /// </summary>
+    internal static async Task<(IElement Element, IConcept Concept)> ElementOfConceptAsync(string name, params IPropertyDefinition[] definitions)
+    {
         var concept = await Client<ConceptApiClient>().Create(new CreateConceptRequest { Name = name });
-        foreach (var definition in new[] { text, number })
+        foreach (var definition in definitions)
         {
             await Client<ConceptPropertySourceApiClient>().Create(new CreateConceptPropertySourceRequest { Concept = concept, PropertyDefinition = definition });
         }
@@ -41,10 +50,10 @@ public class PropertyValueTests
         var elementGroup = await Client<ElementGroupApiClient>().Create(new CreateElementGroupRequest { ParentGroup = elementCatalog, Name = name });
         var element = await Client<ElementApiClient>().Create(new CreateElementRequest { ParentGroup = elementGroup, Name = name });
         await Client<PropertyOwnerApiClient>().AddManyOwnConcepts(new AddManyToRequest { Owner = element, Items = [concept] });
-        return (element, concept, text, number);
+        return (element, concept);
     }
 
-    private static PropertyValueItem Item(IConcept concept, IPropertyDefinition definition, int? valueId) => new()
+    internal static PropertyValueItem Item(IConcept concept, IPropertyDefinition definition, int? valueId) => new()
     {
         Contract = Id(concept), Definition = Id(definition), Value = valueId == null ? null : new IdentifierRequest { ObjectId = valueId.Value },
         EvaluationMode = valueId == null ? null : EvaluationMode.Value
