@@ -77,7 +77,8 @@ namespace Welletec.Polynom.StorageService
                             Password = user.GetProperty("Password").GetString(),
                             Roles = user.TryGetProperty("Roles", out var roles) ? roles.EnumerateArray().Select(role => role.GetString()).ToList() : []
                         }).ToList(),
-                        TicketBusinessProcess = storage.TryGetProperty("TicketBusinessProcess", out var process) ? process.Deserialize<TicketBusinessProcessSettings>() : null
+                        TicketBusinessProcess = storage.TryGetProperty("TicketBusinessProcess", out var process) ? process.Deserialize<TicketBusinessProcessSettings>() : null,
+                        Formulas = storage.TryGetProperty("Formulas", out var formulas) ? formulas.Deserialize<StorageFormulasSettings>() : null
                     });
                 }
             }

@@ -18,5 +18,8 @@ namespace Welletec.Polynom.StorageService
 
         /// <summary> The business process every new ticket of the storage runs (<c>TicketBusinessProcess</c>), or null. </summary>
         public TicketBusinessProcessSettings TicketBusinessProcess { get; set; }
+
+        /// <summary> The formulas the storage holds, or null. </summary>
+        public StorageFormulasSettings Formulas { get; set; }
     }
 }
