@@ -50,7 +50,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
         public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool flag)
         {
-            return _found.OfType<T>().Cast<IPropertyOwner>().Select(owner => new Item(owner)).ToList();
+            return _found.OfType<T>().Cast<IPropertyOwner>().Select(Item).ToList();
         }
 
         public bool Contains(IPropertyOwner propertyOwner)
@@ -83,26 +83,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
             return propertyOwnerScope.Contains(owner) || owner is ITicket && propertyOwnerScope == _ticketConcept;
         }
 
-        /// <summary> A found property owner; which of its properties matched is not told. </summary>
-        private class Item(IPropertyOwner propertyOwner) : IPropertyOwnerScopeItem
+        /// <summary>
+        /// A found property owner, a scope item numbered as the property model's others are (so that no two share an id);
+        /// which of its properties matched is not told.
+        /// </summary>
+        private static IPropertyOwnerScopeItem Item(IPropertyOwner propertyOwner)
         {
-            public IPropertyOwner PropertyOwner { get; } = propertyOwner;
-
-            public IBaseCollectionWrappingMember<IProperty> Properties { get; } = new NoProperties();
-
-            public short TypeId => RunTimeModelManagerFactory.EnsureTypeId("PropertyOwnerScopeItem");
-
-            public int ObjectId { get; } = TreeElement.NextId();
-
-            public bool IsAlive => true;
-
-            public CoreObjectStorageType StorageType => CoreObjectStorageType.InMemory;
-
-            public bool WriteAccess => false;
-
-            public void SignAllDerived()
-            {
-            }
+            var item = ModelObjectProxy.Create<IPropertyOwnerScopeItem>();
+            ModelObjectProxy.Assign(item, nameof(item.PropertyOwner), propertyOwner);
+            ModelObjectProxy.Assign(item, nameof(item.Properties), new NoProperties());
+            return item;
         }
 
         private class NoProperties : IBaseCollectionWrappingMember<IProperty>
