@@ -1,5 +1,7 @@
+using System.Net;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Polynom.Web.Api.Client.Enums;
+using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Client.Services;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
@@ -52,5 +54,47 @@ public class SearchTests
 
         var nothing = await search.ExecutePropertySearch(Request("no such brass"));
         Assert.IsEmpty(nothing.Items);
+    }
+
+    [Test]
+    public async Task DuplicatesAreFoundByNameAndOneDeletedTest()
+    {
+        var original = await TreeTests.CreateElementAsync("Duplicate washer D-34");
+        var twin = await TestServer.Client.GetRequiredService<ElementApiClient>().Create(new CreateElementRequest { ParentGroup = original.OwnerGroup!, Name = "Duplicate washer D-34" });
+        var third = await TreeTests.CreateElementAsync("Duplicate washer D-34");
+        var search = TestServer.Client.GetRequiredService<SearchApiClient>();
+        var allObjects = new IdentifiableObject { ObjectId = 1, TypeId = IdentifiableObjectType.PropertyOwnerSearchArea };
+        Task<List<ISearchDuplicateItem>> Duplicates(int objectId) =>
+            search.GetDuplicates(new GetDuplicatesRequest { OwnerScope = allObjects, SourceElement = new IdentifiableObject { ObjectId = objectId, TypeId = original.TypeId } });
+
+        var found = await Duplicates(original.ObjectId);
+        Assert.That(found.Select(t => t.ObjectId), Is.EquivalentTo(new[] { original.ObjectId, twin.ObjectId, third.ObjectId }));
+        Assert.AreEqual(original.ObjectId, found.Single(t => t.IsOriginal).ObjectId);
+
+        await search.DeleteDuplicates(new DeleteDuplicatesRequest { DuplicateItems =
+            [new DuplicateObjectItem { ObjectId = original.ObjectId, TypeId = original.TypeId, IsOriginal = true, IsChecked = true },
+             new DuplicateObjectItem { ObjectId = twin.ObjectId, TypeId = twin.TypeId, IsChecked = true }] });
+        Assert.That((await Duplicates(original.ObjectId)).Select(t => t.ObjectId), Is.EquivalentTo(new[] { original.ObjectId, third.ObjectId }));
+
+        var missing = Assert.ThrowsAsync<HttpRequestException>(() => Duplicates(twin.ObjectId));
+        Assert.AreEqual(HttpStatusCode.NotFound, missing.StatusCode);
+    }
+
+    [Test]
+    public async Task DefaultSearchConditionFindsTheElementByItsNameTest()
+    {
+        var element = await TreeTests.CreateElementAsync("Default-searched spring");
+        var search = TestServer.Client.GetRequiredService<SearchApiClient>();
+        var condition = await search.GetDefaultSearchCondition();
+        PropertySearchRequest Request(string name) => new()
+        {
+            OwnerScope = new IdentifiableObject { ObjectId = 1, TypeId = IdentifiableObjectType.PropertyOwnerSearchArea }, PageNumber = 1, PageSize = 20,
+            Condition = new ComplexConditionRequest { IntersectionType = IntersectionType.And, SimpleConditions = [new SimpleConditionRequest { Enabled = true,
+                Definition = condition.PropertyDefinition, SearchConditionTargetQualifier = condition.SearchConditionTargetQualifier, Operation = 1, Value = new IdentifiableObject { ObjectId = 1 } }] },
+            Values = new AblePropertyValuesRequest { StringProperties = new([new StringPropertyValueRequest { ObjectId = 1, Value = name }]) }
+        };
+
+        Assert.That((await search.ExecutePropertySearch(Request("Default-searched spring"))).Items.Select(t => t.ObjectId), Is.EquivalentTo(new[] { element.ObjectId }));
+        Assert.IsEmpty((await search.ExecutePropertySearch(Request("No default-searched spring"))).Items);
     }
 }

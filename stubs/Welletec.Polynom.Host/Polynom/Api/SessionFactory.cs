@@ -236,7 +236,7 @@ namespace Welletec.Polynom.Api
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
-        /// the storage's users, the storage's options, and the elements' name property source.
+        /// the storage's users, the storage's options, and the known concepts' name property sources.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage)
         {
@@ -299,10 +299,14 @@ namespace Welletec.Polynom.Api
             var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;
             ModelObjectProxy.Assign(standardReferences.AllStandardReferences, "AllStandardReferencesOrderedCollection", standardReferences.AllStandardReferencesCollection);
 
-            // The elements' concept has the name property definition as a property source, which the callers ask for by its absolute code.
+            // The elements' concept has the name property definition as a property source, which the callers ask for by its absolute code,
+            // and the element display name's; the names' concept has the name's. Their values are the owners' names.
             var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
-            var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(propertiesModelRegistry.PropertyDefinitionsPackageRegistry.NamePropDef));
+            var definitions = propertiesModelRegistry.PropertyDefinitionsPackageRegistry;
+            var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(definitions.NamePropDef));
             ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
+            elementConcept.CreatePropertySource(definitions.ElementDisplayNamePropDef);
+            propertiesModelRegistry.ConceptsPackageRegistry.NameAndDescriptionConcept.CreatePropertySource(definitions.NamePropDef);
             return propertiesModelRegistry;
         }
     }

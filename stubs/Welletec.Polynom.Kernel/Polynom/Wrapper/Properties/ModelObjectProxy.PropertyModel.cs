@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
@@ -29,12 +30,12 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// The members of the property model whose result comes from other objects: a contract's property source (made
         /// with the contract's own view of it, its contract property source, named after its definition unless named by hand); the contracts an owner realizes; an
         /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
-        /// the first time it is asked for (a table definition's columns are its property sources); an item added with its
+        /// when the contract is realized or the first time it is asked for (a table definition's columns are its property sources); an item added with its
         /// description to a definition; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
         /// their formulas; a comparing condition's ends; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
-        /// or a ticket, a file's size being that of its body.
+        /// or a ticket, a file's size being that of its body; an element's extra locations.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
         {
@@ -90,6 +91,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                         AddTo(nameof(IPropertyOwner.RealizedContracts), contract);
                     }
 
+                    // The owner has a property for each property source of the contract.
+                    ((ModelObjectProxy)(object)contract).ContractPropertySources().ForEach(source => Property(source));
                     result = Made(typeof(IContractRealization), ("Contract", contract), ("PropertyOwner", this));
                     return true;
                 case "DerealizeContract" when this is IPropertyOwner && args[0] is IContract contract:
@@ -210,6 +213,13 @@ namespace Welletec.Polynom.Wrapper.Properties
                     file._owner = this;
                     AddTo(nameof(Extensions.Model.Documents.IDocument.Files), file);
                     result = file;
+                    return true;
+                case "AddExtraLocation" when this is Extensions.Model.StandardReferences.IElement:
+                    // An element's extra location, a string attribute among its extra locations.
+                    var extraLocation = Made(typeof(IStringAttribute), ("Value", args[0]));
+                    extraLocation._owner = this;
+                    AddTo(nameof(Extensions.Model.StandardReferences.IElement.ExtraLocations), extraLocation);
+                    result = extraLocation;
                     return true;
                 case "get_Size" when this is IFile:
                     result = (GetValue(nameof(IFile.Body)) as byte[])?.Length ?? 0;
@@ -342,15 +352,30 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> The own concept of the properties model this object belongs to: the contract of an owner's own properties. </summary>
         private IContract OwnConcept()
         {
+            return PropertiesModelRegistry()?.ConceptsPackageRegistry.OwnConcept;
+        }
+
+        /// <summary> The properties model this object belongs to. </summary>
+        private Extensions.Model.IPropertiesModelRegistry PropertiesModelRegistry()
+        {
             for (var owner = this; owner != null; owner = owner._owner)
             {
                 if (owner is Extensions.Model.IPropertiesModelRegistry registry)
                 {
-                    return registry.ConceptsPackageRegistry.OwnConcept;
+                    return registry;
                 }
             }
 
             return null;
+        }
+
+        /// <summary> This owner's value of a system name property (of the name or the element display name definition): its name. </summary>
+        private PropertyValueProxy NameValue(IPropertyDefinition definition)
+        {
+            var definitions = PropertiesModelRegistry()?.PropertyDefinitionsPackageRegistry;
+            return definitions != null && (definition == definitions.NamePropDef || definition == definitions.ElementDisplayNamePropDef) && GetValue("Name") is string name
+                ? new StringPropertyValueProxy(name, null)
+                : null;
         }
 
         /// <summary> Gives the property of this evaluation info the value its formula computes, unless it uses its own value. </summary>

@@ -5,6 +5,7 @@ using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 
@@ -94,7 +95,8 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 case ISimpleCondition condition:
                     var expected = condition.AssignedPropValueProperty.Value?.ToProxy();
-                    var actual = (owner as IPropertyOwner)?.Properties.FirstOrDefault(property => Equals(property.Definition, GetValue("Definition")))?.Value?.ToProxy();
+                    var actual = (owner as IPropertyOwner)?.Properties.FirstOrDefault(property => Equals(property.Definition, GetValue("Definition")))?.Value?.ToProxy()
+                                 ?? owner.NameValue((IPropertyDefinition)GetValue("Definition"));
                     return condition.Operation switch
                     {
                         ComparisonOperations.Equal => actual != null && actual.Equals(expected),
