@@ -247,7 +247,7 @@ namespace Welletec.Polynom.Api
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
-        /// the storage's users, the storage's options, the elements' name property source, and the formulas the settings list.
+        /// the storage's users, the storage's options, the known concepts' name property sources, and the formulas the settings list.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage)
         {
@@ -310,10 +310,14 @@ namespace Welletec.Polynom.Api
             var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;
             ModelObjectProxy.Assign(standardReferences.AllStandardReferences, "AllStandardReferencesOrderedCollection", standardReferences.AllStandardReferencesCollection);
 
-            // The elements' concept has the name property definition as a property source, which the callers ask for by its absolute code.
+            // The elements' concept has the name property definition as a property source, which the callers ask for by its absolute code,
+            // and the element display name's; the names' concept has the name's. Their values are the owners' names.
             var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
-            var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(propertiesModelRegistry.PropertyDefinitionsPackageRegistry.NamePropDef));
+            var definitions = propertiesModelRegistry.PropertyDefinitionsPackageRegistry;
+            var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(definitions.NamePropDef));
             ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
+            elementConcept.CreatePropertySource(definitions.ElementDisplayNamePropDef);
+            propertiesModelRegistry.ConceptsPackageRegistry.NameAndDescriptionConcept.CreatePropertySource(definitions.NamePropDef);
 
             // The formulas the settings list, in their group of the formula catalog.
             var formulas = propertiesModelRegistry.FormulasPackageRegistry;
