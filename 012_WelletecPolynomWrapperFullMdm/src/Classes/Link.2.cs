@@ -112,12 +112,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         /// <param name="scope">The scope.</param>
         /// <returns>IPropertyOwnerScope.</returns>
-        /// <exception cref="NotImplementedException"></exception>
 		[GenerationOptions(GenerationOptions.UseServerRealization)]
         public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope)
         {
-            // Marked for server realization; calling it locally always throws.
-            throw new NotImplementedException();
+            return (IPropertyOwnerScope)Registry.Factory.Create(WrapperLink.Intersect(scope.WrapperPropertyOwnerScope));
         }
 
         /// <summary>

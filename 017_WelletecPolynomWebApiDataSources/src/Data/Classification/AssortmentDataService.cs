@@ -148,7 +148,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 if (apiGroup is null) throw DataNotFoundException.ElementGroup();
 
                 IApiDocument? apiAssortmentDocument;
-                if (request.AssortmentDocument.TypeId == IdentifiableObjectType.File)
+                if (request.AssortmentDocument.TypeId == IdentifiableObjectType.Document)
                     apiAssortmentDocument = Session.Objects.Get<IApiDocument>(request.AssortmentDocument
                         .ToApiIdentifier());
                 else if (request.AssortmentDocument.TypeId == IdentifiableObjectType.StandardAppendix)
@@ -161,7 +161,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                     throw AccessDeniedException.WriteDocument();
 
                 IApiDocument? apiSpecificationsDocument;
-                if (request.StandardSpecificationsDocument.TypeId == IdentifiableObjectType.File)
+                if (request.StandardSpecificationsDocument.TypeId == IdentifiableObjectType.Document)
                     apiSpecificationsDocument = Session.Objects.Get<IApiDocument>(request
                         .StandardSpecificationsDocument.ToApiIdentifier());
                 else if (request.StandardSpecificationsDocument.TypeId == IdentifiableObjectType.StandardAppendix)

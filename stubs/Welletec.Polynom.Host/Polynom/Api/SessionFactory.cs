@@ -303,7 +303,60 @@ namespace Welletec.Polynom.Api
             var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
             var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(propertiesModelRegistry.PropertyDefinitionsPackageRegistry.NamePropDef));
             ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
+            CreateMaterialsObjects(propertiesModelRegistry);
             return propertiesModelRegistry;
+        }
+
+        /// <summary>
+        /// The materials' objects of an opened storage, which the materials', assortments', assortment instances' and
+        /// standard sizes' services look up: the reference "Материалы и Сортаменты" with its catalogues and the groups whose
+        /// paths they answer (each group appoints the concept its elements realize: the known Materials concept, the
+        /// concept of code "Sortaments"), the type-size concept under the requirement concept, the document concept's
+        /// designation property source, the integration concept's source of the designation an assortment instance's parts
+        /// are read from, the link definitions between materials, assortments, standard sizes and assortment instances, and
+        /// the property-definition groups of the defined dimensions.
+        /// </summary>
+        private static void CreateMaterialsObjects(IPropertiesModelRegistry propertiesModelRegistry)
+        {
+            var concepts = propertiesModelRegistry.ConceptsPackageRegistry;
+            var sortaments = concepts.CreateRootConcept("Сортаменты");
+            sortaments.Code = "Sortaments";
+            var typosize = concepts.RequestConcept.CreateSubConcept("Типоразмер", "TyposizeConcept");
+            ModelObjectProxy.Assign(typosize, nameof(typosize.AbsoluteCode), "c:RequirementConcept::c:TyposizeConcept");
+
+            // The designation of a standard's document, which linking a material to an assortment reads.
+            var definitions = propertiesModelRegistry.PropertyDefinitionsPackageRegistry;
+            definitions.DesignationPropDef.Code = "@Designation";
+            var documentConcept = concepts.DocumentConcept;
+            ModelObjectProxy.Assign(documentConcept, nameof(documentConcept.AbsoluteCode), "c:@NameAndDescription::c:@Document");
+            documentConcept.CreatePropertySource(definitions.DesignationPropDef);
+            var integration = concepts.IntegrationConcept;
+            var designationK3d = integration.GetContractPropertySource(integration.CreatePropertySource(
+                definitions.CreateStringPropertyDefinition(null, "Designation_k3d", "@Designation_k3d")));
+            ModelObjectProxy.Assign(designationK3d, nameof(designationK3d.AbsoluteCode), "c:@Integration::pd:@Designation_k3d");
+
+            var reference = propertiesModelRegistry.StandardReferencesPackageRegistry.CreateReference(Guid.NewGuid(), "Материалы и Сортаменты");
+            reference.CreateCatalog(Guid.NewGuid(), "Материалы").CreateGroup(Guid.NewGuid(), "Материалы разные").AddConcept(concepts.MaterialsConcept);
+            reference.CreateCatalog(Guid.NewGuid(), "Сортаменты").CreateGroup(Guid.NewGuid(), "Сортаменты").AddConcept(sortaments);
+            reference.CreateCatalog(Guid.NewGuid(), "Типоразмеры");
+
+            var links = propertiesModelRegistry.LinksPackageRegistry;
+            var linkDefGroup = links.LinkDefCatalog.CreateLinkDefinitionCatalogNode("Материалы и Сортаменты");
+            foreach (var code in new[] { "ExMatLinkCode", "ExSortMatLinkCode", "ExSortSizeLinkCode", "ExSortSortLinkCode", "SizeSortLinkCode" })
+            {
+                var linkDefinition = links.CreateLinkDefinition(linkDefGroup);
+                linkDefinition.Code = code;
+                ModelObjectProxy.Assign(linkDefinition, nameof(linkDefinition.Name), code);
+                foreach (var endName in new[] { "Source", "Destination" })
+                {
+                    var end = links.CreateLinkDefinitionEnd(linkDefinition, endName, endName, null);
+                    end.Code = endName;
+                    ModelObjectProxy.Assign(end, nameof(end.AbsoluteCode), $"ld:{code}::lde:{endName}");
+                }
+            }
+
+            definitions.AllPropDefsCatalog.CreatePropertyDefinitionCatalogNode("Материалы и Сортаменты")
+                .CreatePropertyDefinitionCatalogNode("Свойства сортаментов").CreatePropertyDefinitionCatalogNode("Определяемые размеры");
         }
     }
 }

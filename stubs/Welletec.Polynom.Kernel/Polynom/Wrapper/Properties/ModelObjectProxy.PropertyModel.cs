@@ -27,9 +27,9 @@ namespace Welletec.Polynom.Wrapper.Properties
     {
         /// <summary>
         /// The members of the property model whose result comes from other objects: a contract's property source (made
-        /// with the contract's own view of it, its contract property source, named after its definition unless named by hand); the contracts an owner realizes; an
+        /// with the contract's own view of it, its contract property source, named after its definition unless named by hand); the contracts an owner realizes (an element also those its group appoints); an
         /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
-        /// the first time it is asked for (a table definition's columns are its property sources); an item added with its
+        /// the first time it is asked for, and a property's value by its definition's code or its source's absolute code (a table definition's columns are its property sources); an item added with its
         /// description to a definition; what is assigned to a property (a value made from the value proxy); a link
         /// definition's ends, the link instances made at an end and the links of the items linked (an item's link at an
         /// end lists the items linked to it there); a formula's value for a property, and the properties evaluated by
@@ -96,17 +96,28 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = RemoveFromCollections(contract);
                     return true;
                 case "Realizes" when this is IPropertyOwner owner && args[0] is IContract contract:
-                    result = owner.RealizedContracts.Contains(contract);
+                    result = owner.AllContracts.Contains(contract);
                     return true;
                 case "get_AllContracts" when this is IPropertyOwner owner:
-                    result = new Shown<IContract>(() => owner.RealizedContracts.ToList());
+                    // Those it realizes, and the concepts its group appoints (an element of a group).
+                    result = new Shown<IContract>(() => owner.RealizedContracts
+                        .Union((this as Extensions.Model.StandardReferences.IElement)?.OwnerGroup?.AllAppointedConcepts.Select(appointed => appointed.Concept) ?? []).ToList());
                     return true;
                 case "GetProperties" when this is IPropertyOwner owner:
-                    result = owner.RealizedContracts.ToList()
+                    result = owner.AllContracts.ToList()
                         .SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources())
                         .Select(source => Property(source))
                         .Concat(owner.Properties.Where(property => property.IsOwn))
                         .ToList();
+                    return true;
+                case "get_Properties" when this is IPropertyOwner owner:
+                    // One per property source of its contracts (made the first time it is asked for), and its own.
+                    owner.AllContracts.ToList().SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources()).ToList().ForEach(source => Property(source));
+                    result = OwnerProperties();
+                    return true;
+                case "GetPropertyValue" when this is IPropertyOwner owner && args[0] is string code:
+                    // The value of its property of the definition of that code, or of the contract property source of that absolute code.
+                    result = owner.Properties.FirstOrDefault(property => property.Definition.Code == code || property.ContractPropertySource?.AbsoluteCode == code)?.Value;
                     return true;
                 case "GetProperty" when this is IPropertyOwner && args.Length > 0 && args[0] is IPropertyQualifier qualifier:
                     result = Property(qualifier);
@@ -320,8 +331,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> This owner's property for <paramref name="qualifier"/> (a contract property source, or a definition for an own property). </summary>
         private IProperty Property(IPropertyQualifier qualifier)
         {
-            var owner = (IPropertyOwner)this;
-            var property = owner.Properties.FirstOrDefault(existing => existing.Qualifier == qualifier);
+            var property = OwnerProperties().FirstOrDefault(existing => existing.Qualifier == qualifier);
             if (property != null)
             {
                 return property;
@@ -337,6 +347,12 @@ namespace Welletec.Polynom.Wrapper.Properties
             var definitionProxy = (ModelObjectProxy)definition;
             definitionProxy.SetValue("ValueHolders", (definitionProxy.GetValue("ValueHolders") as List<IProperty> ?? []).Append((IProperty)made).ToList());
             return (IProperty)made;
+        }
+
+        /// <summary> The properties this owner holds so far. </summary>
+        private IModelCollection<IProperty> OwnerProperties()
+        {
+            return (IModelCollection<IProperty>)Read(nameof(IPropertyOwner.Properties), typeof(IModelCollection<IProperty>));
         }
 
         /// <summary> The own concept of the properties model this object belongs to: the contract of an owner's own properties. </summary>

@@ -3,6 +3,7 @@ using System.Reflection;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Runtimemodel.Classes;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
@@ -16,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// The property search: the scope of all objects (the engine's scope 1, asked for by identifier), a scope's
         /// intersection with another, a simple condition's definition (that of its target qualifier, if made for one), its property that holds the value it compares with, and the items of a
         /// scope: the storage's objects of the type asked for that the scope holds (a simple condition: those whose property
-        /// of its definition compares with its value by its operation; a complex condition: all or any of its conditions).
+        /// of its definition compares with its value by its operation; a complex condition: all or any of its conditions; a link: the items linked through it).
         /// </summary>
         private bool TryInvokeSearch(MethodInfo method, object[] args, out object result)
         {
@@ -108,6 +109,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return complex.IntersectionType ? conditions.All(held => held.Holds(owner)) : conditions.Any(held => held.Holds(owner));
                 case IIntersectPropertyOwnerScope:
                     return ((object[])GetValue("Scopes")).Cast<ModelObjectProxy>().All(scope => scope.Holds(owner));
+                case ILink link:
+                    // A link holds the items linked through it.
+                    return link.LinkedItems.Contains(owner as ILinkable);
                 default:
                     // The scope of all objects holds every object.
                     return _objectId == 1 && _typeId == RunTimeModelManagerFactory.EnsureTypeId("PropertyOwnerScope");
