@@ -8,17 +8,22 @@ namespace Welletec.Polynom.Web.Api.Data.Tests.Sessions;
 [TestFixture]
 public class SessionFactoryTests
 {
+    /// <summary>
+    /// A session of the shipped user, with the password given, on the storage the server ships in Welletec.Polynom.Kernel.json.
+    /// </summary>
+    private static ISession Open(string password)
+    {
+        return SessionFactory.Create(new UserAccount { UserName = "Administrator", Password = password },
+            SessionFactory.GetSessionDefinitions(ServiceConnectionFactory.Create()).Single(t => t.DisplayName == "Polynom"),
+            SessionOptions.None, ClientType.Client, false, SessionFactory.GetClientConnectionInfo());
+    }
+
     [Test]
     public void OpenSessionTest()
     {
-        // The storage and the user are the ones the server ships in Welletec.Polynom.Kernel.json.
-        var definition = SessionFactory.GetSessionDefinitions(ServiceConnectionFactory.Create()).Single(t => t.DisplayName == "Polynom");
+        Assert.Throws<UnauthorizedAccessException>(() => Open("wrong"));
 
-        Assert.Throws<UnauthorizedAccessException>(() => SessionFactory.Create(new UserAccount { UserName = "Administrator", Password = "wrong" },
-            definition, SessionOptions.None, ClientType.Client, false, SessionFactory.GetClientConnectionInfo()));
-
-        using var session = SessionFactory.Create(new UserAccount { UserName = "Administrator", Password = "polynom" },
-            definition, SessionOptions.None, ClientType.Client, false, SessionFactory.GetClientConnectionInfo());
+        using var session = Open("polynom");
         Assert.AreEqual("Polynom", session.SessionDefinition.DisplayName);
 
         var concept = session.Objects.CreateConcept("Bolts", "B1");
@@ -26,5 +31,28 @@ public class SessionFactoryTests
         Assert.IsNotNull(read);
         Assert.AreEqual("Bolts", read.Name);
         Assert.AreEqual("B1", read.Code);
+    }
+
+    /// <summary>
+    /// A rolled-back transaction leaves no object made in it, also where a transaction nested in it was committed (as 001
+    /// makes an element), and sets back what was changed in it.
+    /// </summary>
+    [Test]
+    public void RolledBackTransactionLeavesNoObjectMadeInItTest()
+    {
+        using var session = Open("polynom");
+        var reference = session.Objects.CreateReference("Rolled back");
+
+        var transaction = session.Objects.StartTransaction();
+        reference.Name = "Renamed";
+        var nested = session.Objects.StartTransaction();
+        var group = reference.CreateCatalog("Rolled back").CreateGroup("Rolled back");
+        var element = group.CreateElement("Rolled back");
+        nested.Commit();
+        transaction.Rollback();
+
+        Assert.IsNull(session.Objects.Get<IElement>(element.Id));
+        Assert.IsNull(session.Objects.Get<IGroup>(group.Id));
+        Assert.AreEqual("Rolled back", reference.Name);
     }
 }

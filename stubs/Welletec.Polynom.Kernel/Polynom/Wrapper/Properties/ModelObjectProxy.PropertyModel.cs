@@ -417,6 +417,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         private static ModelObjectProxy Made(Type contract, params (string Member, object Value)[] values)
         {
             var made = (ModelObjectProxy)Create(contract);
+            Extensions.Model.Transactions.TransactionManager.Record(() => made._deleted = true);
             foreach (var (member, value) in values)
             {
                 made.SetValue(member, value);

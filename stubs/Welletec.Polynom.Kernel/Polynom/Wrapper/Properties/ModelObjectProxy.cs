@@ -13,6 +13,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties
@@ -29,7 +30,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     /// Link..(other)/Unlink..(other) put each end into the other's collections that take it, or take it out.
     /// An item's security object is its own, made the first time it is read; what the current user may do
     /// (CurrentUserCan.., a permission's CurrentUserHasPermission) is what the administrators' role may do: all, if the current
-    /// user is in it.
+    /// user is in it. What is made, deleted, set, added or removed in a transaction is undone if it is rolled back.
     /// </summary>
     public partial class ModelObjectProxy : DispatchProxy
     {
@@ -137,8 +138,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                 _deleted = true;
                 if (wasAlive)
                 {
-                    // A deleted object is no more among what its owner holds.
+                    // A deleted object is no more among what its owner holds; it lives again if its transaction is rolled back.
                     _owner?.RemoveFromCollections(this);
+                    TransactionManager.Record(() => _deleted = false);
                 }
 
                 if (wasAlive && _events.TryGetValue("Deleted", out var deletedHandlers))
@@ -174,6 +176,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                            ?? (name.StartsWith("CreatePropDef") ? name.Substring("CreatePropDef".Length) + "PropertyDefinition" : name.Substring("Create".Length));
                 var created = Create(MostSpecificContract(returnType, made));
                 var createdProxy = (ModelObjectProxy)created;
+                TransactionManager.Record(() => createdProxy._deleted = true);
                 Own(createdProxy);
                 for (var i = 0; i < parameters.Length; i++)
                 {
@@ -564,6 +567,22 @@ namespace Welletec.Polynom.Wrapper.Properties
                 return;
             }
 
+            // A member set in a transaction is set back if it is rolled back.
+            var had = _values.TryGetValue(member, out var old);
+            TransactionManager.Record(() =>
+            {
+                lock (_values)
+                {
+                    if (had)
+                    {
+                        _values[member] = old;
+                    }
+                    else
+                    {
+                        _values.Remove(member);
+                    }
+                }
+            });
             _values[member] = value;
         }
 
@@ -742,7 +761,22 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         private static bool PushItem<T>(object collection, T item)
         {
-            var items = ((IEnumerable<T>)collection).Where(existing => !Equals(existing, item)).Prepend(item).ToList();
+            RecordItems<T>(collection);
+            return SetItems(collection, ((IEnumerable<T>)collection).Where(existing => !Equals(existing, item)).Prepend(item).ToList());
+        }
+
+        /// <summary> <paramref name="collection"/> is given back the items it holds now if the active transaction is rolled back. </summary>
+        private static void RecordItems<T>(object collection)
+        {
+            if (collection is IEnumerable<T> held)
+            {
+                var items = held.ToList();
+                TransactionManager.Record(() => SetItems(collection, items));
+            }
+        }
+
+        private static bool SetItems<T>(object collection, List<T> items)
+        {
             switch (collection)
             {
                 case ModelCollection<T> modelCollection:
@@ -759,6 +793,7 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         private static bool AddItem<T>(object collection, T item)
         {
+            RecordItems<T>(collection);
             switch (collection)
             {
                 case ModelCollection<T> modelCollection:
@@ -774,6 +809,7 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         private static bool RemoveItem<T>(object collection, T item)
         {
+            RecordItems<T>(collection);
             switch (collection)
             {
                 case ModelCollection<T> modelCollection when modelCollection.Contains(item):

@@ -20,5 +20,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         /// <summary> True from the start until the transaction is committed or rolled back. </summary>
         public bool IsActive { get; internal set; }
+
+        /// <summary> How many changes its transaction manager had recorded when it started: those after it are made in it. </summary>
+        internal int FirstChange { get; init; }
     }
 }

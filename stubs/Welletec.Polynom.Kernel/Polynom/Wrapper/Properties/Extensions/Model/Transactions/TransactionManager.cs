@@ -3,9 +3,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 {
     public class TransactionManager
     {
+        /// <summary> The transaction manager that last started a transaction in this flow of work: it records the changes made in it. </summary>
+        private static readonly AsyncLocal<TransactionManager> Current = new AsyncLocal<TransactionManager>();
+
         private readonly object _syncObj = new object();
         private readonly short _transactionTypeId;
         private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
+
+        /// <summary> How to undo each change made while a transaction is active, the oldest first. </summary>
+        private readonly List<Action> _undo = new List<Action>();
 
         public TransactionManager(short transactionTypeId)
         {
@@ -31,8 +37,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         {
             lock (_syncObj)
             {
-                var transaction = new Transaction(_transactionTypeId);
+                var transaction = new Transaction(_transactionTypeId) { FirstChange = _undo.Count };
                 _transactions.Push(transaction);
+                Current.Value = this;
                 return transaction;
             }
         }
@@ -48,9 +55,41 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             End();
         }
 
+        /// <summary> Undoes the changes made in the active transaction (and in those nested in it), the newest first, and ends it. </summary>
         public void RollbackTransaction()
         {
-            End();
+            List<Action> undo;
+            lock (_syncObj)
+            {
+                var firstChange = _transactions.Count > 0 ? _transactions.Peek().FirstChange : _undo.Count;
+                undo = _undo.GetRange(firstChange, _undo.Count - firstChange);
+                _undo.RemoveRange(firstChange, undo.Count);
+                End();
+            }
+
+            undo.Reverse();
+            undo.ForEach(change => change());
+        }
+
+        /// <summary>
+        /// Keeps how to undo a change made while a transaction started in this flow of work is active; a transaction's
+        /// changes stay with the one it is nested in when it commits, and are forgotten when the outermost one does.
+        /// </summary>
+        internal static void Record(Action undo)
+        {
+            var manager = Current.Value;
+            if (manager == null)
+            {
+                return;
+            }
+
+            lock (manager._syncObj)
+            {
+                if (manager._transactions.Count > 0)
+                {
+                    manager._undo.Add(undo);
+                }
+            }
         }
 
         /// <summary> Ends the active transaction, if any, without storing it. </summary>
@@ -66,6 +105,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
                 if (_transactions.Count > 0)
                 {
                     _transactions.Pop().IsActive = false;
+                }
+
+                if (_transactions.Count == 0)
+                {
+                    _undo.Clear();
                 }
             }
         }
