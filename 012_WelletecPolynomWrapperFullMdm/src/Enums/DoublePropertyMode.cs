@@ -12,9 +12,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         Single = 4,
         Interval = 5,
         DimmableInterval = 6,
-        Exact = 7,
-        UpperAndLowerLimits = 8,
-        ExactWithLimitTolerance = 9,
-        ExactWithLimits = 10,
+        // 001's names of the first four modes.
+        Exact = Simple,
+        UpperAndLowerLimits = Range,
+        ExactWithLimitTolerance = Tolerance,
+        ExactWithLimits = NumberInRange,
     }
 }

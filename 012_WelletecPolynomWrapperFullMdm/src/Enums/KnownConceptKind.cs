@@ -51,7 +51,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         ViewpointClassification = 43,
         AssemblyClassification = 44,
         PartClassification = 45,
-        ElementClassification = 46,
+        // 001's name of the elements' concept.
+        ElementClassification = Element,
         /// <summary>
         /// A multi-catalogued item; the web data services compare it with an object's type number, so it has that number.
         /// </summary>

@@ -195,7 +195,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Enums
         ViewpointFileName = 187,
         CodePropertyDefinition = Code,
         DescriptionPropertyDefinition = Description,
-        General_PartLibLocation = 190,
+        // 001's name of the library location.
+        General_PartLibLocation = PartLibLocation,
         /// <summary>
         /// The element's display name.
         /// </summary>
