@@ -10,8 +10,8 @@ public class MaterialsAndSizesTests
     private static T Client<T>() => TestServer.Client.GetRequiredService<T>();
 
     /// <summary>
-    /// The materials live in the catalogue the storage names for them; the stand-in's storage has no material, assortment or
-    /// element factory of its own, so what is read of an element made here is empty.
+    /// The materials live in the catalogue the storage names for them; the stand-in's storage has no material or assortment
+    /// of its own, and the group made here no element factory, so what is read of an element made here is empty.
     /// </summary>
     [Test]
     public async Task ReadMaterialsAndSizesOfAnElementTest()

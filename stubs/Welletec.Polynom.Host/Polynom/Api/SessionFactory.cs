@@ -8,6 +8,7 @@ using Welletec.Polynom.Engine.Orm.Interfaces;
 using Welletec.Polynom.StorageService;
 using Welletec.Polynom.Tools.User;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
@@ -22,7 +23,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
+using IElementFactory = Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactory;
+using IProperty = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty;
 using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
+using ITablePropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyDefinition;
 using ISecurityManager = Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityManager;
 using ISession = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISession;
 using IUser = Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser;
@@ -303,7 +307,75 @@ namespace Welletec.Polynom.Api
             var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
             var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(propertiesModelRegistry.PropertyDefinitionsPackageRegistry.NamePropDef));
             ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
+            CreateElementFactories(propertiesModelRegistry, storage);
             return propertiesModelRegistry;
+        }
+
+        /// <summary>
+        /// The element factories the storage's settings describe, which the element factories' registry holds: each in its
+        /// group (made in its reference and catalogue), with its code; a table of it with its name and prefix, a concept
+        /// whose property sources are the table's columns (property definitions of the codes and types given, in a group of
+        /// the property definitions' catalogue named after the factory's group) and the table's core, and its rows, which
+        /// realize the concept and hold their values. Absolute codes: the factory's "ef::" and its code, a table's the
+        /// factory's and its prefix, a row's the table's and its id, a definition's "pd:" and its code.
+        /// </summary>
+        private static void CreateElementFactories(IPropertiesModelRegistry propertiesModelRegistry, StorageSettings storage)
+        {
+            // An element made by a factory keeps its constructor location in its table of element factory codes, one of
+            // the elements' concept's property sources, whose column is the library location definition.
+            var propertyDefinitions = propertiesModelRegistry.PropertyDefinitionsPackageRegistry;
+            var factoryCodes = propertyDefinitions.CreatePropertyDefinition(null, PropertyDefinitionType.Table, "Element factory code", "@ElementFactoryCode");
+            ((ITablePropertyDefinition)factoryCodes).CreatePropertySource(propertyDefinitions.PartLibLocationPropDef);
+            ModelObjectProxy.Assign(propertyDefinitions, nameof(propertyDefinitions.ElementFactoryCodePropDef), factoryCodes);
+            propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept.CreatePropertySource(factoryCodes);
+            var factories = new List<IElementFactory>();
+            foreach (var settings in storage.ElementFactories)
+            {
+                var group = propertiesModelRegistry.StandardReferencesPackageRegistry.CreateReference(Guid.NewGuid(), settings.Reference)
+                    .CreateCatalog(Guid.NewGuid(), settings.Catalog).CreateGroup(Guid.NewGuid(), settings.Group);
+                var definitions = propertyDefinitions.AllPropDefsCatalog.CreatePropertyDefinitionCatalogNode(settings.Group);
+                var factory = ModelObjectProxy.Create<IElementFactory>();
+                ModelObjectProxy.Assign(factory, nameof(IElementFactory.Group), group);
+                ModelObjectProxy.Assign(factory, nameof(IElementFactory.Code), settings.Code);
+                ModelObjectProxy.Assign(factory, nameof(IElementFactory.AbsoluteCode), "ef::" + settings.Code);
+                ModelObjectProxy.Assign(group, nameof(group.ElementFactory), factory);
+                group.HasElementFactory = true;
+                foreach (var tableSettings in settings.Tables)
+                {
+                    var table = factory.CreateElementFactoryTable();
+                    table.Name = tableSettings.Name;
+                    table.Prefix = tableSettings.Prefix;
+                    ModelObjectProxy.Assign(table, nameof(table.AbsoluteCode), factory.AbsoluteCode + ":" + table.Prefix);
+                    var concept = propertiesModelRegistry.ConceptsPackageRegistry.CreateRootConcept(tableSettings.Name);
+                    var sources = tableSettings.Columns.Select(column =>
+                    {
+                        var definition = propertyDefinitions.CreatePropertyDefinition(definitions, Enum.Parse<PropertyDefinitionType>(column.Type), column.Name, column.Code);
+                        ModelObjectProxy.Assign(definition, nameof(definition.AbsoluteCode), "pd:" + column.Code);
+                        var source = concept.GetConceptPropertySource(concept.CreatePropertySource(definition));
+                        table.AddCoreContractPropertySource(source);
+                        return source;
+                    }).ToList();
+                    foreach (var values in tableSettings.Rows)
+                    {
+                        var row = table.CreateElementFactoryTableRow();
+                        row.Guid = Guid.NewGuid();
+                        ModelObjectProxy.Assign(row, nameof(table.AbsoluteCode), table.AbsoluteCode + ":" + row.Guid);
+                        row.RealizeContract(concept);
+                        var coreProperties = new ModelCollection<IProperty>(null);
+                        coreProperties.Assign(sources.Select((source, i) =>
+                        {
+                            var property = row.GetProperty(source, false);
+                            property.Assign(ModelObjectProxy.ValueProxy(source.PropertySource.Definition.Type, values[i]), null);
+                            return property;
+                        }).ToList());
+                        ModelObjectProxy.Assign(row, nameof(row.CoreProperties), coreProperties);
+                    }
+                }
+
+                factories.Add(factory);
+            }
+
+            ModelObjectProxy.Assign(propertiesModelRegistry.ElementFactoriesPackageRegistry, "ElementFactories", factories);
         }
     }
 }

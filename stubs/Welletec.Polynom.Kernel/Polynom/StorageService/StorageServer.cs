@@ -71,6 +71,7 @@ namespace Welletec.Polynom.StorageService
                         StorageId = storage.GetProperty("StorageId").GetGuid(),
                         DisplayName = displayName,
                         ServiceName = storage.GetProperty("ServiceName").GetString(),
+                        ElementFactories = storage.TryGetProperty("ElementFactories", out var factories) ? factories.Deserialize<List<ElementFactorySettings>>() : [],
                         Users = storage.GetProperty("Users").EnumerateArray().Select(user => new StorageUserSettings
                         {
                             Login = user.GetProperty("UserName").GetString(),

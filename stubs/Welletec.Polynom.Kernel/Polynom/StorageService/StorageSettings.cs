@@ -15,5 +15,8 @@ namespace Welletec.Polynom.StorageService
         public string ServiceName { get; set; }
 
         public List<StorageUserSettings> Users { get; set; } = [];
+
+        /// <summary> The element factories the storage holds. </summary>
+        public List<ElementFactorySettings> ElementFactories { get; set; } = [];
     }
 }

@@ -1,0 +1,48 @@
+using System.Net;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Polynom.Web.Api.Client.Models;
+using Welletec.Polynom.Web.Api.Client.Services;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
+
+namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
+
+[TestFixture]
+public class AllPartSizesTests
+{
+    private static T Client<T>() => TestServer.Client.GetRequiredService<T>();
+
+    /// <summary>
+    /// The storage's element factory, of the hex bolts its settings describe: an element made from a row of its table holds
+    /// the row's values and is found again, not made twice, for the same row; its constructor location leads back to them.
+    /// </summary>
+    [Test]
+    public async Task ElementCreatedFromFactoryRowHoldsItsValuesTest()
+    {
+        var group = await Client<ElementGroupApiClient>().GetByLocation("<location><item>Standard parts</item><item>Standard fasteners</item><item>Hex bolts</item></location>");
+        var sizes = Client<AllPartSizesApiClient>();
+        var table = (await sizes.GetFilterTables(new GetByIdRequest { ObjectId = group.ObjectId, TypeId = group.TypeId }))!.Tables.Single();
+        var request = new CreateFactoryElementRequest
+            { ElementGroup = group, Rows = [new ElementFactorySelectedRow { AbsoluteCodeTable = table.AbsoluteCode, AbsoluteCodeRow = table.Rows[2].AbsoluteCode }] };
+
+        var element = (await sizes.Create(request))!.Element;
+        Assert.AreEqual("Hex bolts 8 30", element.Name);
+        var values = (await Client<PropertyOwnerApiClient>().GetProperties(new GetPropertiesRequest { Owner = element }))!.Values.DoubleProperties.Value;
+        CollectionAssert.AreEquivalent(new double?[] { 8, 30 }, values.Select(value => value.Value!.Value).Distinct());
+        Assert.AreEqual(element.ObjectId, (await sizes.Create(request))!.Element.ObjectId);
+
+        var location = await Client<ElementApiClient>().GetKkLocation(new IdentifierRequest { ObjectId = element.ObjectId, TypeId = element.TypeId });
+        var data = await sizes.GetDataByConstructorLocation(new GetDataByConstructorLocationRequest { Location = location });
+        CollectionAssert.AreEquivalent(new Dictionary<string, string> { ["pd:HexBoltDiameter"] = "8", ["pd:HexBoltLength"] = "30" }, data!.PropertyValues);
+    }
+
+    /// <summary>
+    /// A group that is not there has no element factory to make an element with.
+    /// </summary>
+    [Test]
+    public void CreateInMissingGroupIsNotFoundTest()
+    {
+        var missing = new CreateFactoryElementRequest { ElementGroup = new IdentifierRequest { ObjectId = int.MaxValue, TypeId = IdentifiableObjectType.Group } };
+        var refused = Assert.ThrowsAsync<HttpRequestException>(() => Client<AllPartSizesApiClient>().Create(missing));
+        Assert.AreEqual(HttpStatusCode.NotFound, refused.StatusCode);
+    }
+}
