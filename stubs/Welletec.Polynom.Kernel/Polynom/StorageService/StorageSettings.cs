@@ -21,5 +21,8 @@ namespace Welletec.Polynom.StorageService
 
         /// <summary> The formulas the storage holds, or null. </summary>
         public StorageFormulasSettings Formulas { get; set; }
+
+        /// <summary> The element factories the storage holds. </summary>
+        public List<ElementFactorySettings> ElementFactories { get; set; } = [];
     }
 }
