@@ -132,13 +132,6 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "GetProperty" when this is IPropertyOwner && args.Length > 0 && args[0] is IPropertyQualifier qualifier:
                     result = Property(qualifier);
                     return true;
-                case "SafeGetAssignedPropValues" when args[0] is List<IPropertyOwner> owners:
-                    // Each owner's values of the qualifiers asked for (of all its properties when none are), by the owner's data.
-                    result = owners.ToDictionary(owner => (IPropertyValueOwnerData)Made(typeof(IPropertyValueOwnerData), ("Identifier", CoreObjectIdentifier.Create(owner))),
-                        owner => Tuple.Create(owner, owner.GetProperties(default)
-                            .Where(property => property.Value != null && (args[1] is not List<IPropertyQualifier> qualifiers || qualifiers.Contains(property.Qualifier)))
-                            .ToDictionary(property => property.Qualifier, property => (IAssignedPropValue)Made(typeof(IAssignedPropValue), ("PropertyValue", property.Value)))));
-                    return true;
                 case "CreateProperty" or "CreateContractProperty" when args.Length == 3 && args[0] is ModelObjectProxy owner && args[1] is IPropertyQualifier qualifier:
                     // A property made for a contract's property source makes its owner realize the contract.
                     if (qualifier is IContractPropertySource { Contract: { } realized } && !((IPropertyOwner)owner).RealizedContracts.Contains(realized))
@@ -260,10 +253,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                         }
                     });
                     return true;
-                case "GetAssignedPropValues" when args[0] is IEnumerable<IPropertyOwner> owners && args[1] is IList<IPropertyQualifier> qualifiers:
-                    // By each owner's data, the owner and the values its properties for the qualifiers hold.
+                case "GetAssignedPropValues" or "SafeGetAssignedPropValues" when args[0] is IEnumerable<IPropertyOwner> owners:
+                    // By each owner's data, the owner and the values its properties hold for the qualifiers asked for (all its values when none are).
                     result = owners.ToDictionary(owner => owner.Data, owner => Tuple.Create(owner, owner.Properties
-                        .Where(property => property.Value != null && qualifiers.Contains(property.Qualifier))
+                        .Where(property => property.Value != null && (args[1] is not IList<IPropertyQualifier> qualifiers || qualifiers.Contains(property.Qualifier)))
                         .ToDictionary(property => property.Qualifier, property => (IAssignedPropValue)Made(typeof(IAssignedPropValue), ("PropertyValue", property.Value)))));
                     return true;
                 case "AddTableColumnDefinition" when this is Extensions.Model.Ownership.Table.ITableSettingsBase && args[0] is IPropertyQualifier columnQualifier:
