@@ -542,9 +542,21 @@ namespace Welletec.Polynom.Wrapper.Properties
             };
         }
 
-        /// <summary> The value of <paramref name="definition"/> a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with the proxy's members. </summary>
+        /// <summary>
+        /// The value of <paramref name="definition"/> a value proxy stands for (StringPropertyValueProxy: an IStringPropertyValue), with
+        /// the proxy's members: one a property of the definition holds if it is equal (the same hash and signature), as the engine keeps
+        /// each value once, but a table's, which holds its own rows.
+        /// </summary>
         private static ModelObjectProxy Value(PropertyValueProxy proxy, IPropertyDefinition definition)
         {
+            var stored = proxy is TablePropertyValueProxy ? null : ((definition as ModelObjectProxy)?.GetValue("ValueHolders") as List<IProperty> ?? [])
+                .Select(holder => holder.Value).OfType<ModelObjectProxy>()
+                .FirstOrDefault(held => held.GetValue("Proxy") is PropertyValueProxy heldProxy && heldProxy.Hash == proxy.Hash && heldProxy.GetSignature() == proxy.GetSignature());
+            if (stored != null)
+            {
+                return stored;
+            }
+
             var contract = MostSpecificContract(typeof(Extensions.Model.PropertyValues.IPropertyValue), proxy.GetType().Name.Replace("Proxy", string.Empty));
             var value = Made(contract, ("Proxy", proxy), ("Definition", definition));
             foreach (var member in proxy.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))

@@ -96,11 +96,19 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             lock (_values)
             {
-                return TryInvokeSearch(method, args ?? Array.Empty<object>(), out var searched) || TryInvokeSecurityModel(method, args ?? Array.Empty<object>(), out searched)
-                       || TryInvokeTickets(method, args ?? Array.Empty<object>(), out searched)
-                    ? searched
-                    : InvokeLocked(method, args ?? Array.Empty<object>());
+                // The event log is kept outside the transactions (the engine keeps it in an object space of its own): a
+                // rollback leaves what its model does.
+                return (_contract.Namespace ?? string.Empty).StartsWith("Welletec.Polynom.Wrapper.EventLogRecords")
+                    ? TransactionManager.OutsideTransactions(() => Dispatch(method, args ?? Array.Empty<object>()))
+                    : Dispatch(method, args ?? Array.Empty<object>());
             }
+        }
+
+        private object Dispatch(MethodInfo method, object[] args)
+        {
+            return TryInvokeSearch(method, args, out var searched) || TryInvokeSecurityModel(method, args, out searched) || TryInvokeTickets(method, args, out searched)
+                ? searched
+                : InvokeLocked(method, args);
         }
 
         private object InvokeLocked(MethodInfo method, object[] args)

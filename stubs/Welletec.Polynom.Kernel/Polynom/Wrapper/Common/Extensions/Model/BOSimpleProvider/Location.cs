@@ -37,9 +37,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
         }
 
         /// <summary>
-        /// Walks down from the references by the items' names: each one among what the one before it holds, in its collections
-        /// or as a part of its own (a reference's document and viewpoint catalogs: what it holds that is not above it); an object
-        /// with no name (a viewpoint catalog) is an empty item.
+        /// Walks down from the references by the items' names: each one among what those found for the item before it hold, in
+        /// their collections or as a part of their own (a reference's document and viewpoint catalogs: what it holds that is not
+        /// above it); an object with no name is an empty item, so a reference's document and viewpoint catalogs are both found for it.
         /// </summary>
         private ILocateableApiObject Find()
         {
@@ -55,29 +55,31 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
 
             var resolver = new CoreObjectInfoResolver(ModelRegistry);
             IEnumerable candidates = ModelRegistry.StandardReferencesPackageRegistry.AllStandardReferences.AllStandardReferencesOrderedCollection;
-            ILocateableApiObject found = null;
+            List<ILocateableApiObject> found = [];
             var above = new List<object>();
             foreach (var name in names)
             {
-                found = candidates.OfType<ILocateableApiObject>().FirstOrDefault(candidate => candidate.IsAlive && (resolver.GetName(candidate) ?? string.Empty) == name);
-                if (found == null)
+                found = candidates.OfType<ILocateableApiObject>().Where(candidate => candidate.IsAlive && (resolver.GetName(candidate) ?? string.Empty) == name).ToList();
+                if (found.Count == 0)
                 {
                     return null;
                 }
 
-                above.Add(found);
-                var members = found.GetType().GetInterfaces().SelectMany(contract => contract.GetProperties()).Where(property => property.GetIndexParameters().Length == 0).ToList();
-                candidates = members
-                    .Where(property => property.PropertyType.IsGenericType
-                                       && typeof(IEnumerable).IsAssignableFrom(property.PropertyType)
-                                       && typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType.GetGenericArguments()[0]))
-                    .SelectMany(property => ((IEnumerable)property.GetValue(found))?.Cast<object>() ?? [])
-                    .Concat(members.Where(property => typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType)).Select(property => property.GetValue(found))
-                        .Where(part => part != null && !above.Contains(part)))
-                    .ToList();
+                above.AddRange(found);
+                candidates = found.SelectMany(item =>
+                {
+                    var members = item.GetType().GetInterfaces().SelectMany(contract => contract.GetProperties()).Where(property => property.GetIndexParameters().Length == 0).ToList();
+                    return members
+                        .Where(property => property.PropertyType.IsGenericType
+                                           && typeof(IEnumerable).IsAssignableFrom(property.PropertyType)
+                                           && typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType.GetGenericArguments()[0]))
+                        .SelectMany(property => ((IEnumerable)property.GetValue(item))?.Cast<object>() ?? [])
+                        .Concat(members.Where(property => typeof(ILocateableApiObject).IsAssignableFrom(property.PropertyType)).Select(property => property.GetValue(item))
+                            .Where(part => part != null && !above.Contains(part)));
+                }).ToList();
             }
 
-            return found;
+            return found.FirstOrDefault();
         }
     }
 }

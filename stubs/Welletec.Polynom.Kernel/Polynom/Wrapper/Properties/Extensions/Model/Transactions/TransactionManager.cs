@@ -6,6 +6,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         /// <summary> The transaction manager that last started a transaction in this flow of work: it records the changes made in it. </summary>
         private static readonly AsyncLocal<TransactionManager> Current = new AsyncLocal<TransactionManager>();
 
+        /// <summary> True while work is done outside the transactions in this flow of work (<see cref="OutsideTransactions{T}"/>). </summary>
+        private static readonly AsyncLocal<bool> Outside = new AsyncLocal<bool>();
+
         private readonly object _syncObj = new object();
         private readonly short _transactionTypeId;
         private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
@@ -78,7 +81,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         internal static void Record(Action undo)
         {
             var manager = Current.Value;
-            if (manager == null)
+            if (manager == null || Outside.Value)
             {
                 return;
             }
@@ -89,6 +92,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
                 {
                     manager._undo.Add(undo);
                 }
+            }
+        }
+
+        /// <summary> Does <paramref name="work"/> outside the transactions: what it changes is not undone by a rollback. </summary>
+        internal static T OutsideTransactions<T>(Func<T> work)
+        {
+            var outside = Outside.Value;
+            Outside.Value = true;
+            try
+            {
+                return work();
+            }
+            finally
+            {
+                Outside.Value = outside;
             }
         }
 
