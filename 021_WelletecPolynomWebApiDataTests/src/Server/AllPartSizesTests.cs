@@ -36,6 +36,21 @@ public class AllPartSizesTests
     }
 
     /// <summary>
+    /// A filter on a diameter keeps the length of every row of that diameter: equal values of a column are one stored value.
+    /// </summary>
+    [Test]
+    public async Task FilterOnAColumnValueKeepsEveryRowHoldingItTest()
+    {
+        var group = await Client<ElementGroupApiClient>().GetByLocation("<location><item>Standard parts</item><item>Standard fasteners</item><item>Hex bolts</item></location>");
+        var sizes = Client<AllPartSizesApiClient>();
+        var table = (await sizes.GetFilterTables(new GetByIdRequest { ObjectId = group.ObjectId, TypeId = group.TypeId }))!.Tables.Single();
+        var filter = new TableFilter { ObjectId = table.Rows[2].Cells[0].Value!.ObjectId, PropertyCode = "pd:HexBoltDiameter" };
+        var filtered = await sizes.GetFilteredColumnValues(new GetFilterColumnValuesRequest
+            { ElementGroup = group, Tables = [new GetTestFilterValuesRequest { TableAbsoluteCode = table.AbsoluteCode, Filters = [filter] }] });
+        Assert.AreEqual(2, filtered!.TotalCombinations);
+    }
+
+    /// <summary>
     /// A group that is not there has no element factory to make an element with.
     /// </summary>
     [Test]

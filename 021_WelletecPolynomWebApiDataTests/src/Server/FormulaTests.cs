@@ -23,21 +23,22 @@ public class FormulaTests
         foreach (var code in new[] { "WIDTH", "HEIGHT", "AREA" })
         {
             sizes.Add(await Client<PropertyDefinitionApiClient>().Create(new CreatePropertyDefinitionRequest
-                { GroupId = group.ObjectId, TypeId = IdentifiableObjectType.IntPropertyDefinition, Name = "Plate " + code, Code = code, Description = "", MeasureEntityId = 0 }));
+                { GroupId = group.ObjectId, TypeId = IdentifiableObjectType.DoublePropertyDefinition, Name = "Plate " + code, Code = code, Description = "", MeasureEntityId = 0 }));
         }
 
         var (element, concept) = await PropertyValueTests.ElementOfConceptAsync("Plate", sizes.ToArray());
         var owners = Client<PropertyOwnerApiClient>();
-        Task SetSizesAsync(int width, int height) => owners.SetPropertyValues(new SetPropertyValuesRequest
+        Task SetSizesAsync(double width, double height) => owners.SetPropertyValues(new SetPropertyValuesRequest
         {
             Owner = Id(element), Properties = [PropertyValueTests.Item(concept, sizes[0], 1), PropertyValueTests.Item(concept, sizes[1], 2)],
             Values = new AblePropertyValuesRequest
             {
-                IntegerProperties = new([new IntegerPropertyValueRequest { ObjectId = 1, Value = width }, new IntegerPropertyValueRequest { ObjectId = 2, Value = height }])
+                DoubleProperties = new([new DoublePropertyValueRequest { ObjectId = 1, Value = new DoubleValue { Value = width } },
+                    new DoublePropertyValueRequest { ObjectId = 2, Value = new DoubleValue { Value = height } }])
             }
         });
-        async Task<int?> AreaAsync() => (await owners.ReevaluateElementFormulas(Id(element)))!.Values.IntegerProperties.Value
-            .First(value => value.Definition.ObjectId == sizes[2].ObjectId).Value;
+        async Task<double?> AreaAsync() => (await owners.ReevaluateElementFormulas(Id(element)))!.Values.DoubleProperties.Value
+            .First(value => value.Definition.ObjectId == sizes[2].ObjectId).Value!.Value;
 
         // The storage's area formula, [WIDTH] * [HEIGHT], is set for the element's AREA.
         await SetSizesAsync(2, 3);

@@ -37,6 +37,9 @@ public class ViewpointTests
         await viewpoints.Create(new CreateViewpointRequest { ParentGroup = drawings, Name = "Top view" });
         CollectionAssert.AreEquivalent(new[] { "Side view", "Top view" }, (await viewpoints.GetByGroup(IdentifierRequest.Create(drawings))).Select(t => t.Name));
 
+        var location = await viewpoints.GetDefaultLocation(new GetDefaultLocation { ObjectId = side.ObjectId, TypeId = side.TypeId });
+        Assert.AreEqual("Side view", (await viewpoints.GetByLocation(location!))!.Name);
+
         await viewpoints.LinkViewpointsToElement(new LinkViewpointsToElementRequest { Element = shaft, Viewpoints = [side] });
         CollectionAssert.AreEqual(new[] { "Side view" }, (await viewpoints.GetByElement(new GetByIdRequest { ObjectId = shaft.ObjectId, TypeId = shaft.TypeId })).Select(t => t.Name));
         var statistics = await (await PostAsync("get-statistics", IdentifierRequest.Create(drawings))).Content.ReadFromJsonAsync<GroupStatistics>(PolynomJsonOptions.Options);

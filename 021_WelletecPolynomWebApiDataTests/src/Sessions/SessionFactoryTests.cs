@@ -35,12 +35,19 @@ public class SessionFactoryTests
 
     /// <summary>
     /// A rolled-back transaction leaves no object made in it, also where a transaction nested in it was committed (as 001
-    /// makes an element), and sets back what was changed in it.
+    /// makes an element), and sets back what was changed in it; the event log is kept outside the transactions, so the
+    /// session's records begun in a rolled-back one stay.
     /// </summary>
     [Test]
     public void RolledBackTransactionLeavesNoObjectMadeInItTest()
     {
         using var session = Open("polynom");
+        var sessionGroups = session.Objects.EventLogRoot.SessionRecordsGroups.Count;
+        var first = session.Objects.StartTransaction();
+        session.Objects.CreateReference("Rolled back first");
+        first.Rollback();
+        Assert.AreEqual(sessionGroups + 1, session.Objects.EventLogRoot.SessionRecordsGroups.Count);
+
         var reference = session.Objects.CreateReference("Rolled back");
 
         var transaction = session.Objects.StartTransaction();

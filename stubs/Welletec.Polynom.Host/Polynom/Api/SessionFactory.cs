@@ -251,7 +251,7 @@ namespace Welletec.Polynom.Api
         /// <summary>
         /// The model registries of an opened storage, with the engine's own objects the callers expect: the registries
         /// the property model names (made on first read), the security manager with the administrators' and users' roles (their users as the settings name them),
-        /// the storage's users, the storage's options, the known concepts' name property sources, the formulas the settings list,
+        /// the storage's users, the storage's options, the dimensionless measure, the known concepts' name property sources, the formulas the settings list,
         /// the materials' objects and the element factories the settings describe.
         /// </summary>
         private static IPropertiesModelRegistry CreateModelRegistries(IObjectIdGenerator objectIdGenerator, StorageSettings storage)
@@ -310,6 +310,11 @@ namespace Welletec.Polynom.Api
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.SecurityModelRegistry), securityModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.StorageModelRegistry), storageModelRegistry);
             ModelObjectProxy.Assign(propertiesModelRegistry, nameof(IPropertiesModelRegistry.MeasurementsModelRegistry), ModelObjectProxy.Create<IMeasurementsModelRegistry>());
+
+            // The dimensionless measure, a system measure, which a double property definition made without a measure is of.
+            var dimensionless = propertiesModelRegistry.MeasurementsModelRegistry.CreateMeasureEntity("Dimensionless");
+            dimensionless.BasicUnit = dimensionless.CreateMeasureUnit(ModelObjectProxy.DimensionlessUnitId, "Dimensionless");
+            dimensionless.BasicUnit.IsBasic = true;
 
             // The references the registry makes are the ones all the standard references list, in the order made.
             var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;

@@ -10,6 +10,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
@@ -27,6 +28,9 @@ namespace Welletec.Polynom.Wrapper.Properties
 {
     public partial class ModelObjectProxy
     {
+        /// <summary> The id of the engine's dimensionless measure unit, the basic unit of the storage's dimensionless measure. </summary>
+        public static readonly Guid DimensionlessUnitId = Guid.Parse("487d5498-fdaf-4596-b1cb-8352fbdcf067");
+
         /// <summary>
         /// The members of the property model whose result comes from other objects: a contract's property source (made
         /// with the contract's own view of it, its contract property source, named after its definition unless named by hand); the contracts an owner realizes (an element also those its group appoints); an
@@ -39,13 +43,18 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// evaluated by; a comparing condition's ends; the concepts an appointer (a group) appoints, and how it sees each; the files added to a document
         /// or a ticket, a file's size being that of its body; an element's extra locations; owners' values by qualifier, and a definition's value found by
         /// its hash and signature; an owner's value of a table definition and the rows added to it; an element's constructor
-        /// location, read from its table of element factory codes.
+        /// location, read from its table of element factory codes; the measure of a double definition made without one, the
+        /// dimensionless one.
         /// </summary>
         private bool TryInvokePropertyModel(MethodInfo method, object[] args, out object result)
         {
             result = null;
             switch (method.Name)
             {
+                case "get_MeasureEntity" when this is IDoublePropertyDefinition && GetValue(nameof(IDoublePropertyDefinition.MeasureEntity)) == null:
+                    // The storage's measure whose basic unit is the engine's dimensionless unit.
+                    result = PropertiesModelRegistry()?.MeasurementsModelRegistry.AllMeasureEntities.FirstOrDefault(entity => entity.BasicUnit?.Id == DimensionlessUnitId);
+                    return true;
                 case "CreatePropertySource" when this is IConcept or ITablePropertyDefinition && args.Length > 0 && args[0] is IPropertyDefinition definition:
                     result = CreatePropertySource(definition);
                     return true;
