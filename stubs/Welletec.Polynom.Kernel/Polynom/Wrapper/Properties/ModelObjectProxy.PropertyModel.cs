@@ -180,6 +180,12 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "Assign" when this is IProperty && args.Length == 2:
                     SetValue("Value", args[0] is PropertyValueProxy assigned ? Value(assigned, (IPropertyDefinition)GetValue("Definition")) : args[0]);
                     SetValue("MeasureUnit", args[1]);
+                    if (args[0] is StringPropertyValueProxy text && GetValue("Owner") is ModelObjectProxy named && named.IsNameDefinition((IPropertyDefinition)GetValue("Definition")))
+                    {
+                        // A value of a system name property is its owner's name (an element made without a name and given its values).
+                        named.SetValue("Name", text.Value);
+                    }
+
                     return true;
                 case "DeleteValue" when this is IProperty:
                     SetValue("Value", null);
@@ -492,10 +498,14 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> This owner's value of a system name property (of the name or the element display name definition): its name. </summary>
         private PropertyValueProxy NameValue(IPropertyDefinition definition)
         {
+            return IsNameDefinition(definition) && GetValue("Name") is string name ? new StringPropertyValueProxy(name, null) : null;
+        }
+
+        /// <summary> Whether <paramref name="definition"/> is a system name property's (the name's or the element display name's). </summary>
+        private bool IsNameDefinition(IPropertyDefinition definition)
+        {
             var definitions = PropertiesModelRegistry()?.PropertyDefinitionsPackageRegistry;
-            return definitions != null && (definition == definitions.NamePropDef || definition == definitions.ElementDisplayNamePropDef) && GetValue("Name") is string name
-                ? new StringPropertyValueProxy(name, null)
-                : null;
+            return definitions != null && (definition == definitions.NamePropDef || definition == definitions.ElementDisplayNamePropDef);
         }
 
         /// <summary> Gives the property of this evaluation info the value its formula computes, unless it uses its own value. </summary>

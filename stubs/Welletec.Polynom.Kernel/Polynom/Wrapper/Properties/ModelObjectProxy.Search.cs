@@ -96,8 +96,8 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 case ISimpleCondition condition:
                     var expected = condition.AssignedPropValueProperty.Value?.ToProxy();
-                    var actual = (owner as IPropertyOwner)?.Properties.FirstOrDefault(property => Equals(property.Definition, GetValue("Definition")))?.Value?.ToProxy()
-                                 ?? owner.NameValue((IPropertyDefinition)GetValue("Definition"));
+                    var actual = owner.NameValue((IPropertyDefinition)GetValue("Definition"))
+                                 ?? (owner as IPropertyOwner)?.Properties.FirstOrDefault(property => Equals(property.Definition, GetValue("Definition")))?.Value?.ToProxy();
                     return condition.Operation switch
                     {
                         ComparisonOperations.Equal => actual != null && actual.Equals(expected),
