@@ -103,12 +103,8 @@ namespace Welletec.Polynom.Wrapper.Properties
                 case "get_AllPropertySources" when this is IContract:
                     result = new Shown<IPropertySource>(() => ContractPropertySources().Select(source => source.PropertySource));
                     return true;
-                case "RealizeContract" when this is IPropertyOwner owner && args[0] is IContract contract:
-                    if (!owner.RealizedContracts.Contains(contract))
-                    {
-                        AddTo(nameof(IPropertyOwner.RealizedContracts), contract);
-                    }
-
+                case "RealizeContract" when this is IPropertyOwner && args[0] is IContract contract:
+                    Realize(contract);
                     result = Made(typeof(IContractRealization), ("Contract", contract), ("PropertyOwner", this));
                     return true;
                 case "DerealizeContract" when this is IPropertyOwner && args[0] is IContract contract:
@@ -123,15 +119,11 @@ namespace Welletec.Polynom.Wrapper.Properties
                         .Union((this as Extensions.Model.StandardReferences.IElement)?.OwnerGroup?.AllAppointedConcepts.Select(appointed => appointed.Concept) ?? []).ToList());
                     return true;
                 case "GetProperties" when this is IPropertyOwner owner:
-                    result = owner.AllContracts.ToList()
-                        .SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources())
-                        .Select(source => Property(source))
-                        .Concat(owner.Properties.Where(property => property.IsOwn))
-                        .ToList();
+                    result = ContractProperties().Concat(owner.Properties.Where(property => property.IsOwn)).ToList();
                     return true;
-                case "get_Properties" when this is IPropertyOwner owner:
+                case "get_Properties" when this is IPropertyOwner:
                     // One per property source of its contracts (made the first time it is asked for), and its own.
-                    owner.AllContracts.ToList().SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources()).ToList().ForEach(source => Property(source));
+                    ContractProperties();
                     result = OwnerProperties();
                     return true;
                 case "GetPropertyValue" when this is IPropertyOwner owner && args[0] is string code:
@@ -143,9 +135,9 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return true;
                 case "CreateProperty" or "CreateContractProperty" when args.Length == 3 && args[0] is ModelObjectProxy owner && args[1] is IPropertyQualifier qualifier:
                     // A property made for a contract's property source makes its owner realize the contract.
-                    if (qualifier is IContractPropertySource { Contract: { } realized } && !((IPropertyOwner)owner).RealizedContracts.Contains(realized))
+                    if (qualifier is IContractPropertySource { Contract: { } realized })
                     {
-                        owner.AddTo(nameof(IPropertyOwner.RealizedContracts), realized);
+                        owner.Realize(realized);
                     }
 
                     result = owner.Property(qualifier);
@@ -467,6 +459,23 @@ namespace Welletec.Polynom.Wrapper.Properties
             var definitionProxy = (ModelObjectProxy)definition;
             definitionProxy.SetValue("ValueHolders", (definitionProxy.GetValue("ValueHolders") as List<IProperty> ?? []).Append((IProperty)made).ToList());
             return (IProperty)made;
+        }
+
+        /// <summary> This owner realizes <paramref name="contract"/>, once. </summary>
+        private void Realize(IContract contract)
+        {
+            if (!((IPropertyOwner)this).RealizedContracts.Contains(contract))
+            {
+                AddTo(nameof(IPropertyOwner.RealizedContracts), contract);
+            }
+        }
+
+        /// <summary> This owner's property for each property source of its contracts, made the first time it is asked for. </summary>
+        private List<IProperty> ContractProperties()
+        {
+            return ((IPropertyOwner)this).AllContracts.ToList()
+                .SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources()).ToList()
+                .Select(source => Property(source)).ToList();
         }
 
         /// <summary> The properties this owner holds so far. </summary>
