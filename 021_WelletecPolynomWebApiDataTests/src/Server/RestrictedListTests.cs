@@ -61,4 +61,25 @@ public class RestrictedListTests
         Assert.IsTrue((await lists.GetRoleItem(new GetRoleItemRestrictedListRequest { List = list, RoleItem = roleItem })).Value);
         CollectionAssert.Contains((await lists.GetByUser(new GetByUserRestrictedListRequest { PageNumber = 1, PageSize = 100 })).Items.Select(t => t.ObjectId).ToList(), list.ObjectId);
     }
+
+    [Test]
+    public async Task UserMadeAfterAListHasItsEntryTest()
+    {
+        var lists = Client<RestrictedListApiClient>();
+        var list = await lists.Create();
+        await lists.Update(new UpdateRestrictedListRequest { ObjectId = list.ObjectId, TypeId = list.TypeId, Name = "Late list" });
+        await Client<UserApiClient>().Create(new CreateUserRequest { Login = "Newbie", Password = "secret" });
+
+        await using (var newbie = await TestServer.SignInAsync("Newbie", "secret"))
+        {
+            var options = newbie.GetRequiredService<UserOptionsApiClient>();
+            var entry = (await options.Get()).AdditionalUserOptions!.UserOptionsForRestrictedLists.Single(t => t.RestrictedList!.ObjectId == list.ObjectId);
+            var read = await options.GetUserOptionsForRestrictedList(new IdentifierRequest { ObjectId = entry.ObjectId, TypeId = entry.TypeId });
+            Assert.AreEqual("Late list", read.RestrictedList!.Name);
+            Assert.IsFalse(read.IsEnabled);
+        }
+
+        // What "the current user can" do is read for the one who signed in last: the administrator, for the other tests.
+        await (await TestServer.SignInAsync("Administrator", "polynom")).DisposeAsync();
+    }
 }

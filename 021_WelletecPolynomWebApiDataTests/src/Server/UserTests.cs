@@ -56,6 +56,21 @@ public class UserTests
     }
 
     [Test]
+    public async Task GroupRightsFollowTheCatalogsRightAfterTheyWereReadTest()
+    {
+        var reference = await Client<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = "Inherited" });
+        var catalog = await Client<ElementCatalogApiClient>().Create(new CreateElementCatalogRequest { Reference = reference, Name = "Inherited" });
+        var group = await Client<ElementGroupApiClient>().Create(new CreateElementGroupRequest { ParentGroup = catalog, Name = "Inherited" });
+        var security = Client<SecurityApiClient>();
+        var groupId = new GetByIdRequest { ObjectId = group.ObjectId, TypeId = group.TypeId };
+        CollectionAssert.IsEmpty((await security.GetGroupRights(groupId)).Rights);
+
+        var role = (await Client<RoleApiClient>().GetAll()).Single(t => t.Name == "Users");
+        await security.AddRightCatalog(new AddRightRequest { StructureItem = catalog, AccessSubject = role });
+        CollectionAssert.AreEqual(new[] { "Users" }, (await security.GetGroupRights(groupId)).Rights.Select(t => t.Subject.Name));
+    }
+
+    [Test]
     public void UserWithAnEmptyLoginIsRefusedTest()
     {
         var refused = Assert.ThrowsAsync<HttpRequestException>(() => Client<UserApiClient>().Create(new CreateUserRequest { Login = "", Password = "secret" }));

@@ -1,6 +1,8 @@
 // Stand-in for the catalogue engine: the items the security model keeps for restricted lists, permissions and a group's rights. Not the real engine.
 using System.Collections;
+using System.Collections.Specialized;
 using System.Reflection;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
@@ -14,11 +16,11 @@ namespace Welletec.Polynom.Wrapper.Properties
     public partial class ModelObjectProxy
     {
         /// <summary>
-        /// The items the security model keeps: a restricted list made gives each user of the storage an entry in the user's
-        /// options; an owner added to a list holds an item for the list (taken away with the owner); a list deleted takes its
-        /// owners' items and the users' entries with it; a restricted list and a permission have an item for each role of the
-        /// storage, made the first time they are asked for; a group's rights are one for each role given a right on the
-        /// structure item above it, with that right's values until overridden.
+        /// The items the security model keeps: a restricted list made gives each user of the storage, and each made after it,
+        /// an entry in the user's options; an owner added to a list holds an item for the list (taken away with the owner); a
+        /// list deleted takes its owners' items and the users' entries with it; a restricted list and a permission have an item
+        /// for each role of the storage, made the first time they are asked for; a group's rights are, each time they are read,
+        /// one for each role given a right on the structure item above it, with that right's values, until overridden.
         /// </summary>
         private bool TryInvokeSecurityModel(MethodInfo method, object[] args, out object result)
         {
@@ -27,12 +29,17 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 case "CreateRestrictedList" when this is IRestrictedListPackageRegistry:
                     var list = (ModelObjectProxy)InvokeLocked(method, args);
-                    foreach (var options in list.UsersRestrictedListOptions())
+                    list.GiveUsersEntries();
+                    if (SecurityManager()?.AllUsers is INotifyCollectionChanged users)
                     {
-                        lock (options._values)
+                        // A user made after the list gets its entry too, while the list lives.
+                        users.CollectionChanged += (_, _) =>
                         {
-                            options.AddTo(nameof(IRestrictedListUserOptions.UserOptionsForRestrictedLists), Made(typeof(IUserOptionsForRestrictedList), ("RestrictedList", list)));
-                        }
+                            if (!list._deleted)
+                            {
+                                list.GiveUsersEntries();
+                            }
+                        };
                     }
 
                     result = list;
@@ -69,29 +76,57 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = ItemPerRole(nameof(IPermission.PermissionItems), "Permission");
                     return true;
                 case "get_Rights" when this is IGroupSecurity && _owner?._owner is IStructureItem parent:
-                    var rights = (IEnumerable)Read("Rights", method.ReturnType);
-                    foreach (var given in parent.Security.Rights.ToList())
+                    // Read anew each time through the collection the caller holds.
+                    result = new Shown<IGroupRight>(() =>
                     {
-                        var right = rights.OfType<IGroupRight>().FirstOrDefault(held => Equals(held.Subject, given.Subject));
-                        if (right == null)
+                        lock (_values)
                         {
-                            right = (IGroupRight)Made(typeof(IGroupRight), ("Subject", given.Subject), ("Security", this));
-                            AddTo("Rights", right);
-                        }
+                            var rights = ((IEnumerable)Read("Rights", typeof(IModelCollection<IGroupRight>))).OfType<IGroupRight>().ToList();
+                            var givenRights = parent.Security.Rights.ToList();
+                            foreach (var gone in rights.Where(held => !held.IsOverridden && !givenRights.Any(given => Equals(given.Subject, held.Subject))))
+                            {
+                                RemoveFromCollections(gone);
+                            }
 
-                        if (!right.IsOverridden)
-                        {
-                            right.Read = given.Read;
-                            right.ReadWrite = given.ReadWrite;
-                            right.CreatingDeleting = given.CreatingDeleting;
-                        }
-                    }
+                            foreach (var given in givenRights)
+                            {
+                                var right = rights.FirstOrDefault(held => Equals(held.Subject, given.Subject));
+                                if (right == null)
+                                {
+                                    right = (IGroupRight)Made(typeof(IGroupRight), ("Subject", given.Subject), ("Security", this));
+                                    AddTo("Rights", right);
+                                }
 
-                    result = rights;
+                                if (!right.IsOverridden)
+                                {
+                                    right.Read = given.Read;
+                                    right.ReadWrite = given.ReadWrite;
+                                    right.CreatingDeleting = given.CreatingDeleting;
+                                }
+                            }
+
+                            return ((IEnumerable)Read("Rights", typeof(IModelCollection<IGroupRight>))).OfType<IGroupRight>().ToList();
+                        }
+                    });
                     return true;
             }
 
             return false;
+        }
+
+        /// <summary> Gives each user of the storage whose restricted-list options have no entry for this list one. </summary>
+        private void GiveUsersEntries()
+        {
+            foreach (var options in UsersRestrictedListOptions())
+            {
+                lock (options._values)
+                {
+                    if (!((IRestrictedListUserOptions)(object)options).UserOptionsForRestrictedLists.Any(entry => Equals(entry.RestrictedList, this)))
+                    {
+                        options.AddTo(nameof(IRestrictedListUserOptions.UserOptionsForRestrictedLists), Made(typeof(IUserOptionsForRestrictedList), ("RestrictedList", this)));
+                    }
+                }
+            }
         }
 
         /// <summary> The restricted-list options of each user of the storage. </summary>
