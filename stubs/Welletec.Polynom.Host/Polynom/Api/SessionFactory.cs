@@ -320,10 +320,16 @@ namespace Welletec.Polynom.Api
             var standardReferences = propertiesModelRegistry.StandardReferencesPackageRegistry;
             ModelObjectProxy.Assign(standardReferences.AllStandardReferences, "AllStandardReferencesOrderedCollection", standardReferences.AllStandardReferencesCollection);
 
-            // The elements' concept has the name property definition as a property source, which the callers ask for by its absolute code,
+            // The elements' concept, "@ClassificationItem", found by its absolute code and among the request concept's sub-concepts, has the
+            // name property definition ("@Name") as a property source, which the callers ask for by its absolute code,
             // and the element display name's; the names' concept has the name's. Their values are the owners' names.
             var elementConcept = propertiesModelRegistry.ConceptsPackageRegistry.ElementConcept;
+            elementConcept.Code = "@ClassificationItem";
+            ModelObjectProxy.Assign(elementConcept, nameof(elementConcept.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem");
+            var requestSubConcepts = (ModelCollection<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept>)propertiesModelRegistry.ConceptsPackageRegistry.RequestConcept.SubConcepts;
+            requestSubConcepts.Assign(requestSubConcepts.Append(elementConcept).ToList());
             var definitions = propertiesModelRegistry.PropertyDefinitionsPackageRegistry;
+            definitions.NamePropDef.Code = "@Name";
             var elementName = elementConcept.GetConceptPropertySource(elementConcept.CreatePropertySource(definitions.NamePropDef));
             ModelObjectProxy.Assign(elementName, nameof(elementName.AbsoluteCode), "c:@NameAndDescription::c:@ClassificationItem::pd:@Name");
             elementConcept.CreatePropertySource(definitions.ElementDisplayNamePropDef);

@@ -33,7 +33,7 @@ namespace Welletec.Polynom.Wrapper.Properties
 
         /// <summary>
         /// The members of the property model whose result comes from other objects: a contract's property source (made
-        /// with the contract's own view of it, its contract property source, named after its definition unless named by hand); the contracts an owner realizes (an element also those its group appoints); an
+        /// with the contract's own view of it, its contract property source, named after its definition unless named by hand); the contracts an owner realizes (an element also those its group appoints, a document the document concept); an
         /// owner's properties, one per property source of the contracts it realizes and per own definition, each made
         /// the first time it is asked for, and a property's value by its definition's code or its source's absolute code (a table definition's columns are its property sources); an item added with its
         /// description to a definition; what is assigned to a property (a value made from the value proxy); a link
@@ -114,9 +114,10 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = owner.AllContracts.Contains(contract);
                     return true;
                 case "get_AllContracts" when this is IPropertyOwner owner:
-                    // Those it realizes, and the concepts its group appoints (an element of a group).
+                    // Those it realizes, the concepts its group appoints (an element of a group) and the storage's document concept (a document).
                     result = new Shown<IContract>(() => owner.RealizedContracts
-                        .Union((this as Extensions.Model.StandardReferences.IElement)?.OwnerGroup?.AllAppointedConcepts.Select(appointed => appointed.Concept) ?? []).ToList());
+                        .Union((this as Extensions.Model.StandardReferences.IElement)?.OwnerGroup?.AllAppointedConcepts.Select(appointed => appointed.Concept) ?? [])
+                        .Union(this is Extensions.Model.Documents.IDocument ? [PropertiesModelRegistry().ConceptsPackageRegistry.DocumentConcept] : []).ToList());
                     return true;
                 case "GetProperties" when this is IPropertyOwner owner:
                     result = ContractProperties().Concat(owner.Properties.Where(property => property.IsOwn)).ToList();
