@@ -27,7 +27,7 @@ public class AllPartSizesTests
         var element = (await sizes.Create(request))!.Element;
         Assert.AreEqual("Hex bolts 8 30", element.Name);
         var values = (await Client<PropertyOwnerApiClient>().GetProperties(new GetPropertiesRequest { Owner = element }))!.Values.DoubleProperties.Value;
-        CollectionAssert.AreEquivalent(new double?[] { 8, 30 }, values.Select(value => value.Value!.Value).Distinct());
+        CollectionAssert.AreEquivalent(new double?[] { 8, 30 }, values.Select(value => value.Value!.Value));
         Assert.AreEqual(element.ObjectId, (await sizes.Create(request))!.Element.ObjectId);
 
         var location = await Client<ElementApiClient>().GetKkLocation(new IdentifierRequest { ObjectId = element.ObjectId, TypeId = element.TypeId });

@@ -62,8 +62,8 @@ public class PropertyValueTests
     private static async Task<(string[] Texts, int?[] Numbers)> ValuesAsync(IElement element)
     {
         var values = (await Client<PropertyOwnerApiClient>().GetProperties(new GetPropertiesRequest { Owner = Id(element) })).Values;
-        return ((values.StringProperties.Value ?? []).Select(value => value.Value).Distinct().ToArray(),
-            (values.IntegerProperties.Value ?? []).Select(value => value.Value).Distinct().ToArray());
+        return ((values.StringProperties.Value ?? []).Select(value => value.Value).ToArray(),
+            (values.IntegerProperties.Value ?? []).Select(value => value.Value).ToArray());
     }
 
     [Test]
@@ -93,6 +93,39 @@ public class PropertyValueTests
         (texts, numbers) = await ValuesAsync(element);
         CollectionAssert.AreEqual(new[] { "brass" }, texts);
         CollectionAssert.IsEmpty(numbers);
+    }
+
+    [Test]
+    public async Task ValuesReadChangedAndSentBackAreSavedTest()
+    {
+        var (element, concept, text, number) = await ElementOfConceptAsync("Grommet");
+        var owners = Client<PropertyOwnerApiClient>();
+        await owners.SetPropertyValues(new SetPropertyValuesRequest
+        {
+            Owner = Id(element), Properties = [Item(concept, text, 1), Item(concept, number, 2)],
+            Values = new AblePropertyValuesRequest
+            {
+                StringProperties = new([new StringPropertyValueRequest { ObjectId = 1, Value = "zinc" }]),
+                IntegerProperties = new([new IntegerPropertyValueRequest { ObjectId = 2, Value = 8 }])
+            }
+        });
+
+        var read = (await owners.GetProperties(new GetPropertiesRequest { Owner = Id(element) }))!;
+        await owners.SetPropertyValues(new SetPropertyValuesRequest
+        {
+            Owner = Id(element),
+            Properties = read.PropertyOwner!.Properties.Select(property => (IPropertyValueItem)new PropertyValueItem
+                { Contract = property.Contract, Definition = property.Definition, Value = property.Value, EvaluationMode = EvaluationMode.Value }).ToList(),
+            Values = new AblePropertyValuesRequest
+            {
+                StringProperties = new(read.Values.StringProperties.Value!.Select(value => (IStringPropertyValueRequest)new StringPropertyValueRequest { ObjectId = value.ObjectId, Value = "nickel" }).ToList()),
+                IntegerProperties = new(read.Values.IntegerProperties.Value!.Select(value => (IIntegerPropertyValueRequest)new IntegerPropertyValueRequest { ObjectId = value.ObjectId, Value = value.Value }).ToList())
+            }
+        });
+
+        var (texts, numbers) = await ValuesAsync(element);
+        CollectionAssert.AreEqual(new[] { "nickel" }, texts);
+        CollectionAssert.AreEqual(new int?[] { 8 }, numbers);
     }
 
     [Test]
