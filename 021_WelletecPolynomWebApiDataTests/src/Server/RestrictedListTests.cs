@@ -73,8 +73,7 @@ public class RestrictedListTests
         await using (var newbie = await TestServer.SignInAsync("Newbie", "secret"))
         {
             var options = newbie.GetRequiredService<UserOptionsApiClient>();
-            var entry = (await options.Get()).AdditionalUserOptions!.UserOptionsForRestrictedLists.Single(t => t.RestrictedList!.ObjectId == list.ObjectId);
-            var read = await options.GetUserOptionsForRestrictedList(new IdentifierRequest { ObjectId = entry.ObjectId, TypeId = entry.TypeId });
+            var read = await options.GetUserOptionsForRestrictedList(new IdentifierRequest { ObjectId = list.ObjectId, TypeId = list.TypeId });
             Assert.AreEqual("Late list", read.RestrictedList!.Name);
             Assert.IsFalse(read.IsEnabled);
         }

@@ -42,10 +42,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
         {
             await Task.CompletedTask;
             var user = Session.SecurityManager.CurrentUser ?? throw DataNotFoundException.User();
-            // Matching here uses the option's own ObjectId, while UpdateAsync matches on the
-            // restricted list's ObjectId.
             var option = user.Options.AdditionalUserOptions.UserOptionsForRestrictedLists
-                .FirstOrDefault(c => c.ObjectId == request.ObjectId);
+                .FirstOrDefault(c => c.RestrictedList.ObjectId == request.ObjectId);
             // A request for a list with no stored option reports not-found instead of returning
             // defaults.
             if (option == null) throw DataNotFoundException.UserOptions();
