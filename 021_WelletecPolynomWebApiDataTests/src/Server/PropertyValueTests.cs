@@ -66,12 +66,11 @@ public class PropertyValueTests
             (values.IntegerProperties.Value ?? []).Select(value => value.Value).ToArray());
     }
 
-    [Test]
-    public async Task ValuesOfAnElementAreSetReadChangedAndClearedTest()
-    {
-        var (element, concept, text, number) = await ElementOfConceptAsync("Washer");
-        var owners = Client<PropertyOwnerApiClient>();
-        await owners.SetPropertyValues(new SetPropertyValuesRequest
+    /// <summary>
+    /// Gives the element "zinc" for the text and 8 for the number.
+    /// </summary>
+    private static Task SetZincAndEightAsync(IElement element, IConcept concept, IPropertyDefinition text, IPropertyDefinition number) =>
+        Client<PropertyOwnerApiClient>().SetPropertyValues(new SetPropertyValuesRequest
         {
             Owner = Id(element), Properties = [Item(concept, text, 1), Item(concept, number, 2)],
             Values = new AblePropertyValuesRequest
@@ -80,6 +79,13 @@ public class PropertyValueTests
                 IntegerProperties = new([new IntegerPropertyValueRequest { ObjectId = 2, Value = 8 }])
             }
         });
+
+    [Test]
+    public async Task ValuesOfAnElementAreSetReadChangedAndClearedTest()
+    {
+        var (element, concept, text, number) = await ElementOfConceptAsync("Washer");
+        var owners = Client<PropertyOwnerApiClient>();
+        await SetZincAndEightAsync(element, concept, text, number);
         var (texts, numbers) = await ValuesAsync(element);
         CollectionAssert.AreEqual(new[] { "zinc" }, texts);
         CollectionAssert.AreEqual(new int?[] { 8 }, numbers);
@@ -100,15 +106,7 @@ public class PropertyValueTests
     {
         var (element, concept, text, number) = await ElementOfConceptAsync("Grommet");
         var owners = Client<PropertyOwnerApiClient>();
-        await owners.SetPropertyValues(new SetPropertyValuesRequest
-        {
-            Owner = Id(element), Properties = [Item(concept, text, 1), Item(concept, number, 2)],
-            Values = new AblePropertyValuesRequest
-            {
-                StringProperties = new([new StringPropertyValueRequest { ObjectId = 1, Value = "zinc" }]),
-                IntegerProperties = new([new IntegerPropertyValueRequest { ObjectId = 2, Value = 8 }])
-            }
-        });
+        await SetZincAndEightAsync(element, concept, text, number);
 
         var read = (await owners.GetProperties(new GetPropertiesRequest { Owner = Id(element) }))!;
         await owners.SetPropertyValues(new SetPropertyValuesRequest
