@@ -28,8 +28,7 @@ public class AblePropertyValues : IAblePropertyValues
     public Optional<List<ITablePropertyValue>> TableProperties { get; set; }
 
     /// <summary>
-    /// Adds the value to the list of its type, once: a value already there (the same, or one of the same objectId) is not
-    /// added again. A value of no listed type (or null) is not added.
+    /// Adds the value to the list of its type, once: a value of an objectId already there is not added again. A value of no listed type (or null) is not added.
     /// </summary>
     public void Add(IPropertyValue value)
     {
@@ -95,7 +94,7 @@ public class AblePropertyValues : IAblePropertyValues
     private static Optional<List<T>> Append<T>(Optional<List<T>> list, T value) where T : IPropertyValue
     {
         var items = list.HasValue ? list.Value : new List<T>();
-        if (!items.Any(item => ReferenceEquals(item, value) || item.ObjectId == value.ObjectId))
+        if (!items.Any(item => item.ObjectId == value.ObjectId))
             items.Add(value);
         return items;
     }
