@@ -76,6 +76,7 @@ public static class ComponentConstructorHelper
         catch (Exception)
         {
             transaction.Rollback();
+            throw;
         }
 
         return plElement.GetDefaultLocation();
@@ -232,6 +233,7 @@ public static class ComponentConstructorHelper
             catch (Exception)
             {
                 transaction.Rollback();
+                throw;
             }
         }
         else
@@ -250,6 +252,7 @@ public static class ComponentConstructorHelper
             catch (Exception)
             {
                 transaction.Rollback();
+                throw;
             }
         }
     }
@@ -346,15 +349,12 @@ public static class ComponentConstructorHelper
                 {
                     var corePropDef = coreProperty.Definition;
                     var propDefValue = propDefValues.Find(f => f.IsFreeValue && f.Definition == corePropDef);
-                    if (propDefValue == null)
-                    {
-                        sbParams.Append(sbParams.Length == 0 ? $"{BracketBegin}" : $"{ParamSeparator}");
-                        sbParams.Append($"{corePropDef.Code}{LocationSeparator}");
-                        if (propDefValue != null)
-                            sbParams.Append(propDefValue.Value);
-                        else
-                            sbParams.Append(coreProperty.Value);
-                    }
+                    sbParams.Append(sbParams.Length == 0 ? $"{BracketBegin}" : $"{ParamSeparator}");
+                    sbParams.Append($"{corePropDef.Code}{LocationSeparator}");
+                    if (propDefValue != null)
+                        sbParams.Append(propDefValue.Value);
+                    else
+                        sbParams.Append(coreProperty.Value);
                 }
                     
                 sbParams.Append($"{BracketEnd}");
