@@ -274,9 +274,12 @@ public class ExportFileStorage
             folderPath = Path.TrimEndingDirectorySeparator(folderPath);
 
             var parent = Directory.GetParent(folderPath)?.Parent ?? throw new InvalidOperationException();
-            // Directory.Move does not overwrite, so it throws if "<name>_DATA" already exists in
-            // the target folder.
-            Directory.Move(folderPath, Path.Combine(parent.FullName, Path.GetFileName(folderPath)));
+            // Directory.Move does not overwrite, so an existing "<name>_DATA" in the target folder
+            // is removed first, matching the file overwrite above.
+            var targetFolderPath = Path.Combine(parent.FullName, Path.GetFileName(folderPath));
+            if (Directory.Exists(targetFolderPath))
+                Directory.Delete(targetFolderPath, true);
+            Directory.Move(folderPath, targetFolderPath);
         }
     }
 
