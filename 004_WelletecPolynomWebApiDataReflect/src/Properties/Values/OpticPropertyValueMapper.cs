@@ -25,7 +25,7 @@ public static class OpticPropertyValueMapper
             Diffuse = source.Diffuse,
             Emission = source.Emission,
             Shininess = source.Shininess,
-            Specularity = source.Shininess,
+            Specularity = source.Specularity,
             Transparency = source.Transparency
         };
     }
