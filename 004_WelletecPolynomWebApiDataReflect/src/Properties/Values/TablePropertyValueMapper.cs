@@ -59,7 +59,7 @@ public static class TablePropertyValueMapper
         foreach (var row in source.Rows)
         {
             var target = new TablePropertyRow();
-            IdentifiableObjectMapper.Map(dest, source);
+            IdentifiableObjectMapper.Map(target, row);
 
             target.Owner = row.Owner.ToIdentifiableObject();
             target.Position = row.Position;
