@@ -20,25 +20,24 @@ public static class PropertyOwnerContainerMapper
         // A null source leaves every collection of dest unset, not empty.
         if (source is null) return;
 
-        // Map AllContracts collection
-        var allContractsList = source.AllContracts.ToList();
-        // Contracts are converted against dest, so they may add to it before the collections below
-        // are reset.
-        dest.AllContracts = source.AllContracts.Select(c => c.ToContractRef(dest)).ToList();
-
         // Initialize collections in dest
         dest.Definitions = new AblePropertyDefinitions();
-        // These collections are replaced here, so anything added to them while contracts were
-        // converted is dropped.
+        // These collections are created before contracts are converted, so anything added to them
+        // during conversion is kept.
         dest.MeasureEntities = new AbleMeasureEntities();
         dest.MeasureUnits = new AbleMeasureUnits();
         dest.Values = new AblePropertyValues();
 
+        // Map AllContracts collection
+        var allContractsList = source.AllContracts.ToList();
+        // Contracts are converted against dest, so they may add to the collections above.
+        dest.AllContracts = source.AllContracts.Select(c => c.ToContractRef(dest)).ToList();
+
         // Each property adds one definition, plus one value when the property has a value.
         foreach(var property in source.Properties)
         {
-            // The definition mappers also add to Definitions, so each definition can appear twice.
-            dest.Definitions.Add(property.Definition.ToPropertyDefinitionRef(dest));
+            // The definition mappers add to Definitions, so the returned reference is not added again.
+            property.Definition.ToPropertyDefinitionRef(dest);
 
             // The returned value is dropped because the conversion already stores it in the
             // container.
