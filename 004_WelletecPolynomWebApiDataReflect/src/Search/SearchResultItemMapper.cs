@@ -109,7 +109,7 @@ public static class SearchResultItemMapper
 
         if (MultiplicityIsOne(thisEnd))
         {
-            return MultiplicityIsOne(otherEnd) ? IconCodes.SearchManyToOne : IconCodes.SearchOneToOne;
+            return MultiplicityIsOne(otherEnd) ? IconCodes.SearchOneToOne : IconCodes.SearchManyToOne;
         }
 
         return MultiplicityIsOne(otherEnd) ? IconCodes.SearchOneToMany : IconCodes.SearchManyToMany;
