@@ -25,7 +25,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource
                 .NotEmpty()
                 .GreaterThan(0)
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectIdEmpty,
-                SharedViewString.Validator_FieldName_ConceptObjectId));
+                SharedViewString.Validator_FieldName_ConceptObjectId))
+                .When(x => x.Concept != null);
 
             // IsInEnum rejects numeric type values that have no enum member. NotEmpty rejects the
             // default member.
@@ -34,7 +35,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource
                 .NotNull()
                 .IsInEnum()
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectTypeIdEmpty,
-                SharedViewString.Validator_FieldName_ConceptObjectTypeId));
+                SharedViewString.Validator_FieldName_ConceptObjectTypeId))
+                .When(x => x.Concept != null);
 
             // The property definition follows the same rules as the concept, with its own field
             // names in the messages.
@@ -46,14 +48,16 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource
                 .NotEmpty()
                 .GreaterThan(0)
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectIdEmpty,
-                SharedViewString.Validator_FieldName_PropertyDefinitionObjectId));
+                SharedViewString.Validator_FieldName_PropertyDefinitionObjectId))
+                .When(x => x.PropertyDefinition != null);
 
             RuleFor(x => x.PropertyDefinition.TypeId)
                 .NotEmpty()
                 .NotNull()
                 .IsInEnum()
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectTypeIdEmpty,
-                SharedViewString.Validator_FieldName_PropertyDefinitionObjectTypeId));
+                SharedViewString.Validator_FieldName_PropertyDefinitionObjectTypeId))
+                .When(x => x.PropertyDefinition != null);
         }
     }
 }
