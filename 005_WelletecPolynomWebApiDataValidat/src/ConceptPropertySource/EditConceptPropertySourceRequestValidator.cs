@@ -26,7 +26,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource
                 .NotEmpty()
                 .GreaterThan(0)
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectIdEmpty,
-                SharedViewString.Validator_FieldName_ConceptPropertySourceObjectId));
+                SharedViewString.Validator_FieldName_ConceptPropertySourceObjectId))
+                .When(x => x.ConceptPropertySource != null);
 
             // A default or undefined type value fails, and the localized message applies to the
             // IsInEnum check.
@@ -35,7 +36,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.ConceptPropertySource
                 .NotNull()
                 .IsInEnum()
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectTypeIdEmpty,
-                SharedViewString.Validator_FieldName_ConceptPropertySourceObjectTypeId));
+                SharedViewString.Validator_FieldName_ConceptPropertySourceObjectTypeId))
+                .When(x => x.ConceptPropertySource != null);
 
             RuleFor(x => x.DefaultMeasureUnit);
             RuleFor(x => x.DefaultPropertyValue);
