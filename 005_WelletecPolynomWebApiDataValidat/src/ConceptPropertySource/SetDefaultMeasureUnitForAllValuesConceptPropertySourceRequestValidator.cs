@@ -11,8 +11,8 @@ public class SetDefaultMeasureUnitForAllValuesConceptPropertySourceRequestValida
         RuleFor(x => x.ConceptPropertySource).NotEmpty();
         // NotEmpty rejects 0, and GreaterThan(0) also rejects negatives, so only identifiers from
         // 1 upward pass.
-        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0).When(x => x.ConceptPropertySource != null);
         // IsInEnum rejects numeric values that name no member of the type enum.
-        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum().When(x => x.ConceptPropertySource != null);
     }
 }
