@@ -8,9 +8,9 @@ public class SetDisplayNameConceptPropertySourceRequestValidator : AbstractValid
     public SetDisplayNameConceptPropertySourceRequestValidator()
     {
         RuleFor(x => x.ConceptPropertySource).NotEmpty();
-        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0).When(x => x.ConceptPropertySource != null);
         // The type must be a defined member of the enum.
-        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum().When(x => x.ConceptPropertySource != null);
         // Only null is rejected, so an empty display name passes.
         RuleFor(x => x.NewDisplayName).NotNull();
     }
