@@ -9,8 +9,8 @@ public class SetIsUniqueConceptPropertySourceRequestValidator : AbstractValidato
     {
         RuleFor(x => x.ConceptPropertySource).NotEmpty();
         // The identifier must be 1 or more.
-        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.ConceptPropertySource.ObjectId).NotEmpty().GreaterThan(0).When(x => x.ConceptPropertySource != null);
         // The type must be a defined enum member.
-        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.ConceptPropertySource.TypeId).NotNull().IsInEnum().When(x => x.ConceptPropertySource != null);
     }
 }
