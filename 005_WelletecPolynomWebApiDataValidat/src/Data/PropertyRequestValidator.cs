@@ -26,7 +26,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Data
                 .NotEmpty()
                 .GreaterThan(0)
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectIdEmpty,
-                SharedViewString.Validator_FieldName_OwnerObjectId));
+                SharedViewString.Validator_FieldName_OwnerObjectId))
+                .When(x => x.Owner != null);
 
 
             // NotEmpty rejects the enum's default value. IsInEnum rejects numbers that are not
@@ -37,7 +38,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Data
                 .NotNull()
                 .IsInEnum()
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectTypeIdEmpty,
-                SharedViewString.Validator_FieldName_OwnerObjectTypeId));
+                SharedViewString.Validator_FieldName_OwnerObjectTypeId))
+                .When(x => x.Owner != null);
 
 
             // The owner and the property definition use the same id-and-type checks, but each has
@@ -50,7 +52,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Data
                 .NotEmpty()
                 .GreaterThan(0)
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectIdEmpty,
-                SharedViewString.Validator_FieldName_PropertyDefinitionObjectId));
+                SharedViewString.Validator_FieldName_PropertyDefinitionObjectId))
+                .When(x => x.Definition != null);
 
 
             RuleFor(x => x.Definition.TypeId)
@@ -58,7 +61,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Data
                 .NotNull()
                 .IsInEnum()
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectTypeIdEmpty,
-                SharedViewString.Validator_FieldName_PropertyDefinitionObjectTypeId));
+                SharedViewString.Validator_FieldName_PropertyDefinitionObjectTypeId))
+                .When(x => x.Definition != null);
 
         }
     }
