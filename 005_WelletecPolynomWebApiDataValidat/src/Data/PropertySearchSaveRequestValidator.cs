@@ -24,14 +24,16 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Data
                 .NotEmpty()
                 .GreaterThan(0)
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectIdEmpty,
-                SharedViewString.Validator_FieldName_OwnerObjectId));
+                SharedViewString.Validator_FieldName_OwnerObjectId))
+                .When(x => x.OwnerScope != null);
 
             RuleFor(x => x.OwnerScope.TypeId)
                 .NotEmpty()
                 .NotNull()
                 .IsInEnum()
                 .WithMessage(string.Format(SharedViewString.Validator_FieldObjectTypeIdEmpty,
-                SharedViewString.Validator_FieldName_OwnerObjectTypeId));
+                SharedViewString.Validator_FieldName_OwnerObjectTypeId))
+                .When(x => x.OwnerScope != null);
 
 
             // A null name, an empty name and a name made only of whitespace are all rejected.
