@@ -16,8 +16,8 @@ public class AddManyToFavoritesRequestValidator : AbstractValidator<AddManyToReq
         RuleFor(x => x.Items).NotEmpty();
         RuleFor(x => x.Owner).NotEmpty();
         // NotEmpty rejects zero, and GreaterThan(0) also rejects negative identifiers.
-        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Owner != null);
         // IsInEnum rejects numeric values that match no defined member of the enum.
-        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum().When(x => x.Owner != null);
     }
 }
