@@ -13,9 +13,9 @@ public class CreateFavoritesGroupRequestValidator : AbstractValidator<CreateFavo
     {
         RuleFor(x => x.Parent).NotEmpty();
         // The parent identifier must be positive; zero and negative values fail.
-        RuleFor(x => x.Parent.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.Parent.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Parent != null);
         // The parent type must be a defined enum member.
-        RuleFor(x => x.Parent.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Parent.TypeId).NotNull().IsInEnum().When(x => x.Parent != null);
         RuleFor(x => x.Name);
     }
 }
