@@ -10,14 +10,14 @@ public class MoveToFavoritesGroupRequestValidator : AbstractValidator<MoveToRequ
     public MoveToFavoritesGroupRequestValidator()
     {
         RuleFor(x => x.Item).NotEmpty();
-        // Item is checked before its members, so a null Item fails here too; ObjectId must be
-        // positive.
-        RuleFor(x => x.Item.ObjectId).NotEmpty().GreaterThan(0);
-        RuleFor(x => x.Item.TypeId).NotNull().IsInEnum();
+        // Item is checked before its members, so a null Item fails there and its member rules are
+        // skipped; ObjectId must be positive.
+        RuleFor(x => x.Item.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Item != null);
+        RuleFor(x => x.Item.TypeId).NotNull().IsInEnum().When(x => x.Item != null);
         
         RuleFor(x => x.Owner).NotEmpty();
-        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Owner != null);
         // Owner follows the same rules as Item: present, positive ObjectId, defined TypeId value.
-        RuleFor(x => x.Owner!.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Owner!.TypeId).NotNull().IsInEnum().When(x => x.Owner != null);
     }
 }
