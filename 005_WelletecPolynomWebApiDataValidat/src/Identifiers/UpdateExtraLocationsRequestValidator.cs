@@ -13,7 +13,7 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Identifiers
       // rejected.
       RuleFor(x => x.Identifier)
         .NotNull()
-        .Must(identifier => identifier.ObjectId != 0 || identifier.TypeId != 0)
+        .Must(identifier => identifier == null || identifier.ObjectId != 0 || identifier.TypeId != 0)
         .WithMessage(ErrorStrings.InvalidIdentifier);
     }
   }
