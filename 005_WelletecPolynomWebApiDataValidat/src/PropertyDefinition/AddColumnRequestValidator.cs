@@ -21,22 +21,26 @@ public class AddColumnRequestValidator : AbstractValidator<AddColumnRequest>
         // Only ids of 1 or more pass; 0 fails NotEmpty and negatives fail GreaterThan.
         RuleFor(x => x.Identifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Identifier != null);
 
         // Rejects the enum default and any value outside the declared members.
         RuleFor(x => x.Identifier.TypeId)
             .NotEmpty()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Identifier != null);
 
         RuleFor(x => x.ColumnIdentifier)
             .NotEmpty();
 
         RuleFor(x => x.ColumnIdentifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.ColumnIdentifier != null);
 
         RuleFor(x => x.ColumnIdentifier.TypeId)
             .NotEmpty()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.ColumnIdentifier != null);
     }
 }
