@@ -18,11 +18,13 @@ public class AddItemRequestValidator : AbstractValidator<AddItemRequest>
 
         RuleFor(x => x.Identifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Identifier != null);
 
         RuleFor(x => x.Identifier.TypeId)
             .NotEmpty()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Identifier != null);
 
         // Each value field only has to be present; empty strings, false and zero still pass.
         RuleFor(x => x.Description)
