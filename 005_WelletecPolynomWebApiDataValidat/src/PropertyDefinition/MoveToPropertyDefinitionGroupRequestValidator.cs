@@ -20,11 +20,13 @@ public class MoveToPropertyDefinitionGroupRequestValidator : AbstractValidator<G
 
         RuleFor(x => x.Identifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Identifier != null);
 
         RuleFor(x => x.Identifier.TypeId)
             .NotEmpty()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Identifier != null);
 
         // Only presence of the target group is checked here.
         RuleFor(x => x.Group)
