@@ -17,9 +17,9 @@ public class RestrictedListOwnerSwitchItemRequestValidator : AbstractValidator<S
         RuleFor(x => x.ObjectId).NotEmpty().GreaterThan(0);
         // The owner whose item is switched must be present.
         RuleFor(x => x.Owner).NotNull();
-        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Owner != null);
         // The owner type must be a defined enum member.
-        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum().When(x => x.Owner != null);
         // This rule has no validators, so any value is accepted.
         RuleFor(x => x.Value);
     }
