@@ -18,18 +18,22 @@ public class AddRightRequestValidator : AbstractValidator<AddRightRequest>
         // Ids must be 1 or more; 0 fails both NotEmpty and GreaterThan.
         RuleFor(x => x.AccessSubject.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.AccessSubject != null);
         // Only defined enum members pass.
         RuleFor(x => x.AccessSubject.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.AccessSubject != null);
         RuleFor(x => x.StructureItem)
             .NotEmpty();
         RuleFor(x => x.StructureItem.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.StructureItem != null);
         RuleFor(x => x.StructureItem.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.StructureItem != null);
     }
 }
