@@ -18,11 +18,13 @@ public class CatalogRightSettingsRequestValidator : AbstractValidator<CatalogRig
         // both rules run.
         RuleFor(x => x.CatalogIdentifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.CatalogIdentifier != null);
 
         RuleFor(x => x.CatalogIdentifier.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.CatalogIdentifier != null);
 
         RuleFor(x => x.Right)
             .NotNull();
