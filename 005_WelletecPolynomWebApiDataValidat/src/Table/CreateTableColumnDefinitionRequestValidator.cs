@@ -16,15 +16,19 @@ public class CreateTableColumnDefinitionRequestValidator : AbstractValidator<Cre
         // An id of 0 or below fails; 0 also trips NotEmpty, so it reports two errors.
         RuleFor(x => x.StructureItem.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.StructureItem != null);
         RuleFor(x => x.StructureItem.TypeId)
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.StructureItem != null);
         RuleFor(x => x.TableColumnDefinition)
             .NotEmpty();
         RuleFor(x => x.TableColumnDefinition.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.TableColumnDefinition != null);
         RuleFor(x => x.TableColumnDefinition.TypeId)
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.TableColumnDefinition != null);
     }
 }
