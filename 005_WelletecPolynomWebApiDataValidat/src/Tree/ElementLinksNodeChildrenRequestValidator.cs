@@ -12,8 +12,8 @@ public class ElementLinksNodeChildrenRequestValidator : AbstractValidator<Elemen
 	public ElementLinksNodeChildrenRequestValidator()
 	{
 		RuleFor(x => x.NodeObject).NotEmpty();
-		RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
-		RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+		RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
+		RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
 
 		// The link definition end id must be 1 or more, the same rule as the node id.
 		RuleFor(x => x.LinkDefinitionEndId).NotEmpty().GreaterThan(0);
