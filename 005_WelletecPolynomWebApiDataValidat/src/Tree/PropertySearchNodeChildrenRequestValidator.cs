@@ -8,8 +8,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Tree
         public PropertySearchNodeChildrenRequestValidator()
         {
             RuleFor(x => x.NodeObject).NotEmpty();
-            RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+            RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
+            RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
 
             // OwnerScope is optional, and its id and type are checked only when it is present.
             When(
