@@ -20,11 +20,13 @@ public class ViewpointTreeNodeRequestValidator : AbstractValidator<ViewpointTree
         // An id of 0 yields two errors, one from NotEmpty and one from GreaterThan.
         RuleFor(x => x.NodeObject.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.NodeObject != null);
 
         RuleFor(x => x.NodeObject.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.NodeObject != null);
 
         // This request has no filter option enums, so the filter text and paging values are the
         // only other inputs.
