@@ -15,19 +15,23 @@ public class AddPositionRequestValidator : AbstractValidator<AddPositionRequest>
             .NotEmpty();
         this.RuleFor(x => x.Identifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Identifier != null);
         this.RuleFor(x => x.Identifier.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Identifier != null);
 
         this.RuleFor(x => x.PositionIdentifier)
             .NotEmpty();
         // Without these checks, a default position identifier with id 0 would pass.
         this.RuleFor(x => x.PositionIdentifier.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.PositionIdentifier != null);
         this.RuleFor(x => x.PositionIdentifier.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.PositionIdentifier != null);
     }
 }
