@@ -18,8 +18,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.User
             RuleFor(x=>x.Identifier).NotEmpty();
             // NotEmpty rejects 0 and GreaterThan(0) rejects negatives, so only ids of 1 or more
             // pass.
-            RuleFor(x=>x.Identifier.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x=>x.Identifier.TypeId).NotNull().IsInEnum();
+            RuleFor(x=>x.Identifier.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Identifier != null);
+            RuleFor(x=>x.Identifier.TypeId).NotNull().IsInEnum().When(x => x.Identifier != null);
             RuleFor(x=>x.Password);
         }
         #endregion
