@@ -18,10 +18,12 @@ public class LinkViewpointsToElementValidator : AbstractValidator<LinkViewpoints
         // NotEmpty rejects 0 and GreaterThan(0) rejects negatives, so only positive ids pass.
         this.RuleFor(x => x.Element.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Element != null);
         // IsInEnum rejects numbers that are not defined members of the enum.
         this.RuleFor(x => x.Element.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Element != null);
     }
 }
