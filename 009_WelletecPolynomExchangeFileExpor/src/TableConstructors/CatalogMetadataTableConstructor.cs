@@ -32,9 +32,9 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors {
         }
 
         public void AddRow(IDocumentCatalog catalog) {
-            // This checks the numeric id, but the stored key is "DOCUMENT:" plus the reference
-            // name, so the check matches only when the two are equal.
-            if (Table.Contains(catalog.Id.ToString())) {
+            // This checks the stored key, which is "DOCUMENT:" plus the reference
+            // name.
+            if (Table.Contains("DOCUMENT:" + catalog.Reference.Name)) {
                 return;
             }
             var values = new List<KeyValuePair<string, string>>();
@@ -49,7 +49,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors {
         }
 
         public void AddRow(IViewpointCatalog catalog) {
-            if (Table.Contains(catalog.Id.ToString())) {
+            if (Table.Contains("VIEWPOINT:" + catalog.Reference.Name)) {
                 return;
             }
             var values = new List<KeyValuePair<string, string>>();
