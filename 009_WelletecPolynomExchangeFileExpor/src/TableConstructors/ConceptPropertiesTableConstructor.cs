@@ -48,11 +48,11 @@ public class ConceptPropertiesTableConstructor : ITableConstructor
                 continue;
             }
 
-            // This return ends the loop: the remaining sources of the list are not processed once
-            // one id is already in the table.
+            // A source whose id is already in the table is skipped; the remaining sources of the
+            // list are still processed.
             if (Table.Contains(conceptProperty.Id.ToString()))
             {
-                return;
+                continue;
             }
 
             var row = new List<KeyValuePair<string, string>>();
