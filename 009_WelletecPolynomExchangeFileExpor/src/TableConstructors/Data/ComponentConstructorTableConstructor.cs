@@ -31,7 +31,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
         this.TableConstructorsManager.CommonFunctions.FillCollection(values, Const.TABLENAME, item.Name);
         this.TableConstructorsManager.CommonFunctions.FillCollection(values, Const.PREFIX, item.Prefix);
         this.TableConstructorsManager.CommonFunctions.FillCollection(values, Const.CONCEPTS, this.TableConstructorsManager.CommonFunctions.GetConceptsString(item));
-        this.TableConstructorsManager.CommonFunctions.FillCollection(values, Const.PDISPLAYALLSIZES, GetProps(item));
+        this.TableConstructorsManager.CommonFunctions.FillCollection(values, Const.COMPONENTCONSTRUCTORTABLEROWS, GetProps(item));
         this.Table.AddRow(values);
         // Rows and constructors are appended, so each call adds one more full set.
         this.FactoryTableConstructorManager.FactoryTableConstructors.Add(new FactoryTableConstructor(this.FactoryTableConstructorManager, this.TableConstructorsManager, item));
