@@ -91,14 +91,17 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Data
             }
             groups = [.. groups.AsEnumerable().Reverse()];
 
-            // First throws on an empty chain, so every document needs an owner group.
-            var catalog = groups.First().ParentCatalog;
-            TableConstructorsManager.CatalogMetadataTableConstructor.AddRow(catalog);
+            // A document without an owner group has no catalog, so its catalog columns stay empty.
+            var catalog = groups.FirstOrDefault()?.ParentCatalog;
+            if (catalog is not null)
+            {
+                TableConstructorsManager.CatalogMetadataTableConstructor.AddRow(catalog);
 
-            var reference = catalog.Reference;
-            FillCollection(values, Const.REFERENCE, reference.Name);
-            FillCollection(values, Const.CATALOGCONCEPT, TableConstructorsManager.CommonFunctions.GetConceptsString(catalog));
-            TableConstructorsManager.FormulasTableConstructor.AddAppointedFormulas(catalog);
+                var reference = catalog.Reference;
+                FillCollection(values, Const.REFERENCE, reference.Name);
+                FillCollection(values, Const.CATALOGCONCEPT, TableConstructorsManager.CommonFunctions.GetConceptsString(catalog));
+                TableConstructorsManager.FormulasTableConstructor.AddAppointedFormulas(catalog);
+            }
 
             foreach (var g in groups)
             {
