@@ -35,7 +35,7 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.Factories
 
         public List<string> GetHeaders()
         {
-            return [Const.IDEXTERNAL_COMPONENTLIBRARYROW];
+            return [Const.IDEXTERNAL_COMPONENTCONSTRUCTORROW];
         }
 
         /// <summary>
