@@ -41,6 +41,8 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
         }
         public TableConstructorsManager TableConstructorsManager { get; }
 
+        private readonly HashSet<string> _formulasBeingExpanded = new HashSet<string>();
+
         #endregion //Params
 
         #region AddRow
@@ -56,12 +58,21 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
             FillCollection(values, Const.BODY, formula.Body);
             FillCollection(values, Const.PARAMETERS, GetFormulaParameters(formula.Parameters));
             Table.AddRow(values);
-            // Formulas called through EvaluateFormula from the body or from any parameter are
-            // exported too, so the file holds every formula this one depends on.
-            AddEvaluatorFormulaItems(formula.Body);
-            foreach (var p in formula.Parameters)
+            if (!_formulasBeingExpanded.Add(formula.Code))
+                return;
+            try
             {
-                AddEvaluatorFormulaItems(p.Body);
+                // Formulas called through EvaluateFormula from the body or from any parameter are
+                // exported too, so the file holds every formula this one depends on.
+                AddEvaluatorFormulaItems(formula.Body);
+                foreach (var p in formula.Parameters)
+                {
+                    AddEvaluatorFormulaItems(p.Body);
+                }
+            }
+            finally
+            {
+                _formulasBeingExpanded.Remove(formula.Code);
             }
         }
 
@@ -82,8 +93,8 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
                     if (evFormula is not null)
                     {
                         // A called formula is added with empty options, so its target cell holds
-                        // only the separator. Two formulas that call each other recurse with no
-                        // guard here, so this step relies on the table's merge to stop the chain.
+                        // only the separator. Two formulas that call each other are stopped in
+                        // AddRow, which skips expanding a formula already being expanded.
                         AddRow(evFormula, new FormulaStringOption());
                     }
                 }
