@@ -94,11 +94,15 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
             scopeProperty = string.Empty;
             foreach (var scopeEnd in scopesColl.GetRange(0, int.MaxValue))
             {
+                if (scopes != string.Empty)
+                {
+                    scopes += Environment.NewLine;
+                }
                 switch (scopeEnd)
                 {
                     case ICatalog catalog:
-                        // Catalog, group and concept entries are written one after another with no
-                        // separator. Only PROPERTY entries get a newline before them.
+                        // Catalog, group and concept entries, like PROPERTY entries, are each
+                        // written on their own line.
                         scopes += $"CATALOG#{catalog.Id}";
                         break;
                     case IGroup group:
