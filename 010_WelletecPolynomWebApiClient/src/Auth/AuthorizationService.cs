@@ -198,12 +198,8 @@ public sealed class AuthorizationService : ITokenRefresher, IAsyncDisposable
     {
         try
         {
-            // SSO sign-out runs first and swallows its own errors, so a failing SSO endpoint never
-            // blocks the service sign-out.
-            await SignOutSsoAsync(cancellationToken).ConfigureAwait(false);
-
-            // SignOutSsoAsync clears storage, so this check is false once an SSO token was present
-            // and the service sign-out call is then skipped.
+            // The service sign-out runs first, while the stored tokens are still present; SSO
+            // sign-out follows in finally and swallows its own errors.
             if (IsAuthenticated)
             {
                 _ = await SendAsync(async client =>
@@ -218,6 +214,7 @@ public sealed class AuthorizationService : ITokenRefresher, IAsyncDisposable
         }
         finally
         {
+            await SignOutSsoAsync(cancellationToken).ConfigureAwait(false);
             StopRefreshTimer();
             ClearAuthData();
             SignedOut?.Invoke(this, EventArgs.Empty);
@@ -338,10 +335,15 @@ public sealed class AuthorizationService : ITokenRefresher, IAsyncDisposable
         }
 
         // Zero or negative lifetime yields MinValue, which marks the token as already expired and
-        // also suppresses the refresh timer; a null Expires_in falls through.
+        // also suppresses the refresh timer; a null Expires_in is treated as never expiring.
         if (response.Expires_in is <= 0)
         {
             return DateTimeOffset.MinValue;
+        }
+
+        if (response.Expires_in is null)
+        {
+            return DateTimeOffset.MaxValue;
         }
 
         return DateTimeOffset.UtcNow.AddSeconds(response.Expires_in!.Value);
@@ -358,7 +360,9 @@ public sealed class AuthorizationService : ITokenRefresher, IAsyncDisposable
 
         var tokens = _tokenStorage.Get();
 
-        if (!tokens.HasAccessToken || tokens.AccessTokenExpiresAt == DateTimeOffset.MinValue)
+        if (!tokens.HasAccessToken
+            || tokens.AccessTokenExpiresAt == DateTimeOffset.MinValue
+            || tokens.AccessTokenExpiresAt == DateTimeOffset.MaxValue)
         {
             return;
         }
