@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -11,7 +12,7 @@ namespace Welletec.Polynom.Web.Api.Client.Json.Converters
         public override DateTime Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
             // Unparseable or null strings become default(DateTime) instead of throwing.
-            if (DateTime.TryParse(reader.GetString(), out DateTime result))
+            if (DateTime.TryParse(reader.GetString(), CultureInfo.CurrentCulture, DateTimeStyles.RoundtripKind, out DateTime result))
                 return result;
 
             return default;
