@@ -105,15 +105,14 @@ namespace Welletec.Polynom.Web.Server.Configure
 
             foreach (var plugin in pluginNames)
             {
-                // The info file is looked up relative to the process working directory, while the
-                // plugin folder below is combined with the web server path; both must resolve for
-                // the plugin to be mapped.
-                if (!File.Exists(Path.Combine(plugin, "plugin-info.json")))
+                // The info file and the plugin folder below are both combined with the web server
+                // path; both must resolve for the plugin to be mapped.
+                if (!File.Exists(Path.Combine(webServerPath, plugin, "plugin-info.json")))
                     continue;
 
                 try
                 {
-                    var data = File.ReadAllText(Path.Combine(plugin, "plugin-info.json"));
+                    var data = File.ReadAllText(Path.Combine(webServerPath, plugin, "plugin-info.json"));
                     using var document = System.Text.Json.JsonDocument.Parse(data);
 
                     var root = document.RootElement;
