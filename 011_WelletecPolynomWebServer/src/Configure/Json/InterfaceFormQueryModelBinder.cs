@@ -35,7 +35,7 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
 
         /// <summary>
         /// Parse throws FormatException or OverflowException on bad or out-of-range input, e.g.
-        /// "300" for byte; unlisted types such as bool or nullable numbers yield null.
+        /// "300" for byte; nullable types use their underlying type; other unlisted types yield null.
         /// </summary>
         private object ConvertValueType(Type type, string value)
         {
@@ -82,6 +82,22 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
             if(type == typeof(Guid))
             {
                 return Guid.Parse(value);
+            }
+
+            if(type == typeof(bool))
+            {
+                return bool.Parse(value);
+            }
+
+            if(type == typeof(DateTime))
+            {
+                return DateTime.Parse(value);
+            }
+
+            var nullableUnderlyingType = Nullable.GetUnderlyingType(type);
+            if(nullableUnderlyingType != null)
+            {
+                return ConvertValueType(nullableUnderlyingType, value);
             }
 
             return null;
@@ -181,7 +197,14 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
                 if (!string.IsNullOrEmpty(result))
                 {
                     // Multiple values for one key arrive as a single comma-joined string.
-                    prop.SetValue(instance, ConvertValue(prop, result));
+                    try
+                    {
+                        prop.SetValue(instance, ConvertValue(prop, result));
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                    {
+                        bindingContext.ModelState.TryAddModelError(prop.Name, ex.Message);
+                    }
                 }
             }
 
