@@ -123,7 +123,7 @@ namespace Welletec.Polynom.Web.Server.Middlewares.ErrorHandler
             catch (Exception e)
             {
                 Logger.LogError(e);
-                var statusCode = GetStatusCode(e);
+                var statusCode = GetStatusCode(AggregateExceptionHandler(e));
                 var problemDetails = new ProblemDetails
                 {
                     Status = statusCode,
@@ -132,7 +132,7 @@ namespace Welletec.Polynom.Web.Server.Middlewares.ErrorHandler
                     Instance = $"{context.Request.Path}",
                     Type = $"https://httpstatuses.com/{statusCode}"
                 };
-                problemDetails.Extensions["code"] = GetCode(e);
+                problemDetails.Extensions["code"] = GetCode(AggregateExceptionHandler(e));
                 if (!string.IsNullOrEmpty(context.TraceIdentifier))
                 {
                     problemDetails.Extensions["traceId"] = context.TraceIdentifier;
