@@ -47,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             get => Registry.Factory.Create(WrapperAppointedFormula.Formula) as IFormula;
             set
             {
-                var oldFormula = Formula.WrapperFormula;
+                var oldFormula = Formula?.WrapperFormula;
                 var newFormula = value?.WrapperFormula;
                 if (!Equals(oldFormula, newFormula))
                 {
