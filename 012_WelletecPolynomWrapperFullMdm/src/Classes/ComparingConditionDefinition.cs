@@ -217,9 +217,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 if (oldValueApi != newValueApi)
                 {
                     // First throws InvalidOperationException if no operation in the metadata has a
-                    // Value equal to the stored Operation. The setter then fails before anything
+                    // Value equal to the API value of Operation. The setter then fails before anything
                     // is logged or written.
-                    var modelOperation = WrapperComparingConditionDefinition.Metadata.ComparisonOperations.First(operation => operation.Value == WrapperComparingConditionDefinition.Operation);
+                    int operationApi = Operation;
+                    var modelOperation = WrapperComparingConditionDefinition.Metadata.ComparisonOperations.First(operation => operation.Value == operationApi);
                     // An option is listed when all of its bits are already set in the value. For
                     // example, with value 5, an option of value 4 matches (5|4 is 5) and an option
                     // of value 2 does not (5|2 is 7).
