@@ -223,10 +223,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 property.ContractPropertySource, 
                 oldFormula, 
                 newFormula);
-
-            // This runs after the logging call returns, so the property holds newFormula whatever
-            // the logger does with the callback.
-            property.EvaluationPropertyInfo.Formula = newFormula;
         }
         public virtual void SetDisplayName (string newDisplayName)
         {
