@@ -42,7 +42,7 @@ internal partial class DoublePropertyDefinition : PropertyDefinition
     /// </summary>
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public override IMeasureUnit DefaultMeasureUnit
-        => MeasureEntity.BasicUnit;
+        => MeasureEntity?.BasicUnit;
 
     public override ObjectStorageType WrapperStorageType
         => WrapperDoublePropertyDefinition.StorageType.ToObjectStorageType(); 
@@ -61,14 +61,14 @@ internal partial class DoublePropertyDefinition : PropertyDefinition
     public IMeasureEntity MeasureEntity
     {
         // Yields null when the factory result is not an IMeasureEntity, and the setter reads this
-        // value, so it relies on a non-null entity.
+        // value, so it tolerates a null entity.
         get => Registry.Factory.Create(WrapperDoublePropertyDefinition.MeasureEntity) as IMeasureEntity;
         set
         {
             // The getter re-creates the API object from the wrapped entity, so the comparison
             // below is made on wrapped objects, not on API instances, which may differ for the
             // same entity.
-            var oldValue = MeasureEntity.WrapperMeasureEntity;
+            var oldValue = MeasureEntity?.WrapperMeasureEntity;
             var newValue = value?.WrapperMeasureEntity;
 
             // The edit is logged only when the entity actually changes; assigning the same entity
