@@ -204,7 +204,7 @@ internal class LinkDefinition : ApiObject, ILinkDefinition, IDeleteableApiObject
                 linkDefinition.MoveTo(newCatalogNode);
             },
             WrapperLinkDefinition,
-            currentGroup.WrapperLinkDefGroup,
+            currentGroup?.WrapperLinkDefGroup,
             destinationLinkDefGroup?.WrapperLinkDefGroup);
     }
 
