@@ -225,7 +225,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                         Description,
                         value);
                 }
-                WrapperLinkDefinitionEnd.Description = value;
             }
         }
 
