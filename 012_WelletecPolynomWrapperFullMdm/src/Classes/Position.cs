@@ -99,9 +99,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 _ => WrapperPosition.MoveTo(destinationDepartment?.WrapperDepartment),
                 WrapperPosition,
                 currentDepartment.Name,
-                newDepartment.Name
+                newDepartment?.Name
             );
-            WrapperPosition.MoveTo(destinationDepartment?.WrapperDepartment);
         }
 
         [MetaOperationOptions(OperationOptions.Unsafe)]
