@@ -291,16 +291,26 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
                 // The false argument and BeginExclusiveMode are needed before AllUsers is
                 // enumerated, so the loop reads through this space.
-                Registry.OrmRegistry.CreateObjectSpace(targetDriver, Registry.CoreObjectManager.ModelManager, false).BeginExclusiveMode();
+                var targetSpace = Registry.OrmRegistry.CreateObjectSpace(targetDriver, Registry.CoreObjectManager.ModelManager, false);
+                targetSpace.BeginExclusiveMode();
 
-                foreach (var model in Registry.PropertiesModelRegistry.SecurityModelRegistry.AllUsers)
+                try
                 {
-                    userAccs.Add(new UserAccount
+                    foreach (var model in Registry.PropertiesModelRegistry.SecurityModelRegistry.AllUsers)
                     {
-                        IntegratedSecurity = model.IsWindowsAutorization,
-                        PasswordHash = new PasswordHash(model.PasswordSalt, (PasswordHashAlgorithmType)model.PasswordAlgorithm, model.PasswordIterationsCount) { Hash = model.PasswordHash },
-                        UserName = model.Login
-                    });
+                        userAccs.Add(new UserAccount
+                        {
+                            IntegratedSecurity = model.IsWindowsAutorization,
+                            PasswordHash = new PasswordHash(model.PasswordSalt, (PasswordHashAlgorithmType)model.PasswordAlgorithm, model.PasswordIterationsCount) { Hash = model.PasswordHash },
+                            UserName = model.Login
+                        });
+                    }
+                }
+                finally
+                {
+                    targetSpace.EndExclusiveMode();
+                    (targetSpace as IDisposable)?.Dispose();
+                    (targetDriver as IDisposable)?.Dispose();
                 }
 
                 // Returns an array copy, so callers cannot add to the internal list.
