@@ -109,6 +109,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public void ApplyFilters()
         {
             WrapperTable.ApplyFilters();
+            OnPropertyChanged($"{nameof(RowsCount)}");
         }
 
         /// <summary>
