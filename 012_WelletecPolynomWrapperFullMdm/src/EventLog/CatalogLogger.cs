@@ -200,12 +200,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 			// The name is captured before deletion so that both records can still show it once the
 			// catalog is gone.
 			var name = catalog.Name;
+			// Reference is read before the action runs because the deleted catalog may no
+			// longer return it afterwards; the captured value is what both records use.
+			var reference = catalog.Reference;
 
 			try
 			{
-				// Reference is read before the action runs because the deleted catalog may no
-				// longer return it afterwards; the captured value is what the success record uses.
-				var reference = catalog.Reference;
 				deletingAction();
 
 				// A catalog without a reference is deleted with no event record at all, since
@@ -224,12 +224,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 			}
 			catch (Exception exception)
 			{
-				_logger.AddErrorRecord(
-					EventKind.CatalogDeleteError,
-					new[] { name, exception.Message },
-					catalog.ObjectId,
-					catalog.TypeId,
-					catalog.Reference.Id);
+				if (reference != null)
+				{
+					_logger.AddErrorRecord(
+						EventKind.CatalogDeleteError,
+						new[] { name, exception.Message },
+						catalog.ObjectId,
+						catalog.TypeId,
+						reference.Id);
+				}
 
 				throw;
 			}
