@@ -114,18 +114,20 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
       // has run.
       var documentName = document.Name;
       var documentGroupId = GetReferenceId(document);
+      var documentId = document.ObjectId;
+      var documentTypeId = document.TypeId;
 
       try
       {
         deletingAction();
         _logger.AddEventRecord(EventKind.DocumentDeleted, new[] { documentName },
-          document.ObjectId, document.TypeId, documentGroupId);
+          documentId, documentTypeId, documentGroupId);
       }
       catch (Exception ex)
       {
         _logger.AddErrorRecord(EventKind.ErrorWhenDocumentDeleted,
           new[] { documentName, ex.Message },
-          document.ObjectId, document.TypeId, documentGroupId);
+          documentId, documentTypeId, documentGroupId);
         throw;
       }
     }
