@@ -20,12 +20,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 
 
         /// <summary>
-        /// The catalog id comes from the element factory group's structure item reference. Deletion
-        /// uses the group's parent catalog reference instead.
+        /// The catalog id comes from the element factory group's parent catalog reference, as in
+        /// deletion.
         /// </summary>
         public IViewpointFactoryTable LogCreating(Func<IViewpointFactoryTable> creatingFunc, IElementFactoryTableRow elementFactoryTableRow)
         {
-            var referenceId = elementFactoryTableRow.ElementFactoryTable.ElementFactory.Group.StructureItemReference.Id;
+            var referenceId = elementFactoryTableRow.ElementFactoryTable.ElementFactory.Group.ParentCatalog.Reference.Id;
             var elementFactoryGroupName = elementFactoryTableRow.ElementFactoryTable.ElementFactory.Group.Name;
 
             try
