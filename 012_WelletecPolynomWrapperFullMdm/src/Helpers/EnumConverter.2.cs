@@ -39,7 +39,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
                 elementConceptClassificationTreeOptions |= ConceptClassificationTreeOptions.ShowNameAndDescription;
 
             if (coreElementConceptClassificationTreeOptions.HasFlag(ConceptClassificationTreeViewOptions.None))
-                elementConceptClassificationTreeOptions |= ConceptClassificationTreeOptions.ShowNameAndDescription;
+                elementConceptClassificationTreeOptions |= ConceptClassificationTreeOptions.None;
 
             return elementConceptClassificationTreeOptions;
         }
