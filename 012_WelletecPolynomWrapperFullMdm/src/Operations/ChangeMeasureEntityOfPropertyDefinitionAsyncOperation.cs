@@ -50,5 +50,7 @@ public class ChangeMeasureEntityOfPropertyDefinitionAsyncOperation : AsyncOperat
             _measureEntity.WrapperMeasureEntity,
             _doublePropertyDefinition.WrapperDoublePropertyDefinition.MeasureEntity,
             _measureUnit.WrapperMeasureUnit);
+
+        Result = _measureEntity;
     }
 }
