@@ -51,7 +51,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
 					: searchPackageRegistry.CreateSimpleCondition(contract.WrapperContract,
 						definition.WrapperPropertyDefinition, coreStorageType);
 			else
-				wrapperSimpleCondition = id.HasValue
+				wrapperSimpleCondition = id.HasId()
 					? searchPackageRegistry.CreateSimpleCondition(id.Value, definition.WrapperPropertyDefinition,
 						coreStorageType)
 					: searchPackageRegistry.CreateSimpleCondition(definition.WrapperPropertyDefinition,
