@@ -63,10 +63,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
           ISet<LinkEndMultiplicity> showMultiplicities = null
         )
         {
-            // A linkable that is not an IPropertyOwner becomes null here and is still passed
-            // inside the array to CreateFixedPropertyOwnerScope. ILinkable.LinkedElement is not
-            // consulted, unlike in CreateElementLinksTree.
-            var linkableElement = wrapperLinkable as IPropertyOwner;
+            // A linkable with no linked element that is not an IPropertyOwner becomes null here and
+            // is still passed inside the array to CreateFixedPropertyOwnerScope. ILinkable.LinkedElement
+            // takes precedence, as in CreateElementLinksTree.
+            var linkableElement = wrapperLinkable?.LinkedElement ?? wrapperLinkable as IPropertyOwner;
             var fixedPropertyOwnerScope = rw.PropertiesModelRegistry.ScopesPackageRegistry.CreateFixedPropertyOwnerScope(new[] { linkableElement });
             var propertyOwnerScopes = new Properties.Extensions.Model.Scopes.IPropertyOwnerScope[] { fixedPropertyOwnerScope };
             // Only the ShowOnlyLinksWithCompatibilityConditions flag is read from options in this
