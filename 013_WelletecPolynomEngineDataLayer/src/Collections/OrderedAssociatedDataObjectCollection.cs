@@ -65,7 +65,7 @@ namespace Welletec.Polynom.Engine.DataLayer.Collections
 
         /// <summary>
         /// Only the first entry whose value matches is rewritten. The key is rebuilt with the new
-        /// transient flag, but its position in the order map is not moved to the rebuilt key.
+        /// transient flag, and its position in the order map is moved to the rebuilt key.
         /// </summary>
         public override void Replace(CoreObjectIdentifierEx oldIndextifierEx, CoreObjectIdentifierEx newIndentifierEx)
         {
@@ -74,7 +74,10 @@ namespace Welletec.Polynom.Engine.DataLayer.Collections
                 if (value.Equals(oldIndextifierEx))
                 {
                     _objectIdentifiers.Remove(key);
-                    _objectIdentifiers[new CoreObjectIdentifierEx(key.Identifier, newIndentifierEx.IsTransient)] = newIndentifierEx;
+                    var newKey = new CoreObjectIdentifierEx(key.Identifier, newIndentifierEx.IsTransient);
+                    _objectIdentifiers[newKey] = newIndentifierEx;
+                    _sortOrder.Remove(key, out int position);
+                    _sortOrder[newKey] = position;
                     break;
                 }
             }
