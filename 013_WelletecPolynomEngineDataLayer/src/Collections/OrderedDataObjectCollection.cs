@@ -87,14 +87,12 @@ public class OrderedDataObjectCollection : DataObjectCollection
     /// <summary> Возвращает индекс первого совпавшего <paramref name="identifier"/> или -1, если идентификатор не найден </summary>
     public int IndexOf(CoreObjectIdentifier identifier)
     {
-        int index = 0;
-        // The count here follows the dictionary's own enumeration order, not the stored positions,
-        // and only the inner identifier is compared.
-        foreach (var (key, _) in _identifiers)
+        // Items are visited in stored-position order and the match's stored position is returned;
+        // only the inner identifier is compared.
+        foreach (var (key, value) in _identifiers.OrderBy(t => t.Value))
         {
             if (key.Identifier.Equals(identifier))
-                return index;
-            index++;
+                return value;
         }
 
         return -1;
