@@ -1146,10 +1146,10 @@ public class DataVault : IDisposable
                 {
                 case IRunTimeClass runTimeClass:
                     foreach (var superClass in runTimeClass.AllSuperClasses
-                                                           .Where(superClass => collectionsAllInstancesByType.ContainsKey(superClass)))
+                                                           .Where(superClass => this._allInstancesCache.ContainsKey(superClass)))
                         runTimeClassifierSet.Add(superClass);
                     foreach (var superInterface in runTimeClass.AllSuperInterfaces
-                                                               .Where(superInterface => collectionsAllInstancesByType.ContainsKey(superInterface)))
+                                                               .Where(superInterface => this._allInstancesCache.ContainsKey(superInterface)))
                         runTimeClassifierSet.Add(superInterface);
                     break;
                 case IRunTimeInterface runTimeInterface:
@@ -1180,7 +1180,9 @@ public class DataVault : IDisposable
                     standardClassifier.Add(cls);
                 }
             }
-            this._collectionsAllInstancesByType = collectionsAllInstancesByType;
+            this._collectionsAllInstancesByType.Clear();
+            foreach (var pair in collectionsAllInstancesByType)
+                this._collectionsAllInstancesByType.Add(pair.Key, pair.Value);
         }
     }
 
