@@ -15,6 +15,7 @@ namespace Welletec.Polynom.Web.Sso
         private readonly ILogger<ProductsKitsService> _logger;
 
         private Task? _updateTask;
+        private readonly object _updateLock = new();
         /// <summary>
         /// Volatile so other threads see a swapped snapshot at once. It starts as an empty
         /// snapshot, so the getters work before the first load.
@@ -81,46 +82,52 @@ namespace Welletec.Polynom.Web.Sso
             }
 
             // An update already running is handed back instead of starting a second load.
-            var task = _updateTask;
-            if (task != null)
+            lock (_updateLock)
             {
+                var task = _updateTask;
+                if (task != null)
+                {
+                    return task;
+                }
+
+                // The token goes to the load only, so the delegate always runs and its finally
+                // block always clears the stored task.
+                task = Task.Run(async () =>
+                {
+                    try
+                    {
+                        var data = await LoadAsync(cancellationToken).ConfigureAwait(false);
+                        Interlocked.Exchange(ref _data, data);
+                        _logger.LogInformation("The current set of product kits has been updated");
+                    }
+                    catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
+                    {
+                        _logger.LogInformation("Product kits update was cancelled.");
+                        // Rethrown so the task returned to callers ends as cancelled.
+                        throw;
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.LogError(ex, "Failed to update the current set of product bundles");
+                        // Rethrown so callers see the failure, and the old snapshot stays in use.
+                        throw;
+                    }
+                    finally
+                    {
+                        // Clearing this lets the next changed timestamp start a new load.
+                        lock (_updateLock)
+                        {
+                            if (_updateTask != null)
+                            {
+                                _updateTask = null;
+                            }
+                        }
+                    }
+                });
+
+                _updateTask = task;
                 return task;
             }
-
-            // The token also goes to Task.Run, so a token already cancelled cancels the task
-            // before it loads.
-            task = Task.Run(async () =>
-            {
-                try
-                {
-                    var data = await LoadAsync(cancellationToken).ConfigureAwait(false);
-                    Interlocked.Exchange(ref _data, data);
-                    _logger.LogInformation("The current set of product kits has been updated");
-                }
-                catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
-                {
-                    _logger.LogInformation("Product kits update was cancelled.");
-                    // Rethrown so the task returned to callers ends as cancelled.
-                    throw;
-                }
-                catch (Exception ex)
-                {
-                    _logger.LogError(ex, "Failed to update the current set of product bundles");
-                    // Rethrown so callers see the failure, and the old snapshot stays in use.
-                    throw;
-                }
-                finally
-                {
-                    // Clearing this lets the next changed timestamp start a new load.
-                    if (_updateTask != null)
-                    {
-                        _updateTask = null;
-                    }
-                }
-            }, cancellationToken);
-
-            _updateTask = task;
-            return task;
         }
 
         #region Getters
