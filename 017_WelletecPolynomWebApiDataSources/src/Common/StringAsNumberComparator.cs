@@ -81,9 +81,15 @@ public class StringAsNumberComparator : IComparer<ILinkable?>
       {
         // Number runs compare by value, so "2" sorts before "10", although text comparison would
         // put "10" first.
-        double n1 = double.Parse(str1, NumberStyles.AllowDecimalPoint);
-        double n2 = double.Parse(str2, NumberStyles.AllowDecimalPoint);
-        result = n1.CompareTo(n2);
+        if (double.TryParse(str1, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out double n1)
+            && double.TryParse(str2, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out double n2))
+        {
+          result = n1.CompareTo(n2);
+        }
+        else
+        {
+          result = string.Compare(str1, str2);
+        }
       }
       else
       {
