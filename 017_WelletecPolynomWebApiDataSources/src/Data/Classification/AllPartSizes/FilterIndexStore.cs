@@ -51,6 +51,14 @@ public static class FilterIndexStore
         FilterIndexCache.Clear();
     }
 
+    private static bool TryGetLocked(Dictionary<string, CachedTableData> groupIndexes, string tableAbsoluteCode, out CachedTableData cachedIndex)
+    {
+        lock (groupIndexes)
+        {
+            return groupIndexes.TryGetValue(tableAbsoluteCode, out cachedIndex);
+        }
+    }
+
     /// <summary>
     /// Row count, row codes and column qualifier codes together form the signature, so adding,
     /// removing or reordering rows or columns invalidates the cache.
@@ -79,10 +87,10 @@ public static class FilterIndexStore
     public static async Task<CachedTableData> GetOrBuildTableIndexAsync(int groupId, string tableAbsoluteCode, IElementFactory apiFactory, ISession session,
                                                                            ILogger logger)
     {
-        // The inner Dictionary is not thread-safe, yet it is read and written here outside any
-        // lock, so concurrent calls for the same group share it unguarded.
+        // The inner Dictionary is not thread-safe, so every read and write of it takes a lock on
+        // the dictionary itself, since concurrent calls for the same group share it.
         if (FilterIndexCache.TryGetValue(groupId, out var groupIndexes) &&
-            groupIndexes.TryGetValue(tableAbsoluteCode, out var cachedIndex))
+            TryGetLocked(groupIndexes, tableAbsoluteCode, out var cachedIndex))
         {
             TableSignature currentSignature = GetCurrentTableSignature(apiFactory, tableAbsoluteCode);
 
@@ -94,7 +102,10 @@ public static class FilterIndexStore
                     "Source data changed for table {TableAbsoluteCode} in group {GroupId}: cache invalidated",
                     tableAbsoluteCode, groupId);
 
-                groupIndexes.Remove(tableAbsoluteCode);
+                lock (groupIndexes)
+                {
+                    groupIndexes.Remove(tableAbsoluteCode);
+                }
             }
             else if (TimeProvider.GetUtcNow() - cachedIndex.CreatedAt < CacheTtl)
             {
@@ -106,7 +117,10 @@ public static class FilterIndexStore
                     "Cache expired for table {TableAbsoluteCode} in group {GroupId} (older than {CacheTtlMinutes} min)",
                     tableAbsoluteCode, groupId, CacheTtl.TotalMinutes);
 
-                groupIndexes.Remove(tableAbsoluteCode);
+                lock (groupIndexes)
+                {
+                    groupIndexes.Remove(tableAbsoluteCode);
+                }
             }
         }
 
@@ -129,7 +143,10 @@ public static class FilterIndexStore
             {
                 // The shared group dictionary is mutated in place and returned, so other tables of
                 // the same group keep their entries.
-                existing[tableAbsoluteCode] = cachedData;
+                lock (existing)
+                {
+                    existing[tableAbsoluteCode] = cachedData;
+                }
                 return existing;
             });
 
