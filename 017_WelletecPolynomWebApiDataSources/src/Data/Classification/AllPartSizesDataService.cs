@@ -48,7 +48,7 @@ public class AllPartSizesDataService : DataService<IIdentifiableObject>, IAllPar
                     }
                     var user = Session.SecurityManager.CurrentUser;
                     var allPermissions = Session.SecurityManager.AllPermissions;
-                    // The LINQ query is deferred and runs only when First is called below.
+                    // The LINQ query is deferred and runs only when FirstOrDefault is called below.
                     var canEditDirect = from permissionItem in allPermissions.SelectMany(c => c.PermissionItems)
                                         where user.Roles.Contains(permissionItem.Role) && permissionItem.Permission.Code == "@PermissionUseAllTypesizesTab"
                                         select permissionItem.Value;
@@ -58,7 +58,7 @@ public class AllPartSizesDataService : DataService<IIdentifiableObject>, IAllPar
                     // Access needs both a group with an element factory and one of the two
                     // permissions. Only the first matching permission item's value counts for each
                     // code. If the group has no element factory, neither permission query runs.
-                    return group.HasElementFactory && (canEditDirect.First() || canEditLibrary.First());
+                    return group.HasElementFactory && (canEditDirect.FirstOrDefault() || canEditLibrary.FirstOrDefault());
                 }, 
                 cancellationToken
             );
