@@ -243,13 +243,19 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                     assortmentInstance.DesignationPrefix = parsedDesignation.Substring(0, designationIndex);
 
                     // Everything after the "$d" marker is split on ';' and '$', so "ABC$dU;L$P"
-                    // gives prefix "ABC", upper "U", lower "L" and postfix "P". Fewer than three
-                    // parts throws IndexOutOfRangeException here.
+                    // gives prefix "ABC", upper "U", lower "L" and postfix "P". Parts that are
+                    // missing are left unset.
                     var designationParts = parsedDesignation.Remove(0, designationIndex + "$d".Length).Split(new[] { ';', '$' });
 
                     assortmentInstance.DesignationUpperPart = designationParts[0];
-                    assortmentInstance.DesignationLowerPart = designationParts[1];
-                    assortmentInstance.DesignationPostfix = designationParts[2];
+                    if (designationParts.Length > 1)
+                    {
+                        assortmentInstance.DesignationLowerPart = designationParts[1];
+                    }
+                    if (designationParts.Length > 2)
+                    {
+                        assortmentInstance.DesignationPostfix = designationParts[2];
+                    }
                 }
             }
 
