@@ -340,6 +340,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                 }
 
                 var apiStructureItemWithSecurity = Session.Objects.Get<IStructureItemWithSecurity>(identifier.ObjectId.CreateApiIdentifier(identifier.TypeId));
+                if (apiStructureItemWithSecurity == null)
+                {
+                    continue;
+                }
+
                 var rule = apiStructureItemWithSecurity.ToClassificationAccessRight();
 
                 accessRights.Add(rule);
