@@ -561,11 +561,10 @@ public class ElementDataService :
                         }
                         else if (value.EvaluationMode == EvaluationMode.Value)
                         {
-                            // Value mode clears any formula and moves on to the next property,
-                            // with no assignment below.
+                            // Value mode clears any formula and falls through to assign the
+                            // value below.
                             property.EvaluationPropertyInfo.Formula = null;
-                            property.EvaluationPropertyInfo.UsePropertyValue = false;
-                            continue;
+                            property.EvaluationPropertyInfo.UsePropertyValue = true;
                         }
                         else if (value.EvaluationMode == EvaluationMode.Inherited)
                         {
@@ -757,12 +756,12 @@ public class ElementDataService :
                         // When the viewpoint itself may not be deleted, the element still passes
                         // if some element linked to the viewpoint is outside the request, because
                         // the viewpoint will then stay in use.
-                        allDocumentsEditable = false;
+                        var viewpointPass = false;
                         foreach (var apiOtherElement in apiViewpoint.Elements)
                         {
                             if (request.Identifiers.FirstOrDefault(x => x.ObjectId == apiOtherElement.ObjectId) == null)
                             {
-                                allDocumentsEditable = true;
+                                viewpointPass = true;
                                 break;
                             }
                         }
@@ -782,10 +781,14 @@ public class ElementDataService :
                                 var otherElement = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement>(otherIdentifier.ToApiIdentifier());
                                 if (otherElement != null && otherElement.Viewpoints.FirstOrDefault(x => x.ObjectId == apiViewpoint.ObjectId) != null)
                                 {
-                                    allDocumentsEditable = true;
+                                    viewpointPass = true;
                                     break;
                                 }
                             }
+                        }
+                        if (!viewpointPass)
+                        {
+                            allDocumentsEditable = false;
                         }
                         // The continue skips the queueing logic below, so a viewpoint the user may
                         // not delete is never added to the delete list.
