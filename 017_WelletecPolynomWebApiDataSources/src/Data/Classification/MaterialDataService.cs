@@ -187,7 +187,7 @@ public class MaterialDataService : DataService<IIdentifiableObject>, IMaterialDa
             else if (request.MaterialDocument.TypeId == IdentifiableObjectType.MultiCatalogedItem)
             {
                 var multiCatalogedItem = Session.Objects.Get<IMultiCatalogedItem>(request.MaterialDocument.ToApiIdentifier());
-                materialDocument = (ApiIDocument)multiCatalogedItem.GroupPropertyOwner;
+                materialDocument = (ApiIDocument)multiCatalogedItem?.GroupPropertyOwner;
             }
             else
             {
@@ -212,7 +212,7 @@ public class MaterialDataService : DataService<IIdentifiableObject>, IMaterialDa
             else if (request.StandardSpecificationsDocument.TypeId == IdentifiableObjectType.MultiCatalogedItem)
             {
                 var multiCatalogedItem = Session.Objects.Get<IMultiCatalogedItem>(request.StandardSpecificationsDocument.ToApiIdentifier());
-                standardSpecificationDocument = (ApiIDocument)multiCatalogedItem.GroupPropertyOwner;
+                standardSpecificationDocument = (ApiIDocument)multiCatalogedItem?.GroupPropertyOwner;
             }
             else
             {
