@@ -195,13 +195,18 @@ public class StandardSizesDataService : DataService<IIdentifiableObject>, IStand
             _standardSizesEnumerator = tempList.GetEnumerator();
             _currentItemStandardSizes = 0;
             // The first MoveNext positions the enumerator on the first item. The loop then
-            // advances pageSize*(pageNumber-1) more times. For example, page 3 of size 10 skips 20
-            // items and leaves item 21 as Current. Skipped items are counted before name
-            // filtering.
+            // skips pageSize*(pageNumber-1) matching items. For example, page 3 of size 10 skips 20
+            // matching items and leaves the next item as Current. Skipped items are counted after
+            // name filtering.
             _standardSizesEnumerator.MoveNext();
-            while (_currentItemStandardSizes < request.PageSize * (request.PageNumber - 1) && _standardSizesEnumerator.MoveNext())
+            var skippedStandardSizes = new List<IElement>();
+            while (_currentItemStandardSizes < request.PageSize * (request.PageNumber - 1))
             {
-                _currentItemStandardSizes++;
+                ProcessStandardSizes(skippedStandardSizes, Thread.CurrentThread.CurrentCulture);
+                if (!_standardSizesEnumerator.MoveNext())
+                {
+                    break;
+                }
             }
         }
 
