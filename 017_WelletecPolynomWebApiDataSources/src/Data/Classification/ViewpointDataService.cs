@@ -413,8 +413,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
                         else if (value.EvaluationMode == EvaluationMode.Value)
                         {
                             apiProperty.EvaluationPropertyInfo.Formula = null;
-                            apiProperty.EvaluationPropertyInfo.UsePropertyValue = false;
-                            continue;
+                            apiProperty.EvaluationPropertyInfo.UsePropertyValue = true;
                         }
                     }
                 }
