@@ -151,8 +151,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
         }
 
         /// <summary>
-        /// The lock is released and Commit runs once the action returns its task, not when that
-        /// task completes; a fault inside the task causes no rollback.
+        /// The lock is held and Commit runs only once the action's task completes; a fault inside
+        /// the task causes a rollback.
         /// </summary>
         public static Task<T> Transaction<T>(ISession session, Func<Task<T>> action)
         {
@@ -162,10 +162,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
 
                 try
                 {
-                    var result = action();
+                    var result = action().GetAwaiter().GetResult();
                     transaction.Commit();
 
-                    return result;
+                    return Task.FromResult(result);
                 }
                 catch (Exception)
                 {
