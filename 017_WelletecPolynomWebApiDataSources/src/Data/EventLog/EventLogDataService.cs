@@ -92,7 +92,8 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        var apiSessionGroup = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup>(identifier.ToApiIdentifier());
+        var apiSessionGroup = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup>(identifier.ToApiIdentifier())
+            ?? throw DataNotFoundException.BaseGroup();
 
         var sessionGroup = SessionRecordGroupMapper.ToSessionRecordGroup(apiSessionGroup);
         // The icon comes from the group type; only the colour depends on the session result, and
@@ -121,7 +122,8 @@ public class EventLogDataService : DataService, IEventLogDataService
         await Task.CompletedTask;
         
         var apiTransactionGroup = Session.Objects
-            .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(identifier.ToApiIdentifier());
+            .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(identifier.ToApiIdentifier())
+            ?? throw DataNotFoundException.BaseGroup();
 
         var transactionGroup = TransactionRecordGroupMapper.ToTransactionRecordsGroup(apiTransactionGroup);
         transactionGroup.IconCode = IconTools.GetIconCode((int)transactionGroup.TypeId);
@@ -142,7 +144,8 @@ public class EventLogDataService : DataService, IEventLogDataService
     {
         await Task.CompletedTask;
         
-        var apiEventRecord = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord>(identifier.ToApiIdentifier());
+        var apiEventRecord = Session.Objects.Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEventRecord>(identifier.ToApiIdentifier())
+            ?? throw DataNotFoundException.BaseGroup();
 
         return MapEventRecord(apiEventRecord);
     }
@@ -178,7 +181,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             {
                 var sessionRecordsGroup = Session.Objects
                     .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISessionRecordsGroup>(parent.ToApiIdentifier());
-                transactions = sessionRecordsGroup.TransactionRecordsGroups;
+                transactions = sessionRecordsGroup?.TransactionRecordsGroups;
                 break;
             }
             // A transaction group can contain nested transaction groups, so it is also allowed as
@@ -187,7 +190,7 @@ public class EventLogDataService : DataService, IEventLogDataService
             {
                 var transactionRecordsGroup = Session.Objects
                     .Get<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITransactionRecordsGroup>(parent.ToApiIdentifier());
-                transactions = transactionRecordsGroup.TransactionRecordsGroups;
+                transactions = transactionRecordsGroup?.TransactionRecordsGroups;
                 break;
             }
         }
