@@ -94,7 +94,7 @@ public class FavoritesCatalogDataService
 
         await Task.CompletedTask;
 
-        var xmlStringValue = Encoding.UTF8.GetString(xmlBytes);
+        var xmlStringValue = Encoding.UTF8.GetString(xmlBytes).TrimStart('\uFEFF');
         var xmlDocument = new XmlDocument();
         // LoadXml throws on malformed input, so nothing is imported unless the whole file parses.
         xmlDocument.LoadXml(xmlStringValue);
@@ -151,7 +151,7 @@ public class FavoritesCatalogDataService
     {
         var nodeContent = string.Empty;
         // Any missing name, location or id leaves out its tag instead of writing an empty element.
-        string nodeName_value = (apiRoot.NodeObject as IAbleToHaveName)?.Name ?? string.Empty;
+        string nodeName_value = System.Security.SecurityElement.Escape((apiRoot.NodeObject as IAbleToHaveName)?.Name ?? string.Empty);
         string location_value = (apiRoot.NodeObject as ILocateableApiObject)?.GetDefaultLocation() ?? string.Empty;
         Guid guid_value = (apiRoot.NodeObject as IAbleToHaveId)?.Id ?? Guid.Empty;
 
@@ -198,8 +198,9 @@ public class FavoritesCatalogDataService
             bodyContent = bodyContent + Repeat(" ", 4 * depth) + nodeOpen + guid_value + nodeClose;
         }
 
-        // Names and locations are concatenated without XML escaping, so a name containing '<' or
-        // '&' produces a file that the import cannot parse.
+        // Names are XML-escaped before concatenation, so characters such as '<' or '&' do not
+        // break the file; locations are written as they are, since the import reads them back
+        // with InnerXml.
         foreach (ITreeNode node in apiRoot.Children.GetRange(0, int.MaxValue))
         {
             string nodeValue = GetXmlString(node, depth + 1);
