@@ -227,10 +227,16 @@
      public async Task DeleteAsync(IDeleteRequest request, CancellationToken cancellationToken)
      {
          await Task.CompletedTask;
-         // The returned task is not awaited, and Get is called without a null check, so a missing
-         // file fails on Delete rather than with a not-found error.
+         // The returned task is not awaited; a missing file gets the not-found error before the
+         // transaction opens.
+         var apiFile = Session.Objects.Get<IApiFile>(request.ToApiIdentifier());
+         if (apiFile is null)
+         {
+             throw DataNotFoundException.File();
+         }
+
          Transaction(
              Session,
-             () => { Session.Objects.Get<IApiFile>(request.ToApiIdentifier()).Delete(); });
+             () => { apiFile.Delete(); });
      }
  }
