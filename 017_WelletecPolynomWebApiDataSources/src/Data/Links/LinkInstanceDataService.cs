@@ -311,9 +311,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 // For a multi-catalog item, the designation is read from the document returned by
                 // its GroupPropertyOwner.
                 apiDocument = (IDocument)Session.Objects.Get<IMultiCatalogedItem>(
-                    document.ToApiIdentifier()).GroupPropertyOwner;
+                    document.ToApiIdentifier())?.GroupPropertyOwner;
             }
             else
+            {
+                throw DataNotFoundException.Document();
+            }
+
+            if (apiDocument is null)
             {
                 throw DataNotFoundException.Document();
             }
@@ -383,9 +388,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
                 // For a multi-catalog item, the designation is read from its GroupPropertyOwner,
                 // which is cast to a document.
                 apiDocument = (IDocument)Session.Objects.Get<IMultiCatalogedItem>(
-                    document.ToApiIdentifier()).GroupPropertyOwner;
+                    document.ToApiIdentifier())?.GroupPropertyOwner;
             }
             else
+            {
+                throw DataNotFoundException.Document();
+            }
+
+            if (apiDocument is null)
             {
                 throw DataNotFoundException.Document();
             }
