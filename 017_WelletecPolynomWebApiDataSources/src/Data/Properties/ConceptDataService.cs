@@ -280,15 +280,15 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
             await Task.CompletedTask;
             var objects = Session.Objects.AllConcepts.AsEnumerable();
 
-            // This count is taken from the full concept collection, before the filter is applied.
-            var count = Session.Objects.AllConcepts.Count;
-
             if (!string.IsNullOrEmpty(request.FilterString))
             {
                 // The name filter ignores case and culture, and runs before paging so that pages
                 // hold only matches.
                 objects = objects.Where(x => x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase));
             }
+
+            // This count is taken after the filter is applied and before paging.
+            var count = objects.Count();
 
             if (request is { PageNumber: > 0, PageSize: > 0 })
             {
