@@ -635,6 +635,10 @@ public class PropertyDefinitionDataService : BaseDataService<IPropertyDefinition
         await Task.CompletedTask;
 
         var apiPropertyDefinition = Session.Objects.Get<IPropertyDefinition>(objectId.CreateApiIdentifier(typeId));
+        if (apiPropertyDefinition == null)
+        {
+            throw DataNotFoundException.PropertyDefinition();
+        }
 
         // Usage reports the contracts that use the definition and whether any values exist.
         // Callers can check both before a delete or type change.
