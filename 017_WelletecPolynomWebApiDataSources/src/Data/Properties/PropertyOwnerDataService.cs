@@ -199,12 +199,12 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
         {
             var skip = request.PageSize * (request.PageNumber - 1);
             // Take is cut to the remaining count only when the page end passes the total. With 25
-            // elements, size 10 and page 4, skip is 30 and take is -5, so GetRange would throw on
-            // a page past the end.
+            // elements, size 10 and page 4, skip is 30 and take is 0, so a page past the end is
+            // empty.
             var take = request.PageSize * request.PageNumber > totalCount ?
-                totalCount - skip :
+                Math.Max(0, totalCount - skip) :
                 request.PageSize;
-            entities = apiGroup.Elements.GetRange(skip, take);
+            entities = apiGroup.Elements.GetRange(Math.Min(skip, totalCount), take);
         }
         else
         {
@@ -275,11 +275,10 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                 apiConcept = Session.Objects.Get<IConcept>(concepptCode);
             }
 
-            // The method returns at the first concept the owner already realizes, so later
-            // concepts are never checked and no error is raised.
+            // Concepts the owner already realizes are skipped; only missing ones are collected.
             if (apiPropertyValue.Realizes(apiConcept))
             {
-                return;
+                continue;
             }
 
             realizedConcepts.Add(apiConcept);
@@ -1203,9 +1202,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                 }
             }
 
-            var apiPropertyDefinition = Session.Objects.Get<IProperty>(propertyValueItem.Definition.ToApiIdentifier());
-
-            if (apiPropertyDefinition.IsEquals(apiApplicabilityProperty))
+            if (apiApplicabilityProperty.IsEquals(propertyValueItem.Definition))
             {
                 // A group is rejected only when the chosen enum value of the applicability
                 // property has exactly this display text.
