@@ -97,13 +97,13 @@ public class RestrictedListDataService
         // Filtering and paging run in memory over every restricted list, so each call enumerates
         // the whole collection.
         var all = Session.Objects.AllRestrictedLists.AsEnumerable();
-        // The total is taken before the name filter is applied, so it counts all lists, not only
-        // the ones that match the filter.
-        var count = Session.Objects.AllRestrictedLists.Count();
-
         if (!string.IsNullOrEmpty(request.FilterString))
             all = all.AsEnumerable().Where(x =>
                 x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase));
+
+        // The total is taken after the name filter is applied, so it counts only the lists that
+        // match the filter.
+        var count = all.Count();
 
         // Paging applies only when both the page number and the page size are positive; otherwise
         // every matching list is returned. Page numbers start at 1, so page 3 with size 20 skips
@@ -176,21 +176,19 @@ public class RestrictedListDataService
             all = all.AsEnumerable().Where(x =>
                 x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase));
 
-        // Paging happens before the user's option filter below, so a page of 20 lists can shrink
-        // to fewer, or to none, once the lists without user options are removed.
-        if (request is { PageNumber: > 0, PageSize: > 0 })
-            all = all.Skip((request.PageNumber - 1) * request.PageSize).Take(request.PageSize);
-
         // Only lists that appear in the current user's restricted-list options are kept, matched
         // by ObjectId. Each list scans the options again, so the cost grows with lists times
         // options.
-        var items = all
-                    .Where(c => optionsLists.Any(x => x.RestrictedList.ObjectId == c.ObjectId))
-                    .Select(c => c.ToRestrictedList()).ToList();
+        all = all.Where(c => optionsLists.Any(x => x.RestrictedList.ObjectId == c.ObjectId));
 
-        // The count here is the size of the returned page, not the number of matching lists across
-        // all pages.
-        var count = items.Count;
+        // The count here is the number of matching lists across all pages.
+        var count = all.Count();
+
+        // Paging happens after the user's option filter above.
+        if (request is { PageNumber: > 0, PageSize: > 0 })
+            all = all.Skip((request.PageNumber - 1) * request.PageSize).Take(request.PageSize);
+
+        var items = all.Select(c => c.ToRestrictedList()).ToList();
 
         return new PaginatedList<IRestrictedList>(items, count, request.PageNumber, request.PageSize);
     }
