@@ -86,7 +86,7 @@ public class SecurityDataService : DataService<IIdentifiableObject>, ISecurityDa
             throw DataNotFoundException.Role();
         }
 
-        DataService.BackgroundTransaction(Session, () => apiReference.Security.AddRightAsync(apiRole).Start(), cancellationToken);
+        DataService.BackgroundTransaction(Session, () => ExecuteAsyncOperation(() => apiReference.Security.AddRightAsync(apiRole)), cancellationToken);
     }
 
     public async Task RemoveRight(
@@ -110,7 +110,7 @@ public class SecurityDataService : DataService<IIdentifiableObject>, ISecurityDa
             throw DataNotFoundException.Role();
         }
         
-        DataService.BackgroundTransaction(Session, () => apiReference.Security.RemoveRightAsync(apiRole).Start(), cancellationToken);
+        DataService.BackgroundTransaction(Session, () => ExecuteAsyncOperation(() => apiReference.Security.RemoveRightAsync(apiRole)), cancellationToken);
     }
 
     public async Task<List<IRole>> GetRolesAsync(IIdentifierRequest request, CancellationToken cancellationToken = default)
