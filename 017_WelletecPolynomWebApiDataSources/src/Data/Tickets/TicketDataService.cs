@@ -61,7 +61,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       if (ticketStructureContext == null)
         return new PropertyOwnerResponse();
       return ticketStructureContext.AppointedConcepts
-        .Where(x => !x.Equals(ticketConcept))
+        .Where(x => !x.Concept.Equals(ticketConcept))
         .Select(i => i.Concept)
         .ToList()
         .ToPropertyOwnerResponse();
@@ -536,7 +536,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
         }
         var tree = Session.Objects.CreateClassificationTree(Api.ClassificationTreeOptions.None | Api.ClassificationTreeOptions.ForStructure);
 
-        if (apiTicket.CanEditStructureItemLocation)
+        if (apiTicket.CanEditStructureItemLocation && request.StructureItem.HasValue)
         {
           // A null structure item clears the location and does not reset executors or approvers. A
           // non-null one requires the note and both reset flags to be present in the request.
@@ -552,7 +552,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
             apiTicket.SetStructureItemLocation(string.Empty, default, false, false);
           }
         }
-        if (apiTicket.CanEditObjectLocation)
+        if (apiTicket.CanEditObjectLocation && request.TicketObject.HasValue)
         {
           if (request.TicketObject.Value != null)
           {
@@ -760,11 +760,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       if (string.IsNullOrEmpty(searchText))
         return new List<ITicketBaseInfo>();
       // The search runs again only when the text changes, and paging through the same text reuses
-      // the cached results. If the search returns null, the previous results are kept under the
+      // the cached results. If the search returns null, the cached results are cleared under the
       // new text.
       if (!searchText.Equals(_searchText))
       {
         var newScope = Session.Objects.Search(searchText);
+        _searchResults = null;
 
         if (newScope != null)
         {
