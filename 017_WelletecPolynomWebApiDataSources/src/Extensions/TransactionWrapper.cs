@@ -54,15 +54,15 @@ public static class TransactionWrapper
 
     public static Task<T> TransactionAsync<T>(ISession session, Func<Task<T>> action, CancellationToken cancellationToken)
     {
-        return Task.Run(() =>
+        return Task.Run(async () =>
         {
             var transaction = session.Objects.StartTransaction();
 
             try
             {
-                // The action's task is not awaited, so Commit runs as soon as the action returns
-                // its task, and exceptions thrown later inside that task do not cause a rollback.
-                var result = action();
+                // The action's task is awaited, so Commit runs only after that task completes,
+                // and exceptions thrown later inside that task cause a rollback.
+                var result = await action();
                 transaction.Commit();
                 return result;
             }
