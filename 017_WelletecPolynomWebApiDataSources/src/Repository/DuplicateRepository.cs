@@ -193,13 +193,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository
                         // the original is never linked to itself.
                         if (linkedElement != null && linkedElement.IsChecked && !linkedElement.IsOriginal)
                         {
-                            // A missing LinkDefinitionEnd falls back to identifier 0/0 instead of
-                            // skipping the link.
+                            // A missing LinkDefinitionEnd falls back to identifier 0/0, and a link
+                            // whose definition end cannot be found is skipped.
                             var linkDefinitionEnd = Session.Objects.Get<ILinkDefinitionEnd>(CreateApiIdentifier(link.LinkDefinitionEnd?.ObjectId ?? 0,
                                 link.LinkDefinitionEnd?.TypeId ?? 0));
                             var targetElement = Session.Objects.Get<IElement>(CreateApiIdentifier(linkedElement.ObjectId, linkedElement.TypeId));
                           
-                            linkDefinitionEnd.CreateLink(element, targetElement);
+                            linkDefinitionEnd?.CreateLink(element, targetElement);
                         }
                     }
                 }
