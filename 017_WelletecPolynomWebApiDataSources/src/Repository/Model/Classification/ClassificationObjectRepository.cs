@@ -90,6 +90,10 @@ public class ClassificationObjectRepository(ILogger<ClassificationObjectReposito
             // Only the main location comes from the tree; extra locations are read straight from
             // the element's ExtraLocations values, in the order the collection gives them.
             var obj = Session.Objects.Get<IElement>(CreateApiIdentifier(identifier));
+            if (obj is null)
+            {
+                throw new DataNotFoundException();
+            }
             return obj.ExtraLocations.Select(x => x.Value).ToList();
         }, cancellationToken);
     }
