@@ -206,10 +206,10 @@ public class DocumentRepository : LocateableObjectRepository<IDocument>, IDocume
             if (document is null) throw DataNotFoundException.Document();
 
             // The name changes only when the request carries one. Any existing match blocks the
-            // rename, including a match on this document's own current name.
+            // rename, except when the requested name is this document's own current name.
             if (request.Name.HasValue)
             {
-                if (CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name.Value))
+                if (request.Name.Value == document.Name || CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name.Value))
                 {
                     document.Name = request.Name.Value;
                 }
@@ -272,8 +272,7 @@ public class DocumentRepository : LocateableObjectRepository<IDocument>, IDocume
         var propertyValueData = (propertyDefinition as IStringPropertyDefinition)?.CreateStringPropertyValueData(documentName);
 
         // The condition matches any owner whose display name contains the given text, compared
-        // ordinally and ignoring case, so "bolt" is treated as taken when a document named "Hex
-        // BOLT M8" exists.
+        // ordinally and ignoring case; the exact name is compared below.
         var simpleCondition = Session.Objects.CreateSimpleCondition(
             documentConceptSource,
             SearchConditionOperator.Contain,
@@ -284,11 +283,12 @@ public class DocumentRepository : LocateableObjectRepository<IDocument>, IDocume
 
         var searchScope = Session.Objects.Get<IPropertyOwnerScope>(ApiObjectIdentifier.Create(1, ObjectType.DocumentScope));
 
-        // A match counts only when its owner is a document, so elements or other owners that share
-        // the display name do not block the name.
+        // A match counts only when its owner is a document whose name equals the given text,
+        // ignoring case, so elements or other owners that share the display name do not block the name.
         foreach (var scopeItem in simpleCondition.Intersect(searchScope).GetPropertyOwnerScopeItems<IPropertyOwner>(false))
         {
-            if (scopeItem.PropertyOwner is Welletec.Polynom.Api.IDocument) return true;
+            if (scopeItem.PropertyOwner is Welletec.Polynom.Api.IDocument document
+                && string.Equals(document.Name, documentName, StringComparison.OrdinalIgnoreCase)) return true;
         }
 
         return false;
