@@ -499,12 +499,20 @@ public class ElementRepository(ILogger<ElementRepository> logger, ISession sessi
                 // consumes this Current item before any further MoveNext.
                 _standardSizesEnumerator.MoveNext();
 
-                // Skips raw items before the requested page. For example, PageSize 10 and
+                // Skips matching items before the requested page. For example, PageSize 10 and
                 // PageNumber 3 advance until the counter reaches 20 or the list ends. Skipped
-                // items are not filtered.
-                while (_currentItemStandardSizes < request.PageSize * (request.PageNumber - 1) && _standardSizesEnumerator.MoveNext())
+                // items are filtered the same way as page items.
+                List<IElement> skippedItems = [];
+                CultureInfo skipCulture = Thread.CurrentThread.CurrentCulture;
+
+                while (_currentItemStandardSizes < request.PageSize * (request.PageNumber - 1))
                 {
-                    _currentItemStandardSizes++;
+                    ProcessStandardSizes(skippedItems, skipCulture);
+
+                    if (!_standardSizesEnumerator.MoveNext())
+                    {
+                        break;
+                    }
                 }
             }
 
@@ -631,11 +639,18 @@ public class ElementRepository(ILogger<ElementRepository> logger, ISession sessi
                 if (delimIx > -1)
                 {
                     assortment.DesignationPrefix = designationTemplate[..delimIx];
-                    // The text after "$d" must yield at least three parts separated by ';' or '$'.
+                    // The text after "$d" is split into parts separated by ';' or '$'. Missing
+                    // parts are left unassigned.
                     string[] suffixes = designationTemplate.Remove(0, delimIx + 2).Split(';', '$');
                     assortment.DesignationUpperPart = suffixes[0];
-                    assortment.DesignationLowerPart = suffixes[1];
-                    assortment.DesignationPostfix = suffixes[2];
+                    if (suffixes.Length > 1)
+                    {
+                        assortment.DesignationLowerPart = suffixes[1];
+                    }
+                    if (suffixes.Length > 2)
+                    {
+                        assortment.DesignationPostfix = suffixes[2];
+                    }
                 }
             }
         }
