@@ -15,6 +15,7 @@ using Microsoft.Extensions.Logging;
 using System.Linq;
 using IViewpointGroup = Welletec.Polynom.Web.Api.Data.Interfaces.Models.Classification.IViewpointGroup;
 using ApiViewpointGroup = Welletec.Polynom.Api.IViewpointGroup;
+using IViewpointCatalog = Welletec.Polynom.Api.IViewpointCatalog;
 
 namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Classification;
 
