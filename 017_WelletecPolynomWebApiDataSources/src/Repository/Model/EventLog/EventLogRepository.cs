@@ -66,7 +66,7 @@ public class EventLogRepository : Repository, IEventLogRepository
 	public Task<ISessionRecordsGroup> GetSessionRecordGroup(IIdentifiableObject identifier, CancellationToken cancellationToken) =>
 		Run(() =>
 		{
-			Welletec.Polynom.Api.ISessionRecordsGroup? apiSessionRecordGroup = Session.Objects.Get<Welletec.Polynom.Api.ISessionRecordsGroup>(CreateApiIdentifier(identifier));
+			Welletec.Polynom.Api.ISessionRecordsGroup apiSessionRecordGroup = Session.Objects.Get<Welletec.Polynom.Api.ISessionRecordsGroup>(CreateApiIdentifier(identifier)) ?? throw DataNotFoundException.BaseGroup();
 			ISessionRecordsGroup recordGroup = apiSessionRecordGroup.ToSessionRecordGroup();
 			recordGroup.IconCode = IconTools.GetIconCode(recordGroup.TypeId);
 			// Results outside Ok, Info and Error leave IconColor at whatever the mapper set.
@@ -88,7 +88,7 @@ public class EventLogRepository : Repository, IEventLogRepository
 	public Task<ITransactionRecordsGroup> GetTransactionRecordGroup(IIdentifiableObject identifier, CancellationToken cancellationToken) =>
 		Run(() =>
 		{
-			var apiTransactionRecordGroup = Session.Objects.Get<Welletec.Polynom.Api.ITransactionRecordsGroup>(CreateApiIdentifier(identifier));
+			var apiTransactionRecordGroup = Session.Objects.Get<Welletec.Polynom.Api.ITransactionRecordsGroup>(CreateApiIdentifier(identifier)) ?? throw DataNotFoundException.BaseGroup();
 			var recordGroup = apiTransactionRecordGroup.ToTransactionRecordsGroup();
 			recordGroup.IconCode = IconTools.GetIconCode(recordGroup.TypeId);
 			// A rolled-back transaction replaces both the type icon and its colour, overriding the
@@ -157,7 +157,7 @@ public class EventLogRepository : Repository, IEventLogRepository
 	public Task<IEventRecord> GetEventRecord(IIdentifiableObject identifier, CancellationToken cancellationToken) =>
 		Run(() =>
 		{
-			Welletec.Polynom.Api.IEventRecord? apiEventRecord = Session.Objects.Get<Welletec.Polynom.Api.IEventRecord>(CreateApiIdentifier(identifier));
+			Welletec.Polynom.Api.IEventRecord apiEventRecord = Session.Objects.Get<Welletec.Polynom.Api.IEventRecord>(CreateApiIdentifier(identifier)) ?? throw DataNotFoundException.BaseGroup();
 			var result = MapEventRecord(apiEventRecord);
 			return result;
 		}, cancellationToken);
@@ -184,10 +184,10 @@ public class EventLogRepository : Repository, IEventLogRepository
 			switch (parent.TypeId)
 			{
 				case Data.Interfaces.Enums.IdentifiableObjectType.TransactionsRecordsGroup:
-					transactionRecords = Session.Objects.Get<Welletec.Polynom.Api.ITransactionRecordsGroup>(parent.ToApiIdentifier()).TransactionRecordsGroups;
+					transactionRecords = Session.Objects.Get<Welletec.Polynom.Api.ITransactionRecordsGroup>(parent.ToApiIdentifier())?.TransactionRecordsGroups;
 					break;
 				case Data.Interfaces.Enums.IdentifiableObjectType.SessionRecordsGroup:
-					transactionRecords = Session.Objects.Get<Welletec.Polynom.Api.ISessionRecordsGroup>(parent.ToApiIdentifier()).TransactionRecordsGroups;
+					transactionRecords = Session.Objects.Get<Welletec.Polynom.Api.ISessionRecordsGroup>(parent.ToApiIdentifier())?.TransactionRecordsGroups;
 					break;
 			}
 
