@@ -148,7 +148,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Favorites
             {
                 // The bytes are always decoded as UTF-8, whatever encoding the XML declaration
                 // names.
-                var xmlString = System.Text.Encoding.UTF8.GetString(xmlBytes);
+                var xmlString = System.Text.Encoding.UTF8.GetString(xmlBytes).TrimStart('\uFEFF');
                 var xmlDocument = new XmlDocument();
                 xmlDocument.LoadXml(xmlString);
 
