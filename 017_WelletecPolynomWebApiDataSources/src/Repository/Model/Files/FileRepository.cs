@@ -231,7 +231,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Files
         {
             await Repository.TransactionAsync(Session, () =>
             {
-                var file = Session.Objects.Get<ApiFile>(request.ToApiIdentifier());
+                var file = Session.Objects.Get<ApiFile>(request.ToApiIdentifier()) ?? throw DataNotFoundException.File();
 
                 file.Delete();
             }, cancellationToken);
