@@ -206,15 +206,16 @@ public class ConceptRepository : BaseRepository<IConcept>, IConceptRepository
         => await Run(() =>
         {
             var enumerable = Session.Objects.AllConcepts.AsEnumerable();
-            // The count is taken before filtering and paging, so it is the total of all concepts
-            // even when a filter string narrows the page.
+            // The count is taken before paging. When a filter string is given, it counts only
+            // the concepts that pass the filter.
             var count = Session.Objects.AllConcepts.Count;
 
             if (!string.IsNullOrEmpty(request.FilterString))
             {
                 // The name match is case-insensitive and uses the invariant culture. A null or
                 // empty filter turns filtering off.
-                enumerable = enumerable.Where((x) => x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase));
+                enumerable = enumerable.Where((x) => x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase)).ToList();
+                count = enumerable.Count();
             }
 
             // Paging applies only when both the page number and the page size are positive.
