@@ -150,9 +150,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Properties
                 // GetRange(20, 5), because 10*3 exceeds 25 and the count is trimmed to 25 - 20.
                 var elements = (request.PageSize > 0 && request.PageNumber > 0)
                     ? parentGroup.Elements.GetRange(
-                        request.PageSize * (request.PageNumber - 1), 
+                        Math.Min(request.PageSize * (request.PageNumber - 1), totalCount), 
                         request.PageSize * request.PageNumber > totalCount 
-                            ? totalCount - (request.PageSize * (request.PageNumber - 1)) 
+                            ? Math.Max(0, totalCount - (request.PageSize * (request.PageNumber - 1))) 
                             : request.PageSize)
                     : parentGroup.Elements.ToList();
                 
@@ -613,7 +613,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Properties
                     }
                 }
 
-                if (Session.Objects.Get<IProperty>(propertyValueItem.Definition.ToApiIdentifier()).IsEquals(applicability))
+                if (applicability.IsEquals(propertyValueItem.Definition))
                 {
 
                     // Saving a group as forbidden for use is refused while the user's filter hides
@@ -647,11 +647,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Properties
                         var wrapper = property.ContractPropertySource.NestedContractPropertySourceWrappers.FirstOrDefault(
                             wrapper => wrapper.NestedItem == column);
 
-                        // Each column overwrites the flag, so only the last column with an
-                        // IFormulaAppointer owner decides the value, and a match on an earlier
-                        // column can be lost.
+                        // A match on any column with an IFormulaAppointer owner sets the flag,
+                        // and later columns do not clear it.
                         if (column.GetPropertyDefinition().OwnerBaseGroup is IFormulaAppointer owner)
-                            isFormulaPropertyIncluded = owner.AllAppointedFormulas.Any(formula => formula.FormulaTargetQualifier == wrapper);
+                            isFormulaPropertyIncluded |= owner.AllAppointedFormulas.Any(formula => formula.FormulaTargetQualifier == wrapper);
                     }
                 }
             }
