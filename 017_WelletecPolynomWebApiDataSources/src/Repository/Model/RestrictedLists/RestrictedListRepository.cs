@@ -71,7 +71,6 @@ public class RestrictedListRepository(ISession session) : Repository<IRestricted
         return await Run(() =>
         {
             var collection = Session.Objects.AllRestrictedLists.AsEnumerable();
-            int count = Session.Objects.AllRestrictedLists.Count();
 
             if (!string.IsNullOrEmpty(request.FilterString))
             {
@@ -80,6 +79,8 @@ public class RestrictedListRepository(ISession session) : Repository<IRestricted
                 collection = collection.Where(x => x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase)).AsEnumerable();
             }
 
+            int count = collection.Count();
+
             if (request is not null && request.PageNumber > 0 && request.PageSize > 0)
             {
                 // Pages are 1-based. For example, PageNumber 2 with PageSize 10 skips 10 lists and
@@ -87,8 +88,8 @@ public class RestrictedListRepository(ISession session) : Repository<IRestricted
                 collection = collection.Skip((request.PageNumber - 1) * request.PageSize).Take(request.PageSize);
             }
 
-            // The total passed here is taken before the name filter, so it counts every list in
-            // the session, while the items are the filtered page.
+            // The total passed here is taken after the name filter and before paging, so it counts
+            // every matching list, while the items are the filtered page.
             return new PaginatedList<IRestrictedList>(collection.Select(c => c.ToRestrictedList()).ToList(), count, request.PageNumber, request.PageSize);
         }, cancellationToken);
     }
@@ -135,6 +136,11 @@ public class RestrictedListRepository(ISession session) : Repository<IRestricted
                 collection = collection.Where(x => x.Name.Contains(request.FilterString, StringComparison.InvariantCultureIgnoreCase)).AsEnumerable();
             }
 
+            // The visibility filter runs before paging, so pages hold only visible lists.
+            collection = collection.Where(c => optionsLists.Any(x => x.RestrictedList.ObjectId == c.ObjectId));
+            // The count is the number of visible lists across all pages.
+            int count = collection.Count();
+
             if (request is not null && request.PageNumber > 0 && request.PageSize > 0)
             {
                 // Pages are 1-based. For example, PageNumber 3 with PageSize 20 skips 40 lists and
@@ -142,13 +148,7 @@ public class RestrictedListRepository(ISession session) : Repository<IRestricted
                 collection = collection.Skip((request.PageNumber - 1) * request.PageSize).Take(request.PageSize);
             }
 
-            // Paging runs before this visibility filter, so a page may hold fewer than PageSize
-            // entries. An empty page does not mean later pages are empty.
-            var collection2 = collection.Where(c => optionsLists.Any(x => x.RestrictedList.ObjectId == c.ObjectId));
-            var list = collection2.Select(c => c.ToRestrictedList()).ToList();
-            // The count is the number of visible lists on this page only, not the total across all
-            // pages.
-            int count = list.Count;
+            var list = collection.Select(c => c.ToRestrictedList()).ToList();
 
             return new PaginatedList<IRestrictedList>(list, count, request.PageNumber, request.PageSize);
         }, cancellationToken);
