@@ -67,7 +67,7 @@ public class SecurityRepository : Repository<IIdentifiableObject>, ISecurityRepo
 
 			Transaction(Session, () =>
 			{
-				reference.Security.AddRightAsync(role).Start();
+				ExecuteAsyncOperation(() => reference.Security.AddRightAsync(role));
 			}, cancellationToken);
 			
 		}, cancellationToken);
@@ -92,7 +92,7 @@ public class SecurityRepository : Repository<IIdentifiableObject>, ISecurityRepo
 
 			Transaction(Session, () =>
 			{
-				reference.Security.RemoveRightAsync(role).Start();
+				ExecuteAsyncOperation(() => reference.Security.RemoveRightAsync(role));
 			}, cancellationToken);
 		}, cancellationToken);
 	}
