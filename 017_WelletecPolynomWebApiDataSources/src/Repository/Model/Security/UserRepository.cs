@@ -165,6 +165,7 @@ public class UserRepository : Repository<RoleModel>, IUserRepository
             // Paging applies only when both numbers are positive; otherwise every matching user is
             // returned. Page numbers start at 1: page 3 with size 20 skips 40 users and takes the
             // next 20.
+            var filteredQuery = query;
             if (pageNumber > 0 && pageSize > 0)
             {
                 query = query.Skip((pageNumber - 1) * pageSize)
@@ -172,9 +173,8 @@ public class UserRepository : Repository<RoleModel>, IUserRepository
             }
 
             var result = query.Select(x => UserBaseInfoMapper.ToUserBaseInfo(x)).ToList();
-            // The total counts all users, not only the filtered ones. With a filter, this total
-            // can exceed the number of matches.
-            var totalCount = Session.SecurityManager.AllUsers.Count();
+            // The total counts only the users that match the filter, before paging is applied.
+            var totalCount = filteredQuery.Count();
 
             return new PaginatedList<IUserBaseInfo>(result, totalCount, pageNumber, pageSize);
         }, cancellationToken);
