@@ -220,9 +220,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.TableView
             Dictionary<ApiObjectIdentifier, ITableColumn> allColumns;
             Dictionary<int, ITableContract> contracts;
 
-            // An already built table is reused so the column list matches what the current view
-            // shows; a new table is created only when none is cached.
-            var table = _table ?? await CreateTableAsync(group, cancellationToken);
+            // An already built table of the requested group is reused so the column list matches
+            // what the current view shows; otherwise a new table is created.
+            var table = _table != null && _group != null && CreateApiIdentifier(_group).Equals(CreateApiIdentifier(request.Group))
+                ? _table
+                : await CreateTableAsync(group, cancellationToken);
 
             // GetRange(0, int.MaxValue) copies every column into a list. ToDictionary throws if
             // two columns share one identifier.
@@ -343,6 +345,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.TableView
             await TransactionAsync(Session, () =>
             {
                 if (!TryGetApiObject(request.StructureItem, out IStructureItemWithTableSettings? structureItem))
+                {
+                    return;
+                }
+                if (structureItem.TableSettingsForCurrentUser == null)
+                {
+                    structureItem.CreateTableSettingsForUser(Session.SecurityManager.CurrentUser);
+                }
+                if (structureItem.TableSettingsForCurrentUser == null)
                 {
                     return;
                 }
@@ -475,7 +485,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.TableView
                 // definition's position becomes its index in the request list.
                 foreach (ITableColumnDefinition tableSettingsDefinition in structureItem.TableSettings.TableColumnDefinitions)
                 {
-                    var index = request.TableColumnDefinitions.FindIndex(x => Equals(tableSettingsDefinition, x));
+                    var index = request.TableColumnDefinitions.FindIndex(x => x.ObjectId == tableSettingsDefinition.ObjectId);
                     if (index == -1)
                     {
                         throw new InvalidObjectTypeException(ErrorStrings.TableColumnDefinitionList);
