@@ -1006,8 +1006,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Tickets
                 if (!searchText.Equals(_searchText))
                 {
                     var propertyOwnerScope = Session.Objects.Search(searchText);
-                    // When the search returns nothing, the old results stay cached while the new
-                    // text is stored, so paging shows the previous results.
+                    // When the search returns nothing, the cached results are cleared while the new
+                    // text is stored, so paging shows no results.
+                    _searchResults = null;
                     if (propertyOwnerScope != null)
                     {
                         var concept = Session.Objects.GetKnownConcept(Api.KnownConceptKind.Ticket);
