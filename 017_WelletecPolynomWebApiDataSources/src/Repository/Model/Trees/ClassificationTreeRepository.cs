@@ -62,6 +62,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
             // The options and filter are stored here so that GetClassificationNodeChildrenAsync
             // can decide whether the cached tree still matches a request.
             var tree = this.Session.Objects.CreateClassificationTree(options);
+            this._classificationTree = tree;
             this._options = options;
             this._filterString = filterString;
             this._filterOptions = filterOptions;
@@ -240,7 +241,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
                 ITreeNode node = null;
 
                 // This lookup adds AddSubgroups to the usual options and applies no filter. The
-                // tree it builds is local and is not stored in _classificationTree.
+                // tree it builds also replaces _classificationTree.
                 ClassificationTreeOptions options = ClassificationTreeOptions.AddSubgroups | ClassificationTreeOptions.AplicabilitySubgroups | ClassificationTreeOptions.AnalysisGroup | ClassificationTreeOptions.Labels;
 
                 var tree = this.GetClassificationTree(options);
