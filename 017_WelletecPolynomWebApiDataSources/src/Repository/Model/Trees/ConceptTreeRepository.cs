@@ -93,10 +93,9 @@ public class ConceptTreeRepository : Repository.Repository<TreeNode>, IConceptTr
         {
             case false:
             {
-                // The name test runs whatever flags filterOptions holds, so TreeFilterOptions.Name
-                // never switches it off; only description, code and absolute code follow the
-                // flags.
-                if (mappedNode.Name != null)
+                // Each test runs only when filterOptions holds its flag: name, description, code and
+                // absolute code all follow the flags.
+                if (filterOptions.HasFlag(TreeFilterOptions.Name) && mappedNode.Name != null)
                     if (mappedNode.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
                     {
                         // The tests are ORed: any one field that contains the substring, ignoring
