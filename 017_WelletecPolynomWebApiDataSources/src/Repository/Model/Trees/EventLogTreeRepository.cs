@@ -44,13 +44,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
         private ILogger<IEventLogTreeDataService> Logger { get; }
         private IWorkerService WorkerService { get; }
 
-        private IEventLogTree? _eventLogTree;
+        private volatile IEventLogTree? _eventLogTree;
         private string _filterString = string.Empty;
         private TreeFilterOptions _filterOptions = TreeFilterOptions.DateTime | TreeFilterOptions.User | TreeFilterOptions.Name;
         private ulong? _to;
         private ulong? _from;
 
-        private IWorker? _clearJob;
+        private volatile IWorker? _clearJob;
         private IWorker? _exportJob;
 
         private const string ExportFileName = "eventlog-export";
@@ -74,6 +74,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
            {
                try
                {
+                   var treeCreated = false;
                    if (refresh)
                    {
                        // The old tree's filter is cleared before the reference is dropped, and the
@@ -87,15 +88,18 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
 
                        Session.Objects.Refresh();
                        _eventLogTree = Session.Objects.CreateEventLogTree();
+                       treeCreated = true;
                    }
                    else if (_eventLogTree == null)
                    {
                        _eventLogTree = Session.Objects.CreateEventLogTree();
+                       treeCreated = true;
                    }
 
-                   // The tree is filtered again only when one of the four inputs differs from the
-                   // last call, so paging through the same view keeps the existing filtered tree.
-                   if (!string.Equals(_filterString, filterString) || _filterOptions != filterOptions || _from != from || _to != to)
+                   // The tree is filtered again when it was just built or when one of the four inputs
+                   // differs from the last call, so paging through the same view keeps the existing
+                   // filtered tree.
+                   if (treeCreated || !string.Equals(_filterString, filterString) || _filterOptions != filterOptions || _from != from || _to != to)
                    {
                        // Both an empty filter string and a start of zero drop the filter; the end
                        // bound alone does not keep it, so any "to" value is ignored in this case.
