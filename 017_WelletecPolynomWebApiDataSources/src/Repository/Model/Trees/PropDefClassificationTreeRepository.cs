@@ -62,10 +62,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
             // identifier never carries a filter mark.
             if (!string.IsNullOrEmpty(filterString))
             {
-                // The name is matched whatever the flags say, so removing Name from filterOptions
-                // does not stop name matches; the other fields are checked only when their flag is
-                // set.
-                if (node.Name != null && node.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
+                // Each field, the name included, is checked only when its flag is set.
+                if (filterOptions.HasFlag(TreeFilterOptions.Name) && node.Name != null && node.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Each check below can only set the mark and never clears it, so a node is
                     // marked when any enabled field contains the filter text, compared
