@@ -130,7 +130,7 @@ public class ScopeClassificationTreeRepository : Repository<TreeNode>, IScopeCla
             result.HasNextPage = false;
             result.HasPreviousPage = false;
 
-            result.Items.Add(MapTreeNode(_scopeClassificationTree.RootNode, filterString));
+            result.Items.Add(MapTreeNode(_scopeClassificationTree.RootNode, filterString, filterOptions));
 
 
             return result;
@@ -224,7 +224,7 @@ public class ScopeClassificationTreeRepository : Repository<TreeNode>, IScopeCla
 
             foreach (var childItem in findItem)
             {
-                var node = MapTreeNode(childItem, filterString);
+                var node = MapTreeNode(childItem, filterString, filterOptions);
                 nodes.Add(node);
             }
 
