@@ -43,9 +43,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository
 
 	protected bool CanCreateObjectWithDuplicateName(Func<string, bool> findNameDuplicate, string name)
 	{
-		// Duplicate check is skipped unless storage reports DoYes; then a name is accepted only
-		// when no duplicate is found.
-		return Session.Storage.AllowDuplicateNames != CanDoEnum.DoYes || !findNameDuplicate(name);
+		// Duplicate check runs only when storage reports NotCan; then a name is accepted only when
+		// no duplicate is found.
+		return Session.Storage.AllowDuplicateNames != CanDoEnum.NotCan || !findNameDuplicate(name);
 	}
 }
 }
