@@ -134,10 +134,9 @@ public abstract class Repository : IRepository
 
 				try
 				{
-					// The returned task is committed as soon as it is handed back, before it
-					// completes, so its asynchronous work and its faults fall outside the
-					// transaction and the lock.
-					var result = action();
+					// The returned task is waited on before commit, so its asynchronous work and
+					// its faults stay inside the transaction and the lock.
+					var result = action().GetAwaiter().GetResult();
 					transaction.Commit();
 					return result;
 				}
