@@ -84,9 +84,8 @@ public class FullTextSearchPrepareService
 
 	public SearchStatusEnum GetStatus(ISession session)
 	{
-		// The indexer throws KeyNotFoundException for a session that never started preparation or
-		// was already cleared.
-		if (_statuses[session.Id] == SearchStatusEnum.IsReady || session.FullTextIndex.CheckIsLoaded())
+		// A session that never started preparation or was already cleared has no stored status.
+		if ((_statuses.TryGetValue(session.Id, out var status) && status == SearchStatusEnum.IsReady) || session.FullTextIndex.CheckIsLoaded())
 		{
 			return SearchStatusEnum.IsReady;
 		}
