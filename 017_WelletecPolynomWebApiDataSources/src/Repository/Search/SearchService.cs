@@ -93,7 +93,7 @@ public class SearchService : ISearchService
                 // For example, after page 2 a request for page 3 continues the enumerator, but
                 // page 2 again or page 4 searches from scratch.
                 if (request.PageNumber == 1 || request.PageNumber != _request.PageNumber + 1 || !isSearchTextEqual ||
-                    !isScopesEqual)
+                    !isScopesEqual || request.PageSize != _request.PageSize)
                 {
                     if (Session.FullTextIndex.CheckIsLoaded() == false) throw new Exception("Модуль быстрого поиска ещё не загружен");
 
