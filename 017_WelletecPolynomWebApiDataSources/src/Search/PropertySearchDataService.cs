@@ -282,10 +282,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			await Task.CompletedTask;
 
 			var items = new List<IPropertySearchResultObject>();
-			var requestConditionSerialized = JsonSerializer.Serialize(requestCondition);
+			var requestConditionSerialized = JsonSerializer.Serialize(requestCondition) + "|" + JsonSerializer.Serialize(values) + "|" + pageSize;
 			int startIndex;
 			// A page is continued from the cached enumerator only when it directly follows the
-			// last page served, over the same scope and with the same serialized condition. Any
+			// last page served, over the same scope and with the same serialized condition, values
+			// and page size. Any
 			// other request runs the search again from the start. The cache lives in instance
 			// fields, so it carries over between calls only while this service instance is reused.
 			if (pageNumber >= 2 && pageNumber == _pageNumberSearchResult + 1 &&
@@ -321,6 +322,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				// page with total 0 is returned and the cache fields stay as just set.
 				if (_searchResultEnumerator.Current is null)
 				{
+					_pageNumberSearchResult = 0;
 					return new PaginatedList<IPropertySearchResultObject>(items, 0, pageNumber, pageSize);
 				}
 				startIndex = pageSize * (pageNumber - 1);
@@ -359,9 +361,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				hasNext = false;
 			}
 
-			// Records the page just served so that a request for the next page can resume the
-			// enumerator.
-			_pageNumberSearchResult = pageNumber;
+			// Records the page just served, when more items follow, so that a request for the next
+			// page can resume the enumerator.
+			_pageNumberSearchResult = hasNext ? pageNumber : 0;
 			// The total reported is only the count up to the end of this page, not the full size
 			// of the result.
 			return new PaginatedList<IPropertySearchResultObject>(items, startIndex + items.Count, pageNumber, pageSize, hasNext);
