@@ -81,6 +81,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi
                     _session.Close();
                     _session = null;
                 }
+
+                _measureEntityRepository = null;
+                _measureUnitRepository = null;
+                _measureRepository = null;
             }
 
             _disposed = true;
@@ -95,23 +99,29 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi
 
         #region /* ----------  Other  ---------- */
         /// <summary>
-        /// Not guarded by _locker. A session is created lazily on the first repository request.
+        /// Guarded by _locker. A session is created lazily on the first repository request, and
+        /// again after the last one closed or faulted.
         /// </summary>
         private IMeasurementSession GetOrCreateSession()
         {
-            if (_session is not null)
+            lock (_locker)
             {
+                if (_session is not null)
+                {
+                    return _session;
+                }
+
+                IMeasurementSession session = MeasurementSessionFactory.Create(_apiApiSessionDefinition);
+
+                session.Faulted += SessionFaultedHandler;
+                session.Closed += SessionClosedHandler;
+
+                _session = session;
+                // Serving again, so Dispose closes this session too.
+                _disposed = false;
+
                 return _session;
             }
-
-            IMeasurementSession session = MeasurementSessionFactory.Create(_apiApiSessionDefinition);
-
-            session.Faulted += SessionFaultedHandler;
-            session.Closed += SessionClosedHandler;
-
-            _session = session;
-
-            return _session;
         }
 
         public IAnonymousMeasureEntityDataService GetMeasureEntityRepository()
