@@ -31,15 +31,29 @@ public class StaticFilesCleanService : BackgroundService
             while (!stoppingToken.IsCancellationRequested)
             {
                 // The directory is listed again on every pass, and only its top level is scanned.
-                foreach (var file in Directory.GetFiles(_targetFilePath))
+                try
                 {
-                    var lastUsageFile = File.GetLastAccessTime(file);
-                    // The deadline is recomputed for each file, so a long pass shifts it slightly.
-                    var deadLine = DateTime.Now.AddDays(-3);
-                    if (lastUsageFile < deadLine)
+                    foreach (var file in Directory.GetFiles(_targetFilePath))
                     {
-                        File.Delete(file);
+                        try
+                        {
+                            var lastUsageFile = File.GetLastAccessTime(file);
+                            // The deadline is recomputed for each file, so a long pass shifts it slightly.
+                            var deadLine = DateTime.Now.AddDays(-3);
+                            if (lastUsageFile < deadLine)
+                            {
+                                File.Delete(file);
+                            }
+                        }
+                        catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+                        {
+                            Logger.LogWarning(ex, "Could not clean file {File}", file);
+                        }
                     }
+                }
+                catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+                {
+                    Logger.LogWarning(ex, "Could not list files in {Path}", _targetFilePath);
                 }
 
                 // The pause runs after each pass. Cancellation during the delay throws, which ends
