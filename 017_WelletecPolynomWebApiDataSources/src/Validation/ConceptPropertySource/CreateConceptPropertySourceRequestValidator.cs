@@ -16,20 +16,24 @@ public class CreateConceptPropertySourceRequestValidator : AbstractValidator<ICr
             .NotEmpty();
         RuleFor(x => x.Concept.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Concept != null);
         // NotNull adds nothing to NotEmpty, which already fails on null.
         RuleFor(x => x.Concept.TypeId)
             .NotEmpty()
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Concept != null);
         RuleFor(x => x.PropertyDefinition)
             .NotEmpty();
         RuleFor(x => x.PropertyDefinition.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.PropertyDefinition != null);
         RuleFor(x => x.PropertyDefinition.TypeId)
             .NotEmpty()
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.PropertyDefinition != null);
     }
 }
