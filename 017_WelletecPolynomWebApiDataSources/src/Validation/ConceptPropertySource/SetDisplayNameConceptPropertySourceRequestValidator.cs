@@ -10,15 +10,17 @@ public class SetDisplayNameConceptPropertySourceRequestValidator : AbstractValid
         RuleFor(x => x.ConceptPropertySource)
             .NotEmpty();
 
-        // Both the ObjectId and TypeId rules read ConceptPropertySource directly. Only the
-        // NotEmpty rule above guards against a null source.
+        // Both the ObjectId and TypeId rules read ConceptPropertySource directly, so they
+        // run only when a source is present; the NotEmpty rule above reports a null source.
         RuleFor(x => x.ConceptPropertySource.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.ConceptPropertySource != null);
 
         RuleFor(x => x.ConceptPropertySource.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.ConceptPropertySource != null);
 
         // NotNull still admits an empty string as the new display name.
         RuleFor(x => x.NewDisplayName)
