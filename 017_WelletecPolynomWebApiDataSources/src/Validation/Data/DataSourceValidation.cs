@@ -54,12 +54,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Data
             // GreaterThan(0).
             RuleFor(x => x.OwnerScope.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.OwnerScope != null);
 
             // The scope type must be a defined enum member, not just any numeric value.
             RuleFor(x => x.OwnerScope.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.OwnerScope != null);
 
             // The source element is checked with the same rules as the scope: present, positive
             // identifier, defined type.
@@ -68,11 +70,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Data
 
             RuleFor(x => x.SourceElement.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.SourceElement != null);
 
             RuleFor(x => x.SourceElement.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.SourceElement != null);
         }
     }
 }
