@@ -16,11 +16,13 @@ public class PropertySearchSaveRequestValidator : AbstractValidator<ICreateStore
             .NotEmpty();
         RuleFor(x => x.OwnerScope.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.OwnerScope != null);
         RuleFor(x => x.OwnerScope.TypeId)
             .NotEmpty()
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.OwnerScope != null);
         // The name must be non-null and not empty or whitespace.
         RuleFor(x => x.Name)
             .NotEmpty();
