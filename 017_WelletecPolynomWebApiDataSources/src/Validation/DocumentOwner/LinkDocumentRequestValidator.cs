@@ -23,12 +23,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.DocumentOwner
             // NotEmpty rejects zero, and GreaterThan(0) also rejects negative identifiers.
             RuleFor(x => x.DocumentOwnerObject.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.DocumentOwnerObject != null);
 
             // IsInEnum rejects numeric values that are not defined members of the enum type.
             RuleFor(x => x.DocumentOwnerObject.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.DocumentOwnerObject != null);
         }
     }
 }
