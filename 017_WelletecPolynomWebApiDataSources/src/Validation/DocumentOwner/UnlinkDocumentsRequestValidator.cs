@@ -20,12 +20,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.DocumentOwner
             // identifiers pass.
             RuleFor(x => x.DocumentOwnerObject.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.DocumentOwnerObject != null);
 
             // A type code outside the defined enum members is rejected even if it is non-null.
             RuleFor(x => x.DocumentOwnerObject.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.DocumentOwnerObject != null);
 
             // An empty list of documents is accepted here; only null is rejected.
             RuleFor(x => x.DocumentObjects)
