@@ -13,11 +13,11 @@ public class CreateFavoritesGroupRequestValidator : AbstractValidator<ICreateFav
     /// </summary>
     public CreateFavoritesGroupRequestValidator()
     {
-        // An empty Parent fails here, yet the next two rules still read Parent.ObjectId and
-        // Parent.TypeId, since each rule runs on its own.
+        // An empty Parent fails here, and the next two rules, which read Parent.ObjectId and
+        // Parent.TypeId, run only when Parent is present.
         RuleFor(x => x.Parent).NotEmpty();
-        RuleFor(x => x.Parent.ObjectId).NotEmpty().GreaterThan(0);
-        RuleFor(x => x.Parent.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Parent.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Parent != null);
+        RuleFor(x => x.Parent.TypeId).NotNull().IsInEnum().When(x => x.Parent != null);
         // No validator is attached, so Name is accepted as given, null included.
         RuleFor(x => x.Name);
     }
