@@ -14,13 +14,13 @@ public class MoveToFavoritesGroupRequestValidator : AbstractValidator<IMoveToReq
     public MoveToFavoritesGroupRequestValidator()
     {
         // Item and Owner are checked the same way: present, ObjectId above zero, TypeId a defined
-        // enum member. Each rule runs separately, so an empty Item still has its ObjectId and
-        // TypeId read.
+        // enum member. The ObjectId and TypeId rules run only when Item or Owner is
+        // present.
         RuleFor(x => x.Item).NotEmpty();
-        RuleFor(x => x.Item.ObjectId).NotEmpty().GreaterThan(0);
-        RuleFor(x => x.Item.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Item.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Item != null);
+        RuleFor(x => x.Item.TypeId).NotNull().IsInEnum().When(x => x.Item != null);
         RuleFor(x => x.Owner).NotEmpty();
-        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0);
-        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Owner != null);
+        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum().When(x => x.Owner != null);
     }
 }
