@@ -17,9 +17,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.PropertyOwner
                 .NotEmpty();
             this.RuleFor(x => x.Owner.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.Owner != null);
             this.RuleFor(x => x.Owner.TypeId)
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.Owner != null);
             // The list must hold at least one item; a null list also fails.
             this.RuleFor(x => x.Properties)
                 .NotEmpty();
