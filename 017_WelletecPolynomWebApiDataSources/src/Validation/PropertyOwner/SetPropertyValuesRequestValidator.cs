@@ -15,6 +15,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.PropertyOwner
             // no named member, so a cast integer cannot pass.
             RuleFor(x => x.Owner.TypeId).NotEmpty().IsInEnum();
             RuleFor(x => x.Values).NotEmpty();
+            When(x => x.Values != null, () => {
             // NotNull only, so each value list may be empty but must be present.
             RuleFor(x => x.Values.BinaryProperties).NotNull();
             RuleFor(x => x.Values.BooleanProperties).NotNull();
@@ -34,6 +35,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.PropertyOwner
             RuleFor(x => x.Values.SetProperties).NotNull();
             RuleFor(x => x.Values.StringProperties).NotNull();
             RuleFor(x => x.Values.TableProperties).NotNull();
+            });
             RuleFor(x => x.Properties).NotEmpty();
             // Checks every entry, so one empty entry fails the request even when the list itself
             // has items.
