@@ -8,14 +8,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Table
         public CreateTableColumnDefinitionRequestValidator()
         {
             RuleFor(x => x.StructureItem).NotEmpty();
-            // Each nested rule also runs when its parent is null, so a null structure item or
-            // column definition depends on FluentValidation's null handling of nested members.
-            RuleFor(x => x.StructureItem.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x => x.StructureItem.TypeId).IsInEnum();
+            // Each nested rule runs only when its parent is present, so a null structure item or
+            // column definition is reported by the NotEmpty rule on that parent.
+            RuleFor(x => x.StructureItem.ObjectId).NotEmpty().GreaterThan(0).When(x => x.StructureItem != null);
+            RuleFor(x => x.StructureItem.TypeId).IsInEnum().When(x => x.StructureItem != null);
 
             RuleFor(x => x.TableColumnDefinition).NotEmpty();
-            RuleFor(x => x.TableColumnDefinition.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x => x.TableColumnDefinition.TypeId).IsInEnum();
+            RuleFor(x => x.TableColumnDefinition.ObjectId).NotEmpty().GreaterThan(0).When(x => x.TableColumnDefinition != null);
+            RuleFor(x => x.TableColumnDefinition.TypeId).IsInEnum().When(x => x.TableColumnDefinition != null);
         }
     }
 }
