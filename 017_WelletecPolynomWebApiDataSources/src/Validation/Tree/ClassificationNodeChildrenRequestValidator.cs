@@ -16,11 +16,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Tree
             // Zero and negative identifiers both fail here.
             RuleFor(x => x.ParentNodeObject.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.ParentNodeObject != null);
             // A type value outside the enum's defined members fails.
             RuleFor(x => x.ParentNodeObject.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.ParentNodeObject != null);
             RuleFor(x => x.PageNumber);
             RuleFor(x => x.PageSize);
         }
