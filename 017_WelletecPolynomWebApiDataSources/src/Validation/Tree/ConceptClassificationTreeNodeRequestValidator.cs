@@ -16,10 +16,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Tree
             // Zero and negative identifiers both fail here.
             RuleFor(x => x.NodeObject.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.NodeObject != null);
             RuleFor(x => x.NodeObject.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.NodeObject != null);
             RuleFor(x => x.Options)
                 .NotNull()
                 .IsInEnum();
