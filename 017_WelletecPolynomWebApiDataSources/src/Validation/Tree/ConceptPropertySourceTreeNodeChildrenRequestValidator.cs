@@ -25,15 +25,15 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Tree
     {
         public ConceptPropertySourceTreeNodeChildrenRequestValidator()
         {
-            // NotEmpty fails on a null NodeObject, but the nested rules below still run, because
-            // the default cascade keeps going.
+            // NotEmpty fails on a null NodeObject; the nested rules below run only when it is
+            // present.
             RuleFor(x => x.NodeObject).NotEmpty();
             // GreaterThan(0) already rejects zero, so NotEmpty adds no extra case for an int;
             // negative ids fail only on GreaterThan.
-            RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
+            RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
             // NotNull on a non-nullable enum always passes; IsInEnum rejects any integer cast that
             // names no member.
-            RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+            RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
             RuleFor(x => x.Options).NotNull().IsInEnum();
             // Filter text and paging carry no validators, so any value is accepted as given.
             RuleFor(x => x.FilterString);
