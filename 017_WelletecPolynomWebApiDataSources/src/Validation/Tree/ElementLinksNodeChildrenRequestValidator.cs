@@ -24,11 +24,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Tree
     {
         public ElementLinksNodeChildrenRequestValidator()
         {
-            // A null NodeObject fails NotEmpty, but the rules that read its members still run,
-            // because the default cascade keeps going.
+            // A null NodeObject fails NotEmpty, and the rules that read its members run only
+            // when it is present.
             RuleFor(x => x.NodeObject).NotEmpty();
-            RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+            RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
+            RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
             // A LinkDefinitionEndId of 0 or less is rejected, so no unset end reaches the link
             // lookup.
             RuleFor(x => x.LinkDefinitionEndId).NotEmpty().GreaterThan(0);
