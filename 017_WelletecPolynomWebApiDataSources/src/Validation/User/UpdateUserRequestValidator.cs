@@ -16,11 +16,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.User
                 .NotEmpty();
             RuleFor(x => x.Identifier.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.Identifier != null);
             // IsInEnum fails for a number cast to the enum that has no defined member.
             RuleFor(x => x.Identifier.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.Identifier != null);
             RuleFor(x => x.AdditionalInfo);
             RuleFor(x => x.Email);
             RuleFor(x => x.FirstName);
