@@ -15,11 +15,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.ViewPoint
             // NotEmpty alone rejects only 0. GreaterThan(0) also rejects negative ids such as -3.
             RuleFor(x => x.Element.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.Element != null);
             // IsInEnum rejects integers cast to the enum that match no defined member.
             RuleFor(x => x.Element.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.Element != null);
         }
     }
 }
