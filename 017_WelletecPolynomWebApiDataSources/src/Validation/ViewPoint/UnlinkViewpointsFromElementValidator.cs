@@ -13,10 +13,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.ViewPoint
                 .NotEmpty();
             RuleFor(x => x.Element.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.Element != null);
             RuleFor(x => x.Element.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.Element != null);
 
             // Null is rejected, but an empty list passes.
             RuleFor(x => x.Viewpoints).NotNull();
