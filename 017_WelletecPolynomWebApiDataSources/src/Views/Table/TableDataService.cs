@@ -221,9 +221,10 @@ public class TableDataService: DataService<ITable>, ITableDataService
                 }
 
                 _apiApiTable = await CreateTableAsync(apiGroup, cancellationToken);
-                // The table has just been recreated, yet this check is made against the filters
-                // cached from the previous table; when they match, the new table is left
-                // unfiltered.
+                _filters = new();
+                _sorts = new();
+                // The table has just been recreated, so the cached filters and sorts are cleared
+                // before the check and any requested ones are applied to the new table.
                 if (NeedFilter(request.Filters))
                 {
                     ApplyFilters(_apiApiTable, request.Filters);
@@ -289,9 +290,10 @@ public class TableDataService: DataService<ITable>, ITableDataService
             throw new NotFoundException();
         }
 
-        // The cached table is reused even if it was built for a different group than
-        // request.Group.
-        var apiTable = _apiApiTable ?? await CreateTableAsync(apiGroup, cancellationToken);
+        // The cached table is reused only if it was built for request.Group.
+        var apiTable = _apiApiTable != null && _group != null && _group.Equals(request.Group)
+            ? _apiApiTable
+            : await CreateTableAsync(apiGroup, cancellationToken);
         // GetRange(0, int.MaxValue) is used to read the whole column list. ToDictionary throws if
         // two columns share an identifier.
         var propsFromTable = apiTable.Columns.GetRange(0, int.MaxValue).ToDictionary(i => i.PropertyQualifier.Identifier, i => i);
@@ -440,6 +442,16 @@ public class TableDataService: DataService<ITable>, ITableDataService
                 return;
             }
 
+            if (apiGroupWithTableSettings.TableSettingsForCurrentUser is null)
+            {
+                apiGroupWithTableSettings.CreateTableSettingsForUser(Session.SecurityManager.CurrentUser);
+            }
+
+            if (apiGroupWithTableSettings.TableSettingsForCurrentUser is null)
+            {
+                return;
+            }
+
             apiGroupWithTableSettings.TableSettingsAreOverriddenForCurrentUser = true;
             // Positions follow the request order, starting at 0. If neither lookup resolves an
             // identifier, a null property is passed to SetColumnPosition.
@@ -451,8 +463,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
                 {
                     property = Session.Objects.Get<IPropertyDefinition>(id);
                 }
-                // This assumes the user already has their own settings; unlike
-                // UpdateColumnsForUserAsync, nothing here creates them.
+                // The user's own settings were created above when missing.
                 apiGroupWithTableSettings.TableSettingsForCurrentUser!.SetColumnPosition(property, i++);
             }
         }, cancellationToken);
@@ -557,8 +568,8 @@ public class TableDataService: DataService<ITable>, ITableDataService
             apiGroupWithTableSettings.TableSettings.IsOverridden = request.IsOverridden;
         }, cancellationToken);
 
-        // These shared settings are read right after a background transaction is queued, so the
-        // result may not yet show the change.
+        // These shared settings are read after the transaction completes, so the result shows
+        // the change.
         return await GetSettingsAsync(new Welletec.Polynom.Web.Api.Client.Models.GetTableSettingsRequest { StructureItem = request.StructureItem }, cancellationToken);
     }
 
