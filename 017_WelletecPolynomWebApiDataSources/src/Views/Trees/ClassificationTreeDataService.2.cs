@@ -219,7 +219,7 @@ public class ClassificationTreeDataService :
                                                   | ClassificationTreeOptions.IncludeEquipments
                                                   | ClassificationTreeOptions.IncludeDocuments
                                                   | ClassificationTreeOptions.IsDirectory;
-        var apiTree = GetClassificationTree(options);
+        var apiTree = _apiApiClassificationTree = GetClassificationTree(options);
         var apiObject = Session.Objects.Get(request.ToApiIdentifier());
         var apiNode = apiTree.FindNodeRecursive(apiObject);
 
@@ -243,7 +243,7 @@ public class ClassificationTreeDataService :
         await Task.CompletedTask;
         // The parent is searched in the tree with all accessible options; the object to find must
         // resolve in the session.
-        var parentNode = GetClassificationTree(ClassificationTreeOptions.AllAccessible).FindNodeRecursive(
+        var parentNode = (_apiApiClassificationTree = GetClassificationTree(ClassificationTreeOptions.AllAccessible)).FindNodeRecursive(
             Session.Objects.Get(parentObject.ToApiIdentifier())).FirstOrDefault();
         if (parentNode == null)
         {
@@ -300,6 +300,11 @@ public class ClassificationTreeDataService :
             case IMultiCatalogedItem multiCatalogedItem:
             {
                 parentTreeNode = _apiApiClassificationTree.FindNode(multiCatalogedItem.GetDefaultLocation());
+                if (parentTreeNode == null)
+                {
+                    throw DataNotFoundException.TreeItem();
+                }
+
                 break;
             }
             default:
