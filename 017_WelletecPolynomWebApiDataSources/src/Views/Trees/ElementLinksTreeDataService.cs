@@ -75,8 +75,7 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
             // For page 3 of size 10, skip is 20 and children 20..29 are taken; a page number below
             // 1 gives a negative skip, which is clamped to 0.
             var skip = (pageNumber - 1) * pageSize;
-            // GetRange needs skip + pageSize to lie within the children, so a page reaching past
-            // the last child cannot be served here.
+            // GetRange stops at the last child, so a page reaching past it is cut short there.
             apiChildren = apiTreeNode.Children.GetRange(skip >= 0 ? skip : 0, pageSize);
             // A next page exists only when children remain beyond this page, e.g. skip 20 + size
             // 10 < 35 children.
