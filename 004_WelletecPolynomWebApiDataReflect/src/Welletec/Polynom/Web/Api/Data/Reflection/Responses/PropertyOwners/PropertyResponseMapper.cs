@@ -43,6 +43,13 @@ public static class PropertyResponseMapper
         // callers get no error.
         if (source is null) return;
 
+        // These four collections are fresh on each call; the conversions below write into them
+        // through dest.
+        dest.Definitions = new AblePropertyDefinitions();
+        dest.MeasureEntities = new AbleMeasureEntities();
+        dest.MeasureUnits = new AbleMeasureUnits();
+        dest.Values = new AblePropertyValues();
+
         // AllContracts is replaced, not appended to, so a reused destination carries over no
         // contracts from an earlier call.
         dest.AllContracts = [];
@@ -55,13 +62,6 @@ public static class PropertyResponseMapper
         if (contractFromSource is not null)
             dest.AllContracts.Add(contractFromSource.ToContractRef(dest));
 
-        // These four collections are fresh on each call; the conversions below write into them
-        // through dest.
-        dest.Definitions = new AblePropertyDefinitions();
-        dest.MeasureEntities = new AbleMeasureEntities();
-        dest.MeasureUnits = new AbleMeasureUnits();
-        dest.Values = new AblePropertyValues();
-
         foreach (var property in source.Properties)
         {
             // A property is kept only when definition id, definition type and contract id all
@@ -70,7 +70,8 @@ public static class PropertyResponseMapper
                 && (int)property.Definition.ObjectType == (int)propertyDefinition.TypeId
                 && property.Contract.ObjectId == contract.ObjectId)
             {
-                dest.Definitions.Add(property.Definition.ToPropertyDefinitionRef(dest));
+                // The definition mappers add to Definitions, so the returned reference is not added again.
+                property.Definition.ToPropertyDefinitionRef(dest);
                 // The value conversion receives dest and its result is not stored here, so it adds
                 // itself to the response collections.
                 property.Value.ToPropertyValueRef(dest);
