@@ -12,7 +12,7 @@ public class LinkDocumentRequestValidator : AbstractValidator<LinkDocumentsReque
         RuleFor(x => x.DocumentObjects).NotNull();
         RuleFor(x => x.DocumentOwnerObject).NotEmpty();
         // The owner needs a positive ObjectId and a TypeId that is a defined enum value.
-        RuleFor(x => x.DocumentOwnerObject.ObjectId).NotEmpty().GreaterThan(0);
-        RuleFor(x => x.DocumentOwnerObject.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.DocumentOwnerObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.DocumentOwnerObject != null);
+        RuleFor(x => x.DocumentOwnerObject.TypeId).NotNull().IsInEnum().When(x => x.DocumentOwnerObject != null);
     }
 }
