@@ -17,10 +17,12 @@ public class UnlinkDocumentsRequestValidator : AbstractValidator<UnlinkDocuments
         // ids.
         this.RuleFor(x => x.DocumentOwnerObject.ObjectId)
             .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.DocumentOwnerObject != null);
         this.RuleFor(x => x.DocumentOwnerObject.TypeId)
             .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.DocumentOwnerObject != null);
         this.RuleFor(x => x.DocumentObjects)
             .NotNull(); // могут быть пустыми
     }
