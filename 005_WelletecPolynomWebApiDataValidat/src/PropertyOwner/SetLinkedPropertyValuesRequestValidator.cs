@@ -17,10 +17,12 @@ public class SetLinkedPropertyValuesRequestValidator : AbstractValidator<SetLink
         // 1.
         RuleFor(x => x.Owner.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Owner != null);
 
         RuleFor(x => x.Owner.TypeId)
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Owner != null);
 
         // A null or empty collection fails.
         RuleFor(x => x.Properties)
