@@ -15,6 +15,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.PropertyOwner
             RuleFor(x => x.Owner.TypeId).IsInEnum();
             
             RuleFor(x => x.Values).NotEmpty();
+            When(x => x.Values != null, () =>
+            {
             // Text values longer than 2000 characters fail; null or empty values pass, and an
             // absent StringProperties passes without checking any item.
             RuleFor(x => x.Values.StringProperties)
@@ -39,6 +41,7 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.PropertyOwner
             RuleFor(x => x.Values.RtfProperties).NotNull();
             RuleFor(x => x.Values.SetProperties).NotNull();
             RuleFor(x => x.Values.TableProperties).NotNull();
+            });
 
             // Only the items are checked, so an empty Properties collection passes.
             RuleForEach(x => x.Properties).NotEmpty();
