@@ -13,10 +13,12 @@ public class TableColumnDefinitionsOrderRequestValidator : AbstractValidator<Upd
         RuleFor(x => x.StructureItem)
             .NotEmpty();
         RuleFor(x => x.StructureItem.ObjectId)
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.StructureItem != null);
         RuleFor(x => x.StructureItem.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.StructureItem != null);
         // NotNull lets an empty list through; only a missing list fails.
         RuleFor(x => x.TableColumnDefinitions)
             .NotNull();
