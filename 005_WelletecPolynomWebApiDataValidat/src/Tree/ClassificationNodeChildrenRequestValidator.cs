@@ -16,8 +16,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Tree
         {
             RuleFor(x=>x.ParentNodeObject).NotEmpty();
             // Both 0 and negative ids are rejected.
-            RuleFor(x=>x.ParentNodeObject.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x=>x.ParentNodeObject.TypeId).NotNull().IsInEnum();
+            RuleFor(x=>x.ParentNodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.ParentNodeObject != null);
+            RuleFor(x=>x.ParentNodeObject.TypeId).NotNull().IsInEnum().When(x => x.ParentNodeObject != null);
             // PageNumber and PageSize are declared with no range checks.
             RuleFor(x=>x.PageNumber);
             RuleFor(x=>x.PageSize);
