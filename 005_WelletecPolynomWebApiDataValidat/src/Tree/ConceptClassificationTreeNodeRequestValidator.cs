@@ -17,8 +17,8 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.Tree
         {
             RuleFor(x=>x.NodeObject).NotEmpty();
             // Only ids of 1 or greater pass.
-            RuleFor(x=>x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x=>x.NodeObject.TypeId).NotNull().IsInEnum();
+            RuleFor(x=>x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
+            RuleFor(x=>x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
             // Undefined enum numbers fail here.
             RuleFor(x => x.Options).NotNull().IsInEnum();
             RuleFor(x => x.FilterString);
