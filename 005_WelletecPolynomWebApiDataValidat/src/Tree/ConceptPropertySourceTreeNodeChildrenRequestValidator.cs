@@ -15,8 +15,8 @@ public class ConceptPropertySourceTreeNodeChildrenRequestValidator : AbstractVal
 
 		// NotEmpty rejects the default 0 and GreaterThan(0) also rejects negatives, so only ids of
 		// 1 or more pass.
-		RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
-		RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+		RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
+		RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
 
 		RuleFor(x => x.Options).NotNull().IsInEnum();
 		// With no validator attached, this rule never fails; any filter text, page number or page
