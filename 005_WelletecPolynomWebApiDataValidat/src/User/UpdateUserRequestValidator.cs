@@ -17,9 +17,9 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.User
         {
             RuleFor(x=>x.Identifier).NotEmpty();
             // Ids of 0 or below fail, so 1 is the smallest accepted value.
-            RuleFor(x=>x.Identifier.ObjectId).NotEmpty().GreaterThan(0);
+            RuleFor(x=>x.Identifier.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Identifier != null);
             // IsInEnum accepts only values defined in the enum, so a cast number outside it fails.
-            RuleFor(x=>x.Identifier.TypeId).NotNull().IsInEnum();
+            RuleFor(x=>x.Identifier.TypeId).NotNull().IsInEnum().When(x => x.Identifier != null);
             RuleFor(x => x.AdditionalInfo);
             RuleFor(x=>x.Email);
             RuleFor(x=>x.FirstName);
