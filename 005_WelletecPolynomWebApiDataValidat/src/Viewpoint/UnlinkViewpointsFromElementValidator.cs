@@ -14,10 +14,12 @@ public class UnlinkViewpointsFromElementValidator : AbstractValidator<UnlinkView
             .NotEmpty();
         this.RuleFor(x => x.Element.ObjectId)
             .NotEmpty()
-            .GreaterThan(0);
+            .GreaterThan(0)
+            .When(x => x.Element != null);
         this.RuleFor(x => x.Element.TypeId)
             .NotNull()
-            .IsInEnum();
+            .IsInEnum()
+            .When(x => x.Element != null);
 
         this.RuleFor(x => x.Viewpoints)
             .NotNull();
