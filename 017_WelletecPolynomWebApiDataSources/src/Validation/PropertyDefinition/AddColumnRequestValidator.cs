@@ -12,12 +12,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.PropertyDefinition
         public AddColumnRequestValidator()
         {
             RuleFor(x => x.Identifier).NotEmpty();
-            RuleFor(x => x.Identifier.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x => x.Identifier.TypeId).IsInEnum();
+            RuleFor(x => x.Identifier.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Identifier != null);
+            RuleFor(x => x.Identifier.TypeId).IsInEnum().When(x => x.Identifier != null);
             // The column reference must be present. NotEmpty rejects a null object.
             RuleFor(x => x.ColumnIdentifier).NotEmpty();
-            RuleFor(x => x.ColumnIdentifier.ObjectId).NotEmpty().GreaterThan(0);
-            RuleFor(x => x.ColumnIdentifier.TypeId).IsInEnum();
+            RuleFor(x => x.ColumnIdentifier.ObjectId).NotEmpty().GreaterThan(0).When(x => x.ColumnIdentifier != null);
+            RuleFor(x => x.ColumnIdentifier.TypeId).IsInEnum().When(x => x.ColumnIdentifier != null);
         }
     }
 }
