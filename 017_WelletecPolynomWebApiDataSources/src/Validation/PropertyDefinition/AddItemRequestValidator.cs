@@ -12,9 +12,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.PropertyDefinition
         public AddItemRequestValidator()
         {
             RuleFor(x => x.Identifier).NotEmpty();
-            RuleFor(x => x.Identifier.ObjectId).NotEmpty().GreaterThan(0);
+            RuleFor(x => x.Identifier.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Identifier != null);
             // IsInEnum rejects any number that is not a declared member of the type enum.
-            RuleFor(x => x.Identifier.TypeId).IsInEnum();
+            RuleFor(x => x.Identifier.TypeId).IsInEnum().When(x => x.Identifier != null);
             RuleFor(x => x.Description);
             RuleFor(x => x.BoolValue);
             RuleFor(x => x.DoubleValue);
