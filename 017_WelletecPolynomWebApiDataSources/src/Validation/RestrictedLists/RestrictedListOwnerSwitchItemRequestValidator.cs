@@ -12,9 +12,9 @@ public class RestrictedListOwnerSwitchItemRequestValidator : AbstractValidator<I
         // negatives such as -3.
         RuleFor(x => x.ObjectId).NotEmpty().GreaterThan(0);
         RuleFor(x => x.Owner).NotNull();
-        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.Owner.ObjectId).NotEmpty().GreaterThan(0).When(x => x.Owner != null);
         // IsInEnum rejects a number cast to the enum that matches no defined member.
-        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.Owner.TypeId).NotNull().IsInEnum().When(x => x.Owner != null);
         RuleFor(x => x.Value);
     }
 }
