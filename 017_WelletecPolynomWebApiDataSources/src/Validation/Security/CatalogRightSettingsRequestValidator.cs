@@ -20,12 +20,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Security
             // Only positive catalog identifiers pass.
             RuleFor(x => x.CatalogIdentifier.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.CatalogIdentifier != null);
 
             // The catalog type must be present and defined in the enum.
             RuleFor(x => x.CatalogIdentifier.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.CatalogIdentifier != null);
 
             // Only a missing right fails here; its content is not checked.
             RuleFor(x => x.Right)
