@@ -12,8 +12,8 @@ public class ViewpointTreeNodeRequestValidator : AbstractValidator<IViewpointTre
         // The node object must be present; its id and type are checked separately below.
         this.RuleFor(x => x.NodeObject).NotEmpty();
         // Accepts only positive ids: zero fails NotEmpty, and negatives fail GreaterThan(0).
-        this.RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
-        this.RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+        this.RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
+        this.RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
         this.RuleFor(x => x.FilterString);
         // No paging or filter limits are enforced for the topic tree.
         this.RuleFor(x => x.PageNumber);
