@@ -12,10 +12,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.User
                 .NotEmpty();
             RuleFor(x => x.Identifier.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.Identifier != null);
             RuleFor(x => x.Identifier.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.Identifier != null);
 
             // The position is checked by the same rules, so both ends of the assignment are valid
             // before it is stored.
@@ -23,10 +25,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.User
                 .NotEmpty();
             RuleFor(x => x.PositionIdentifier.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.PositionIdentifier != null);
             RuleFor(x => x.PositionIdentifier.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.PositionIdentifier != null);
         }
     }
 }
