@@ -16,10 +16,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.User
             // NotEmpty alone rejects only 0; GreaterThan(0) also rejects negatives, so -1 fails.
             RuleFor(x => x.Identifier.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.Identifier != null);
             RuleFor(x => x.Identifier.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.Identifier != null);
             RuleFor(x => x.Password);
         }
     }
