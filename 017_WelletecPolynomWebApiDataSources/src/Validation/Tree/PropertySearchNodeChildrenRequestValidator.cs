@@ -18,9 +18,9 @@ public class PropertySearchNodeChildrenRequestValidator : AbstractValidator<IPro
         RuleFor(x => x.NodeObject).NotEmpty();
         // Ids must be positive. NotEmpty already rejects the default 0, and GreaterThan(0) also
         // rejects negative values.
-        RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0);
+        RuleFor(x => x.NodeObject.ObjectId).NotEmpty().GreaterThan(0).When(x => x.NodeObject != null);
         // Type ids must be defined members of their enum type.
-        RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum();
+        RuleFor(x => x.NodeObject.TypeId).NotNull().IsInEnum().When(x => x.NodeObject != null);
         RuleFor(x => x.OwnerScope).NotEmpty();
         RuleFor(x => x.OwnerScope.ObjectId).NotEmpty().GreaterThan(0);
         RuleFor(x => x.OwnerScope.TypeId).NotNull().IsInEnum();
