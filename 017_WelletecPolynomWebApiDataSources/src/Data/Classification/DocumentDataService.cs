@@ -517,9 +517,9 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                         continue;
                     }
                     
-                    // A formula or user-value mode changes only the evaluation info and skips
-                    // value assignment. Any other mode falls through to the value assignment
-                    // below.
+                    // A formula mode changes only the evaluation info and skips value assignment.
+                    // A user-value mode clears the formula, and it and any other mode fall through
+                    // to the value assignment below.
                     if (!apiConceptPropertySource.IsDynamic)
                     {
                         // Readonly handling runs before the property lookup. The property is
@@ -553,8 +553,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                         if (value.EvaluationMode == EvaluationMode.Value)
                         {
                             apiProperty.EvaluationPropertyInfo.Formula = null;
-                            apiProperty.EvaluationPropertyInfo.UsePropertyValue = false;
-                            continue;
+                            apiProperty.EvaluationPropertyInfo.UsePropertyValue = true;
                         }
                     }
                 }
