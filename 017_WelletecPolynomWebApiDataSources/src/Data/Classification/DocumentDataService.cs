@@ -689,8 +689,9 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
             if (request.Name.HasValue)
             {
                 // A rename goes through the same duplicate-name check as creation, so a refused
-                // name leaves the document unchanged with a 403. Omitting Name leaves it as it is.
-                if (CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name.Value))
+                // name leaves the document unchanged with a 403; the document's own current name
+                // passes. Omitting Name leaves it as it is.
+                if (request.Name.Value == apiDocument.Name || CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name.Value))
                 {
                     apiDocument.Name = request.Name.Value;
                 }
