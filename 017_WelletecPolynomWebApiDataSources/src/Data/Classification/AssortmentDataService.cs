@@ -153,7 +153,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                         .ToApiIdentifier());
                 else if (request.AssortmentDocument.TypeId == IdentifiableObjectType.StandardAppendix)
                     apiAssortmentDocument = (IApiDocument)Session.Objects.Get<IApiMultiCatalogedItem>(request.AssortmentDocument
-                        .ToApiIdentifier()).GroupPropertyOwner;
+                        .ToApiIdentifier())?.GroupPropertyOwner;
                 else
                     throw DataNotFoundException.Document();
 
@@ -166,7 +166,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
                         .StandardSpecificationsDocument.ToApiIdentifier());
                 else if (request.StandardSpecificationsDocument.TypeId == IdentifiableObjectType.StandardAppendix)
                     apiSpecificationsDocument = (IApiDocument)Session.Objects.Get<IApiMultiCatalogedItem>(request
-                        .StandardSpecificationsDocument.ToApiIdentifier()).GroupPropertyOwner;
+                        .StandardSpecificationsDocument.ToApiIdentifier())?.GroupPropertyOwner;
                 else
                     throw DataNotFoundException.Document();
 
