@@ -191,10 +191,10 @@ public class DuplicateDataService : DataService<IIdentifiableObject>, IDuplicate
                     if (linkedElement != null && linkedElement.IsChecked && !linkedElement.IsOriginal)
                     {
                         // A missing link definition end falls back to object id 0 and the default
-                        // type.
+                        // type; a link whose definition end is not found is skipped.
                         var apiDefinitionEnd = Session.Objects.Get<ILinkDefinitionEnd>((item.LinkDefinitionEnd?.ObjectId ?? 0).CreateApiIdentifier(item.LinkDefinitionEnd?.TypeId ?? default(IdentifiableObjectType)));
                         var apiElement = Session.Objects.Get<IElement>(linkedElement.ObjectId.CreateApiIdentifier(linkedElement.TypeId));
-                        apiDefinitionEnd!.CreateLink(element, apiElement!);
+                        apiDefinitionEnd?.CreateLink(element, apiElement!);
                     }
                 }
             }
