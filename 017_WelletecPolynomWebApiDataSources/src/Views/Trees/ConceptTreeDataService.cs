@@ -89,9 +89,9 @@ public class ConceptTreeDataService : DataService<TreeNode>, IConceptTreeDataSer
         // the value the mapper gave it.
         if(!string.IsNullOrEmpty(filterString))
         {
-            // The name is always checked against the filter text, whatever filterOptions holds. A
+            // The name is checked only when filterOptions holds its flag, like the other fields. A
             // null name is skipped instead of failing.
-            if(currentItem.Name != null && currentItem.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
+            if(filterOptions.HasFlag(TreeFilterOptions.Name) && currentItem.Name != null && currentItem.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
                 currentItem.FilterConditionApply = true;
             if(filterOptions.HasFlag(TreeFilterOptions.Description))
             {
