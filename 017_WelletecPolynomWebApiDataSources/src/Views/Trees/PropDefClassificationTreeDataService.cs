@@ -55,9 +55,9 @@ public class PropDefClassificationTreeDataService : DataService<Welletec.Polynom
         // null or empty filter leaves the value from ToPropertyTreeNode.
         if (!string.IsNullOrEmpty(filterString))
         {
-            // The name test runs whatever filterOptions holds; only description, code and absolute
-            // code are gated by their flags.
-            if (!string.IsNullOrWhiteSpace(node.Name) &&
+            // Each field, the name included, is checked only when its flag is set.
+            if (filterOptions.HasFlag(TreeFilterOptions.Name) &&
+                !string.IsNullOrWhiteSpace(node.Name) &&
                 node.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase))
             {
                 node.FilterConditionApply = true;
