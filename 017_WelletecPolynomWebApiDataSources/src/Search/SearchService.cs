@@ -76,9 +76,9 @@ public partial class SearchService : ISearchService
             var objTypeFilter = request.ObjectTypeFilter == _request.ObjectTypeFilter;
 
             // A fresh enumeration runs on the first page, on any jump that is not exactly the next
-            // page, or when the text, scopes or type filter changed; otherwise the enumerator kept
-            // from the previous call continues where it stopped.
-            if (request.PageNumber == 1 || request.PageNumber != _request.PageNumber + 1 || !searchTextEmpty || !scopesEmpty || !objTypeFilter)
+            // page, or when the text, scopes, type filter or page size changed; otherwise the
+            // enumerator kept from the previous call continues where it stopped.
+            if (request.PageNumber == 1 || request.PageNumber != _request.PageNumber + 1 || !searchTextEmpty || !scopesEmpty || !objTypeFilter || request.PageSize != _request.PageSize)
             {
                 if (!Session.FullTextIndex.CheckIsLoaded())
                 {
