@@ -44,6 +44,8 @@ public class PropertySearchRepository : Repository<IIdentifiableObject>, IProper
     private readonly IFileManagerService _fileManagerService;
     private IPropertyOwnerScope? _requestSearchArea;
     private IComplexCondition? _requestCondition;
+    private IAblePropertyValuesRequest? _requestValues;
+    private int _pageSizeSearchResult;
     private int _pageNumberSearchResult;
     private IEnumerator<IPropertyOwnerScopeItem>? _searchResultEnumerator;
 
@@ -232,16 +234,19 @@ public class PropertySearchRepository : Repository<IIdentifiableObject>, IProper
         return await Task.Run<PaginatedList<IPropertySearchResultObject>>(() =>
         {
             var result = new List<IPropertySearchResultObject>();
-            // Page 1, a page that does not follow the last one served, a different scope or a
-            // condition whose JSON differs starts a fresh search; otherwise the stored enumerator
+            // Page 1, a page that does not follow the last one served, a different scope, page size
+            // or a condition or values whose JSON differs starts a fresh search; otherwise the stored enumerator
             // is reused and reading goes on from where the previous page stopped. For page 1 the
             // first check is true, so _requestSearchArea is not read while it is still null.
             if (pageNumber < 2 || pageNumber != _pageNumberSearchResult + 1 || !_requestSearchArea!.Equals(ownerScope) ||
-                !JsonSerializer.Serialize(requestCondition).Equals(JsonSerializer.Serialize(_requestCondition)))
+                !JsonSerializer.Serialize(requestCondition).Equals(JsonSerializer.Serialize(_requestCondition)) ||
+                pageSize != _pageSizeSearchResult || !JsonSerializer.Serialize(values).Equals(JsonSerializer.Serialize(_requestValues)))
             {
                 var searchResult = SearchConditionsHelper.GetSearchResult(Session, ownerScope, requestCondition, values, _fileManagerService).GetPropertyOwnerScopeItems<IPropertyOwner>();
                 _requestSearchArea = ownerScope;
                 _requestCondition = requestCondition;
+                _requestValues = values;
+                _pageSizeSearchResult = pageSize;
                 _searchResultEnumerator = searchResult.GetEnumerator();
                 var startIndex = 1;
                 _searchResultEnumerator.MoveNext();
@@ -257,6 +262,7 @@ public class PropertySearchRepository : Repository<IIdentifiableObject>, IProper
                 // empty page with zero total is returned.
                 if (_searchResultEnumerator.Current == null)
                 {
+                    _pageNumberSearchResult = 0;
                     return new PaginatedList<IPropertySearchResultObject>(result, 0, pageNumber, pageSize);
                 }
             }
@@ -289,8 +295,9 @@ public class PropertySearchRepository : Repository<IIdentifiableObject>, IProper
                 hasNext = false;
             }
 
-            // Recorded so that only a request for the following page reuses the enumerator.
-            _pageNumberSearchResult = pageNumber;
+            // Recorded, when more items follow, so that only a request for the following page
+            // reuses the enumerator.
+            _pageNumberSearchResult = hasNext ? pageNumber : 0;
 
             return new PaginatedList<IPropertySearchResultObject>(result, endIndex, pageNumber, pageSize, hasNext);
         }, cancellationToken);
