@@ -39,7 +39,15 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services
             {
                 while (!stoppingToken.IsCancellationRequested)
                 {
-                    await _fileManagerService.CleanAsync(olderThan, stoppingToken);
+                    try
+                    {
+                        await _fileManagerService.CleanAsync(olderThan, stoppingToken);
+                    }
+                    catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+                    {
+                        // An unreadable folder skips this pass only; the next one tries again.
+                        Logger.LogWarning(ex, "Could not clean files");
+                    }
 
                     // The delay starts after each pass ends, so passes are spaced by the interval
                     // plus the pass duration.
