@@ -443,9 +443,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 contractProperty.ContractPropertySource,
                 existingFormula,
                 newFormula);
-            // The formula is written here after the log call, whether or not the logger runs the
-            // delegate it was given.
-            contractProperty.EvaluationPropertyInfo.Formula = newFormula;
         }
 
         public virtual void SetDisplayName(string newDisplayName)
