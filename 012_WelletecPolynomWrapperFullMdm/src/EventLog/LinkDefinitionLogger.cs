@@ -294,7 +294,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 			// All three names are captured up front, so both records name the groups as they were
 			// before the move.
 			var linkDefinitionName = linkDefinition.Name;
-			var oldOwnerName = oldOwner.Name;
+			var oldOwnerName = oldOwner?.Name;
 			var newOwnerName = newOwner.Name;
 
 			try
