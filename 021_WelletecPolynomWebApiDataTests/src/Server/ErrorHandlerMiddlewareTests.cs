@@ -16,6 +16,8 @@ public class ErrorHandlerMiddlewareTests
         // A session the engine no longer knows: unauthorized, with the session-terminated text.
         yield return new TestCaseData(new FaultException<InvalidObjectFault>(), 401, ErrorStrings.SessionTerminatedError).SetName("{m}(SessionEnded)");
         yield return new TestCaseData(new AggregateException(new InvalidOperationException("Broken")), 500, "Broken").SetName("{m}(Other)");
+        // A not-found error wrapped by a task keeps its own status.
+        yield return new TestCaseData(new AggregateException(new NotFoundException("No such group")), 404, "No such group").SetName("{m}(WrappedNotFound)");
     }
 
     [TestCaseSource(nameof(Failures))]
