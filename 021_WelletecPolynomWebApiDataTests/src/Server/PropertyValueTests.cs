@@ -59,7 +59,7 @@ public class PropertyValueTests
         EvaluationMode = valueId == null ? null : EvaluationMode.Value
     };
 
-    private static async Task<(string[] Texts, int?[] Numbers)> ValuesAsync(IElement element)
+    private static async Task<(string[] Texts, int?[] Numbers)> ValuesAsync(IIdentifiableObject element)
     {
         var values = (await Client<PropertyOwnerApiClient>().GetProperties(new GetPropertiesRequest { Owner = Id(element) })).Values;
         return ((values.StringProperties.Value ?? []).Select(value => value.Value).ToArray(),
@@ -99,6 +99,50 @@ public class PropertyValueTests
         (texts, numbers) = await ValuesAsync(element);
         CollectionAssert.AreEqual(new[] { "brass" }, texts);
         CollectionAssert.IsEmpty(numbers);
+    }
+
+    /// <summary>
+    /// An element and a document made with a value, in the evaluation mode of a value, hold it.
+    /// </summary>
+    [Test]
+    public async Task ElementAndDocumentCreatedWithAValueHoldItTest()
+    {
+        var (_, concept, text, _) = await ElementOfConceptAsync("Bushing");
+        var reference = await Client<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = "Bushings" });
+        var elementCatalog = await Client<ElementCatalogApiClient>().Create(new CreateElementCatalogRequest { Reference = reference, Name = "Bushings" });
+        var elementGroup = await Client<ElementGroupApiClient>().Create(new CreateElementGroupRequest { ParentGroup = elementCatalog, Name = "Bushings" });
+        var documentGroup = await Client<DocumentGroupApiClient>().Create(new CreateDocumentGroupRequest
+            { ParentGroup = await Client<DocumentCatalogApiClient>().GetByReference(IdentifierRequest.Create(reference)), Name = "Bushings" });
+        var values = new AblePropertyValuesRequest { StringProperties = new([new StringPropertyValueRequest { ObjectId = 1, Value = "bronze" }]) };
+
+        var element = await Client<ElementApiClient>().CreateWithValues(new CreateElementWithValuesRequest
+            { ParentGroup = elementGroup, Properties = [Item(concept, text, 1)], Values = values, AddedOwnConcepts = [Id(concept)] });
+        var document = await Client<DocumentApiClient>().CreateWithValues(new CreateDocumentWithValuesRequest
+            { ParentGroup = documentGroup, Properties = [Item(concept, text, 1)], Values = values, AddedOwnConcepts = [Id(concept)] });
+
+        CollectionAssert.AreEqual(new[] { "bronze" }, (await ValuesAsync(element)).Texts);
+        CollectionAssert.AreEqual(new[] { "bronze" }, (await ValuesAsync(document)).Texts);
+    }
+
+    /// <summary>
+    /// An element made with a value of a definition its concept has no source of is refused, and nothing of it is left.
+    /// </summary>
+    [Test]
+    public async Task RefusedElementCreatedWithValuesLeavesNothingTest()
+    {
+        var (_, _, text, number) = await ElementOfConceptAsync("Collar");
+        var (_, textOnly) = await ElementOfConceptAsync("Collar text", text);
+        var reference = await Client<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = "Collars" });
+        var catalog = await Client<ElementCatalogApiClient>().Create(new CreateElementCatalogRequest { Reference = reference, Name = "Collars" });
+        var group = await Client<ElementGroupApiClient>().Create(new CreateElementGroupRequest { ParentGroup = catalog, Name = "Collars" });
+
+        var refused = Assert.ThrowsAsync<HttpRequestException>(() => Client<ElementApiClient>().CreateWithValues(new CreateElementWithValuesRequest
+        {
+            ParentGroup = group, Properties = [Item(textOnly, number, 2)], AddedOwnConcepts = [Id(textOnly)],
+            Values = new AblePropertyValuesRequest { IntegerProperties = new([new IntegerPropertyValueRequest { ObjectId = 2, Value = 8 }]) }
+        }));
+        Assert.AreEqual(HttpStatusCode.NotFound, refused!.StatusCode);
+        CollectionAssert.IsEmpty(await Client<ElementApiClient>().GetByGroup(IdentifierRequest.Create(group)));
     }
 
     [Test]
