@@ -30,4 +30,22 @@ public class FavoritesTests
         Assert.IsFalse(await favorites.IsInFavorites(id));
         CollectionAssert.IsEmpty(await favorites.GetByGroup(new GetByIdRequest { ObjectId = favoritesGroup.ObjectId, TypeId = favoritesGroup.TypeId }));
     }
+
+    [Test]
+    public async Task ExportedFavoritesWithAnAmpersandAreImportedBackFromAFileWithAByteOrderMarkTest()
+    {
+        var element = await TreeTests.CreateElementAsync("Go & no-go gauge");
+        var id = new GetByIdRequest { ObjectId = element.ObjectId, TypeId = element.TypeId };
+        var favoritesCatalog = Client<FavoritesCatalogApiClient>();
+        var favoritesGroup = await Client<FavoritesGroupApiClient>().Create(new CreateFavoritesGroupRequest { Parent = await favoritesCatalog.Get(), Name = "R&D" });
+        var favorites = Client<FavoritesApiClient>();
+        await favorites.Add(new AddToRequest { Owner = favoritesGroup, Item = element });
+        var exported = (await favoritesCatalog.Export()).Content;
+        await favorites.Remove(id);
+
+        // Saved again by an editor that writes a UTF-8 byte order mark.
+        var imported = await favoritesCatalog.Import(Encoding.UTF8.GetPreamble().Concat(exported).ToArray());
+        Assert.AreEqual(1, imported.ElementsImported);
+        Assert.IsTrue(await favorites.IsInFavorites(id));
+    }
 }
