@@ -69,4 +69,15 @@ public class TicketTests
             new ExecuteBusinessProcessCommandTicketRequest { TicketId = ticket.ObjectId, CommandNumber = commands.Count + 1 }));
         Assert.AreEqual(HttpStatusCode.NotFound, unknown.StatusCode);
     }
+
+    [Test]
+    public async Task RenamingATicketKeepsItsObjectTest()
+    {
+        var element = await TreeTests.CreateElementAsync("Renamed nut");
+        var tickets = TestServer.Client.GetRequiredService<TicketApiClient>();
+        var ticket = await tickets.Create(new CreateTicketRequest { Name = "Nut", TicketObject = element, FileNames = [], Properties = [] });
+
+        var renamed = await tickets.Update(new UpdateTicketRequest { ObjectId = ticket.ObjectId, TypeId = ticket.TypeId, Name = "Nut with a burr" });
+        Assert.AreEqual(("Nut with a burr", "Renamed nut"), (renamed.Name, renamed.TicketObject?.Name));
+    }
 }
