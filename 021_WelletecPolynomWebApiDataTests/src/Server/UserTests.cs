@@ -76,4 +76,14 @@ public class UserTests
         var refused = Assert.ThrowsAsync<HttpRequestException>(() => Client<UserApiClient>().Create(new CreateUserRequest { Login = "", Password = "secret" }));
         Assert.AreEqual(HttpStatusCode.BadRequest, refused.StatusCode);
     }
+
+    [Test]
+    public async Task FilteredUsersAreCountedWithoutTheOthersTest()
+    {
+        var users = Client<UserApiClient>();
+        await users.Create(new CreateUserRequest { Login = "Counted" + Guid.NewGuid().ToString("N")[..8], Password = "secret" });
+
+        var page = await users.GetAll(new AllUsersRequest { FilterString = "Administrator", PageNumber = 1, PageSize = 10 });
+        Assert.AreEqual(1, page.TotalCount);
+    }
 }
