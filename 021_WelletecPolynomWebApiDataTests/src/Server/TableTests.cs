@@ -58,6 +58,23 @@ public class TableTests
             { StructureItem = group, PageNumber = 1, PageSize = 50, Filters = [new ColumnFilterData { PropertyQualifier = qualifier, Value = copper }] });
 
         CollectionAssert.AreEqual(new[] { "Staple" }, filtered.Rows.Select(row => row.Owner!.Name));
+
+        // The same filtered first page asked again builds a new table, which is filtered too.
+        var again = await tables.GetTable(new GetTableRequest
+            { StructureItem = group, PageNumber = 1, PageSize = 50, Filters = [new ColumnFilterData { PropertyQualifier = qualifier, Value = copper }] });
+        CollectionAssert.AreEqual(new[] { "Staple" }, again.Rows.Select(row => row.Owner!.Name));
+    }
+
+    [Test]
+    public async Task ColumnsInfoIsOfTheAskedGroupTest()
+    {
+        var (nail, _, _) = await TableOfGroupAsync("Nail");
+        // The table of another group is the one cached last.
+        await TableOfGroupAsync("Screw");
+
+        var info = await Client<TableApiClient>().GetColumnsInfo(new GetColumnsInfoRequest { Group = nail });
+
+        CollectionAssert.AreEqual(new[] { "Nail" }, info.Contracts.Select(contract => contract.Name));
     }
 
     [Test]
