@@ -62,6 +62,26 @@ public class DataVaultTests
     }
 
     [Test]
+    public void AnObjectAddedAfterItsInterfacesInstancesWereReadIsReadWithThem()
+    {
+        using var vault = Store(2);
+        var named = new RunTimeInterface { Name = "Named", Implementors = [_part] };
+        _part.AllSuperInterfaces = [named];
+        IEnumerable<object> Names() => vault.FetchAllInstances(named, DataObjectLoadType.Object).Select(t => t.GetValue(_name));
+        CollectionAssert.AreEquivalent(new[] { "Part 1", "Part 2" }, Names());
+
+        var rows = new DataTable();
+        rows.Columns.Add("OID", typeof(int));
+        rows.Columns.Add("ISPERMANENT", typeof(bool));
+        rows.Columns.Add("NAME", typeof(string));
+        rows.Rows.Add(3, false, "Part 3");
+        using var added = rows.CreateDataReader();
+        added.Read();
+        vault.CreateOrUpdateDataObject(_part, 3, added, DataObjectLoadType.Object);
+        CollectionAssert.AreEquivalent(new[] { "Part 1", "Part 2", "Part 3" }, Names());
+    }
+
+    [Test]
     public void TheStoragesObjectsAreLoadedAndAnAddedOneIsReadWithThemUntilRemoved()
     {
         // The stand-in's storage, its schema built from the runtime model of the stored classes, 020's toast messages among them.
