@@ -21,12 +21,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Security
             // A subject with identifier 0 fails twice, once on NotEmpty and once on GreaterThan.
             RuleFor(x => x.AccessSubject.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.AccessSubject != null);
 
             // The subject type must be set and must name a defined enum member.
             RuleFor(x => x.AccessSubject.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.AccessSubject != null);
 
             // The structure object is checked the same way as the subject.
             RuleFor(x => x.StructureItem)
@@ -34,12 +36,14 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Validation.Security
 
             RuleFor(x => x.StructureItem.ObjectId)
                 .NotEmpty()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(x => x.StructureItem != null);
 
             // An out-of-range numeric type value fails here.
             RuleFor(x => x.StructureItem.TypeId)
                 .NotNull()
-                .IsInEnum();
+                .IsInEnum()
+                .When(x => x.StructureItem != null);
         }
     }
 }
