@@ -517,9 +517,9 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                         continue;
                     }
                     
-                    // A formula or user-value mode changes only the evaluation info and skips
-                    // value assignment. Any other mode falls through to the value assignment
-                    // below.
+                    // A formula mode changes only the evaluation info and skips value assignment.
+                    // A user-value mode clears the formula, and it and any other mode fall through
+                    // to the value assignment below.
                     if (!apiConceptPropertySource.IsDynamic)
                     {
                         // Readonly handling runs before the property lookup. The property is
@@ -553,8 +553,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                         if (value.EvaluationMode == EvaluationMode.Value)
                         {
                             apiProperty.EvaluationPropertyInfo.Formula = null;
-                            apiProperty.EvaluationPropertyInfo.UsePropertyValue = false;
-                            continue;
+                            apiProperty.EvaluationPropertyInfo.UsePropertyValue = true;
                         }
                     }
                 }
@@ -690,8 +689,9 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
             if (request.Name.HasValue)
             {
                 // A rename goes through the same duplicate-name check as creation, so a refused
-                // name leaves the document unchanged with a 403. Omitting Name leaves it as it is.
-                if (CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name.Value))
+                // name leaves the document unchanged with a 403; the document's own current name
+                // passes. Omitting Name leaves it as it is.
+                if (request.Name.Value == apiDocument.Name || CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name.Value))
                 {
                     apiDocument.Name = request.Name.Value;
                 }
