@@ -286,9 +286,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			int startIndex;
 			// A page is continued from the cached enumerator only when it directly follows the
 			// last page served, over the same scope and with the same serialized condition, values
-			// and page size. Any
-			// other request runs the search again from the start. The cache lives in instance
-			// fields, so it carries over between calls only while this service instance is reused.
+			// and page size. Any other request runs the search again from the start. The cache lives
+			// in instance fields, so it carries over between calls only while this service instance
+			// is reused.
 			if (pageNumber >= 2 && pageNumber == _pageNumberSearchResult + 1 &&
 			    _apiApiRequestSearchArea.Equals(apiOwnerScope) &&
 			    requestConditionSerialized.Equals(_requestConditionSerialized))

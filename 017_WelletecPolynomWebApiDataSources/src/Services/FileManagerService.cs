@@ -116,7 +116,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services
             await Task.Run(() =>
             {
                 // GetFiles treats fileName as a search pattern, so a wildcard can match several
-                // files. A name with a wildcard, or anything other than exactly one match, is reported as not found.
+                // files. A name with a wildcard, or anything other than exactly one match, is
+                // reported as not found.
                 var file = new DirectoryInfo(TargetFilePath).GetFiles(fileName);
                 if (file.Length != 1 || fileName.IndexOfAny(new[] { '*', '?' }) >= 0)
                     throw DataNotFoundException.File();

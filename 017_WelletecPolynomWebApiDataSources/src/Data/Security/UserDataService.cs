@@ -144,7 +144,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
                            .Where(x => x.Login.Contains(filterString, StringComparison.InvariantCultureIgnoreCase) ||
                                       (x.FullName ?? "").Contains(filterString, StringComparison.InvariantCultureIgnoreCase));
 
-            var filteredCount = apiUsers.Count();
+            // The total is taken from the filtered query before paging, so it counts only users
+            // that matched the filter.
+            var totalCount = apiUsers.Count();
 
             // Paging applies only when both pageNumber and pageSize are positive; otherwise every
             // matching user comes back. Pages start at 1, so page 3 of size 20 skips 40 users and
@@ -153,9 +155,6 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Security
                 apiUsers = apiUsers.Skip((pageNumber - 1) * pageSize).Take(pageSize);
 
             var items = apiUsers.Select(x => UserBaseInfoMapper.ToUserBaseInfo(x)).ToList();
-            // The total is taken from the filtered query before paging, so it counts only users
-            // that matched the filter.
-            var totalCount = filteredCount;
 
             return new PaginatedList<IUserBaseInfo>(items, totalCount, pageNumber, pageSize);
         }
