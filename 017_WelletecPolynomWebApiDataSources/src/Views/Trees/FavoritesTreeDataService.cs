@@ -205,7 +205,7 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
 
         // если pageNumber = 0 или 1 и pageSize = 0, то вернуть всех
         // если pageNumber = 1 и размер страницы больше или равен размеру коллекции, то
-        if ((pageNumber == 0 && pageSize == 0) || (pageNumber == 1 && totalCount <= pageSize))
+        if (((pageNumber == 0 || pageNumber == 1) && pageSize == 0) || (pageNumber == 1 && totalCount <= pageSize))
         {
             var treeItemsList = apiTreeNode.Children.ToList();
             // hasNextPage = false - пэйджинга нет или уже вернули все элементы с первой страницы
@@ -220,8 +220,8 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
         else
         {
             int skip = (pageNumber - 1) * pageSize;
-            // The page is taken by index from the unfiltered child list, so a page that starts or
-            // runs past the end of the children fails here; with pageNumber 0 and a nonzero
+            // The page is taken by index from the unfiltered child list; GetRange stops at the last
+            // child, so the last page may be shorter; with pageNumber 0 and a nonzero
             // pageSize, skip is negative. For pageNumber 3 and pageSize 20, skip is 40 and the
             // page covers children 40 to 59.
             var treeItemsList = apiTreeNode.Children.GetRange(skip, pageSize);
