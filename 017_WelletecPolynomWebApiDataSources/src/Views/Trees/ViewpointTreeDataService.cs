@@ -132,11 +132,15 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
             _nodeObject = nodeObject;
 
             // Пропускаем pageSize * (pageNumber - 1) элементов 
-            _nodeEnumerator.MoveNext();
-            // The skip counts raw children, including ones ProcessClassificationTreeItem would
-            // ignore, so skipped pages and returned pages can count items differently.
-            for (var i = 1; i <= pageSize * (pageNumber - 1) && _nodeEnumerator.MoveNext(); i++)
+            var hasItem = _nodeEnumerator.MoveNext();
+            // The skip counts only the children ProcessClassificationTreeItem would add, so skipped
+            // pages and returned pages count items the same way.
+            for (var i = 0; hasItem && i < pageSize * (pageNumber - 1); hasItem = _nodeEnumerator.MoveNext())
             {
+                if (_nodeEnumerator.Current?.NodeObject is IViewpointGroup or IViewpoint or IViewpointCatalog)
+                {
+                    i++;
+                }
             }
 
             if (_nodeEnumerator?.Current == null)
