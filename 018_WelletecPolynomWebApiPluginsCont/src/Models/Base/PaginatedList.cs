@@ -111,6 +111,7 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base
 			{
 				// The whole set is treated as a single page of totalCount items.
 				pageSize = totalCount;
+				pageNumber = 1;
 				
 				foreach ( var item in source )
                 {
