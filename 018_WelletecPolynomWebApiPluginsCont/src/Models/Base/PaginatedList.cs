@@ -31,9 +31,10 @@ namespace Welletec.Polynom.Web.Api.Plugins.Contracts.Models.Base
 			TotalCount = totalCount;
 			Items = items;
 
-			// Page numbers start at 1, so page 1 has no previous page.
+			// Page numbers start at 1, so page 1 has no previous page. Page 0 stands for every item
+			// unpaged, so it has no next page.
 			HasPreviousPage = PageNumber > 1;
-			HasNextPage = PageNumber < TotalPages;
+			HasNextPage = PageNumber > 0 && PageNumber < TotalPages;
 		}
 
 		/// <summary>
