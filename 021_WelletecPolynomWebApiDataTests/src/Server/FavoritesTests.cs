@@ -48,4 +48,18 @@ public class FavoritesTests
         Assert.AreEqual(1, imported.ElementsImported);
         Assert.IsTrue(await favorites.IsInFavorites(id));
     }
+
+    [Test]
+    public async Task FirstPageOfSizeZeroHoldsEveryFavoriteOfAGroupTest()
+    {
+        var favoritesGroup = await Client<FavoritesGroupApiClient>().Create(new CreateFavoritesGroupRequest { Parent = await Client<FavoritesCatalogApiClient>().Get(), Name = "Weekly" });
+        foreach (var name in new[] { "M6 nut", "M8 nut" })
+        {
+            await Client<FavoritesApiClient>().Add(new AddToRequest { Owner = favoritesGroup, Item = await TreeTests.CreateElementAsync(name) });
+        }
+
+        var page = await Client<TreeApiClient>().GetFavoritesNodeChildren(new FavoritesTreeNodeChildrenRequest { NodeObject = favoritesGroup, PageNumber = 1, PageSize = 0 });
+        CollectionAssert.AreEquivalent(new[] { "M6 nut", "M8 nut" }, page.Items.Select(t => t.Name));
+        Assert.IsFalse(page.HasNextPage);
+    }
 }
