@@ -86,4 +86,12 @@ public class UserTests
         var page = await users.GetAll(new AllUsersRequest { FilterString = "Administrator", PageNumber = 1, PageSize = 10 });
         Assert.AreEqual(1, page.TotalCount);
     }
+
+    [Test]
+    public async Task UsersReadUnpagedHaveNoNextPageTest()
+    {
+        var page = await Client<UserApiClient>().GetAll(new AllUsersRequest { PageNumber = 0, PageSize = 1 });
+        Assert.AreEqual(page.TotalCount, page.Items.Count);
+        Assert.IsFalse(page.HasNextPage);
+    }
 }
