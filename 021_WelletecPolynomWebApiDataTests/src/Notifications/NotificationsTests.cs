@@ -94,8 +94,11 @@ public class NotificationsTests
                 await writer.WriteLineAsync(line.StartsWith("EHLO") ? "250-localhost\r\n250 AUTH PLAIN" : line.StartsWith("AUTH") ? "535 5.7.8 Wrong password" : "250 OK");
             await writer.WriteLineAsync("221 Bye");
         });
+        // The mail is sent on another thread: the log is written through a synchronized writer and read under its lock.
         var log = new StringWriter();
-        var logListener = new TextWriterTraceListener(log);
+        var synchronizedLog = TextWriter.Synchronized(log);
+        string Log() { lock (synchronizedLog) return log.ToString(); }
+        var logListener = new TextWriterTraceListener(synchronizedLog);
         Trace.Listeners.Add(logListener);
         try
         {
@@ -103,9 +106,9 @@ public class NotificationsTests
 
             Assert.AreEqual("Ticket 1", owner.Toasts.Single().Subject);
             Assert.IsTrue(server.Wait(TimeSpan.FromSeconds(10)));
-            Assert.IsTrue(SpinWait.SpinUntil(() => log.ToString().Contains("Mail notification system body"), TimeSpan.FromSeconds(10)));
-            StringAssert.Contains("-LostEmailNotifications-: Mail notification system failed send email to user: administrator@localhost", log.ToString());
-            StringAssert.Contains("Mail notification system reason: 535: 5.7.8 Wrong password", log.ToString());
+            Assert.IsTrue(SpinWait.SpinUntil(() => Log().Contains("Mail notification system body"), TimeSpan.FromSeconds(10)));
+            StringAssert.Contains("-LostEmailNotifications-: Mail notification system failed send email to user: administrator@localhost", Log());
+            StringAssert.Contains("Mail notification system reason: 535: 5.7.8 Wrong password", Log());
         }
         finally
         {
