@@ -66,12 +66,15 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
         }
     }
 
+    private static bool IsViewpointItem(Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITreeNode? node) =>
+        node?.NodeObject is IViewpointGroup or IViewpoint or IViewpointCatalog;
+
     private void ProcessClassificationTreeItem(List<IClassificationTreeNode> queryResult, ref int endIndex)
     {
         var apiCurrentItem = _nodeEnumerator?.Current;
         // Only viewpoint groups, viewpoints and catalogs are added and counted; other children are
         // skipped and do not use up page slots.
-        if (apiCurrentItem?.NodeObject is IViewpointGroup or IViewpoint or IViewpointCatalog)
+        if (IsViewpointItem(apiCurrentItem))
         {
             var currentItem = ClassificationTreeNodeMapper.ToClassificationTreeNode(apiCurrentItem);
             // A node with no children is marked as a leaf so the client does not offer to expand
@@ -137,7 +140,7 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
             // pages and returned pages count items the same way.
             for (var i = 0; hasItem && i < pageSize * (pageNumber - 1); hasItem = _nodeEnumerator.MoveNext())
             {
-                if (_nodeEnumerator.Current?.NodeObject is IViewpointGroup or IViewpoint or IViewpointCatalog)
+                if (IsViewpointItem(_nodeEnumerator.Current))
                 {
                     i++;
                 }
