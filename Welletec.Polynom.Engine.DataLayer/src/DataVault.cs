@@ -54,7 +54,7 @@ public class DataVault : IDisposable
     /// ReaderWriterLockSlim still forbids entering write mode while holding only read mode, so
     /// write paths such as InnerCreateOrUpdateDataObject must not run inside a read section.
     /// </summary>
-    private readonly ReaderWriterLockSlim _slim = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
+    private readonly ReaderWriterLockSlim _lock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
 
 
     public DataVault(IDriver driver, IRunTimeModelManager modelManager)
@@ -71,8 +71,7 @@ public class DataVault : IDisposable
     {
         IDatabase                database     = DatabaseFactory.Create(this.Driver);
         ISchema                  schema       = database.CreateSchema(this.Driver.SchemaName);
-        var                      fieldBuilder = new DataObjectStorage(this._derivedColumnNames);
-        DataObjectStorage        dataObjectStorage = fieldBuilder;
+        var                      dataObjectStorage = new DataObjectStorage(this._derivedColumnNames);
         dataObjectStorage.FillSchema(schema, this._modelManager);
         return database;
     }
@@ -101,12 +100,12 @@ public class DataVault : IDisposable
 
     public void EnterWriteLock()
     {
-        this._slim.EnterWriteLock();
+        this._lock.EnterWriteLock();
     }
 
     public void ExitWriteLock()
     {
-        this._slim.ExitWriteLock();
+        this._lock.ExitWriteLock();
     }
 
     public DataObject CreateOrUpdateDataObject(
@@ -135,7 +134,7 @@ public class DataVault : IDisposable
 
     public DataObject? GetExistsDataObject(CoreObjectIdentifier identifier)
     {
-        using (this._slim.EnterRead())
+        using (this._lock.EnterRead())
         {
             return this._dataObjectCache.Get(identifier);
         }
@@ -175,7 +174,7 @@ public class DataVault : IDisposable
 
     public DataObjectCollection? GetExistsDataCollection(CoreObjectIdentifier ownerId, IRunTimeRole role)
     {
-        using (this._slim.EnterRead())
+        using (this._lock.EnterRead())
         {
             return this.GetDataObjectCollection(ownerId, role.Index);
         }
@@ -186,7 +185,7 @@ public class DataVault : IDisposable
         short index,
         DataObjectCollection collection)
     {
-        using (this._slim.EnterWrite())
+        using (this._lock.EnterWrite())
         {
             DataObject? cachedObject;
             if (!this._dataObjectCache.TryGet(identifier, out cachedObject))
@@ -375,26 +374,26 @@ public class DataVault : IDisposable
             IRunTimeClassifierMember member = keyValuePair.Key.GetValidRunTimeClassifierMember((IRunTimeClassifierMember)targetRole);
             foreach (DataObject dataObject in keyValuePair.Value)
             {
-                object? obj;
-                CoreObjectIdentifier identifier1 = dataObject.TryGetValue(member, out obj)
-                    ? (CoreObjectIdentifier)obj!
+                object? targetValue;
+                CoreObjectIdentifier targetIdentifier = dataObject.TryGetValue(member, out targetValue)
+                    ? (CoreObjectIdentifier)targetValue!
                     : CoreObjectIdentifier.Empty;
                 // An owner with no target maps to null. An owner whose target was not returned by
                 // the fetch is left out of the result.
-                if (identifier1.IsEmpty)
+                if (targetIdentifier.IsEmpty)
                 {
                     resultCollection[dataObject.Identifier] = null;
                 }
                 else
                 {
-                    DataObject? loadedunloadedObject;
-                    if (this.TryGetDataObject(identifier1, out loadedunloadedObject))
+                    DataObject? targetObject;
+                    if (this.TryGetDataObject(targetIdentifier, out targetObject))
                     {
-                        resultCollection[dataObject.Identifier] = loadedunloadedObject;
+                        resultCollection[dataObject.Identifier] = targetObject;
                     }
                     else
                     {
-                        dataObjectBufferCollection[dataObject.Identifier] = identifier1;
+                        dataObjectBufferCollection[dataObject.Identifier] = targetIdentifier;
                     }
                 }
             }
@@ -427,7 +426,7 @@ public class DataVault : IDisposable
         using var identifierBuffer = new ManagedBag<CoreObjectIdentifier>(identityCollection.Count);
         var associationClassCollection = new Dictionary<CoreObjectIdentifier, KeyValuePair<short, DataObjectCollection>>(identityCollection.Count);
         using ManagedDictionary<short, ManagedBag<CoreObjectIdentifier>> groupedObjects = GetGroupedIdentifiers(identityCollection);
-        using (this._slim.EnterRead())
+        using (this._lock.EnterRead())
         {
             foreach (KeyValuePair<short, ManagedBag<CoreObjectIdentifier>> keyValuePair in groupedObjects)
             {
@@ -435,18 +434,18 @@ public class DataVault : IDisposable
                 if(!this._modelManager.TryGetClass(keyValuePair.Key, out ownerClass))
                     throw new Exception($"Could not find owner class of type {keyValuePair.Key}.");
                 var             member            = (IRunTimeRole)ownerClass.GetValidRunTimeClassifierMember(targetRole);
-                foreach (CoreObjectIdentifier identifier2 in keyValuePair.Value)
+                foreach (CoreObjectIdentifier ownerIdentifier in keyValuePair.Value)
                 {
-                    DataObjectCollection? dataObjectCollection = this.GetDataObjectCollection(identifier2, member.Index);
+                    DataObjectCollection? dataObjectCollection = this.GetDataObjectCollection(ownerIdentifier, member.Index);
                     if (dataObjectCollection == null)
                     {
                         // Only owners whose collection is not already loaded in the cache are
                         // queried. Owners with a loaded collection reuse it, and the fresh empty
                         // collection receives the query rows.
-                        identifierBuffer.Add(identifier2);
+                        identifierBuffer.Add(ownerIdentifier);
                         dataObjectCollection = DataVault.CreateDataObjectCollectionByRole(member, 0);
                     }
-                    associationClassCollection.Add(identifier2, new KeyValuePair<short, DataObjectCollection>(member.Index, dataObjectCollection));
+                    associationClassCollection.Add(ownerIdentifier, new KeyValuePair<short, DataObjectCollection>(member.Index, dataObjectCollection));
                 }
                 keyValuePair.Value.Dispose();
             }
@@ -583,7 +582,7 @@ public class DataVault : IDisposable
         using var identifierBuffer  = new ManagedBag<CoreObjectIdentifier>(identityCollection.Count);
         using var groupedObjects    = GetGroupedIdentifiers(identityCollection);
         var associationClassCollection = new Dictionary<CoreObjectIdentifier, KeyValuePair<short, DataObjectCollection>>(identityCollection.Count);
-        using (this._slim.EnterRead())
+        using (this._lock.EnterRead())
         {
             foreach (KeyValuePair<short, ManagedBag<CoreObjectIdentifier>> keyValuePair in groupedObjects)
             {
@@ -591,15 +590,15 @@ public class DataVault : IDisposable
                 if(!this._modelManager.TryGetClass(keyValuePair.Key, out ownerClass))
                     throw new Exception($"Could not find owner class of type {keyValuePair.Key}.");
                 var             member            = (IRunTimeRole)ownerClass.GetValidRunTimeClassifierMember(targetToAssociationClassRole);
-                foreach (CoreObjectIdentifier identifier2 in keyValuePair.Value)
+                foreach (CoreObjectIdentifier ownerIdentifier in keyValuePair.Value)
                 {
-                    DataObjectCollection? dataObjectCollection = this.GetDataObjectCollection(identifier2, member.Index);
+                    DataObjectCollection? dataObjectCollection = this.GetDataObjectCollection(ownerIdentifier, member.Index);
                     if (dataObjectCollection == null)
                     {
-                        identifierBuffer.Add(identifier2);
+                        identifierBuffer.Add(ownerIdentifier);
                         dataObjectCollection = DataVault.CreateDataObjectCollectionByRole(member, 0);
                     }
-                    associationClassCollection.Add(identifier2, new KeyValuePair<short, DataObjectCollection>(member.Index, dataObjectCollection));
+                    associationClassCollection.Add(ownerIdentifier, new KeyValuePair<short, DataObjectCollection>(member.Index, dataObjectCollection));
                 }
                 keyValuePair.Value.Dispose();
             }
@@ -690,13 +689,13 @@ public class DataVault : IDisposable
     {
         lock (this._collectionsAllInstancesByType)
         {
-            HashSet<IRunTimeClassifier>? cashedClassifiers;
-            if (!this._collectionsAllInstancesByType.TryGetValue(classifier, out cashedClassifiers))
+            HashSet<IRunTimeClassifier>? cachedClassifiers;
+            if (!this._collectionsAllInstancesByType.TryGetValue(classifier, out cachedClassifiers))
             {
                 classifiers = null;
                 return false;
             }
-            classifiers = new HashSet<IRunTimeClassifier>(cashedClassifiers);
+            classifiers = new HashSet<IRunTimeClassifier>(cachedClassifiers);
             return true;
         }
     }
@@ -756,7 +755,7 @@ public class DataVault : IDisposable
         fieldFiller.FillDataObject(dataObject, reader, loadType);
         // Filling from the reader happens outside the lock. Only the merge and the cache swap run
         // under the write lock.
-        using (this._slim.EnterWrite())
+        using (this._lock.EnterWrite())
         {
             DataObject? cachedObject;
             // Values reloaded from this row win. Values loaded earlier but absent from this load
@@ -818,7 +817,7 @@ public class DataVault : IDisposable
                 }
                 using ManagedBag<IRunTimeClassifierMember> runTimeClassifierMembers     = this.GetMembersForFullLoad(loadType, ownerClass, forcedAttributes).ToManagedBag<IRunTimeClassifierMember>();
                 using ManagedBag<CoreObjectIdentifier>     dataObjectIdentifierCollection = new ManagedBag<CoreObjectIdentifier>(keyValuePair.Value.Count);
-                using (this._slim.EnterRead())
+                using (this._lock.EnterRead())
                 {
                     foreach (CoreObjectIdentifier identifier in keyValuePair.Value)
                     {
@@ -930,7 +929,7 @@ public class DataVault : IDisposable
         // A scope is opened and disposed here only when the caller passed none. A caller-supplied
         // scope is left open for the caller.
         bool disposeTransactionScope = transactionScope == null;
-        IReadonlyTransactionScope transactionScope1 = transactionScope ?? this.EnsureReadonlyTransactionScope();
+        IReadonlyTransactionScope activeTransactionScope = transactionScope ?? this.EnsureReadonlyTransactionScope();
         int count = identityCollection.Count;
         // Below 2000 identifiers the query uses an IN list. At 2000 or more the identifiers are
         // bulk-copied into a virtual table and joined, which keeps the command text bounded.
@@ -942,17 +941,17 @@ public class DataVault : IDisposable
             try
             {
                 if (disposeTransactionScope)
-                    transactionScope1.Open();
+                    activeTransactionScope.Open();
                 try
                 {
-                    using IQuery query = this.Schema.Database.CreateQuery(transactionScope1, queryData.CommandText);
+                    using IQuery query = this.Schema.Database.CreateQuery(activeTransactionScope, queryData.CommandText);
                     using IDataReader reader = query.ExecuteReader(CommandBehavior.SingleResult | CommandBehavior.KeyInfo);
                     this.ReadDataObjects(reader, cls, loadType, dictionary, forcedAttributes);
                 }
                 finally
                 {
                     if (disposeTransactionScope)
-                        transactionScope1.Dispose();
+                        activeTransactionScope.Dispose();
                 }
             }
             catch (Exception ex)
@@ -967,25 +966,25 @@ public class DataVault : IDisposable
             try
             {
                 if (disposeTransactionScope)
-                    transactionScope1.Open();
+                    activeTransactionScope.Open();
                 try
                 {
                     IDatabase database = this.Schema.Database;
-                    database.CreateVirtualTable(transactionScope1, queryData.WhereData.Table);
-                    queryData.WhereData.Table.CreateBulkCopyQuery().Execute(transactionScope1, (IDataReader)queryData.WhereData.Reader, CommandBehavior.SingleResult | CommandBehavior.KeyInfo);
-                    using IQuery query = database.CreateQuery(transactionScope1, (queryData).CommandText);
+                    database.CreateVirtualTable(activeTransactionScope, queryData.WhereData.Table);
+                    queryData.WhereData.Table.CreateBulkCopyQuery().Execute(activeTransactionScope, (IDataReader)queryData.WhereData.Reader, CommandBehavior.SingleResult | CommandBehavior.KeyInfo);
+                    using IQuery query = database.CreateQuery(activeTransactionScope, (queryData).CommandText);
                     using (IDataReader reader = query.ExecuteReader(CommandBehavior.SingleResult | CommandBehavior.KeyInfo))
                     {
                         this.ReadDataObjects(reader, cls, loadType, dictionary, forcedAttributes);
                     }
                     // The virtual table is dropped only after the reader is closed. If the query
                     // throws, the drop is skipped and the exception is rethrown.
-                    database.DropTable(transactionScope1.Connection, transactionScope1.Transaction, queryData.WhereData.Table);
+                    database.DropTable(activeTransactionScope.Connection, activeTransactionScope.Transaction, queryData.WhereData.Table);
                 }
                 finally
                 {
                     if (disposeTransactionScope)
-                        transactionScope1.Dispose();
+                        activeTransactionScope.Dispose();
                 }
             }
             catch (Exception ex)
@@ -1007,9 +1006,9 @@ public class DataVault : IDisposable
         int ordinal = reader.GetOrdinal("OID");
         while (reader.Read())
         {
-            int num1 = reader.GetInt32(ordinal);
-            CoreObjectIdentifier identifier = CoreObjectIdentifier.Create(cls.ShortClassId, num1);
-            DataObject dataObject = this.InnerCreateOrUpdateDataObject(cls, num1, reader, loadType, forcedAttributes);
+            int objectId = reader.GetInt32(ordinal);
+            CoreObjectIdentifier identifier = CoreObjectIdentifier.Create(cls.ShortClassId, objectId);
+            DataObject dataObject = this.InnerCreateOrUpdateDataObject(cls, objectId, reader, loadType, forcedAttributes);
             result![identifier] = dataObject;
         }
     }
@@ -1043,37 +1042,36 @@ public class DataVault : IDisposable
         Dictionary<CoreObjectIdentifier, KeyValuePair<short, DataObjectCollection>> result,
         DataObjectLoadType          loadType)
     {
-        int ordinal1 = reader.GetOrdinal("OID");
-        IRunTimeClassifierMember runTimeClassifierMember1 = ((IRunTimeClassifier)associationClass)[targetEnd.AssociationClassInfo.SourceEnd.Name];
-        IRunTimeClassifierMember runTimeClassifierMember2 = ((IRunTimeClassifier)associationClass)[targetEnd.AssociationClassInfo.TargetEnd.Name];
+        int oidOrdinal = reader.GetOrdinal("OID");
+        IRunTimeClassifierMember sourceEndMember = associationClass[targetEnd.AssociationClassInfo.SourceEnd.Name];
+        IRunTimeClassifierMember targetEndMember = associationClass[targetEnd.AssociationClassInfo.TargetEnd.Name];
         bool isOrdered = targetEnd.IsOrdered;
         // The index column exists only for ordered ends. The value -1 is never read when the end
         // is unordered.
-        int num1 = isOrdered ? reader.GetOrdinal(DerivedColumnNames.IndexColumnName(targetEnd.AssociationClassInfo.TargetEnd)) : -1;
+        int indexOrdinal = isOrdered ? reader.GetOrdinal(DerivedColumnNames.IndexColumnName(targetEnd.AssociationClassInfo.TargetEnd)) : -1;
         CoreObjectIdentifier left        = CoreObjectIdentifier.Empty;
         DataObjectCollection? collection = null;
         while (reader.Read())
         {
-            int num2 = reader.GetInt32(ordinal1);
-            DataObject dataObject1 = this.InnerCreateOrUpdateDataObject(associationClass, num2, reader, loadType);
-            CoreObjectIdentifier identifier = (CoreObjectIdentifier)dataObject1.GetValue(runTimeClassifierMember1);
+            int objectId = reader.GetInt32(oidOrdinal);
+            DataObject associationClassDataObject = this.InnerCreateOrUpdateDataObject(associationClass, objectId, reader, loadType);
+            CoreObjectIdentifier identifier = (CoreObjectIdentifier)associationClassDataObject.GetValue(sourceEndMember);
             if (!left.Equals(identifier))
                 collection = result[identifier].Value;
-            ArgumentNullException.ThrowIfNull((object?)collection, nameof(collection));
-            CoreObjectIdentifier associatedId = (CoreObjectIdentifier)dataObject1.GetValue(runTimeClassifierMember2);
+            ArgumentNullException.ThrowIfNull(collection, nameof(collection));
+            CoreObjectIdentifier associatedId = (CoreObjectIdentifier)associationClassDataObject.GetValue(targetEndMember);
             if (isOrdered)
             {
                 // The order value is converted through the driver, because providers return
                 // different numeric types for it.
-                int num3 = this.Driver.ConvertToInt32(reader.GetValue(num1));
-                OrderedAssociatedDataObjectCollection dataObjectCollection1 = (OrderedAssociatedDataObjectCollection)collection!;
+                int index = this.Driver.ConvertToInt32(reader.GetValue(indexOrdinal));
+                OrderedAssociatedDataObjectCollection orderedCollection = (OrderedAssociatedDataObjectCollection)collection!;
                 CoreObjectIdentifierEx associateObject = new CoreObjectIdentifierEx(associatedId);
-                CoreObjectIdentifierEx associationClassObject = new CoreObjectIdentifierEx(dataObject1.Identifier);
-                int target = num3;
-                dataObjectCollection1.Add(associateObject, associationClassObject, target);
+                CoreObjectIdentifierEx associationClassObject = new CoreObjectIdentifierEx(associationClassDataObject.Identifier);
+                orderedCollection.Add(associateObject, associationClassObject, index);
             }
             else
-                ((AssociatedDataObjectCollection)collection!).Add(new CoreObjectIdentifierEx(associatedId), new CoreObjectIdentifierEx(dataObject1.Identifier));
+                ((AssociatedDataObjectCollection)collection!).Add(new CoreObjectIdentifierEx(associatedId), new CoreObjectIdentifierEx(associationClassDataObject.Identifier));
         }
     }
 
@@ -1083,14 +1081,14 @@ public class DataVault : IDisposable
     /// </summary>
     private void ReadAssociatedIdentifiers(IDataReader reader, Dictionary<CoreObjectIdentifier, KeyValuePair<short, DataObjectCollection>> result)
     {
-        int ordinal1 = reader.GetOrdinal(DataObjectReader.OwnerOidAlias);
-        int ordinal2 = reader.GetOrdinal(DataObjectReader.OwnerCidAlias);
+        int ownerOidOrdinal = reader.GetOrdinal(DataObjectReader.OwnerOidAlias);
+        int ownerCidOrdinal = reader.GetOrdinal(DataObjectReader.OwnerCidAlias);
         CoreObjectIdentifier left        = CoreObjectIdentifier.Empty;
         DataObjectCollection? dataObjectCollection = null;
         while (reader.Read())
         {
-            int           id         = reader.GetInt32(ordinal1);
-            CoreObjectIdentifier ownerIdentifier = CoreObjectIdentifier.Create(reader.GetInt16(ordinal2), id);
+            int           ownerId    = reader.GetInt32(ownerOidOrdinal);
+            CoreObjectIdentifier ownerIdentifier = CoreObjectIdentifier.Create(reader.GetInt16(ownerCidOrdinal), ownerId);
             if (!left.Equals(ownerIdentifier))
             {
                 // Every owner in a row must be a key in result, otherwise the lookup throws
@@ -1102,15 +1100,14 @@ public class DataVault : IDisposable
             var associatedIdentifier = CoreObjectIdentifier.Create((short)reader.GetInt32(1), objectId);
             switch (dataObjectCollection)
             {
-            case OrderedDataObjectCollection dataObjectCollectio1:
-                int order = this.Driver.ConvertToInt32(reader.GetValue(2));
-                int index = order;
+            case OrderedDataObjectCollection orderedCollection:
+                int index = this.Driver.ConvertToInt32(reader.GetValue(2));
                 CoreObjectIdentifierEx associatedValue = new CoreObjectIdentifierEx(associatedIdentifier);
-                dataObjectCollectio1.Add(index, associatedValue);
+                orderedCollection.Add(index, associatedValue);
                 continue;
-            case SimpleDataObjectCollection dataObjectCollection2:
+            case SimpleDataObjectCollection simpleCollection:
                 CoreObjectIdentifierEx identifierEx = new CoreObjectIdentifierEx(associatedIdentifier);
-                dataObjectCollection2.Add(identifierEx);
+                simpleCollection.Add(identifierEx);
                 continue;
             // Collections of any other kind receive nothing from these rows.
             default:
@@ -1136,13 +1133,13 @@ public class DataVault : IDisposable
                     managedBag.Add(allObject.Key);
             }
             var collectionsAllInstancesByType = new Dictionary<IRunTimeClassifier, HashSet<IRunTimeClassifier>>();
-            HashSet<IRunTimeClassifier>? standardClassifier;
-            foreach (IRunTimeClassifier I in managedBag)
+            HashSet<IRunTimeClassifier>? receivingClassifiers;
+            foreach (IRunTimeClassifier classifier in managedBag)
             {
                 var runTimeClassifierSet = new HashSet<IRunTimeClassifier>();
-                if (collectionsAllInstancesByType.ContainsKey(I))
-                    runTimeClassifierSet.Add(I);
-                switch (I)
+                if (collectionsAllInstancesByType.ContainsKey(classifier))
+                    runTimeClassifierSet.Add(classifier);
+                switch (classifier)
                 {
                 case IRunTimeClass runTimeClass:
                     foreach (var superClass in runTimeClass.AllSuperClasses
@@ -1158,26 +1155,26 @@ public class DataVault : IDisposable
                         runTimeClassifierSet.Add(superInterface);
                     break;
                 }
-                collectionsAllInstancesByType.Add(I, runTimeClassifierSet);
+                collectionsAllInstancesByType.Add(classifier, runTimeClassifierSet);
             }
             // After this loop an object of class X is added to the list of every cached class that
             // is X or a superclass of X.
             foreach (var cls in managedBag.OfType<IRunTimeClass>())
             {
-                if (!collectionsAllInstancesByType.TryGetValue(cls, out standardClassifier))
+                if (!collectionsAllInstancesByType.TryGetValue(cls, out receivingClassifiers))
                 {
-                    standardClassifier = new HashSet<IRunTimeClassifier>();
-                    collectionsAllInstancesByType.Add(cls, standardClassifier);
+                    receivingClassifiers = new HashSet<IRunTimeClassifier>();
+                    collectionsAllInstancesByType.Add(cls, receivingClassifiers);
                 }
-                standardClassifier.Add(cls);
+                receivingClassifiers.Add(cls);
                 foreach (IRunTimeClass subClass in cls.AllSubClasses)
                 {
-                    if (!collectionsAllInstancesByType.TryGetValue(subClass, out standardClassifier))
+                    if (!collectionsAllInstancesByType.TryGetValue(subClass, out receivingClassifiers))
                     {
-                        standardClassifier = new HashSet<IRunTimeClassifier>();
-                        collectionsAllInstancesByType.Add(subClass, standardClassifier);
+                        receivingClassifiers = new HashSet<IRunTimeClassifier>();
+                        collectionsAllInstancesByType.Add(subClass, receivingClassifiers);
                     }
-                    standardClassifier.Add(cls);
+                    receivingClassifiers.Add(cls);
                 }
             }
             this._collectionsAllInstancesByType.Clear();
@@ -1198,10 +1195,10 @@ public class DataVault : IDisposable
             HashSet<IRunTimeClassifier>? runTimeClassifierSet;
             if (!this._collectionsAllInstancesByType.TryGetValue(cls, out runTimeClassifierSet))
                 return;
-            foreach (IRunTimeClassifier I in runTimeClassifierSet)
+            foreach (IRunTimeClassifier cachedClassifier in runTimeClassifierSet)
             {
                 SimpleDataObjectCollection? dataObjectCollection;
-                if (this._allInstancesCache.TryGet(I, out dataObjectCollection) && !dataObjectCollection!.Contains(new CoreObjectIdentifierEx(obj.Identifier, false)))
+                if (this._allInstancesCache.TryGet(cachedClassifier, out dataObjectCollection) && !dataObjectCollection!.Contains(new CoreObjectIdentifierEx(obj.Identifier, false)))
                     dataObjectCollection.Add(new CoreObjectIdentifierEx(obj.Identifier, false));
             }
         }
@@ -1217,10 +1214,10 @@ public class DataVault : IDisposable
             HashSet<IRunTimeClassifier>? runTimeClassifierSet;
             if (!this._collectionsAllInstancesByType.TryGetValue(classifier, out runTimeClassifierSet))
                 return;
-            foreach (IRunTimeClassifier I in runTimeClassifierSet)
+            foreach (IRunTimeClassifier cachedClassifier in runTimeClassifierSet)
             {
                 SimpleDataObjectCollection? dataObjectCollection;
-                if (this._allInstancesCache.TryGet(I, out dataObjectCollection))
+                if (this._allInstancesCache.TryGet(cachedClassifier, out dataObjectCollection))
                     dataObjectCollection!.Remove(new CoreObjectIdentifierEx(identifier, false));
             }
         }
