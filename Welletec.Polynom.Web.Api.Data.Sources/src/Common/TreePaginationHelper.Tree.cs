@@ -15,19 +15,19 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator>
   private void ApplyTreeFilters(string filterString, TreeFilterOptions filterOptions, bool isTreeRebuilt)
   {
     var apiFilterOptions = (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions;
-    if (!isTreeRebuilt && (filterString ?? string.Empty) == (_apiApiTree.FilterString ?? string.Empty) &&
-        apiFilterOptions == _apiApiTree.FilterOptions)
+    if (!isTreeRebuilt && (filterString ?? string.Empty) == (_apiTree.FilterString ?? string.Empty) &&
+        apiFilterOptions == _apiTree.FilterOptions)
     {
       return;
     }
 
     if (string.IsNullOrEmpty(filterString))
     {
-      _apiApiTree.ClearFilter();
+      _apiTree.ClearFilter();
     }
     else
     {
-      _apiApiTree.Filter(filterString, apiFilterOptions);
+      _apiTree.Filter(filterString, apiFilterOptions);
     }
   }
 
@@ -38,10 +38,10 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator>
   {
     if (nodeObject == null)
     {
-      return _apiApiTree?.RootNode;
+      return _apiTree?.RootNode;
     }
 
     var apiObject = session.Objects.Get<IApiObject>(nodeObject.ToApiIdentifier());
-    return apiObject == null ? null : _apiApiTree?.FindNodeRecursive(apiObject).FirstOrDefault();
+    return apiObject == null ? null : _apiTree?.FindNodeRecursive(apiObject).FirstOrDefault();
   }
 }

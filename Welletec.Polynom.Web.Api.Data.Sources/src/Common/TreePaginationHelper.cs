@@ -29,25 +29,25 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
     if (!options.Equals(_options))
     {
       _options = options;
-      _apiApiTree = null;
+      _apiTree = null;
       isOptionsEquals = true;
     }
 
-    _apiApiTree ??= getTree(options);
+    _apiTree ??= getTree(options);
 
     ApplyTreeFilters(filterString, filterOptions, isOptionsEquals);
 
-    return _apiApiTree;
+    return _apiTree;
   }
 
   public ITree EnsureTree(string filterString, TreeFilterOptions filterOptions, GetMeasureTree getMeasureTree)
   {
     // The measure tree is built once and reused on later calls.
-    _apiApiTree ??= getMeasureTree();
+    _apiTree ??= getMeasureTree();
 
     ApplyTreeFilters(filterString, filterOptions, false);
 
-    return _apiApiTree;
+    return _apiTree;
   }
 
   private PaginatedList<T> ProcessPagination(int pageNumber, int pageSize, ProcessTreeNode processTreeNode)
@@ -65,7 +65,7 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
 
     // Positioning leaves the enumerator on the first element of the page, so Current is handled
     // before any MoveNext.
-    processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, (TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
+    processTreeNode(_enumerator, nodesData, _apiTree?.FilterString, (TreeFilterOptions?)_apiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
 
     // A page number or size of zero or less takes all remaining children.
     if (pageNumber > 0 && pageSize > 0)
@@ -74,14 +74,14 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
       // reaches endIndex or the children run out.
       while (needPaginate < endIndex && _enumerator.MoveNext())
       {
-        processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, (TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
+        processTreeNode(_enumerator, nodesData, _apiTree?.FilterString, (TreeFilterOptions?)_apiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
       }
     }
     else
     {
       while (_enumerator.MoveNext())
       {
-        processTreeNode(_enumerator, nodesData, _apiApiTree?.FilterString, (TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
+        processTreeNode(_enumerator, nodesData, _apiTree?.FilterString, (TreeFilterOptions?)_apiTree?.FilterOptions ?? TreeFilterOptions.Remember, ref needPaginate);
       }
     }
 
@@ -104,8 +104,8 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
   {
     // A null filter and an empty filter count as the same.
     var isFilterEqual = string.IsNullOrEmpty(filterString)
-      ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiApiTree?.FilterString))
-      : filterString.Equals(_apiApiTree?.FilterString);
+      ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiTree?.FilterString))
+      : filterString.Equals(_apiTree?.FilterString);
     // A null node is compared as a new IdentifiableObject, so two null nodes match.
     var isNodeObjectEqual = (nodeObject ?? new IdentifiableObject()).Equals(_nodeObject ?? new IdentifiableObject());
     // Page 1 always restarts. Any other page continues only if it is exactly the previous page
@@ -123,12 +123,12 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
   private bool CheckConditionsEquality(IIdentifiableObject nodeObject, int? objectId, int pageNumber, string filterString, TOptions options, TreeFilterOptions filterOptions = TreeFilterOptions.Remember | TreeFilterOptions.AtAnyLevel | TreeFilterOptions.AtThisLevel)
   {
     var isFilterEqual = string.IsNullOrEmpty(filterString)
-      ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiApiTree?.FilterString))
-      : filterString.Equals(_apiApiTree?.FilterString);
+      ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiTree?.FilterString))
+      : filterString.Equals(_apiTree?.FilterString);
     // If either options value is null, the options are treated as equal.
     var isOptionsEqual = options is not null && _options is not null ? options.Equals(_options) : true;
     // Without a tree, the stored filter options count as Remember.
-    var isFilterOptionsEqual = filterOptions == ((TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember);
+    var isFilterOptionsEqual = filterOptions == ((TreeFilterOptions?)_apiTree?.FilterOptions ?? TreeFilterOptions.Remember);
     var isNodeObjectEqual = (nodeObject ?? new IdentifiableObject()).Equals(_nodeObject ?? new IdentifiableObject());
     // A null objectId skips the id check.
     if (pageNumber is 1 || pageNumber != _pageNumber + 1 || !isFilterEqual || !isNodeObjectEqual || !isOptionsEqual || !isFilterOptionsEqual || (objectId is not null && objectId != _objectId))
@@ -144,9 +144,9 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
   private bool CheckConditionsEquality(IIdentifiableObject nodeObject, int? objectId, int pageNumber, string filterString, TreeFilterOptions filterOptions = TreeFilterOptions.Remember | TreeFilterOptions.AtAnyLevel | TreeFilterOptions.AtThisLevel)
   {
     var isFilterEqual = string.IsNullOrEmpty(filterString)
-      ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiApiTree?.FilterString))
-      : filterString.Equals(_apiApiTree?.FilterString);
-    var isFilterOptionsEqual = filterOptions == ((TreeFilterOptions?)_apiApiTree?.FilterOptions ?? TreeFilterOptions.Remember);
+      ? string.IsNullOrEmpty(filterString) && (string.IsNullOrEmpty(_apiTree?.FilterString))
+      : filterString.Equals(_apiTree?.FilterString);
+    var isFilterOptionsEqual = filterOptions == ((TreeFilterOptions?)_apiTree?.FilterOptions ?? TreeFilterOptions.Remember);
     var isNodeObjectEqual = (nodeObject ?? new IdentifiableObject()).Equals(_nodeObject ?? new IdentifiableObject());
 
     if (pageNumber is 1 || pageNumber != _pageNumber + 1 || !isFilterEqual || !isNodeObjectEqual || !isFilterOptionsEqual || (objectId is not null && objectId != _objectId))
@@ -271,7 +271,7 @@ public partial class TreePaginationHelper<T, TOptions, TEnumerator> where TOptio
   /// </summary>
   public delegate void ProcessTreeNode(IEnumerator<TEnumerator> enumerator, List<T> mappedNodes, string filterString, TreeFilterOptions filterOptions, ref int endIndex);
 
-  private ITree? _apiApiTree;
+  private ITree? _apiTree;
   private IEnumerator<TEnumerator>? _enumerator;
   private int _pageNumber;
   private IIdentifiableObject? _nodeObject;

@@ -17,11 +17,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
         /// <summary>
         /// таблица параметров материала
         /// </summary>
-        private ITablePropertyValueData _apiApiMaterialsParametersTable;
+        private ITablePropertyValueData _apiMaterialsParametersTable;
         /// <summary>
         /// Параметры элемента GUI материала
         /// </summary>
-        private IElement _apiApiMaterialGuiParameters;
+        private IElement _apiMaterialGuiParameters;
 
         #endregion
 
@@ -43,32 +43,32 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
         {
             // The cached table is reused only while the localization element still exists; if the
             // element was deleted, both fields are reloaded from the session.
-            if (_apiApiMaterialsParametersTable != null)
+            if (_apiMaterialsParametersTable != null)
             {
                 // проверка не удален ли элемент локализации
-                if (_apiApiMaterialGuiParameters?.IsValid() ?? false)
+                if (_apiMaterialGuiParameters?.IsValid() ?? false)
                 {
                     return;
                 }
             }
 
             var guid = new Guid(GuidString);
-            _apiApiMaterialGuiParameters = Session.Objects.Get<IElement>(guid);
-            if (_apiApiMaterialGuiParameters == null)
+            _apiMaterialGuiParameters = Session.Objects.Get<IElement>(guid);
+            if (_apiMaterialGuiParameters == null)
             {
                 // Clearing the table makes every lookup return empty until the element appears
                 // again.
-                _apiApiMaterialsParametersTable = null;
+                _apiMaterialsParametersTable = null;
                 return;
             }
 
-            var propertyValue = _apiApiMaterialGuiParameters.GetPropertyValue("@TD_Parameters");
+            var propertyValue = _apiMaterialGuiParameters.GetPropertyValue("@TD_Parameters");
             if (!(propertyValue is ITablePropertyValue tablePropertyValue))
             {
                 // When the property is not a table, the previously cached table stays in place.
                 return;
             }
-            _apiApiMaterialsParametersTable = tablePropertyValue.ToValueData() as ITablePropertyValueData;
+            _apiMaterialsParametersTable = tablePropertyValue.ToValueData() as ITablePropertyValueData;
         }
 
         /// <summary>
@@ -84,19 +84,19 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
             }
 
             LoadMaterialsGuiParametersTable();
-            if (_apiApiMaterialsParametersTable == null)
+            if (_apiMaterialsParametersTable == null)
             {
                 return string.Empty;
             }
 
             // Column 0 holds the parameter name and column 1 its translation; a row whose first
             // cell is not a string value throws here.
-            if (_apiApiMaterialsParametersTable.Value.All(a => ((IStringPropertyValueData)(a[0] as IStringPropertyValue)).Value != parameterName))
+            if (_apiMaterialsParametersTable.Value.All(a => ((IStringPropertyValueData)(a[0] as IStringPropertyValue)).Value != parameterName))
             {
                 return string.Empty;
             }
             // Only the first matching row is used when names repeat.
-            var material = _apiApiMaterialsParametersTable.Value
+            var material = _apiMaterialsParametersTable.Value
                                                           .FirstOrDefault(a => ((IStringPropertyValueData)(a[0] as IStringPropertyValue)).Value == parameterName);
             if (material == null)
             {

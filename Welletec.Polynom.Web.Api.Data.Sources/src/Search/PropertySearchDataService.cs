@@ -52,7 +52,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 		private readonly ILogger<PropertySearchDataService> _logger;
 		private readonly IFileManagerService _fileManagerService;
 		private string _requestConditionSerialized = string.Empty;
-		private IPropertyOwnerScope _apiApiRequestSearchArea;
+		private IPropertyOwnerScope _apiRequestSearchArea;
 		private int _pageNumberSearchResult;
 		private IEnumerator<IPropertyOwnerScopeItem> _searchResultEnumerator;
 
@@ -290,7 +290,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			// in instance fields, so it carries over between calls only while this service instance
 			// is reused.
 			if (pageNumber >= 2 && pageNumber == _pageNumberSearchResult + 1 &&
-			    _apiApiRequestSearchArea.Equals(apiOwnerScope) &&
+			    _apiRequestSearchArea.Equals(apiOwnerScope) &&
 			    requestConditionSerialized.Equals(_requestConditionSerialized))
 			{
 				startIndex = pageSize * (pageNumber - 1);
@@ -304,7 +304,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				var searchResult = SearchConditionsHelper.GetSearchResult(Session, apiOwnerScope, requestCondition, values, _fileManagerService);
 				var searchResultPropertyOwnerScopeItems = searchResult.GetPropertyOwnerScopeItems<IPropertyOwner>();
 
-				_apiApiRequestSearchArea = apiOwnerScope;
+				_apiRequestSearchArea = apiOwnerScope;
 				_requestConditionSerialized = requestConditionSerialized;
 				_searchResultEnumerator = searchResultPropertyOwnerScopeItems.GetEnumerator();
 

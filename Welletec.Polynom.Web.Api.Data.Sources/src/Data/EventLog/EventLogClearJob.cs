@@ -15,7 +15,7 @@ public class EventLogClearJob : Job
     private bool _isAborted;
 
     private int _defferedTransactionCounter;
-    private ITransaction? _apiApiDefferedTransaction;
+    private ITransaction? _apiDefferedTransaction;
 
     private ISession Session { get; }
 
@@ -180,7 +180,7 @@ public class EventLogClearJob : Job
         {
             // A batch of fewer than ten deletes is still open here and is committed only at
             // finish.
-            if (_apiApiDefferedTransaction?.IsActive() ?? false)
+            if (_apiDefferedTransaction?.IsActive() ?? false)
                 CommitDefferedTransaction();
         }
         catch (Exception)
@@ -203,7 +203,7 @@ public class EventLogClearJob : Job
     {
         // A transaction is opened lazily on the first delete of each batch and is reused until a
         // commit or rollback clears the field.
-        _apiApiDefferedTransaction ??= Session.Objects.StartTransaction();
+        _apiDefferedTransaction ??= Session.Objects.StartTransaction();
                         
         try
         {
@@ -238,14 +238,14 @@ public class EventLogClearJob : Job
     
     private void CommitDefferedTransaction()
     {
-        _apiApiDefferedTransaction?.Commit();
+        _apiDefferedTransaction?.Commit();
         // The field is cleared after the call, so the next delete starts a fresh transaction.
-        _apiApiDefferedTransaction = null;
+        _apiDefferedTransaction = null;
     }
 
     private void RollbackDefferedTransaction()
     {
-        _apiApiDefferedTransaction?.Rollback();
-        _apiApiDefferedTransaction = null;
+        _apiDefferedTransaction?.Rollback();
+        _apiDefferedTransaction = null;
     }
 }

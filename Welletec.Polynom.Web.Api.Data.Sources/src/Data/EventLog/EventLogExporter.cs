@@ -39,7 +39,7 @@ public class EventLogExporter
     private const string LoggedObjectIdAttributeTag = "LoggedObjectId";
     private const string ReferenceAttributeTag = "Reference";
     
-    private readonly IEventLogTree _apiApiTree;
+    private readonly IEventLogTree _apiTree;
 
     private int _maxCount;
     private int _currentCount;
@@ -48,7 +48,7 @@ public class EventLogExporter
 
     public EventLogExporter(IEventLogTree apiTree)
     {
-        _apiApiTree = apiTree;
+        _apiTree = apiTree;
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class EventLogExporter
     /// </summary>
     private int CalculateMaxCount(CancellationToken cancellationToken = default)
     { 
-        var level = _apiApiTree.RootNode.Children.ToList();
+        var level = _apiTree.RootNode.Children.ToList();
         foreach (var group in level)
         {
             if (cancellationToken.IsCancellationRequested)
@@ -83,7 +83,7 @@ public class EventLogExporter
         var root = new XElement(RootElementTag);
         Document.Add(root);
 
-        var apiNode = _apiApiTree.RootNode;
+        var apiNode = _apiTree.RootNode;
         AddXmlNode(root, apiNode, 0, cancellationToken);
     }
 

@@ -32,7 +32,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
     private List<IColumnFilterData> _filters = new List<IColumnFilterData>();
     private List<IColumnOrderData> _sorts = new List<IColumnOrderData>();
 
-    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable? _apiApiTicketTable;
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable? _apiTicketTable;
     private List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScopeItem>? _searchResults;
     private string _searchText = "";
 
@@ -226,9 +226,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       var needUpdateSorts = false;
       // The cached table is rebuilt when the table kind changes or none is held yet, and a rebuilt
       // table carries no filters or sorting, so both are forced to reapply.
-      if (_ticketTableType != type || _apiApiTicketTable == null)
+      if (_ticketTableType != type || _apiTicketTable == null)
       {
-        _apiApiTicketTable = await GetTicketTable(type, cancellationToken);
+        _apiTicketTable = await GetTicketTable(type, cancellationToken);
         needUpdateFilters = true;
         needUpdateSorts = true;
       }
@@ -254,10 +254,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       {
         // Filters are reset first so that columns left out of the request do not keep an older
         // filter value.
-        _apiApiTicketTable.ResetFilters();
+        _apiTicketTable.ResetFilters();
         foreach (var filter in filters)
         {
-          var column = _apiApiTicketTable.Columns.FirstOrDefault(x => IdentifierEquals(x.PropertyQualifier, filter.PropertyQualifier));
+          var column = _apiTicketTable.Columns.FirstOrDefault(x => IdentifierEquals(x.PropertyQualifier, filter.PropertyQualifier));
           if (column != null)
           {
             // A null value or an ObjectId of zero clears the column's filter rather than matching
@@ -280,7 +280,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
             }
           }
         }
-        _apiApiTicketTable.ApplyFilters();
+        _apiTicketTable.ApplyFilters();
         // The request list is kept by reference as the new cached filter state and is compared
         // against on the next call.
         _filters = filters;
@@ -306,7 +306,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
         // filtering, is not reset before it is reapplied.
         foreach (var sort in sorts)
         {
-          var column = _apiApiTicketTable.Columns.FirstOrDefault(x => IdentifierEquals(x.PropertyQualifier, sort.PropertyQualifier));
+          var column = _apiTicketTable.Columns.FirstOrDefault(x => IdentifierEquals(x.PropertyQualifier, sort.PropertyQualifier));
           if (column != null)
           {
             // Any order type other than Asc or Desc maps to None, which clears sorting on that
@@ -319,12 +319,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
             };
           }
         }
-        _apiApiTicketTable.ApplySorting();
+        _apiTicketTable.ApplySorting();
         _sorts = sorts;
       }
       // The page is cut from the cached table after filtering and sorting, so repeated page
       // requests with unchanged criteria reuse the same table.
-      return _apiApiTicketTable.ToTable(pageNumber, pageSize);
+      return _apiTicketTable.ToTable(pageNumber, pageSize);
     }
 
     private async Task<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable> GetTicketTable(TicketTableType type, CancellationToken cancellationToken)
@@ -370,9 +370,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       var container = new PropertyValueContainer();
       // Unique cell values exist only after GetTableAsync has built a table; before that an empty
       // set is returned.
-      if (_apiApiTicketTable == null)
+      if (_apiTicketTable == null)
         return container.Values;
-      var filterColumn = _apiApiTicketTable.Columns.FirstOrDefault(x =>
+      var filterColumn = _apiTicketTable.Columns.FirstOrDefault(x =>
           x.PropertyQualifier.ObjectId == propertyQualifierId.ObjectId &&
           x.PropertyQualifier.ObjectType == (Api.ObjectType)propertyQualifierId.TypeId)
         ?? throw DataNotFoundException.TableColumn();

@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi
     /// <inheritdoc />
     public class AnonymousPolynomApi : IAnonymousPolynomApi, IDisposable
     {
-        private readonly SessionDefinition _apiApiSessionDefinition;
+        private readonly SessionDefinition _apiSessionDefinition;
 
         private readonly IServiceProvider _services;
         private readonly IPolynomApiEventsHub _eventsHub;
@@ -48,7 +48,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi
             IPolynomApiEventsHub eventsHub,
             MeasureUnitCacheService cacheService)
         {
-            _apiApiSessionDefinition = apiSessionDefinition;
+            _apiSessionDefinition = apiSessionDefinition;
             _services = services;
             _eventsHub = eventsHub;
             _cacheService = cacheService;
@@ -111,7 +111,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Services.PolynomApi
                     return _session;
                 }
 
-                IMeasurementSession session = MeasurementSessionFactory.Create(_apiApiSessionDefinition);
+                IMeasurementSession session = MeasurementSessionFactory.Create(_apiSessionDefinition);
 
                 session.Faulted += SessionFaultedHandler;
                 session.Closed += SessionClosedHandler;

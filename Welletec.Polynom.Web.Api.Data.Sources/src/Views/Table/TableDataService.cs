@@ -48,7 +48,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
 
     #region Cached Told Properties
 
-    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable? _apiApiTable;
+    private Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable? _apiTable;
     private IIdentifiableObject? _group;
     /// <summary>
     /// Filters last applied to the cached table; NeedFilter compares incoming filters with this
@@ -78,7 +78,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
     private void Reset()
     {
         _group = null;
-        _apiApiTable = null;
+        _apiTable = null;
         _filters = new();
         _sorts = new();
     }
@@ -210,7 +210,7 @@ public class TableDataService: DataService<ITable>, ITableDataService
             // The native table is rebuilt when nothing is cached, when the group changes, or when
             // page 0 or 1 is requested; any later page reuses the cached table, so filters and
             // sorting sent with a later page are ignored until the first page is requested again.
-            if (_group == null || _apiApiTable == null || !_group.Equals(request.StructureItem)
+            if (_group == null || _apiTable == null || !_group.Equals(request.StructureItem)
                                || request.PageNumber == 0 || request.PageNumber == 1)
             {
                 _group = request.StructureItem;
@@ -220,25 +220,25 @@ public class TableDataService: DataService<ITable>, ITableDataService
                     throw DataNotFoundException.BaseGroup();
                 }
 
-                _apiApiTable = await CreateTableAsync(apiGroup, cancellationToken);
+                _apiTable = await CreateTableAsync(apiGroup, cancellationToken);
                 _filters = new();
                 _sorts = new();
                 // The table has just been recreated, so the cached filters and sorts are cleared
                 // before the check and any requested ones are applied to the new table.
                 if (NeedFilter(request.Filters))
                 {
-                    ApplyFilters(_apiApiTable, request.Filters);
+                    ApplyFilters(_apiTable, request.Filters);
                 }
                 
                 if (NeedSorting(request.Sorting))
                 {
-                    ApplySorting(_apiApiTable, request.Sorting);
+                    ApplySorting(_apiTable, request.Sorting);
                 }
             }
 
             // Paging runs over the cached native table, so for page 2 and later the rows come from
             // the filter and sort state set when the first page was built.
-            var resultTable = TableMapper.ToTable(_apiApiTable, request.PageNumber, request.PageSize, Session.SecurityManager.CurrentUser.Options.ViewApplicableOnly);
+            var resultTable = TableMapper.ToTable(_apiTable, request.PageNumber, request.PageSize, Session.SecurityManager.CurrentUser.Options.ViewApplicableOnly);
             // Each image value that has both a value and a body is passed to the file manager
             // before the table is returned, and each call is awaited in turn. A null Values or
             // ImageProperties list counts as empty.
@@ -261,11 +261,11 @@ public class TableDataService: DataService<ITable>, ITableDataService
         var container = new PropertyValueContainer();
         // With no table cached by an earlier GetTableAsync, an empty container is returned rather
         // than an error.
-        if (_apiApiTable == null) return container;
+        if (_apiTable == null) return container;
 
         // Columns are matched only by ObjectId here, whereas the filter and sort code uses
         // IdentifierEquals.
-        var apiTableColumn = _apiApiTable.Columns.FirstOrDefault(x => x.PropertyQualifier.ObjectId == request.PropertyQualifier.ObjectId);
+        var apiTableColumn = _apiTable.Columns.FirstOrDefault(x => x.PropertyQualifier.ObjectId == request.PropertyQualifier.ObjectId);
         if (apiTableColumn == null)
         {
             throw DataNotFoundException.TableColumn();
@@ -291,8 +291,8 @@ public class TableDataService: DataService<ITable>, ITableDataService
         }
 
         // The cached table is reused only if it was built for request.Group.
-        var apiTable = _apiApiTable != null && _group != null && _group.Equals(request.Group)
-            ? _apiApiTable
+        var apiTable = _apiTable != null && _group != null && _group.Equals(request.Group)
+            ? _apiTable
             : await CreateTableAsync(apiGroup, cancellationToken);
         // GetRange(0, int.MaxValue) is used to read the whole column list. ToDictionary throws if
         // two columns share an identifier.

@@ -46,7 +46,7 @@ public class ClassificationTreeDataService :
     /// </summary>
     private bool _viewApplicableOnly;
     // Кэш результатов сессии
-    private IClassificationTree? _apiApiClassificationTree;
+    private IClassificationTree? _apiClassificationTree;
     private ClassificationTreeOptions _options;
     private string? _filterString;
     private TreeFilterOptions _filterOptions;
@@ -147,7 +147,7 @@ public class ClassificationTreeDataService :
         CancellationToken cancellationToken = default)
     {
         await Task.CompletedTask;
-        _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+        _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
         var result = new PaginatedList<IClassificationTreeNode>
         {
             Items = [],
@@ -158,7 +158,7 @@ public class ClassificationTreeDataService :
             HasNextPage = false,
             HasPreviousPage = false
         };
-        result.Items.Add(MapNode(_apiApiClassificationTree.RootNode, filterString, filterOptions));
+        result.Items.Add(MapNode(_apiClassificationTree.RootNode, filterString, filterOptions));
 
         return result;
     }
@@ -176,7 +176,7 @@ public class ClassificationTreeDataService :
         // options are shared fields.
         lock (_locker)
         {
-            _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+            _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
             var result = new PaginatedList<IClassificationTreeNode>
             {
                 Items = [],
@@ -189,14 +189,14 @@ public class ClassificationTreeDataService :
             };
 
             // An empty page with all counts at zero is returned when the root has no children.
-            if (_apiApiClassificationTree.RootNode.Children == null || _apiApiClassificationTree.RootNode.Children?.Count == 0)
+            if (_apiClassificationTree.RootNode.Children == null || _apiClassificationTree.RootNode.Children?.Count == 0)
             {
                 return result;
             }
 
             // Only a direct child of the root that is a group with the same object id counts;
             // SingleOrDefault throws if more than one matches.
-            var relatedNode = _apiApiClassificationTree.RootNode.Children.SingleOrDefault(x => x.NodeObject.ObjectId == referenceId.ObjectId && x.NodeObject.ObjectType == ObjectType.Group);
+            var relatedNode = _apiClassificationTree.RootNode.Children.SingleOrDefault(x => x.NodeObject.ObjectId == referenceId.ObjectId && x.NodeObject.ObjectType == ObjectType.Group);
             if (relatedNode == null)
             {
                 return result;
@@ -219,7 +219,7 @@ public class ClassificationTreeDataService :
                                                   | ClassificationTreeOptions.IncludeEquipments
                                                   | ClassificationTreeOptions.IncludeDocuments
                                                   | ClassificationTreeOptions.IsDirectory;
-        var apiTree = _apiApiClassificationTree = GetClassificationTree(options);
+        var apiTree = _apiClassificationTree = GetClassificationTree(options);
         var apiObject = Session.Objects.Get(request.ToApiIdentifier());
         var apiNode = apiTree.FindNodeRecursive(apiObject);
 
@@ -243,7 +243,7 @@ public class ClassificationTreeDataService :
         await Task.CompletedTask;
         // The parent is searched in the tree with all accessible options; the object to find must
         // resolve in the session.
-        var parentNode = (_apiApiClassificationTree = GetClassificationTree(ClassificationTreeOptions.AllAccessible)).FindNodeRecursive(
+        var parentNode = (_apiClassificationTree = GetClassificationTree(ClassificationTreeOptions.AllAccessible)).FindNodeRecursive(
             Session.Objects.Get(parentObject.ToApiIdentifier())).FirstOrDefault();
         if (parentNode == null)
         {
@@ -282,16 +282,16 @@ public class ClassificationTreeDataService :
         await Task.CompletedTask;
         // The cached tree is reused only while options, filter string and filter options all equal
         // those recorded when it was built.
-        if (_apiApiClassificationTree == null
+        if (_apiClassificationTree == null
             || options != _options
             || filterString != _filterString
             || filterOptions != _filterOptions)
         {
-            _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+            _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
         }
 
         var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
-        var apiNode = _apiApiClassificationTree.FindNodeRecursive(apiObject);
+        var apiNode = _apiClassificationTree.FindNodeRecursive(apiObject);
         ITreeNode? parentTreeNode;
         switch (apiObject)
         {
@@ -299,7 +299,7 @@ public class ClassificationTreeDataService :
             // nodes found for the object itself.
             case IMultiCatalogedItem multiCatalogedItem:
             {
-                parentTreeNode = _apiApiClassificationTree.FindNode(multiCatalogedItem.GetDefaultLocation());
+                parentTreeNode = _apiClassificationTree.FindNode(multiCatalogedItem.GetDefaultLocation());
                 if (parentTreeNode == null)
                 {
                     throw DataNotFoundException.TreeItem();

@@ -29,7 +29,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IClassificationTreeDataService
 {
     private bool _viewApplicableOnly;
-    private IClassificationTree _apiApiClassificationTree;
+    private IClassificationTree _apiClassificationTree;
     private ClassificationTreeOptions _options;
     private string _filterString;
     private TreeFilterOptions _filterOptions;
@@ -130,7 +130,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
     {
         await Task.CompletedTask;
 
-        _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+        _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
         IPaginatedList<IClassificationTreeNode> result = new PaginatedList<IClassificationTreeNode>()
         {
             Items = new List<IClassificationTreeNode>(),
@@ -142,7 +142,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
             HasPreviousPage = false,
         };
 
-        result.Items.Add(MapNode(_apiApiClassificationTree.RootNode, filterString, filterOptions));
+        result.Items.Add(MapNode(_apiClassificationTree.RootNode, filterString, filterOptions));
 
         return result;
     }
@@ -159,7 +159,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
 
         lock (_locker)
         {
-            _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+            _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
             IPaginatedList<IClassificationTreeNode> nullResult = new PaginatedList<IClassificationTreeNode>()
             {
                 Items = new List<IClassificationTreeNode>(),
@@ -171,13 +171,13 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
                 HasPreviousPage = false,
             };
 
-            if (_apiApiClassificationTree.RootNode.Children == null || _apiApiClassificationTree.RootNode.Children?.Count == 0)
+            if (_apiClassificationTree.RootNode.Children == null || _apiClassificationTree.RootNode.Children?.Count == 0)
             {
                 return nullResult;
             }
             else
             {
-                var referenceApiObject = _apiApiClassificationTree.RootNode.Children.SingleOrDefault(x => x.NodeObject.ObjectId == referenceId.ObjectId && x.NodeObject.ObjectType == ObjectType.ClassificationReferenceGroup);
+                var referenceApiObject = _apiClassificationTree.RootNode.Children.SingleOrDefault(x => x.NodeObject.ObjectId == referenceId.ObjectId && x.NodeObject.ObjectType == ObjectType.ClassificationReferenceGroup);
 
                 if (referenceApiObject == null)
                 {
@@ -231,9 +231,9 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
         // The cached tree is reused only when options, filter text and filter flags equal those it
         // was built with. Null and empty filter text count as different here, so switching between
         // them forces a rebuild even though both give an unfiltered tree.
-        if ((_apiApiClassificationTree == null) || (options != _options) || (filterString != _filterString) || (filterOptions != _filterOptions))
+        if ((_apiClassificationTree == null) || (options != _options) || (filterString != _filterString) || (filterOptions != _filterOptions))
         {
-            _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+            _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
         }
 
         var nodeApiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
@@ -298,10 +298,10 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
         if (nodeApiObject == null)
             return null;
 
-        var nodes = _apiApiClassificationTree.FindNodeRecursive(nodeApiObject);
+        var nodes = _apiClassificationTree.FindNodeRecursive(nodeApiObject);
         if (nodeApiObject is IMultiCatalogedItem multiCatalogedItem)
         {
-            return _apiApiClassificationTree.FindNode(multiCatalogedItem.GetDefaultLocation());
+            return _apiClassificationTree.FindNode(multiCatalogedItem.GetDefaultLocation());
         }
         else if (nodes.Count == 1)
         {
@@ -342,7 +342,7 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
             filterString ?? string.Empty,
             (int)filterOptions);
 
-        _apiApiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
+        _apiClassificationTree = GetClassificationTree(options, filterString, filterOptions);
 
         if (nodeApiObject != null)
         {

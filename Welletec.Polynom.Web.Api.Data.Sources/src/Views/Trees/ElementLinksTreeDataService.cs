@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 /// </summary>
 public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IElementLinksTreeDataService
 {
-    private IElementLinksTree _apiApiTree;
+    private IElementLinksTree _apiTree;
 
     private readonly object _locker = new();
 
@@ -191,14 +191,14 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
         {
             // The tree is rebuilt on every call and cached with its element id and options, so
             // later child and node requests can reuse it.
-            _apiApiTree = GetElementLinksTree(elementId, options);
+            _apiTree = GetElementLinksTree(elementId, options);
 
             if (!string.IsNullOrEmpty(filterString))
             {
-                _apiApiTree.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
+                _apiTree.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
             }
 
-            return CreatePaginatedList(_apiApiTree.RootNode, pageNumber, pageSize, filterString);
+            return CreatePaginatedList(_apiTree.RootNode, pageNumber, pageSize, filterString);
         }
     }
 
@@ -216,22 +216,22 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
             var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
             // The cached tree is reused only when it was built for the same element and options;
             // otherwise it is rebuilt so node lookups search the right tree.
-            if (_apiApiTree == null || _elementId != elementId || _options != options)
+            if (_apiTree == null || _elementId != elementId || _options != options)
             {
-                _apiApiTree = GetElementLinksTree(elementId, options);
+                _apiTree = GetElementLinksTree(elementId, options);
             }
 
             ITreeNode apiResult = null;
             if (options == ElementLinksTreeOptions.IncludeElementLinksValues)//все связки элемента
             {
-                var apiNodes = _apiApiTree.FindNodeRecursive(apiObject);//Найдем на дереве объект (значение связки)                
+                var apiNodes = _apiTree.FindNodeRecursive(apiObject);//Найдем на дереве объект (значение связки)                
                 // When the object is not found in the tree, the root's children are returned
                 // instead of failing.
-                apiResult = apiNodes.Count == 0 ? _apiApiTree.RootNode : apiNodes[0];
+                apiResult = apiNodes.Count == 0 ? _apiTree.RootNode : apiNodes[0];
             }
             else
             {
-                var apiNodes = _apiApiTree.FindNodeRecursive(Session.Objects.Get<ILinkDefinitionEnd>(linkDefinitionEndId.CreateApiIdentifier(IdentifiableObjectType.LinkDefinitionEnd)));//Найдем на дереве определение связки
+                var apiNodes = _apiTree.FindNodeRecursive(Session.Objects.Get<ILinkDefinitionEnd>(linkDefinitionEndId.CreateApiIdentifier(IdentifiableObjectType.LinkDefinitionEnd)));//Найдем на дереве определение связки
                 // The link definition end must occur exactly once in the tree; zero or several
                 // matches are reported as a missing tree item.
                 if (apiNodes.Count != 1) throw DataNotFoundException.TreeItem();//потомки ровно 1у определения связки
@@ -253,18 +253,18 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
 
         // This check and the rebuild ignore the options, so a tree cached with other options is
         // reused as long as the element matches.
-        if (_apiApiTree == null || _elementId != elementId)
+        if (_apiTree == null || _elementId != elementId)
         {
             lock (_locker)
             {
-                _apiApiTree = GetElementLinksTree(elementId, ElementLinksTreeOptions.None);
+                _apiTree = GetElementLinksTree(elementId, ElementLinksTreeOptions.None);
             }
         }
 
         var apiObject = Session.Objects.Get(objectId.CreateApiIdentifier(typeId));
 
         // Only the first match is used when the object appears under several links.
-        var apiNode = _apiApiTree.FindNodeRecursive(apiObject)?.FirstOrDefault();
+        var apiNode = _apiTree.FindNodeRecursive(apiObject)?.FirstOrDefault();
         if (apiNode == null) throw DataNotFoundException.TreeItem();
 
         return MapElementLinksTreeNode(apiNode, elementId: elementId, linkDefinitionEndId: linkDefinitionEndId);

@@ -22,7 +22,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees;
 
 public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Client.Interfaces.ITreeNode>, IFavoritesTreeDataService
 {
-    private IFavoritesTree? _apiApiTree;
+    private IFavoritesTree? _apiTree;
     private FavoritesTreeOptions? _options;
 
     public FavoritesTreeDataService(ILogger<FavoritesTreeDataService> logger, ISession session) : base(session)
@@ -104,16 +104,16 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
 
         // Replaces the cached tree, so later child requests with the same options reuse this tree,
         // filter included.
-        _apiApiTree = GetFavoritesTree(options);
+        _apiTree = GetFavoritesTree(options);
 
         if (!string.IsNullOrEmpty(filterString))
         {
             // Filtering runs on the tree itself before the root is read, and an empty filter
             // leaves the tree unfiltered.
-            _apiApiTree.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
+            _apiTree.Filter(filterString, (Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
         }
 
-        var rootNode = _apiApiTree.RootNode;
+        var rootNode = _apiTree.RootNode;
 
         var root = MapFavoritesTreeNode(rootNode, filterString, filterOptions);
 
@@ -131,8 +131,8 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
         await Task.CompletedTask;
         var favoritesTree = Session.SecurityManager.CurrentUser.Options
             .GetFavoritesTree((Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions)Convert.ToInt32(FavoritesTreeOptions.ShowFavorites));
-        var apiApiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
-        var elements = favoritesTree.FindNodeRecursive(apiApiObject);
+        var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
+        var elements = favoritesTree.FindNodeRecursive(apiObject);
         ITreeNode? apiTreeNode = null;
         // If several matches are found, the first one is used, unlike the child request, which
         // rejects them.
@@ -173,16 +173,16 @@ public class FavoritesTreeDataService : DataService<Welletec.Polynom.Web.Api.Cli
 
         // опции дерева не меняются в разных вложениях, 
         // для избежания ошибки "коллекция изменилась" пересоздаем иерархию при смене опции дерева
-        if (_apiApiTree is null || _options != options)
+        if (_apiTree is null || _options != options)
         {
-            _apiApiTree = GetFavoritesTree(options);
+            _apiTree = GetFavoritesTree(options);
         }
 
         // 1. Получим сам объект 
-        var apiApiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
+        var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
 
         // 2. Обращаемся в АПИ и ищем объект в дереве
-        var elements = _apiApiTree.FindNodeRecursive(apiApiObject);
+        var elements = _apiTree.FindNodeRecursive(apiObject);
         // Exactly one match is required; an object found in more than one place in the tree is
         // reported as not found, the same as an object that is absent.
         if (elements!.Count != 1)

@@ -55,7 +55,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
     /// </summary>
     private int? _elementId;
     private LinkDefClassificationTreeOptions? _linkableEndsOptions;
-    private ILinkableEndsTree? _apiApiLinkableEndsTree;
+    private ILinkableEndsTree? _apiLinkableEndsTree;
 
     private ILinkableEndsTree GetElementLinkableEndsTree(
         int elementId,
@@ -307,7 +307,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
     {
         await Task.CompletedTask;
         // Every root request rebuilds the cached tree, with the filter applied to it.
-        _apiApiLinkableEndsTree = GetElementLinkableEndsTree(elementId, options, filterString);
+        _apiLinkableEndsTree = GetElementLinkableEndsTree(elementId, options, filterString);
 
         var result = new PaginatedList<ILinkScopeTreeNode>
         {
@@ -321,7 +321,7 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         result.HasPreviousPage = false;
         result.Items.Add(
             MapLinkScopeTreeNode(
-                _apiApiLinkableEndsTree.RootNode,
+                _apiLinkableEndsTree.RootNode,
                 filterString));
         return result;
     }
@@ -335,16 +335,16 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         await Task.CompletedTask;
         // The options are not compared here, so any cached tree for the same element is reused
         // whatever options built it.
-        if (_apiApiLinkableEndsTree == null
+        if (_apiLinkableEndsTree == null
             || _elementId != elementId)
         {
             // Rebuilding here replaces the cached tree used by later calls for children.
-            _apiApiLinkableEndsTree = GetElementLinkableEndsTree(elementId, LinkDefClassificationTreeOptions.LinksOnly);
+            _apiLinkableEndsTree = GetElementLinkableEndsTree(elementId, LinkDefClassificationTreeOptions.LinksOnly);
         }
 
         var apiObject = Session.Objects.Get(objectId.CreateApiIdentifier(typeId));
 
-        var foundNodes = _apiApiLinkableEndsTree.FindNodeRecursive(apiObject);
+        var foundNodes = _apiLinkableEndsTree.FindNodeRecursive(apiObject);
         ITreeNode? foundNode = null;
         if (foundNodes is not null && foundNodes.Count > 0)
         {
@@ -377,13 +377,13 @@ public class LinkScopesTreeDataService : DataService<DataTreeNode>, ILinkScopesT
         // The cached tree is rebuilt when the element or the options change. Without this, paging
         // would read the tree of an earlier element. It is built without the filter text, so the
         // filter only marks nodes.
-        if (_apiApiLinkableEndsTree == null || _elementId != elementId || _linkableEndsOptions != options)
+        if (_apiLinkableEndsTree == null || _elementId != elementId || _linkableEndsOptions != options)
         {
-            _apiApiLinkableEndsTree = GetElementLinkableEndsTree(elementId, options);
+            _apiLinkableEndsTree = GetElementLinkableEndsTree(elementId, options);
         }
 
         var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
-        var foundNodes = _apiApiLinkableEndsTree.FindNodeRecursive(apiObject);
+        var foundNodes = _apiLinkableEndsTree.FindNodeRecursive(apiObject);
         // Anything but exactly one match counts as not found, so an object that sits in two places
         // in the tree cannot be paged.
         if (foundNodes.Count != 1)

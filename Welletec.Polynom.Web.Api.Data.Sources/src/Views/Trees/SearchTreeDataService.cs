@@ -48,9 +48,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 		/// plus the last options and filter. Reusing an instance across requests relies on these
 		/// fields to avoid re-running the search.
 		/// </summary>
-		private IScopeClassificationTree? _apiApiSearchTree = default;
+		private IScopeClassificationTree? _apiSearchTree = default;
 
-		private IScopeClassificationTree? _apiApiCompabilityTree = default;
+		private IScopeClassificationTree? _apiCompabilityTree = default;
 
 		private ClassificationTreeOptions _options = default;
 
@@ -62,9 +62,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 
 		private string? _valuesJson;
 
-		private IPropertyOwnerScope? _apiApiSearchArea;
+		private IPropertyOwnerScope? _apiSearchArea;
 
-		private IPropertyOwnerScope? _apiApiSearchResult;
+		private IPropertyOwnerScope? _apiSearchResult;
 
 		/// <summary>
 		/// Логгер.
@@ -85,7 +85,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 		}
 
 		/// <summary>
-		/// Brings _apiApiSearchTree up to date for the request. The result is left in the field
+		/// Brings _apiSearchTree up to date for the request. The result is left in the field
 		/// rather than returned.
 		/// </summary>
 		private void GetSearchResultTree(
@@ -139,34 +139,34 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			// search area differs from the cached call. The condition and values are compared as
 			// serialized text, so requests with the same content reuse the result even as new
 			// objects. The area is compared with !=.
-			if (_apiApiSearchResult == default ||
+			if (_apiSearchResult == default ||
 				conditionJson != _requestConditionJson! ||
 				valuesJson != _valuesJson ||
-				searchArea != _apiApiSearchArea)
+				searchArea != _apiSearchArea)
 			{
-				_apiApiSearchResult = SearchConditionsHelper.GetSearchResult(
+				_apiSearchResult = SearchConditionsHelper.GetSearchResult(
 					Session,
 					searchArea,
 					requestCondition,
 					values);
-				_apiApiSearchArea = searchArea;
+				_apiSearchArea = searchArea;
 				_requestConditionJson = conditionJson;
 				_valuesJson = valuesJson;
 				// Dropping the tree forces the branch below to rebuild it from the new search
 				// result. Without this, the old tree would be served for a changed query.
-				_apiApiSearchTree = default;
+				_apiSearchTree = default;
 			}
 
 			// A rebuild happens when there is no tree yet or the classification options changed.
 			// Otherwise only the filter state is brought in line with the request.
-			if (_apiApiSearchTree == default || _options != options)
+			if (_apiSearchTree == default || _options != options)
 			{
 				List<IPropertyOwnerScope>? scopes = new List<IPropertyOwnerScope>
 				{
-					_apiApiSearchResult
+					_apiSearchResult
 				};
 
-				_apiApiSearchTree = Session.Objects
+				_apiSearchTree = Session.Objects
 					.CreateScopeClassificationTree(
 						scopes,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
@@ -176,7 +176,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				// filter.
 				if (!string.IsNullOrEmpty(filterString))
 				{
-					_apiApiSearchTree.Filter(
+					_apiSearchTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -199,11 +199,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 				// an empty text.
 				if (string.IsNullOrEmpty(filterString))
 				{
-					_apiApiSearchTree.ClearFilter();
+					_apiSearchTree.ClearFilter();
 				}
 				else
 				{
-					_apiApiSearchTree.Filter(
+					_apiSearchTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -262,39 +262,39 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			// condition and values JSON, the options and the filter state. A call here after a
 			// search-tree call with a different condition rebuilds the shared result and drops
 			// only the compatibility tree.
-			if (_apiApiSearchResult == default ||
+			if (_apiSearchResult == default ||
 				conditionJson != _requestConditionJson ||
 				valuesJson != _valuesJson ||
-				searchArea != _apiApiSearchArea)
+				searchArea != _apiSearchArea)
 			{
-				_apiApiSearchResult = SearchConditionsHelper.GetSearchResult(
+				_apiSearchResult = SearchConditionsHelper.GetSearchResult(
 					Session,
 					searchArea,
 					requestCondition,
 					values);
-				_apiApiSearchArea = searchArea;
+				_apiSearchArea = searchArea;
 				_requestConditionJson = conditionJson;
 				_valuesJson = valuesJson;
-				_apiApiCompabilityTree = default;
+				_apiCompabilityTree = default;
 			}
 
 			// A rebuild happens when there is no compatibility tree yet or the options stored by
 			// the last call of either kind differ.
-			if (_apiApiCompabilityTree == default || _options != options)
+			if (_apiCompabilityTree == default || _options != options)
 			{
 				List<IPropertyOwnerScope>? scopes = new List<IPropertyOwnerScope>
 				{
-					_apiApiSearchResult
+					_apiSearchResult
 				};
 
-				_apiApiCompabilityTree = Session.Objects
+				_apiCompabilityTree = Session.Objects
 					.CreateScopeClassificationTree(
 						scopes,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions)options);
 
 				if (!string.IsNullOrEmpty(filterString))
 				{
-					_apiApiCompabilityTree.Filter(
+					_apiCompabilityTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -313,11 +313,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 
 				if (string.IsNullOrEmpty(filterString))
 				{
-					_apiApiCompabilityTree.ClearFilter();
+					_apiCompabilityTree.ClearFilter();
 				}
 				else
 				{
-					_apiApiCompabilityTree.Filter(
+					_apiCompabilityTree.Filter(
 						filterString,
 						(Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions)filterOptions);
 				}
@@ -439,7 +439,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			};
 
 			IApplicableTreeNode node = MapNode(
-				_apiApiSearchTree!.RootNode,
+				_apiSearchTree!.RootNode,
 				filterString,
 				filterOptions);
 
@@ -497,7 +497,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			IApiObject @object = Session.Objects
 				.Get(nodeObject.ToApiIdentifier());
 
-			IReadOnlyList<ITreeNode> nodes = _apiApiSearchTree!.FindNodeRecursive(@object);
+			IReadOnlyList<ITreeNode> nodes = _apiSearchTree!.FindNodeRecursive(@object);
 
 			// The node object must occur exactly once in the tree. No match and several matches
 			// both raise the same not-found error.
@@ -658,7 +658,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			};
 
 			IApplicableTreeNode node = MapNode(
-				_apiApiCompabilityTree!.RootNode,
+				_apiCompabilityTree!.RootNode,
 				filterString,
 				filterOptions);
 
@@ -738,7 +738,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 			IApiObject @object = Session.Objects
 				.Get(nodeObject.ToApiIdentifier());
 
-			IReadOnlyList<ITreeNode> nodes = _apiApiCompabilityTree!.FindNodeRecursive(@object);
+			IReadOnlyList<ITreeNode> nodes = _apiCompabilityTree!.FindNodeRecursive(@object);
 
 			if (nodes.Count != 1)
 			{

@@ -24,7 +24,7 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
     /// These fields keep enumeration state between calls, so one service instance serves sequential
     /// page requests for one tree; parallel calls on the same instance would interfere.
     /// </summary>
-    private IClassificationTree? _apiApiClassificationTree;
+    private IClassificationTree? _apiClassificationTree;
     private int _pageNumber;
     private string _filterString = string.Empty;
     private IIdentifiableObject? _nodeObject;
@@ -45,9 +45,9 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
     /// <param name="filterString">Строка фильтра по наименованию</param>
     private void EnsureClassificationTreeAsync(string filterString = "")
     {
-        if (_apiApiClassificationTree is null)
+        if (_apiClassificationTree is null)
         {  
-            _apiApiClassificationTree = 
+            _apiClassificationTree = 
                 Session.Objects.CreateClassificationTree(ClassificationTreeOptions.ShowViewpoints);
         }
 
@@ -58,11 +58,11 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
             _filterString = filterString;
             if (string.IsNullOrEmpty(filterString))
             {
-                ((ITree)_apiApiClassificationTree).ClearFilter();
+                ((ITree)_apiClassificationTree).ClearFilter();
                 return;
             }
 
-            ((ITree)_apiApiClassificationTree).Filter(filterString, Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions.Name);
+            ((ITree)_apiClassificationTree).Filter(filterString, Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions.Name);
         }
     }
 
@@ -120,7 +120,7 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
             EnsureClassificationTreeAsync(filterString);
             var apiObject = Session.Objects.Get(nodeObject.ToApiIdentifier());
 
-            if (_apiApiClassificationTree?.FindNodeRecursive(apiObject).FirstOrDefault() is { } node)
+            if (_apiClassificationTree?.FindNodeRecursive(apiObject).FirstOrDefault() is { } node)
             {
                 _nodeEnumerator = node.Children.GetEnumerator();
             }

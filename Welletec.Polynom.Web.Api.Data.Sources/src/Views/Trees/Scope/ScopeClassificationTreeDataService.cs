@@ -31,7 +31,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
     /// requests look up nodes in it, so they depend on the same service instance having served that
     /// earlier call.
     /// </summary>
-    private IClassificationTree _apiApiScopeClassificationTree;
+    private IClassificationTree _apiScopeClassificationTree;
 
     #endregion
     #region Public fields
@@ -146,7 +146,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
     {
         await Task.CompletedTask;
 
-        _apiApiScopeClassificationTree = GetScopeClassificationTree(
+        _apiScopeClassificationTree = GetScopeClassificationTree(
             request.Scopes,
             request.Options,
             request.FilterString,
@@ -166,7 +166,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
         nodes.HasNextPage = false;
         nodes.HasPreviousPage = false;
 
-        nodes.Items.Add(MapTreeNode(_apiApiScopeClassificationTree.RootNode, request.FilterString));
+        nodes.Items.Add(MapTreeNode(_apiScopeClassificationTree.RootNode, request.FilterString));
 
         return nodes;
     }
@@ -178,7 +178,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
 
         // A single node is found only in a tree that was already built. If none exists, the node
         // is reported as not found instead of a tree being built.
-        if (_apiApiScopeClassificationTree == null)
+        if (_apiScopeClassificationTree == null)
         {
             throw Exceptions.DataNotFoundException.TreeItem();
         }
@@ -190,7 +190,7 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
             throw Exceptions.DataNotFoundException.TreeItem();
         }
 
-        var treeNodes = _apiApiScopeClassificationTree.FindNodeRecursive(apiCurrentItem);
+        var treeNodes = _apiScopeClassificationTree.FindNodeRecursive(apiCurrentItem);
         ITreeNode treeNode = null;
 
         // When the object appears at several places in the tree, the first match is used.
@@ -217,9 +217,9 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
 
         // A children request can come without a prior root request. In that case the tree is built
         // from this request's own scopes, options and filter.
-        if (_apiApiScopeClassificationTree == null)
+        if (_apiScopeClassificationTree == null)
         {
-            _apiApiScopeClassificationTree = GetScopeClassificationTree(
+            _apiScopeClassificationTree = GetScopeClassificationTree(
                 request.Scopes,
                 request.Options,
                 request.FilterString,
@@ -243,13 +243,13 @@ public class ScopeClassificationTreeDataService : Data.DataService<TreeNode>, IS
 
         // The root is compared directly before the recursive search, so a request for the root
         // object resolves without searching.
-        if (_apiApiScopeClassificationTree.RootNode.NodeObject == apiCurrentItemNode)
+        if (_apiScopeClassificationTree.RootNode.NodeObject == apiCurrentItemNode)
         {
-            treeNodeFound = _apiApiScopeClassificationTree.RootNode;
+            treeNodeFound = _apiScopeClassificationTree.RootNode;
         }
         else
         {
-            var foundNodes = _apiApiScopeClassificationTree.FindNodeRecursive(apiCurrentItemNode);
+            var foundNodes = _apiScopeClassificationTree.FindNodeRecursive(apiCurrentItemNode);
             if (foundNodes.Count > 0)
             {
                 treeNodeFound = foundNodes[0];
