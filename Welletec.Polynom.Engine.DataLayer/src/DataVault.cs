@@ -59,8 +59,8 @@ public class DataVault : IDisposable
 
     public DataVault(IDriver driver, IRunTimeModelManager modelManager)
     {
-        this._modelManager        = (IRunTimeModelManager)modelManager;
-        this.Driver               = (IDriver)driver;
+        this._modelManager        = modelManager;
+        this.Driver               = driver;
         this._derivedColumnNames  = new DerivedColumnNames();
         this._dataObjectMapper    = new DataObjectMapper(this._derivedColumnNames);
         this.CreateSchema();
@@ -148,14 +148,14 @@ public class DataVault : IDisposable
     {
         if (role.Kind != MultiplicityKind.Many)
         {
-            return (DataObjectCollection)(!role.IsOrdered
-                                              ? (DataObjectCollection)new SimpleDataObjectCollection(capacity)
-                                              : (DataObjectCollection)new OrderedDataObjectCollection(capacity));
+            return !role.IsOrdered
+                       ? new SimpleDataObjectCollection(capacity)
+                       : new OrderedDataObjectCollection(capacity);
         }
 
-        return (DataObjectCollection)(!role.IsOrdered
-                                          ? (DataObjectCollection)new AssociatedDataObjectCollection(capacity)
-                                          : (DataObjectCollection)new OrderedAssociatedDataObjectCollection(capacity));
+        return !role.IsOrdered
+                   ? new AssociatedDataObjectCollection(capacity)
+                   : new OrderedAssociatedDataObjectCollection(capacity);
     }
 
     public bool TryGetDataObject(CoreObjectIdentifier identifier, out DataObject? dataObject)
@@ -309,11 +309,11 @@ public class DataVault : IDisposable
                                  .Union<IRunTimeClassifierMember>(classMapper.GetPrimitiveMembers());
             break;
         default:
-            throw new ArgumentOutOfRangeException(nameof(loadType), (object)loadType, (string?)null);
+            throw new ArgumentOutOfRangeException(nameof(loadType), loadType, null);
         }
         if (forcedAttributes != null)
         {
-            columns = columns.Union((IEnumerable<IRunTimeClassifierMember>) forcedAttributes);
+            columns = columns.Union(forcedAttributes);
         }
         return columns;
     }
@@ -332,7 +332,7 @@ public class DataVault : IDisposable
         SimpleDataObjectCollection? cached;
         if (this._allInstancesCache.TryGet(classifier, out cached))
         {
-            return this.InnerFetchObjectsByIdentifiers(transactionScope, (IEnumerable<CoreObjectIdentifier>)cached!.Select(t => t.Identifier), loadType, forcedAttributes).Values;
+            return this.InnerFetchObjectsByIdentifiers(transactionScope, cached!.Select(t => t.Identifier), loadType, forcedAttributes).Values;
         }
         cached = new SimpleDataObjectCollection();
         foreach (IRunTimeClass implementor in classifier.Implementors)
@@ -343,7 +343,7 @@ public class DataVault : IDisposable
         // The instance returned by Set is used from here on. It is the one held in the cache.
         cached    = this._allInstancesCache.Set(classifier, cached);
         this.CalculateAllInstancesCollectionsByType();
-        return this.InnerFetchObjectsByIdentifiers(transactionScope, (IEnumerable<CoreObjectIdentifier>)cached!.Select(t => t.Identifier), loadType, forcedAttributes).Values;
+        return this.InnerFetchObjectsByIdentifiers(transactionScope, cached!.Select(t => t.Identifier), loadType, forcedAttributes).Values;
     }
 
     public IDictionary<CoreObjectIdentifier, DataObject?> FetchOneToOneObjects(
@@ -371,7 +371,7 @@ public class DataVault : IDisposable
                                                 .GroupToManagedDictionary(t => t!.RunTimeClass!, t => t!);
         foreach (KeyValuePair<IRunTimeClass, ManagedBag<DataObject>> keyValuePair in groupedCollection)
         {
-            IRunTimeClassifierMember member = keyValuePair.Key.GetValidRunTimeClassifierMember((IRunTimeClassifierMember)targetRole);
+            IRunTimeClassifierMember member = keyValuePair.Key.GetValidRunTimeClassifierMember(targetRole);
             foreach (DataObject dataObject in keyValuePair.Value)
             {
                 object? targetValue;
@@ -465,7 +465,7 @@ public class DataVault : IDisposable
                 {
                     throw new ArgumentException("ownerTypeid");
                 }
-                var                         member    = (IRunTimeRole)runTimeClass.GetValidRunTimeClassifierMember((IRunTimeClassifierMember)targetRole);
+                var                         member    = (IRunTimeRole)runTimeClass.GetValidRunTimeClassifierMember(targetRole);
                 QueryData queryData = this._commandBuilder.BuildSelectAssociatedObjectsUseIn(member, identifierBuffer);
                 try
                 {
@@ -486,7 +486,7 @@ public class DataVault : IDisposable
             else
             {
                 QueryManyData queryData = this._commandBuilder.BuildSelectAssociatedObjectsUseVirtTable(targetRole);
-                queryData.WhereData.Reader.SetData((object)identifierBuffer);
+                queryData.WhereData.Reader.SetData(identifierBuffer);
                 try
                 {
                     IDatabase database = this.Schema.Database;
@@ -522,14 +522,14 @@ public class DataVault : IDisposable
             DataObjectCollection dataObjectCollection = keyValuePair.Value.Value;
             dictionary.Add(keyValuePair.Key, dataObjectCollection);
         }
-        return (IDictionary<CoreObjectIdentifier, DataObjectCollection>) dictionary;
+        return dictionary;
     }
 
     public IReadOnlyDictionary<CoreObjectIdentifier, DataObject?> FetchObjectsByIdentifiers(IEnumerable<CoreObjectIdentifier> coreObjectIdentifiers,
         DataObjectLoadType loadType,
         IReadOnlyCollection<IRunTimeAttribute>? forcedAttributes = null)
     {
-        return (IReadOnlyDictionary<CoreObjectIdentifier, DataObject?>) this.InnerFetchObjectsByIdentifiers(null, coreObjectIdentifiers, loadType, forcedAttributes);
+        return this.InnerFetchObjectsByIdentifiers(null, coreObjectIdentifiers, loadType, forcedAttributes);
     }
 
     /// <summary>
@@ -641,7 +641,7 @@ public class DataVault : IDisposable
                         associationClass,
                         associationEnd,
                         loadType);
-                queryManyData.WhereData.Reader.SetData((object)identifierBuffer);
+                queryManyData.WhereData.Reader.SetData(identifierBuffer);
                 try
                 {
                     IDatabase database = this.Schema.Database;
@@ -731,7 +731,7 @@ public class DataVault : IDisposable
                     else
                         dataObjectIdentifierCollection.Add(identifier);
                 }
-                foreach (KeyValuePair<CoreObjectIdentifier, DataObject?> dataObject in this.FetchObjectsByIdentifiers((IReadonlyTransactionScope?)null, ownerClass, (IReadOnlyList<CoreObjectIdentifier>)dataObjectIdentifierCollection, loadType,
+                foreach (KeyValuePair<CoreObjectIdentifier, DataObject?> dataObject in this.FetchObjectsByIdentifiers(null, ownerClass, (IReadOnlyList<CoreObjectIdentifier>)dataObjectIdentifierCollection, loadType,
                     forcedAttributes))
                     resultCollection.TryAdd(dataObject.Key, dataObject.Value);
                 keyValuePair.Value.Dispose();
@@ -962,7 +962,7 @@ public class DataVault : IDisposable
         else
         {
             QueryManyData queryData = this._commandBuilder.BuildSelectObjectsByIdentifiersUseVrtTable(cls, loadType);
-            queryData.WhereData.Reader.SetData((object)identityCollection);
+            queryData.WhereData.Reader.SetData(identityCollection);
             try
             {
                 if (disposeTransactionScope)
