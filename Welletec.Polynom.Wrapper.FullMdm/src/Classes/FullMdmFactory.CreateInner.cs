@@ -30,94 +30,94 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			// tested once and the typed reference passed on is the same object. Any of the Create
 			// methods may still return null itself, and that null is passed straight back to the
 			// caller without going on to later checks.
-			var typedObject0 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ScopeClassificationTree;
-			if (typedObject0 != null)
+			var scopeClassificationTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ScopeClassificationTree;
+			if (scopeClassificationTree != null)
 			{
-                return CreateScopeClassificationTree(typedObject0);
+                return CreateScopeClassificationTree(scopeClassificationTree);
             }
 			
 			// This interface is tested before IApprovementStage,
 			// ITicketStructureItemContextStorage and ITicketStructureItemContext from the same
 			// namespace. An object that implements it and one of those interfaces is wrapped here.
-			var typedObject1 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.IAccountableSecurityElementsContainer;
-			if (typedObject1 != null)
+			var accountableSecurityElementsContainer = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.IAccountableSecurityElementsContainer;
+			if (accountableSecurityElementsContainer != null)
 			{
-                return CreateAccountableSecurityElementsContainer(typedObject1);
+                return CreateAccountableSecurityElementsContainer(accountableSecurityElementsContainer);
             }
 			
 			// IAppointedConcept is tested before IConcept and before IOverlappedAppointedConcept.
 			// An object that implements IAppointedConcept and either of those is always wrapped as
 			// an appointed concept, so the later branches only see objects that lack this
 			// interface.
-			var typedObject2 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IAppointedConcept;
-			if (typedObject2 != null)
+			var appointedConcept = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IAppointedConcept;
+			if (appointedConcept != null)
 			{
-                return CreateAppointedConcept(typedObject2);
+                return CreateAppointedConcept(appointedConcept);
             }
 			
-			var typedObject3 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security.IRestrictedListUserOptions;
-			if (typedObject3 != null)
+			var restrictedListUserOptions = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security.IRestrictedListUserOptions;
+			if (restrictedListUserOptions != null)
 			{
-                return CreateRestrictedListUserOptions(typedObject3);
+                return CreateRestrictedListUserOptions(restrictedListUserOptions);
             }
 			
 			// IAppointedFormula is tested before IFormula, so an object that implements both gets
 			// the appointed-formula facade.
-			var typedObject4 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IAppointedFormula;
-			if (typedObject4 != null)
+			var appointedFormula = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IAppointedFormula;
+			if (appointedFormula != null)
 			{
-                return CreateAppointedFormula(typedObject4);
+                return CreateAppointedFormula(appointedFormula);
             }
 			
-			var typedObject5 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.IApprovementStage;
-			if (typedObject5 != null)
+			var approvementStage = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.IApprovementStage;
+			if (approvementStage != null)
 			{
-                return CreateApprovementStage(typedObject5);
+                return CreateApprovementStage(approvementStage);
             }
 			
-			var typedObject6 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties.IBinaryPropertyDefinition;
-			if (typedObject6 != null)
+			var binaryPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties.IBinaryPropertyDefinition;
+			if (binaryPropertyDefinition != null)
 			{
-                return CreateBinaryPropertyDefinition(typedObject6);
+                return CreateBinaryPropertyDefinition(binaryPropertyDefinition);
             }
 			
-			var typedObject7 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties.IBinaryPropertyValue;
-			if (typedObject7 != null)
+			var binaryPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties.IBinaryPropertyValue;
+			if (binaryPropertyValue != null)
 			{
-                return CreateBinaryPropertyValue(typedObject7);
+                return CreateBinaryPropertyValue(binaryPropertyValue);
             }
 			
-			var typedObject8 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties.IBooleanPropertyDefinition;
-			if (typedObject8 != null)
+			var booleanPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties.IBooleanPropertyDefinition;
+			if (booleanPropertyDefinition != null)
 			{
-                return CreateBooleanPropertyDefinition(typedObject8);
+                return CreateBooleanPropertyDefinition(booleanPropertyDefinition);
             }
 			
-			var typedObject9 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties.IBooleanPropertyValue;
-			if (typedObject9 != null)
+			var booleanPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties.IBooleanPropertyValue;
+			if (booleanPropertyValue != null)
 			{
-                return CreateBooleanPropertyValue(typedObject9);
+                return CreateBooleanPropertyValue(booleanPropertyValue);
             }
 			
-			var typedObject10 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands.IBusinessProcessCommand;
-			if (typedObject10 != null)
+			var businessProcessCommand = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands.IBusinessProcessCommand;
+			if (businessProcessCommand != null)
 			{
-                return CreateBusinessProcessCommand(typedObject10);
+                return CreateBusinessProcessCommand(businessProcessCommand);
             }
 			
 			// IBusinessProcessDisplayItem is tested before IBusinessProcessDisplayItemStored and
 			// before IBusinessProcess. An object that implements IBusinessProcessDisplayItem
 			// together with either of them never reaches those branches.
-			var typedObject11 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IBusinessProcessDisplayItem;
-			if (typedObject11 != null)
+			var businessProcessDisplayItem = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IBusinessProcessDisplayItem;
+			if (businessProcessDisplayItem != null)
 			{
-                return CreateBusinessProcessDisplayItem(typedObject11);
+                return CreateBusinessProcessDisplayItem(businessProcessDisplayItem);
             }
 			
-			var typedObject12 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IBusinessProcessDisplayItemStored;
-			if (typedObject12 != null)
+			var businessProcessDisplayItemStored = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IBusinessProcessDisplayItemStored;
+			if (businessProcessDisplayItemStored != null)
 			{
-                return CreateBusinessProcessDisplayItemStored(typedObject12);
+                return CreateBusinessProcessDisplayItemStored(businessProcessDisplayItemStored);
             }
 			
 			// ICatalog is tested before the more specific catalog interfaces further down, such as
@@ -125,1184 +125,1184 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			// IPropDefCatalog and IViewpointCatalog. An object that implements ICatalog as well as
 			// one of those gets the general catalog facade. Moving a specialised catalog check
 			// above this one changes that result.
-			var typedObject13 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.ICatalog;
-			if (typedObject13 != null)
+			var catalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.ICatalog;
+			if (catalog != null)
 			{
-                return CreateCatalog(typedObject13);
+                return CreateCatalog(catalog);
             }
 			
-			var typedObject14 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.ICatalogSecurity;
-			if (typedObject14 != null)
+			var catalogSecurity = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.ICatalogSecurity;
+			if (catalogSecurity != null)
 			{
-                return CreateCatalogSecurity(typedObject14);
+                return CreateCatalogSecurity(catalogSecurity);
             }
 			
 			// The classification-tree classes are tested as concrete types. An instance of a class
 			// derived from any of them, including ScopeClassificationTree, also matches any
 			// earlier check for a base class. ScopeClassificationTree is tested first of all, so
 			// its own facade is chosen even if it derives from this class.
-			var typedObject15 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ClassificationTree;
-			if (typedObject15 != null)
+			var classificationTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ClassificationTree;
+			if (classificationTree != null)
 			{
-                return CreateClassificationTree(typedObject15);
+                return CreateClassificationTree(classificationTree);
             }
 			
-			var typedObject16 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties.IColorPropertyDefinition;
-			if (typedObject16 != null)
+			var colorPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties.IColorPropertyDefinition;
+			if (colorPropertyDefinition != null)
 			{
-                return CreateColorPropertyDefinition(typedObject16);
+                return CreateColorPropertyDefinition(colorPropertyDefinition);
             }
 			
-			var typedObject17 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties.IColorPropertyValue;
-			if (typedObject17 != null)
+			var colorPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties.IColorPropertyValue;
+			if (colorPropertyValue != null)
 			{
-                return CreateColorPropertyValue(typedObject17);
+                return CreateColorPropertyValue(colorPropertyValue);
             }
 			
-			var typedObject18 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionDefinition;
-			if (typedObject18 != null)
+			var comparingConditionDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionDefinition;
+			if (comparingConditionDefinition != null)
 			{
-                return CreateComparingConditionDefinition(typedObject18);
+                return CreateComparingConditionDefinition(comparingConditionDefinition);
             }
 			
-			var typedObject19 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionDefinitionEnd;
-			if (typedObject19 != null)
+			var comparingConditionDefinitionEnd = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionDefinitionEnd;
+			if (comparingConditionDefinitionEnd != null)
 			{
-                return CreateComparingConditionDefinitionEnd(typedObject19);
+                return CreateComparingConditionDefinitionEnd(comparingConditionDefinitionEnd);
             }
 			
-			var typedObject20 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionForElement;
-			if (typedObject20 != null)
+			var comparingConditionForElement = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionForElement;
+			if (comparingConditionForElement != null)
 			{
-                return CreateComparingConditionForElement(typedObject20);
+                return CreateComparingConditionForElement(comparingConditionForElement);
             }
 			
-			var typedObject21 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionForPropValue;
-			if (typedObject21 != null)
+			var comparingConditionForPropValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComparingConditionForPropValue;
+			if (comparingConditionForPropValue != null)
 			{
-                return CreateComparingConditionForPropValue(typedObject21);
+                return CreateComparingConditionForPropValue(comparingConditionForPropValue);
             }
 			
-			var typedObject22 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICompatibilityConditionForElement;
-			if (typedObject22 != null)
+			var compatibilityConditionForElement = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICompatibilityConditionForElement;
+			if (compatibilityConditionForElement != null)
 			{
-                return CreateCompatibilityConditionForElement(typedObject22);
+                return CreateCompatibilityConditionForElement(compatibilityConditionForElement);
             }
 			
-			var typedObject23 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICompatibilityConditionForPropValue;
-			if (typedObject23 != null)
+			var compatibilityConditionForPropValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICompatibilityConditionForPropValue;
+			if (compatibilityConditionForPropValue != null)
 			{
-                return CreateCompatibilityConditionForPropValue(typedObject23);
+                return CreateCompatibilityConditionForPropValue(compatibilityConditionForPropValue);
             }
 			
 			// IComplexCondition is tested before ISimpleCondition and IStoredCondition. An object
 			// that implements it and either of those is wrapped as a complex condition.
-			var typedObject24 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComplexCondition;
-			if (typedObject24 != null)
+			var complexCondition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComplexCondition;
+			if (complexCondition != null)
 			{
-                return CreateComplexCondition(typedObject24);
+                return CreateComplexCondition(complexCondition);
             }
 			
 			// IConcept is tested after IAppointedConcept but before IOverlappedAppointedConcept.
 			// An overlapped appointed concept that also implements IConcept but not
 			// IAppointedConcept is wrapped by this branch.
-			var typedObject25 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
-			if (typedObject25 != null)
+			var concept = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
+			if (concept != null)
 			{
-                return CreateConcept(typedObject25);
+                return CreateConcept(concept);
             }
 			
-			var typedObject26 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView.ConceptClassificationTree;
-			if (typedObject26 != null)
+			var conceptClassificationTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView.ConceptClassificationTree;
+			if (conceptClassificationTree != null)
 			{
-                return CreateConceptClassificationTree(typedObject26);
+                return CreateConceptClassificationTree(conceptClassificationTree);
             }
 			
-			var typedObject27 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing.IConceptPropertySource;
-			if (typedObject27 != null)
+			var conceptPropertySource = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing.IConceptPropertySource;
+			if (conceptPropertySource != null)
 			{
-                return CreateConceptPropertySource(typedObject27);
+                return CreateConceptPropertySource(conceptPropertySource);
             }
 			
-			var typedObject28 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView.ConceptPropertySourceTree;
-			if (typedObject28 != null)
+			var conceptPropertySourceTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView.ConceptPropertySourceTree;
+			if (conceptPropertySourceTree != null)
 			{
-                return CreateConceptPropertySourceTree(typedObject28);
+                return CreateConceptPropertySourceTree(conceptPropertySourceTree);
             }
 			
-			var typedObject29 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization;
-			if (typedObject29 != null)
+			var contractRealization = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization;
+			if (contractRealization != null)
 			{
-                return CreateContractRealization(typedObject29);
+                return CreateContractRealization(contractRealization);
             }
 			
-			var typedObject30 = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.IDataPatch;
-			if (typedObject30 != null)
+			var dataPatch = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.IDataPatch;
+			if (dataPatch != null)
 			{
-                return CreateDataPatch(typedObject30);
+                return CreateDataPatch(dataPatch);
             }
 			
-			var typedObject31 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyDefinition;
-			if (typedObject31 != null)
+			var dateTimePropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyDefinition;
+			if (dateTimePropertyDefinition != null)
 			{
-                return CreateDateTimePropertyDefinition(typedObject31);
+                return CreateDateTimePropertyDefinition(dateTimePropertyDefinition);
             }
 			
-			var typedObject32 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue;
-			if (typedObject32 != null)
+			var dateTimePropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue;
+			if (dateTimePropertyValue != null)
 			{
-                return CreateDateTimePropertyValue(typedObject32);
+                return CreateDateTimePropertyValue(dateTimePropertyValue);
             }
 			
-			var typedObject33 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IDepartment;
-			if (typedObject33 != null)
+			var department = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IDepartment;
+			if (department != null)
 			{
-                return CreateDepartment(typedObject33);
+                return CreateDepartment(department);
             }
 			
 			// IDocument is tested before IOwnedDocument and IFile, so an object that implements
 			// IDocument and one of those gets the plain document facade.
-			var typedObject34 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
-			if (typedObject34 != null)
+			var document = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
+			if (document != null)
 			{
-                return CreateDocument(typedObject34);
+                return CreateDocument(document);
             }
 			
-			var typedObject35 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocumentCatalog;
-			if (typedObject35 != null)
+			var documentCatalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocumentCatalog;
+			if (documentCatalog != null)
 			{
-                return CreateDocumentCatalog(typedObject35);
+                return CreateDocumentCatalog(documentCatalog);
             }
 			
-			var typedObject36 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocumentGroup;
-			if (typedObject36 != null)
+			var documentGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocumentGroup;
+			if (documentGroup != null)
 			{
-                return CreateDocumentGroup(typedObject36);
+                return CreateDocumentGroup(documentGroup);
             }
 			
-			var typedObject37 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyDefinition;
-			if (typedObject37 != null)
+			var doublePropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyDefinition;
+			if (doublePropertyDefinition != null)
 			{
-                return CreateDoublePropertyDefinition(typedObject37);
+                return CreateDoublePropertyDefinition(doublePropertyDefinition);
             }
 			
-			var typedObject38 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyValue;
-			if (typedObject38 != null)
+			var doublePropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyValue;
+			if (doublePropertyValue != null)
 			{
-                return CreateDoublePropertyValue(typedObject38);
+                return CreateDoublePropertyValue(doublePropertyValue);
             }
 			
 			// IElement is tested before IGroup, IReference, ILink and IMultiCatalogedItem. An
 			// object that implements IElement and any of those is wrapped as an element.
-			var typedObject39 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
-			if (typedObject39 != null)
+			var element = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
+			if (element != null)
 			{
-                return CreateElement(typedObject39);
+                return CreateElement(element);
             }
 			
-			var typedObject40 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactory;
-			if (typedObject40 != null)
+			var elementFactory = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactory;
+			if (elementFactory != null)
 			{
-                return CreateElementFactory(typedObject40);
+                return CreateElementFactory(elementFactory);
             }
 			
-			var typedObject41 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactoryTable;
-			if (typedObject41 != null)
+			var elementFactoryTable = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactoryTable;
+			if (elementFactoryTable != null)
 			{
-                return CreateElementFactoryTable(typedObject41);
+                return CreateElementFactoryTable(elementFactoryTable);
             }
 			
-			var typedObject42 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactoryTableRow;
-			if (typedObject42 != null)
+			var elementFactoryTableRow = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IElementFactoryTableRow;
+			if (elementFactoryTableRow != null)
 			{
-                return CreateElementFactoryTableRow(typedObject42);
+                return CreateElementFactoryTableRow(elementFactoryTableRow);
             }
 			
-			var typedObject43 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView.ElementLinksTree;
-			if (typedObject43 != null)
+			var elementLinksTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView.ElementLinksTree;
+			if (elementLinksTree != null)
 			{
-                return CreateElementLinksTree(typedObject43);
+                return CreateElementLinksTree(elementLinksTree);
             }
 			
-			var typedObject44 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool.IEnumBoolItem;
-			if (typedObject44 != null)
+			var enumBoolItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool.IEnumBoolItem;
+			if (enumBoolItem != null)
 			{
-                return CreateEnumBoolItem(typedObject44);
+                return CreateEnumBoolItem(enumBoolItem);
             }
 			
-			var typedObject45 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool.IEnumBoolPropertyDefinition;
-			if (typedObject45 != null)
+			var enumBoolPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool.IEnumBoolPropertyDefinition;
+			if (enumBoolPropertyDefinition != null)
 			{
-                return CreateEnumBoolPropertyDefinition(typedObject45);
+                return CreateEnumBoolPropertyDefinition(enumBoolPropertyDefinition);
             }
 			
-			var typedObject46 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool.IEnumBoolPropertyValue;
-			if (typedObject46 != null)
+			var enumBoolPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool.IEnumBoolPropertyValue;
+			if (enumBoolPropertyValue != null)
 			{
-                return CreateEnumBoolPropertyValue(typedObject46);
+                return CreateEnumBoolPropertyValue(enumBoolPropertyValue);
             }
 			
-			var typedObject47 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoubleItem;
-			if (typedObject47 != null)
+			var enumDoubleItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoubleItem;
+			if (enumDoubleItem != null)
 			{
-                return CreateEnumDoubleItem(typedObject47);
+                return CreateEnumDoubleItem(enumDoubleItem);
             }
 			
-			var typedObject48 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoublePropertyDefinition;
-			if (typedObject48 != null)
+			var enumDoublePropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoublePropertyDefinition;
+			if (enumDoublePropertyDefinition != null)
 			{
-                return CreateEnumDoublePropertyDefinition(typedObject48);
+                return CreateEnumDoublePropertyDefinition(enumDoublePropertyDefinition);
             }
 			
-			var typedObject49 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoublePropertyValue;
-			if (typedObject49 != null)
+			var enumDoublePropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoublePropertyValue;
+			if (enumDoublePropertyValue != null)
 			{
-                return CreateEnumDoublePropertyValue(typedObject49);
+                return CreateEnumDoublePropertyValue(enumDoublePropertyValue);
             }
 			
-			var typedObject50 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntItem;
-			if (typedObject50 != null)
+			var enumIntItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntItem;
+			if (enumIntItem != null)
 			{
-                return CreateEnumIntItem(typedObject50);
+                return CreateEnumIntItem(enumIntItem);
             }
 			
-			var typedObject51 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntPropertyDefinition;
-			if (typedObject51 != null)
+			var enumIntPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntPropertyDefinition;
+			if (enumIntPropertyDefinition != null)
 			{
-                return CreateEnumIntPropertyDefinition(typedObject51);
+                return CreateEnumIntPropertyDefinition(enumIntPropertyDefinition);
             }
 			
-			var typedObject52 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntPropertyValue;
-			if (typedObject52 != null)
+			var enumIntPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int.IEnumIntPropertyValue;
+			if (enumIntPropertyValue != null)
 			{
-                return CreateEnumIntPropertyValue(typedObject52);
+                return CreateEnumIntPropertyValue(enumIntPropertyValue);
             }
 			
-			var typedObject53 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum.IEnumPropertyDefinition;
-			if (typedObject53 != null)
+			var enumPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum.IEnumPropertyDefinition;
+			if (enumPropertyDefinition != null)
 			{
-                return CreateEnumPropertyDefinition(typedObject53);
+                return CreateEnumPropertyDefinition(enumPropertyDefinition);
             }
 			
-			var typedObject54 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum.IEnumPropertyDefinitionItem;
-			if (typedObject54 != null)
+			var enumPropertyDefinitionItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum.IEnumPropertyDefinitionItem;
+			if (enumPropertyDefinitionItem != null)
 			{
-                return CreateEnumPropertyDefinitionItem(typedObject54);
+                return CreateEnumPropertyDefinitionItem(enumPropertyDefinitionItem);
             }
 			
-			var typedObject55 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum.IEnumPropertyValue;
-			if (typedObject55 != null)
+			var enumPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum.IEnumPropertyValue;
+			if (enumPropertyValue != null)
 			{
-                return CreateEnumPropertyValue(typedObject55);
+                return CreateEnumPropertyValue(enumPropertyValue);
             }
 			
-			var typedObject56 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringItem;
-			if (typedObject56 != null)
+			var enumStringItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringItem;
+			if (enumStringItem != null)
 			{
-                return CreateEnumStringItem(typedObject56);
+                return CreateEnumStringItem(enumStringItem);
             }
 			
-			var typedObject57 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringPropertyDefinition;
-			if (typedObject57 != null)
+			var enumStringPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringPropertyDefinition;
+			if (enumStringPropertyDefinition != null)
 			{
-                return CreateEnumStringPropertyDefinition(typedObject57);
+                return CreateEnumStringPropertyDefinition(enumStringPropertyDefinition);
             }
 			
-			var typedObject58 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringPropertyValue;
-			if (typedObject58 != null)
+			var enumStringPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String.IEnumStringPropertyValue;
+			if (enumStringPropertyValue != null)
 			{
-                return CreateEnumStringPropertyValue(typedObject58);
+                return CreateEnumStringPropertyValue(enumStringPropertyValue);
             }
 			
 			// IEnumWithDescriptionItem comes after the bool, double, int and string item
 			// interfaces. An item that implements one of those typed interfaces gets the typed
 			// facade, and only items without any of them reach this general branch.
-			var typedObject59 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.IEnumWithDescriptionItem;
-			if (typedObject59 != null)
+			var enumWithDescriptionItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.IEnumWithDescriptionItem;
+			if (enumWithDescriptionItem != null)
 			{
-                return CreateEnumWithDescriptionItem(typedObject59);
+                return CreateEnumWithDescriptionItem(enumWithDescriptionItem);
             }
 			
-			var typedObject60 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IEvaluationPropertyInfo;
-			if (typedObject60 != null)
+			var evaluationPropertyInfo = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IEvaluationPropertyInfo;
+			if (evaluationPropertyInfo != null)
 			{
-                return CreateEvaluationPropertyInfo(typedObject60);
+                return CreateEvaluationPropertyInfo(evaluationPropertyInfo);
             }
 			
-			var typedObject61 = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.IEventLogRoot;
-			if (typedObject61 != null)
+			var eventLogRoot = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.IEventLogRoot;
+			if (eventLogRoot != null)
 			{
-                return CreateEventLogRoot(typedObject61);
+                return CreateEventLogRoot(eventLogRoot);
             }
 			
-			var typedObject62 = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView.EventLogTree;
-			if (typedObject62 != null)
+			var eventLogTree = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView.EventLogTree;
+			if (eventLogTree != null)
 			{
-                return CreateEventLogTree(typedObject62);
+                return CreateEventLogTree(eventLogTree);
             }
 			
-			var typedObject63 = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.IEventRecord;
-			if (typedObject63 != null)
+			var eventRecord = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.IEventRecord;
+			if (eventRecord != null)
 			{
-                return CreateEventRecord(typedObject63);
+                return CreateEventRecord(eventRecord);
             }
 			
-			var typedObject64 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.IExternalAuthorization;
-			if (typedObject64 != null)
+			var externalAuthorization = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.IExternalAuthorization;
+			if (externalAuthorization != null)
 			{
-                return CreateExternalAuthorization(typedObject64);
+                return CreateExternalAuthorization(externalAuthorization);
             }
 			
-			var typedObject65 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesCatalog;
-			if (typedObject65 != null)
+			var favoritesCatalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesCatalog;
+			if (favoritesCatalog != null)
 			{
-                return CreateFavoritesCatalog(typedObject65);
+                return CreateFavoritesCatalog(favoritesCatalog);
             }
 			
-			var typedObject66 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesGroup;
-			if (typedObject66 != null)
+			var favoritesGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.IFavoritesGroup;
+			if (favoritesGroup != null)
 			{
-                return CreateFavoritesGroup(typedObject66);
+                return CreateFavoritesGroup(favoritesGroup);
             }
 			
-			var typedObject67 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView.FavoritesTree;
-			if (typedObject67 != null)
+			var favoritesTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView.FavoritesTree;
+			if (favoritesTree != null)
 			{
-                return CreateFavoritesTree(typedObject67);
+                return CreateFavoritesTree(favoritesTree);
             }
 			
-			var typedObject68 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IFile;
-			if (typedObject68 != null)
+			var file = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IFile;
+			if (file != null)
 			{
-                return CreateFile(typedObject68);
+                return CreateFile(file);
             }
 			
-			var typedObject69 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormula;
-			if (typedObject69 != null)
+			var formula = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormula;
+			if (formula != null)
 			{
-                return CreateFormula(typedObject69);
+                return CreateFormula(formula);
             }
 			
-			var typedObject70 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaCatalog;
-			if (typedObject70 != null)
+			var formulaCatalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaCatalog;
+			if (formulaCatalog != null)
 			{
-                return CreateFormulaCatalog(typedObject70);
+                return CreateFormulaCatalog(formulaCatalog);
             }
 			
-			var typedObject71 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaGroup;
-			if (typedObject71 != null)
+			var formulaGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaGroup;
+			if (formulaGroup != null)
 			{
-                return CreateFormulaGroup(typedObject71);
+                return CreateFormulaGroup(formulaGroup);
             }
 			
-			var typedObject72 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaParameter;
-			if (typedObject72 != null)
+			var formulaParameter = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaParameter;
+			if (formulaParameter != null)
 			{
-                return CreateFormulaParameter(typedObject72);
+                return CreateFormulaParameter(formulaParameter);
             }
 			
-			var typedObject73 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView.FormulaTree;
-			if (typedObject73 != null)
+			var formulaTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView.FormulaTree;
+			if (formulaTree != null)
 			{
-                return CreateFormulaTree(typedObject73);
+                return CreateFormulaTree(formulaTree);
             }
 			
-			var typedObject74 = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IFullMetaInformation;
-			if (typedObject74 != null)
+			var fullMetaInformation = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IFullMetaInformation;
+			if (fullMetaInformation != null)
 			{
-                return CreateFullMetaInformation(typedObject74);
+                return CreateFullMetaInformation(fullMetaInformation);
             }
 			
 			// IGroup is tested before IMultiGroup and the more specific group interfaces below,
 			// such as IPropDefGroup, ILinkDefGroup and IViewpointGroup. An object that implements
 			// IGroup and one of those is wrapped as a plain group.
-			var typedObject75 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IGroup;
-			if (typedObject75 != null)
+			var group = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IGroup;
+			if (group != null)
 			{
-                return CreateGroup(typedObject75);
+                return CreateGroup(group);
             }
 			
-			var typedObject76 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupRight;
-			if (typedObject76 != null)
+			var groupRight = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupRight;
+			if (groupRight != null)
 			{
-                return CreateGroupRight(typedObject76);
+                return CreateGroupRight(groupRight);
             }
 			
-			var typedObject77 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupSecurity;
-			if (typedObject77 != null)
+			var groupSecurity = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IGroupSecurity;
+			if (groupSecurity != null)
 			{
-                return CreateGroupSecurity(typedObject77);
+                return CreateGroupSecurity(groupSecurity);
             }
 			
-			var typedObject78 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties.IGuidPropertyDefinition;
-			if (typedObject78 != null)
+			var guidPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties.IGuidPropertyDefinition;
+			if (guidPropertyDefinition != null)
 			{
-                return CreateGuidPropertyDefinition(typedObject78);
+                return CreateGuidPropertyDefinition(guidPropertyDefinition);
             }
 			
-			var typedObject79 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties.IGuidPropertyValue;
-			if (typedObject79 != null)
+			var guidPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties.IGuidPropertyValue;
+			if (guidPropertyValue != null)
 			{
-                return CreateGuidPropertyValue(typedObject79);
+                return CreateGuidPropertyValue(guidPropertyValue);
             }
 			
-			var typedObject80 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table.IHierarchicalTableSettings;
-			if (typedObject80 != null)
+			var hierarchicalTableSettings = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table.IHierarchicalTableSettings;
+			if (hierarchicalTableSettings != null)
 			{
-                return CreateHierarchicalTableSettings(typedObject80);
+                return CreateHierarchicalTableSettings(hierarchicalTableSettings);
             }
 			
-			var typedObject81 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties.IImagePropertyDefinition;
-			if (typedObject81 != null)
+			var imagePropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties.IImagePropertyDefinition;
+			if (imagePropertyDefinition != null)
 			{
-                return CreateImagePropertyDefinition(typedObject81);
+                return CreateImagePropertyDefinition(imagePropertyDefinition);
             }
 			
-			var typedObject82 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties.IImagePropertyValue;
-			if (typedObject82 != null)
+			var imagePropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties.IImagePropertyValue;
+			if (imagePropertyValue != null)
 			{
-                return CreateImagePropertyValue(typedObject82);
+                return CreateImagePropertyValue(imagePropertyValue);
             }
 			
-			var typedObject83 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.IntegerProperties.IIntegerPropertyDefinition;
-			if (typedObject83 != null)
+			var integerPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.IntegerProperties.IIntegerPropertyDefinition;
+			if (integerPropertyDefinition != null)
 			{
-                return CreateIntegerPropertyDefinition(typedObject83);
+                return CreateIntegerPropertyDefinition(integerPropertyDefinition);
             }
 			
-			var typedObject84 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.IntegerProperties.IIntegerPropertyValue;
-			if (typedObject84 != null)
+			var integerPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.IntegerProperties.IIntegerPropertyValue;
+			if (integerPropertyValue != null)
 			{
-                return CreateIntegerPropertyValue(typedObject84);
+                return CreateIntegerPropertyValue(integerPropertyValue);
             }
 			
-			var typedObject85 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.IJoinPointsCount;
-			if (typedObject85 != null)
+			var joinPointsCount = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.IJoinPointsCount;
+			if (joinPointsCount != null)
 			{
-                return CreateJoinPointsCount(typedObject85);
+                return CreateJoinPointsCount(joinPointsCount);
             }
 			
 			// ILink is tested before ILinkDefinition, ILinkDefinitionEnd and ILinkInstance. An
 			// object that implements ILink and one of them is wrapped as a link.
-			var typedObject86 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILink;
-			if (typedObject86 != null)
+			var link = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILink;
+			if (link != null)
 			{
-                return CreateLink(typedObject86);
+                return CreateLink(link);
             }
 			
-			var typedObject87 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView.LinkableEndsTree;
-			if (typedObject87 != null)
+			var linkableEndsTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView.LinkableEndsTree;
+			if (linkableEndsTree != null)
 			{
-                return CreateLinkableEndsTree(typedObject87);
+                return CreateLinkableEndsTree(linkableEndsTree);
             }
 			
-			var typedObject88 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefCatalog;
-			if (typedObject88 != null)
+			var linkDefCatalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefCatalog;
+			if (linkDefCatalog != null)
 			{
-                return CreateLinkDefCatalog(typedObject88);
+                return CreateLinkDefCatalog(linkDefCatalog);
             }
 			
-			var typedObject89 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView.LinkDefClassificationTree;
-			if (typedObject89 != null)
+			var linkDefClassificationTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView.LinkDefClassificationTree;
+			if (linkDefClassificationTree != null)
 			{
-                return CreateLinkDefClassificationTree(typedObject89);
+                return CreateLinkDefClassificationTree(linkDefClassificationTree);
             }
 			
-			var typedObject90 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefGroup;
-			if (typedObject90 != null)
+			var linkDefGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefGroup;
+			if (linkDefGroup != null)
 			{
-                return CreateLinkDefGroup(typedObject90);
+                return CreateLinkDefGroup(linkDefGroup);
             }
 			
-			var typedObject91 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefinition;
-			if (typedObject91 != null)
+			var linkDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefinition;
+			if (linkDefinition != null)
 			{
-                return CreateLinkDefinition(typedObject91);
+                return CreateLinkDefinition(linkDefinition);
             }
 			
-			var typedObject92 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefinitionEnd;
-			if (typedObject92 != null)
+			var linkDefinitionEnd = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkDefinitionEnd;
+			if (linkDefinitionEnd != null)
 			{
-                return CreateLinkDefinitionEnd(typedObject92);
+                return CreateLinkDefinitionEnd(linkDefinitionEnd);
             }
 			
-			var typedObject93 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.ILinkedPropertyInfo;
-			if (typedObject93 != null)
+			var linkedPropertyInfo = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.ILinkedPropertyInfo;
+			if (linkedPropertyInfo != null)
 			{
-                return CreateLinkedPropertyInfo(typedObject93);
+                return CreateLinkedPropertyInfo(linkedPropertyInfo);
             }
 			
-			var typedObject94 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkInstance;
-			if (typedObject94 != null)
+			var linkInstance = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkInstance;
+			if (linkInstance != null)
 			{
-                return CreateLinkInstance(typedObject94);
+                return CreateLinkInstance(linkInstance);
             }
 			
-			var typedObject95 = objectToCreate as Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IMailNotificationSystem;
-			if (typedObject95 != null)
+			var mailNotificationSystem = objectToCreate as Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IMailNotificationSystem;
+			if (mailNotificationSystem != null)
 			{
-                return CreateMailNotificationSystem(typedObject95);
+                return CreateMailNotificationSystem(mailNotificationSystem);
             }
 			
-			var typedObject96 = objectToCreate as Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView.MeasureClassificationTree;
-			if (typedObject96 != null)
+			var measureClassificationTree = objectToCreate as Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView.MeasureClassificationTree;
+			if (measureClassificationTree != null)
 			{
-                return CreateMeasureClassificationTree(typedObject96);
+                return CreateMeasureClassificationTree(measureClassificationTree);
             }
 			
 			// IMeasureEntity is tested before IMeasureUnit, so an object that implements both gets
 			// the measure-entity facade.
-			var typedObject97 = objectToCreate as Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureEntity;
-			if (typedObject97 != null)
+			var measureEntity = objectToCreate as Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureEntity;
+			if (measureEntity != null)
 			{
-                return CreateMeasureEntity(typedObject97);
+                return CreateMeasureEntity(measureEntity);
             }
 			
-			var typedObject98 = objectToCreate as Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit;
-			if (typedObject98 != null)
+			var measureUnit = objectToCreate as Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit;
+			if (measureUnit != null)
 			{
-                return CreateMeasureUnit(typedObject98);
+                return CreateMeasureUnit(measureUnit);
             }
 			
-			var typedObject99 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IMultiCatalogedItem;
-			if (typedObject99 != null)
+			var multiCatalogedItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IMultiCatalogedItem;
+			if (multiCatalogedItem != null)
 			{
-                return CreateMultiCatalogedItem(typedObject99);
+                return CreateMultiCatalogedItem(multiCatalogedItem);
             }
 			
-			var typedObject100 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IMultiGroup;
-			if (typedObject100 != null)
+			var multiGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IMultiGroup;
+			if (multiGroup != null)
 			{
-                return CreateMultiGroup(typedObject100);
+                return CreateMultiGroup(multiGroup);
             }
 			
-			var typedObject101 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.INestedContractPropertySourceWrapper;
-			if (typedObject101 != null)
+			var nestedContractPropertySourceWrapper = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.INestedContractPropertySourceWrapper;
+			if (nestedContractPropertySourceWrapper != null)
 			{
-                return CreateNestedContractPropertySourceWrapper(typedObject101);
+                return CreateNestedContractPropertySourceWrapper(nestedContractPropertySourceWrapper);
             }
 			
 			// INotificationSystem is tested after IMailNotificationSystem. A mail notification
 			// system that also implements INotificationSystem therefore gets the mail facade.
 			// Moving this block above the mail branch would change that.
-			var typedObject102 = objectToCreate as Welletec.Polynom.Wrapper.Notifications.Extensions.Model.INotificationSystem;
-			if (typedObject102 != null)
+			var notificationSystem = objectToCreate as Welletec.Polynom.Wrapper.Notifications.Extensions.Model.INotificationSystem;
+			if (notificationSystem != null)
 			{
-                return CreateNotificationSystem(typedObject102);
+                return CreateNotificationSystem(notificationSystem);
             }
 			
-			var typedObject103 = objectToCreate as Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IToastMessage;
-			if (typedObject103 != null)
+			var toastMessage = objectToCreate as Welletec.Polynom.Wrapper.Notifications.Extensions.Model.IToastMessage;
+			if (toastMessage != null)
 			{
-                return CreateToastMessage(typedObject103);
+                return CreateToastMessage(toastMessage);
             }
 			
-			var typedObject104 = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators.INumerator;
-			if (typedObject104 != null)
+			var numerator = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators.INumerator;
+			if (numerator != null)
 			{
-                return CreateNumerator(typedObject104);
+                return CreateNumerator(numerator);
             }
 			
-			var typedObject105 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties.IOpticPropertyDefinition;
-			if (typedObject105 != null)
+			var opticPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties.IOpticPropertyDefinition;
+			if (opticPropertyDefinition != null)
 			{
-                return CreateOpticPropertyDefinition(typedObject105);
+                return CreateOpticPropertyDefinition(opticPropertyDefinition);
             }
 			
-			var typedObject106 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties.IOpticPropertyValue;
-			if (typedObject106 != null)
+			var opticPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties.IOpticPropertyValue;
+			if (opticPropertyValue != null)
 			{
-                return CreateOpticPropertyValue(typedObject106);
+                return CreateOpticPropertyValue(opticPropertyValue);
             }
 			
-			var typedObject107 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IOverlappedAppointedConcept;
-			if (typedObject107 != null)
+			var overlappedAppointedConcept = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IOverlappedAppointedConcept;
+			if (overlappedAppointedConcept != null)
 			{
-                return CreateOverlappedAppointedConcept(typedObject107);
+                return CreateOverlappedAppointedConcept(overlappedAppointedConcept);
             }
 			
-			var typedObject108 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IOwnedDocument;
-			if (typedObject108 != null)
+			var ownedDocument = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IOwnedDocument;
+			if (ownedDocument != null)
 			{
-                return CreateOwnedDocument(typedObject108);
+                return CreateOwnedDocument(ownedDocument);
             }
 			
-			var typedObject109 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions.IPermission;
-			if (typedObject109 != null)
+			var permission = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions.IPermission;
+			if (permission != null)
 			{
-                return CreatePermission(typedObject109);
+                return CreatePermission(permission);
             }
 			
-			var typedObject110 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions.IPermissionItem;
-			if (typedObject110 != null)
+			var permissionItem = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions.IPermissionItem;
+			if (permissionItem != null)
 			{
-                return CreatePermissionItem(typedObject110);
+                return CreatePermissionItem(permissionItem);
             }
 			
-			var typedObject111 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IPosition;
-			if (typedObject111 != null)
+			var position = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IPosition;
+			if (position != null)
 			{
-                return CreatePosition(typedObject111);
+                return CreatePosition(position);
             }
 			
-			var typedObject112 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefCatalog;
-			if (typedObject112 != null)
+			var propDefCatalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefCatalog;
+			if (propDefCatalog != null)
 			{
-                return CreatePropDefCatalog(typedObject112);
+                return CreatePropDefCatalog(propDefCatalog);
             }
 			
-			var typedObject113 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.TreeView.PropDefClassificationTree;
-			if (typedObject113 != null)
+			var propDefClassificationTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.TreeView.PropDefClassificationTree;
+			if (propDefClassificationTree != null)
 			{
-                return CreatePropDefClassificationTree(typedObject113);
+                return CreatePropDefClassificationTree(propDefClassificationTree);
             }
 			
-			var typedObject114 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup;
-			if (typedObject114 != null)
+			var propDefGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup;
+			if (propDefGroup != null)
 			{
-                return CreatePropDefGroup(typedObject114);
+                return CreatePropDefGroup(propDefGroup);
             }
 			
 			// IProperty is tested after all the typed property definition and value interfaces
 			// above it. An object that implements one of those and IProperty is wrapped by the
 			// typed branch.
-			var typedObject115 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty;
-			if (typedObject115 != null)
+			var property = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty;
+			if (property != null)
 			{
-                return CreateProperty(typedObject115);
+                return CreateProperty(property);
             }
 			
-			var typedObject116 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IPropertyOwnerScopeItem;
-			if (typedObject116 != null)
+			var propertyOwnerScopeItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IPropertyOwnerScopeItem;
+			if (propertyOwnerScopeItem != null)
 			{
-                return CreatePropertyOwnerScopeItem(typedObject116);
+                return CreatePropertyOwnerScopeItem(propertyOwnerScopeItem);
             }
 			
 			// IPropertySource is tested after IConceptPropertySource and
 			// INestedContractPropertySourceWrapper. Objects that implement either of those and
 			// IPropertySource never reach this branch.
-			var typedObject117 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IPropertySource;
-			if (typedObject117 != null)
+			var propertySource = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IPropertySource;
+			if (propertySource != null)
 			{
-                return CreatePropertySource(typedObject117);
+                return CreatePropertySource(propertySource);
             }
 			
-			var typedObject118 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.IRabbitMqConfiguration;
-			if (typedObject118 != null)
+			var rabbitMqConfiguration = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.IRabbitMqConfiguration;
+			if (rabbitMqConfiguration != null)
 			{
-                return CreateRabbitMqConfiguration(typedObject118);
+                return CreateRabbitMqConfiguration(rabbitMqConfiguration);
             }
 			
-			var typedObject119 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference;
-			if (typedObject119 != null)
+			var reference = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference;
+			if (reference != null)
 			{
-                return CreateReference(typedObject119);
+                return CreateReference(reference);
             }
 			
-			var typedObject120 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceRight;
-			if (typedObject120 != null)
+			var referenceRight = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceRight;
+			if (referenceRight != null)
 			{
-                return CreateReferenceRight(typedObject120);
+                return CreateReferenceRight(referenceRight);
             }
 			
-			var typedObject121 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceSecurity;
-			if (typedObject121 != null)
+			var referenceSecurity = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceSecurity;
+			if (referenceSecurity != null)
 			{
-                return CreateReferenceSecurity(typedObject121);
+                return CreateReferenceSecurity(referenceSecurity);
             }
 			
-			var typedObject122 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedList;
-			if (typedObject122 != null)
+			var restrictedList = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedList;
+			if (restrictedList != null)
 			{
-                return CreateRestrictedList(typedObject122);
+                return CreateRestrictedList(restrictedList);
             }
 			
-			var typedObject123 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem;
-			if (typedObject123 != null)
+			var restrictedListGroupPropertyOwnerItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem;
+			if (restrictedListGroupPropertyOwnerItem != null)
 			{
-                return CreateRestrictedListGroupPropertyOwnerItem(typedObject123);
+                return CreateRestrictedListGroupPropertyOwnerItem(restrictedListGroupPropertyOwnerItem);
             }
 			
 			// This branch calls CreateRestrictedListRole, not a method named after
 			// IRestrictedListRoleItem. A rename on either side must keep the two in step.
-			var typedObject124 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListRoleItem;
-			if (typedObject124 != null)
+			var restrictedListRole = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListRoleItem;
+			if (restrictedListRole != null)
 			{
-                return CreateRestrictedListRole(typedObject124);
+                return CreateRestrictedListRole(restrictedListRole);
             }
 			
 			// IRole is tested after IRestrictedListRoleItem, so an object that implements both is
 			// wrapped as a restricted-list role.
-			var typedObject125 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
-			if (typedObject125 != null)
+			var role = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
+			if (role != null)
 			{
-                return CreateRole(typedObject125);
+                return CreateRole(role);
             }
 			
-			var typedObject126 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IRtfPropertyDefinition;
-			if (typedObject126 != null)
+			var rtfPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IRtfPropertyDefinition;
+			if (rtfPropertyDefinition != null)
 			{
-                return CreateRtfPropertyDefinition(typedObject126);
+                return CreateRtfPropertyDefinition(rtfPropertyDefinition);
             }
 			
-			var typedObject127 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IRtfPropertyValue;
-			if (typedObject127 != null)
+			var rtfPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IRtfPropertyValue;
+			if (rtfPropertyValue != null)
 			{
-                return CreateRtfPropertyValue(typedObject127);
+                return CreateRtfPropertyValue(rtfPropertyValue);
             }
 			
-			var typedObject128 = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.IRunTimeClassifierReflection;
-			if (typedObject128 != null)
+			var runTimeClassifierReflection = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.IRunTimeClassifierReflection;
+			if (runTimeClassifierReflection != null)
 			{
-                return CreateRunTimeClassifierReflection(typedObject128);
+                return CreateRunTimeClassifierReflection(runTimeClassifierReflection);
             }
 			
-			var typedObject129 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView.ScopeTree;
-			if (typedObject129 != null)
+			var scopeTree = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView.ScopeTree;
+			if (scopeTree != null)
 			{
-                return CreateScopeTree(typedObject129);
+                return CreateScopeTree(scopeTree);
             }
 			
-			var typedObject130 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityManager;
-			if (typedObject130 != null)
+			var securityManager = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityManager;
+			if (securityManager != null)
 			{
-                return CreateSecurityManager(typedObject130);
+                return CreateSecurityManager(securityManager);
             }
 			
-			var typedObject131 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.TreeView.SecurityTree;
-			if (typedObject131 != null)
+			var securityTree = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.TreeView.SecurityTree;
+			if (securityTree != null)
 			{
-                return CreateSecurityTree(typedObject131);
+                return CreateSecurityTree(securityTree);
             }
 			
-			var typedObject132 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage.ISerialNumbers;
-			if (typedObject132 != null)
+			var serialNumbers = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage.ISerialNumbers;
+			if (serialNumbers != null)
 			{
-                return CreateSerialNumbers(typedObject132);
+                return CreateSerialNumbers(serialNumbers);
             }
 			
-			var typedObject133 = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.ISessionRecordsGroup;
-			if (typedObject133 != null)
+			var sessionRecordsGroup = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.ISessionRecordsGroup;
+			if (sessionRecordsGroup != null)
 			{
-                return CreateSessionRecordsGroup(typedObject133);
+                return CreateSessionRecordsGroup(sessionRecordsGroup);
             }
 			
-			var typedObject134 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyDefinition;
-			if (typedObject134 != null)
+			var setPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyDefinition;
+			if (setPropertyDefinition != null)
 			{
-                return CreateSetPropertyDefinition(typedObject134);
+                return CreateSetPropertyDefinition(setPropertyDefinition);
             }
 			
-			var typedObject135 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyDefinitionItem;
-			if (typedObject135 != null)
+			var setPropertyDefinitionItem = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyDefinitionItem;
+			if (setPropertyDefinitionItem != null)
 			{
-                return CreateSetPropertyDefinitionItem(typedObject135);
+                return CreateSetPropertyDefinitionItem(setPropertyDefinitionItem);
             }
 			
-			var typedObject136 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyValue;
-			if (typedObject136 != null)
+			var setPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set.ISetPropertyValue;
+			if (setPropertyValue != null)
 			{
-                return CreateSetPropertyValue(typedObject136);
+                return CreateSetPropertyValue(setPropertyValue);
             }
 			
-			var typedObject137 = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters.ISimilarCharacters;
-			if (typedObject137 != null)
+			var similarCharacters = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters.ISimilarCharacters;
+			if (similarCharacters != null)
 			{
-                return CreateSimilarCharacters(typedObject137);
+                return CreateSimilarCharacters(similarCharacters);
             }
 			
-			var typedObject138 = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters.ISimilarCharactersTable;
-			if (typedObject138 != null)
+			var similarCharactersTable = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters.ISimilarCharactersTable;
+			if (similarCharactersTable != null)
 			{
-                return CreateSimilarCharactersTable(typedObject138);
+                return CreateSimilarCharactersTable(similarCharactersTable);
             }
 			
-			var typedObject139 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ISimpleCondition;
-			if (typedObject139 != null)
+			var simpleCondition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ISimpleCondition;
+			if (simpleCondition != null)
 			{
-                return CreateSimpleCondition(typedObject139);
+                return CreateSimpleCondition(simpleCondition);
             }
 			
-			var typedObject140 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.ISslConfiguration;
-			if (typedObject140 != null)
+			var sslConfiguration = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.ISslConfiguration;
+			if (sslConfiguration != null)
 			{
-                return CreateSslConfiguration(typedObject140);
+                return CreateSslConfiguration(sslConfiguration);
             }
 			
-			var typedObject141 = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Statistic.IStatisticItem;
-			if (typedObject141 != null)
+			var statisticItem = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Statistic.IStatisticItem;
+			if (statisticItem != null)
 			{
-                return CreateStatisticItem(typedObject141);
+                return CreateStatisticItem(statisticItem);
             }
 			
-			var typedObject142 = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.IStorage;
-			if (typedObject142 != null)
+			var storage = objectToCreate as Welletec.Polynom.Wrapper.Storage.Extensions.Model.IStorage;
+			if (storage != null)
 			{
-                return CreateStorage(typedObject142);
+                return CreateStorage(storage);
             }
 			
-			var typedObject143 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IStoredCondition;
-			if (typedObject143 != null)
+			var storedCondition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IStoredCondition;
+			if (storedCondition != null)
 			{
-                return CreateStoredCondition(typedObject143);
+                return CreateStoredCondition(storedCondition);
             }
 			
-			var typedObject144 = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes.IStringAttribute;
-			if (typedObject144 != null)
+			var stringAttribute = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes.IStringAttribute;
+			if (stringAttribute != null)
 			{
-                return CreateStringAttribute(typedObject144);
+                return CreateStringAttribute(stringAttribute);
             }
 			
-			var typedObject145 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyDefinition;
-			if (typedObject145 != null)
+			var stringPropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyDefinition;
+			if (stringPropertyDefinition != null)
 			{
-                return CreateStringPropertyDefinition(typedObject145);
+                return CreateStringPropertyDefinition(stringPropertyDefinition);
             }
 			
-			var typedObject146 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyValue;
-			if (typedObject146 != null)
+			var stringPropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyValue;
+			if (stringPropertyValue != null)
 			{
-                return CreateStringPropertyValue(typedObject146);
+                return CreateStringPropertyValue(stringPropertyValue);
             }
 			
-			var typedObject147 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptRight;
-			if (typedObject147 != null)
+			var structureConceptRight = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptRight;
+			if (structureConceptRight != null)
 			{
-                return CreateStructureConceptRight(typedObject147);
+                return CreateStructureConceptRight(structureConceptRight);
             }
 			
-			var typedObject148 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptSecurity;
-			if (typedObject148 != null)
+			var structureConceptSecurity = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureConceptSecurity;
+			if (structureConceptSecurity != null)
 			{
-                return CreateStructureConceptSecurity(typedObject148);
+                return CreateStructureConceptSecurity(structureConceptSecurity);
             }
 			
-			var typedObject149 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureRight;
-			if (typedObject149 != null)
+			var structureRight = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureRight;
+			if (structureRight != null)
 			{
-                return CreateStructureRight(typedObject149);
+                return CreateStructureRight(structureRight);
             }
 			
-			var typedObject150 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureSecurity;
-			if (typedObject150 != null)
+			var structureSecurity = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IStructureSecurity;
+			if (structureSecurity != null)
 			{
-                return CreateStructureSecurity(typedObject150);
+                return CreateStructureSecurity(structureSecurity);
             }
 			
 			// ITable is tested before the cell, column and row interfaces and before the
 			// table-property interfaces. An object that implements ITable and any of those is
 			// wrapped as a table.
-			var typedObject151 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITable;
-			if (typedObject151 != null)
+			var table = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITable;
+			if (table != null)
 			{
-                return CreateTable(typedObject151);
+                return CreateTable(table);
             }
 			
-			var typedObject152 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCell;
-			if (typedObject152 != null)
+			var tableCell = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCell;
+			if (tableCell != null)
 			{
-                return CreateTableCell(typedObject152);
+                return CreateTableCell(tableCell);
             }
 			
-			var typedObject153 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCellValue;
-			if (typedObject153 != null)
+			var tableCellValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCellValue;
+			if (tableCellValue != null)
 			{
-                return CreateTableCellValue(typedObject153);
+                return CreateTableCellValue(tableCellValue);
             }
 			
-			var typedObject154 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableColumn;
-			if (typedObject154 != null)
+			var tableColumn = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableColumn;
+			if (tableColumn != null)
 			{
-                return CreateTableColumn(typedObject154);
+                return CreateTableColumn(tableColumn);
             }
 			
-			var typedObject155 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table.ITableColumnDefinition;
-			if (typedObject155 != null)
+			var tableColumnDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table.ITableColumnDefinition;
+			if (tableColumnDefinition != null)
 			{
-                return CreateTableColumnDefinition(typedObject155);
+                return CreateTableColumnDefinition(tableColumnDefinition);
             }
 			
-			var typedObject156 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyDefinition;
-			if (typedObject156 != null)
+			var tablePropertyDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyDefinition;
+			if (tablePropertyDefinition != null)
 			{
-                return CreateTablePropertyDefinition(typedObject156);
+                return CreateTablePropertyDefinition(tablePropertyDefinition);
             }
 			
-			var typedObject157 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyDefinitionColumn;
-			if (typedObject157 != null)
+			var tablePropertyDefinitionColumn = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyDefinitionColumn;
+			if (tablePropertyDefinitionColumn != null)
 			{
-                return CreateTablePropertyDefinitionColumn(typedObject157);
+                return CreateTablePropertyDefinitionColumn(tablePropertyDefinitionColumn);
             }
 			
-			var typedObject158 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow;
-			if (typedObject158 != null)
+			var tablePropertyRow = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow;
+			if (tablePropertyRow != null)
 			{
-                return CreateTablePropertyRow(typedObject158);
+                return CreateTablePropertyRow(tablePropertyRow);
             }
 			
-			var typedObject159 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValue;
-			if (typedObject159 != null)
+			var tablePropertyValue = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValue;
+			if (tablePropertyValue != null)
 			{
-                return CreateTablePropertyValue(typedObject159);
+                return CreateTablePropertyValue(tablePropertyValue);
             }
 			
-			var typedObject160 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValueColumn;
-			if (typedObject160 != null)
+			var tablePropertyValueColumn = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValueColumn;
+			if (tablePropertyValueColumn != null)
 			{
-                return CreateTablePropertyValueColumn(typedObject160);
+                return CreateTablePropertyValueColumn(tablePropertyValueColumn);
             }
 			
-			var typedObject161 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableRow;
-			if (typedObject161 != null)
+			var tableRow = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableRow;
+			if (tableRow != null)
 			{
-                return CreateTableRow(typedObject161);
+                return CreateTableRow(tableRow);
             }
 			
-			var typedObject162 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ITicket;
-			if (typedObject162 != null)
+			var ticket = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ITicket;
+			if (ticket != null)
 			{
-                return CreateTicket(typedObject162);
+                return CreateTicket(ticket);
             }
 			
-			var typedObject163 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ITicketMessage;
-			if (typedObject163 != null)
+			var ticketMessage = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ITicketMessage;
+			if (ticketMessage != null)
 			{
-                return CreateTicketMessage(typedObject163);
+                return CreateTicketMessage(ticketMessage);
             }
 			
-			var typedObject164 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs.ITicketsLog;
-			if (typedObject164 != null)
+			var ticketsLog = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs.ITicketsLog;
+			if (ticketsLog != null)
 			{
-                return CreateTicketsLog(typedObject164);
+                return CreateTicketsLog(ticketsLog);
             }
 			
-			var typedObject165 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs.ITicketsLogRecord;
-			if (typedObject165 != null)
+			var ticketsLogRecord = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs.ITicketsLogRecord;
+			if (ticketsLogRecord != null)
 			{
-                return CreateTicketsLogRecord(typedObject165);
+                return CreateTicketsLogRecord(ticketsLogRecord);
             }
 			
-			var typedObject166 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ITicketsManager;
-			if (typedObject166 != null)
+			var ticketsManager = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.ITicketsManager;
+			if (ticketsManager != null)
 			{
-                return CreateTicketsManager(typedObject166);
+                return CreateTicketsManager(ticketsManager);
             }
 			
 			// ITicketStructureItemContextStorage is tested before
 			// ITicketStructureItemContextStorageStored. An object that implements both is passed
 			// to the overload for the non-stored interface.
-			var typedObject167 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.ITicketStructureItemContextStorage;
-			if (typedObject167 != null)
+			var ticketStructureItemContextStorage = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.ITicketStructureItemContextStorage;
+			if (ticketStructureItemContextStorage != null)
 			{
-                return CreateTicketStructureItemContextStorage(typedObject167);
+                return CreateTicketStructureItemContextStorage(ticketStructureItemContextStorage);
             }
 			
 			// This branch calls the same method name as the one above with the Stored interface
-			// type. Overload resolution picks the overload by the static type of typedObject168,
+			// type. Overload resolution picks the overload by the static type of ticketStructureItemContextStorageStored,
 			// not by the runtime object. It is only reached by objects that do not implement
 			// ITicketStructureItemContextStorage.
-			var typedObject168 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.ITicketStructureItemContextStorageStored;
-			if (typedObject168 != null)
+			var ticketStructureItemContextStorageStored = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.ITicketStructureItemContextStorageStored;
+			if (ticketStructureItemContextStorageStored != null)
 			{
-                return CreateTicketStructureItemContextStorage(typedObject168);
+                return CreateTicketStructureItemContextStorage(ticketStructureItemContextStorageStored);
             }
 			
-			var typedObject169 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions.Transaction;
-			if (typedObject169 != null)
+			var transaction = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions.Transaction;
+			if (transaction != null)
 			{
-                return CreateTransaction(typedObject169);
+                return CreateTransaction(transaction);
             }
 			
-			var typedObject170 = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.ITransactionRecordsGroup;
-			if (typedObject170 != null)
+			var transactionRecordsGroup = objectToCreate as Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.ITransactionRecordsGroup;
+			if (transactionRecordsGroup != null)
 			{
-                return CreateTransactionRecordsGroup(typedObject170);
+                return CreateTransactionRecordsGroup(transactionRecordsGroup);
             }
 			
 			// TreeElement is matched as a class and handed to CreateTreeNode. The tree classes
 			// tested above are tried first, so an instance of one of them that also derives from
 			// TreeElement gets its specific facade. Only instances that match none of those
 			// branches reach this general tree-node branch.
-			var typedObject171 = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.TreeElement;
-			if (typedObject171 != null)
+			var treeNode = objectToCreate as Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.TreeElement;
+			if (treeNode != null)
 			{
-                return CreateTreeNode(typedObject171);
+                return CreateTreeNode(treeNode);
             }
 			
 			// IUser is tested before IUserOptions, IUserNotificationOptions and
 			// IUserOptionsForRestrictedList. An object that implements IUser and one of those is
 			// wrapped as a user.
-			var typedObject172 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser;
-			if (typedObject172 != null)
+			var user = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser;
+			if (user != null)
 			{
-                return CreateUser(typedObject172);
+                return CreateUser(user);
             }
 			
 			// IUserOptions is tested before IUserNotificationOptions and
 			// IUserOptionsForRestrictedList. An object that implements IUserOptions and one of
 			// those always gets the general options facade. IRestrictedListUserOptions is tested
 			// much earlier, so it wins over all of these.
-			var typedObject173 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserOptions;
-			if (typedObject173 != null)
+			var userOptions = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserOptions;
+			if (userOptions != null)
 			{
-                return CreateUserOptions(typedObject173);
+                return CreateUserOptions(userOptions);
             }
 			
-			var typedObject174 = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserNotificationOptions;
-			if (typedObject174 != null)
+			var userNotificationOptions = objectToCreate as Welletec.Polynom.Wrapper.Security.Extensions.Model.IUserNotificationOptions;
+			if (userNotificationOptions != null)
 			{
-                return CreateUserNotificationOptions(typedObject174);
+                return CreateUserNotificationOptions(userNotificationOptions);
             }
 			
-			var typedObject175 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security.IUserOptionsForRestrictedList;
-			if (typedObject175 != null)
+			var userOptionsForRestrictedList = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security.IUserOptionsForRestrictedList;
+			if (userOptionsForRestrictedList != null)
 			{
-                return CreateUserOptionsForRestrictedList(typedObject175);
+                return CreateUserOptionsForRestrictedList(userOptionsForRestrictedList);
             }
 			
-			var typedObject176 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table.IUserTableSettings;
-			if (typedObject176 != null)
+			var userTableSettings = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table.IUserTableSettings;
+			if (userTableSettings != null)
 			{
-                return CreateUserTableSettings(typedObject176);
+                return CreateUserTableSettings(userTableSettings);
             }
 			
-			var typedObject177 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
-			if (typedObject177 != null)
+			var viewpoint = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
+			if (viewpoint != null)
 			{
-                return CreateViewpoint(typedObject177);
+                return CreateViewpoint(viewpoint);
             }
 			
-			var typedObject178 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpointCatalog;
-			if (typedObject178 != null)
+			var viewpointCatalog = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpointCatalog;
+			if (viewpointCatalog != null)
 			{
-                return CreateViewpointCatalog(typedObject178);
+                return CreateViewpointCatalog(viewpointCatalog);
             }
 			
-			var typedObject179 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpoint2dFactoryTable;
-			if (typedObject179 != null)
+			var viewpoint2dFactoryTable = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpoint2dFactoryTable;
+			if (viewpoint2dFactoryTable != null)
 			{
-                return CreateViewpoint2dFactoryTable(typedObject179);
+                return CreateViewpoint2dFactoryTable(viewpoint2dFactoryTable);
             }
 			
-			var typedObject180 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpoint3dFactoryTable;
-			if (typedObject180 != null)
+			var viewpoint3dFactoryTable = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpoint3dFactoryTable;
+			if (viewpoint3dFactoryTable != null)
 			{
-                return CreateViewpoint3dFactoryTable(typedObject180);
+                return CreateViewpoint3dFactoryTable(viewpoint3dFactoryTable);
             }
 			
-			var typedObject181 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpointFactoryTableRow;
-			if (typedObject181 != null)
+			var viewpointFactoryTableRow = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpointFactoryTableRow;
+			if (viewpointFactoryTableRow != null)
 			{
-                return CreateViewpointFactoryTableRow(typedObject181);
+                return CreateViewpointFactoryTableRow(viewpointFactoryTableRow);
             }
 			
-			var typedObject182 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpointGroup;
-			if (typedObject182 != null)
+			var viewpointGroup = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpointGroup;
+			if (viewpointGroup != null)
 			{
-                return CreateViewpointGroup(typedObject182);
+                return CreateViewpointGroup(viewpointGroup);
             }
 			
-			var typedObject183 = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpointTableDefinition;
-			if (typedObject183 != null)
+			var viewpointTableDefinition = objectToCreate as Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpointTableDefinition;
+			if (viewpointTableDefinition != null)
 			{
-                return CreateViewpointTableDefinition(typedObject183);
+                return CreateViewpointTableDefinition(viewpointTableDefinition);
             }
 			
 			// The business-process runtime and definition types are tested after every other
 			// group. An object that implements one of them and any earlier interface, such as
 			// IBusinessProcessDisplayItem or IBusinessProcessCommand, is wrapped by the earlier
 			// branch.
-			var typedObject184 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IBusinessProcess;
-			if (typedObject184 != null)
+			var businessProcess = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IBusinessProcess;
+			if (businessProcess != null)
 			{
-                return CreateBusinessProcess(typedObject184);
+                return CreateBusinessProcess(businessProcess);
             }
 			
-			var typedObject185 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IBusinessProcessDefinition;
-			if (typedObject185 != null)
+			var businessProcessDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IBusinessProcessDefinition;
+			if (businessProcessDefinition != null)
 			{
-                return CreateBusinessProcessDefinition(typedObject185);
+                return CreateBusinessProcessDefinition(businessProcessDefinition);
             }
 			
-			var typedObject186 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IFinishEvent;
-			if (typedObject186 != null)
+			var finishEvent = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IFinishEvent;
+			if (finishEvent != null)
 			{
-                return CreateFinishEvent(typedObject186);
+                return CreateFinishEvent(finishEvent);
             }
 			
-			var typedObject187 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IFinishEventDefinition;
-			if (typedObject187 != null)
+			var finishEventDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IFinishEventDefinition;
+			if (finishEventDefinition != null)
 			{
-                return CreateFinishEventDefinition(typedObject187);
+                return CreateFinishEventDefinition(finishEventDefinition);
             }
 			
-			var typedObject188 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IGateway;
-			if (typedObject188 != null)
+			var gateway = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IGateway;
+			if (gateway != null)
 			{
-                return CreateGateway(typedObject188);
+                return CreateGateway(gateway);
             }
 			
-			var typedObject189 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IGatewayDefinition;
-			if (typedObject189 != null)
+			var gatewayDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IGatewayDefinition;
+			if (gatewayDefinition != null)
 			{
-                return CreateGatewayDefinition(typedObject189);
+                return CreateGatewayDefinition(gatewayDefinition);
             }
 			
-			var typedObject190 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.ILane;
-			if (typedObject190 != null)
+			var lane = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.ILane;
+			if (lane != null)
 			{
-                return CreateLane(typedObject190);
+                return CreateLane(lane);
             }
 			
-			var typedObject191 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.ILaneDefinition;
-			if (typedObject191 != null)
+			var laneDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.ILaneDefinition;
+			if (laneDefinition != null)
 			{
-                return CreateLaneDefinition(typedObject191);
+                return CreateLaneDefinition(laneDefinition);
             }
 			
-			var typedObject192 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.ISequenceFlow;
-			if (typedObject192 != null)
+			var sequenceFlow = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.ISequenceFlow;
+			if (sequenceFlow != null)
 			{
-                return CreateSequenceFlow(typedObject192);
+                return CreateSequenceFlow(sequenceFlow);
             }
 			
-			var typedObject193 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.ISequenceFlowDefinition;
-			if (typedObject193 != null)
+			var sequenceFlowDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.ISequenceFlowDefinition;
+			if (sequenceFlowDefinition != null)
 			{
-                return CreateSequenceFlowDefinition(typedObject193);
+                return CreateSequenceFlowDefinition(sequenceFlowDefinition);
             }
 			
-			var typedObject194 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IStartEvent;
-			if (typedObject194 != null)
+			var startEvent = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IStartEvent;
+			if (startEvent != null)
 			{
-                return CreateStartEvent(typedObject194);
+                return CreateStartEvent(startEvent);
             }
 			
-			var typedObject195 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IStartEventDefinition;
-			if (typedObject195 != null)
+			var startEventDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IStartEventDefinition;
+			if (startEventDefinition != null)
 			{
-                return CreateStartEventDefinition(typedObject195);
+                return CreateStartEventDefinition(startEventDefinition);
             }
 			
-			var typedObject196 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IUserTask;
-			if (typedObject196 != null)
+			var userTask = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.IUserTask;
+			if (userTask != null)
 			{
-                return CreateUserTask(typedObject196);
+                return CreateUserTask(userTask);
             }
 			
-			var typedObject197 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IUserTaskDefinition;
-			if (typedObject197 != null)
+			var userTaskDefinition = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.BusinessProcessDefinitions.IUserTaskDefinition;
+			if (userTaskDefinition != null)
 			{
-                return CreateUserTaskDefinition(typedObject197);
+                return CreateUserTaskDefinition(userTaskDefinition);
             }
 			
 			// ITicketStructureItemContext is the last wrappable type tested. An object that also
 			// implements IAccountableSecurityElementsContainer, IApprovementStage or either
 			// context-storage interface gets the facade from that earlier branch instead.
-			var typedObject198 = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.ITicketStructureItemContext;
-			if (typedObject198 != null)
+			var ticketStructureItemContext = objectToCreate as Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.ITicketStructureItemContext;
+			if (ticketStructureItemContext != null)
 			{
-                return CreateTicketStructureItemContext(typedObject198);
+                return CreateTicketStructureItemContext(ticketStructureItemContext);
             }
 						
 			// These engine types are recognised but have no facade, so they map to null instead of
