@@ -145,7 +145,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     return true;
                 case "EnsurePropertyValue" when this is ITablePropertyDefinition && args[0] is ModelObjectProxy tableContract && args[1] is ModelObjectProxy tableOwner:
                     // The owner's value of this table definition, by the contract's source of it: made without rows the first time.
-                    var tableProperty = (ModelObjectProxy)(object)tableOwner.Property(tableContract.ContractPropertySources().First(source => source.GetPropertyDefinition() == this));
+                    var tableProperty = (ModelObjectProxy)tableOwner.Property(tableContract.ContractPropertySources().First(source => source.GetPropertyDefinition() == this));
                     if (tableProperty.GetValue("Value") == null)
                     {
                         tableProperty.SetValue("Value", Made(typeof(ITablePropertyValue), ("Owner", tableOwner), ("Qualifier", tableProperty.GetValue("Qualifier")), ("Definition", this)));
@@ -164,7 +164,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     // Made of the rows of its table of element factory codes, each a factory table row's absolute code
                     // ("ef::" code ":" prefix ":" id, and its parameters): the factory's code once, then each row's prefix and id.
                     var rowCodes = ((ITablePropertyValue)((IPropertyOwner)this).Properties.FirstOrDefault(property => property.Definition == factoryCodes)?.Value)?.Rows
-                        .Select(row => ((ModelObjectProxy)(object)row.GetProperties(default).First().Value).GetValue("Value") as string).ToList();
+                        .Select(row => ((ModelObjectProxy)row.GetProperties(default).First().Value).GetValue("Value") as string).ToList();
                     result = rowCodes == null ? null : string.Concat(rowCodes.Select((code, i) => i == 0 ? code : code.Substring(code.IndexOf(':', "ef::".Length))));
                     return true;
                 case "DetectNotLinkedPropertyQualifier" when args[0] is ModelObjectProxy contract && args[1] is IPropertyDefinition definition:
@@ -205,7 +205,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = conditionEnd;
                     return true;
                 case "get_OtherEnd" when this is ILinkDefinitionEnd thisEnd:
-                    result = (object)thisEnd.Definition.Source == this ? thisEnd.Definition.Destination : thisEnd.Definition.Source;
+                    result = thisEnd.Definition.Source == this ? thisEnd.Definition.Destination : thisEnd.Definition.Source;
                     return true;
                 case "get_LinkedElement" when this is Extensions.Model.StandardReferences.IElement:
                     // An element is linked as itself (a catalogued item stands for the element it is of).
@@ -221,7 +221,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     result = EvaluateFormula(evaluated);
                     return true;
                 case "Evaluate" when this is IProperty evaluatedProperty && args.Length == 0:
-                    ((ModelObjectProxy)(object)evaluatedProperty.EvaluationPropertyInfo)?.EvaluateProperty();
+                    ((ModelObjectProxy)evaluatedProperty.EvaluationPropertyInfo)?.EvaluateProperty();
                     return true;
                 case "Evaluate" when this is IEvaluationPropertyInfo:
                     EvaluateProperty();
@@ -379,14 +379,14 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> This contract's view of <paramref name="propertySource"/>. </summary>
         private IContractPropertySource ContractPropertySourceOf(object propertySource)
         {
-            return ContractPropertySources().FirstOrDefault(contractSource => (object)contractSource.PropertySource == propertySource);
+            return ContractPropertySources().FirstOrDefault(contractSource => contractSource.PropertySource == propertySource);
         }
 
         /// <summary> A link instance at this end between <paramref name="otherEndItem"/> (at the other end) and <paramref name="thisEndItem"/> (at this one). </summary>
         private ILinkInstance CreateLinkInstance(ModelObjectProxy otherEndItem, ModelObjectProxy thisEndItem)
         {
             var end = (ILinkDefinitionEnd)this;
-            var isSource = (object)end.Definition.Source == this;
+            var isSource = end.Definition.Source == this;
             var otherEndLink = otherEndItem.Link(end, true);
             var thisEndLink = thisEndItem.Link(end.OtherEnd, true);
             var instance = Made(typeof(ILinkInstance), ("SourceLinkableItem", isSource ? thisEndItem : otherEndItem), ("DestinationLinkableItem", isSource ? otherEndItem : thisEndItem),
@@ -403,7 +403,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         {
             var end = (ILinkDefinitionEnd)this;
             var instance = ((ILink)otherEndItem.Link(end, false))?.LinkedInstances
-                .FirstOrDefault(linkInstance => (object)linkInstance.SourceLinkableItem == thisEndItem || (object)linkInstance.DestinationLinkableItem == thisEndItem);
+                .FirstOrDefault(linkInstance => linkInstance.SourceLinkableItem == thisEndItem || linkInstance.DestinationLinkableItem == thisEndItem);
             foreach (var (item, linked, itemEnd) in new[] { (otherEndItem, thisEndItem, end), (thisEndItem, otherEndItem, end.OtherEnd) })
             {
                 var link = item.Link(itemEnd, false);
@@ -475,7 +475,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         private List<IProperty> ContractProperties()
         {
             return ((IPropertyOwner)this).AllContracts.ToList()
-                .SelectMany(contract => ((ModelObjectProxy)(object)contract).ContractPropertySources()).ToList()
+                .SelectMany(contract => ((ModelObjectProxy)contract).ContractPropertySources()).ToList()
                 .Select(source => Property(source)).ToList();
         }
 

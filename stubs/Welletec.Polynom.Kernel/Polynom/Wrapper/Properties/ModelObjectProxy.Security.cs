@@ -57,7 +57,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     if (!restrictedList.Owners.Contains(owner))
                     {
                         AddTo(nameof(IRestrictedList.Owners), owner);
-                        var holder = (ModelObjectProxy)(object)owner;
+                        var holder = (ModelObjectProxy)owner;
                         lock (holder._values)
                         {
                             holder.AddTo("RestrictedListItems", Made(typeof(IRestrictedListGroupPropertyOwnerItem), ("GroupPropertyOwner", owner), ("RestrictedList", this)));
@@ -121,7 +121,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             {
                 lock (options._values)
                 {
-                    if (!((IRestrictedListUserOptions)(object)options).UserOptionsForRestrictedLists.Any(entry => Equals(entry.RestrictedList, this)))
+                    if (!((IRestrictedListUserOptions)options).UserOptionsForRestrictedLists.Any(entry => Equals(entry.RestrictedList, this)))
                     {
                         options.AddTo(nameof(IRestrictedListUserOptions.UserOptionsForRestrictedLists), Made(typeof(IUserOptionsForRestrictedList), ("RestrictedList", this)));
                     }
@@ -132,7 +132,7 @@ namespace Welletec.Polynom.Wrapper.Properties
         /// <summary> The restricted-list options of each user of the storage. </summary>
         private List<ModelObjectProxy> UsersRestrictedListOptions()
         {
-            return SecurityManager()?.AllUsers.Select(user => (ModelObjectProxy)(object)user.Options.RestrictedListUserOptions).ToList() ?? [];
+            return SecurityManager()?.AllUsers.Select(user => (ModelObjectProxy)user.Options.RestrictedListUserOptions).ToList() ?? [];
         }
 
         /// <summary> Takes this restricted list's items out of <paramref name="holder"/>'s collections (an owner's item for it, a user's entry for it). </summary>

@@ -561,7 +561,7 @@ namespace Welletec.Polynom.Wrapper.Properties
 
                 if (securityModelRegistry != null || owner is ISecurityManager)
                 {
-                    return securityModelRegistry?.SecurityManager ?? (ISecurityManager)(object)owner;
+                    return securityModelRegistry?.SecurityManager ?? (ISecurityManager)owner;
                 }
             }
 
@@ -756,7 +756,7 @@ namespace Welletec.Polynom.Wrapper.Properties
             ownedDocument.SetValue("Document", document);
             ownedDocument.SetValue("DocumentOwner", this);
             ownedDocument._owner = this;
-            AddItem<Extensions.Model.Documents.IOwnedDocument>(allDocuments, (Extensions.Model.Documents.IOwnedDocument)(object)ownedDocument);
+            AddItem<Extensions.Model.Documents.IOwnedDocument>(allDocuments, (Extensions.Model.Documents.IOwnedDocument)ownedDocument);
         }
 
         private bool RemoveFromCollections(object item)

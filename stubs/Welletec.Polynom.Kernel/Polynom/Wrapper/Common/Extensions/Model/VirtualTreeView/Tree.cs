@@ -51,7 +51,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public TreeElement EnsureTreeElementByLocation(Location location)
         {
-            return EnsureTreeElement((location.TargetObject ?? location.ItemObject) as IModelObject);
+            return EnsureTreeElement(location.TargetObject ?? location.ItemObject);
         }
 
         /// <summary> <paramref name="element"/> and the elements below it, in the order the tree shows them. </summary>
