@@ -124,7 +124,6 @@ public class DataObject
             _ => throw new ArgumentOutOfRangeException(nameof(value))
         };
 
-        value = result;
         tuple.Item1.Target = result;
 
         return result;

@@ -229,11 +229,11 @@ public class DataObjectCommandBuilder
     private static ISqlSelectBuilder BuildSelectAssociatedObjects(ISchema schema, IRunTimeRole targetRole, DerivedColumnNames derivedColumnNames,
                                                             out ColumnInfo ownerOidColumn, out ColumnInfo ownerCidColumn)
     {
-        var association = targetRole.AssociationEnd;
+        var targetEnd = targetRole.AssociationEnd;
 
         // Only one-to-one or many-to-one ends without an association class are accepted here;
         // other shapes throw before any table lookup.
-        if (association.Association.AssociationClass is not null || association.Kind == MultiplicityKind.OneToMany || association.Kind == MultiplicityKind.ManyTolMany)
+        if (targetEnd.Association.AssociationClass is not null || targetEnd.Kind == MultiplicityKind.OneToMany || targetEnd.Kind == MultiplicityKind.ManyTolMany)
         {
             throw new ArgumentException(null, "targetEnd");
         }
@@ -241,7 +241,7 @@ public class DataObjectCommandBuilder
         // A correlating role reads from the owner class table, any other role from the
         // association's own table; a view with that name is used when no table exists, and neither
         // throws TableNotFoundException.
-        string tableName = targetRole.IsCorrelates ? targetRole.Owner.PersistentName : association.Association.PersistentName;
+        string tableName = targetRole.IsCorrelates ? targetRole.Owner.PersistentName : targetEnd.Association.PersistentName;
         ISqlSelectBuilder selectBuilder;
         if (schema.TryGetTable(tableName, out var table))
         {
@@ -249,26 +249,26 @@ public class DataObjectCommandBuilder
             // In a table the target object's OID is the row's own OID column, aliased to the
             // association column name, and its CID is the owner's short class id as a constant, so
             // the reader sees the same column names as in the view branch.
-            selectBuilder.AddColumn(new ColumnInfo(table.GetColumnInfo("OID"), derivedColumnNames.AssociationColumnNameOid(association)));
-            selectBuilder.AddColumn(new ColumnInfo(table.Dialect, targetRole.Owner.ShortClassId, derivedColumnNames.AssociationColumnNameCid(association), System.Data.DbType.Int16));
+            selectBuilder.AddColumn(new ColumnInfo(table.GetColumnInfo("OID"), derivedColumnNames.AssociationColumnNameOid(targetEnd)));
+            selectBuilder.AddColumn(new ColumnInfo(table.Dialect, targetRole.Owner.ShortClassId, derivedColumnNames.AssociationColumnNameCid(targetEnd), System.Data.DbType.Int16));
         }
         else if (schema.TryGetView(tableName, out var view))
         {
             selectBuilder = view.CreateSelectCommand();
-            selectBuilder.AddColumn(selectBuilder.From.Table.GetColumnInfo(derivedColumnNames.AssociationColumnNameOid(association)));
-            selectBuilder.AddColumn(selectBuilder.From.Table.GetColumnInfo(derivedColumnNames.AssociationColumnNameCid(association)));
+            selectBuilder.AddColumn(selectBuilder.From.Table.GetColumnInfo(derivedColumnNames.AssociationColumnNameOid(targetEnd)));
+            selectBuilder.AddColumn(selectBuilder.From.Table.GetColumnInfo(derivedColumnNames.AssociationColumnNameCid(targetEnd)));
         }
         else
         {
             throw new TableNotFoundException(tableName);
         }
 
-        if (association.IsOrdered)
+        if (targetEnd.IsOrdered)
         {
-            AddIndexColumn(selectBuilder, selectBuilder.From.Table, association.OtherEnd);
+            AddIndexColumn(selectBuilder, selectBuilder.From.Table, targetEnd.OtherEnd);
         }
-        string persistentOidName = derivedColumnNames.AssociationColumnNameOid(association.OtherEnd);
-        string persistentCidName = derivedColumnNames.AssociationColumnNameCid(association.OtherEnd);
+        string persistentOidName = derivedColumnNames.AssociationColumnNameOid(targetEnd.OtherEnd);
+        string persistentCidName = derivedColumnNames.AssociationColumnNameCid(targetEnd.OtherEnd);
         ownerOidColumn = selectBuilder.From.Table.GetColumnInfo(persistentOidName);
         // The owner columns get fixed aliases so the result reader can pick them out, and sorting
         // by owner OID then CID keeps all rows of one owner together.

@@ -95,10 +95,10 @@ public readonly struct DataObjectFiller(IDriver driver, DataObjectMapper dataObj
 			// are read in full, just as for objects.
 			var mapper = _dataObjectMapper.Get(obj.RunTimeClass);
 			// Заполнение значений AlwaysFetch атрибутов
-			foreach (var aa in mapper.GetPrimitiveMembers().Where(t => t.IsAlwaysFetch)
+			foreach (var attribute in mapper.GetPrimitiveMembers().Where(t => t.IsAlwaysFetch)
 						.Union(_forcedAttributes))
 			{
-				AssignDataObjectPrimitiveAttribute(obj, aa, record);
+				AssignDataObjectPrimitiveAttribute(obj, attribute, record);
 			}
 
 			// Заполнение значений ролей

@@ -15,11 +15,11 @@ namespace Welletec.Polynom.Engine.DataLayer;
 /// </summary>
 public class DataObjectStorage
 {
-    private DerivedColumnNames ae;
+    private DerivedColumnNames _derivedColumnNames;
 
     public DataObjectStorage(DerivedColumnNames derivedColumnNames)
     {
-        ae = derivedColumnNames;
+        _derivedColumnNames = derivedColumnNames;
     }
 
     public void FillSchema(
@@ -37,22 +37,22 @@ public class DataObjectStorage
 
     private string AssociationColumnNameOid(IRunTimeClassifierMember member)
     {
-        return ae.AssociationColumnNameOid(member.PersistentName);
+        return _derivedColumnNames.AssociationColumnNameOid(member.PersistentName);
     }
 
     private string AssociationColumnNameCid(IRunTimeClassifierMember member)
     {
-        return ae.AssociationColumnNameCid(member.PersistentName);
+        return _derivedColumnNames.AssociationColumnNameCid(member.PersistentName);
     }
 
     private string AssociationColumnNameCid(IRunTimeAssociationEnd member)
     {
-        return ae.AssociationColumnNameCid(member.PersistentName);
+        return _derivedColumnNames.AssociationColumnNameCid(member.PersistentName);
     }
 
     private string AssociationColumnNameOid(IRunTimeAssociationEnd member)
     {
-        return ae.AssociationColumnNameOid(member.PersistentName);
+        return _derivedColumnNames.AssociationColumnNameOid(member.PersistentName);
     }
 
     public string IndexColumnName(IRunTimeClassifierMember member)
@@ -71,13 +71,13 @@ public class DataObjectStorage
         {
             var array = new IColumn[3];
 
-            IColumn column1 = table.CreateColumn(AssociationColumnNameOid(end));
-            column1.Type = System.Data.DbType.Int32;
-            array[0] = column1;
+            IColumn oidColumn = table.CreateColumn(AssociationColumnNameOid(end));
+            oidColumn.Type = System.Data.DbType.Int32;
+            array[0] = oidColumn;
 
-            IColumn column2 = table.CreateColumn(AssociationColumnNameCid(end));
-            column2.Type = System.Data.DbType.Int16;
-            array[1] = column2;
+            IColumn cidColumn = table.CreateColumn(AssociationColumnNameCid(end));
+            cidColumn.Type = System.Data.DbType.Int16;
+            array[1] = cidColumn;
 
             // For a plain association the order column lives with the referencing end's record but
             // belongs to the other end's ordering; for an association class the end's own ordering
@@ -99,10 +99,10 @@ public class DataObjectStorage
             // callers may only rely on elements 0 and 1.
             if (isOrdered)
             {
-                IColumn column3 = table.CreateColumn(DerivedColumnNames.IndexColumnName(name));
-                column3.Type = System.Data.DbType.Int32;
-                column3.IsSystem = true;
-                array[2] = column3;
+                IColumn indexColumn = table.CreateColumn(DerivedColumnNames.IndexColumnName(name));
+                indexColumn.Type = System.Data.DbType.Int32;
+                indexColumn.IsSystem = true;
+                array[2] = indexColumn;
             }
 
             return array;
@@ -232,11 +232,11 @@ public class DataObjectStorage
 
         foreach (IRunTimeClassifierMember member in runTimeIndex.Members)
         {
-            IColumn column2 = table.Columns[AssociationColumnNameOid(member)];
-            index.AddColumn(column2);
+            IColumn oidColumn = table.Columns[AssociationColumnNameOid(member)];
+            index.AddColumn(oidColumn);
 
-            IColumn column = table.Columns[AssociationColumnNameCid(member)];
-            index.AddColumn(column);
+            IColumn cidColumn = table.Columns[AssociationColumnNameCid(member)];
+            index.AddColumn(cidColumn);
         }
 
         index.IsUnique = runTimeIndex.IsUnique;
@@ -255,19 +255,19 @@ public class DataObjectStorage
         ITable table,
         IList<IRunTimeIndex> indexes)
     {
-        IColumn[] column1 = CreateAssociationEndColumn(table, cls.Association.EndA);
-        column1[0].Nullable = false;
-        column1[1].Nullable = false;
+        IColumn[] endAColumns = CreateAssociationEndColumn(table, cls.Association.EndA);
+        endAColumns[0].Nullable = false;
+        endAColumns[1].Nullable = false;
 
-        IColumn[] column2 = CreateAssociationEndColumn(table, cls.Association.EndB);
-        column2[0].Nullable = false;
-        column2[1].Nullable = false;
+        IColumn[] endBColumns = CreateAssociationEndColumn(table, cls.Association.EndB);
+        endBColumns[0].Nullable = false;
+        endBColumns[1].Nullable = false;
 
-        IRunTimeIndex index1 = cls.GetIndex(cls[cls.Association.EndA.Name], cls[cls.Association.EndB.Name]);
-        CreateDbIndexForRole(table, index1, indexes);
+        IRunTimeIndex endsIndex = cls.GetIndex(cls[cls.Association.EndA.Name], cls[cls.Association.EndB.Name]);
+        CreateDbIndexForRole(table, endsIndex, indexes);
 
-        IRunTimeIndex index2 = cls.GetIndex(cls[cls.Association.EndB.Name]);
-        CreateDbIndexForRole(table, index2, indexes);
+        IRunTimeIndex endBIndex = cls.GetIndex(cls[cls.Association.EndB.Name]);
+        CreateDbIndexForRole(table, endBIndex, indexes);
     }
 
     /// <summary>
@@ -392,20 +392,20 @@ public class DataObjectStorage
             || (!association.EndA.IsMultiple && !association.EndB.IsMultiple))
             return;
 
-        IRunTimeClassifier? cls2;
-        IRunTimeAssociationEnd end2, otherEnd;
+        IRunTimeClassifier? manyEndClassifier;
+        IRunTimeAssociationEnd manyEnd, otherEnd;
         // If both ends hold many, end A is chosen.
         if (association.EndA.IsMultiple)
         {
-            end2 = association.EndA;
-            otherEnd = end2.OtherEnd;
-            cls2 = end2.Classifier;
+            manyEnd = association.EndA;
+            otherEnd = manyEnd.OtherEnd;
+            manyEndClassifier = manyEnd.Classifier;
         }
         else
         {
-            end2 = association.EndB;
-            otherEnd = end2.OtherEnd;
-            cls2 = end2.Classifier;
+            manyEnd = association.EndB;
+            otherEnd = manyEnd.OtherEnd;
+            manyEndClassifier = manyEnd.Classifier;
         }
 
         ISqlSelectBuilder sqlSelect = null;
@@ -413,35 +413,35 @@ public class DataObjectStorage
         // For each implementor with a table, selects its OID renamed to the end's object id
         // column, its short class id as a constant class id column, and the other end's id pair,
         // plus the order column when the end is ordered.
-        foreach (IRunTimeClass implementor in cls2.Implementors)
+        foreach (IRunTimeClass implementor in manyEndClassifier.Implementors)
         {
-            if (!schema.TryGetTable(implementor.PersistentName, out ITable table2))
+            if (!schema.TryGetTable(implementor.PersistentName, out ITable implementorTable))
                 continue;
 
-            ISqlSelectBuilder sqlSelect2 = table2.CreateSelectCommand();
+            ISqlSelectBuilder implementorSelect = implementorTable.CreateSelectCommand();
 
-            ColumnInfo columnInfo = table2.GetColumnInfo("OID");
-            columnInfo = new ColumnInfo(columnInfo, AssociationColumnNameOid(end2));
-            sqlSelect2.AddColumn(columnInfo);
-            sqlSelect2.AddValueColumn(implementor.ShortClassId, AssociationColumnNameCid(end2), System.Data.DbType.Int16);
+            ColumnInfo columnInfo = implementorTable.GetColumnInfo("OID");
+            columnInfo = new ColumnInfo(columnInfo, AssociationColumnNameOid(manyEnd));
+            implementorSelect.AddColumn(columnInfo);
+            implementorSelect.AddValueColumn(implementor.ShortClassId, AssociationColumnNameCid(manyEnd), System.Data.DbType.Int16);
 
-            columnInfo = table2.GetColumnInfo(AssociationColumnNameOid(otherEnd));
-            sqlSelect2.AddColumn(columnInfo);
-            columnInfo = table2.GetColumnInfo(AssociationColumnNameCid(otherEnd));
-            sqlSelect2.AddColumn(columnInfo);
+            columnInfo = implementorTable.GetColumnInfo(AssociationColumnNameOid(otherEnd));
+            implementorSelect.AddColumn(columnInfo);
+            columnInfo = implementorTable.GetColumnInfo(AssociationColumnNameCid(otherEnd));
+            implementorSelect.AddColumn(columnInfo);
 
-            if (end2.IsOrdered)
+            if (manyEnd.IsOrdered)
             {
-                columnInfo = table2.GetColumnInfo(IndexColumnName(end2));
-                sqlSelect2.AddColumn(columnInfo);
+                columnInfo = implementorTable.GetColumnInfo(IndexColumnName(manyEnd));
+                implementorSelect.AddColumn(columnInfo);
             }
 
             // Selects are chained pairwise with UNION ALL, so three implementors give ((s1 UNION
             // ALL s2) UNION ALL s3).
             if (sqlSelect != null)
-                sqlSelect = schema.CreateSqlSelectGroupBuilder(SelectGroupType.UnionAll, sqlSelect, sqlSelect2, all: false);
+                sqlSelect = schema.CreateSqlSelectGroupBuilder(SelectGroupType.UnionAll, sqlSelect, implementorSelect, all: false);
             else
-                sqlSelect = sqlSelect2;
+                sqlSelect = implementorSelect;
         }
 
         // If no implementor has a table, the view is created with no select statement.
@@ -481,8 +481,8 @@ public class DataObjectStorage
                 }
             }
 
-            foreach (IRunTimePackage package2 in package.Packages)
-                HandlingPackageForTable(schema, package2);
+            foreach (IRunTimePackage subPackage in package.Packages)
+                HandlingPackageForTable(schema, subPackage);
         }
         catch (Exception ex)
         {
@@ -500,8 +500,8 @@ public class DataObjectStorage
             foreach (IRunTimeAssociation association in package.Associations)
                 HandlingAssociation(schema, association);
 
-            foreach (IRunTimePackage package2 in package.Packages)
-                HandlingPackageForAssociation(schema, package2);
+            foreach (IRunTimePackage subPackage in package.Packages)
+                HandlingPackageForAssociation(schema, subPackage);
         }
         catch (Exception ex)
         {
@@ -520,7 +520,7 @@ public class DataObjectStorage
     {
         bool isAssoc = classifierMember is IRunTimeRole;
         // Roles are keyed by their object id column name, attributes by their persistent name.
-        string name = isAssoc ? ae.AssociationColumnNameOid(classifierMember.PersistentName) : classifierMember.PersistentName;
+        string name = isAssoc ? _derivedColumnNames.AssociationColumnNameOid(classifierMember.PersistentName) : classifierMember.PersistentName;
         int persistentIndexGroup = classifierMember.PersistentIndexGroup;
         int persistentIndexGroupPosition = classifierMember.PersistentIndexGroupPosition;
         bool persistentIsUnique = classifierMember.PersistentIsUnique;
@@ -552,7 +552,7 @@ public class DataObjectStorage
         if (!isAssoc)
             return;
 
-        name = ae.AssociationColumnNameCid(classifierMember.PersistentName);
+        name = _derivedColumnNames.AssociationColumnNameCid(classifierMember.PersistentName);
         groupIndexData.Columns.Add(2 * persistentIndexGroupPosition + 1, name);
     }
 

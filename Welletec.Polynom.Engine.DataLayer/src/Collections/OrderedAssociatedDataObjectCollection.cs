@@ -195,8 +195,8 @@ namespace Welletec.Polynom.Engine.DataLayer.Collections
             // Entries at or after index move up by one to open a slot for the new key.
             foreach (KeyValuePair<CoreObjectIdentifierEx, int> kv in _sortOrder.Where(t => t.Value >= index).OrderByDescending(t => t.Value).ToList())
             {
-                var (key1, value) = kv;
-                _sortOrder[key1] = value + 1;
+                var (shiftedKey, value) = kv;
+                _sortOrder[shiftedKey] = value + 1;
             }
             _sortOrder[key] = index;
             _objectIdentifiers[key] = identifierEx;
