@@ -23,9 +23,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         string Description { get; set; }
 
-        ILinkInstance CreateLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement, ScopeTemporaryCacheInformation scopeTemporaryCacheInformation, bool flag);
+        ILinkInstance CreateLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement, ScopeTemporaryCacheInformation scopeTemporaryCacheInformation, bool checkLinkScopes);
 
-        IModelCollection<ILinkInstance> CreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool flag);
+        IModelCollection<ILinkInstance> CreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool checkLinkScopes);
 
         ILinkInstance DeleteLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement);
 
@@ -37,9 +37,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         bool RemoveScope(ILinkScope scope);
 
-        bool CanCreateLinkInstance(ILinkable linkable, ILinkable linkable1, ScopeTemporaryCacheInformation scopeTemporaryCacheInformation, bool flag);
+        bool CanCreateLinkInstance(ILinkable otherEndElement, ILinkable thisEndElement, ScopeTemporaryCacheInformation scopeTemporaryCacheInformation, bool checkLinkScopes);
 
-        bool CanCreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool flag);
+        bool CanCreateLinkInstances(IElement otherEndElement, List<IElement> thisEndElements, bool checkLinkScopes);
 
         string FullName { get; }
 
@@ -71,7 +71,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         bool CanRemoveScope(ILinkScope linkScope);
 
-        void SetLinkedPropertyElement(ILinkable linkable, ILinkable linkable1, IConceptPropertySource conceptPropertySource, object checkLinkScopes);
+        void SetLinkedPropertyElement(ILinkable thisEndElement, ILinkable otherEndElement, IConceptPropertySource conceptPropertySource, object checkLinkScopes);
 
         object LinkedItem { get; }
     }
