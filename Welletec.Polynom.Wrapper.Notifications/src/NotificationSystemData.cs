@@ -15,7 +15,7 @@ namespace Welletec.Polynom.Wrapper.Notifications
     [IsSingleton]
     public class NotificationSystemData : CoreObject, INotificationSystemData
     {
-        protected NotificationSystemData(ICoreObjectManager objectManager, IRunTimeClass cls, Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier identifier, CoreObjectStorageType storageType = 0, Engine.Common.Interfaces.ObjectState state = (Engine.Common.Interfaces.ObjectState)2)
+        protected NotificationSystemData(ICoreObjectManager objectManager, IRunTimeClass cls, Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier identifier, CoreObjectStorageType storageType = CoreObjectStorageType.InMemory, Engine.Common.Interfaces.ObjectState state = Engine.Common.Interfaces.ObjectState.Undefined)
             : base(objectManager, cls, identifier, storageType, state)
         {
         }

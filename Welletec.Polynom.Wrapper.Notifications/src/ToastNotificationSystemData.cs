@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.Notifications
     /// </summary>
     public class ToastNotificationSystemData : CoreObject, IToastNotificationSystemData
     {
-        protected ToastNotificationSystemData(ICoreObjectManager objectManager, IRunTimeClass cls, Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier identifier, CoreObjectStorageType storageType = 0, Engine.Common.Interfaces.ObjectState state = (Engine.Common.Interfaces.ObjectState)2)
+        protected ToastNotificationSystemData(ICoreObjectManager objectManager, IRunTimeClass cls, Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier identifier, CoreObjectStorageType storageType = CoreObjectStorageType.InMemory, Engine.Common.Interfaces.ObjectState state = Engine.Common.Interfaces.ObjectState.Undefined)
             : base(objectManager, cls, identifier, storageType, state)
         {
         }

@@ -21,7 +21,7 @@ namespace Welletec.Polynom.Wrapper.Notifications.Extensions.Model
         public NotificationSystem(INotificationSystemData data,
             ISubscriptionsManager subscriptionsManager,
             INotificationsModelRegistry registry)
-            : base((ICoreObject)data, subscriptionsManager, (IModelRegistry)registry)
+            : base(data, subscriptionsManager, registry)
         {
             _registry = registry;
         }
