@@ -24,12 +24,10 @@ public static class SerilogFactory
     /// </summary>
     public static ILogger CreateDefaultLogger()
     {
-        var logger = new LoggerConfiguration()
+        return new LoggerConfiguration()
             .MinimumLevel.Debug()
             .WriteTo.Console(LogEventLevel.Verbose, OutputTemplate, theme: SerilogConsoleThemes.Default)
             .CreateLogger();
-
-        return logger;
     }
 
     /// <summary>
@@ -49,10 +47,10 @@ public static class SerilogFactory
     {
         // будет очень странно, если entry assembly будет null
         var programName = "";
-        var fullName = Assembly.GetEntryAssembly();
-        if (fullName is not null)
+        var entryAssembly = Assembly.GetEntryAssembly();
+        if (entryAssembly is not null)
         {
-            programName = fullName.GetName().Name;
+            programName = entryAssembly.GetName().Name;
         }
 
         // Fallback order: entry assembly, executing assembly, process name, then a fixed name if
