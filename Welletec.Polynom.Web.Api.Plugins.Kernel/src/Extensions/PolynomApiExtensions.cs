@@ -17,7 +17,7 @@ public static class PolynomApiExtensions
 
     public static ApiObjectIdentifier CreateApiIdentifier(int objectId, int typeId)
     {
-        return ApiObjectIdentifier.Create(objectId, (int)typeId);
+        return ApiObjectIdentifier.Create(objectId, typeId);
     }
 
     public static ApiObjectIdentifier CreateApiIdentifier(int objectId, ObjectType typeId)

@@ -37,7 +37,7 @@ namespace Welletec.Polynom.Web.Api.Plugins.Kernel.Worker
         protected void SetBusy(bool value) { Interlocked.Exchange(ref _isBusy, value ? 1 : 0); }
 
         /// <summary>
-        /// Throws if the job is already busy; otherwise returns Success, Cancel or Error and never
+        /// Throws if the job is already busy; otherwise returns Success, Aborted or Failure and never
         /// rethrows job exceptions.
         /// </summary>
         public JobState Run(CancellationToken token)
