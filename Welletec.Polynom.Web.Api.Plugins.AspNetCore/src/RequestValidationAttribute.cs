@@ -86,8 +86,8 @@ public class RequestValidationAttribute : ActionFilterAttribute
         }
     }
 
-    private ValidationResult Validate(object validator, IWebApiRequest modelObj)
+    private ValidationResult Validate(IValidator validator, IWebApiRequest model)
     {
-        return ((IValidator)validator).Validate(new ValidationContext<object>(modelObj));
+        return validator.Validate(new ValidationContext<object>(model));
     }
 }
