@@ -30,7 +30,7 @@ namespace Welletec.Polynom.Wrapper.Properties
                     // Asked of a registry that holds the property model, whose objects the scope holds.
                     if (GetValue("AllObjectsScope") is not ModelObjectProxy scope)
                     {
-                        // Seen through the named scope's contract, which 012 wraps.
+                        // Seen through the named scope's contract, which the catalogue API (Welletec.Polynom.Wrapper.FullMdm) wraps.
                         scope = (ModelObjectProxy)Create(typeof(INamedPropertyOwnerScope));
                         scope._typeId = identifier.TypeId;
                         scope._objectId = 1;

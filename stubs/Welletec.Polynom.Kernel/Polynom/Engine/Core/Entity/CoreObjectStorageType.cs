@@ -10,7 +10,7 @@ public enum CoreObjectStorageType
     Temporary,
     Virtual,
     VirtualObject,
-    /// <summary> Stored in the database: a persistent object (what 012's objects that wrap no stored object report). </summary>
+    /// <summary> Stored in the database: a persistent object (what the objects of Welletec.Polynom.Wrapper.FullMdm that wrap no stored object report). </summary>
     Database = Persistent,
     Global = VirtualObject + 2,
     AppModel,
