@@ -73,11 +73,11 @@ namespace Welletec.Polynom.ExchangeFileExport {
             if (UniqueHead != string.Empty) {
                 // A missing key column yields a null key, because Find returns a default pair.
                 uniqueValue = values.Find(t => t.Key == UniqueHead).Value;
-                var var = _rows.Find(t => t.Item1 == uniqueValue);
+                var existingRow = _rows.Find(t => t.Item1 == uniqueValue);
                 // A default tuple has both items null, so this tells "found" from "not found";
                 // rows with an empty key are never treated as duplicates.
-                if ((var.Item1!=null || var.Item2!=null) && uniqueValue!=string.Empty) {
-                    AddNonUniqueValues?.Invoke(values, var.Item2);
+                if ((existingRow.Item1!=null || existingRow.Item2!=null) && uniqueValue!=string.Empty) {
+                    AddNonUniqueValues?.Invoke(values, existingRow.Item2);
                     return;
                 }
             }  

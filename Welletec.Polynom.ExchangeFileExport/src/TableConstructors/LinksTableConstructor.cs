@@ -45,26 +45,24 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors
             // linkable kind leaves the code empty.
             ILinkable sourceLinkableItem = link.SourceLinkableItem;
 
-            if (sourceLinkableItem is IElement le)
+            if (sourceLinkableItem is IElement sourceElement)
             {
-                sourceLinkableObjExternalCode = le.UniqueId;
+                sourceLinkableObjExternalCode = sourceElement.UniqueId;
             }
-            else if (sourceLinkableItem is IElementFactoryTableRow lef)
+            else if (sourceLinkableItem is IElementFactoryTableRow sourceRow)
             {
-                sourceLinkableObjExternalCode = lef.AbsoluteCode;
+                sourceLinkableObjExternalCode = sourceRow.AbsoluteCode;
             }
             string destinationLinkableObjExternalCode = string.Empty;
-            // The same local is reused for the destination item; from here on it holds the
-            // destination.
-            sourceLinkableItem = link.DestinationLinkableItem;
+            ILinkable destinationLinkableItem = link.DestinationLinkableItem;
             
-            if(sourceLinkableItem is IElement le2)
+            if(destinationLinkableItem is IElement destinationElement)
             {
-                destinationLinkableObjExternalCode = le2.UniqueId;
+                destinationLinkableObjExternalCode = destinationElement.UniqueId;
             }
-            else if (sourceLinkableItem is IElementFactoryTableRow lef2)
+            else if (destinationLinkableItem is IElementFactoryTableRow destinationRow)
             {
-                destinationLinkableObjExternalCode = lef2.AbsoluteCode;
+                destinationLinkableObjExternalCode = destinationRow.AbsoluteCode;
             }
             
             FillCollection(values, Const.IDEXTERNAL_OBJ1, sourceLinkableObjExternalCode);  

@@ -28,33 +28,33 @@ namespace Welletec.Polynom.ExchangeFileExport.TableConstructors.SubConstructors
         private void InitNonImportedProp()
         {
             ISessionObjects sessionObjects = TableConstructor.TableConstructorsManager.Session.Objects;
-            IPropertyDefinition propDef1 =
+            IPropertyDefinition codePropertyDefinition =
                 sessionObjects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.CodePropertyDefinition);
-            IPropertyDefinition propDef2 =
+            IPropertyDefinition descriptionPropertyDefinition =
                 sessionObjects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.DescriptionPropertyDefinition);
             // Rebuilt on every call, so the list always holds exactly these ten sources and
             // nothing else.
             NonImportedConceptProp = [];
             NonImportedConceptProp.Add(sessionObjects.GetKnownConcept(KnownConceptKind.CoreExtension)
-                .GetConceptPropertySource(propDef1));
+                .GetConceptPropertySource(codePropertyDefinition));
             NonImportedConceptProp.Add(sessionObjects.GetKnownConcept(KnownConceptKind.CoreExtension)
-                .GetConceptPropertySource(propDef2));
+                .GetConceptPropertySource(descriptionPropertyDefinition));
             NonImportedConceptProp.Add(
-                sessionObjects.GetKnownConcept(KnownConceptKind.AnyNonSecurable).GetConceptPropertySource(propDef1));
+                sessionObjects.GetKnownConcept(KnownConceptKind.AnyNonSecurable).GetConceptPropertySource(codePropertyDefinition));
             NonImportedConceptProp.Add(
-                sessionObjects.GetKnownConcept(KnownConceptKind.AnyNonSecurable).GetConceptPropertySource(propDef2));
+                sessionObjects.GetKnownConcept(KnownConceptKind.AnyNonSecurable).GetConceptPropertySource(descriptionPropertyDefinition));
             NonImportedConceptProp.Add(
-                sessionObjects.GetKnownConcept(KnownConceptKind.Securable).GetConceptPropertySource(propDef1));
+                sessionObjects.GetKnownConcept(KnownConceptKind.Securable).GetConceptPropertySource(codePropertyDefinition));
             NonImportedConceptProp.Add(
-                sessionObjects.GetKnownConcept(KnownConceptKind.Securable).GetConceptPropertySource(propDef2));
+                sessionObjects.GetKnownConcept(KnownConceptKind.Securable).GetConceptPropertySource(descriptionPropertyDefinition));
             NonImportedConceptProp.Add(sessionObjects.GetKnownConcept(KnownConceptKind.SecurableContainer)
-                .GetConceptPropertySource(propDef1));
+                .GetConceptPropertySource(codePropertyDefinition));
             NonImportedConceptProp.Add(sessionObjects.GetKnownConcept(KnownConceptKind.SecurableContainer)
-                .GetConceptPropertySource(propDef2));
+                .GetConceptPropertySource(descriptionPropertyDefinition));
             NonImportedConceptProp.Add(
-                sessionObjects.GetKnownConcept(KnownConceptKind.Nameable).GetConceptPropertySource(propDef1));
+                sessionObjects.GetKnownConcept(KnownConceptKind.Nameable).GetConceptPropertySource(codePropertyDefinition));
             NonImportedConceptProp.Add(
-                sessionObjects.GetKnownConcept(KnownConceptKind.Nameable).GetConceptPropertySource(propDef2));
+                sessionObjects.GetKnownConcept(KnownConceptKind.Nameable).GetConceptPropertySource(descriptionPropertyDefinition));
         }
 
         public List<IContractPropertySource> NonImportedConceptProp { get; set; }
