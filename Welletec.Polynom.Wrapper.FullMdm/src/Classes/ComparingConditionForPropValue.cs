@@ -59,8 +59,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		public IPropertyValue AssignPropertyValue(IPropertyValueData data)
 		{
 		    // Delegates to the property definition with this object as owner and null as the
-		    // second argument; the cast to IPropertyValueData does not change the value.
-		    return GetPropertyDefinition().AssignPropertyValue(this, null, data as IPropertyValueData);
+		    // second argument.
+		    return GetPropertyDefinition().AssignPropertyValue(this, null, data);
 		}
 
 		/// <summary>

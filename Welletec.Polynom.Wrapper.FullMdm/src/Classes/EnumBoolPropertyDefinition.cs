@@ -190,7 +190,7 @@ internal class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyDefinitio
     /// </summary>
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public IEnumBoolPropertyValueData CreateEnumBoolPropertyValueData(IBoolItem value) 
-														=> CreateEnumBoolPropertyValueData(value.Value, (value as IEnumWithDescriptionItem).Description);
+														=> CreateEnumBoolPropertyValueData(value.Value, value.Description);
     #endregion
 
     /// <summary>

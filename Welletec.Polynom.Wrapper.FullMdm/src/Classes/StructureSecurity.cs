@@ -49,7 +49,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public Interfaces.IStructureConceptSecurity AddSecurityFor(IConcept concept)
         {
-            if (!((IApiObject)concept).IsAlive())
+            if (!concept.IsAlive())
             {
                 return null;
             }
@@ -64,7 +64,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public void RemoveSecurityFor(IConcept concept)
         {
-            if (!((IApiObject)concept).IsAlive())
+            if (!concept.IsAlive())
             {
                 return;
             }

@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
                 return collectionMember;
 
             collectionMember = new CollectionWrappingMember<TSource, TResult>(() => collection(), collection(), SubscriptionsManager,
-                (IWrappingFactory)Factory, owner, propertyName, publishersFunc, eventFilter);
+                Factory, owner, propertyName, publishersFunc, eventFilter);
             member = new SoftReference<ICollectionWrappingMember<TResult>>(collectionMember, TimeSpan.FromSeconds(30));
             return collectionMember;
         }

@@ -276,7 +276,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
             // IPropertyOwnerScopeItem.
             return scopeItems.Select(item =>
             {
-                return (object)Factory.Create(item);
+                return Factory.Create(item);
             }).Cast<IPropertyOwnerScopeItem>();
         }
 

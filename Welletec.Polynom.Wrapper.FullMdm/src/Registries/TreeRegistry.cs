@@ -467,7 +467,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
             // Trees that are not CoreTree give null, the same as a null identificable, so callers
             // cannot tell the two apart from an empty result.
             var coreTree = tree as CoreTree;
-            return coreTree?.GetChildTreeElementsWithThatInnerObject(tree.RootNode, identificable as IIdentificable);
+            return coreTree?.GetChildTreeElementsWithThatInnerObject(tree.RootNode, identificable);
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Registries
             // treeElement is dereferenced without a check, so a null element throws here, after
             // the identificable check.
             var coreTree = treeElement.Tree as CoreTree;
-            return coreTree?.GetChildTreeElementsWithThatInnerObject(treeElement, identificable as IIdentificable);
+            return coreTree?.GetChildTreeElementsWithThatInnerObject(treeElement, identificable);
         }
 
         /// <summary>
