@@ -117,8 +117,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public bool DerealizeContract(IContract contract)
         {
-            var res = Registry.PropertyOwnerBehavior.DerealizeContract(WrapperElementFactoryTableRow, contract);
-            return res;
+            return Registry.PropertyOwnerBehavior.DerealizeContract(WrapperElementFactoryTableRow, contract);
         }
 
         #endregion

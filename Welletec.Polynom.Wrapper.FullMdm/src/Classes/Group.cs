@@ -325,8 +325,7 @@ namespace  Welletec.Polynom.Wrapper.FullMdm.Classes
             }, WrapperGroup);
 
             // The element is wrapped only after the logged creation has returned it.
-            var owner = Registry.Factory.CreateElement(wrapperElement);
-            return owner;
+            return Registry.Factory.CreateElement(wrapperElement);
         }
 
         public void LinkDocument(IDocument document)

@@ -176,8 +176,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public IContractRealization RealizeContract(IContract contract) {
             // Realization goes through the shared owner behavior, which takes the API contract as
             // it is, not its wrapped form.
-            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization return_v = Registry.PropertyOwnerBehavior.RealizeContract(this.WrapperViewpointTableDefinition, contract);
-            return this.Registry.Factory.Create(return_v) as IContractRealization;
+            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization wrapperContractRealization = Registry.PropertyOwnerBehavior.RealizeContract(this.WrapperViewpointTableDefinition, contract);
+            return this.Registry.Factory.Create(wrapperContractRealization) as IContractRealization;
         }
         
         /// <summary>
@@ -185,8 +185,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public bool DerealizeContract(IContract contract) {
             // The result is returned unchanged.
-            bool return_v = Registry.PropertyOwnerBehavior.DerealizeContract(this.WrapperViewpointTableDefinition, contract);
-            return return_v;
+            return Registry.PropertyOwnerBehavior.DerealizeContract(this.WrapperViewpointTableDefinition, contract);
         }
         
         /// <summary>
@@ -195,24 +194,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public bool CanRealizeContract(IContract contract) {
             // A null contract is passed on as null instead of throwing; the wrapped model decides
             // the answer.
-            bool return_v = this.WrapperViewpointTableDefinition.CanRealizeContract((contract == null) ? null : contract.WrapperContract);
-            return return_v;
+            return this.WrapperViewpointTableDefinition.CanRealizeContract((contract == null) ? null : contract.WrapperContract);
         }
         
         /// <summary>
         /// <inheritdoc />
         /// </summary>
         public bool CanDerealizeContract(IContract contract) {
-            bool return_v = this.WrapperViewpointTableDefinition.CanDerealizeContract((contract == null) ? null : contract.WrapperContract);
-            return return_v;
+            return this.WrapperViewpointTableDefinition.CanDerealizeContract((contract == null) ? null : contract.WrapperContract);
         }
         
         /// <summary>
         /// <inheritdoc />
         /// </summary>
         public bool Realizes(IContract contract) {
-            bool return_v = this.WrapperViewpointTableDefinition.Realizes((contract == null) ? null : contract.WrapperContract);
-            return return_v;
+            return this.WrapperViewpointTableDefinition.Realizes((contract == null) ? null : contract.WrapperContract);
         }
         
         /// <summary>
@@ -285,29 +281,29 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// <inheritdoc />
         /// </summary>
         public IPropertyValue GetPropertyValue(string propDefCode) {
-            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue return_v = this.WrapperViewpointTableDefinition.GetPropertyValue(propDefCode);
-            return Registry.Factory.Create(return_v) as IPropertyValue;
+            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue wrapperPropertyValue = this.WrapperViewpointTableDefinition.GetPropertyValue(propDefCode);
+            return Registry.Factory.Create(wrapperPropertyValue) as IPropertyValue;
         }
         /// <summary>
         /// <inheritdoc />
         /// </summary>
         public IProperty GetProperty(string propDefCode, IContract contract = null, bool ignoreEvents = false) {
-            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty return_v = this.WrapperViewpointTableDefinition.GetProperty(propDefCode, (contract == null) ? null : contract.WrapperContract, ignoreEvents);
-            return Registry.Factory.Create(return_v) as IProperty;
+            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty wrapperProperty = this.WrapperViewpointTableDefinition.GetProperty(propDefCode, (contract == null) ? null : contract.WrapperContract, ignoreEvents);
+            return Registry.Factory.Create(wrapperProperty) as IProperty;
         }
         /// <summary>
         /// <inheritdoc />
         /// </summary>
         public IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents = false) {
-            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty return_v = this.WrapperViewpointTableDefinition.GetProperty((propertyQualifier == null) ? null : propertyQualifier.WrapperPropertyQualifier, ignoreEvents);
-            return Registry.Factory.Create(return_v) as IProperty;
+            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty wrapperProperty = this.WrapperViewpointTableDefinition.GetProperty((propertyQualifier == null) ? null : propertyQualifier.WrapperPropertyQualifier, ignoreEvents);
+            return Registry.Factory.Create(wrapperProperty) as IProperty;
         }
         /// <summary>
         /// <inheritdoc />
         /// </summary>
         public IContractRealization GetContractRealization(IContract contract) {
-            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization return_v = this.WrapperViewpointTableDefinition.GetContractRealization((contract == null) ? null : contract.WrapperContract);
-            return Registry.Factory.Create(return_v) as IContractRealization;
+            Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization wrapperContractRealization = this.WrapperViewpointTableDefinition.GetContractRealization((contract == null) ? null : contract.WrapperContract);
+            return Registry.Factory.Create(wrapperContractRealization) as IContractRealization;
         }
         /// <summary>
         /// <inheritdoc />
@@ -315,8 +311,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public Welletec.Polynom.Wrapper.FullMdm.Enums.Protection GetProtection() {
             // The wrapped protection value is cast to the API enum, so the two enums must keep
             // matching underlying values.
-            Welletec.Polynom.Wrapper.FullMdm.Enums.Protection return_v = (Welletec.Polynom.Wrapper.FullMdm.Enums.Protection)this.WrapperViewpointTableDefinition.GetProtection();
-            return return_v;
+            return (Welletec.Polynom.Wrapper.FullMdm.Enums.Protection)this.WrapperViewpointTableDefinition.GetProtection();
         }
         /// <summary>
         /// <inheritdoc />

@@ -346,8 +346,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
             var linkInstanceName = linkInstance.DestinationLink.LinkDefinitionEnd.Definition.Name;
             // For example: "Link" between "A" and "B"; the connecting words come from localized
             // resources.
-            var result = $"\"{linkInstanceName}\" {StringResources.BetweenObjects} \"{sourceName}\" {StringResources.And} \"{destinationName}\"";
-            return result;
+            return $"\"{linkInstanceName}\" {StringResources.BetweenObjects} \"{sourceName}\" {StringResources.And} \"{destinationName}\"";
         }
     }
 }
