@@ -240,8 +240,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				Session.Objects.Get<IPropertyOwnerScope>(PolynomApiExtensions.CreateApiIdentifier(requestSearchArea.ObjectId, requestSearchArea.TypeId)) ??
 				throw DataNotFoundException.PropertyOwnerScope();
 
-			var requestCondition1 = ComplexConditionRequestMapper.ToComplexCondition(requestCondition);
-			return await ProcessSearch(apiOwnerScope, requestCondition1, values, pageNumber, pageSize, fastSearch, cancellationToken);
+			var mappedCondition = ComplexConditionRequestMapper.ToComplexCondition(requestCondition);
+			return await ProcessSearch(apiOwnerScope, mappedCondition, values, pageNumber, pageSize, fastSearch, cancellationToken);
 		}
 
 		public async Task<IPaginatedList<IPropertySearchResultObject>> GetComplexOwnerScopeSearchResultAsync(IGroupedPropertyOwnerScope groupedOwnerScope,
@@ -511,10 +511,10 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 			                    throw DataNotFoundException.PropertyOwnerScope();
 
 			var apiConditions = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICondition>();
-			var requestCondition1 = ComplexConditionRequestMapper.ToComplexCondition(requestCondition);
-			if (requestCondition1.SimpleConditions != null)
+			var mappedCondition = ComplexConditionRequestMapper.ToComplexCondition(requestCondition);
+			if (mappedCondition.SimpleConditions != null)
 			{
-				foreach (var simpleCondition in requestCondition1.SimpleConditions)
+				foreach (var simpleCondition in mappedCondition.SimpleConditions)
 				{
 					var apiCondition = SearchConditionsHelper.CreateSimpleCondition(Session, simpleCondition, values, true);
 					apiCondition.Enabled = simpleCondition.Enabled;
@@ -522,9 +522,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				}
 			}
 
-			if (requestCondition1.ComplexConditions != null)
+			if (mappedCondition.ComplexConditions != null)
 			{
-				foreach (var simpleConditions in requestCondition1.ComplexConditions)
+				foreach (var simpleConditions in mappedCondition.ComplexConditions)
 				{
 					var apiSimpleConditions = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition>();
 					if (simpleConditions.SimpleConditions != null)
@@ -547,9 +547,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				}
 			}
 
-			if (requestCondition1.PropValueConditions != null)
+			if (mappedCondition.PropValueConditions != null)
 			{
-				foreach (var compatibilityCondition in requestCondition1.PropValueConditions)
+				foreach (var compatibilityCondition in mappedCondition.PropValueConditions)
 				{
 					var apiCondition = SearchConditionsHelper.CreatePropValueCompatibilityCondition(Session, compatibilityCondition, values, true);
 					apiCondition.Enabled = compatibilityCondition.Enabled;
@@ -557,9 +557,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				}
 			}
 
-			if (requestCondition1.ElementConditions != null)
+			if (mappedCondition.ElementConditions != null)
 			{
-				foreach (var compatibilityCondition in requestCondition1.ElementConditions)
+				foreach (var compatibilityCondition in mappedCondition.ElementConditions)
 				{
 					var apiCondition = SearchConditionsHelper.CreateElementCompatibilityCondition(Session, compatibilityCondition, true);
 					apiCondition.Enabled = compatibilityCondition.Enabled;
@@ -567,7 +567,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 				}
 			}
 
-			var apiComplexCondition = Session.Objects.CreateComplexCondition((Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType)requestCondition1.IntersectionType, apiConditions, null, ObjectStorageType.Package);
+			var apiComplexCondition = Session.Objects.CreateComplexCondition((Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType)mappedCondition.IntersectionType, apiConditions, null, ObjectStorageType.Package);
 
 			var optionsScope = Session.SecurityManager.CurrentUser.Options;
 

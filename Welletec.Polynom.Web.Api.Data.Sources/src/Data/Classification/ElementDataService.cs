@@ -571,11 +571,11 @@ public class ElementDataService :
                             // Inherited mode turns UsePropertyValue back on for the unlinked
                             // property of the same contract and then falls through to assign the
                             // value.
-                            var property1 = apiElement.Properties.FirstOrDefault(x => x.Definition == propertyDefinition &&
+                            var unlinkedProperty = apiElement.Properties.FirstOrDefault(x => x.Definition == propertyDefinition &&
                                                                      x.Contract == property.Contract &&
                                                                      x.IsLinked == false);
 
-                            if (property1 != null) property1.EvaluationPropertyInfo.UsePropertyValue = true;
+                            if (unlinkedProperty != null) unlinkedProperty.EvaluationPropertyInfo.UsePropertyValue = true;
                         }
                     }
                 }

@@ -134,7 +134,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
                 }
             }
 
-            var concept2 = apiConcept.ToConcept();
+            var ownConcept = apiConcept.ToConcept();
             var conceptSecurity = apiGroup.Security.SecurityConcepts.FirstOrDefault(x => x.Concept == apiConcept);
 
 
@@ -142,8 +142,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
             // concept and all its sources become writable.
             if (conceptSecurity is null)
             {
-                SetWriteAccessTrue(concept2);
-                return concept2;
+                SetWriteAccessTrue(ownConcept);
+                return ownConcept;
             }
 
             // One role with a ReadWrite right is enough to grant write access, so the loop stops
@@ -151,18 +151,18 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Properties
             foreach (var apiRole in Session.SecurityManager.CurrentUser.Roles)
             {
 
-                var flag = conceptSecurity.Rights.FirstOrDefault(x => x.Subject == apiRole);
-                if (flag is not null)
+                var roleRight = conceptSecurity.Rights.FirstOrDefault(x => x.Subject == apiRole);
+                if (roleRight is not null)
                 {
-                    if (flag.ReadWrite)
+                    if (roleRight.ReadWrite)
                     {
-                        SetWriteAccessTrue(concept2);
+                        SetWriteAccessTrue(ownConcept);
                         break;
                     }
                 }
             }
 
-            return concept2;
+            return ownConcept;
         }
 
         /// <summary>

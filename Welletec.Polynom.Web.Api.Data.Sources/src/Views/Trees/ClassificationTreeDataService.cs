@@ -381,14 +381,13 @@ public class ClassificationTreeDataService : DataService<Welletec.Polynom.Web.Ap
         if (originalNode == null)
             throw DataNotFoundException.TreeItem();
 
-        var tmp = rootNode.FindNode(originalNode);
+        var foundNode = rootNode.FindNode(originalNode);
 
         // Falls back to a direct child whose multi-cataloged item has the original object as its
         // group property owner.
-        if (tmp == null)
-            tmp = rootNode.Children.FirstOrDefault(child => child.NodeObject is IMultiCatalogedItem && (child.NodeObject as IMultiCatalogedItem).GroupPropertyOwner.Equals(originalNode));
+        if (foundNode == null)
+            foundNode = rootNode.Children.FirstOrDefault(child => child.NodeObject is IMultiCatalogedItem && (child.NodeObject as IMultiCatalogedItem).GroupPropertyOwner.Equals(originalNode));
 
-        var tmpResult = tmp;
-        return tmpResult != null ? MapNode(tmpResult, null) : new ClassificationTreeNode();
+        return foundNode != null ? MapNode(foundNode, null) : new ClassificationTreeNode();
     }
 }

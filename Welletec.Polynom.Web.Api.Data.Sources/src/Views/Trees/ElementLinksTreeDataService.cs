@@ -235,11 +235,11 @@ public class ElementLinksTreeDataService : DataService<Welletec.Polynom.Web.Api.
                 // The link definition end must occur exactly once in the tree; zero or several
                 // matches are reported as a missing tree item.
                 if (apiNodes.Count != 1) throw DataNotFoundException.TreeItem();//потомки ровно 1у определения связки
-                var apiNodes2 = apiNodes[0].FindNodeRecursive(apiObject);//внутри него объект (значение связки)
+                var apiValueNodes = apiNodes[0].FindNodeRecursive(apiObject);//внутри него объект (значение связки)
                 // The value object must also be unique under that link definition, otherwise the
                 // request fails the same way.
-                if (apiNodes2.Count != 1) throw DataNotFoundException.TreeItem();//ровно одно значение связки под определением связки
-                apiResult = apiNodes2[0];
+                if (apiValueNodes.Count != 1) throw DataNotFoundException.TreeItem();//ровно одно значение связки под определением связки
+                apiResult = apiValueNodes[0];
             }
             return CreatePaginatedList(apiResult, pageNumber, pageSize, filterString, elementId, linkDefinitionEndId);
         }

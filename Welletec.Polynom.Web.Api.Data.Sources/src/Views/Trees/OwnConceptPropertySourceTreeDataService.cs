@@ -114,7 +114,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
             _conceptNumberOwnConceptPropertySource ++;
 
             var appointedMember = apiCurrentItem.Concept;
-            var item = new ConceptTreeNode()
+            var conceptNode = new ConceptTreeNode()
             {
                 Name = appointedMember.Name,
                 IsSystemObject = appointedMember.StorageType == ObjectStorageType.System,
@@ -130,18 +130,18 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                 TypeId = IdentifiableObjectType.AppointedMember
             };
 
-            foreach (var item2 in appointedMember.AllPropertySources)
+            foreach (var propertySource in appointedMember.AllPropertySources)
             {
-                var ps = appointedMember.GetConceptPropertySource(item2);
+                var ps = appointedMember.GetConceptPropertySource(propertySource);
                 // Property-source nodes and nested nodes share a second counter. Their ObjectIds
                 // are unique only among property rows and can repeat concept ObjectIds.
                 _propertyNumberOwnConceptPropertySource ++;
 
-                var item3 = new ConceptTreeNode()
+                var propertySourceNode = new ConceptTreeNode()
                 {
                     Name = ps.DisplayName,
                     Leaf = true,
-                    Parent = item,
+                    Parent = conceptNode,
                     NodeObject = new AccessControlObject()
                     {
                         ObjectId = ps.ObjectId,
@@ -156,13 +156,13 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
 
                 // The mapping is called with no preload group, so any data it would normally
                 // preload is not fetched here.
-                item3.ConceptPropertySource = ConceptPropertySourceMapper.ToConceptPropertySource(ps, null);
+                propertySourceNode.ConceptPropertySource = ConceptPropertySourceMapper.ToConceptPropertySource(ps, null);
 
                 // Only nested property sources get child nodes. The nested wrappers are walked
                 // only for this type.
-                if (item3.ConceptPropertySource.PropertySource.Definition.Type == PropertyType.Nested)
+                if (propertySourceNode.ConceptPropertySource.PropertySource.Definition.Type == PropertyType.Nested)
                 {
-                    item3.Children = new List<IConceptTreeNode>();
+                    propertySourceNode.Children = new List<IConceptTreeNode>();
                     foreach (var nested in ps.NestedContractPropertySourceWrappers)
                     {
                         // Nested items take the next value of the same counter. For example, a
@@ -170,11 +170,11 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                         // next property gets 8.
                         _propertyNumberOwnConceptPropertySource++;
 
-                        var item4 = new ConceptTreeNode()
+                        var nestedNode = new ConceptTreeNode()
                         {
                             Name = nested.DisplayName,
                             Leaf = true,
-                            Parent = item3,
+                            Parent = propertySourceNode,
                             NodeObject = new AccessControlObject()
                             {
                                 ObjectId = nested.ObjectId,
@@ -189,29 +189,29 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Views.Trees
                             TypeId = IdentifiableObjectType.AppointedMember
                         };
 
-                        item3.Children.Add(item4);
+                        propertySourceNode.Children.Add(nestedNode);
                     }
 
                     // A nested property with no nested items stays a leaf, but it keeps an empty
                     // child list.
-                    if (item3.Children.Count > 0)
+                    if (propertySourceNode.Children.Count > 0)
                     {
-                        item3.Leaf = false;
+                        propertySourceNode.Leaf = false;
                     }
                 }
 
-                item.Children.Add(item3);
+                conceptNode.Children.Add(propertySourceNode);
             }
 
             // A concept with no property sources gets a null child list and is marked as a leaf.
             // Code reading these nodes must allow Children to be null.
-            if (item.Children.Count == 0)
+            if (conceptNode.Children.Count == 0)
             {
-                item.Children = null;
-                item.Leaf = true;
+                conceptNode.Children = null;
+                conceptNode.Leaf = true;
             }
 
-            return item;
+            return conceptNode;
         }
 
         /// <summary>

@@ -76,8 +76,8 @@ public class AllPartSizesDataService : DataService<IIdentifiableObject>, IAllPar
         if (group is null)
             throw DataNotFoundException.AllPArtSizesGroupNotFound(request.ObjectId, (int)request.TypeId);
 
-        var class2 = Session.Objects.Get<IPropertyOwner>(request.ToApiIdentifier());
-        var apiClass = PropertyOwnerResponseMapper.ToPropertyOwnerResponse(class2);
+        var apiPropertyOwner = Session.Objects.Get<IPropertyOwner>(request.ToApiIdentifier());
+        var apiClass = PropertyOwnerResponseMapper.ToPropertyOwnerResponse(apiPropertyOwner);
         var response = new GetClassInfoResponse
         {
             Name = group.Name,
@@ -294,13 +294,13 @@ public class AllPartSizesDataService : DataService<IIdentifiableObject>, IAllPar
             if (element is { HasElementFactory: false, ElementFactory: null })
                 return new GetAllPartSizesObjectInfo();
 
-            foreach (var request1 in request.Rows)
+            foreach (var requestRow in request.Rows)
             {
-                var apiTable = element.ElementFactory.ElementFactoryTables.FirstOrDefault(t => t.AbsoluteCode == request1.AbsoluteCodeTable);
+                var apiTable = element.ElementFactory.ElementFactoryTables.FirstOrDefault(t => t.AbsoluteCode == requestRow.AbsoluteCodeTable);
                 if (apiTable is null)
                     continue;
 
-                var row = apiTable.ElementFactoryTableRows.FirstOrDefault(t => t.AbsoluteCode == request1.AbsoluteCodeRow);
+                var row = apiTable.ElementFactoryTableRows.FirstOrDefault(t => t.AbsoluteCode == requestRow.AbsoluteCodeRow);
                 if (row is null)
                     continue;
 

@@ -214,11 +214,11 @@ public static class FilterStructureBuilder
                 {
                     continue;
                 }
-                if (!tableIndex.Columns.TryGetValue(filter.PropertyCode, out var colIndex2))
+                if (!tableIndex.Columns.TryGetValue(filter.PropertyCode, out var filterColIndex))
                 {
                     continue;
                 }
-                if (colIndex2.InvertedIndex.TryGetValue(filter.ObjectId, out var rows))
+                if (filterColIndex.InvertedIndex.TryGetValue(filter.ObjectId, out var rows))
                 {
                     var rowSet = new HashSet<int>(rows);
                     validRows = validRows != null ? validRows.Intersect(rowSet).ToHashSet() ?? rowSet : rowSet;
