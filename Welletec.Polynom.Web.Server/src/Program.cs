@@ -79,9 +79,9 @@ namespace Welletec.Polynom.Web.Server
             PrintEnvironment();
 
             // Both databases are prepared with the command-line arguments before the host exists.
-            WebServerIdentityDataExtensions.CreatedDb(args);
+            WebServerIdentityDataExtensions.CreateDb(args);
 
-            AdministratorIdentityDataExtensions.CreatedDb(args);
+            AdministratorIdentityDataExtensions.CreateDb(args);
 
             if (WebServerEnvironment.IsPolynomLibrary)
             {

@@ -23,7 +23,7 @@ public static class AdministratorIdentityDataExtensions
     /// Creates the database and its tables when they do not exist yet; an existing database is
     /// left as it is. The command-line arguments are not read.
     /// </summary>
-    public static void CreatedDb(string[] args)
+    public static void CreateDb(string[] args)
     {
         var builder = new DbContextOptionsBuilder<AdministratorDbContext>();
         builder.UseAdministratorDb();
