@@ -111,7 +111,7 @@ public class Startup
         app.UseSwaggerUI(c => c.ConfigureSwaggerUi(provider));
 
         // The name has to match a CORS policy registered in ConfigureServices.
-        app.UseCors("CorsPolicy");
+        app.UseCors(ConfigureConst.CorsPolicy);
 
         app.UseRouting();
         // Must come after routing and before authorization, so the user is known when endpoint

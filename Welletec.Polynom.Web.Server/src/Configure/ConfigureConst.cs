@@ -10,26 +10,22 @@ namespace Welletec.Polynom.Web.Server.Configure
 
         public static string PolynomClientStatic()
         {
-            var clientPath = Path.Combine("PolynomApps", "apps", "client");
-            return clientPath;
+            return Path.Combine("PolynomApps", "apps", "client");
         }
 
         public static string PolynomEditorStatic()
         {
-            var editorPath = Path.Combine("PolynomApps", "apps", "editor");
-            return editorPath;
+            return Path.Combine("PolynomApps", "apps", "editor");
         }
 
         public static string PolynomAdministratorStatic()
         {
-            var administratorPath = Path.Combine("PolynomApps", "apps", "administrator");
-            return administratorPath;
+            return Path.Combine("PolynomApps", "apps", "administrator");
         }
 
         public static string PolynomSelectDemoStatic(bool development = false)
         {
-            var selectDemoPath = Path.Combine("PolynomApps", "apps", "polynom-select-demo");
-            return selectDemoPath;
+            return Path.Combine("PolynomApps", "apps", "polynom-select-demo");
         }
 
         public static string[] PolynomPlugins()
@@ -38,8 +34,7 @@ namespace Welletec.Polynom.Web.Server.Configure
             if (!Directory.Exists(pluginAppsFolder))
                 return Array.Empty<string>();
 
-            var pluginDirectories = Directory.GetDirectories(pluginAppsFolder);
-            return pluginDirectories;
+            return Directory.GetDirectories(pluginAppsFolder);
         }
     }
 }

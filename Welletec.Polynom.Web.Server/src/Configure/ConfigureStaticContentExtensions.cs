@@ -256,7 +256,7 @@ namespace Welletec.Polynom.Web.Server.Configure
 
                         var api = default(IPolynomApi);
                         // Only the out value is used; a missing session leaves api null.
-                        var findSessionResult = polynomService?.TryGet(userSid, out api);
+                        polynomService?.TryGet(userSid, out api);
 
                         if (api == null)
                             throw new UnauthorizedException(ErrorStrings.SessionNotFound);

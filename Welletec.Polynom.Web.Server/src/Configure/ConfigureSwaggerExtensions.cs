@@ -232,14 +232,12 @@ namespace Welletec.Polynom.Web.Server.Configure
         /// <returns>Объект данных документации Swagger/OpenApi.</returns>
         private OpenApiInfo CreateInfoForAdministratorApi()
         {
-            var info = new OpenApiInfo
+            return new OpenApiInfo
             {
                 Title = "Administrator Web API",
                 Description = WebServerEnvironment.ProductName,
                 Version = WebServerEnvironment.BuildVersion
             };
-
-            return info;
         }
 
         /// <summary>
@@ -248,14 +246,12 @@ namespace Welletec.Polynom.Web.Server.Configure
         /// <returns>Объект данных документации Swagger/OpenApi.</returns>
         private OpenApiInfo CreateInfoForRootApi()
         {
-            var info = new OpenApiInfo
+            return new OpenApiInfo
             {
                 Title = "Root Web API",
                 Description = WebServerEnvironment.ProductName,
                 Version = WebServerEnvironment.BuildVersion
             };
-
-            return info;
         }
     }
 

@@ -22,15 +22,13 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
         {
             // Uses the first Type argument of the first JsonDerivedTypeAttribute found; null when
             // the type has none.
-            var result = type.CustomAttributes
+            return type.CustomAttributes
                  .Where(i => i.AttributeType == typeof(JsonDerivedTypeAttribute))
                  .SelectMany(i => i.ConstructorArguments)
                  .Where(i => i.ArgumentType == typeof(Type))
                  .Select(i => i.Value)
                  .Cast<Type?>()
                  .FirstOrDefault();
-
-            return result;
         }
 
         /// <summary>

@@ -22,15 +22,13 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
             // Takes the first Type argument of any JsonDerivedType attribute, so with several
             // derived types only the first declared one is ever instantiated; null when none is
             // declared.
-            var result = type.CustomAttributes
+            return type.CustomAttributes
                 .Where(i => i.AttributeType == typeof(JsonDerivedTypeAttribute))
                 .SelectMany(i => i.ConstructorArguments)
                 .Where(i => i.ArgumentType == typeof(Type))
                 .Select(i => i.Value)
                 .Cast<Type>()
                 .FirstOrDefault();
-
-            return result;
         }
 
         /// <summary>
@@ -180,8 +178,8 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
             }
 
             var instance = Activator.CreateInstance(instanceType);
-            var properyList = instanceType.GetProperties();
-            foreach (var prop in properyList)
+            var propertyList = instanceType.GetProperties();
+            foreach (var prop in propertyList)
             {
                 if (IgnoreProperty(prop))
                 {
@@ -190,16 +188,16 @@ namespace Welletec.Polynom.Web.Server.Configure.Json
 
                 // Query keys are matched by the CLR property name, ignoring any JSON naming policy
                 // or JsonPropertyName.
-                StringValues result = bindingContext.HttpContext.Request.Query[prop.Name];
+                StringValues queryValue = bindingContext.HttpContext.Request.Query[prop.Name];
 
                 // Missing or empty parameters leave the property at its constructor default rather
                 // than setting null.
-                if (!string.IsNullOrEmpty(result))
+                if (!string.IsNullOrEmpty(queryValue))
                 {
                     // Multiple values for one key arrive as a single comma-joined string.
                     try
                     {
-                        prop.SetValue(instance, ConvertValue(prop, result));
+                        prop.SetValue(instance, ConvertValue(prop, queryValue));
                     }
                     catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                     {
