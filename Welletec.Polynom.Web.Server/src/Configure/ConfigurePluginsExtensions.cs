@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Runtime.InteropServices;
 using Welletec.Polynom.Web.Api.Plugins.Core;
 using Welletec.Polynom.Web.Env;
 using Microsoft.AspNetCore.Mvc.ApplicationParts;
@@ -10,17 +9,7 @@ namespace Welletec.Polynom.Web.Server.Configure
     {
         private static List<string> GetPluginsPath()
         {
-            int capacity = 2;
-            List<string> list = new(capacity);
-            CollectionsMarshal.SetCount(list, capacity);
-
-            Span<string> span = CollectionsMarshal.AsSpan(list);
-
-            int i = 0;
-            span[i] = WebServerEnvironment.WebServerPath; i++;
-            span[i] = WebServerEnvironment.WebApiPluginsPath; i++;
-
-            return list;
+            return [WebServerEnvironment.WebServerPath, WebServerEnvironment.WebApiPluginsPath];
         }
 
         public static void ConfigurePlugins(this ApplicationPartManager applicationPartManager, IServiceCollection services)
