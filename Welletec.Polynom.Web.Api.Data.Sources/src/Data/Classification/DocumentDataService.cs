@@ -430,7 +430,6 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     {
         await Task.CompletedTask;
         
-        IDocument? result = null;
         return await DataService.Transaction(Session, async () =>
         {
             var apiDocumentGroup = Session.Objects.Get<IDocumentGroup>(request.ParentGroup.ToApiIdentifier());
@@ -444,8 +443,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
             if (CanCreateObjectWithDuplicateName(FindDocumentWithSameName, request.Name))
             {
                 var apiDocument = apiDocumentGroup.CreateDocument(request.Name);
-                result = await GetByIdAsync(apiDocument.ToGetByIdRequest(), cancellationToken);
-                return result;
+                return await GetByIdAsync(apiDocument.ToGetByIdRequest(), cancellationToken);
             }
             else
             {
@@ -458,7 +456,6 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
     public async Task<IDocument?> CreateWithValuesAsync(ICreateDocumentWithValuesRequest request,
         CancellationToken cancellationToken = default)
     {
-        IDocument? result = null;
         return await DataService.Transaction(Session, async () =>
         {
             var apiDocumentGroup = Session.Objects.Get<IDocumentGroup>(request.ParentGroup.ToApiIdentifier());
@@ -475,8 +472,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
             // returned.
             if (request.Values is null)
             {
-                result = await GetByIdAsync(apiDocument.ToGetByIdRequest(), cancellationToken);
-                return result;
+                return await GetByIdAsync(apiDocument.ToGetByIdRequest(), cancellationToken);
             }
 
             foreach (var value in request.Properties)
@@ -527,15 +523,13 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                         // with Property not found.
                         AblePropertyHelper.ProcessReadonlyProperties(Session, apiDocument, apiPropertyDefinition, apiCurrentConcept);
                         
-                        var property = apiDocument.Properties.FirstOrDefault(p => p.Definition == apiPropertyDefinition);
+                        var apiProperty = apiDocument.Properties.FirstOrDefault(p => p.Definition == apiPropertyDefinition);
 
-                        if (property is null)
+                        if (apiProperty is null)
                         {
                             throw DataNotFoundException.Property();
                         }
                         
-                        var apiProperty = property;
-
                         if (value.EvaluationMode == EvaluationMode.Formula)
                         {
                             var apiFormula = Session.Objects.Get<IFormula>(value.Value.ToApiIdentifier());
@@ -568,8 +562,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                 apiCurrentConcept = null;
             }
 
-            result = await GetByIdAsync(apiDocument.ToGetByIdRequest(), cancellationToken);
-            return result;
+            return await GetByIdAsync(apiDocument.ToGetByIdRequest(), cancellationToken);
         });
     }
     

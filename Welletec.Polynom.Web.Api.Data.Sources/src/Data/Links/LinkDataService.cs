@@ -43,8 +43,7 @@ public class LinkDataService(ILogger<LinkDataService> logger, ISession session)
     {
         // One and ZeroOrOne count as single; every other value counts as many.
         LinkEndMultiplicity multiplicity = apiLinkDefinitionEnd.Multiplicity;
-        bool flag = multiplicity == LinkEndMultiplicity.One || multiplicity == LinkEndMultiplicity.ZeroOrOne;
-        return flag;
+        return multiplicity == LinkEndMultiplicity.One || multiplicity == LinkEndMultiplicity.ZeroOrOne;
     }
 
     /// <inheritdoc/>
