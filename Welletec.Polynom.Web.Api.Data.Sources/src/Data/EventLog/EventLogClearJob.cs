@@ -15,7 +15,7 @@ public class EventLogClearJob : Job
     private bool _isAborted;
 
     private int _defferedTransactionCounter;
-    private ITransaction? _apiDefferedTransaction;
+    private ITransaction? _apiDeferredTransaction;
 
     private ISession Session { get; }
 
@@ -112,7 +112,7 @@ public class EventLogClearJob : Job
 
                     // Deletes are grouped into batches of ten per transaction; batches already
                     // committed stay deleted after an abort or error.
-                    DefferedTransactionAspect(() => transactionRecordsGroup.Delete());
+                    DeferredTransactionAspect(() => transactionRecordsGroup.Delete());
                     
                     _currentProgress++;
                 }
@@ -123,7 +123,7 @@ public class EventLogClearJob : Job
                     return;
                 }
                 
-                DefferedTransactionAspect(() => sessionRecordsGroup.Delete());
+                DeferredTransactionAspect(() => sessionRecordsGroup.Delete());
                 
                 _currentProgress++;
             }
@@ -158,7 +158,7 @@ public class EventLogClearJob : Job
     /// </summary>
     private void ExecuteError()
     {
-        RollbackDefferedTransaction();
+        RollbackDeferredTransaction();
     }
 
     /// <summary>
@@ -180,12 +180,12 @@ public class EventLogClearJob : Job
         {
             // A batch of fewer than ten deletes is still open here and is committed only at
             // finish.
-            if (_apiDefferedTransaction?.IsActive() ?? false)
-                CommitDefferedTransaction();
+            if (_apiDeferredTransaction?.IsActive() ?? false)
+                CommitDeferredTransaction();
         }
         catch (Exception)
         {
-            RollbackDefferedTransaction();
+            RollbackDeferredTransaction();
             throw;
         }
     }
@@ -196,14 +196,14 @@ public class EventLogClearJob : Job
     private void ExecuteAborting()
     {
         SetBusy(false);
-        RollbackDefferedTransaction();
+        RollbackDeferredTransaction();
     }
     
-    private void DefferedTransactionAspect(Action action)
+    private void DeferredTransactionAspect(Action action)
     {
         // A transaction is opened lazily on the first delete of each batch and is reused until a
         // commit or rollback clears the field.
-        _apiDefferedTransaction ??= Session.Objects.StartTransaction();
+        _apiDeferredTransaction ??= Session.Objects.StartTransaction();
                         
         try
         {
@@ -214,7 +214,7 @@ public class EventLogClearJob : Job
         }
         catch (Exception)
         {
-            RollbackDefferedTransaction();
+            RollbackDeferredTransaction();
             throw;
         }
 
@@ -227,25 +227,25 @@ public class EventLogClearJob : Job
 
         try
         {
-            CommitDefferedTransaction();
+            CommitDeferredTransaction();
         }
         catch (Exception)
         {
-            RollbackDefferedTransaction();
+            RollbackDeferredTransaction();
             throw;
         }
     }
     
-    private void CommitDefferedTransaction()
+    private void CommitDeferredTransaction()
     {
-        _apiDefferedTransaction?.Commit();
+        _apiDeferredTransaction?.Commit();
         // The field is cleared after the call, so the next delete starts a fresh transaction.
-        _apiDefferedTransaction = null;
+        _apiDeferredTransaction = null;
     }
 
-    private void RollbackDefferedTransaction()
+    private void RollbackDeferredTransaction()
     {
-        _apiDefferedTransaction?.Rollback();
-        _apiDefferedTransaction = null;
+        _apiDeferredTransaction?.Rollback();
+        _apiDeferredTransaction = null;
     }
 }
