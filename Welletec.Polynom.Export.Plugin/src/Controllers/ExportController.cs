@@ -44,9 +44,7 @@ namespace Welletec.Polynom.Export.Controllers
             // A missing session throws UnauthorizedException rather than reaching the service with
             // a null session.
             var session = await GetPolynomApiSession(cancellationToken) ?? throw new UnauthorizedException();
-            var res = new JsonResult(await _exportService.GetExportFilesList(PolynomAuthorizationService, session, cancellationToken));
-
-            return res;
+            return new JsonResult(await _exportService.GetExportFilesList(PolynomAuthorizationService, session, cancellationToken));
         }
 
         [DownloadFile]

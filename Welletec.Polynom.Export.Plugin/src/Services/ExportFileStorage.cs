@@ -22,7 +22,7 @@ public class ExportFileStorage
     private readonly ExportDataCache _exportDataCache;
     private readonly IPluginStoragePathProvider _storagePathProvider;
     const int numberOfRetries = 3;
-    const int delayMs = 200;
+    const int retryDelayMs = 200;
 
     public ExportFileStorage(ExportDataCache exportDataCache, IPluginStoragePathProvider storagePathProvider)
     {
@@ -189,11 +189,9 @@ public class ExportFileStorage
     /// <returns></returns>
     public List<string> ResolveFilePaths(string path, List<int?> objectIds)
     {
-        var dictKey = path;
-
         // Only names cached for this exact path can be resolved. If nothing is cached, the result
         // is empty.
-        var objectsFound = _exportDataCache.GetData<List<ExportFileListDataResponse>>(dictKey);
+        var objectsFound = _exportDataCache.GetData<List<ExportFileListDataResponse>>(path);
 
         if (objectsFound == null || objectsFound.Count == 0)
             return [];
@@ -287,7 +285,7 @@ public class ExportFileStorage
     /// Delete Folger with files in it
     /// </summary>
     /// <param name="folderPath"></param>
-    public void DeleteFolder(string folderPath, int retries = numberOfRetries, int delayMs = 200)
+    public void DeleteFolder(string folderPath, int retries = numberOfRetries, int delayMs = retryDelayMs)
     {
         // IO and access errors are retried with a sleep between tries, up to the given count. On
         // the last attempt, or on any other error, the loop stops and the error is swallowed. A

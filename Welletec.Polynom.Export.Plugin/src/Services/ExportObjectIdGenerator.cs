@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Export.Services;
 /// </summary>
 public class ExportObjectIdGenerator
 {
-    private Random rnd = new();
+    private Random _random = new();
 
     /// <summary>
     /// Generate uniq Id
@@ -19,11 +19,11 @@ public class ExportObjectIdGenerator
     {
         listOfIds = listOfIds ?? new HashSet<int>();
         // Values range over 0 to 999999. If all of them are taken, this loop never ends.
-        var identifier = rnd.Next(0, 1000000);
+        var identifier = _random.Next(0, 1000000);
 
         while (listOfIds.Contains(identifier))
         {
-            identifier = rnd.Next(0, 1000000);
+            identifier = _random.Next(0, 1000000);
         }
         return identifier;
     }
