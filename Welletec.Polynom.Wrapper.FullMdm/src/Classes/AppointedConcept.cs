@@ -107,8 +107,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IConceptAppointer conceptAppointer)
         {
-            var res = WrapperAppointedConcept.GetOverlappedAppointedConcept(conceptAppointer?.WrapperConceptAppointer);
-            return Registry.Factory.Create(res) as IOverlappedAppointedConcept;
+            var wrapperOverlappedAppointedConcept = WrapperAppointedConcept.GetOverlappedAppointedConcept(conceptAppointer?.WrapperConceptAppointer);
+            return Registry.Factory.Create(wrapperOverlappedAppointedConcept) as IOverlappedAppointedConcept;
         }
 
         /// <summary>

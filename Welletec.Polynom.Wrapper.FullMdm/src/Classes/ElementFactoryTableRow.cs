@@ -111,8 +111,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public IContractRealization RealizeContract(IContract contract)
         {
-            var crd = Registry.PropertyOwnerBehavior.RealizeContract(WrapperElementFactoryTableRow, contract);
-            return Registry.Factory.Create(crd) as IContractRealization;
+            var wrapperContractRealization = Registry.PropertyOwnerBehavior.RealizeContract(WrapperElementFactoryTableRow, contract);
+            return Registry.Factory.Create(wrapperContractRealization) as IContractRealization;
         }
 
         public bool DerealizeContract(IContract contract)

@@ -93,10 +93,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         	});
         	// Null API arguments pass on as null model objects through the null-conditional
         	// access. How nulls are handled is then up to the logger and the model.
-        	var pResult = logger.LogAddingAppointedFormula(func, WrapperNestedContractPropertySourceWrapper, formulaAppointer?.WrapperFormulaAppointer, formula?.WrapperFormula);
+        	var wrapperAppointedFormula = logger.LogAddingAppointedFormula(func, WrapperNestedContractPropertySourceWrapper, formulaAppointer?.WrapperFormulaAppointer, formula?.WrapperFormula);
             // The model result is wrapped through the registry factory. The cast gives null if the
             // factory returns something that is not an IAppointedFormula.
-            return Registry.Factory.Create(pResult) as IAppointedFormula;
+            return Registry.Factory.Create(wrapperAppointedFormula) as IAppointedFormula;
         }
 
         /// <summary>
@@ -151,11 +151,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 {
             // The lookup is direct, not through the event logger, since nothing is changed. A null
             // appointer is passed as null.
-            var pResult = ((IFormulaTargetQualifier)WrapperNestedContractPropertySourceWrapper).GetAppointedFormula(formulaAppointer?.WrapperFormulaAppointer);
+            var wrapperAppointedFormula = ((IFormulaTargetQualifier)WrapperNestedContractPropertySourceWrapper).GetAppointedFormula(formulaAppointer?.WrapperFormulaAppointer);
         	
             // If the model finds no appointment, the result depends on what the factory returns
             // for that value.
-            return Registry.Factory.Create(pResult) as IAppointedFormula;
+            return Registry.Factory.Create(wrapperAppointedFormula) as IAppointedFormula;
         }
         
 		/// <summary>

@@ -42,11 +42,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         {
            // WrapperTree is cast back through CoreTree to ScopeTree to reach Manager; it is the
            // same object as the wrapped scope tree, so the cast holds.
-           get{ var wrapperValue0 = ((Properties.Extensions.Model.Scopes.TreeView.ScopeTree)(Common.Extensions.Model.VirtualTreeView.CoreTree)WrapperTree).Manager.LinkDefinitionEnd;
+           get{ var wrapperLinkDefinitionEnd = ((Properties.Extensions.Model.Scopes.TreeView.ScopeTree)(Common.Extensions.Model.VirtualTreeView.CoreTree)WrapperTree).Manager.LinkDefinitionEnd;
            	
            		// A new factory adapter is created on every read; callers should not rely on
            		// reference identity between reads.
-           		return  Registry.Factory.CreateLinkDefinitionEnd(wrapperValue0);}
+           		return  Registry.Factory.CreateLinkDefinitionEnd(wrapperLinkDefinitionEnd);}
         }
 
         [MetaMemberType(MemberTypes.Attribute)] 

@@ -823,9 +823,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
 		public IComplexCondition CreateComplexCondition(IntersectionType intersectionType, IEnumerable<ICondition> conditions = null, Guid? id = null, ObjectStorageType storageType = ObjectStorageType.Transient)
 		{
-			Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType storageType2 = storageType.FromObjectStorageType();
+			Welletec.Polynom.Engine.Core.Entity.CoreObjectStorageType coreStorageType = storageType.FromObjectStorageType();
 			Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ISearchPackageRegistry searchPackageRegistry = Registry.PropertiesModelRegistry.SearchPackageRegistry;
-			Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComplexCondition complexCondition = (id.HasId() ? searchPackageRegistry.CreateComplexCondition(id.Value, storageType2) : searchPackageRegistry.CreateComplexCondition(storageType2));
+			Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IComplexCondition complexCondition = (id.HasId() ? searchPackageRegistry.CreateComplexCondition(id.Value, coreStorageType) : searchPackageRegistry.CreateComplexCondition(coreStorageType));
 			if (conditions != null)
 			{
 				foreach (ICondition condition in conditions)

@@ -158,15 +158,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		{
 			// The link end is read before deletion, because after base.Delete the condition may no
 			// longer give access to it.
-			var wrapperSimpleCondition_LinkDefinitionEnd1 = WrapperSimpleCondition.LinkDefinitionEnd;
-			if (wrapperSimpleCondition_LinkDefinitionEnd1 != null)
+			var wrapperLinkDefinitionEnd = WrapperSimpleCondition.LinkDefinitionEnd;
+			if (wrapperLinkDefinitionEnd != null)
 			{
 				// When the condition belongs to a link end, the deletion runs inside the logger's
 				// scope-removal record; the delegate returns true once deletion has run.
 				Registry.EventLoggersSource.LinkDefinitionLogger.LogLinkDefinitionEndScopeRemovingProperty(() =>
 				{
 					base.Delete(); return true;
-				}, wrapperSimpleCondition_LinkDefinitionEnd1, WrapperSimpleCondition);
+				}, wrapperLinkDefinitionEnd, WrapperSimpleCondition);
 			}
 			else
 			{

@@ -205,13 +205,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public IModelCollection<IProperty> GetProperties(PropertyCollectionOptions options = PropertyCollectionOptions.Default)
         {
-            var res = WrapperViewpointFactoryTableRow.GetProperties(EnumConverter.FromPropertyCollectionOptions(options));
+            var wrapperProperties = WrapperViewpointFactoryTableRow.GetProperties(EnumConverter.FromPropertyCollectionOptions(options));
             // Builds a new collection on every call; the result is a snapshot and is not kept in
             // the cached Properties member.
             ModelCollection<IProperty> resultCollection = new ModelCollection<IProperty>(this.SubscriptionsManager);
             // Uses a direct cast, so an element the factory turns into something other than an
             // IProperty throws InvalidCastException instead of becoming null.
-            resultCollection.Assign(res.Select(item => (IProperty)Registry.Factory.Create(item)));
+            resultCollection.Assign(wrapperProperties.Select(item => (IProperty)Registry.Factory.Create(item)));
             return resultCollection;
         }
 

@@ -288,8 +288,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 			string conceptPropertyName = conceptPropertySource.DisplayName;
 			// Values that can have a name are logged by that name rather than by ToString(). For
 			// example, a measure unit is recorded as its Name, not its type name.
-			string oldValueFinal = oldValue is IAbleToHaveName record1 ? record1.Name : oldValue?.ToString();
-			string newValueFinal = newValue is IAbleToHaveName record2 ? record2.Name : newValue?.ToString();
+			string oldValueFinal = oldValue is IAbleToHaveName namedOldValue ? namedOldValue.Name : oldValue?.ToString();
+			string newValueFinal = newValue is IAbleToHaveName namedNewValue ? namedNewValue.Name : newValue?.ToString();
 			try
 			{
 				propertyEditingAction(conceptPropertySource, oldValue, newValue);

@@ -159,14 +159,14 @@ internal class LocationHelper
 	
 	private string GetNewOldPartLibLocation(string location, out string name)
 	{
-		var (newLocation, name2) = _locationsCache.GetOrCreate(location, () =>
+		var (newLocation, cachedName) = _locationsCache.GetOrCreate(location, () =>
 		{
 			var nameCombined = RepairPartlibLocation.RepairLoc(location);
 
 			return new Tuple<string, string>(nameCombined, location);
 		});
 			
-		name = name2;
+		name = cachedName;
 
 		// Returns null when the repair gives an empty result or leaves the location unchanged, so
 		// no duplicate alternative is added.
