@@ -53,11 +53,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         {
             get
             {
-                CoreObjectIdentifier mesureUnitId = _proxy.MeasureUnitId;
+                CoreObjectIdentifier measureUnitId = _proxy.MeasureUnitId;
                 // The unit is looked up by identifier on each access, so the result follows the
                 // proxy's current MeasureUnitId; the casts throw InvalidCastException if the
                 // registry or returned object is not of the expected type.
-                var measureUnit = (ModelMeasureUnit)((MeasureUnitGetter)_registry.PropertiesModelRegistry.MeasurementsModelRegistry).GetObject(mesureUnitId);
+                var measureUnit = (ModelMeasureUnit)((MeasureUnitGetter)_registry.PropertiesModelRegistry.MeasurementsModelRegistry).GetObject(measureUnitId);
                 // A new wrapper is built by the factory on every call, so callers should not rely
                 // on reference equality between reads.
                 return _registry.Factory.CreateMeasureUnit(measureUnit);

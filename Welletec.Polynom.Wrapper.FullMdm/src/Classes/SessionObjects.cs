@@ -537,7 +537,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
 		public string RepairLocation(string location)
 		{
-			return RepairPartlibLocation.RepairLoc(location);
+			return RepairPartLibLocation.RepairLoc(location);
 		}
 
 		/// <summary>

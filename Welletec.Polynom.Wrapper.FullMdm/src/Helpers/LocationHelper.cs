@@ -161,7 +161,7 @@ internal class LocationHelper
 	{
 		var (newLocation, cachedName) = _locationsCache.GetOrCreate(location, () =>
 		{
-			var nameCombined = RepairPartlibLocation.RepairLoc(location);
+			var nameCombined = RepairPartLibLocation.RepairLoc(location);
 
 			return new Tuple<string, string>(nameCombined, location);
 		});

@@ -44,7 +44,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers.Locations
 			{
 				// The repair is attempted only after a miss; if it leaves the string unchanged,
 				// there is nothing further to try.
-				var repairedPartLibLocation = RepairPartlibLocation.RepairLoc(oldLocation);
+				var repairedPartLibLocation = RepairPartLibLocation.RepairLoc(oldLocation);
 				if (repairedPartLibLocation.Equals(oldLocation))
 					return false;
 

@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
 	/// written as a part location ("PART:"). A location already in that form comes back unchanged,
 	/// which the callers take as "nothing to repair".
 	/// </summary>
-	internal static class RepairPartlibLocation
+	internal static class RepairPartLibLocation
 	{
 		private const string PartPrefix = "PART:";
 		private const string ShortLocationPrefix = "SHORTLOC:";
