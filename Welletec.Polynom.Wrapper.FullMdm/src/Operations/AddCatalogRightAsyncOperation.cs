@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 public class AddCatalogRightAsyncOperation : AsyncOperationWithProcessingItems<IStructureRight>
 {
     private const int DepthLimit = 5;
-    private const int MaxDepth = 100;
+    private const int MaxItemCount = 100;
     private readonly ISecurityAccessSubject _securityAccessSubject;
     private readonly IStructureSecurity _structureSecurity;
 
@@ -40,10 +40,10 @@ public class AddCatalogRightAsyncOperation : AsyncOperationWithProcessingItems<I
     protected override IList<IPublisher> GetItemsToProcess()
     {
         var itemsToProcess = new List<IPublisher>();
-        // Collection stops before the next level once the list holds more than MaxDepth items or
+        // Collection stops before the next level once the list holds more than MaxItemCount items or
         // DepthLimit levels are done, so a level already started can push the count well past
-        // MaxDepth.
-        for (var depth = 0; (itemsToProcess.Count <= MaxDepth) && (depth < DepthLimit); depth++)
+        // MaxItemCount.
+        for (var depth = 0; (itemsToProcess.Count <= MaxItemCount) && (depth < DepthLimit); depth++)
         {
             // Each pass walks from the root again and adds only the items at exactly the target
             // depth, so pass 0 adds direct children and pass 1 adds grandchildren.

@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations;
 public class AddReferenceRightAsyncOperation : AsyncOperationWithProcessingItems<IReferenceRight>
 {
     private const int DepthLimit = 4;
-    private const int MaxDepth = 100;
+    private const int MaxItemCount = 100;
     private readonly IReferenceSecurity _referenceSecurity;
     private readonly ISecurityAccessSubject _securityAccessSubject;
 
@@ -44,9 +44,9 @@ public class AddReferenceRightAsyncOperation : AsyncOperationWithProcessingItems
             itemsToProcess.Add((IPublisher)item);
         }
 
-        // Stops before the next pass once more than MaxDepth items are collected or DepthLimit
+        // Stops before the next pass once more than MaxItemCount items are collected or DepthLimit
         // passes are done; the up-front children count toward that limit.
-        for (; (itemsToProcess.Count <= MaxDepth) && (depth < DepthLimit); depth++)
+        for (; (itemsToProcess.Count <= MaxItemCount) && (depth < DepthLimit); depth++)
         {
             foreach (var item in _referenceSecurity.WrapperReferenceSecurity.ChildrenCatalogSecurities)
             {

@@ -31,7 +31,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
         /// <summary>
         /// Максимальное кол-во элементов для обработки за одну итерацию
         /// </summary>
-        private const int MaxDepth = 100;
+        private const int MaxItemCount = 100;
         
         #endregion
 
@@ -63,7 +63,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             // Levels are added breadth-first: level 0 is every reference's security, level 1 their
             // child catalog securities, and deeper levels structure children. Collection stops
             // after the level that pushes the count past 100, or after level 4.
-            for (int depthCount = 0; result.Count <= MaxDepth; depthCount++)
+            for (int depthCount = 0; result.Count <= MaxItemCount; depthCount++)
             {
                 //ограничение цикла на максимальную глубину подсчета для произвольной библиотеки
                 if (depthCount >= DepthLimit)

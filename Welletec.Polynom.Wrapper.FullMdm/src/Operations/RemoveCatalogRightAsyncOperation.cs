@@ -32,7 +32,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
         /// <summary>
         /// Максимальное кол-во элементов для обработки за одну итерацию
         /// </summary>
-        private const int MaxDepth = 100;
+        private const int MaxItemCount = 100;
 
         private readonly ISecurityAccessSubject _securityAccessSubject;
         private readonly Interfaces.IStructureSecurity _structureSecurity;
@@ -70,7 +70,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             List<IPublisher> result = new List<IPublisher>();
             // Same level-by-level filling as the rights recalculation, starting from the given
             // catalog: stops at the level that makes the count exceed 100, or after level 4.
-            for (int depthCount = 0; result.Count <= MaxDepth; depthCount++)
+            for (int depthCount = 0; result.Count <= MaxItemCount; depthCount++)
             {
                 //ограничение цикла на максимальную глубину подсчета для произвольной библиотеки
                 if (depthCount >= DepthLimit)

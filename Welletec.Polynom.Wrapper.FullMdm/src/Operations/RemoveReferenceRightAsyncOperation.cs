@@ -15,7 +15,7 @@ public class RemoveReferenceRightAsyncOperation :
     AsyncOperationWithProcessingItems<IReferenceRight>
 {
     private const int DepthLimit = 5;
-    private const int MaxDepth = 100;
+    private const int MaxItemCount = 100;
 
     private readonly IReferenceSecurity _referenceSecurity;
     private readonly ISecurityAccessSubject _securityAccessSubject;
@@ -79,10 +79,10 @@ public class RemoveReferenceRightAsyncOperation :
         }
 
         // Stops after DepthLimit passes (levels 0 to 4), or sooner once the list holds more than
-        // MaxDepth items. The count is only checked between passes, so one pass can push it past
-        // MaxDepth.
+        // MaxItemCount items. The count is only checked between passes, so one pass can push it past
+        // MaxItemCount.
         while (
-            itemsToProcess.Count <= MaxDepth && depth < DepthLimit)
+            itemsToProcess.Count <= MaxItemCount && depth < DepthLimit)
         {
             foreach (var childrenCatalogSecurity in _referenceSecurity.WrapperReferenceSecurity
                          .ChildrenCatalogSecurities)
