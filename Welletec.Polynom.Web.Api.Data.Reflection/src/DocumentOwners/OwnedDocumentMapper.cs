@@ -5,7 +5,6 @@ using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Security;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
-using IApiObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject;
 using IApiOwnedDocument = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOwnedDocument;
 using IOwnedDocument = Welletec.Polynom.Web.Api.Client.Interfaces.IOwnedDocument;
 
@@ -31,14 +30,12 @@ public static class OwnedDocumentMapper
         }
 
         IdentifiableObjectMapper.Map(dest, source);
-        ((IHaveAccessRight)dest).AccessRight = AccessRightsMapper.GetAccessRight((IApiObject)source);
+        dest.AccessRight = AccessRightsMapper.GetAccessRight(source);
 
         // Document and owner are rebuilt as new models on every call, so repeated mapping replaces
         // them rather than merging.
         dest.Document = source.Document.ToDocument();
-        // The cast assumes the classifiable object model also implements INamedObject; if it does
-        // not, this throws InvalidCastException.
-        dest.DocumentOwner = (INamedObject)source.DocumentOwner.ToClassifiableObject();
+        dest.DocumentOwner = source.DocumentOwner.ToClassifiableObject();
     }
 
     /// <summary>

@@ -69,7 +69,7 @@ public static class ConceptPropertySourceMapper
             source.DefaultMeasureUnit != null &&
             dest.Type == PropertyType.Number)
         {
-            ((IContractPropertySource)dest).MeasureEntity = source.DefaultMeasureUnit.MeasureEntity.ToIdentifiableObject();
+            dest.MeasureEntity = source.DefaultMeasureUnit.MeasureEntity.ToIdentifiableObject();
             // Registers the measure entity in the container in addition to storing it on dest.
             MeasureEntityRefMapper.ToMeasureEntityRef(source.DefaultMeasureUnit.MeasureEntity, container);
         }

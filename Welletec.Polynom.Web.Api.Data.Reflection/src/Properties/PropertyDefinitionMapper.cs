@@ -50,9 +50,7 @@ public static class PropertyDefinitionMapper
         // Scalar fields come first; the references below only add to them.
         MapBase(dest, source);
 
-        // Hard cast: a source that does not implement IBaseGroupMember throws InvalidCastException
-        // here.
-        dest.OwnerBaseGroup = ((PolynomApi.IBaseGroupMember)source).OwnerBaseGroup.ToIdentifiableObject();
+        dest.OwnerBaseGroup = source.OwnerBaseGroup.ToIdentifiableObject();
         dest.OwnerGroup = source.OwnerGroup.ToIdentifiableObject();
         // A default value that is not an IApiObject yields null here.
         dest.DefaultPropertyValue = PropertyValueDataMapper.ToIdentifiableObject(source.DefaultPropertyValue);

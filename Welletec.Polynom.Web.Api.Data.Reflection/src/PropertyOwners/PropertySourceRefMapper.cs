@@ -3,7 +3,6 @@ using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using System.Linq;
-using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
 {
@@ -35,10 +34,9 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners
             dest.LinkDefinitionEnd = source.LinkDefinitionEnd.ToIdentifiableObject();
             dest.LinkedConceptPropertySource = source.LinkedConceptPropertySource.ToIdentifiableObject();
             // This tests dest.IsLinked, so it must stay after the IsLinked assignment. A linked
-            // source takes its definition from the linked concept property source, which must be
-            // an IContractPropertySource or the cast throws.
+            // source takes its definition from the linked concept property source.
             dest.Definition = dest.IsLinked
-                ? ((IContractPropertySource)source.LinkedConceptPropertySource).PropertySource.Definition.ToPropertyDefinitionRef(container)
+                ? source.LinkedConceptPropertySource.PropertySource.Definition.ToPropertyDefinitionRef(container)
                 : source.Definition.ToPropertyDefinitionRef(container);
         }
 

@@ -43,10 +43,10 @@ public static class AccessRightsMapper
         {
             ICatalogWithSecurity catalog => GetAccess(catalog),
             IGroupWithSecurity group => GetAccess(group),
-            IElement element => GetAccess((IGroupWithSecurity) element.OwnerGroup),
-            IDocument document => GetAccess((IGroupWithSecurity) document.OwnerGroup),
-            IViewpoint viewpoint => GetAccess((IGroupWithSecurity) viewpoint.OwnerGroup),
-            IMultiCatalogedItem multiCatalogedItem => GetAccess((IGroupWithSecurity) multiCatalogedItem.MultiGroup),
+            IElement element => GetAccess(element.OwnerGroup),
+            IDocument document => GetAccess(document.OwnerGroup),
+            IViewpoint viewpoint => GetAccess(viewpoint.OwnerGroup),
+            IMultiCatalogedItem multiCatalogedItem => GetAccess(multiCatalogedItem.MultiGroup),
             _ => AccessRights.Read
         };
     }
@@ -75,19 +75,19 @@ public static class AccessRightsMapper
             case ICatalogWithSecurity catalogWithSecurity:
                 return GetAccess(catalogWithSecurity);
             case IElement element:
-                return GetAccess((IGroupWithSecurity) element.OwnerGroup);
+                return GetAccess(element.OwnerGroup);
             case IDocument document:
-                return GetAccess((IGroupWithSecurity) document.OwnerGroup);
+                return GetAccess(document.OwnerGroup);
             // An owned document has no owner group of its own, so its rights come from the wrapped
             // document's owner group.
             case IOwnedDocument ownedDocument:
-                return GetAccess((IGroupWithSecurity) ownedDocument.Document.OwnerGroup);
+                return GetAccess(ownedDocument.Document.OwnerGroup);
             case IViewpoint viewpoint:
-                return GetAccess((IGroupWithSecurity) viewpoint.OwnerGroup);
+                return GetAccess(viewpoint.OwnerGroup);
             case IMultiCatalogedItem multiCatalogedItem:
-                return GetAccess((IGroupWithSecurity) multiCatalogedItem.MultiGroup);
+                return GetAccess(multiCatalogedItem.MultiGroup);
             case IElementFactoryTableRow elementFactoryTableRow:
-                return GetAccess((IGroupWithSecurity) elementFactoryTableRow.OwnerGroup);
+                return GetAccess(elementFactoryTableRow.OwnerGroup);
             default:
                 return AccessRights.Read;
         }

@@ -34,10 +34,9 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Security
             dest.ObjectsAutoSave = source.ObjectsAutoSave;
             dest.FavoritesCatalog = IdentifiableObjectMapper.ToIdentifiableObject(source.FavoritesCatalog);
             dest.AdditionalUserOptions = AdditionalUserOptionsMapper.ToAdditionalUserOptions(source.AdditionalUserOptions);
-            // Each stored condition becomes an identifiable-object reference. The cast widens the
-            // element type so the list matches the property type. source.StoredConditions is
+            // Each stored condition becomes an identifiable-object reference. source.StoredConditions is
             // enumerated with no null check, so it must be present.
-            dest.StoredConditions = source.StoredConditions.Select(i => (IIdentifiableObject) IdentifiableObjectMapper.ToIdentifiableObject(i)).ToList();
+            dest.StoredConditions = source.StoredConditions.Select(i => IdentifiableObjectMapper.ToIdentifiableObject(i)).ToList();
         }
 
         /// <summary>

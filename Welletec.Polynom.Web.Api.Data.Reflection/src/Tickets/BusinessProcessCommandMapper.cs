@@ -37,8 +37,7 @@ public static class BusinessProcessCommandMapper
         IdentifiableObjectMapper.Map(dest, source);
         HaveWriteAccessMapper.Map(dest, source);
         HaveNameMapper.Map(dest, source);
-        // The cast throws InvalidCastException unless the source command implements IApiObject.
-        HaveIconMapper.Map((IHaveIcon)dest, (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject)source);
+        HaveIconMapper.Map(dest, source);
         dest.IsUserCommentNeeded = source.IsUserCommentNeeded;
     }
 }

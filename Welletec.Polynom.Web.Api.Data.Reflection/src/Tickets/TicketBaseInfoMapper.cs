@@ -2,7 +2,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
-using IHaveIcon = Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base.IHaveIcon;
 
 namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
 {
@@ -20,10 +19,10 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.Tickets
             if (source == null)
                 return;
             // The "as" cast passes null when the source has no name, so the called overload must
-            // accept null; the other casts throw for unsupported sources.
+            // accept null.
             dest.Map(source as IAbleToHaveName);
             IdentifiableObjectMapper.Map(dest, source);
-            HaveIconMapper.Map((IHaveIcon) dest, (IApiObject) source);
+            HaveIconMapper.Map(dest, source);
             HaveIdMapper.Map(dest, source);
             HaveWriteAccessMapper.Map(dest, source);
             // Only ticket sources carry a number; other owners leave Number at its default.

@@ -38,8 +38,6 @@ public static class ClassificationTreeNodeMapper
 
         // Common node fields come first; applicability is then added on top.
         TreeNodeMapper.Map(dest, source);
-        // The casts throw InvalidCastException unless dest implements IHaveApplicability and
-        // source implements IApiObject.
-        HaveApplicabilityMapper.Map((IHaveApplicability)dest, (IApiObject)source);
+        HaveApplicabilityMapper.Map(dest, source);
     }
 }

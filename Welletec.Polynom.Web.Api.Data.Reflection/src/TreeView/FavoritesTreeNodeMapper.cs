@@ -37,8 +37,6 @@ public static class FavoritesTreeNodeMapper
         if (source is null) return;
 
         TreeNodeMapper.Map(dest, source);
-        // The casts throw InvalidCastException unless dest implements IHaveApplicability and
-        // source implements IApiObject.
-        HaveApplicabilityMapper.Map((IHaveApplicability)dest, (IApiObject)source);
+        HaveApplicabilityMapper.Map(dest, source);
     }
 }
