@@ -91,19 +91,19 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data
 
             // Column 0 holds the parameter name and column 1 its translation; a row whose first
             // cell is not a string value throws here.
-            if (_apiMaterialsParametersTable.Value.All(a => ((IStringPropertyValueData)(a[0] as IStringPropertyValue)).Value != parameterName))
+            if (_apiMaterialsParametersTable.Value.All(a => (a[0] as IStringPropertyValue).Value != parameterName))
             {
                 return string.Empty;
             }
             // Only the first matching row is used when names repeat.
             var material = _apiMaterialsParametersTable.Value
-                                                          .FirstOrDefault(a => ((IStringPropertyValueData)(a[0] as IStringPropertyValue)).Value == parameterName);
+                                                          .FirstOrDefault(a => (a[0] as IStringPropertyValue).Value == parameterName);
             if (material == null)
             {
                 return string.Empty;
             }
 
-            return ((IStringPropertyValueData)(material[1] as IStringPropertyValue)).Value;
+            return (material[1] as IStringPropertyValue).Value;
         }
 
         /// <summary>

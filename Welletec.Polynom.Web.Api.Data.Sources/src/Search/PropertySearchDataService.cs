@@ -140,7 +140,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 					case INestedContractPropertySourceWrapper nestedContractPropertySourceWrapper:
 						{
 							var nestedPropertyDefinition =
-								((ISinglePropertyValueOwner)nestedContractPropertySourceWrapper.NestedItem).
+								nestedContractPropertySourceWrapper.NestedItem.
 									GetPropertyDefinition();
 							var nestedPropertyDefinitionMetaData =
 								Session.Metadata.GetPropertyDefinitionMetadata(nestedPropertyDefinition.Type);

@@ -86,7 +86,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
         public async Task<IClassificationObject> GetByLocationAsync(string location, CancellationToken cancellationToken = default)
         {
             await Task.CompletedTask;
-            var apiObject = Session.Objects.Locate(location) as ILocateableApiObject;
+            var apiObject = Session.Objects.Locate(location);
             if (apiObject == null)
             {
                 throw new DataNotFoundException();

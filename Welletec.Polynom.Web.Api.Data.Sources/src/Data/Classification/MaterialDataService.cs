@@ -271,7 +271,7 @@ public class MaterialDataService : DataService<IIdentifiableObject>, IMaterialDa
                     var nestedSourceWrapper = apiProperty.ContractPropertySource.NestedContractPropertySourceWrappers
                     .FirstOrDefault(wrapper => wrapper.NestedItem == column);
 
-                    if (((ISinglePropertyValueOwner)column).GetPropertyDefinition().OwnerBaseGroup is IFormulaAppointer owner)
+                    if (column.GetPropertyDefinition().OwnerBaseGroup is IFormulaAppointer owner)
                     {
                         isFormulaAppointable = owner.AllAppointedFormulas
                         .Any(apiFormula => apiFormula.FormulaTargetQualifier == nestedSourceWrapper);

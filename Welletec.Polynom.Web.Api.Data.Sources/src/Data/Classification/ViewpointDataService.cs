@@ -354,7 +354,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
                 // Only concepts listed in AddedOwnConcepts are realized on the new viewpoint
                 // first; the others must already be reachable. A null concept is converted too, so
                 // AddedOwnConcepts may hold an entry for "no concept".
-                if (request.AddedOwnConcepts.Contains(((IApiObject?)apiCurrentConcept).ToIdentifiableObject()))
+                if (request.AddedOwnConcepts.Contains(apiCurrentConcept.ToIdentifiableObject()))
                 {
                     apiViewpoint.RealizeContract(apiCurrentConcept);
                 }
@@ -478,7 +478,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
 
         // Deleting needs the create/delete-child right on the owning group. The cast assumes that
         // group's Security is an IStructureSecurity; any other type throws InvalidCastException.
-        var canDelete = ((IStructureSecurity)apiViewpoint.OwnerGroup.Security).CurrentUserCanCreateAndDeleteChildItems;
+        var canDelete = apiViewpoint.OwnerGroup.Security.CurrentUserCanCreateAndDeleteChildItems;
         if (!canDelete) //1) Прав на удаление сущности
         {
             throw AccessDeniedException.Delete(apiViewpoint.Name);
@@ -519,7 +519,7 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
                 continue;
             }
 
-            var canDelete = ((IStructureSecurity)apiViewpoint.OwnerGroup.Security).CurrentUserCanCreateAndDeleteChildItems;
+            var canDelete = apiViewpoint.OwnerGroup.Security.CurrentUserCanCreateAndDeleteChildItems;
             if (!canDelete) //1) Прав на удаление сущности
             {
                 response.ObjectsDeleteDenied.Add(apiViewpoint.ToNamedObject());

@@ -193,7 +193,7 @@ public class LinkDataService(ILogger<LinkDataService> logger, ISession session)
                 {
                     // Finds the cataloged item of this element inside the group; it is null if the
                     // group has no item owned by the element.
-                    apiMultiCatalogedItem = ((IMultiGroup)apiMultiGroup).MultiCatalogedItems
+                    apiMultiCatalogedItem = apiMultiGroup.MultiCatalogedItems
                         .FirstOrDefault(
                         x => x.GroupPropertyOwner
                              == apiLinkedItem.LinkedElement);

@@ -214,7 +214,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
         var response = new GetPropertiesByGroupResponse();
         foreach (var element in entities)
         {
-            var propertyOwner = ((IPropertyOwner)element).ToPropertyOwnerRef(response);
+            var propertyOwner = element.ToPropertyOwnerRef(response);
             response.Items.Add(propertyOwner);
         }
 
@@ -357,7 +357,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                 // property to the linked list; with neither, the request fails.
                 if (apiSource == null)
                 {
-                    var conceptPropertySource = ((IContract)apiContract).AllPropertySources
+                    var conceptPropertySource = apiContract.AllPropertySources
                         .FirstOrDefault(x => x.GetPropertyDefinition() == apiPropertyDefinition
                                              && x.IsLinked);
 
@@ -924,7 +924,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
             // Otherwise the definition comes from the owner's property source and the linked
             // element's property with that definition is taken by reference; if none matches, an
             // empty container is returned.
-            var propertyDefinition = ((ISinglePropertyValueOwner)apiProperty.ContractPropertySource).GetPropertyDefinition();
+            var propertyDefinition = apiProperty.ContractPropertySource.GetPropertyDefinition();
             
             var apiLinkedProperty = new PropertyValueContainer();
             foreach (var linkedProperty in apiLinkedElement.Properties)

@@ -713,7 +713,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
                 var ticketMessage = message.ToTicketMessage();
                 // This shallow mapping is replaced by the recursive mapping below whenever
                 // Messages is not null.
-                ticketMessage.Messages = message.Messages.Select(x => (ITicketMessage)x.ToTicketMessage()).ToList();
+                ticketMessage.Messages = message.Messages.Select(x => x.ToTicketMessage()).ToList();
                 if (message.Messages != null)
                 {
                   ticketMessage.Messages = GetMappedMessages(message.Messages, true, true);
@@ -727,7 +727,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
               if (usersComments)
               {
                 var ticketMessage = message.ToTicketMessage();
-                ticketMessage.Messages = message.Messages.Select(x => (ITicketMessage)x.ToTicketMessage()).ToList();
+                ticketMessage.Messages = message.Messages.Select(x => x.ToTicketMessage()).ToList();
                 if (message.Messages != null)
                 {
                   ticketMessage.Messages = GetMappedMessages(message.Messages, true, true);
@@ -837,7 +837,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
       }
 
       var resultTicketMessage = result.ToTicketMessage();
-      resultTicketMessage.Messages = result.Messages.Select(x => (ITicketMessage)x.ToTicketMessage()).ToList();
+      resultTicketMessage.Messages = result.Messages.Select(x => x.ToTicketMessage()).ToList();
       return resultTicketMessage;
     }
 
@@ -859,7 +859,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Tickets
                                                                              .CreateApiIdentifier(IdentifiableObjectType
                                                                                .TicketMessage));
       var result = resultApiTicketMessage.ToTicketMessage();
-      result.Messages = resultApiTicketMessage.Messages.Select(x => (ITicketMessage)x.ToTicketMessage()).ToList();
+      result.Messages = resultApiTicketMessage.Messages.Select(x => x.ToTicketMessage()).ToList();
       return result;
     }
 

@@ -58,11 +58,11 @@ public class ViewpointTreeDataService : DataService<ITreeNode>, IViewpointTreeDa
             _filterString = filterString;
             if (string.IsNullOrEmpty(filterString))
             {
-                ((ITree)_apiClassificationTree).ClearFilter();
+                _apiClassificationTree.ClearFilter();
                 return;
             }
 
-            ((ITree)_apiClassificationTree).Filter(filterString, Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions.Name);
+            _apiClassificationTree.Filter(filterString, Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions.Name);
         }
     }
 
