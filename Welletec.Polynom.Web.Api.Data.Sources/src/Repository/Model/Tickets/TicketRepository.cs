@@ -798,7 +798,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Tickets
                 {
                     Transaction(Session, () =>
                     {
-                        var x1 = ticket.BusinessProcessDisplayItems.Count;
+                        var _ = ticket.BusinessProcessDisplayItems.Count;
                         ticket.AddApprovementStage();
                     }, cancellationToken);
                 }
