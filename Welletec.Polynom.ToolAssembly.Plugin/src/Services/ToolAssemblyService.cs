@@ -12,7 +12,7 @@ using Web.Api.Plugins.Contracts.Models.Base;
 using Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 using Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Web.Api.Plugins.Kernel.Extensions;
-using Data =
+using AblePropertyValues =
     Welletec.Polynom.Web.Api.Client.Interfaces.IAblePropertyValues;
 using ApiObjectIdentifier = Welletec.Polynom.Wrapper.FullMdm.Classes.ApiObjectIdentifier;
 
@@ -25,7 +25,7 @@ public static class ToolAssemblyService {
     /// valueId raise different exceptions. The first entry with a matching ObjectId wins if several
     /// share it.
     /// </summary>
-    private static IPropertyValueData CreateValueData(ISession session, IPropertyDefinition propertyDefinition, Data values, int valueId)
+    private static IPropertyValueData CreateValueData(ISession session, IPropertyDefinition propertyDefinition, AblePropertyValues values, int valueId)
     {
         // Order of the cases matters if a definition implements more than one of these interfaces:
         // the first matching case is used.
@@ -301,25 +301,25 @@ public static class ToolAssemblyService {
         // Every link gives one result entry, so a tool reached through two links is returned
         // twice.
         foreach(var link in linkDefinitionEnd.Links) {
-            var el = link.SourceLinkedItem.LinkedElement;
+            var toolElement = link.SourceLinkedItem.LinkedElement;
             var tool = new ToolAssembly() {
-                Name = el.Name,
-                ObjectId = el.ObjectId,
-                TypeId = (IdentifiableObjectType)el.ObjectType,
+                Name = toolElement.Name,
+                ObjectId = toolElement.ObjectId,
+                TypeId = (IdentifiableObjectType)toolElement.ObjectType,
             };
 
             // The tool's own id is searched alongside its parts, so a condition met by the tool
             // alone counts.
-            var resultSearch = new List<int>() { el.ObjectId };
+            var resultSearch = new List<int>() { toolElement.ObjectId };
             foreach (var linkInstance in link.LinkedInstances) {
-                var el1 = linkInstance.SourceLinkableItem.LinkedElement;
+                var partElement = linkInstance.SourceLinkableItem.LinkedElement;
                 tool.CompositionObjects.Add(new NamedObject()
                 {
-                    Name = el1.Name,
-                    ObjectId = el1.ObjectId,
-                    TypeId = (IdentifiableObjectType)el1.ObjectType
+                    Name = partElement.Name,
+                    ObjectId = partElement.ObjectId,
+                    TypeId = (IdentifiableObjectType)partElement.ObjectType
                 });
-                resultSearch.Add(el1.ObjectId);
+                resultSearch.Add(partElement.ObjectId);
             }
 
             var resultSearchAllCondition = new List<bool>();
