@@ -67,7 +67,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Classification
             if (apiSource is null) return null;
             var source = apiSource.ToElement();
             var apiMaterialsContract = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
-            var sortamentsConcept = Session.Objects.GetByCode<IApiConcept>("Sortaments");
+            var sortamentsConcept = Session.Objects.GetByCode<IApiConcept>(SystemEntityCodes.SortamentConcept);
             source.IsMaterial = apiSource.Realizes(apiMaterialsContract);
             source.IsAssortmentInstancesOwner = apiSource.Realizes(apiMaterialsContract) ||
                                                 apiSource.Realizes(sortamentsConcept);

@@ -70,7 +70,7 @@ public class ElementDataService :
 
         var element = ElementMapper.ToElement(apiSource)!;      
         var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
-        var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
+        var sortamentConcept = Session.Objects.GetByCode<IConcept>(SystemEntityCodes.SortamentConcept);
 
         element.IsMaterial = apiSource.Realizes(materialConcept);
         // Both materials and "Sortaments" own assortment instances, but IsMaterial is set for
@@ -433,7 +433,7 @@ public class ElementDataService :
 
         Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd? result = null;
         var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
-        var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
+        var sortamentConcept = Session.Objects.GetByCode<IConcept>(SystemEntityCodes.SortamentConcept);
 
         if (apiObject.Realizes(materialConcept))
         {

@@ -92,7 +92,7 @@ public class MaterialDataService : DataService<IIdentifiableObject>, IMaterialDa
 
         var element = ElementMapper.ToElement(apiSource);
         var materialsContract = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
-        var sortamentContract = Session.Objects.GetByCode<IConcept>("Sortaments");
+        var sortamentContract = Session.Objects.GetByCode<IConcept>(SystemEntityCodes.SortamentConcept);
         element.IsMaterial = apiSource.Realizes(materialsContract);
         element.IsAssortmentInstancesOwner = apiSource.Realizes(materialsContract) || apiSource.Realizes(sortamentContract);
         return element;

@@ -107,13 +107,13 @@ public class FavoritesCatalogDataService
         // nested catalog element, is ignored.
         foreach (XmlNode favoritesNode in xmlDocument.DocumentElement.ChildNodes)
         {
-            if (favoritesNode.Name == "FavoriteGroup")
+            if (favoritesNode.Name == FavoriteGroupTag)
             {
                 // A null parent means the item goes straight into the user's favourites catalog.
                 ProcessGroup(favoritesNode, null, importResult);
             }
 
-            if (favoritesNode.Name == "FavoriteItem")
+            if (favoritesNode.Name == FavoriteItemTag)
             {
                 ProcessElement(favoritesNode, null, importResult);
             }
@@ -133,15 +133,15 @@ public class FavoritesCatalogDataService
         IApiObject apiNode = apiRoot.NodeObject;
         if (apiNode is IApiFavoritesCatalog)
         {
-            returnValue = GetContent(apiRoot, "FavoriteCatalog", depth);
+            returnValue = GetContent(apiRoot, FavoriteCatalogTag, depth);
         }
         else if (apiNode is IFavoritesGroup)
         {
-            returnValue = GetContent(apiRoot, "FavoriteGroup", depth);
+            returnValue = GetContent(apiRoot, FavoriteGroupTag, depth);
         }
         else if (apiNode is IAbleToBeFavorite)
         {
-            returnValue = GetContent(apiRoot, "FavoriteItem", depth);
+            returnValue = GetContent(apiRoot, FavoriteItemTag, depth);
         }
 
         return returnValue;

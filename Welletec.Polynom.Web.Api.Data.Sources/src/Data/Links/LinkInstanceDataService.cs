@@ -416,7 +416,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Data.Links
             var materialConcept = Session.Objects.GetKnownConcept(KnownConceptKind.Materials);
             // The assortment concept is looked up by its code. The material concept is a known
             // concept of the session.
-            var sortamentConcept = Session.Objects.GetByCode<IConcept>("Sortaments");
+            var sortamentConcept = Session.Objects.GetByCode<IConcept>(SystemEntityCodes.SortamentConcept);
 
             // The material check comes first, so an element that realizes both concepts is linked
             // from the Source end. An element that realizes neither is rejected before any link is
