@@ -72,7 +72,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 		public async Task<ISearchCondition> GetDefaultSearchConditionAsync(CancellationToken cancellationToken = default)
 		{
 			// Получаем IApiObject
-			var nameConcepted = Session.Objects.Get<IConceptPropertySource>("c:@NameAndDescription::c:@ClassificationItem::pd:@Name"); // Предопределенное понятие "Имя"
+			var nameConcepted = Session.Objects.Get<IConceptPropertySource>(SystemEntityCodes.ClassificationItemName); // Предопределенное понятие "Имя"
 
 			return await this.GetSearchConditionAsync(new IdentifierRequest()
 			{
@@ -524,12 +524,12 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 
 			if (mappedCondition.ComplexConditions != null)
 			{
-				foreach (var simpleConditions in mappedCondition.ComplexConditions)
+				foreach (var nestedCondition in mappedCondition.ComplexConditions)
 				{
 					var apiSimpleConditions = new List<Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition>();
-					if (simpleConditions.SimpleConditions != null)
+					if (nestedCondition.SimpleConditions != null)
 					{
-						foreach (var simpleCondition in simpleConditions.SimpleConditions)
+						foreach (var simpleCondition in nestedCondition.SimpleConditions)
 						{
 							// Inside a nested group the final argument is false, unlike top-level
 							// conditions. A null simple condition saves as disabled.
@@ -542,7 +542,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Search
 					// Each nested group is always combined with And, whatever the outer
 					// IntersectionType is.
 					var complexCondition = Session.Objects.CreateComplexCondition(Welletec.Polynom.Wrapper.FullMdm.Enums.IntersectionType.And, apiSimpleConditions, null, ObjectStorageType.Package);
-					complexCondition.Enabled = simpleConditions.Enabled;
+					complexCondition.Enabled = nestedCondition.Enabled;
 					apiConditions.Add(complexCondition);
 				}
 			}
