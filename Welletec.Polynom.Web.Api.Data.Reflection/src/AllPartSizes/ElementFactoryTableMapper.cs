@@ -22,7 +22,7 @@ public static class ElementFactoryTableMapper
         HaveAbsoluteCodeMapper.Map(dest, source);
 
         // This set of core property ids is built but not read below.
-        var aaa = source.CoreContractPropertySources.Select(p => p.ObjectId).ToHashSet();
+        var corePropertyIds = source.CoreContractPropertySources.Select(p => p.ObjectId).ToHashSet();
 
         // Null rows are skipped, so the row count can be lower than the source's.
         foreach (var elementFactoryTableRow in source.ElementFactoryTableRows)
@@ -37,7 +37,7 @@ public static class ElementFactoryTableMapper
         // duplicates included.
         foreach (var coreProperty in source.CoreContractPropertySources)
         {
-            var c = new CoreProperty
+            var newCoreProperty = new CoreProperty
             {
                 AbsoluteCode = coreProperty.AbsoluteCode,
                 ObjectId = coreProperty.ObjectId,
@@ -45,7 +45,7 @@ public static class ElementFactoryTableMapper
                 Name = coreProperty.DisplayName
             };
 
-            dest.CoreContractPropertySources.Add(c);
+            dest.CoreContractPropertySources.Add(newCoreProperty);
         }
     }
 

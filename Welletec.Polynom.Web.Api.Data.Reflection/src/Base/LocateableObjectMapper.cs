@@ -33,8 +33,8 @@ public static class LocateableObjectMapper
     public static ILocateableObject ToLocateableObject(this IApiObject source)
     {
         var result = new LocateableObject();
-        if (source is ILocateableApiObject v)
-            Map(result, v);
+        if (source is ILocateableApiObject locateable)
+            Map(result, locateable);
         return result;
     }
 }

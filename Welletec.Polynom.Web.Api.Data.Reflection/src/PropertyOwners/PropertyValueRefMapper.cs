@@ -45,7 +45,7 @@ public static class PropertyValueRefMapper
 
         // Each interface is tested in the order listed and the first match wins. A new value kind
         // needs its own arm here, or it falls through to the default arm.
-        IPropertyValueModel permValue = source switch
+        IPropertyValueModel propertyValue = source switch
         {
             IBinaryPropertyValue x => x.ToBinaryPropertyValueRef(container),
             IBooleanPropertyValue x => x.ToBooleanPropertyValueRef(container),
@@ -70,8 +70,8 @@ public static class PropertyValueRefMapper
 
         // The result is added to the container here, whatever the typed mapper has already done
         // with it.
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
     
     /// <summary>

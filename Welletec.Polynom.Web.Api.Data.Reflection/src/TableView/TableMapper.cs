@@ -61,22 +61,22 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
             if (pageNumber >= 1 && pageSize > 0)
             {
                 // Page 3 of size 20 takes the rows from index 40 to 59.
-                foreach (var itableRow in source.Rows.GetRange((pageNumber - 1) * pageSize, pageSize))
+                foreach (var sourceRow in source.Rows.GetRange((pageNumber - 1) * pageSize, pageSize))
                 {
-                    var row = itableRow.ToTableRow(ref propertyValueIds, container);
+                    var row = sourceRow.ToTableRow(ref propertyValueIds, container);
                     if (row != null)
                         rows.Add(row);
                 }
             }
             else
             {
-                foreach (var itableRow in source.Rows)
+                foreach (var sourceRow in source.Rows)
                 {
                     // Rows whose owner is forbidden are skipped only when viewApplicableOnly is
                     // set.
-                    if (TableRowMapper.IsForbidden(itableRow) && viewApplicableOnly)
+                    if (TableRowMapper.IsForbidden(sourceRow) && viewApplicableOnly)
                         continue;
-                    var row = itableRow.ToTableRow(ref propertyValueIds, container);
+                    var row = sourceRow.ToTableRow(ref propertyValueIds, container);
                     if (row != null)
                         rows.Add(row);
                 }

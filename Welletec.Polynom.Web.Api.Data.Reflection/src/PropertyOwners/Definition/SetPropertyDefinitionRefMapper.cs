@@ -19,17 +19,17 @@ public static class SetPropertyDefinitionRefMapper
 
         // Source order is kept. Position is copied as given and is not recomputed from the loop
         // index.
-        foreach (var x in source.Items)
+        foreach (var sourceItem in source.Items)
         {
             var item = new SetPropertyDefinitionItem
             {
-                Id = x.Id.ToString(),
-                Value = x.Value,
-                Position = x.Position,
+                Id = sourceItem.Id.ToString(),
+                Value = sourceItem.Value,
+                Position = sourceItem.Position,
             };
             // The base Map runs after the initializer, so anything it assigns can overwrite the
             // fields set above.
-            item.Map(x);
+            item.Map(sourceItem);
             dest.Items.Add(item);
         }
     }

@@ -31,10 +31,10 @@ public static class BinaryPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new BinaryPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new BinaryPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

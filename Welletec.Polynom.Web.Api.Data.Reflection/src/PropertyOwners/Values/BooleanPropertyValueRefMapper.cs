@@ -32,10 +32,10 @@ public static class BooleanPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new BooleanPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new BooleanPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

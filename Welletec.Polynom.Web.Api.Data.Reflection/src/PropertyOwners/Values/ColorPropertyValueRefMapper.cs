@@ -40,10 +40,10 @@ public static class ColorPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new ColorPropertyValue();
-        MapRef(permValue, source, container);
+        var propertyValue = new ColorPropertyValue();
+        MapRef(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

@@ -35,10 +35,10 @@ public static class DateTimePropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new DateTimePropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new DateTimePropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

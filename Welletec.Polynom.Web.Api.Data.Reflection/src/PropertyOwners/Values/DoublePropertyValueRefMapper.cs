@@ -53,10 +53,10 @@ public static class DoublePropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new DoublePropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new DoublePropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

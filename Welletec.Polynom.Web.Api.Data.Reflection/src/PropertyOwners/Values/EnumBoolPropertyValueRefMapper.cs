@@ -33,10 +33,10 @@ public static class EnumBoolPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new EnumBoolPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new EnumBoolPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

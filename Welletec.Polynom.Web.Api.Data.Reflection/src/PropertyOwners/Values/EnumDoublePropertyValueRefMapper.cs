@@ -34,10 +34,10 @@ public static class EnumDoublePropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new EnumDoublePropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new EnumDoublePropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

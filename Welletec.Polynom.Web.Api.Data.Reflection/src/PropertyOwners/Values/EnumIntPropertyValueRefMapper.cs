@@ -34,10 +34,10 @@ public static class EnumIntPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new EnumIntPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new EnumIntPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

@@ -32,10 +32,10 @@ public static class EnumPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new EnumPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new EnumPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

@@ -33,10 +33,10 @@ public static class EnumStringPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new EnumStringPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new EnumStringPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

@@ -31,10 +31,10 @@ public static class GuidPropertyValueRefMapper
         if (source is null)
             return null;
         
-        var permValue = new GuidPropertyValue();
-        Map(permValue, source, container);
+        var propertyValue = new GuidPropertyValue();
+        Map(propertyValue, source, container);
 
-        container.Values.Add(permValue);
-        return permValue;
+        container.Values.Add(propertyValue);
+        return propertyValue;
     }
 }

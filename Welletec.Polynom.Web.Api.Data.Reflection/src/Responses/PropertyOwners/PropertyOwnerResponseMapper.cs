@@ -209,10 +209,10 @@ public static class PropertyOwnerResponseMapper
         // ObjectId starts at 1 when the list is missing or empty.
         if (response.Values.StringProperties.Value != null)
         {
-            var existPropertyValue = response.Values.StringProperties.Value.LastOrDefault();
+            var lastPropertyValue = response.Values.StringProperties.Value.LastOrDefault();
             // The new id starts one past the last value's id, for example last id 7 gives 8. Ids
             // may be out of order, so the loop below keeps stepping up until the id is unused.
-            stringPropertyValue.ObjectId = existPropertyValue != null ? existPropertyValue.ObjectId + 1 : 1; // определяем +1 id для нового свойства
+            stringPropertyValue.ObjectId = lastPropertyValue != null ? lastPropertyValue.ObjectId + 1 : 1; // определяем +1 id для нового свойства
 
             while (response.Values.StringProperties.Value.FirstOrDefault(x => x.ObjectId == stringPropertyValue.ObjectId) != null) // проверка уникальности id.
                 stringPropertyValue.ObjectId++;

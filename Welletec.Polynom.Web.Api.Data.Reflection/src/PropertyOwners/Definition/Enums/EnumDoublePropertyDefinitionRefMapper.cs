@@ -17,19 +17,19 @@ public static class EnumDoublePropertyDefinitionRefMapper
         // appending to it.
         dest.Items = [];
 
-        foreach (var x in source.Items)
+        foreach (var sourceItem in source.Items)
         {
             // Id is stored as a string. Value, Description and Position are copied unchanged, and
             // source order is kept.
             var item = new EnumDoubleItem
             {
-                Id = x.Id.ToString(),
-                Value = x.Value,
-                Description = x.Description,
-                Position = x.Position,
+                Id = sourceItem.Id.ToString(),
+                Value = sourceItem.Value,
+                Description = sourceItem.Description,
+                Position = sourceItem.Position,
             };
             // This runs after the initializer, so values set by the base mapper take precedence.
-            item.Map(x);
+            item.Map(sourceItem);
             dest.Items.Add(item);
         }
     }

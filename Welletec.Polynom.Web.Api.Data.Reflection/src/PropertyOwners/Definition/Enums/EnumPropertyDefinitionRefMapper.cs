@@ -17,18 +17,18 @@ public static class EnumPropertyDefinitionRefMapper
         // appending to it.
         dest.Items = [];
 
-        foreach (var x in source.Items)
+        foreach (var sourceItem in source.Items)
         {
             // Unlike the typed enum items, no Description is copied here. Only Id (as a string),
             // Value and Position are set.
             var item = new EnumPropertyDefinitionItem
             {
-                Id = x.Id.ToString(),
-                Value = x.Value,
-                Position = x.Position,
+                Id = sourceItem.Id.ToString(),
+                Value = sourceItem.Value,
+                Position = sourceItem.Position,
             };
             // This runs after the initializer, so values set by the base mapper take precedence.
-            item.Map(x);
+            item.Map(sourceItem);
             dest.Items.Add(item);
         }
     }
