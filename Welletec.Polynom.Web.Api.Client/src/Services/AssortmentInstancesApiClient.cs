@@ -40,10 +40,8 @@ public class AssortmentInstancesApiClient(HttpClient httpClient) : IDisposable
 
         // Read as a non-nullable int, so a JSON null body throws rather than giving null; the int?
         // return never carries null from here.
-        var intResponse = await response.Content
+        return await response.Content
             .ReadFromJsonAsync<int>(PolynomJsonOptions.Options, cancellationToken);
-
-        return intResponse;
     }
 
     /// <summary>

@@ -279,9 +279,7 @@ public class ElementApiClient(HttpClient httpClient) : IDisposable
         // The body is returned as raw text, not JSON-decoded, unlike GetBoLocation. If the server
         // replies with a JSON string literal, the surrounding quotes and escapes stay in the
         // result.
-        var result = await response.Content.ReadAsStringAsync(cancellationToken);
-
-        return result;
+        return await response.Content.ReadAsStringAsync(cancellationToken);
     }
 
     /// <summary>

@@ -127,8 +127,7 @@ public class FavoritesApiClient : IDisposable
 
 		// The body is read as a non-nullable bool, so the nullable return is never null here; a
 		// JSON null or missing body throws instead of returning null.
-		var result = await response.Content.ReadFromJsonAsync<bool>(PolynomJsonOptions.Options, cancellationToken);
-		return result;
+		return await response.Content.ReadFromJsonAsync<bool>(PolynomJsonOptions.Options, cancellationToken);
 	}
 
 	/// <summary>Перемещение элемента избранного в другую группу</summary>

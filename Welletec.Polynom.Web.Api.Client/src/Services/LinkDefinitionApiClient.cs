@@ -75,10 +75,9 @@ public class LinkDefinitionApiClient : IDisposable
         httpResponse.EnsureSuccessStatusCode();
         // The body is read as a non-nullable bool, so a JSON null or a missing value throws
         // JsonException. The bool? result is therefore never null when the call returns.
-        var result = await httpResponse.Content.ReadFromJsonAsync<bool>(PolynomJsonOptions.Options, cancellationToken);
         // The bool converts to bool? implicitly, so a successful call always returns true or
         // false.
-        return result;
+        return await httpResponse.Content.ReadFromJsonAsync<bool>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     /// <summary>

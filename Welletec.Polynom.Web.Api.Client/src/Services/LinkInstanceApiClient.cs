@@ -84,9 +84,7 @@ public class LinkInstanceApiClient : IDisposable
         // Deserializes into a list of interface types, which System.Text.Json can only do if
         // PolynomJsonOptions supplies converters for them. A JSON null body yields null rather
         // than an empty list.
-        var result = await responseMessage.Content.ReadFromJsonAsync<List<IIdentifiableObject>>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<List<IIdentifiableObject>>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task CreateLinkMaterialsAssortments(ILinkMaterialsAssortmentsRequest request, CancellationToken cancellationToken = default)
@@ -135,9 +133,7 @@ public class LinkInstanceApiClient : IDisposable
         responseMessage.EnsureSuccessStatusCode();
 
         // A literal null response body returns null instead of throwing.
-        var result = await responseMessage.Content.ReadFromJsonAsync<ILinkInstance>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<ILinkInstance>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task<ILinkInstance> GetByUid(IGetByUidRequest request, CancellationToken cancellationToken = default)
@@ -153,9 +149,7 @@ public class LinkInstanceApiClient : IDisposable
 
         responseMessage.EnsureSuccessStatusCode();
 
-        var result = await responseMessage.Content.ReadFromJsonAsync<ILinkInstance>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<ILinkInstance>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task<IGetDetailedInfoResponse> GetDetailedInfo(IGetDetailedInfoRequest request, CancellationToken cancellationToken = default)
@@ -171,9 +165,7 @@ public class LinkInstanceApiClient : IDisposable
 
         responseMessage.EnsureSuccessStatusCode();
 
-        var result = await responseMessage.Content.ReadFromJsonAsync<IGetDetailedInfoResponse>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<IGetDetailedInfoResponse>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     /// <summary>

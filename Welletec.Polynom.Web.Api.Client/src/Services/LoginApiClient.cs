@@ -42,9 +42,7 @@ public class LoginApiClient : IDisposable
 
         response.EnsureSuccessStatusCode();
 
-        var result = await response.Content.ReadFromJsonAsync<IStorageInfo>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<IStorageInfo>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task<IUser> CurrentUserInfo(CancellationToken cancellationToken = default)
@@ -59,9 +57,7 @@ public class LoginApiClient : IDisposable
 
         response.EnsureSuccessStatusCode();
 
-        var result = await response.Content.ReadFromJsonAsync<IUser>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<IUser>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     /// <summary>
@@ -81,9 +77,7 @@ public class LoginApiClient : IDisposable
 
         response.EnsureSuccessStatusCode();
 
-        var result = await response.Content.ReadFromJsonAsync<IAuthResponse>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<IAuthResponse>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task<IAuthResponse> SignInBySystem(ISignInBySystemRequest request, CancellationToken cancellationToken = default)
@@ -99,9 +93,7 @@ public class LoginApiClient : IDisposable
 
         response.EnsureSuccessStatusCode();
 
-        var result = await response.Content.ReadFromJsonAsync<IAuthResponse>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<IAuthResponse>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     /// <summary>
@@ -132,9 +124,7 @@ public class LoginApiClient : IDisposable
 
         response.EnsureSuccessStatusCode();
 
-        var result = await response.Content.ReadFromJsonAsync<ISsoSettingsResponse>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<ISsoSettingsResponse>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task<List<IStorageDefinition>> StorageDefinitions(CancellationToken cancellationToken = default)
@@ -149,9 +139,7 @@ public class LoginApiClient : IDisposable
 
         response.EnsureSuccessStatusCode();
 
-        var result = await response.Content.ReadFromJsonAsync<List<IStorageDefinition>>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<List<IStorageDefinition>>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     /// <summary>
@@ -173,8 +161,6 @@ public class LoginApiClient : IDisposable
 
         // The response is parsed with the shared JSON options like the sign-in calls, so the same
         // converters apply to IAuthResponse.
-        var result = await response.Content.ReadFromJsonAsync<IAuthResponse>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<IAuthResponse>(PolynomJsonOptions.Options, cancellationToken);
     }
 }

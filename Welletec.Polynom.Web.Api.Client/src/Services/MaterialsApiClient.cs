@@ -43,9 +43,7 @@ public class MaterialsApiClient : IDisposable
 
         responseMessage.EnsureSuccessStatusCode();
 
-        var result = await responseMessage.Content.ReadFromJsonAsync<IElement>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<IElement>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task<List<IElement>> GetByAssortment(IGetMaterialRequest request, CancellationToken cancellationToken = default)
@@ -61,9 +59,7 @@ public class MaterialsApiClient : IDisposable
 
         responseMessage.EnsureSuccessStatusCode();
 
-        var result = await responseMessage.Content.ReadFromJsonAsync<List<IElement>>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<List<IElement>>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     /// <summary>
@@ -88,9 +84,7 @@ public class MaterialsApiClient : IDisposable
         responseMessage.EnsureSuccessStatusCode();
 
         // A JSON null body yields null rather than an empty list.
-        var result = await responseMessage.Content.ReadFromJsonAsync<List<INamedObject>>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<List<INamedObject>>(PolynomJsonOptions.Options, cancellationToken);
     }
 
     public async Task LinkToAssortments(ILinkAssortmentsRequest request, CancellationToken cancellationToken = default)

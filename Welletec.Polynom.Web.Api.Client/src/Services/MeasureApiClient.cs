@@ -40,8 +40,6 @@ public class MeasureApiClient : IDisposable
 
         // The body must be a JSON string literal; the result is that decoded string, not the raw
         // response text, so a JSON object or array here throws.
-        var result = await responseMessage.Content.ReadFromJsonAsync<string>(PolynomJsonOptions.Options, cancellationToken);
-
-        return result;
+        return await responseMessage.Content.ReadFromJsonAsync<string>(PolynomJsonOptions.Options, cancellationToken);
     }
 }

@@ -237,9 +237,7 @@ public class PropertyDefinitionApiClient : IDisposable
 
         // This reads a non-nullable bool. A body of JSON null or anything other than true/false
         // throws JsonException, so the nullable return type never actually carries null.
-        var result = await response.Content.ReadFromJsonAsync<bool>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
-
-        return result;
+        return await response.Content.ReadFromJsonAsync<bool>(options: PolynomJsonOptions.Options, cancellationToken: cancellationToken);
     }
 
     /// <summary>
