@@ -6,7 +6,7 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Requests.Search;
 /// <summary>
 /// Mapper for <see cref="ICompatibilityConditionForPropValue"/>
 /// </summary>
-public static class CompatibilityPropValueRequesMapper
+public static class CompatibilityPropValueRequestMapper
 {
     /// <summary>
     /// Creates and maps request of compatibility condition to <see cref="CompatibilityConditionForPropValue"/>
