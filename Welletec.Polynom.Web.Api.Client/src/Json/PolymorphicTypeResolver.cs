@@ -64,7 +64,7 @@ namespace Welletec.Polynom.Web.Api.Client.Json
                 return null;
             }
 
-            // The paginated list is one of the base types that 018 holds, beside its model.
+            // The paginated list is one of the base types from Plugins.Contracts, beside its model.
             if (interfaceType.GetGenericTypeDefinition() == typeof(IPaginatedList<>))
             {
                 return typeof(PaginatedList<>).MakeGenericType(interfaceType.GetGenericArguments());
