@@ -20,7 +20,7 @@ namespace Welletec.Polynom.Web.Api.Data.Validation.PropertyOwner
             // Text values longer than 2000 characters fail; null or empty values pass, and an
             // absent StringProperties passes without checking any item.
             RuleFor(x => x.Values.StringProperties)
-                .Must(opt => !opt.HasValue || opt.Value.All(p => string.IsNullOrEmpty(p.Value) || (p.Value?.Length <= 2000)))
+                .Must(opt => !opt.HasValue || opt.Value.All(p => string.IsNullOrEmpty(p.Value) || (p.Value?.Length <= ValidationConfigureExtensions.MaxStringSize)))
                 .WithMessage(ErrorStrings.PropertyDefinitionLengthExceed);
             // Each group must be present but may hold no items, since NotNull rather than NotEmpty
             // is used.
