@@ -16,7 +16,7 @@ namespace Welletec.Polynom.Wrapper.Notifications
     public class MailNotificationSystemData : CoreObject, IMailNotificationSystemData
     {
         /// <summary>
-        /// Defaults pass storage type 0 and object state 2 to the base constructor unchanged.
+        /// Defaults pass storage type InMemory and object state Undefined to the base constructor unchanged.
         /// </summary>
         protected MailNotificationSystemData(ICoreObjectManager objectManager, IRunTimeClass cls, Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier identifier, CoreObjectStorageType storageType = CoreObjectStorageType.InMemory, Engine.Common.Interfaces.ObjectState state = Engine.Common.Interfaces.ObjectState.Undefined)
             : base(objectManager, cls, identifier, storageType, state)
