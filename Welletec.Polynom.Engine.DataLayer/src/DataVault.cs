@@ -313,7 +313,7 @@ public class DataVault : IDisposable
         }
         if (forcedAttributes != null)
         {
-            columns = columns.Union(forcedAttributes);
+            columns = columns.Union((IEnumerable<IRunTimeClassifierMember>) forcedAttributes);
         }
         return columns;
     }
@@ -371,7 +371,7 @@ public class DataVault : IDisposable
                                                 .GroupToManagedDictionary(t => t!.RunTimeClass!, t => t!);
         foreach (KeyValuePair<IRunTimeClass, ManagedBag<DataObject>> keyValuePair in groupedCollection)
         {
-            IRunTimeClassifierMember member = keyValuePair.Key.GetValidRunTimeClassifierMember(targetRole);
+            IRunTimeClassifierMember member = keyValuePair.Key.GetValidRunTimeClassifierMember((IRunTimeClassifierMember)targetRole);
             foreach (DataObject dataObject in keyValuePair.Value)
             {
                 object? targetValue;
@@ -465,7 +465,7 @@ public class DataVault : IDisposable
                 {
                     throw new ArgumentException("ownerTypeid");
                 }
-                var                         member    = (IRunTimeRole)runTimeClass.GetValidRunTimeClassifierMember(targetRole);
+                var                         member    = (IRunTimeRole)runTimeClass.GetValidRunTimeClassifierMember((IRunTimeClassifierMember)targetRole);
                 QueryData queryData = this._commandBuilder.BuildSelectAssociatedObjectsUseIn(member, identifierBuffer);
                 try
                 {
@@ -486,7 +486,7 @@ public class DataVault : IDisposable
             else
             {
                 QueryManyData queryData = this._commandBuilder.BuildSelectAssociatedObjectsUseVirtTable(targetRole);
-                queryData.WhereData.Reader.SetData(identifierBuffer);
+                queryData.WhereData.Reader.SetData((object)identifierBuffer);
                 try
                 {
                     IDatabase database = this.Schema.Database;
@@ -641,7 +641,7 @@ public class DataVault : IDisposable
                         associationClass,
                         associationEnd,
                         loadType);
-                queryManyData.WhereData.Reader.SetData(identifierBuffer);
+                queryManyData.WhereData.Reader.SetData((object)identifierBuffer);
                 try
                 {
                     IDatabase database = this.Schema.Database;
@@ -962,7 +962,7 @@ public class DataVault : IDisposable
         else
         {
             QueryManyData queryData = this._commandBuilder.BuildSelectObjectsByIdentifiersUseVrtTable(cls, loadType);
-            queryData.WhereData.Reader.SetData(identityCollection);
+            queryData.WhereData.Reader.SetData((object)identityCollection);
             try
             {
                 if (disposeTransactionScope)
