@@ -50,7 +50,7 @@ public class UserOptionsRepository : Repository<UserOptions>, IUserOptionsReposi
 
             return UserOptionsForRestrictedListMapper.ToUserOptionsForRestrictedList(
                 user.Options.AdditionalUserOptions.UserOptionsForRestrictedLists.FirstOrDefault(c =>
-                    c.ObjectId == request.ObjectId) ?? throw DataNotFoundException.UserOptions());
+                    c.RestrictedList.ObjectId == request.ObjectId) ?? throw DataNotFoundException.UserOptions());
         }, cancellationToken);
     }
     
@@ -97,8 +97,8 @@ public class UserOptionsRepository : Repository<UserOptions>, IUserOptionsReposi
                 {
                     foreach (var item in request.AdditionalUserOptions.Value.UserOptionsForRestrictedLists.Value)
                     {
-                        // Matching here goes through RestrictedList.ObjectId, while the
-                        // single-list read matches on the entry's own ObjectId.
+                        // Matching here goes through RestrictedList.ObjectId, as in the
+                        // single-list read.
                         var optionsForRestrictedList = additionalUserOptions.UserOptionsForRestrictedLists.FirstOrDefault(c => c.RestrictedList.ObjectId == item.ObjectId)
                                                            ?? throw DataNotFoundException.UserOptions();
 
