@@ -200,7 +200,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
         }
 
         ///<inheritdoc/>
-        public async Task<ILinkTreeNode> GetElementLinksTreeNodeAsync(int objectId, IdentifiableObjectType typeId, int elementId, CancellationToken cancellationToken = default)
+        public async Task<ILinkTreeNode> GetElementLinksTreeNodeAsync(int objectId, IdentifiableObjectType typeId, int elementId, int linkDefinitionEndId, CancellationToken cancellationToken = default)
         {
             return await Task.Run(() =>
             {
@@ -221,9 +221,9 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Trees
                 if (searchNodeResult != null && searchNodeResult.Count > 0) node = searchNodeResult[0];
                 if(node == null) throw DataNotFoundException.TreeItem();
 
-                // No filter, element or link definition end is passed, so an element node reaches
-                // the owner lookup with identifier 0.
-                return MapElementLinksTreeNode(node);
+                // An element node's link instance is looked up through the element and link
+                // definition end the caller names.
+                return MapElementLinksTreeNode(node, elementId: elementId, linkDefinitionEndId: linkDefinitionEndId);
             }, cancellationToken);
         }
 
