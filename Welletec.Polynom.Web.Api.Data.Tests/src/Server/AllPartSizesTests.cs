@@ -36,6 +36,27 @@ public class AllPartSizesTests
     }
 
     /// <summary>
+    /// What one session learned of the element it is about to make stays its own: another session asking about an element
+    /// in between does not make the first one's element in that element's place.
+    /// </summary>
+    [Test]
+    public async Task ObjectInfoOfAnotherSessionDoesNotChangeTheElementMadeTest()
+    {
+        var group = await Client<ElementGroupApiClient>().GetByLocation("<location><item>Standard parts</item><item>Standard fasteners</item><item>Hex bolts</item></location>");
+        var sizes = Client<AllPartSizesApiClient>();
+        var table = (await sizes.GetFilterTables(new GetByIdRequest { ObjectId = group.ObjectId, TypeId = group.TypeId }))!.Tables.Single();
+        CreateFactoryElementRequest Row(int index) => new()
+            { ElementGroup = group, Rows = [new ElementFactorySelectedRow { AbsoluteCodeTable = table.AbsoluteCode, AbsoluteCodeRow = table.Rows[index].AbsoluteCode }] };
+        await using var other = await TestServer.SignInAsync("Administrator", "polynom");
+        var otherSizes = other.GetRequiredService<AllPartSizesApiClient>();
+        await otherSizes.Create(Row(0));
+
+        Assert.AreEqual("Hex bolts 10 50", (await sizes.GetObjectInfo(Row(4)))!.Name);
+        Assert.IsTrue((await otherSizes.GetObjectInfo(Row(0)))!.IsExisted);
+        Assert.AreEqual("Hex bolts 10 50", (await sizes.Create(Row(4)))!.Element.Name);
+    }
+
+    /// <summary>
     /// A filter on a diameter keeps the length of every row of that diameter: equal values of a column are one stored value.
     /// </summary>
     [Test]

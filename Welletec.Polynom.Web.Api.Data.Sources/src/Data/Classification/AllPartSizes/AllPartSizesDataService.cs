@@ -26,7 +26,7 @@ public class AllPartSizesDataService : DataService<IIdentifiableObject>, IAllPar
 {
     private readonly ILogger<AllPartSizesDataService> _logger;
     private readonly IFileManagerService _fileManagerService;
-    private static Guid Uid;
+    private Guid Uid;
 
     public AllPartSizesDataService(
         ILogger<AllPartSizesDataService> logger,
