@@ -21,6 +21,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Common
 {
     public static class SearchConditionsHelper
     {
+        [ThreadStatic]
         private static IFileManagerService _fileManagerService;
 
         /// <summary>
@@ -37,7 +38,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Common
             IFileManagerService fileManagerService = null)
         {
             var apiConditions = new List<ICondition>();
-            // This is a static field shared by every caller. Each call replaces it, even with
+            // This is a static field of the calling thread. Each call replaces it, even with
             // null, and CreateSimpleCondition reads it later when it builds image values.
             _fileManagerService = fileManagerService;
             if (requestCondition != null)
@@ -331,8 +332,8 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Common
         }
 
         /// <summary>
-        /// This sets the shared file service only while none is set. A call with another service
-        /// has no effect until GetSearchResult overwrites the field.
+        /// This sets the calling thread's file service only while none is set. A call with another
+        /// service has no effect until GetSearchResult overwrites the field.
         /// </summary>
         public static void SetFileManagerService(IFileManagerService fileManagerService = null)
         {
