@@ -17,7 +17,6 @@ using Welletec.Polynom.Web.Api.Data.Models.PropertyOwners.Container;
 using Welletec.Polynom.Web.Api.Data.Models.Search;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Base;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Classification;
-using Welletec.Polynom.Web.Api.Data.Reflection.Models.Measurement;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Properties.MesureUnits;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search;
 using Welletec.Polynom.Web.Api.Data.Reflection.Models.Search.Definition;
@@ -79,14 +78,14 @@ public class PropertySearchRepository : Repository<IIdentifiableObject>, IProper
         searchCondition.PropertyDefinition = PropertyDefinitionWithItemsMapper.ToPropertyDefinitionWithItems(propertyDefinition);
         searchCondition.DefinitionMetaData = PropertyDefinitionMetadataMapper.ToPropertyDefinitionMetadata(metaData);
 
-        // Only double properties measured in the dimensionless basic unit get that unit as
-        // their only unit; every other definition keeps the mapped units.
+        // Only double properties measured in the dimensionless basic unit have their units
+        // cleared; every other definition keeps the mapped units.
         if (propertyDefinition is not IDoublePropertyDefinition doubleProperty || doubleProperty.MeasureEntity.BasicUnit.Id != MeasureUnit.DimensionlessMeasureUnitGuid)
             return;
         
         // Безразмерная ед.изм.вид - ISO не существует на сервере, но в поиске оно нам нужно
         // Устанавливаем MeasureUnits после маппинга метаданных, т.к. коллекция пустой не будет
-        searchCondition.PropertyDefinition.MeasureUnits = [doubleProperty.MeasureEntity.BasicUnit.ToMeasureUnit()];
+        searchCondition.PropertyDefinition.MeasureUnits = null;
     }
 
     public async Task<ISearchCondition> GetSearchConditionAsync(IIdentifierRequest request, CancellationToken cancellationToken = default)
