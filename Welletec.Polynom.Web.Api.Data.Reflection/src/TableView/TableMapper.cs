@@ -63,6 +63,8 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.TableView
                 // Page 3 of size 20 takes the rows from index 40 to 59.
                 foreach (var sourceRow in source.Rows.GetRange((pageNumber - 1) * pageSize, pageSize))
                 {
+                    if (TableRowMapper.IsForbidden(sourceRow) && viewApplicableOnly)
+                        continue;
                     var row = sourceRow.ToTableRow(ref propertyValueIds, container);
                     if (row != null)
                         rows.Add(row);

@@ -4,6 +4,7 @@ using Welletec.Polynom.Web.Api.Client.Enums;
 using Welletec.Polynom.Web.Api.Client.Interfaces;
 using Welletec.Polynom.Web.Api.Client.Models;
 using Welletec.Polynom.Web.Api.Client.Services;
+using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Enums;
 using Welletec.Polynom.Web.Api.Plugins.Contracts.Interfaces.Models.Base;
 
 namespace Welletec.Polynom.Web.Api.Data.Tests.Server;
@@ -75,6 +76,25 @@ public class TableTests
         var info = await Client<TableApiClient>().GetColumnsInfo(new GetColumnsInfoRequest { Group = nail });
 
         CollectionAssert.AreEqual(new[] { "Nail" }, info.Contracts.Select(contract => contract.Name));
+    }
+
+    [Test]
+    public async Task PageOfApplicableRowsOnlyLeavesOutTheForbiddenRowsTest()
+    {
+        var (group, _, _) = await TableOfGroupAsync("Pin");
+        var options = Client<UserOptionsApiClient>();
+        await options.Update(new UpdateUserOptionsRequest { ViewApplicableOnly = true });
+        try
+        {
+            // The stand-in's elements are forbidden, so a page of applicable rows holds none of them.
+            var page = await Client<TableApiClient>().GetTable(new GetTableRequest { StructureItem = group, PageNumber = 1, PageSize = 50 });
+
+            CollectionAssert.IsEmpty(page.Rows.Where(row => row.Owner!.Applicability == Applicability.Forbidden).Select(row => row.Owner!.Name));
+        }
+        finally
+        {
+            await options.Update(new UpdateUserOptionsRequest { ViewApplicableOnly = false });
+        }
     }
 
     [Test]
