@@ -39,7 +39,6 @@ public static class DocumentMapper
         HaveApplicabilityMapper.Map(dest, (IApplicableApiObject)source);
         AccessRightsMapper.Map(dest, source);
         HaveWriteAccessMapper.Map(dest, source);
-        SetFilesExtensions(dest);
         // Callers that already know the path can pass false and skip the walk up the owner group's
         // chain.
         if (includePath)
@@ -50,6 +49,7 @@ public static class DocumentMapper
         // Every source file is converted, so Files is always replaced with a new list, which may
         // be empty.
         dest.Files = source.Files.Select(x => x.ToFile()).ToList();
+        SetFilesExtensions(dest);
     }
 
     /// <summary>
