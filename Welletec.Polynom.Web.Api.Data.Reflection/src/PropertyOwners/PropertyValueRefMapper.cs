@@ -68,9 +68,7 @@ public static class PropertyValueRefMapper
             _ => null
         };
 
-        // The result is added to the container here, whatever the typed mapper has already done
-        // with it.
-        container.Values.Add(propertyValue);
+        // Each typed mapper has already added its result to the container.
         return propertyValue;
     }
     
