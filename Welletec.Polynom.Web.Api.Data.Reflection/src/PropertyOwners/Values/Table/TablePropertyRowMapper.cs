@@ -42,13 +42,14 @@ namespace Welletec.Polynom.Web.Api.Data.Reflection.Models.PropertyOwners.Values.
                     if (columns[columnIndex] == null)
                     {
                         columns[columnIndex] = cell.Definition.ToIdentifiableObject();
-                        columnIndex++;
                     }
 
                     // Cells are added as references resolved through the container rather than as
                     // full objects.
                     dest.CellValues.Add(cell!.ToIdentifiableObjectRef(container));
                 }
+
+                columnIndex++;
             }
         }
 
