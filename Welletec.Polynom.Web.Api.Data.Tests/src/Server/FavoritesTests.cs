@@ -22,6 +22,7 @@ public class FavoritesTests
         var favoritesCatalog = Client<FavoritesCatalogApiClient>();
         var favoritesGroup = await Client<FavoritesGroupApiClient>().Create(new CreateFavoritesGroupRequest { Parent = await favoritesCatalog.Get(), Name = "Daily" });
         var favorites = Client<FavoritesApiClient>();
+        Assert.AreEqual(favoritesGroup.ObjectId, (await favorites.GetById(new GetByIdRequest { ObjectId = favoritesGroup.ObjectId, TypeId = favoritesGroup.TypeId })).ObjectId);
         await favorites.Add(new AddToRequest { Owner = favoritesGroup, Item = element });
         Assert.IsTrue(await favorites.IsInFavorites(id));
         StringAssert.Contains("<Name>D8</Name>", Encoding.UTF8.GetString((await favoritesCatalog.Export()).Content).Split("<Name>Daily</Name>")[1]);

@@ -29,9 +29,9 @@ public class FavoritesDataService : BaseDataService<Welletec.Polynom.Web.Api.Cli
 	public override async Task<Welletec.Polynom.Web.Api.Client.Interfaces.IClassifiableObject> GetByIdAsync(IGetByIdRequest request,
 		CancellationToken cancellationToken = default)
 	{
-		// Reads the object as a favourites catalog, so an identifier of any other kind yields null
-		// and is reported as a missing favourites item.
-		var result = await GetByIdentifierAsync<IFavoritesCatalog>(request, group =>
+		// Reads the object as a favourites catalog or group, so an identifier of any other kind yields
+		// null and is reported as a missing favourites item.
+		var result = await GetByIdentifierAsync<IFavoritesStructureItem>(request, group =>
 			ClassifiableObjectMapper.ToClassifiableObject(group), cancellationToken);
 
 		return result ??
