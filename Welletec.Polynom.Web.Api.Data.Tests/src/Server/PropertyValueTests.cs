@@ -99,6 +99,14 @@ public class PropertyValueTests
         (texts, numbers) = await ValuesAsync(element);
         CollectionAssert.AreEqual(new[] { "brass" }, texts);
         CollectionAssert.IsEmpty(numbers);
+
+        // The text cleared by an item in the evaluation mode of a value that has no value.
+        await owners.SetPropertyValues(new SetPropertyValuesRequest
+        {
+            Owner = Id(element), Properties = [new PropertyValueItem { Contract = Id(concept), Definition = Id(text), EvaluationMode = EvaluationMode.Value }],
+            Values = new AblePropertyValuesRequest()
+        });
+        CollectionAssert.IsEmpty((await ValuesAsync(element)).Texts);
     }
 
     /// <summary>

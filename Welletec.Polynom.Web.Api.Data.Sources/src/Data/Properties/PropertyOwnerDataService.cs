@@ -404,7 +404,7 @@ public class PropertyOwnerDataService : DataService, IPropertyOwnerDataService
                 _fileManagerService,
                 request.Values,
                 apiPropertyDefinition,
-                property.Value.ObjectId);
+                property.Value?.ObjectId);
 
             propertiesForEdit.Add(new PropertyForEdit(apiPropertyDefinition, apiContract, apiPropertyValueData));
         }
