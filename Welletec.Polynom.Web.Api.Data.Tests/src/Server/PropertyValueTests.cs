@@ -130,6 +130,15 @@ public class PropertyValueTests
 
         CollectionAssert.AreEqual(new[] { "bronze" }, (await ValuesAsync(element)).Texts);
         CollectionAssert.AreEqual(new[] { "bronze" }, (await ValuesAsync(document)).Texts);
+
+        // Made with an item in the evaluation mode of a value that has no value, they hold no text.
+        PropertyValueItem[] noValue = [new() { Contract = Id(concept), Definition = Id(text), EvaluationMode = EvaluationMode.Value }];
+        element = await Client<ElementApiClient>().CreateWithValues(new CreateElementWithValuesRequest
+            { ParentGroup = elementGroup, Properties = [.. noValue], Values = values, AddedOwnConcepts = [Id(concept)] });
+        document = await Client<DocumentApiClient>().CreateWithValues(new CreateDocumentWithValuesRequest
+            { ParentGroup = documentGroup, Properties = [.. noValue], Values = values, AddedOwnConcepts = [Id(concept)] });
+        CollectionAssert.IsEmpty((await ValuesAsync(element)).Texts);
+        CollectionAssert.IsEmpty((await ValuesAsync(document)).Texts);
     }
 
     /// <summary>

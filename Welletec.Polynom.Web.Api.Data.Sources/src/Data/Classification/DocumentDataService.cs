@@ -556,7 +556,7 @@ public class DocumentDataService: LocateableObjectDataService<IDocument>, IDocum
                 // request.Values. File values go through the file manager service.
                 var apiPropertyValueData =
                     await AblePropertyHelper.GetPropertyValueDataAsync(Session, _fileManagerService, request.Values,
-                        apiPropertyDefinition, value.Value.ObjectId);
+                        apiPropertyDefinition, value.Value?.ObjectId);
                 
                 apiDocument.AssignPropertyValue(apiPropertyDefinition, apiCurrentConcept, apiPropertyValueData);
                 apiCurrentConcept = null;

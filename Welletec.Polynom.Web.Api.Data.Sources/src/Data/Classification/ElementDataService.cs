@@ -581,7 +581,7 @@ public class ElementDataService :
                 }
 
                 var propValue = await AblePropertyHelper.GetPropertyValueDataAsync(Session, _fileManagerService, request.Values, propertyDefinition,
-                    value.Value.ObjectId);
+                    value.Value?.ObjectId);
                 
                 apiElement.AssignPropertyValue(propertyDefinition, apiContract, propValue);
             }

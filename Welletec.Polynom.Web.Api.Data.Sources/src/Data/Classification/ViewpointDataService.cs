@@ -418,14 +418,13 @@ public class ViewpointDataService : LocateableObjectDataService<IViewpoint>, IVi
                     }
                 }
 
-                // Value is assumed non-null here; a property entry without Value throws before
-                // anything is assigned for it.
+                // A property entry without Value is assigned no value.
                 var apiPropertyValueData = await AblePropertyHelper.GetPropertyValueDataAsync(
                     Session,
                     _fileManagerService,
                     request.Values,
                     apiPropertyDefinition,
-                    value.Value!.ObjectId);
+                    value.Value?.ObjectId);
 
                 apiViewpoint.AssignPropertyValue(apiPropertyDefinition, apiCurrentConcept, apiPropertyValueData!);
                 // The concept is reset at the end of each pass; each iteration sets it again from

@@ -305,7 +305,7 @@ namespace Welletec.Polynom.Web.Api.Data.Sources.Repository.Model.Properties
                     _fileManagerService,
                     request.Values,
                     propertyDefinition!,
-                    property.Value.ObjectId);
+                    property.Value?.ObjectId);
 
                 // A property driven by a formula is switched to use the stored value, so the
                 // assigned value is not replaced by evaluation. This flag is set outside the
