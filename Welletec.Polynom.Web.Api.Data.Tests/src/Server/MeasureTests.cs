@@ -18,6 +18,8 @@ public class MeasureTests
         await entities.Update(new UpdateMeasureEntityRequest { ObjectId = entity.ObjectId, TypeId = entity.TypeId, Name = "Length", Code = "LEN" });
         var metre = await units.Create(new IdentifierRequest { ObjectId = entity.ObjectId, TypeId = entity.TypeId });
         var millimetre = await units.Create(new IdentifierRequest { ObjectId = entity.ObjectId, TypeId = entity.TypeId });
+        // A new unit converts as the basic one until its factor and offset are set.
+        Assert.AreEqual((1, 0), (millimetre.FromBasicFactor, millimetre.FromBasicOffset));
         await units.Update(new UpdateMeasureUnitRequest { ObjectId = metre.ObjectId, TypeId = metre.TypeId, Name = "metre", Code = "m", FromBasicFactor = 1 });
         await units.Delete(new DeleteRequest { ObjectId = millimetre.ObjectId, TypeId = millimetre.TypeId });
         var byEntity = new GetByEntityMeasureUnitRequest { ObjectId = entity.ObjectId, TypeId = entity.TypeId };

@@ -127,6 +127,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             // accepts it, otherwise the model assigns one.
             var measureUnit = Registry.EventLoggersSource.MeasureUnitLogger.LogCreating(()=> id.HasId() ? WrapperMeasureEntity.CreateMeasureUnit(id.Value, name) : WrapperMeasureEntity.CreateMeasureUnit(name));
 
+            measureUnit.FromBasicFactor = fromBasicFactor;
+            measureUnit.FromBasicOffset = fromBasicOffset;
+
             // Null leaves the designation and code as the model set them; an empty string still
             // overwrites them.
             if (designation != null)
