@@ -60,9 +60,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
     }
 
     /// <summary>
-    /// Unlike the document loggers, this takes the group's DerivedReference rather than its
-    /// StructureItemReference.
+    /// Like LogCreating and the document loggers, this takes the group's StructureItemReference.
     /// </summary>
-    private Guid GetReferenceId(IElementFactory elementFactory) => elementFactory.Group.DerivedReference.Id;
+    private Guid GetReferenceId(IElementFactory elementFactory) => elementFactory.Group.StructureItemReference.Id;
   }
 }
