@@ -488,11 +488,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.EventLog
 			// if both are null it is false, so a null-to-null change still runs the action and
 			// records the variant without values.
 			var canLogPropertyValue = CanLogPropertyValue(oldValue ?? newValue);
-			// When the value is loggable and its formatted text is unchanged, the change action is
-			// skipped as well as the record, so a change that differs only beyond the formatted
-			// precision or in an unshown field is never applied.
+			// When the value is loggable and its formatted text is unchanged, the change action
+			// still runs but no record is written, so a change that differs only beyond the
+			// formatted precision or in an unshown field is applied without a log entry.
 			if (canLogPropertyValue && oldValuePart == newValuePart)
 			{
+				changingAction(valueOwner, propertyQualifier, newValue, newMeasureUnit);
 				return;
 			}
 
