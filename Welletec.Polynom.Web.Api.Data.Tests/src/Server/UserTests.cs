@@ -70,6 +70,40 @@ public class UserTests
         CollectionAssert.AreEqual(new[] { "Users" }, (await security.GetGroupRights(groupId)).Rights.Select(t => t.Subject.Name));
     }
 
+    /// <summary>
+    /// A stored file of an element, under /static-files, passes its check only for a user whose own role may read the
+    /// element's group; no file is stored under the name asked for, so one who passes gets 404.
+    /// </summary>
+    [Test]
+    public async Task FileOfAnElementPassesTheCheckOnlyForAUserWhoseRoleMayReadItsGroupTest()
+    {
+        var reference = await Client<ReferenceApiClient>().Create(new CreateReferenceRequest { Name = "Drawings" });
+        var catalog = await Client<ElementCatalogApiClient>().Create(new CreateElementCatalogRequest { Reference = reference, Name = "Drawings" });
+        var group = await Client<ElementGroupApiClient>().Create(new CreateElementGroupRequest { ParentGroup = catalog, Name = "Flanges" });
+        var element = await Client<ElementApiClient>().Create(new CreateElementRequest { ParentGroup = group, Name = "DN50" });
+        var role = (await Client<RoleApiClient>().GetAll()).Single(t => t.Name == "Users");
+        var security = Client<SecurityApiClient>();
+        await security.AddRightCatalog(new AddRightRequest { StructureItem = catalog, AccessSubject = role });
+        await security.UpdateCatalogRightSettings(new CatalogRightSettingsRequest { CatalogIdentifier = catalog, Right = new StructureRight { Subject = role, Read = true } });
+        await security.GetGroupRights(new GetByIdRequest { ObjectId = group.ObjectId, TypeId = group.TypeId });
+        var users = Client<UserApiClient>();
+        await users.AddRole(new AddRoleRequest { Identifier = await users.Create(new CreateUserRequest { Login = "Draughtsman", Password = "secret" }), RoleIdentifier = role });
+        await users.Create(new CreateUserRequest { Login = "Outsider", Password = "secret" });
+
+        async Task<HttpStatusCode> FileAsync(string login)
+        {
+            var token = await new LoginApiClient(new HttpClient { BaseAddress = TestServer.Url })
+                .SignIn(new SignInRequest { Login = login, Password = "secret", StorageId = TestServer.StorageId });
+            using var http = new HttpClient { BaseAddress = TestServer.Url };
+            http.DefaultRequestHeaders.Authorization = new("Bearer", token.Access_token);
+            return (await http.GetAsync($"/static-files/drawing.1.0.{element.ObjectId}.{(int)element.TypeId}.prop")).StatusCode;
+        }
+
+        Assert.AreEqual(HttpStatusCode.NotFound, await FileAsync("Draughtsman"));
+        Assert.AreEqual(HttpStatusCode.Unauthorized, await FileAsync("Outsider"));
+        await (await TestServer.SignInAsync("Administrator", "polynom")).DisposeAsync();
+    }
+
     [Test]
     public void UserWithAnEmptyLoginIsRefusedTest()
     {

@@ -16,8 +16,9 @@ namespace Welletec.Polynom.Web.Api.Identity.Services;
 
 /// <summary>
 /// Signs users in to the storages and hands out their tokens: an access token that names the user's
-/// API context (the "session" claim) and a refresh token kept in the identity database, which starts
-/// with the same session id, so that a refresh keeps the context.
+/// API context (the "session" claim, and the sid claim that the /static-files check reads) and a refresh
+/// token kept in the identity database, which starts with the same session id, so that a refresh keeps
+/// the context.
 /// </summary>
 public class SignInService
 {
@@ -90,7 +91,7 @@ public class SignInService
     {
         var user = api.CurrentUser;
         var accessToken = JwtTokenOptions.CreateAccessToken(_conf,
-            [new Claim("nameidentifier", user.Id), new Claim("unique_name", user.Login), new Claim("session", api.SessionId)],
+            [new Claim("nameidentifier", user.Id), new Claim("unique_name", user.Login), new Claim("session", api.SessionId), new Claim(ClaimTypes.Sid, api.SessionId)],
             DateTime.UtcNow.AddSeconds(_conf.TokenExpires));
         var refreshToken = new RefreshToken
         {
