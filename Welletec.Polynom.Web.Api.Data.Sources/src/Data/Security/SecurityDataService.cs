@@ -584,7 +584,8 @@ public class SecurityDataService : DataService<IIdentifiableObject>, ISecurityDa
                 return false;
         }
         
-        var canReadDocument = owner.Security.Rights.Any(x => Session.SecurityManager.CurrentUser.Roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
+        var roles = Session.SecurityManager.CurrentUser.Roles;
+        var canReadDocument = owner.Security.Rights.Any(x => roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
 
         var canReadConcept = true;
         
@@ -598,7 +599,7 @@ public class SecurityDataService : DataService<IIdentifiableObject>, ISecurityDa
             }
             else
             {
-                canReadConcept = conceptSecurity.Rights.Any(x => Session.SecurityManager.CurrentUser.Roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
+                canReadConcept = conceptSecurity.Rights.Any(x => roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
             }
         }
         

@@ -501,12 +501,13 @@ public class SecurityRepository : Repository<IIdentifiableObject>, ISecurityRepo
                     return false;
             }
                 
-            var mayRead = group.Security.Rights.Any(x => Session.SecurityManager.CurrentUser.Roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
+            var roles = Session.SecurityManager.CurrentUser.Roles;
+            var mayRead = group.Security.Rights.Any(x => roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
             var conceptAllowsRead = true;
             if (conceptId > 0)
             {
                 var structureConceptSecurity = group.Security.SecurityConcepts.FirstOrDefault(x => x.Concept.ObjectId == conceptId);
-                conceptAllowsRead = structureConceptSecurity is null || structureConceptSecurity.Rights.Any(x => Session.SecurityManager.CurrentUser.Roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
+                conceptAllowsRead = structureConceptSecurity is null || structureConceptSecurity.Rights.Any(x => roles.Contains(x.Subject) && (x.Read == true || x.ReadWrite == true));
             }
             return mayRead && conceptAllowsRead;
         }, cancellationToken);
